@@ -1,0 +1,36 @@
+namespace NativeInterop
+{
+
+  internal partial class AdventureRecipeHandle : System.IDisposable
+  {
+    public unsafe AdventureRecipeHandle(adv.AdventureRecipe_t* p)
+    {
+      mPtr = p;
+    }
+
+    [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+    protected virtual void Dispose(bool A_0)
+    {
+      // Explicit disposal releases managed resources. The finalizer path releases only native
+      // ones.
+      if (A_0)
+      {
+        ReleaseManagedResources();
+      }
+      else
+      {
+        ReleaseNativeResources();
+      }
+    }
+
+    public void Dispose()
+    {
+      Dispose(true);
+      System.GC.SuppressFinalize(this);
+    }
+
+    private static unsafe void* mcFinalizedPtr = (void*)-1;
+    private unsafe adv.AdventureRecipe_t* mPtr;
+  }
+
+}

@@ -1,0 +1,53 @@
+namespace NativeInterop
+{
+
+internal partial class DataTransferHandle : System.IDisposable
+{
+    static unsafe DataTransferHandle()
+    {
+        // All-bits-set pointer value, kept apart from null, which means an empty handle.
+        mcFinalizedPtr = (void*)(-1);
+    }
+
+    public unsafe DataTransferHandle()
+    {
+        // Starts empty until CreateTransferAlgorithm installs an algorithm.
+        this.mPtr = null;
+    }
+
+    /// <summary>
+    /// Releases the held transfer object and leaves the handle empty.
+    /// </summary>
+    public unsafe void Reset()
+    {
+        this.Reset(null);
+    }
+
+    [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+    protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
+    {
+        if (A_0)
+        {
+            this.DisposeManaged();
+        }
+        else
+        {
+            this.DisposeUnmanaged();
+        }
+    }
+
+    /// <summary>
+    /// SuppressFinalize prevents the unmanaged path from running again once managed disposal has
+    /// finished.
+    /// </summary>
+    public void Dispose()
+    {
+        this.Dispose(true);
+        System.GC.SuppressFinalize(this);
+    }
+
+    private static unsafe void* mcFinalizedPtr;
+    private unsafe bc.DataTransfer_t* mPtr;
+}
+
+}

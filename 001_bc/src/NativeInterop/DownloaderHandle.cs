@@ -1,0 +1,54 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace NativeInterop
+{
+	internal partial class DownloaderHandle : IDisposable
+	{
+		/// <summary>
+		/// Shared sentinel (all bits set) that marks a pointer already finalized, distinct from
+		/// null.
+		/// </summary>
+		private static unsafe void* mcFinalizedPtr;
+
+		private unsafe net.ThreadedBinaryDownloader_t* mPtr;
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			// Destroy on explicit disposal, finalize on the finalizer path; the two are never both
+			// taken in one call.
+			if (disposing)
+			{
+				DestroyPointer();
+			}
+			else
+			{
+				FinalizePointer();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		static unsafe DownloaderHandle()
+		{
+			mcFinalizedPtr = (void*)(-1);
+		}
+
+		public unsafe DownloaderHandle(net.ThreadedBinaryDownloader_t* p)
+		{
+			mPtr = p;
+		}
+
+		public unsafe void Reset()
+		{
+			// Resets to null, releasing the current pointer and leaving the handle empty.
+			Reset(null);
+		}
+	}
+}

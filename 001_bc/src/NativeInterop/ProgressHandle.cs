@@ -1,0 +1,53 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace NativeInterop
+{
+	internal partial class ProgressHandle : IDisposable
+	{
+		/// <summary>
+		/// Shared sentinel (all bits set) that marks a pointer already finalized, distinct from
+		/// null.
+		/// </summary>
+		private static unsafe void* mcFinalizedPtr;
+
+		private unsafe App.Core.aic* mPtr;
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			// Destroy on explicit disposal, finalize on the finalizer path.
+			if (disposing)
+			{
+				DestroyPointer();
+			}
+			else
+			{
+				FinalizePointer();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		static unsafe ProgressHandle()
+		{
+			mcFinalizedPtr = (void*)(-1);
+		}
+
+		public unsafe ProgressHandle(App.Core.aic* p)
+		{
+			mPtr = p;
+		}
+
+		public unsafe void Reset()
+		{
+			// Resets to null, releasing the current pointer and leaving the handle empty.
+			Reset(null);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace ag
+{
+    /// <summary>
+    /// Parameterless delegate for Control.Invoke onto the UI thread.
+    /// </summary>
+    unsafe delegate void InvokeDelegate();
+}

@@ -1,0 +1,3 @@
+namespace ah;
+
+internal delegate void InvokeDelegate();

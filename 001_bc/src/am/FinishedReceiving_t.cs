@@ -1,0 +1,8 @@
+namespace am {
+
+  /// <summary>
+  /// Takes no arguments and returns nothing.
+  /// </summary>
+  internal delegate void FinishedReceiving_t();
+
+}

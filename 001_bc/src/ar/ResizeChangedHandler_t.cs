@@ -1,0 +1,8 @@
+namespace ar {
+
+  /// <summary>
+  /// Takes no arguments.
+  /// </summary>
+  internal delegate void ResizeChangedHandler_t();
+
+}

@@ -1,0 +1,3 @@
+namespace av;
+
+internal delegate void DownloadDelegate_t();

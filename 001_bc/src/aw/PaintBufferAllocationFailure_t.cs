@@ -1,0 +1,15 @@
+using System;
+
+namespace aw
+{
+	/// <summary>
+	/// Carries only a message, with no inner exception or extra data.
+	/// </summary>
+	internal class PaintBufferAllocationFailure_t: Exception
+	{
+		public PaintBufferAllocationFailure_t(string aMessage)
+			: base(aMessage)
+		{
+		}
+	}
+}

@@ -1,0 +1,52 @@
+#region Using directives
+
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+using NativeInterop;
+
+using poi;
+
+#endregion
+
+namespace ba
+	{
+	/// <summary>
+	/// Wrapper around <see cref="GpiFileManagerItem_t"/> objects.
+	/// </summary>
+	internal class GpiFileTag_t : IDisposable
+		{
+		readonly ItemHandle mGpiFileItem;
+		public unsafe GpiFileManagerItem_t * GpiFileItem ()
+			{
+			// The returned pointer stays valid only until this wrapper is disposed.
+			return(ItemHandle.op_PointerDereference(mGpiFileItem));
+			}
+		public void Placeholder ()
+			{
+			}
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose (	[MarshalAs			(UnmanagedType.U1)]
+													bool disposing)
+			{
+			// Only explicit disposal releases the item; finalization releases nothing.
+			if (disposing)
+				{
+				// The release sits in a finally block so a thread abort cannot interrupt it.
+				try
+					{
+					}
+				finally
+					{
+					((IDisposable)mGpiFileItem).Dispose();
+					}
+				}
+			}
+		public void Dispose ()
+			{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+			}
+		}
+	}

@@ -1,0 +1,69 @@
+using System;
+using System.Windows.Forms;
+using win;
+namespace bc {
+internal partial class ActivityProfilesOptionsPanel_t : OptionPanel_t {
+   private ActivityProfilesOptionsToolBar_t mActivityProfilesEditToolBar;
+   private TabControl mTabControl;
+   private TabPage mGeneralTabPage;
+   private DisplayFeatureSettingsPanel_t mDisplayFeatureSettingsPanel;
+   private TabPage mRouteTabPage;
+   private AutoRouteOptionsPanel_t mAutoRoutePanel;
+   private bool mRouteOptionsChanged = false;
+   private bool mProfileOptionsChanged = false;
+
+   /// <summary>
+   /// Opens on the given profile instead of the application's selected one.
+   /// </summary>
+   public ActivityProfilesOptionsPanel_t( UnitsOptionsBroadcastIntf_t aUnitsOptionsBroadcaster, int aProfileId ) : base() {
+      try {
+         InitializeComponent( aUnitsOptionsBroadcaster, aProfileId );
+      } finally {
+      }
+   }
+
+   public ActivityProfilesOptionsPanel_t( UnitsOptionsBroadcastIntf_t aUnitsOptionsBroadcaster ) : base() {
+      try {
+         // Uses the profile currently selected in the application.
+         int selectedProfileId = Module1.SelectedProfileId( Module1.TheAppController() );
+         InitializeComponent( aUnitsOptionsBroadcaster, selectedProfileId );
+      } finally {
+      }
+   }
+
+   public void SelectRoutingTab(){
+      mTabControl.SelectTab( mRouteTabPage );
+   }
+
+   private void HandleRouteOptionsChanged() {
+      mRouteOptionsChanged = true;
+   }
+
+   private void HandleProfileOptionsChanged( Object sender, EventArgs aArgs ) {
+      mProfileOptionsChanged = true;
+   }
+
+   private void HandleProfileReset()
+   {
+      // Reloads the routing panel from the stored route calculation data of the profile picked in
+      // the toolbar, discarding unsaved edits in the panel.
+      mAutoRoutePanel.ChangeRoutePreferences( Module1.GetProfileRouteCalculationData( Module1.TheAppController(), mActivityProfilesEditToolBar.SelectedActivityProfileId ) );
+   }
+
+   private void UpdateProfileOptions( ref int aProfileId )
+   {
+      // Toolstrip visibility is a user setting, not per profile, so it is saved regardless of the
+      // layer check below.
+      Module1.GetUserSettings().AreaAvoidancesToolStripVisible = mAutoRoutePanel.ShowAvoidancesToolStrip;
+      // The avoidances map-layer setting applies only when the profile already has a map layer;
+      // otherwise it is not applied.
+      if ( Module1.MapLayerExists( Module1.TheAppController(), aProfileId ) ) {
+         if ( mAutoRoutePanel.ShowAvoidancesOnMap == true ) {
+            Module1.ShowAreaAvoidancesLayer( Module1.TheAppController(), aProfileId );
+         } else {
+            Module1.HideAreaAvoidancesLayer( Module1.TheAppController(), aProfileId );
+         }
+      }
+   }
+}
+}

@@ -1,0 +1,141 @@
+using adv;
+
+using System;
+using System.Windows.Forms;
+using System.ComponentModel;
+using System.Drawing;
+
+namespace bc
+{
+   /// <summary>
+   /// Virtual, owner-drawn details list. The rows come from mCache, and each item paints itself.
+   /// </summary>
+   class AdventureSelectionList_t : ListView
+   {
+      IContainer components;
+      Timer mSizeChangedTimer;
+      AdventureSelectionListCache_t mCache;
+
+      PictureBox mLoadingImage;
+      Image mScoreBadge;
+      Font mFontForScore;
+      Font mFontForSynopsis;
+
+      protected override void OnDrawItem(DrawListViewItemEventArgs aArgs)
+      {
+         ((AdventureSelectionListItem_t)aArgs.Item).Draw(aArgs);
+         
+         base.OnDrawItem(aArgs);
+      }
+
+      protected override void OnDrawSubItem(DrawListViewSubItemEventArgs aArgs)
+      {
+         ((AdventureSelectionListItem_t)aArgs.Item).Draw(aArgs, mScoreBadge, mFontForScore, mFontForSynopsis);
+         
+         base.OnDrawSubItem(aArgs);
+      }
+
+      /// <summary>
+      /// Type-ahead search matches the typed prefix, ignoring case. It scans from StartIndex to the
+      /// end, then wraps to the top. With 10 items and a start of 7, it checks 7..9 and then 0..6.
+      /// Index stays -1 when nothing matches.
+      /// </summary>
+      protected override void OnSearchForVirtualItem(SearchForVirtualItemEventArgs aArgs)
+      {
+         int i;
+
+         for (i = aArgs.StartIndex; i < this.mCache.Count; i++)
+         {
+            if (this.mCache.Items.Keys[i].Name.StartsWith(aArgs.Text, System.StringComparison.CurrentCultureIgnoreCase))
+            {
+               aArgs.Index = i;
+               break;
+            }
+         }
+
+         // No match on the first search, so go through the top of the list again
+         if (aArgs.Index == -1)
+         {
+            for (i = 0; i < aArgs.StartIndex; i++)
+            {
+                if (this.mCache.Items.Keys[i].Name.StartsWith(aArgs.Text, System.StringComparison.CurrentCultureIgnoreCase))
+                {
+                   aArgs.Index = i;
+                   break;
+                }
+            }
+         }
+
+         base.OnSearchForVirtualItem(aArgs);
+      }
+
+      protected override void OnSizeChanged(System.EventArgs aArgs)
+      {
+         base.OnSizeChanged(aArgs);
+
+         // The timer may not exist yet when a size change comes in during construction. Restarting
+         // it puts the column resize off until resizing settles.
+         if (mSizeChangedTimer != null)
+         {
+            mSizeChangedTimer.Start();
+         }
+
+         Module1.GetApplication().ExpandDoubleBufferContextMaximumSize(this);
+      }
+
+      void InitializeComponent()
+      {
+         this.components = new System.ComponentModel.Container();
+         this.SuspendLayout();
+         // 
+         // AdventureSelectionList_t
+         // 
+         this.AllowColumnReorder = false;
+         this.AllowDrop = false;
+         this.FullRowSelect = true;
+         this.HideSelection = false;
+         this.LabelEdit = false;
+         this.LabelWrap = false;
+         this.MultiSelect = false;
+         this.OwnerDraw = true;
+         this.ShowGroups = false;
+         this.View = System.Windows.Forms.View.Details;
+         this.VirtualMode = true;
+         this.ResumeLayout(false);
+      }
+
+      void HandleBeforeDisplayCacheChange()
+      {
+         // The list is emptied while the cache changes, so no row is requested from it until
+         // HandleDisplayCacheChanged sets the new count.
+         this.VirtualListSize = 0;
+         mLoadingImage.Visible = true;
+      }
+
+      void HandleDisplayCacheChanged()
+      {
+            int aNewCount = mCache.Count;
+            
+            this.VirtualListSize = aNewCount;
+            if (this.Visible)
+            {
+               this.Refresh();
+            }
+
+            mLoadingImage.Visible = false;
+      }
+
+      void HandleSizeChangedTimerTick(object sender, EventArgs e)
+      {
+         // One-shot: each size change restarts the timer, and the tick stops it.
+         mSizeChangedTimer.Stop();
+         if (this.Columns.Count > 0)
+         {
+            Rectangle clientRect = this.ClientRectangle;
+            // The single visible column is stretched to the full client width.
+            this.Columns[0].Width = clientRect.Width;
+            this.Invalidate();
+         }
+      }
+   }
+}

@@ -1,0 +1,177 @@
+namespace bc
+{
+    internal partial class AreaAvoidancesCreateTool_t : PanningTool_t
+    {
+        private AvoidanceAreaChangedHandler_t mAvoidanceAreaFinished;
+        private bool mLButtonDown;
+
+        private bool mEnabled;
+
+        private System.Collections.Generic.Dictionary<System.Windows.Forms.Panel, NativeInterop.PersistentMarqueeIntf_t> mMarquees;
+
+        private System.Windows.Forms.Cursor mToolCursor;
+
+        private System.Collections.Generic.Dictionary<System.Windows.Forms.Panel, PopupList_t> mPopupLists;
+
+        private readonly NativeInterop.PositionHandle mPreviousPoint;
+
+        public event AvoidanceAreaChangedHandler_t AvoidanceAreaFinished
+        {
+            // Synchronized on this instance, so adds and removes from several threads do not lose
+            // handlers.
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            add
+            {
+                this.mAvoidanceAreaFinished = (AvoidanceAreaChangedHandler_t)System.Delegate.Combine(this.mAvoidanceAreaFinished, value);
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.mAvoidanceAreaFinished = (AvoidanceAreaChangedHandler_t)System.Delegate.Remove(this.mAvoidanceAreaFinished, value);
+            }
+        }
+
+        [System.Runtime.CompilerServices.SpecialName]
+        protected unsafe void raise_AvoidanceAreaFinished(geo.Box_t* value0)
+        {
+            // Copied to a local so a handler removed during the check cannot cause a null invoke.
+            AvoidanceAreaChangedHandler_t avoidanceAreaChangedHandler_t = this.mAvoidanceAreaFinished;
+            if (avoidanceAreaChangedHandler_t != null)
+            {
+                avoidanceAreaChangedHandler_t.Invoke(value0);
+            }
+        }
+
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public override bool IsInhibited(System.Windows.Forms.Control aControl)
+        {
+            // Disabling the tool blocks it on every control, even when the base class would allow
+            // it.
+            return base.IsInhibited(aControl) || !this.mEnabled;
+        }
+
+        protected override void RegisterHandlers(System.Windows.Forms.Panel aControl)
+        {
+            base.RegisterHandlers(aControl);
+            aControl.MouseDown += this.HandleMouseDown;
+            aControl.MouseUp += this.HandleMouseUp;
+            aControl.MouseMove += this.HandleMouseMove;
+            // Expects aControl already in mTargets; the indexer throws if it is not.
+            PopupList_t popupList_t = new PopupList_t(this.mTargets[aControl]);
+            popupList_t.Initialize();
+            // Re-registering a control replaces its popup list, so the old one is disposed first
+            // to avoid leaking it.
+            if (this.mPopupLists.ContainsKey(aControl))
+            {
+                System.IDisposable disposable = this.mPopupLists[aControl];
+                if (disposable != null)
+                {
+                    disposable.Dispose();
+                }
+            }
+            this.mPopupLists[aControl] = popupList_t;
+        }
+
+        protected override void UnregisterHandlers(System.Windows.Forms.Panel aControl)
+        {
+            base.UnregisterHandlers(aControl);
+            aControl.MouseDown -= this.HandleMouseDown;
+            aControl.MouseUp -= this.HandleMouseUp;
+            aControl.MouseMove -= this.HandleMouseMove;
+            // Controls that were never registered have no list; in that case only the mouse
+            // handlers are removed.
+            if (this.mPopupLists.ContainsKey(aControl))
+            {
+                System.IDisposable disposable = this.mPopupLists[aControl];
+                if (disposable != null)
+                {
+                    disposable.Dispose();
+                }
+                this.mPopupLists.Remove(aControl);
+            }
+        }
+
+        protected override void SetCursor(System.Windows.Forms.Panel aControl)
+        {
+            aControl.Cursor = this.mToolCursor;
+        }
+
+        private void DestroyMarquee(System.Windows.Forms.Panel aControl)
+        {
+            // Removed from the map before disposal, so a failing Dispose cannot leave a disposed
+            // marquee in the map.
+            if (this.mMarquees.ContainsKey(aControl))
+            {
+                NativeInterop.PersistentMarqueeIntf_t persistentMarqueeIntf_t = this.mMarquees[aControl];
+                this.mMarquees.Remove(aControl);
+                // Marquees that do not implement IDisposable are simply dropped.
+                System.IDisposable disposable = persistentMarqueeIntf_t as System.IDisposable;
+                if (disposable != null)
+                {
+                    disposable.Dispose();
+                }
+            }
+        }
+
+        private unsafe void SetBoundingBox(geo.Position_t* aStartPoint, geo.Position_t* aEndPoint)
+        {
+            // Draws the same box on every target view; null keys are skipped.
+            System.Collections.Generic.Dictionary<System.Windows.Forms.Panel, Tool_t.ToolTarget_t>.KeyCollection.Enumerator enumerator = this.mTargets.Keys.GetEnumerator();
+            if (enumerator.MoveNext())
+            {
+                do
+                {
+                    System.Windows.Forms.Panel aControl = enumerator.Current;
+                    if (aControl != null)
+                    {
+                        this.CreateNewMarquee(aStartPoint, aEndPoint, aControl);
+                    }
+                }
+                while (enumerator.MoveNext());
+            }
+        }
+
+        /// <summary>
+        /// Single-view form, used when only one control should show the box; a null control does
+        /// nothing.
+        /// </summary>
+        private unsafe void SetBoundingBox(geo.Position_t* aStartPoint, geo.Position_t* aEndPoint, System.Windows.Forms.Panel aControl)
+        {
+            if (aControl != null)
+            {
+                this.CreateNewMarquee(aStartPoint, aEndPoint, aControl);
+            }
+        }
+
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                // Nested finally blocks make sure the base dispose and the position handle release
+                // still run if an earlier step throws.
+                try
+                {
+                    this.DestroyTool();
+                }
+                finally
+                {
+                    try
+                    {
+                        base.Dispose(true);
+                    }
+                    finally
+                    {
+                        this.mPreviousPoint.Dispose();
+                    }
+                }
+            }
+            else
+            {
+                // Finalizer path: the tool and the position handle are managed objects, so they
+                // are left alone here.
+                base.Dispose(false);
+            }
+        }
+    }
+}

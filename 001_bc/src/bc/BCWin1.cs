@@ -1,0 +1,256 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using NativeInterop;
+
+namespace bc
+{
+    internal partial class FindResult_t : IComparable, IComparable<FindResult_t>, IDisposable
+    {
+        /// <summary>
+        /// A rank change raises this event; a relevance change does not.
+        /// </summary>
+        private EventHandler mResultRankChangedHandler;
+        private readonly NativeResultHandle mResult;
+        private ResultType_t mResultType;
+        private System.Drawing.Image mImage;
+        private double mRelevance;
+        private int mResultRank;
+
+        public event EventHandler ResultRankChanged
+        {
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            add
+            {
+                this.mResultRankChangedHandler = (EventHandler) Delegate.Combine(this.mResultRankChangedHandler, value);
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            remove
+            {
+                this.mResultRankChangedHandler = (EventHandler) Delegate.Remove(this.mResultRankChangedHandler, value);
+            }
+        }
+
+        /// <summary>
+        /// Non-generic compare. Null or any other type throws instead of sorting.
+        /// </summary>
+        public virtual int CompareTo(object aObj)
+        {
+            FindResult_t result = aObj as FindResult_t;
+            if (result == null)
+            {
+                throw new ArgumentException("Object is not a FindResult_t");
+            }
+            return this.CompareTo(result);
+        }
+
+        /// <summary>
+        /// A result is valid only while its native pointer is set.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool IsValid()
+        {
+            return this.mResult.Get() != null;
+        }
+
+        public ResultType_t ResultType
+        {
+            get
+            {
+                return this.mResultType;
+            }
+        }
+
+        public System.Drawing.Image Image
+        {
+            get
+            {
+                return this.mImage;
+            }
+        }
+
+        public bool HasImage
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                return this.mImage != null;
+            }
+        }
+
+        public int MaxSymbolHeight
+        {
+            get
+            {
+                return 0x10;
+            }
+        }
+
+        public double Relevance
+        {
+            get
+            {
+                return this.mRelevance;
+            }
+            set
+            {
+                this.mRelevance = value;
+            }
+        }
+
+        public int ResultRank
+        {
+            get
+            {
+                return this.mResultRank;
+            }
+            // Raises ResultRankChanged only when the rank really changes, with this result as the
+            // sender.
+            set
+            {
+                if (this.mResultRank != value)
+                {
+                    EventHandler handler;
+                    this.mResultRank = value;
+                    EventArgs e = EventArgs.Empty;
+                    handler = this.mResultRankChangedHandler;
+                    if (handler != null)
+                    {
+                        handler(this, e);
+                    }
+                }
+            }
+        }
+
+        protected void OnResultRankChanged(EventArgs e)
+        {
+            EventHandler handler = this.mResultRankChangedHandler;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
+
+        protected void UpdateImage(System.Drawing.Image aImage)
+        {
+            this.mImage = aImage;
+        }
+
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool aDisposing)
+        {
+            // The native handle is released even if the cleanup call throws. A call with false
+            // releases nothing here.
+            if (aDisposing)
+            {
+                try
+                {
+                    this.ztg();
+                }
+                finally
+                {
+                    ((IDisposable) this.mResult).Dispose();
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+
+    internal partial class GpiFileDataResult_t : FindResult_t
+    {
+        private List<string> mLinks;
+        private PositionTag_t mPosition;
+        private readonly ImageHandle mImageOwner;
+
+        [HandleProcessCorruptedStateExceptions]
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool aDisposing)
+        {
+            // Cleanup runs first, then the base, then the image owner. Each later step still runs
+            // if an earlier one throws.
+            if (aDisposing)
+            {
+                try
+                {
+                    this.ztj();
+                }
+                finally
+                {
+                    try
+                    {
+                        base.Dispose(true);
+                    }
+                    finally
+                    {
+                        ((IDisposable) this.mImageOwner).Dispose();
+                    }
+                }
+            }
+            else
+            {
+                base.Dispose(false);
+            }
+        }
+
+        public override void HideProperties()
+        {
+            Module1.ygt(Module1.ygs());
+        }
+
+        public PositionTag_t PositionTag
+        {
+            get
+            {
+                return this.mPosition;
+            }
+        }
+
+        public List<string> Links
+        {
+            get
+            {
+                return this.mLinks;
+            }
+        }
+
+        public bool HasContactInfo
+        {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get
+            {
+                // True as soon as any one contact or address field is non-empty. When all fields
+                // are null or empty, the result has no contact info to show.
+                return !string.IsNullOrEmpty(this.Street) || !string.IsNullOrEmpty(this.City) || !string.IsNullOrEmpty(this.State) || !string.IsNullOrEmpty(this.Postal) || !string.IsNullOrEmpty(this.Country) || !string.IsNullOrEmpty(this.Phone) || !string.IsNullOrEmpty(this.Phone2) || !string.IsNullOrEmpty(this.Fax) || !string.IsNullOrEmpty(this.Email) || !string.IsNullOrEmpty(this.Homepage) || !string.IsNullOrEmpty(this.ExtraInfo);
+            }
+        }
+    }
+
+    internal partial class MapResult_t : FindResult_t
+    {
+        [HandleProcessCorruptedStateExceptions]
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool aDisposing)
+        {
+            if (aDisposing)
+            {
+                try
+                {
+                    this.ztk();
+                }
+                finally
+                {
+                    base.Dispose(true);
+                }
+            }
+            else
+            {
+                base.Dispose(false);
+            }
+        }
+    }
+}

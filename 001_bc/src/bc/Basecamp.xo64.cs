@@ -1,0 +1,7 @@
+using System.Windows.Forms;
+
+namespace bc
+{
+    partial class MessageFilter_t : IMessageFilter
+    { }
+}

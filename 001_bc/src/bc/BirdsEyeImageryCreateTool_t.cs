@@ -1,0 +1,260 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+using action;
+using NativeInterop;
+using geo;
+using utility;
+
+namespace bc
+{
+  partial class BirdsEyeImageryCreateTool_t : PanningTool_t, BirdsEyeImageryToolIntf_t
+  {
+    #region Public members
+
+    public virtual event AreaChangedHandler_t SelectionAreaChanged;
+
+    protected virtual unsafe void raise_SelectionAreaChanged(Region_t* value0)
+    {
+      // Copy the delegate first so a handler removed on another thread between the check and the
+      // call can't cause a null call.
+      AreaChangedHandler_t temp = SelectionAreaChanged;
+      if(null != temp)
+      {
+        temp(value0);
+      }
+    }
+
+    public virtual event AreaChangedHandler_t SelectionAreaFinished;
+
+    protected virtual unsafe void raise_SelectionAreaFinished(Region_t* value0)
+    {
+      AreaChangedHandler_t temp = SelectionAreaFinished;
+      if(null != temp)
+      {
+        temp(value0);
+      }
+    }
+
+    public virtual event AreaChangedHandler_t SelectionAreaStarted;
+
+    protected virtual unsafe void raise_SelectionAreaStarted(Region_t* value0)
+    {
+      AreaChangedHandler_t temp = SelectionAreaStarted;
+      if(null != temp)
+      {
+        temp(value0);
+      }
+    }
+
+    #endregion
+
+
+    #region Private members
+
+    /// <summary>
+    /// Redraws the marquee on every registered target panel, so each map view shows the same
+    /// selection.
+    /// </summary>
+    private unsafe void SetBoundingBox(Position_t* aStartPoint, Position_t* aEndPoint)
+    {
+      foreach(Panel control in mTargets.Keys)
+      {
+        if(null != control)
+        {
+          this.CreateNewMarquee(aStartPoint, aEndPoint, control);
+        }
+      }
+    }
+
+    private unsafe void SetBoundingBox(Position_t* aStartPoint, Position_t* aEndPoint, Panel aControl)
+    {
+      if(null != aControl)
+      {
+        this.CreateNewMarquee(aStartPoint, aEndPoint, aControl);
+      }
+    }
+
+    #endregion
+
+
+    #region BirdsEyeImageryToolIntf_t Interface
+
+    /// <summary>
+    /// Disabling also stops dragging in both directions; IsInhibited then reports true for every
+    /// control.
+    /// </summary>
+    public void Disable()
+    {
+      mEnabled = false;
+      mAllowDraggingHorizontal = false;
+      mAllowDraggingVertical = false;
+    }
+
+    public void Enable()
+    {
+      mEnabled = true;
+      mAllowDraggingHorizontal = true;
+      mAllowDraggingVertical = true;
+    }
+
+    public void AbortDrawing()
+    {
+      // Restores the tool cursor on each panel before the marquees are discarded.
+      foreach(Panel control in mTargets.Keys)
+      {
+        this.SetCursor(control);
+      }
+
+       Cli.Infrastructure.Collections.Erase(mMarquees);
+    }
+
+    #endregion
+  
+    // 
+    // PanningTool_t Members
+    // 
+
+    public override bool IsInhibited(Control aControl)
+    {
+      return(base.IsInhibited(aControl) || !mEnabled);
+    }
+
+    protected override void RegisterHandlers(Panel aControl)
+    {
+      base.RegisterHandlers(aControl);
+
+      aControl.MouseDown += new MouseEventHandler(this.HandleMouseDown);
+      aControl.MouseUp += new MouseEventHandler(this.HandleMouseUp);
+      aControl.MouseMove += new MouseEventHandler(this.HandleMouseMove);
+      aControl.MouseLeave += new EventHandler(this.HandleMouseLeave);
+
+      // Each registration builds a new popup list, and any list already stored for this panel is
+      // disposed first, so registering twice doesn't leak the old one.
+      PopupList_t popupList = new PopupList_t(mTargets[aControl]);
+      popupList.Initialize();
+
+      if (mPopupLists.ContainsKey(aControl))
+      {
+        IDisposable oldPopupList = mPopupLists[aControl];
+        if (oldPopupList != null)
+          oldPopupList.Dispose();
+      }
+
+      mPopupLists[aControl] = popupList;
+    }
+
+    protected override void UnregisterHandlers(Panel aControl)
+    {
+      base.UnregisterHandlers(aControl);
+
+      aControl.MouseDown -= new MouseEventHandler(this.HandleMouseDown);
+      aControl.MouseUp -= new MouseEventHandler(this.HandleMouseUp);
+      aControl.MouseMove -= new MouseEventHandler(this.HandleMouseMove);
+      aControl.MouseLeave -= new EventHandler(this.HandleMouseLeave);
+
+      // Dispose and remove together so a later RegisterHandlers doesn't find a disposed list.
+      if (mPopupLists.ContainsKey(aControl))
+      {
+        IDisposable oldPopupList = mPopupLists[aControl];
+        if(oldPopupList != null)
+          oldPopupList.Dispose();
+        mPopupLists.Remove(aControl);
+      }
+    }
+
+    protected override void SetCursor(Panel aControl)
+    {
+      aControl.Cursor = mToolCursor;
+    }
+
+    private void HandleMouseLeave(object aSender, EventArgs aArgs)
+    {
+      Panel control = (Panel)aSender;
+
+      // Leaving the panel clears all four leg highlights so none stays lit after the mouse has
+      // gone.
+      if(mMarquees.ContainsKey(control))
+      {
+        mMarquees[control].HighLightLegs(false, false, false, false);
+      }
+    }
+
+    private void DestroyMarquee(Panel aControl)
+    {
+      if(mMarquees.ContainsKey(aControl))
+      {
+        PersistentMarqueeIntf_t scratch = mMarquees[aControl];
+        // Remove the entry before disposing, so the dictionary never holds a disposed marquee.
+        mMarquees.Remove(aControl);
+
+        IDisposable disposable = scratch as IDisposable;
+        if(disposable != null)
+        {
+          disposable.Dispose();
+        }
+      }
+    }
+
+    private void UpdateCursor(Control aControl, Cursor aCursor)
+    {
+      aControl.Cursor = aCursor;
+    }
+
+    [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+    protected override void Dispose(bool aDisposing)
+    {
+      if(aDisposing)
+      {
+        try
+        {
+          this.DeleteLocal();
+        }
+        finally
+        {
+          // The nested finally blocks make sure mPreviousPoint is released even if the local or
+          // base cleanup throws.
+          try
+          {
+            base.Dispose(true);
+          }
+          finally
+          {
+            mPreviousPoint.Dispose();
+          }
+        }
+      }
+      else
+      {
+        base.Dispose(false);
+      }
+    }
+
+
+    #region Private Data
+
+    private bool mLButtonDown;
+    private bool mEnabled;
+    private bool mAllowDraggingHorizontal;
+    private bool mAllowDraggingVertical;
+    private bool mMoving;
+
+    // Marquee
+    private Dictionary<Panel, PersistentMarqueeIntf_t> mMarquees;
+
+    private Cursor mToolCursor;
+    private Cursor mDownLeftUpRightCursor;
+    private Cursor mDownRightUpLeftCursor;
+    private Cursor mUpDownCursor;
+    private Cursor mLeftRightCursor;
+    private Cursor mClosedHandCursor;
+    private Cursor mOpenHandCursor;
+
+    private Dictionary<Panel, PopupList_t> mPopupLists;
+  
+    private readonly PositionHandle mPreviousPoint;
+
+    #endregion
+  }
+}

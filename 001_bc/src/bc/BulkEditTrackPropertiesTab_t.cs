@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using NativeInterop;
+using Standard;
+
+namespace bc
+{
+    partial class BulkEditTrackPropertiesTab_t : UserControl, PropertiesControlIntf_t
+    {
+        IContainer components;
+        IList<UserDataKey_t> mTracks = new List<UserDataKey_t>();
+        ColorComboBox_t mColor;
+        LinksControl_t mLinksControl;
+        PropertiesTextBox_t mName;
+        ToolTip mToolTip;
+        Button mJoinTracksButton;
+        TrackStatsPanel_t mStatsPanel;
+
+        public BulkEditTrackPropertiesTab_t()
+        {
+            InitializeComponent();
+        }
+
+        public void ShowProperties(IList<TrackTag_t> aTracks)
+        {
+            mTracks.Clear();
+            foreach (TrackTag_t Track in aTracks)
+            {
+                mTracks.Add(UserDataKeyFactory_t.CreateKey(Track));
+            }
+            mName.ReadOnly = true;
+            bool CanModifyData = Module1.GetUserDataEditor().CanModifyData();
+            mColor.Enabled = CanModifyData;
+            mLinksControl.ReadOnly = !CanModifyData;
+            // Each call adds these handlers again; HideProperties must run before the next
+            // ShowProperties or every event is handled twice.
+            Singleton_t<UnitsEvents_t>.Instance.UnitsUpdated += HandleUnitsUpdated;
+            Module1.GetSelection().DatabaseEvents().TransactionComplete += this.HandleTransactionComplete;
+            PopulateTrackData();
+            Register();
+        }
+
+        public virtual void HideProperties()
+        {
+            Unregister();
+            Singleton_t<UnitsEvents_t>.Instance.UnitsUpdated -= HandleUnitsUpdated;
+            Module1.GetSelection().DatabaseEvents().TransactionComplete -= this.HandleTransactionComplete;
+            mTracks.Clear();
+        }
+
+        void InitializeComponent()
+        {
+            components = new Container();
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(BulkEditTrackPropertiesTab_t));
+            mName = new PropertiesTextBox_t();
+            mColor = new ColorComboBox_t();
+            mLinksControl = new LinksControl_t();
+            mStatsPanel = new TrackStatsPanel_t();
+            mJoinTracksButton = new Button();
+            mToolTip = new ToolTip(components);
+            TableLayoutPanel theTopLayout = new TableLayoutPanel();
+            TableLayoutPanel theBottomLayout = new TableLayoutPanel();
+            Label theLinksLabel = new Label();
+            TableLayoutPanel theMainLayout = new TableLayoutPanel();
+            theTopLayout.SuspendLayout();
+            theBottomLayout.SuspendLayout();
+            theMainLayout.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // theTopLayout
+            // 
+            resources.ApplyResources(theTopLayout, "theTopLayout");
+            theTopLayout.Controls.Add(mName, 0, 0);
+            theTopLayout.Controls.Add(mColor, 1, 0);
+            theTopLayout.Name = "theTopLayout";
+            // 
+            // mName
+            // 
+            resources.ApplyResources(mName, "mName");
+            mName.Name = "mName";
+            mToolTip.SetToolTip(mName, resources.GetString("mName.ToolTip"));
+            // 
+            // mColor
+            // 
+            resources.ApplyResources(mColor, "mColor");
+            mColor.FormattingEnabled = true;
+            mColor.Name = "mColor";
+            mToolTip.SetToolTip(mColor, resources.GetString("mColor.ToolTip"));
+            // 
+            // theBottomLayout
+            // 
+            resources.ApplyResources(theBottomLayout, "theBottomLayout");
+            theBottomLayout.Controls.Add(theLinksLabel, 0, 0);
+            theBottomLayout.Controls.Add(mLinksControl, 1, 0);
+            theBottomLayout.Name = "theBottomLayout";
+            // 
+            // theLinksLabel
+            // 
+            resources.ApplyResources(theLinksLabel, "theLinksLabel");
+            theLinksLabel.Name = "theLinksLabel";
+            // 
+            // mLinksControl
+            // 
+            resources.ApplyResources(mLinksControl, "mLinksControl");
+            mLinksControl.Name = "mLinksControl";
+            // 
+            // theMainLayout
+            // 
+            resources.ApplyResources(theMainLayout, "theMainLayout");
+            theMainLayout.Controls.Add(theTopLayout, 0, 0);
+            theMainLayout.Controls.Add(theBottomLayout, 0, 3);
+            theMainLayout.Controls.Add(mStatsPanel, 0, 1);
+            theMainLayout.Controls.Add(mJoinTracksButton, 0, 4);
+            theMainLayout.Name = "theMainLayout";
+            // 
+            // mStatsPanel
+            // 
+            resources.ApplyResources(mStatsPanel, "mStatsPanel");
+            mStatsPanel.Name = "mStatsPanel";
+            // 
+            // mJoinTracksButton
+            // 
+            resources.ApplyResources(mJoinTracksButton, "mJoinTracksButton");
+            mJoinTracksButton.Name = "mJoinTracksButton";
+            mJoinTracksButton.UseVisualStyleBackColor = true;
+            mJoinTracksButton.Click += HandleJoinSelectedTracksPressed;
+            // 
+            // BulkEditTrackPropertiesTab_t
+            // 
+            this.BackColor = SystemColors.ControlLightLight;
+            this.Controls.Add(theMainLayout);
+            this.Cursor = Cursors.Arrow;
+            resources.ApplyResources(this, "$this");
+            this.Name = "BulkEditTrackPropertiesTab_t";
+            theTopLayout.ResumeLayout(false);
+            theTopLayout.PerformLayout();
+            theBottomLayout.ResumeLayout(false);
+            theBottomLayout.PerformLayout();
+            theMainLayout.ResumeLayout(false);
+            theMainLayout.PerformLayout();
+            this.ResumeLayout(false);
+        }
+
+        void Redisplay()
+        {
+            // Edit handlers stay unhooked while controls are refilled, so setting their values is
+            // not taken as a user edit.
+            Unregister();
+            PopulateTrackData();
+            Register();
+        }
+
+        void Register()
+        {
+            mLinksControl.LinksChanged += HandleLinksChanged;
+            mColor.SelectedIndexChanged += HandleColorSelectedIndexChanged;
+        }
+
+        void Unregister()
+        {
+            mLinksControl.LinksChanged -= HandleLinksChanged;
+            mColor.SelectedIndexChanged -= HandleColorSelectedIndexChanged;
+        }
+
+        unsafe void HandleTransactionComplete(TableChanges* aTableChanges)
+        {
+            // Only one flag bit in the first int of the change record triggers a refresh; all
+            // other transactions are ignored.
+            if ((*(int*)aTableChanges >> 2 & 1) != 0)
+            {
+                // HideProperties clears mTracks, so an empty list means the panel is hidden and
+                // nothing needs redrawing.
+                if (mTracks.Count > 0)
+                {
+                    Redisplay();
+                }
+            }
+        }
+
+        void HandleUnitsUpdated()
+        {
+            Redisplay();
+        }
+
+        unsafe void HandleJoinSelectedTracksPressed(object sender, EventArgs e)
+        {
+            // Joins the current selection's tracks, not mTracks.
+            Module1.GetUserDataEditor().JoinTracks(Module1.GetSelection().Trks());
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                try
+                {
+                    ReleaseManagedResources();
+                }
+                finally
+                {
+                    // In a finally block so base disposal runs even if releasing resources throws.
+                    base.Dispose(true);
+                }
+            }
+            else
+            {
+                base.Dispose(false);
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace bc {
+    #region Using Directives
+
+    using System.Windows;
+    using System.Windows.Interop;
+
+    #endregion
+
+    /// <summary>
+    /// Event hub for cloud storage device creation; the event is never raised in the code shown.
+    /// </summary>
+    internal class CloudStorageManagerEvents_t {
+        public event CloudStorageDeviceCreated_t CloudStorageDeviceCreated;
+
+        public CloudStorageManagerEvents_t() {
+        }
+    }
+}

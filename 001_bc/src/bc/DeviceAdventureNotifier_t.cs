@@ -1,0 +1,71 @@
+using System;
+using System.ComponentModel;
+
+namespace bc
+{
+    partial class DeviceAdventureNotifier_t : IDisposable
+    {
+        static readonly Object mSyncLock = new Object();
+        private static DeviceAdventureNotifier_t mInstance;
+
+        private BackgroundWorker mWorker;
+
+        private void DisposeData()
+        {
+        }
+
+        /// <summary>
+        /// Must run before the worker is used; until then mWorker is null. Calling it again
+        /// replaces the worker without disposing the old one.
+        /// </summary>
+        public void Initialize()
+        {
+            mWorker = new BackgroundWorker();
+            // Cancellation must be enabled here, or CancelAsync on this worker throws.
+            mWorker.WorkerSupportsCancellation = true;
+            mWorker.DoWork += new DoWorkEventHandler(HandleWorkerStart);
+            mWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(HandleWorkerComplete);
+        }
+
+        public static DeviceAdventureNotifier_t Instance
+        {
+            get
+            {
+                // Same double-checked lazy creation as the other singletons, on this class's own
+                // lock.
+                if (mInstance == null)
+                {
+                    lock (mSyncLock)
+                    {
+                        if (mInstance == null)
+                        {
+                            mInstance = new DeviceAdventureNotifier_t();
+                        }
+                    }
+                }
+                return mInstance;
+            }
+        }
+
+        private DeviceAdventureNotifier_t()
+        {
+        }
+
+        /// <summary>
+        /// DisposeData does nothing here, so the worker itself is not released by disposal.
+        /// </summary>
+        protected virtual void Dispose(bool aDisposing)
+        {
+            if (aDisposing)
+            {
+                DisposeData();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,180 @@
+using System;
+using System.Linq;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace bc
+{
+    unsafe internal partial class DorlerenMtpDeviceSync_t : DorlerenMtpDevice_t
+    {
+        readonly NativeInterop.DeviceObserver mDeviceObserver;
+        readonly NativeInterop.SyncTransferHandle mTransferAlgorithm;
+        readonly NativeInterop.UserDataBuffer mReceivingUserData;
+        readonly NativeInterop.UserDataBuffer mSendingUserData;
+        readonly NativeInterop.NativeAutoPointer mFilesToIgnore;
+
+        //sync device
+        public override gdx.DeviceType_t DeviceType()
+        {
+            return gdx.DeviceType_t.DeviceTypeMtpNonsync;
+        }
+
+        //device data transfer methods
+        public override void FinishedSending()
+        {
+            // The sending buffer is reset before the base completion.
+            this.mSendingUserData.Reset(0);
+            base.FinishedSending();
+        }
+
+        /// <summary>
+        /// The error path also resets the device observer, which a normal finish keeps.
+        /// </summary>
+        public override void FinishedSendingWithError()
+        {
+            this.mSendingUserData.Reset(0);
+            this.mDeviceObserver.Reset(0);
+            base.FinishedSendingWithError();
+        }
+
+        public override void FinishedReceiving()
+        {
+            // Receive cleanup runs before the base completion on both paths.
+            this.FinishedReceivingImpl();
+            base.FinishedReceiving();
+        }
+
+        public override void FinishedReceivingWithError()
+        {
+            this.FinishedReceivingImpl();
+            base.FinishedReceivingWithError();
+        }
+
+        //functions overriden from DorlerenMtpDevice_t
+        protected override void CreateTransferAlgorithm()
+        {
+			// Allocation and construction are split so a throwing constructor can be undone.
+			SyncTransfer_t* syncTransfer_t = (SyncTransfer_t*)Module1.@new(144u);
+            // Only a completed construction sets the flag. Otherwise the finally block frees the
+            // raw memory.
+            bool flag = false;
+            SyncTransfer_t* ptr;
+            try
+            {
+				// A null allocation gives a null algorithm and no construction call.
+				ptr = ((syncTransfer_t != null) ? Module1.ConstructSyncTransfer(syncTransfer_t, (DataDevice_t)this) : default(SyncTransfer_t*));
+                flag = true;
+            }
+            finally
+            {
+                if (!flag)
+                {
+					Module1.delete((void*)syncTransfer_t);
+                }
+            }
+            // The handle takes ownership only after construction has succeeded.
+            this.mTransferAlgorithm.Reset(ptr);
+        }
+
+        protected override GpsDataTransfer_t* TransferAlgorithm()
+        {
+            return (GpsDataTransfer_t*)NativeInterop.SyncTransferHandle.op_PointerDereference(this.mTransferAlgorithm);
+        }
+
+        protected override void StartReceiveTransfer()
+        {
+            // Without a receiving buffer, no transfer and no finish callback happen.
+            if (!this.mReceivingUserData.op_LogicalNot())
+            {
+                Standard.NativeBufferRange* transferProperties = this.mReceivingUserData.op_MemberSelection();
+                // For an empty range, FinishedReceiving is posted to the main window so it runs
+                // after this method returns.
+                if (transferProperties->mFirstEntry == transferProperties->mLastEntry)
+                {
+                    Module1.GetApplication().MainWindowHandle.BeginInvoke(new Action(this.FinishedReceiving));
+                    return;
+                }
+                // Receiving uses SyncToDevice with false. Sending uses SyncToHost with true.
+                Module1.StartSyncTransfer(this.mTransferAlgorithm.op_MemberSelection(), NativeInterop.UserDataBuffer.op_PointerDereference(this.mReceivingUserData), gdx.XferDirection_t.SyncToDevice, false);
+            }
+        }
+
+        protected override void StartSendTransfer()
+        {
+            Standard.NativeBufferRange* transferProperties = this.mSendingUserData.op_MemberSelection();
+            // An empty send finishes at once on the calling thread.
+            if (transferProperties->mFirstEntry == transferProperties->mLastEntry)
+            {
+                this.FinishedSending();
+                return;
+            }
+            Module1.StartSyncTransfer(this.mTransferAlgorithm.op_MemberSelection(), NativeInterop.UserDataBuffer.op_PointerDereference(this.mSendingUserData), gdx.XferDirection_t.SyncToHost, true);
+        }
+        
+        #region IDisposable
+
+        /// <summary>
+        /// Corrupted-state exceptions from native calls still reach each finally, so later members
+        /// are released.
+        /// </summary>
+        [HandleProcessCorruptedStateExceptions]
+        override protected void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        {
+            // Destroy runs first, then the base class, then the members, each nested in a finally
+            // so one failure does not skip the rest.
+            if (A_0)
+            {
+                try
+                {
+                    this.Destroy();
+                }
+                finally
+                {
+                    try
+                    {
+                        base.Dispose(true);
+                    }
+                    finally
+                    {
+                        try
+                        {
+                            this.mFilesToIgnore.Dispose();
+                        }
+                        finally
+                        {
+                            try
+                            {
+                                this.mSendingUserData.Dispose();
+                            }
+                            finally
+                            {
+                                try
+                                {
+                                    this.mReceivingUserData.Dispose();
+                                }
+                                finally
+                                {
+                                    try
+                                    {
+                                        this.mTransferAlgorithm.Dispose();
+                                    }
+                                    finally
+                                    {
+                                        this.mDeviceObserver.Dispose();
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            else
+            {
+                // The finalizer path forwards to the base class only.
+                base.Dispose(false);
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,28 @@
+using geo;
+using utility;
+
+using System.Windows.Forms;
+using bc;
+
+namespace bc
+{
+  class FeatureDrawTool_t : FeatureInsertTool_t
+  {
+    #region Construction, Destruction
+
+    public FeatureDrawTool_t(FeatureDrawIntf_t aFeatureDraw)
+      :base(aFeatureDraw)
+    {
+    }
+
+    #endregion
+
+    /// <summary>
+    /// Only the cursor differs; all insert behaviour comes from FeatureInsertTool_t.
+    /// </summary>
+    protected override void SetCursor(Panel aControl)
+    {
+      aControl.Cursor = Module1.GetCursorFactory().FeatureDrawTool();
+    }
+  }
+}

@@ -1,0 +1,36 @@
+namespace bc
+{
+    /// <summary>
+    /// Process-wide folder database. Initialize must run before AllData is read.
+    /// </summary>
+    internal class FolderDatabase_t : NativeInterop.Singleton_t<FolderDatabase_t>
+    {
+        /// <summary>
+        /// The group is registered with the display group manager before the native database is
+        /// initialized and filled.
+        /// </summary>
+        public unsafe void Initialize()
+        {
+            Module1.GetDisplayGroupManager().AddDisplayGroup(mGroup, false);
+            Module1.InitializeFolderDatabase(mImpl);
+            Module1.PopulateFolderDatabase(mImpl);
+        }
+        public DisplayGroup_t Group
+        {
+            get
+            {
+                return mGroup;
+            }
+        }
+        public unsafe DisplayGroup_t AllData
+        {
+            get
+            {
+                return Module1.GetListDisplayGroup(mImpl);
+            }
+        }
+
+        private unsafe FolderDatabaseImpl_t* mImpl;
+        private DisplayGroup_t mGroup;
+    }
+}

@@ -1,0 +1,40 @@
+namespace bc
+{
+	using System;
+	using System.Runtime.InteropServices;
+	
+	class GeotaggedPhoto_t : System.IDisposable
+	{
+		private string mFilePath;
+		private string mPhotoname;
+		
+		// Properties 
+		public string FilePath
+		{
+			get
+			{
+				return this.mFilePath;
+			}
+		}
+		
+		// Methods 
+		public override string ToString()
+		{
+			// Returns the photo name, which may be null if it was never set.
+			return this.mPhotoname;
+		}
+		
+		/// <summary>
+		/// There is nothing to release; this exists only to complete the dispose pattern.
+		/// </summary>
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+		}
+		
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

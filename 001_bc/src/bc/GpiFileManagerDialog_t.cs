@@ -1,0 +1,39 @@
+namespace bc {
+    using System;
+
+    internal partial class GpiFileManagerDialog_t : BaseAppForm_t {
+    public GpiFileManagerDialog_t (System.Windows.Forms.Form aOwner) : base (aOwner) {
+
+      Boolean DisposeForm = true;
+      try {
+        InitializeComponent ();
+
+        // These subscriptions to the device manager keep the dialog reachable until they are
+        // removed, so disposal has to unhook them.
+        Module1.GetDeviceManager ().DeviceArrived += new EventHandler (HandleDeviceArrivedOrRemoved);
+        Module1.GetDeviceManager ().DeviceRemoved += new EventHandler (HandleDeviceArrivedOrRemoved);
+
+        DisposeForm = false;
+      }
+      finally {
+        if (DisposeForm) {
+          base.Dispose (true);
+        }
+      }
+    }
+
+    private void HandleGpiFileSelectionChanged(object sender, EventArgs e) {
+      byte enableState = (byte)(mGpiFileList.SelectedItems.Count > 0 ? 1 : 0);
+
+      mCopyright.Enabled = (Boolean)(enableState != 0);
+    }
+
+    /// <summary>
+    /// Any device arriving or being removed closes the dialog, so the file list never shows a stale
+    /// device.
+    /// </summary>
+    private void HandleDeviceArrivedOrRemoved (Object aSender, EventArgs aArgs) {
+      Close ();
+    }
+  }
+}

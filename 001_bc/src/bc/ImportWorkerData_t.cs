@@ -1,0 +1,37 @@
+using System;
+using System.Runtime.ExceptionServices;
+using NativeInterop;
+namespace bc
+{
+	internal partial class ImportWorkerData_t : IDisposable
+	{
+		public readonly ImportDataHandle mImportData;
+
+		public Guid? mDisplayGroupId;
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose(bool A_0)
+		{
+			// The finalizer path releases nothing here.
+			if (A_0)
+			{
+				try
+				{
+					this.DisposeManaged();
+				}
+				finally
+				{
+					// In finally, so the native import data is freed even if DisposeManaged
+					// throws.
+					this.mImportData.Dispose();
+				}
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using System.ComponentModel;
+
+using bq;
+using Common;
+
+namespace bc
+{
+  internal partial class InitializeKmlDataModule_t : InitializerBase_t.Module_t
+  {
+    /// <summary>
+    /// Does no work. The initializer still reports this module's fix descriptor before calling it.
+    /// </summary>
+    public override void Fix(BackgroundWorker aWorker)
+    {
+    }
+  }
+}

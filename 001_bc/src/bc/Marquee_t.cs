@@ -1,0 +1,69 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Runtime.InteropServices;
+using NativeInterop;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+namespace bc
+{
+    partial class Marquee_t : MarqueeIntf_t, IDisposable
+    {
+        /// <summary>
+        /// Converts the native marquee box into a System.Drawing.Rectangle.
+        /// </summary>
+        public virtual unsafe Rectangle Box() {
+            return Module1.ToSystemRectangle(&mImpl.op_MemberSelection()->box);
+        }
+
+        public virtual event EventHandler MarqueeChanged;
+        protected void OnMarqueeChanged(EventArgs e) {
+            if(MarqueeChanged != null) {
+                MarqueeChanged(this, e);
+            }
+        }
+
+        #region Private methods
+        /// <summary>
+        /// Capture keeps MouseMove arriving while the pointer leaves the control during a drag.
+        /// Calls must pair with DisableMouseMove; enabling twice subscribes the handler twice.
+        /// </summary>
+        private void EnableMouseMove() {
+            mControl.MouseMove += new MouseEventHandler(HandleMouseMove);
+            mControl.Capture = true;
+        }
+        
+        /// <summary>
+        /// Capture is released before unsubscribing, the reverse of EnableMouseMove.
+        /// </summary>
+        private void DisableMouseMove() {
+            mControl.Capture = false;
+            mControl.MouseMove -= new MouseEventHandler(HandleMouseMove);
+        }
+        #endregion
+        private Control mControl;
+        private readonly NativeMarqueeHandle mImpl;
+
+        /// <summary>
+        /// There is no finalizer here, so only explicit disposal releases anything. mImpl is
+        /// disposed even if ReleaseResources throws.
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool aDisposing)
+        {
+            if (aDisposing) {
+                try {
+                    ReleaseResources();
+                } finally {
+                    mImpl.Dispose();
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using System.ComponentModel;
+
+namespace bc
+{
+    internal class MiniMap_t : MapView2dBase_t
+    {
+        private System.ComponentModel.Container components = null;
+
+        unsafe MapDisplay.GeoScaleIntf_t* mReferenceScale;
+        readonly NativeInterop.ObserverRef mObserver;
+        MiniMapHandTool_t mHandTool;
+
+        #region -= public methods =-
+
+        public void ScreenSizeChanged()
+        {
+        }
+
+        #endregion
+
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+            this.SuspendLayout();
+
+            this.CausesValidation = false;
+
+            this.ResumeLayout( false );
+        }
+
+        /// <summary>
+        /// The nested finally blocks make each step run even if an earlier one throws: components
+        /// first, then the base control, and the observer last. The finalizer path disposes only
+        /// the base.
+        /// </summary>
+        protected override unsafe void Dispose( bool disposing )
+        {
+            if( disposing )
+            {
+                try
+                {
+                    if( components != null )
+                    {
+                        components.Dispose();
+                    }
+                }
+                finally
+                {
+                    try
+                    {
+                        base.Dispose( disposing );
+                    }
+                    finally
+                    {
+                        // This runs even when base.Dispose throws, so the observer is always
+                        // released on the disposing path.
+                        mObserver.Dispose();
+                    }
+                }
+            }
+            else
+            {
+                base.Dispose( disposing );
+            }
+        }
+    }
+}

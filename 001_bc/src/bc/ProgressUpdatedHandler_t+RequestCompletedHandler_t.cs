@@ -1,0 +1,9 @@
+namespace bc {
+
+  /// <summary>
+  /// Receives the native request pointer, plus a success flag on completion.
+  /// </summary>
+  internal unsafe delegate void ProgressUpdatedHandler_t(global::glo.bek * aRequest);
+  internal unsafe delegate void RequestCompletedHandler_t(global::glo.bek * aRequest, bool aSuccess);
+
+}

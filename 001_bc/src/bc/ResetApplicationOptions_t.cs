@@ -1,0 +1,4 @@
+namespace bc
+{
+    delegate void ResetApplicationOptions_t();
+}

@@ -1,0 +1,458 @@
+namespace bc
+{
+	using System;
+	using System.Collections.Generic;
+	using System.Runtime.CompilerServices;
+	using System.Runtime.ExceptionServices;
+	using System.Runtime.InteropServices;
+	
+	partial class RouteTag_t : Named_t, RouteIntf_t, System.IDisposable
+	{
+		public event EventHandler BoatIdChanged;
+		
+		protected void raise_BoatIdChanged(object value0, EventArgs value1)
+		{
+			if (!ReferenceEquals(BoatIdChanged, null))
+				BoatIdChanged(value0, value1);
+		}
+		
+		public event EventHandler ColorChanged;
+		
+		protected void raise_ColorChanged(object value0, EventArgs value1)
+		{
+			if (!ReferenceEquals(ColorChanged, null))
+				ColorChanged(value0, value1);
+		}
+		
+		public event EventHandler LinksChanged;
+		
+		protected void raise_LinksChanged(object value0, EventArgs value1)
+		{
+			if (!ReferenceEquals(LinksChanged, null))
+				LinksChanged(value0, value1);
+		}
+		
+		public event EventHandler NotesChanged;
+		
+		protected void raise_NotesChanged(object value0, EventArgs value1)
+		{
+			if (!ReferenceEquals(NotesChanged, null))
+				NotesChanged(value0, value1);
+		}
+		
+		public event EventHandler ProfileIdChanged;
+		
+		protected void raise_ProfileIdChanged(object value0, EventArgs value1)
+		{
+			if (!ReferenceEquals(ProfileIdChanged, null))
+				ProfileIdChanged(value0, value1);
+		}
+		
+		public event EventHandler TrailChanged;
+		
+		protected void raise_TrailChanged(object value0, EventArgs value1)
+		{
+			if (!ReferenceEquals(TrailChanged, null))
+				TrailChanged(value0, value1);
+		}
+		private readonly NativeInterop.NativeRouteIdHandle mId;
+		private readonly NativeInterop.BoxHandle mBoundingBox;
+		private string mName;
+		private string mHeading;
+		private string mNotes;
+		private bool mHasChanged;
+		private bool mReceivingUpdate;
+		private bool mArrivalDataIsValid;
+		private bool mDepartureDataIsValid;
+		private double mLength;
+		private int mViaCount;
+		private gdb.Color_t mColor;
+		private System.TimeSpan mTime;
+		private System.Collections.Generic.List<string> mLinks;
+		private System.Collections.Generic.List<RouteDirectionItem_t> mDirectionsDisplayList;
+		private System.Collections.Generic.List<RouteStopItem_t> mStopsDisplayList;
+		private System.Collections.Generic.List<RouteWaypointTag_t> mViaPointTags;
+		private System.Collections.Generic.List<TripDataStringPortion_t> mTripDataStringPortionList;
+		private readonly NativeInterop.NativeLongPointer mBoatId;
+		private int mProfileId;
+		private readonly NativeInterop.NativeRouteTrailPointer mTrail;
+		private static System.Collections.Generic.Dictionary<string, RouteTag_t> mTagMap;
+		
+		static RouteTag_t()
+		{
+			mTagMap = new Dictionary<string, RouteTag_t>();
+		}
+		
+		public static void Flush()
+		{
+			// Erase empties the shared tag map for every route, not only this one.
+			Cli.Infrastructure.Collections.Erase(mTagMap);
+		}
+		
+		// Methods 
+		private void ClearViaPointTags()
+		{
+			if (!ReferenceEquals(mViaPointTags, null))
+			{
+				Cli.Infrastructure.Collections.Erase(mViaPointTags);
+				mViaPointTags = null;
+			}
+		}
+		
+		private void ClearDisplayItems()
+		{
+			if (!ReferenceEquals(mDirectionsDisplayList, null))
+			{
+				Cli.Infrastructure.Collections.Erase(mDirectionsDisplayList);
+				mDirectionsDisplayList = null;
+			}
+	
+			if (!ReferenceEquals(mStopsDisplayList, null))
+			{
+				Cli.Infrastructure.Collections.Erase(mStopsDisplayList);
+				mStopsDisplayList = null;
+			}
+		}
+		
+		public void Suspend()
+		{
+			mReceivingUpdate = true;
+		}
+		
+		public void Resume()
+		{
+			mReceivingUpdate = false;
+		}
+		
+		// Properties 
+		public virtual string Heading
+		{
+			get
+			{
+				return mHeading;
+			}
+		}
+		
+		public virtual unsafe geo.Box_t* BoundingBox
+		{
+			get
+			{
+				return NativeInterop.BoxHandle.op_PointerDereference(mBoundingBox);
+			}
+		}
+		
+		public virtual gdb.Color_t Color
+		{
+			get
+			{
+				return mColor;
+			}
+			set
+			{
+				if (value != mColor)
+				{
+					mColor = value;
+					// While updates are suspended, the value still changes and the event still
+					// fires, but the route is not marked as changed.
+					mHasChanged = !mReceivingUpdate;
+					OnColorChanged(EventArgs.Empty);
+				}
+			}
+		}
+		
+		public virtual double Length
+		{
+			get
+			{
+				return mLength;
+			}
+		}
+		
+		public virtual System.Collections.Generic.List<string> Links
+		{
+			get
+			{
+				return mLinks;
+			}
+			set
+			{
+				// A list of a different length counts as a change at once; otherwise entries are
+				// compared in order, so the same links reordered also count as changed.
+				bool changed = value.Count != mLinks.Count;
+				int index = 0;
+				while (!changed && index < mLinks.Count)
+				{
+					// Throws if a stored link is null, because Equals is called on the stored
+					// entry.
+					changed = !mLinks[index].Equals(value[index]);
+					index++;
+				}
+
+				if (changed)
+				{
+					mLinks = value;
+					mHasChanged = !mReceivingUpdate;
+					OnLinksChanged(EventArgs.Empty);
+				}
+			}
+		}
+		
+		public override string Name
+		{
+			get
+			{
+				return mName;
+			}
+			set
+			{
+				// Names are compared and stored trimmed, so "A " and "A" are treated as equal and
+				// no event fires.
+				string trimmedName = value.Trim();
+				if (mName.Trim() != trimmedName)
+				{
+					mName = trimmedName;
+					// Unlike the other setters, a name change does not set mHasChanged here.
+					OnNameChanged(EventArgs.Empty);
+				}
+			}
+		}
+		
+		public virtual string Notes
+		{
+			get
+			{
+				return mNotes;
+			}
+			set
+			{
+				string trimmedNotes = value.Trim();
+				// The trimmed text is used only for the comparison; the untrimmed value is what
+				// gets stored.
+				if (mNotes != trimmedNotes)
+				{
+					mNotes = value;
+					mHasChanged = !mReceivingUpdate;
+					OnNotesChanged(EventArgs.Empty);
+				}
+			}
+		}
+		
+		public virtual int ViaCount
+		{
+			get
+			{
+				return mViaCount;
+			}
+		}
+		
+		public virtual int DirectionCount
+		{
+			get
+			{
+				// Builds the display lists on demand, so reading the count may do work before it
+				// returns.
+				CreateDisplayItems();
+				return mDirectionsDisplayList.Count;
+			}
+		}
+		
+		public virtual System.TimeSpan Time
+		{
+			get
+			{
+				// Returns a new TimeSpan built from the same tick count.
+				return new TimeSpan(mTime.Ticks);
+			}
+		}
+		
+		[SpecialName]
+		public virtual void get_BoatId(ref NativeInterop.NativeLongPointer aBoatId)
+		{
+			// Gives the caller its own wrapper over the boat id; the caller must dispose it.
+			aBoatId = new NativeInterop.NativeLongPointer(mBoatId);
+		}
+		
+		public virtual NativeInterop.NativeLongPointer BoatId
+		{
+			set
+			{
+				try
+				{
+					// The incoming wrapper is always disposed in the finally block, even if
+					// assigning or raising the event throws, so callers must not use it
+					// afterwards.
+					mBoatId.op_Assign(value);
+					OnBoatIdChanged(EventArgs.Empty);
+				}
+				finally
+				{
+					if (value != null)
+					{
+						value.Dispose();
+					}
+				}
+			}
+		}
+		
+		public virtual System.Collections.Generic.List<RouteWaypointTag_t> ViaPoints
+		{
+			get
+			{
+				// Via-point tags are built lazily and cleared by ClearViaPointTags, so the list
+				// returned may be rebuilt on a later read.
+				if (ReferenceEquals(mViaPointTags, null))
+				{
+					CreateViaPointTags();
+				}
+	
+				return mViaPointTags;
+			}
+		}
+		
+		public virtual int ProfileId
+		{
+			get
+			{
+				return mProfileId;
+			}
+			set
+			{
+				if (mProfileId != value)
+				{
+					mProfileId = value;
+					OnProfileIdChanged(EventArgs.Empty);
+				}
+			}
+		}
+		
+		[SpecialName]
+		public virtual void get_Trail(ref NativeInterop.NativeRouteTrailPointer aTrail)
+		{
+			aTrail = new NativeInterop.NativeRouteTrailPointer(mTrail);
+		}
+		
+		public virtual NativeInterop.NativeRouteTrailPointer Trail
+		{
+			set
+			{
+				try
+				{
+					// When the trail is unchanged, the early return still runs the finally block
+					// and disposes the value.
+					if (mTrail.Equals(value))
+					{
+						return;
+					}
+					
+					mTrail.op_Assign(value);
+					OnTrailChanged(EventArgs.Empty);
+				}
+				finally
+				{
+					if (value != null)
+					{
+						value.Dispose();
+					}
+				}
+			}
+		}
+		
+		// Methods 
+		protected void OnColorChanged(EventArgs e)
+		{
+			// Each change is saved before listeners hear of it, so handlers see the state already
+			// stored.
+			SaveInternal();
+			raise_ColorChanged(this, e);
+		}
+		
+		protected void OnLinksChanged(EventArgs e)
+		{
+			SaveInternal();
+			raise_LinksChanged(this, e);
+		}
+		
+		protected void OnNameChanged(EventArgs e)
+		{
+			SaveInternal();
+			raise_NameChanged(this, e);
+		}
+		
+		protected void OnNotesChanged(EventArgs e)
+		{
+			SaveInternal();
+			raise_NotesChanged(this, e);
+		}
+		
+		protected void OnBoatIdChanged(EventArgs e)
+		{
+			// BoatId, ProfileId and Trail changes mark the route as changed even while updates are
+			// suspended.
+			mHasChanged = true;
+			SaveInternal();
+			raise_BoatIdChanged(this, e);
+		}
+		
+		protected void OnProfileIdChanged(EventArgs e)
+		{
+			mHasChanged = true;
+			SaveInternal();
+			raise_ProfileIdChanged(this, e);
+		}
+		
+		protected void OnTrailChanged(EventArgs e)
+		{
+			mHasChanged = true;
+			SaveInternal();
+			raise_TrailChanged(this, e);
+		}
+		
+		public static void HandleRouteClear()
+		{
+			Cli.Infrastructure.Collections.Erase(mTagMap);
+		}
+		
+		[HandleProcessCorruptedStateExceptions()]
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					DestroyRoute();
+				}
+				finally
+				{
+					try
+					{
+						mTrail.Dispose();
+					}
+					finally
+					{
+						try
+						{
+							mBoatId.Dispose();
+						}
+						finally
+						{
+							try
+							{
+								mBoundingBox.Dispose();
+							}
+							finally
+							{
+								mId.Dispose();
+							}
+						}
+					}
+				}
+			}
+		}
+		
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

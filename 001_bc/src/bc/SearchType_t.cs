@@ -1,0 +1,15 @@
+namespace bc
+{
+    enum SearchType_t
+    {
+        ePoint,
+        eAddress,
+        eNamedTrail,
+        eUserData,
+        eYelp,
+        /// <summary>
+        /// eUnknown is last, so inserting types before it changes its value.
+        /// </summary>
+        eUnknown
+    }
+}

@@ -1,0 +1,7 @@
+namespace bc
+{
+    /// <summary>
+    /// Passes the display group that is now selected.
+    /// </summary>
+    delegate void SelectedDisplayGroupChangedHandler_t( DisplayGroup_t aNewSelectedGroup );
+}

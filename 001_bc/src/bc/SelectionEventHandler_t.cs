@@ -1,0 +1,7 @@
+namespace bc
+{
+    /// <summary>
+    /// Parameterless, so handlers must read the selection themselves.
+    /// </summary>
+    delegate void SelectionEventHandler_t();
+}

@@ -1,0 +1,171 @@
+using System;
+
+namespace bc
+{
+    internal unsafe partial class Selection_t :NativeInterop.Singleton_t<Selection_t>
+    {
+        private SelectionImpl_t * mImpl;
+        private bool mSuspended;
+
+        public bool AllowsDeletion()
+        {
+            // The selected group's handle is stored 112 bytes into the native selection structure;
+            // every accessor here reads it at that offset, so they must all change together with
+            // the layout.
+            return Module1.GetDisplayGroupFromHandle((DisplayGroupHandle*)((byte*)mImpl + 112)).CanDelete;
+        }
+
+        public bool AllowsRenaming()
+        {
+            return Module1.GetDisplayGroupFromHandle((DisplayGroupHandle*)((byte*)mImpl + 112)).CanRename;
+        }
+  
+        public void BuildSelectionDatabase(gdb.Database_t * aDatabase)
+        {
+            if(mSuspended == false)
+            {
+                Module1.BuildSelectionDatabase( mImpl , aDatabase);
+            }
+        }
+
+        public SelectionEvents_t Events()
+        {
+            return Module1.GetSelectionEvents(mImpl);
+        }
+
+        public DatabaseEvents_t DatabaseEvents()
+        {
+            return Module1.GetDatabaseEvents(mImpl);
+        }
+
+        public AdventureEvents_t AdventureEvents()
+        {
+            return Module1.GetAdventureEvents(mImpl);
+        }
+
+        public void Init(SortedOrderIntf_t aSortedOrder)
+        {
+            Module1.SetSortedOrder(mImpl, aSortedOrder);
+        }
+
+        public void Suspend()
+        {
+            // The selection is cleared before the flag is set, because Clear could be ignored once
+            // the object is suspended.
+            Clear();
+            mSuspended = true;
+        }
+
+        public void Resume()
+        {
+            mSuspended = false;
+        }
+
+        /// <summary>
+        /// After unsubscribing, the object stays suspended so later selection calls do nothing;
+        /// Resume must be called explicitly to re-enable it.
+        /// </summary>
+        public void Unregister()
+        {
+            Module1.UnsubscribeDisplayGroupUpdated(mImpl);
+            mSuspended = true;
+        }
+
+        public void SelectNext()
+        {
+            Module1.SelectNext(mImpl);
+        }
+
+        public void SelectPrevious()
+        {
+            Module1.SelectPrevious(mImpl);
+        }
+
+        public void SelectDisplayGroup(Guid aId)
+        {
+            if(mSuspended == false)
+            {
+                Module1.SetSelectedGroupId( mImpl, aId);
+            }
+        }
+        
+        public DisplayGroup_t SelectedDisplayGroup()
+        {
+            return Module1.GetDisplayGroupFromHandle((DisplayGroupHandle*)((byte*)mImpl + 112));
+        }
+
+        public DataStore_t * DataStore()
+        {
+            return Module1.GetDisplayGroupFromHandle((DisplayGroupHandle*)((byte*)mImpl + 112)).DataStore;
+        }
+
+        public string GroupName()
+        {
+            return Module1.GetDisplayGroupFromHandle((DisplayGroupHandle*)((byte*)mImpl + 112)).Name;
+        }
+
+        public bool Set(UserDataKey_t aKey)
+        {
+            if(mSuspended == false)
+            {
+                return Module1.SetSelectionFromTag( mImpl, aKey);
+            }
+
+            // A suspended selection reports false, the same as a failed set.
+            return false;
+        }
+
+        public void Set(Object aTag)
+        {
+            if(mSuspended == false)
+            {
+                Module1.SetSelectionFromTag( mImpl, aTag);
+            }
+        }
+
+        public void Set(gdb.JnxOverlayDataId_t * aKey)
+        {
+            if(mSuspended == false)
+            {
+                Module1.SetSelectionFromTag(mImpl, aKey);
+            }
+        }
+
+        public void Set(gdb.KmlOverlayDataId_t * aKey)
+        {
+            if(mSuspended == false)
+            {
+                Module1.SetSelectionFromTag(mImpl, aKey);
+            }
+        }
+
+        public void Set(gdb.RouteId_t * aKey)
+        {
+            if(mSuspended == false)
+            {
+                Module1.SetSelectionFromTag(mImpl, aKey);
+            }
+        }
+
+        public void Set(gdb.TrackId_t * aKey)
+        {
+            if(mSuspended == false)
+            {
+                Module1.SetSelectionFromTag(mImpl, aKey);
+            }
+        }
+
+        public void Set(gdb.WaypointId_t * aKey)
+        {
+            if(mSuspended == false)
+            {
+                Module1.SetSelectionFromTag( mImpl, aKey);
+            }
+        }
+
+        public void InvalidateDisplayedData()
+        {
+            Module1.NotifyListDataInvalidated(mImpl);
+        }
+    }
+}

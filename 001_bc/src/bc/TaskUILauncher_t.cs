@@ -1,0 +1,134 @@
+using System;
+using System.Windows.Forms;
+using System.Diagnostics;
+using Common;
+using Cli.Infrastructure.Launching;
+using Microsoft.Practices.ServiceLocation;
+using DeviceInfoUI;
+using AppLifeCycle;
+using Cli.Infrastructure;
+using TaskUI.Controller;
+using TaskUI.Model;
+using TaskUI.View;
+namespace bc
+{
+	internal partial class TaskUILauncher_t : IDisposable
+	{
+		private ImportControllerIntf_t mImportController;
+
+		private IWin32Window mParentWindow;
+
+		/// <summary>
+		/// The singleton controller and the display group manager keep this launcher reachable
+		/// through these handlers for as long as they stay subscribed.
+		/// </summary>
+		public TaskUILauncher_t(ImportControllerIntf_t aImportController, IWin32Window aParentWindow)
+		{
+			this.mImportController = aImportController;
+			this.mParentWindow = aParentWindow;
+			TaskUIController_t.Instance.LaunchTask += new TaskUIController_t.LaunchTaskHandler_t(this.HandleLaunchTask);
+			TaskUIController_t.Instance.SelectActivityProfile += new TaskUIController_t.SelectActivityProfileHandler_t(this.HandleSelectActivityProfile);
+			TaskUIController_t.Instance.ShowAtStartupChanged += new TaskUIController_t.ShowOptionAtStartupHandler_t(this.HandleShowAtStartupChanged);
+			Module1.GetDisplayGroupManager().DisplayGroupReadyStateChanged += new DisplayGroupReadyStateChangedHandler_t(this.HandleDisplayGroupReadyStateChanged);
+			Module1.GetDisplayGroupManager().DisplayGroupRemoved += new DisplayGroupRemovedHandler_t(this.HandleDisplayGroupRemoved);
+		}
+
+		private void HandleLaunchTask(TaskType_t aType)
+		{
+			// Each known task records its usage event before acting; an unlisted type does
+			// nothing.
+			switch (aType)
+			{
+			case TaskType_t.ePlanTrip:
+				Analytics.RecordUsageData("basecamp_task_launcher_task_launched", "Plan Trip");
+				Module1.GetContentPanel().CreateNewTrip();
+				break;
+			case TaskType_t.eDownloadBirdsEye:
+				Analytics.RecordUsageData("basecamp_task_launcher_task_launched", "Download BirdsEye");
+				Module1.GetUserDataEditor().CreateBirdsEyeImagery();
+				break;
+			case TaskType_t.eImportPhotosAndGpsData:
+				Analytics.RecordUsageData("basecamp_task_launcher_task_launched", "Geotag Your Photos");
+				Module1.ImportMedia(this.mImportController, this.mParentWindow);
+				break;
+			case TaskType_t.eCustomizeActivityProfiles:
+				Analytics.RecordUsageData("basecamp_task_launcher_task_launched", "Customize Activity Profiles");
+				Module1.GetUserSettings().ShowActivityProfilesPanel();
+				break;
+			case TaskType_t.eManageYourDevice:
+				Analytics.RecordUsageData("basecamp_task_launcher_task_launched", "Manage Your Device");
+				ServiceLocator.Current.GetInstance<DeviceInformation_t>().ShowDeviceInformation(this.mParentWindow, null);
+				break;
+			case TaskType_t.eViewTutorial:
+				Analytics.RecordUsageData("basecamp_task_launcher_task_launched", "View Tutorial");
+				Module1.StartProcess(Module1.GetApplicationFeatures().TutorialVideosUrl());
+				break;
+			}
+		}
+
+		private unsafe void HandleSelectActivityProfile(ActivityProfileType_t aType)
+		{
+			// No profile change is made while IsPurgeRunning reports nonzero.
+			if (*Module1.IsPurgeRunning((win.ProfileStatus*)Module1.GetActivityProfiles()) != 0)
+			{
+				return;
+			}
+			// ePurge never changes the profile type; it only calls EnsureDefaultSetting. Other
+			// types are passed on as their int value.
+			if (aType != ActivityProfileType_t.ePurge)
+			{
+				Module1.ChangeActivityProfileType(Module1.GetActivityProfiles(), (int)aType);
+				return;
+			}
+			Module1.EnsureDefaultSetting();
+		}
+
+		private void HandleShowAtStartupChanged(bool aShouldShowAtStartup)
+		{
+			// Usage is recorded only when hiding; turning the option on records nothing.
+			if (!aShouldShowAtStartup)
+			{
+				Analytics.RecordUsageData("basecamp_task_launcher_hided");
+			}
+			// Assigns only on a real change, so the setting is never rewritten with the value it
+			// already has.
+			if (Module1.GetUserSettings().ApplicationOptions.DisplayTaskDialogAtStartup != aShouldShowAtStartup)
+			{
+				Module1.GetUserSettings().ApplicationOptions.DisplayTaskDialogAtStartup = aShouldShowAtStartup;
+			}
+		}
+
+		private void HandleDisplayGroupRemoved(DisplayGroup_t aDisplayGroup)
+		{
+			// Removal defers UpdateWarnings through BeginInvoke on the main window, while a
+			// ready-state change calls it directly. Both do nothing while the task UI is hidden.
+			if (TaskUIController_t.Instance.IsVisible())
+			{
+				Module1.GetApplication().MainWindowHandle.BeginInvoke(new UpdateWarningsDelegate_t(this.UpdateWarnings));
+			}
+		}
+
+		private void HandleDisplayGroupReadyStateChanged(DisplayGroup_t aDisplayGroup)
+		{
+			if (TaskUIController_t.Instance.IsVisible())
+			{
+				this.UpdateWarnings();
+			}
+		}
+
+		protected virtual void Dispose(bool A_0)
+		{
+			// Only explicit disposal does cleanup; the finalizer path does nothing.
+			if (A_0)
+			{
+				this.DisposeManaged();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

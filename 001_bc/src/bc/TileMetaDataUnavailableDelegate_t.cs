@@ -1,0 +1,7 @@
+namespace bc
+{
+	/// <summary>
+	/// Parameterless notice that tile metadata is unavailable.
+	/// </summary>
+	delegate void TileMetaDataUnavailableDelegate_t( );
+}

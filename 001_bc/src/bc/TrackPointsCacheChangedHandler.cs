@@ -1,0 +1,7 @@
+namespace bc
+{
+    /// <summary>
+    /// Parameterless notice that the cached track points changed.
+    /// </summary>
+    delegate void TrackPointsCacheChangedHandler();
+}

@@ -1,0 +1,29 @@
+using System.Runtime.ExceptionServices;
+using System.Windows.Forms;
+namespace bc
+{
+	internal partial class TripPlannerMapPurchaseDialog_t : MessageBox_t
+	{
+		[HandleProcessCorruptedStateExceptions]
+		protected override void Dispose(bool A_0)
+		{
+			if (A_0)
+			{
+				try
+				{
+					this.DisposeManaged();
+				}
+				finally
+				{
+					// In finally, so the base dialog is disposed even if DisposeManaged throws.
+					// The false path skips DisposeManaged.
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				base.Dispose(false);
+			}
+		}
+	}
+}

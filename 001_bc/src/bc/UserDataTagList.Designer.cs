@@ -1,0 +1,6 @@
+using System.Windows.Forms;
+
+namespace bc {
+    partial class UserDataTagList : UserControl {
+    }
+}

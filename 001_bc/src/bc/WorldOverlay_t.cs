@@ -1,0 +1,57 @@
+using NativeInterop;
+using geo;
+using System;
+using System.Drawing;
+namespace bc
+{
+	internal partial class WorldOverlay_t : WorldOverlayIntf_t, IDisposable
+	{
+		private CommonMapView2d_t mMapView;
+		private readonly NativeOverlay mOverlay;
+		private readonly PositionHandle mPosition;
+		private Size mImageOffset;
+		/// <summary>
+		/// The anchor is a world position, so any change of scale, size or redraw has to recompute
+		/// the on-screen spot.
+		/// </summary>
+		private void ScaleUpdated()
+		{
+			this.UpdatePosition();
+		}
+		private void ScreenSizeChanged()
+		{
+			this.UpdatePosition();
+		}
+		private void MapFinishedDrawing()
+		{
+			this.UpdatePosition();
+		}
+		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					this.DisposeManaged();
+				}
+				finally
+				{
+					try
+					{
+						((IDisposable)this.mPosition).Dispose();
+					}
+					finally
+					{
+						((IDisposable)this.mOverlay).Dispose();
+					}
+				}
+			}
+		}
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

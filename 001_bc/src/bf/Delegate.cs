@@ -1,0 +1,3 @@
+namespace bf;
+
+internal delegate void Delegate_t();

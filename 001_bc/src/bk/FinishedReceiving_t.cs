@@ -1,0 +1,3 @@
+namespace bk;
+
+internal delegate void FinishedReceiving_t();

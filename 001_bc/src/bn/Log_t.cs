@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using gdb;
+using std;
+
+namespace bn {
+    class Log_t {
+
+         public unsafe Log_t(gdb.GeocacheData_t.Log_t* aLog) {
+
+             mDate     = Module1.tst(Module1.ages(aLog));
+             mType     = Module1.tst(Module1.ager(aLog));
+            mFinders = null;
+            mTexts = null;
+             mId       = Module1.tst(Module1.ageq(aLog));
+
+             // Each list stays null when its source collection is empty, so consumers must
+             // null-check mFinders and mTexts rather than test for an empty list.
+             if( !Module1.agdx(Module1.agep(aLog)) ) {
+                mFinders = new List<Person_t>();
+                cxr* finders = Module1.agep(aLog);
+                Person_t p = null;
+                for( uint i = 0; i < Module1.ageo(finders); i++) {
+                    // Each finder entry yields two strings: one at the entry's start and one 28
+                    // bytes further in, both passed to Person_t.
+                    p = new Person_t((gh*)Module1.agdy(finders, i), (gh*)((byte*)Module1.agdy(finders, i) + 28));
+                    mFinders.Add(p);
+                }
+            }
+
+             if( !Module1.agdz(Module1.agen(aLog)) ) {
+                mTexts = new List<Text_t>();
+                cxs* texts = Module1.agen(aLog);
+                Text_t t  = null;
+                for( uint i = 0; i < Module1.agem(texts); i++) {
+                    // Text entries use the same layout as finders, with the second string 28 bytes
+                    // after the entry's start.
+                    t = new Text_t((gh*)Module1.agea(texts, i), (gh*)((byte*)Module1.agea(texts, i) + 28));
+                    mTexts.Add(t);
+                }
+            }
+        }
+
+        public string mDate;
+        public string mType;
+        public List<Person_t> mFinders;
+        public List<Text_t> mTexts;
+        public string mId;
+    }
+}

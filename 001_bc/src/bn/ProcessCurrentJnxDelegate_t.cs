@@ -1,0 +1,3 @@
+namespace bn;
+
+internal delegate void ProcessCurrentJnxDelegate_t();

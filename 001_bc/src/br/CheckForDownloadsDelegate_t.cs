@@ -1,0 +1,3 @@
+namespace br;
+
+internal delegate void CheckForDownloadsDelegate_t();

@@ -1,0 +1,7 @@
+namespace bs
+{
+    /// <summary>
+    /// Signals that receiving from the device has finished.
+    /// </summary>
+    unsafe delegate void FinishedReceiving_t( );
+}

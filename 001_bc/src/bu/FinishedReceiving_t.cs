@@ -1,0 +1,8 @@
+namespace bu {
+
+  /// <summary>
+  /// Takes no arguments and returns nothing.
+  /// </summary>
+  internal delegate void FinishedReceiving_t();
+
+}

@@ -1,0 +1,3 @@
+namespace bv;
+
+internal delegate void FinishedReceiving_t();

@@ -1,0 +1,8 @@
+namespace bz {
+
+  /// <summary>
+  /// Takes no arguments and returns nothing.
+  /// </summary>
+  internal delegate void FinishedReceiving_t();
+
+}

@@ -1,0 +1,8 @@
+namespace ca {
+
+  /// <summary>
+  /// Returns a bool result.
+  /// </summary>
+  internal delegate bool RemoveItemsDel();
+
+}

@@ -1,0 +1,7 @@
+namespace cf
+{
+    /// <summary>
+    /// Parameterless callback that starts a download.
+    /// </summary>
+    unsafe delegate void DownloadDelegate_t( );
+}

@@ -1,0 +1,3 @@
+namespace ci;
+
+internal delegate void ProductChangeErrorDelegate_t(string aErrorString);

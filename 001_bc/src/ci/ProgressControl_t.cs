@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+using gdb;
+using clr;
+
+namespace ci
+{
+    /// <summary>
+    /// Receives the control that changed, so one handler can serve several progress controls.
+    /// </summary>
+    internal delegate void ProgressControlUpdated_t(ProgressControl_t aControl);
+}

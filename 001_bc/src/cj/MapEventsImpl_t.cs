@@ -1,0 +1,17 @@
+using bc;
+using map;
+
+namespace cj
+{
+   /// <summary>
+   /// Adds nothing to MapEvents_t; it only passes the display pointer to the base constructor.
+   /// </summary>
+   class MapEventsImpl_t : MapEvents_t
+   {
+   public unsafe MapEventsImpl_t(DisplayIntf_t* aDisplay)
+   :
+   base(aDisplay)
+   {
+   }
+   }
+}

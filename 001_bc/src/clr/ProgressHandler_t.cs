@@ -1,0 +1,1 @@
+namespace clr{public delegate void ProgressHandler_t (ProgressControl_t aControl);}

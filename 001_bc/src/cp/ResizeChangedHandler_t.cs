@@ -1,0 +1,3 @@
+namespace cp;
+
+internal delegate void ResizeChangedHandler_t();

@@ -1,0 +1,3 @@
+namespace cr;
+
+internal delegate void InvokeDelegate();

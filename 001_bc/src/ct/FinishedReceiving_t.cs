@@ -1,0 +1,3 @@
+namespace ct;
+
+internal delegate void FinishedReceiving_t();

@@ -1,0 +1,8 @@
+namespace cu {
+
+  /// <summary>
+  /// A parameterless delegate to invoke.
+  /// </summary>
+  internal delegate void InvokeDelegate();
+
+}

@@ -1,0 +1,8 @@
+namespace cw {
+
+  /// <summary>
+  /// A parameterless delegate to invoke.
+  /// </summary>
+  internal delegate void InvokeDelegate();
+
+}

@@ -1,0 +1,3 @@
+namespace db;
+
+internal delegate void FinishedReceiving_t();

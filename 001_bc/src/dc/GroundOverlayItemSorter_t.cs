@@ -1,0 +1,52 @@
+using System.Windows.Forms;
+using System.Collections;
+
+namespace dc
+{
+   class GroundOverlayItemSorter_t : IComparer
+   {
+   private int mFirstCol;
+   private int mSecondCol;
+   /// <summary>
+   /// Stores display indexes, so sub-items are read by the columns' display positions.
+   /// </summary>
+   public GroundOverlayItemSorter_t(ColumnHeader aFirstColumnToCompare, ColumnHeader aSecondColumnToCompare)
+   {
+   mFirstCol = aFirstColumnToCompare.DisplayIndex;
+   mSecondCol = aSecondColumnToCompare.DisplayIndex;
+   }
+   public virtual int Compare(object x, object y)
+   {
+   var item_x = (ListViewItem)x;
+   var item_y = (ListViewItem)y;
+   if (item_x.SubItems.Count > mFirstCol && item_x.SubItems.Count > mSecondCol && item_y.SubItems.Count > mFirstCol && item_y.SubItems.Count > mSecondCol)
+      {
+   var result = NumericalOrder(item_x.SubItems[mFirstCol].Text, item_y.SubItems[mFirstCol].Text);
+   // Ties on the first column are broken by the second.
+   if (result==0)
+      return NumericalOrder(item_x.SubItems[mSecondCol].Text, item_y.SubItems[mSecondCol].Text);
+   return result;
+      }
+   return -1;
+   }
+   private int AlphabeticalOrder(string x, string y)
+   {
+   return string.Compare(x, y);
+   }
+   /// <summary>
+   /// Compares as integers when both texts parse, so "9" comes before "10"; otherwise it uses
+   /// string order, where "10" comes before "9".
+   /// </summary>
+   private int NumericalOrder(string x, string y)
+   {
+   int x_int = 0;
+   int y_int = 0;
+   if (int.TryParse(x, out x_int))
+      {
+   if (int.TryParse(y, out y_int))
+      return (x_int - y_int);
+      }
+   return string.Compare(x, y);
+   }
+   }
+}

@@ -1,0 +1,416 @@
+#region
+
+using System.Runtime.InteropServices;
+using bc;
+using clr;
+using gdb;
+
+#endregion
+
+namespace de;
+
+internal class WaypointKey_t : FolderDataListCache_t.KeyTag_t
+{
+	private string mDescription;
+
+	private int mLatitude;
+
+	private int mLongitude;
+
+	private apr mElevation;
+
+	private apr mDepth;
+
+	private apr mProximity;
+
+	private apr mTemperature;
+
+	private DisplayMode_t mDisplayMode;
+
+	private aae mModifiedTime;
+
+	private aae mCreationTime;
+
+	private string mCategories;
+
+	public override object Tag
+	{
+		// Each Tag getter looks up the live object by mKey on each read rather than holding it.
+		get { return WaypointTag_t.Waypoint(mKey); }
+	}
+
+	public string Description
+	{
+		get { return mDescription; }
+	}
+
+	public string Categories
+	{
+		get { return mCategories; }
+	}
+
+	public override void RemovedFromCache()
+	{
+	}
+}
+internal class GeoCacheKey_t : FolderDataListCache_t.KeyTag_t
+{
+	private string mDisplayName;
+
+	private string mCacheType;
+
+	private int mContainerIndex;
+
+	private string mLocation;
+
+	private string mPlacedBy;
+
+	private string mCacheName;
+
+	private int mLatitude;
+
+	private int mLongitude;
+
+	private string mFoundStatus;
+
+	private float mDifficulty;
+
+	private float mTerrain;
+
+	private float mAwesomeness;
+
+	private float mSize;
+
+	public override string DisplayName
+	{
+		get { return mDisplayName; }
+	}
+
+	public override object Tag
+	{
+		// For a geocache the tag is the geocache part of its waypoint, not the waypoint itself.
+		get { return WaypointTag_t.Waypoint(mKey).GeoCache; }
+	}
+
+	public string CacheType
+	{
+		get { return mCacheType; }
+	}
+
+	public int ContainerIndex
+	{
+		get { return mContainerIndex; }
+	}
+
+	public virtual string Location
+	{
+		get { return mLocation; }
+	}
+
+	public virtual string PlacedBy
+	{
+		get { return mPlacedBy; }
+	}
+
+	public virtual string CacheName
+	{
+		get { return mCacheName; }
+	}
+
+	public virtual string FoundStatus
+	{
+		get { return mFoundStatus; }
+	}
+
+	public float Difficulty
+	{
+		get { return mDifficulty; }
+	}
+
+	public float Terrain
+	{
+		get { return mTerrain; }
+	}
+
+	public float Awesomeness
+	{
+		get { return mAwesomeness; }
+	}
+
+	public override void RemovedFromCache()
+	{
+	}
+}
+internal class RouteKey_t : FolderDataListCache_t.KeyTag_t
+{
+	private string mDescription;
+
+	private string mProfileName;
+
+	private double mLength;
+
+	private aaf mTime;
+
+	private double mBearingDegrees;
+
+	private uint mViaPointCount;
+
+	private Color_t mColor;
+
+	public override object Tag
+	{
+		get { return RouteTag_t.Route(mKey); }
+	}
+
+	public string ProfileName
+	{
+		get { return mProfileName; }
+	}
+
+	public string Description
+	{
+		get { return mDescription; }
+	}
+
+	public double Length
+	{
+		get { return mLength; }
+	}
+
+	public double BearingDegrees
+	{
+		get { return mBearingDegrees; }
+	}
+
+	public uint ViaPointCount
+	{
+		get { return mViaPointCount; }
+	}
+
+	public Color_t Color
+	{
+		get { return mColor; }
+	}
+
+	public override void RemovedFromCache()
+	{
+	}
+}
+internal class TrackKey_t : FolderDataListCache_t.KeyTag_t
+{
+	private string mDescription;
+
+	private uint mPointCount;
+
+	private aae mStartTime;
+
+	private aaf mElapsedTime;
+
+	private double mLength;
+
+	private double mArea;
+
+	private double mAvgSpeed;
+
+	private Color_t mColor;
+
+	public override object Tag
+	{
+		get { return TrackTag_t.Track(mKey); }
+	}
+
+	public uint PointCount
+	{
+		get { return mPointCount; }
+	}
+
+	public string Description
+	{
+		get { return mDescription; }
+	}
+
+	public double Length
+	{
+		get { return mLength; }
+	}
+
+	public double Area
+	{
+		get { return mArea; }
+	}
+
+	public double AvgSpeed
+	{
+		get { return mAvgSpeed; }
+	}
+
+	public Color_t Color
+	{
+		get { return mColor; }
+	}
+
+	public override void RemovedFromCache()
+	{
+	}
+}
+internal class KovlKey_t : FolderDataListCache_t.KeyTag_t
+{
+	private int mDrawOrder;
+
+	private int mImageCount;
+
+	private long mHighestResolution;
+
+	private long mMaxFileSize;
+
+	public override object Tag
+	{
+		get { return KmlOverlayTag_t.Overlay(mKey); }
+	}
+
+	public int DrawOrder
+	{
+		get { return mDrawOrder; }
+	}
+
+	public int ImageCount
+	{
+		get { return mImageCount; }
+	}
+
+	public long HighestResolution
+	{
+		get { return mHighestResolution; }
+	}
+
+	public long MaxFileSize
+	{
+		get { return mMaxFileSize; }
+	}
+
+	public override void RemovedFromCache()
+	{
+	}
+}
+internal class JovlKey_t : FolderDataListCache_t.KeyTag_t
+{
+	private string mDownloadStatusString;
+
+	private string mProviderName;
+
+	private int mDrawOrder;
+
+	private double mArea;
+
+	private aae mTime;
+
+	private ProgressSubItem_t mProgressItem;
+
+	public override object Tag
+	{
+		get { return JnxOverlayTag_t.Overlay(mKey); }
+	}
+
+	public string DownloadStatusString
+	{
+		get { return mDownloadStatusString; }
+	}
+
+	public string ProviderName
+	{
+		get { return mProviderName; }
+	}
+
+	public int DrawOrder
+	{
+		get { return mDrawOrder; }
+	}
+
+	public double Area
+	{
+		get { return mArea; }
+	}
+
+	public override void RemovedFromCache()
+	{
+		// Unregisters the progress item once and clears it, so a second removal does nothing.
+		ProgressSubItem_t progressSubItem_t = mProgressItem;
+		if (progressSubItem_t != null)
+		{
+			progressSubItem_t.Unregister();
+			mProgressItem = null;
+		}
+	}
+
+	/// <summary>
+	/// Ordering: base key first, then provider name, area, draw order and download status, each
+	/// only when all before are equal.
+	/// </summary>
+	public override int CompareTo(FolderDataListCache_t.KeyTag_t aOther)
+	{
+		int num = 0;
+		JovlKey_t jovlKey_t = aOther as JovlKey_t;
+		num = base.CompareTo(aOther);
+		if (jovlKey_t != null && num == 0)
+		{
+			string mProviderName = jovlKey_t.mProviderName;
+			// Throws if this key's provider name is null.
+			num = this.mProviderName.CompareTo(mProviderName);
+			if (num == 0)
+			{
+				double mArea = jovlKey_t.mArea;
+				// If either area is NaN neither test is true, so comparison falls through to draw
+				// order.
+				if (this.mArea < mArea)
+				{
+					num = -1;
+				}
+				else
+				{
+					if (!(mArea < this.mArea))
+					{
+						int mDrawOrder = jovlKey_t.mDrawOrder;
+						if (this.mDrawOrder < mDrawOrder)
+						{
+							num = -1;
+						}
+						else
+						{
+							if (mDrawOrder >= this.mDrawOrder)
+							{
+								string mDownloadStatusString = jovlKey_t.mDownloadStatusString;
+								num = this.mDownloadStatusString.CompareTo(mDownloadStatusString);
+								return num;
+							}
+
+							num = 1;
+						}
+
+						return num;
+					}
+
+					num = 1;
+				}
+
+				return num;
+			}
+
+			return num;
+		}
+
+		return num;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool Equals(object aOther)
+	{
+		// Two overlay keys are equal exactly when CompareTo returns zero; other objects use the
+		// base equality.
+		if (!(aOther is JovlKey_t jovlKey_t))
+		{
+			return base.Equals(aOther);
+		}
+
+		return CompareTo(jovlKey_t) == 0;
+	}
+}

@@ -1,0 +1,3 @@
+namespace l;
+
+internal delegate void InvokeDelegate();

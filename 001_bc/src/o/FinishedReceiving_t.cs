@@ -1,0 +1,3 @@
+namespace o;
+
+internal delegate void FinishedReceiving_t();

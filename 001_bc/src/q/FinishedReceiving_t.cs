@@ -1,0 +1,3 @@
+namespace q;
+
+internal delegate void FinishedReceiving_t();
