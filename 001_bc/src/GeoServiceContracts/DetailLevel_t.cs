@@ -1,0 +1,10 @@
+namespace gcs
+{
+	/// <summary>
+	/// Imagery resolution that a provider offers; the values come from the provider's
+	/// resolution options and are handed back to the overlay factory as they are.
+	/// </summary>
+	internal enum DetailLevel_t
+	{
+	}
+}
