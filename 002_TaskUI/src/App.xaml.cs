@@ -1,7 +1,6 @@
 namespace TaskUI
 {
     using System.Windows;
-    using Common.Controller;
     
     /// <summary>
     /// Interaction logic for App.xaml

@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using Common.Services;
 using Common.ViewModel;
 
 namespace Common.View

@@ -1,7 +1,6 @@
 using System;
-using Common.View;
 
-namespace Common.Services
+namespace Common.View
 {
   /// <summary>
   /// A change of the current page: the page left (null for the first page), the page shown, and
