@@ -200,6 +200,36 @@ namespace bc {
             // registers are ignored in HandleKeyUp.
             Module1.RegisterAutoRouteTools(mToolDictionary);
         }
+        /// <summary>
+        /// Makes aToolType the active tool. Choosing the active tool again reselects it.
+        /// ToolSelected is raised for every choice, ToolChanged only when the tool changes.
+        /// </summary>
+        public void Select(ToolType_t aToolType) {
+            if (!mToolDictionary.ContainsKey(aToolType)) {
+                return;
+            }
+            if (aToolType == mSelectedType) {
+                mToolDictionary[aToolType].Reselect();
+            } else {
+                if (mToolDictionary.ContainsKey(mSelectedType)) {
+                    mToolDictionary[mSelectedType].Deselect();
+                }
+                mSelectedType = aToolType;
+                mToolDictionary[aToolType].Select();
+                raise_ToolChanged(aToolType);
+            }
+            raise_ToolSelected(aToolType);
+        }
+        /// <summary>
+        /// Returns to the tool that an external move or insert suspended.
+        /// </summary>
+        private void FinishExternalOperation() {
+            if (mSuspendedTool != ToolType_t.eUnknown) {
+                ToolType_t vSuspendedTool = mSuspendedTool;
+                mSuspendedTool = ToolType_t.eUnknown;
+                Select(vSuspendedTool);
+            }
+        }
         private bool ToolExists(ToolType_t aToolType) {
             return mToolDictionary.ContainsKey(aToolType);
         }

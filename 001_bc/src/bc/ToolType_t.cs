@@ -31,6 +31,23 @@ namespace bc
         ePhotoWaypointCreate,
         eVideoWaypointCreate,
         eAvoidancesCreate,
+        eAutoAddRoutePoint,
+        eAutoMoveRoutePoint,
+        eAutoMoveRouteLeg,
+        eAutoDeleteRoutePoint,
+        eAutoRouteEdit,
+        eAutoRouteMove,
+        eMarineAddRoutePoint,
+        eMarineMoveRoutePoint,
+        eMarineMoveRouteLeg,
+        eMarineDeleteRoutePoint,
+        eMarineRouteEdit,
+        eMarineRouteMove,
+        eTrackEdit,
+        eTrackMove,
+        eWaypointEdit,
+        eWaypointInsert,
+        eWaypointMove,
         /// <summary>
         /// eNone and eUnknown follow the real tools, so new tools must be added before them to keep
         /// existing values.

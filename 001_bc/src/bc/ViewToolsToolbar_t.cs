@@ -19,9 +19,9 @@ namespace bc {
         /// then syncs once to the tool already selected. Calling it twice subscribes twice.
         /// </summary>
         public void Initialize() {
-            ToolBelt_t.singleton().ToolChanged += new ToolBelt_t.ToolChangedHandler_t(
+            Singleton_t<ToolBelt_t>.Instance.ToolChanged += new ToolBelt_t.ToolChangedHandler_t(
                 ToolChanged);
-            ToolChanged(ToolBelt_t.singleton().SelectedType);
+            ToolChanged(Singleton_t<ToolBelt_t>.Instance.SelectedType);
         }
 
         public ToolStripButton PointerToolButton {
@@ -46,19 +46,19 @@ namespace bc {
         /// Clicks only set the tool belt's selection; the check state updates through ToolChanged.
         /// </summary>
         private void HandleHandToolClick(Object sender, EventArgs e) {
-            ToolBelt_t.singleton().SelectedType = ToolType_t.eHand;
+            Singleton_t<ToolBelt_t>.Instance.SelectedType = ToolType_t.eHand;
         }
 
         private void HandleZoomToolClick(Object sender, EventArgs e) {
-            ToolBelt_t.singleton().SelectedType = ToolType_t.eZoom;
+            Singleton_t<ToolBelt_t>.Instance.SelectedType = ToolType_t.eZoom;
         }
 
         private void HandlePointerToolClick(Object sender, EventArgs e) {
-            ToolBelt_t.singleton().SelectedType = ToolType_t.ePointer;
+            Singleton_t<ToolBelt_t>.Instance.SelectedType = ToolType_t.ePointer;
         }
 
         private void HandleRulerToolClick(Object sender, EventArgs e) {
-            ToolBelt_t.singleton().SelectedType = ToolType_t.eRuler;
+            Singleton_t<ToolBelt_t>.Instance.SelectedType = ToolType_t.eRuler;
         }
 
         /// <summary>
