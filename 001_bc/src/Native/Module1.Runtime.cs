@@ -1,0 +1,172 @@
+using System;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// The C++ runtime's heap. The code keeps pointers in 32-bit ints, so every block lies below 2 GB:
+/// on a 64-bit process the heap maps its own chunks low (mmap with MAP_32BIT); a 32-bit process
+/// takes them from the process heap. Blocks are kept in power-of-two size classes with a 16-byte
+/// header that holds the class (blocks are 16-byte aligned on 64-bit); blocks larger than the biggest class get a mapping of their own.
+/// </summary>
+internal static unsafe class NativeHeap_t
+{
+	private const int cHeader = 16;
+	private const int cMinShift = 4;
+	private const int cMaxShift = 20;
+	private const int cChunkSize = 16 << 20;
+	private const int cLarge = -1;
+
+	private static readonly object mLock = new object();
+	private static readonly int[] mFreeLists = new int[cMaxShift + 1];
+	private static byte* mChunkNext;
+	private static byte* mChunkEnd;
+
+	[DllImport("libc", SetLastError = true)]
+	private static extern IntPtr mmap(IntPtr aAddress, UIntPtr aLength, int aProtection, int aFlags, int aFd, IntPtr aOffset);
+
+	[DllImport("libc", SetLastError = true)]
+	private static extern int munmap(IntPtr aAddress, UIntPtr aLength);
+
+	/// <summary>Hands out aSize zeroed bytes, 16-byte aligned, below 2 GB.</summary>
+	internal static void* Allocate(uint aSize)
+	{
+		int vShift = cMinShift;
+		while (vShift <= cMaxShift && (1u << vShift) < aSize)
+		{
+			vShift++;
+		}
+		byte* vBlock;
+		if (vShift > cMaxShift)
+		{
+			vBlock = MapLow((ulong)aSize + cHeader);
+			*(int*)vBlock = cLarge;
+			*(uint*)(vBlock + 4) = aSize;
+			return vBlock + cHeader;
+		}
+		lock (mLock)
+		{
+			int vFree = mFreeLists[vShift];
+			if (vFree != 0)
+			{
+				vBlock = (byte*)vFree;
+				mFreeLists[vShift] = *(int*)(vBlock + cHeader);
+			}
+			else
+			{
+				int vTotal = (1 << vShift) + cHeader;
+				if (mChunkNext == null || mChunkEnd - mChunkNext < vTotal)
+				{
+					mChunkNext = MapLow(cChunkSize);
+					mChunkEnd = mChunkNext + cChunkSize;
+				}
+				vBlock = mChunkNext;
+				mChunkNext += vTotal;
+			}
+		}
+		*(int*)vBlock = vShift;
+		Clear(vBlock + cHeader, 1u << vShift);
+		return vBlock + cHeader;
+	}
+
+	/// <summary>Gives a block back; null is ignored, as in C++.</summary>
+	internal static void Free(void* aPointer)
+	{
+		if (aPointer == null)
+		{
+			return;
+		}
+		byte* vBlock = (byte*)aPointer - cHeader;
+		int vShift = *(int*)vBlock;
+		if (vShift == cLarge)
+		{
+			if (IntPtr.Size == 4)
+			{
+				Marshal.FreeHGlobal((IntPtr)vBlock);
+			}
+			else
+			{
+				munmap((IntPtr)vBlock, (UIntPtr)(*(uint*)(vBlock + 4) + (ulong)cHeader));
+			}
+			return;
+		}
+		if (vShift < cMinShift || vShift > cMaxShift)
+		{
+			throw new InvalidOperationException("delete of a pointer that the native heap did not hand out");
+		}
+		lock (mLock)
+		{
+			*(int*)(vBlock + cHeader) = mFreeLists[vShift];
+			mFreeLists[vShift] = (int)vBlock;
+		}
+	}
+
+	private static byte* MapLow(ulong aLength)
+	{
+		if (IntPtr.Size == 4)
+		{
+			byte* vHeap = (byte*)Marshal.AllocHGlobal((IntPtr)(long)aLength);
+			Clear(vHeap, (uint)aLength);
+			return vHeap;
+		}
+		// PROT_READ | PROT_WRITE; MAP_PRIVATE | MAP_ANONYMOUS | MAP_32BIT
+		IntPtr vMemory = mmap(IntPtr.Zero, (UIntPtr)aLength, 3, 0x02 | 0x20 | 0x40, -1, IntPtr.Zero);
+		if (vMemory == new IntPtr(-1) || (ulong)vMemory + aLength > 0x80000000UL)
+		{
+			throw new OutOfMemoryException("no memory below 2 GB for the native heap");
+		}
+		return (byte*)vMemory;
+	}
+
+	private static void Clear(byte* aStart, uint aCount)
+	{
+		for (uint vIndex = 0; vIndex < aCount; vIndex++)
+		{
+			aStart[vIndex] = 0;
+		}
+	}
+}
+
+internal partial class Module1
+{
+	internal static unsafe void* @new(uint size)
+	{
+		return NativeHeap_t.Allocate(size);
+	}
+
+	/// <summary>The same delete for callers that hold the pointer as an int.</summary>
+	internal static unsafe void delete(int pointer)
+	{
+		NativeHeap_t.Free((void*)pointer);
+	}
+
+	/// <summary>Copies count bytes; the ranges may overlap.</summary>
+	internal static unsafe void* memmove(void* destination, void* source, uint count)
+	{
+		byte* vTarget = (byte*)destination;
+		byte* vSource = (byte*)source;
+		if (vTarget <= vSource || vTarget >= vSource + count)
+		{
+			for (uint vIndex = 0; vIndex < count; vIndex++)
+			{
+				vTarget[vIndex] = vSource[vIndex];
+			}
+		}
+		else
+		{
+			for (uint vIndex = count; vIndex > 0; vIndex--)
+			{
+				vTarget[vIndex - 1] = vSource[vIndex - 1];
+			}
+		}
+		return destination;
+	}
+
+	internal static unsafe void* GdipAlloc(uint size)
+	{
+		return NativeHeap_t.Allocate(size);
+	}
+
+	internal static unsafe void GdipFree(void* pointer)
+	{
+		NativeHeap_t.Free(pointer);
+	}
+}
