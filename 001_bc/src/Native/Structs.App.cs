@@ -1,0 +1,226 @@
+// Native C++ types that 001_bc uses only through pointers (or by value as raw native memory).
+// Size rule: the largest offset the code reads or writes through a pointer to the type plus that
+// field's size, the element stride the code steps by, or the byte count of an @new(N) cast to it;
+// where the code shows none of these, Size = 1. The comment beside each type says what was seen.
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace App.Core
+{
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, module1.4.cs:28
+	internal partial struct AnchorHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:662
+	internal partial struct BufferHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.12.cs:684
+	internal partial struct BufferStorage { }
+	[StructLayout(LayoutKind.Sequential, Size = 2), NativeCppClass] // byte at 1, Module1.8.cs:729
+	internal partial struct BytePair { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.16.cs:692
+	internal partial struct CmdHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:161
+	internal partial struct ConverterOwner { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct DegreesBoxHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:214
+	internal partial struct DegreesBoxHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // gdx.Device_t* at 0, DevicePointer.cpp.cs:122
+	internal partial struct DeviceRef { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct DivisionLineResult { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:1006
+	internal partial struct ElevationSelectorHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct EraseSegmentResult { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // gdx.DorlerenDeviceFileIntf_t* at 0, DeviceFileHandle.cs:19
+	internal partial struct FileIntfPointer { }
+	[StructLayout(LayoutKind.Sequential, Size = 2), NativeCppClass] // byte at 1, Module1.5.cs:883
+	internal partial struct FlaggedByte { }
+	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // byte at 8, Module1.5.cs:878
+	internal partial struct FlaggedValue { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // GeoServiceContracts.FlightStatusSyncRequest_t* at 0, FlightStatusRequestHandle.cs:30
+	internal partial struct FlightStatusRequest { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct GfiSelectionRecord { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct GpiFileItem { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct GraphParamHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct GridBackgroundHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct HolderObject { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct IconHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:184
+	internal partial struct IconPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:771
+	internal partial struct LengthHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:997
+	internal partial struct LinearScaleParamHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:782
+	internal partial struct LinksHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct LinksHolderWrapper { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct LookAtHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct LookAtHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:154
+	internal partial struct LookAtPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // bc.MoveLine_t* at 0, Module1.8.cs:758
+	internal partial struct MoveLineHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct MoveLineResult { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:450
+	internal partial struct MultipartHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:454
+	internal partial struct NativeBsp { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:335
+	internal partial struct NativeCell { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NativeGpiFileData { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // gdi.DynamicImageListItem_t* at 0, SharedImageHandle.cs:43
+	internal partial struct NativeHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NativeTrailResult { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // Standard.NativeVector* at 0, DisplayFeatureSettingsPanel_t.cs:52
+	internal partial struct NativeVectorPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NearestResult { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NonCopyable_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:832
+	internal partial struct OptionalColor { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:965
+	internal partial struct OptionalDisplayMode { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:950
+	internal partial struct OptionalDouble { }
+	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // byte at 4, Module1.cs:942
+	internal partial struct OptionalEntry { }
+	[StructLayout(LayoutKind.Sequential, Size = 2), NativeCppClass] // byte at 1, Module1.8.cs:713
+	internal partial struct OptionalFlag { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:839
+	internal partial struct OptionalLinks { }
+	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // byte at 8, Module1.16.cs:593
+	internal partial struct OptionalLong { }
+	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // byte at 4, Module1.cs:906
+	internal partial struct OptionalNumber { }
+	[StructLayout(LayoutKind.Sequential, Size = 25), NativeCppClass] // byte at 24, Module1.5.cs:981
+	internal partial struct OptionalString { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:935
+	internal partial struct OptionalSymbol { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:889
+	internal partial struct OwnedArrayPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:883
+	internal partial struct OwnedObjectPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PointCell { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct RecordHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:106
+	internal partial struct RefCountedHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct RenderContext { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:581
+	internal partial struct RenderHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:768
+	internal partial struct RouteHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:777
+	internal partial struct SmartClipHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 3), NativeCppClass] // byte at 2, Module1.5.cs:908
+	internal partial struct TagValue { }
+	[StructLayout(LayoutKind.Sequential, Size = 208), NativeCppClass] // int at 204, Module1.15.cs:407
+	internal partial struct TextEntityOwner { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // double at 0, Module1.19.cs:897
+	internal partial struct TimeSpan_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct Time_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:889
+	internal partial struct TrackpointHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TrackpointHolderWrapper { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:752
+	internal partial struct TripDataHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TripDataHolderWrapper { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:255
+	internal partial struct UnlockHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:157
+	internal partial struct ValueBaseA { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:381
+	internal partial struct ValueBaseB { }
+	[StructLayout(LayoutKind.Sequential, Size = 52), NativeCppClass] // Standard.NativeString at 28, Module1.18.cs:770
+	internal partial struct WaypointHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // sbyte at 8, Module1.2.cs:1177
+	internal partial struct aah { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aai { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:190
+	internal partial struct adj { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:31
+	internal partial struct aga { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.17.cs:234
+	internal partial struct ahc { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aic { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aph { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ara { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:1254
+	internal partial struct arz { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aso { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct baj { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:55
+	internal partial struct bbs { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:67
+	internal partial struct bby { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bpf { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct buf { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // map.RegionShapeOverlay_t* at 0, RegionShapeOverlayHandle.cs:39
+	internal partial struct bzc { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:593
+	internal partial struct bzi { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:599
+	internal partial struct bzj { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:639
+	internal partial struct bzo { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.17.cs:699
+	internal partial struct cdt { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cdv { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cea { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ces { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cet { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.17.cs:729
+	internal partial struct cpd { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.19.cs:512
+	internal partial struct cub { }
+	[StructLayout(LayoutKind.Sequential, Size = 25), NativeCppClass] // byte at 24, Module1.2.cs:1021
+	internal partial struct kq { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct kv { }
+	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // byte at 4, Module1.2.cs:1006
+	internal partial struct le { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:260
+	internal partial struct lv { }
+	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // byte at 4, Module1.2.cs:1145
+	internal partial struct qc { }
+	[StructLayout(LayoutKind.Sequential, Size = 2), NativeCppClass] // sbyte at 1, Module1.2.cs:849
+	internal partial struct qe { }
+	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // sbyte at 4, Module1.2.cs:1130
+	internal partial struct qf { }
+	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // sbyte at 8, Module1.2.cs:55
+	internal partial struct sg { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct yf { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct yy { }
+}

@@ -1,0 +1,1064 @@
+// Native C++ types that 001_bc uses only through pointers (or by value as raw native memory).
+// Size rule: the largest offset the code reads or writes through a pointer to the type plus that
+// field's size, the element stride the code steps by, or the byte count of an @new(N) cast to it;
+// where the code shows none of these, Size = 1. The comment beside each type says what was seen.
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace Standard
+{
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct AirlineList { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct AirlineMap { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct AirportInfoList { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:857
+	internal partial struct AreaPlotParamIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:94
+	internal partial struct AreaPlotParamPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:533
+	internal partial struct AreaPlotParamVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:747
+	internal partial struct BootOutputOwner { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.20.cs:458
+	internal partial struct Buffer { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct BufferAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:11
+	internal partial struct BufferHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:83
+	internal partial struct BufferOwner { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct BufferTag { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ByteAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ByteBuffer { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ByteCopier { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:1179
+	internal partial struct ByteStorage { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct CacheTree { }
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.CacheTreeEntry at 16, Module1.18.cs:967
+	internal partial struct CacheTreeNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct CapabilityList { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.16.cs:374
+	internal partial struct ClmBuffer { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.16.cs:533
+	internal partial struct ClwBuffer { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.16.cs:542
+	internal partial struct ClxBuffer { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.16.cs:551
+	internal partial struct ClyBuffer { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.16.cs:578
+	internal partial struct ClzBuffer { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.16.cs:560
+	internal partial struct CmaBuffer { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.16.cs:718
+	internal partial struct CmhBuffer { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ContactInfoList { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:288
+	internal partial struct ContainerPair { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:249
+	internal partial struct ConverterDataIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:651
+	internal partial struct ConverterDataVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:401
+	internal partial struct ConverterSymbolIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:677
+	internal partial struct ConverterSymbolVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	public partial struct CustomOverlayList { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct DataImporterAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // bc.DataImporter_t** at 0, Module1.8.cs:835
+	internal partial struct DataImporterIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // bc.DataImporter_t** at 4, Module1.8.cs:841
+	internal partial struct DataImporterVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct DataPointIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:90
+	internal partial struct DataSeriesInfoVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.2.cs:827
+	internal partial struct DeviceEntry { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.11.cs:39
+	internal partial struct DownloadVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:151
+	internal partial struct ElementIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:861
+	internal partial struct ElevationPointIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:69
+	internal partial struct ElevationProfileSelectorParamPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct EmptyArgument { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct EntryBlock272 { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct EntryBlock308 { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct EntryBlock80 { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct EntryBlockAlt80 { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:822
+	internal partial struct EntryIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:829
+	internal partial struct EntryList { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct EntryListAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct EntryListBase { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct EntryListNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:822
+	internal partial struct EntryRange { }
+	[StructLayout(LayoutKind.Sequential, Size = 64), NativeCppClass] // int at 60, Module1.cs:291
+	internal partial struct FileBuffer { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct FlightList { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:546
+	internal partial struct FlightTree { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct FlightTreeAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct FlightTreeCompare { }
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // gcs.FlightNode_t at 16, Module1.18.cs:558
+	internal partial struct FlightTreeNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct FlightTreeValues { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // uint at 4, Module1.13.cs:769
+	internal partial struct GenericVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct GpiFile { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct GpiFileIndexMap { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct GpiFileItem { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct GpiFileItemMap { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:753
+	internal partial struct GraphParamList { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:1035
+	internal partial struct GraphParamPointer { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:15
+	internal partial struct GraphParamPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:737
+	internal partial struct GraphParamVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:51
+	internal partial struct GridBackgroundParamPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:1043
+	internal partial struct GridBackgroundPointer { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	public partial struct GroundOverlayList { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:1149
+	internal partial struct HandleStorage { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:636
+	internal partial struct IntSource { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:636
+	internal partial struct IntTarget { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:120
+	internal partial struct IntTree { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct IntTreeAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:154
+	internal partial struct IntTreeConstIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct IntTreeContainer { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:120
+	internal partial struct IntTreeIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 14), NativeCppClass] // sbyte at 13, Module1.5.cs:143
+	internal partial struct IntTreeNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct IntTreeSelector { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ItemArray { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:350
+	internal partial struct ItemListIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ItemListNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ItemListValues { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:252
+	internal partial struct ItemOwner { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	public partial struct JnxOverlaysSet { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct KeyNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct KeyNodeAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct KeyNodeCompare { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:66
+	internal partial struct KeyNodeTree { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	public partial struct KmlOverlayDataList { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct KmlOverlayKeyInsertResult { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct KmlOverlayKeySet { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:689
+	internal partial struct LabelMap { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct LabelMapAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct LabelMapCompare { }
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.LabelMapEntry at 16, Module1.18.cs:716
+	internal partial struct LabelMapNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:675
+	internal partial struct LabelMapValues { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:35
+	internal partial struct LinearScaleParamPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:589
+	internal partial struct LinkedSequence { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ListAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // Standard.ListNode* at 0, Module1.8.cs:156
+	internal partial struct ListIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ListNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct MapContainer { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:385
+	internal partial struct MapHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:830
+	internal partial struct MapIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:809
+	internal partial struct MapIteratorBase { }
+	[StructLayout(LayoutKind.Sequential, Size = 14), NativeCppClass] // byte at 13, Module1.cs:815
+	internal partial struct MapNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct MapNodeAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:799
+	internal partial struct MapStorage { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct MapTree { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	public partial struct MediaPointList { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.5.cs:443
+	internal partial struct MultiSet { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:681
+	internal partial struct NameMap { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NameMapAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NameMapCompare { }
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.NameMapEntry at 16, Module1.18.cs:701
+	internal partial struct NameMapNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:670
+	internal partial struct NameMapValues { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.16.cs:843
+	internal partial struct NativeBufferRange { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NativeCenter { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NativeContactList { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NativeEndpointList { }
+	[StructLayout(LayoutKind.Sequential, Size = 104), NativeCppClass] // stride 104, Module1.cs:247
+	internal partial struct NativeFileStream { }
+	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // stride 24, module1.4.cs:399
+	internal partial struct NativeOverlayId { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NativeState { }
+	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // stride 24, Module1.cs:873
+	internal partial struct NativeString { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, BirdsEyeUnlockDialog_t.cs:255
+	internal partial struct NativeVector2 { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.15.cs:55
+	internal partial struct NativeVector3 { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NodeAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NodeBlock72 { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:178
+	internal partial struct NodeHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:280
+	internal partial struct NodeHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:357
+	internal partial struct NodeList { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NodeListAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:385
+	internal partial struct NodeListBase { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NodeListContainer { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:397
+	internal partial struct NodeListCursor { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:183
+	internal partial struct NodeListIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NodeListNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NodeListValues { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.8.cs:276
+	internal partial struct NodeOwner { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NodeTree { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct OverlayIdIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct OverlayIdSet { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.5.cs:554
+	internal partial struct OverlayRange { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PlotAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PlotInfoRef { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:195
+	internal partial struct PlotIntfVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:670
+	internal partial struct PlotListVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // double at 8, Module1.15.cs:158
+	internal partial struct Point2D { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PointIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.15.cs:129
+	internal partial struct PointVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PointerAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:840
+	internal partial struct PointerVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ProviderHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ProviderResolutionOptionHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ProviderResolutionOptionVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ProviderTree { }
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.ProviderTreeEntry at 16, Module1.18.cs:413
+	internal partial struct ProviderTreeNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ProviderVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:369
+	internal partial struct RawArray { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:364
+	internal partial struct RawBlock { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:379
+	internal partial struct RawBuffer { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:946
+	internal partial struct RawChunk { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:941
+	internal partial struct RawPool { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:956
+	internal partial struct RawSegment { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:951
+	internal partial struct RawSlab { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:374
+	internal partial struct RawStorage { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.11.cs:1072
+	internal partial struct RectList { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.11.cs:304
+	internal partial struct RootVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.11.cs:312
+	internal partial struct RootVectorAlt { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct RouteKeyCompare { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct RouteKeyInsertResult { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	public partial struct RouteList { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.12.cs:807
+	internal partial struct RouteList2 { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.20.cs:655
+	internal partial struct RouteNodePair { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:744
+	internal partial struct RouteProfileSeriesConstIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:471
+	internal partial struct RouteProfileSeriesIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:433
+	internal partial struct RouteProfileSeriesVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ScalarAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct SelectionRecord { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:601
+	internal partial struct SequenceConstIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:589
+	internal partial struct SequenceIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct SequenceNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct SequenceValues { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct SeriesBuffer { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:977
+	internal partial struct SeriesInfoPointer { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct SeriesIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct SeriesRef { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct SeriesVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct SetAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct SetArgument { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct SetBase { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.5.cs:430
+	internal partial struct SetBuffer { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct SetContainer { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:413
+	internal partial struct SetCursor { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:413
+	internal partial struct SetCursorSource { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:403
+	internal partial struct SetHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:1059
+	internal partial struct SetIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 14), NativeCppClass] // sbyte at 13, Module1.12.cs:588
+	internal partial struct SetNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct SetNodeAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:553
+	internal partial struct SetStorage { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:659
+	internal partial struct SetStorageOwner { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:914
+	internal partial struct SharedDataPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:813
+	internal partial struct SharedEntryPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:842
+	internal partial struct SharedEntrySource { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:923
+	internal partial struct SharedInfoPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:790
+	internal partial struct SharedItemPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:799
+	internal partial struct SharedRecordPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:932
+	internal partial struct SharedStatePtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:792
+	internal partial struct SmartClipPtr { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:811
+	internal partial struct SmartClipVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.16.cs:570
+	internal partial struct StorageOwner { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct StringAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct StringAllocatorRef { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct StringHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.5.cs:348
+	internal partial struct StringMap { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct StringMapAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct StringMapBase { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.5.cs:340
+	internal partial struct StringMapBuffer { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct StringMapContainer { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.5.cs:332
+	internal partial struct StringMapHead { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:390
+	internal partial struct StringMapIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 40), NativeCppClass] // Standard.NativeString at 16, Module1.5.cs:376
+	internal partial struct StringMapNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.cs:889
+	internal partial struct StringVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	public partial struct SubscriptionInfoList { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct SymbolAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, PopupList_t.cs:136
+	public partial struct TableChanges { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:276
+	internal partial struct TickMarkIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TrackKeyInsertResult { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TrackKeySet { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	public partial struct TrackList { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.12.cs:752
+	internal partial struct TrackList2 { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.cs:21
+	internal partial struct Tree { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TreeAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.8.cs:296
+	internal partial struct TreeAllocatorBase { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TreeCompareArg { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TreeComparer { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.8.cs:271
+	internal partial struct TreeConstIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.12.cs:560
+	internal partial struct TreeContainer { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TreeDestroyer { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:33
+	internal partial struct TreeHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TreeHead { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:44
+	internal partial struct TreeIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TreeIterator2 { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:28
+	internal partial struct TreeIteratorBase { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TreeList { }
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.TreeValue at 16, Module1.cs:63
+	internal partial struct TreeNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TreeNode2 { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.14.cs:468
+	internal partial struct TreeNodeAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TreeNodeSet { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.cs:74
+	internal partial struct TreeStorage { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct UniqueGpiFileItem { }
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // byte at 16, Module1.15.cs:71
+	internal partial struct VectorElement { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.11.cs:242
+	internal partial struct VectorHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:118
+	internal partial struct VectorIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:144
+	internal partial struct VectorProxy { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:865
+	internal partial struct ViapointInfoIterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct WaypointKeyCompare { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct WaypointKeyInsertResult { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct WaypointKeySet { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.18.cs:624
+	internal partial struct WaypointList { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	public partial struct WaypointList2 { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.20.cs:611
+	internal partial struct WaypointNodePair { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:99
+	internal partial struct WorkerContext { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct YSeriesInfoAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct YSeriesInfoList { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct _Container_base0 { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aak { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aal { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:676
+	internal partial struct aam { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:1123
+	internal partial struct aan { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:1182
+	internal partial struct aao { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct acq { }
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.aeg at 16, Module1.11.cs:839
+	internal partial struct adx { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aeb { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct agh { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aid { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aie { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aif { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aig { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aih { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aii { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ajv { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct akj { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct anb { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct anc { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ang { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct anp { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct anq { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct anr { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct anu { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct anw { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct any { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct anz { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aoa { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aob { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aoc { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aog { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aoh { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aoi { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aok { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aom { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aon { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aoo { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aop { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aor { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:44
+	internal partial struct api { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct apl { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:567
+	internal partial struct apu { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.3.cs:582
+	internal partial struct apx { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.3.cs:590
+	internal partial struct apz { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.3.cs:609
+	internal partial struct aqa { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aqb { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aqc { }
+	[StructLayout(LayoutKind.Sequential, Size = 14), NativeCppClass] // sbyte at 13, Module1.3.cs:621
+	internal partial struct aqd { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aqe { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aqf { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:602
+	internal partial struct aqg { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.11.cs:774
+	internal partial struct aqj { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.3.cs:981
+	internal partial struct aqw { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aqx { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aqy { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct arb { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:987
+	internal partial struct arc { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:1012
+	internal partial struct arj { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:925
+	internal partial struct ark { }
+	[StructLayout(LayoutKind.Sequential, Size = 48), NativeCppClass] // stride 48, Module1.3.cs:974
+	internal partial struct arl { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, module1.4.cs:553
+	internal partial struct arv { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct asc { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:1215
+	internal partial struct asd { }
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.asi at 16, Module1.3.cs:1232
+	internal partial struct asg { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ash { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:1245
+	internal partial struct asj { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // gdb.Thumbnail_t* at 0, module1.4.cs:34
+	internal partial struct ast { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, module1.4.cs:391
+	internal partial struct atj { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, module1.4.cs:359
+	internal partial struct atm { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, module1.4.cs:408
+	internal partial struct atn { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ato { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct atq { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct att { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // Standard.atq* at 0, module1.4.cs:415
+	internal partial struct atu { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.11.cs:923
+	internal partial struct auh { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.11.cs:936
+	internal partial struct aum { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:930
+	internal partial struct auo { }
+	[StructLayout(LayoutKind.Sequential, Size = 14), NativeCppClass] // sbyte at 13, Module1.11.cs:946
+	internal partial struct auq { }
+	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // stride 24, module1.4.cs:561
+	internal partial struct auu { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct axu { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct axz { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct azq { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct azt { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct azv { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:82
+	internal partial struct bbt { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bbv { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bcd { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bce { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:663
+	internal partial struct bci { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bcj { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:678
+	internal partial struct bck { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:843
+	internal partial struct bco { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bea { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct beb { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct btp { }
+	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // void at 4, Module1.10.cs:195
+	internal partial struct btx { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bua { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bub { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // ogl.Overlay_t* at 0, Module1.10.cs:417
+	internal partial struct bug { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.10.cs:535
+	internal partial struct buj { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bul { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bum { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bun { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bvc { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bve { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bwu { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bwv { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bww { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bxh { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bxj { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bxr { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bxx { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bxz { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct byb { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct byg { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct byh { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:478
+	internal partial struct byt { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:443
+	internal partial struct byu { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:484
+	internal partial struct byv { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:478
+	internal partial struct bza { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:484
+	internal partial struct bzb { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.11.cs:723
+	internal partial struct cbl { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cch { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.11.cs:762
+	internal partial struct cco { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:746
+	internal partial struct ccp { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ccs { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cct { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ccv { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // float at 4, Module1.11.cs:855
+	internal partial struct ccw { }
+	[StructLayout(LayoutKind.Sequential, Size = 14), NativeCppClass] // sbyte at 13, Module1.11.cs:789
+	internal partial struct cdg { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cdh { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cdw { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ceb { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:1056
+	internal partial struct cem { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:1108
+	internal partial struct ceu { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:1118
+	internal partial struct cev { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.17.cs:723
+	internal partial struct cpc { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.17.cs:716
+	internal partial struct cpe { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cpf { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cpg { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cph { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // Standard.cph* at 0, Module1.17.cs:747
+	internal partial struct cpi { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.17.cs:1022
+	internal partial struct cpr { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cpu { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cpv { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // Standard.cpu* at 0, Module1.17.cs:1028
+	internal partial struct cpw { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:686
+	internal partial struct cuh { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cuk { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cul { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cum { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cun { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.19.cs:636
+	internal partial struct cus { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.19.cs:641
+	internal partial struct cut { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cuw { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cuy { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cuz { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cva { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cvc { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cvd { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cve { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cvf { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cvg { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cvh { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:692
+	internal partial struct ds { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:670
+	internal partial struct dv { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:730
+	internal partial struct ec { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:589
+	internal partial struct eg { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:559
+	internal partial struct eh { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:560
+	internal partial struct ei { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:663
+	internal partial struct el { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.10.cs:565
+	internal partial struct en { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.10.cs:559
+	internal partial struct eo { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:744
+	internal partial struct eq { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.6.cs:754
+	internal partial struct ju { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct kj { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct kk { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct kr { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ln { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct nd { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct nj { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct nm { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct nn { }
+	[StructLayout(LayoutKind.Sequential, Size = 14), NativeCppClass] // sbyte at 13, Module1.10.cs:145
+	internal partial struct nx { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ny { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct oa { }
+	[StructLayout(LayoutKind.Sequential, Size = 80), NativeCppClass] // stride 80, Module1.2.cs:142
+	internal partial struct os { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct runtime_error { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.2.cs:89
+	internal partial struct sw { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.2.cs:130
+	internal partial struct sy { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:136
+	internal partial struct th { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:887
+	internal partial struct uc { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:272
+	internal partial struct ue { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:280
+	internal partial struct uf { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:685
+	internal partial struct ug { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ui { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:296
+	internal partial struct uk { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:328
+	internal partial struct ul { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct un { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct uo { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct up { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct uq { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ur { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct us { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct uu { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:756
+	internal partial struct uv { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct uw { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ux { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:644
+	internal partial struct uy { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct uz { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:365
+	internal partial struct va { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct vb { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct vc { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:304
+	internal partial struct vd { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:312
+	internal partial struct ve { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:320
+	internal partial struct vf { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct vg { }
+	[StructLayout(LayoutKind.Sequential, Size = 14), NativeCppClass] // sbyte at 13, Module1.2.cs:500
+	internal partial struct vh { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct vi { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:341
+	internal partial struct vj { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:349
+	internal partial struct vk { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct vn { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct vo { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct vp { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:357
+	internal partial struct vq { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:372
+	internal partial struct vs { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct vt { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct vu { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct vv { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct vw { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct vx { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct vy { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct wf { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:669
+	internal partial struct wg { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct wl { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:636
+	internal partial struct wm { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct wn { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct wo { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:473
+	internal partial struct wp { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:762
+	internal partial struct wr { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ws { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct wt { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:541
+	internal partial struct wu { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:571
+	internal partial struct wv { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:595
+	internal partial struct ww { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct wx { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:628
+	internal partial struct wy { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct wz { }
+	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // sbyte at 8, Module1.3.cs:682
+	internal partial struct xb { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.6.cs:461
+	internal partial struct xc { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:730
+	internal partial struct xf { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct yz { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct zb { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct zc { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct zf { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct zh { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct zi { }
+}

@@ -1,0 +1,192 @@
+// Native C++ types that 001_bc uses only through pointers (or by value as raw native memory).
+// Size rule: the largest offset the code reads or writes through a pointer to the type plus that
+// field's size, the element stride the code steps by, or the byte count of an @new(N) cast to it;
+// where the code shows none of these, Size = 1. The comment beside each type says what was seen.
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace bc
+{
+	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // int at 20, Module1.18.cs:897
+	internal partial struct ActiveDataImplBase_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ActivityProfileFilter_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct AdventureDataStore_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // _global_.AdventureEventsHandle at 12, module1.4.cs:248
+	internal partial struct AdventureManagerImpl_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.AnimatorListenerHandle at 4, Module1.3.cs:1121
+	internal partial struct AdventureModeAnimatorListener_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 224), NativeCppClass] // _global_.ns at 220, module1.4.cs:501
+	internal partial struct AdventureModeAnimator_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 128), NativeCppClass] // msclr.delegate_map.internal.avi at 124, module1.4.cs:804
+	internal partial struct AdventureSelectionDisplayLayer3d_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct AdventureSelectionDisplayLayer_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // _global_.DatabaseEventsHandle at 8, Module1.18.cs:161
+	internal partial struct AdventureUserDataListObserver_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // msclr.delegate_map.internal.DelegateProxyHolder at 16, Module1.cs:991
+	internal partial struct AreaAvoidanceDisplayLayer3d_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct AreaAvoidanceDisplayLayer_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct Canvas_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct CardInstall_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct CardMapReadErrorListener_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct CloudStorageManagerClient_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct DataImporter_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	public partial struct DataStore_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct DataTransfer_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.11.cs:430
+	internal partial struct DownloadStatus_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct EndPoints_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct FindManagerListener_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct FindManager_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // _global_.DisplayGroupHandle at 28, Module1.19.cs:560
+	internal partial struct FolderDatabaseImpl_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct GdbRenderDataset_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.SettingsEventsHandle at 4, Module1.8.cs:228
+	internal partial struct GeoSettingsEventsObserver_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 105), NativeCppClass] // win.CallbackTimerIntf_t at 104, Module1.8.cs:333
+	internal partial struct GpiFileDisplayLayer3d_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.GpiFileEventsHandle at 4, Module1.8.cs:401
+	internal partial struct GpiFileManagerImpl_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 80), NativeCppClass] // _global_.DeviceListHandle at 76, Module1.8.cs:487
+	internal partial struct GpiFileTransfer_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 28), NativeCppClass] // int at 24, Module1.8.cs:593
+	internal partial struct GpsDataObserver_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 71), NativeCppClass] // byte at 70, Module1.8.cs:668
+	internal partial struct GpsDataTransfer_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // Standard.ResultMessages at 4, Module1.8.cs:884
+	internal partial struct ImportFileResult_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 145), NativeCppClass] // sbyte at 144, Module1.10.cs:46
+	internal partial struct MapDisplayCollectionImpl_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 268), NativeCppClass] // sbyte at 264, Module1.10.cs:212
+	internal partial struct MapDisplayLayer_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct MapDisplay_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct MapEffectsLayer2D_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct MapEffectsLayer3D_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 13), NativeCppClass] // _global_.buh at 12, Module1.10.cs:439
+	internal partial struct MapEventsObserver_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.10.cs:649
+	internal partial struct MarqueeImpl_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct MdbCityFinderImpl_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct MdrCityFinderImpl_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct MiniMapObserver_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct MoveLine_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 128), NativeCppClass] // _global_.SyncTransferBase at 124, Module1.10.cs:788
+	internal partial struct NonsyncTransfer_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct OnscreenControlObserver_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.ClientEventsHandle at 4, Module1.cs:1089
+	internal partial struct OverlayFactoryClient_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 56), NativeCppClass] // stride 56, Module1.5.cs:457
+	internal partial struct OverlayInfo_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 48), NativeCppClass] // bool at 47, PersistentMarquee.cs:56
+	internal partial struct PersistentMarqueeImpl_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PrintCanvasImageBase_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.11.cs:910
+	internal partial struct PrintCanvasMapImage_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PrintCanvas_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PrintLayerCopyright_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PrintLayerFindResults_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PrintLayerFooter_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 57), NativeCppClass] // win.CallbackTimerIntf_t at 56, Module1.12.cs:132
+	internal partial struct PrintLayerGdb_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PrintLayerGrid_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PrintLayerPageLegend_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ProfileObserver_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 224), NativeCppClass] // uint at 220, Module1.12.cs:1028
+	internal partial struct ProfilePlotBase_t
+	{
+		[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // stride 32, Module1.13.cs:110
+		internal partial struct DataSeriesInfo_t { }
+		[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // stride 32, Module1.13.cs:123
+		internal partial struct YSeriesInfo_t { }
+	}
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // holds nested types only
+	internal partial struct ProfileRoutePlot_t
+	{
+		[StructLayout(LayoutKind.Sequential, Size = 344), NativeCppClass] // stride 344, Module1.13.cs:852
+		internal partial struct RouteProfileSeries_t
+		{
+			[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+			internal partial struct ViapointInfo_t { }
+		}
+	}
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ProfileSelectionDisplayLayer3d_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ProfileSelectionDisplayLayer_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ProfileSelection_t
+	{
+		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+		internal partial struct Listener_t { }
+	}
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ProfileTrackPlot_t
+	{
+		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+		internal partial struct TrackProfileSeries_t
+		{
+			[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+			internal partial struct TrackDataPoint_t { }
+		}
+	}
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.ProgressHandle at 4, Module1.16.cs:418
+	internal partial struct RouteDisplayModal_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 87), NativeCppClass] // bool at 86, Module1.16.cs:644
+	internal partial struct RubberBandImpl_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.16.cs:658
+	internal partial struct RubberPolylineImpl_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // bc.SelectionImpl_t* at 4, Module1.20.cs:24
+	internal partial struct SelectionAdvObserver_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // bc.SelectionImpl_t* at 4, Module1.20.cs:31
+	internal partial struct SelectionGdbObserver_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:1189
+	internal partial struct SelectionGeocacheVisitObserver_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct Subselection_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 140), NativeCppClass] // int at 136, Module1.16.cs:839
+	internal partial struct SyncTransfer_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct UnlockWindowHandler_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct UserDataCanvas_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 220), NativeCppClass] // _global_.bca at 216, Module1.17.cs:399
+	internal partial struct UserDataMapDisplay_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct UserDataMapEffectsLayer2D_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 52), NativeCppClass] // int at 48, Module1.17.cs:446
+	internal partial struct UserDataObserver_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct UserWaypointFilter_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct WaypointFactory_t { }
+}

@@ -1,0 +1,96 @@
+// Native C++ types that 001_bc uses only through pointers (or by value as raw native memory).
+// Size rule: the largest offset the code reads or writes through a pointer to the type plus that
+// field's size, the element stride the code steps by, or the byte count of an @new(N) cast to it;
+// where the code shows none of these, Size = 1. The comment beside each type says what was seen.
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace boost.multi_index
+{
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:449
+	internal partial struct JnxOverlayIndex { }
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:440
+	internal partial struct KmlOverlayIndex { }
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:422
+	internal partial struct RouteIndex { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct RouteKeyExtractor { }
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:431
+	internal partial struct TrackIndex { }
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // int at 12, Module1.20.cs:413
+	internal partial struct WaypointIndex { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct WaypointKeyExtractor { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct pe { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ph { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct xy { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct xz { }
+}
+
+namespace boost.multi_index.detail
+{
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NodeBase { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct OverlayIndex { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct OverlayIndexHeader { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct RouteIndex { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct RouteIndexHeader { }
+	[StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] // boost.multi_index.detail.NodeBase* at 64, Module1.20.cs:632
+	internal partial struct RouteNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct SecondOverlayIndex { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct SecondOverlayIndexHeader { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TrackIndex { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TrackIndexHeader { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.7.cs:827
+	internal partial struct WaypointIndex { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct WaypointIndexHeader { }
+	[StructLayout(LayoutKind.Sequential, Size = 72), NativeCppClass] // boost.multi_index.detail.NodeBase* at 68, Module1.20.cs:585
+	internal partial struct WaypointNode { }
+	[StructLayout(LayoutKind.Sequential, Size = 80), NativeCppClass] // int at 76, Module1.7.cs:794
+	internal partial struct abn { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct abo { }
+	[StructLayout(LayoutKind.Sequential, Size = 76), NativeCppClass] // boost.multi_index.detail.aby* at 72, Module1.17.cs:219
+	internal partial struct abp { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct abq { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct abr { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct abs { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct abt { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct abu { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct abv { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct abw { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aby { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct abz { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cos { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // stride 8, Module1.17.cs:295
+	internal partial struct cou { }
+}
+
+namespace boost.noncopyable_
+{
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct noncopyable { }
+}

@@ -1,0 +1,40 @@
+// Native C++ types that 001_bc uses only through pointers (or by value as raw native memory).
+// Size rule: the largest offset the code reads or writes through a pointer to the type plus that
+// field's size, the element stride the code steps by, or the byte count of an @new(N) cast to it;
+// where the code shows none of these, Size = 1. The comment beside each type says what was seen.
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace fnd
+{
+	[StructLayout(LayoutKind.Sequential, Size = 48), NativeCppClass] // Standard.NativeString at 24, Module1.cs:705
+	internal partial struct AddressFindComponentBase_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct AddressFindComponentDataProvider_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 57), NativeCppClass] // App.Core.CreditBalance at 56, Module1.cs:729
+	internal partial struct AddressFindPostalCodeComponent_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 49), NativeCppClass] // App.Core.CreditBalance at 48, Module1.cs:685
+	internal partial struct AddressFindStreetComponent_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct AdventureResult_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct AreaResult_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct CityFinder_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct DestinationScoredResult_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct Manager_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PointResult_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ResultIntf_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.15.cs:465
+	internal partial struct ScoredResult_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct StreetResult_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TripScoredResult_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct YelpResult_t { }
+}

@@ -1,0 +1,104 @@
+// Native C++ types that 001_bc uses only through pointers (or by value as raw native memory).
+// Size rule: the largest offset the code reads or writes through a pointer to the type plus that
+// field's size, the element stride the code steps by, or the byte count of an @new(N) cast to it;
+// where the code shows none of these, Size = 1. The comment beside each type says what was seen.
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace gdb
+{
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ActiveData_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:833
+	internal partial struct Color_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ContactInfo_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 232), NativeCppClass] // int at 228, DataDevice_t_pieces.cs:216
+	internal partial struct Database_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct DirectionImages_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:69
+	internal partial struct DisplayMode_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // holds nested types only
+	internal partial struct GeocacheData_t
+	{
+		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+		internal partial struct Log_t { }
+	}
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct GeocacheVisit_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct JnxDeviceUnlock_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	public partial struct JnxOverlayDataId_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 224), NativeCppClass] // int at 220, Module1.18.cs:345
+	public partial struct JnxOverlayData_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct JnxTileId_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // int at 20, Module1.8.cs:737
+	public partial struct KmlGroundOverlayId_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	public partial struct KmlGroundOverlay_t
+	{
+		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+		internal partial struct DegreesBox_t { }
+		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+		internal partial struct Icon_t { }
+		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+		internal partial struct LookAtType_t { }
+	}
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	public partial struct KmlOverlayDataId_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	public partial struct KmlOverlayData_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct LineIntf_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct Links_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.ks at 16, Module1.17.cs:675
+	internal partial struct MapIds_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 48), NativeCppClass] // Standard.NativeString at 24, Module1.3.cs:900
+	internal partial struct Name_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct Observer_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct RouteLine_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct RoutePointIntf_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 136), NativeCppClass] // @new(136)
+	internal partial struct RoutePreferences_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 40), NativeCppClass] // int at 36, Pointers.cs:108
+	internal partial struct RouteTrail_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct RouteWaypoint_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // uint at 4, Module1.17.cs:538
+	public partial struct Route_t
+	{
+		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+		internal partial struct const_iterator { }
+		[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:1109
+		internal partial struct via_iterator { }
+	}
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct SelectionIntf_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 92), NativeCppClass] // boost.multi_index.TrackIndex at 76, Module1.20.cs:72
+	internal partial struct Selection_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:33
+	internal partial struct Symbol_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct Thumbnail_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 234), NativeCppClass] // byte at 233, module1.4.cs:608
+	public partial struct Track_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct WaypointImages_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 480), NativeCppClass] // int at 476, module1.4.cs:964
+	public partial struct Waypoint_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.12.cs:888
+	internal partial struct rte_iterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.12.cs:879
+	internal partial struct trk_iterator { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:247
+	internal partial struct ud { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct wpt_iterator { }
+}

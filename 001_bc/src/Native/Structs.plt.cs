@@ -1,0 +1,80 @@
+// Native C++ types that 001_bc uses only through pointers (or by value as raw native memory).
+// Size rule: the largest offset the code reads or writes through a pointer to the type plus that
+// field's size, the element stride the code steps by, or the byte count of an @new(N) cast to it;
+// where the code shows none of these, Size = 1. The comment beside each type says what was seen.
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace plt
+{
+	[StructLayout(LayoutKind.Sequential, Size = 42), NativeCppClass] // byte at 41, Module1.11.cs:624
+	internal partial struct AreaPlotParam_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 82), NativeCppClass] // sbyte at 81, Module1.13.cs:483
+	internal partial struct AxisScale { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct AxisScaleWrapper { }
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // double at 8, Module1.13.cs:143
+	internal partial struct ConverterBaseType_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ConverterDataType_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ConverterSymbolType_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ConverterType_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] // uint at 64, Module1.13.cs:170
+	internal partial struct DataUnitConverter { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ElevationProfileSelectorParam_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct GraphParam_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // App.Core.OwnedBuffer at 4, Module1.12.cs:1047
+	internal partial struct GridBackgroundParam_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct LinearScaleParam_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct MultiAreaGraph_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PlotBase { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PlotBox { }
+	[StructLayout(LayoutKind.Sequential, Size = 172), NativeCppClass] // int at 168, Module1.12.cs:653
+	internal partial struct PlotBufferSet { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:253
+	internal partial struct PlotCore { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PlotCursor { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PlotElement { }
+	[StructLayout(LayoutKind.Sequential, Size = 104), NativeCppClass] // gdi.Rect_t at 88, Module1.13.cs:234
+	internal partial struct PlotFrame { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PlotIntf_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PlotItem { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PlotOverlay { }
+	[StructLayout(LayoutKind.Sequential, Size = 69), NativeCppClass] // sbyte at 68, Module1.13.cs:304
+	internal partial struct ScaleBase { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // App.Core.bzj at 4, Module1.11.cs:605
+	internal partial struct SolidBackgroundParam_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:405
+	internal partial struct SymbolConverterCore { }
+	[StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] // uint at 64, Module1.13.cs:179
+	internal partial struct SymbolUnitConverter { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TickMark_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct VerticalAxisScale { }
+}
+
+namespace plt.PlotInfoHost
+{
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct PlotInfo_t { }
+}
+
+namespace plt.ScaleHost
+{
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ScaleShim_t { }
+}
