@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Runtime.ExceptionServices;
-using Geometry;
+using geo;
 
 using NativeInterop;
 
