@@ -5,6 +5,7 @@ using rgi;
 using gdi;
 using grp;
 using System.ComponentModel;
+using System.IO;
 using System.Windows.Forms;
 namespace bc {
     /// <summary>
@@ -38,6 +39,42 @@ namespace bc {
         private Cursor mDownRightUpLeft;
         private Cursor mUpDown;
         private Cursor mLeftRight;
+        public Cursor HandToolOpen() {
+            return Load(ref mHandToolOpen, "HandToolOpen");
+        }
+        public Cursor HandToolClosed() {
+            return Load(ref mHandToolClosed, "HandToolClosed");
+        }
+        public Cursor FeatureDrawTool() {
+            return Load(ref mFeatureDrawTool, "FeatureDrawTool");
+        }
+        public Cursor FeatureInsertTool() {
+            return Load(ref mFeatureInsertTool, "FeatureInsertTool");
+        }
+        public Cursor FeatureEraseTool() {
+            return Load(ref mFeatureEraseTool, "FeatureEraseTool");
+        }
+        public Cursor FeatureDivideTool() {
+            return Load(ref mFeatureDivideTool, "FeatureDivideTool");
+        }
+        public Cursor FeatureMovePointTool() {
+            return Load(ref mFeatureMovePointTool, "FeatureMovePointTool");
+        }
+        public Cursor WaypointToolCreate() {
+            return Load(ref mWaypointToolCreate, "WaypointToolCreate");
+        }
+        public Cursor ZoomTool() {
+            return Load(ref mZoomTool, "ZoomTool");
+        }
+        /// <summary>
+        /// Each cursor is read from this type's resources the first time it is asked for and kept.
+        /// </summary>
+        private Cursor Load(ref Cursor aCursor, string aName) {
+            if (aCursor == null) {
+                aCursor = new Cursor(new MemoryStream((byte[])mResources.GetObject(aName)));
+            }
+            return aCursor;
+        }
         private CursorFactory_t() {
             // The resource manager is created once and reads resources embedded for this type.
             if (mResources == null) {

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Runtime.ExceptionServices;
+using PhotoShareDialog_t = BaseCamp.PhotoShareDialog_t;
 
 namespace bc
 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using PhotoAlbum_t = BaseCamp.Client.PhotoAlbum_t;
 
 
 namespace bc

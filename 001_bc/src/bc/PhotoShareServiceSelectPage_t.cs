@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Runtime.ExceptionServices;
+using PhotoShareDialog_t = BaseCamp.PhotoShareDialog_t;
 
 namespace bc
 {

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using clr;
 using win;
+using PersistentColumnHeader_t = NativeInterop.PersistentColumnHeader_t;
 
 namespace bc
 {

@@ -2,6 +2,7 @@ using System;
 using clr;
 using System.Collections.Generic;
 using msclr;
+using ProgressControl_t = NativeInterop.ProgressControl_t;
 
 namespace bc
 {
