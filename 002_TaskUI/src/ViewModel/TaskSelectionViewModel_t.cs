@@ -1,6 +1,6 @@
 using Common.Services;
 using Common.View;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows.Threading;
