@@ -218,6 +218,19 @@ namespace bc {
         public virtual unsafe void AnchorEnd(geo.Position_t* ViaPos) {
             Module1.AnchorRubberBandEnd(mRubberBandImpl, ViaPos);
         }
+        public virtual unsafe void AddVia(geo.Position_t* aViaPos) {
+            Module1.AddRubberBandVia(mRubberBandImpl, aViaPos);
+        }
+        public virtual unsafe void AddVias(geo.Polyline_t* aPolyline) {
+            Module1.AddRubberBandVias(mRubberBandImpl, aPolyline);
+        }
+        public virtual unsafe geo.Polyline_t* ViaPoints() {
+            return Module1.RubberBandViaPoints(mRubberBandImpl);
+        }
+        public virtual void TrackMouseMovement([System.Runtime.InteropServices.MarshalAs(
+            System.Runtime.InteropServices.UnmanagedType.U1)] bool aTrackMouseMovement) {
+            mTrackMouseMovement = aTrackMouseMovement;
+        }
         public virtual unsafe void Active([System.Runtime.InteropServices.MarshalAs(
             System.Runtime.InteropServices.UnmanagedType.U1)] bool aActive) {
             mActive = aActive;
@@ -279,6 +292,21 @@ namespace bc {
         }
         public virtual unsafe geo.Polyline_t* ViaPoints() {
             return (geo.Polyline_t*)((nint)mRubberBand.op_MemberSelection() + 32);
+        }
+        /// <summary>
+        /// Vias are appended to the native band's via line, the one ViaPoints returns.
+        /// </summary>
+        public virtual unsafe void AddVia(geo.Position_t* aViaPos) {
+            Module1.AppendPolylinePosition(ViaPoints(), aViaPos);
+        }
+        public virtual unsafe void AddVias(geo.Polyline_t* aPolyline) {
+            Module1.AppendPolyline(ViaPoints(), aPolyline);
+        }
+        /// <summary>
+        /// Like anchoring, mouse tracking is a no-op for the 3D band.
+        /// </summary>
+        public virtual void TrackMouseMovement([System.Runtime.InteropServices.MarshalAs(
+            System.Runtime.InteropServices.UnmanagedType.U1)] bool aTrackMouseMovement) {
         }
         public virtual unsafe void Active([System.Runtime.InteropServices.MarshalAs(
             System.Runtime.InteropServices.UnmanagedType.U1)] bool aActive) {

@@ -53,6 +53,13 @@ namespace bc
 	internal partial class Overlay_t : OverlayIntf_t, IDisposable
 	{
 		private readonly NativeOverlay mOverlay;
+		/// <summary>
+		/// Moves the overlay to a point in screen coordinates.
+		/// </summary>
+		public virtual unsafe void Position(System.Drawing.Point aPoint)
+		{
+			Module1.SetOverlayPosition(this.mOverlay.op_MemberSelection(), aPoint.X, aPoint.Y);
+		}
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose(bool disposing)
 		{

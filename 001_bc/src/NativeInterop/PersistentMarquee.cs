@@ -42,6 +42,14 @@ namespace bc
 		private Control mControl;
 		private readonly NativePersistentMarquee mImpl;
 		/// <summary>
+		/// Fills aBox with the box that the marquee's start and end points span, and returns it.
+		/// </summary>
+		public virtual unsafe Box_t* Box(Box_t* aBox)
+		{
+			Module1.SetBoxCorners(aBox, this.StartPoint, this.EndPoint);
+			return aBox;
+		}
+		/// <summary>
 		/// Writes the four leg flags straight into the native marquee at fixed byte offsets 44 to
 		/// 47, in west, north, east, south order. These offsets must match the native layout.
 		/// </summary>
