@@ -47,6 +47,34 @@ namespace bc
         }
 
         /// <summary>
+        /// Results order by relevance; the derived results break ties their own way.
+        /// </summary>
+        public virtual int CompareTo(FindResult_t aResult)
+        {
+            return this.Relevance.CompareTo(aResult.Relevance);
+        }
+
+        /// <summary>
+        /// A plain result has no properties balloon; the derived results that have one show and
+        /// hide it.
+        /// </summary>
+        public virtual bool HasProperties
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        public virtual void DisplayProperties()
+        {
+        }
+
+        public virtual void HideProperties()
+        {
+        }
+
+        /// <summary>
         /// A result is valid only while its native pointer is set.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
