@@ -1,12 +1,10 @@
-using Common.View;
-
 namespace Common.Services
 {
   /// <summary>
-  /// Moves between the pages of a dialog by the actions handed to it.
+  /// The navigation service as the view models are handed it; each dialog's service implements
+  /// it through NavigationService_t.
   /// </summary>
   public interface NavigationServiceIntf_t
   {
-    void PerformAction(NavigationAction_t aAction);
   }
 }
