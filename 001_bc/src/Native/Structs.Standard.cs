@@ -237,6 +237,8 @@ namespace Standard
 	internal partial struct MapTree { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	public partial struct MediaPointList { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct MoveTag { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.5.cs:443
 	internal partial struct MultiSet { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:681
@@ -372,6 +374,8 @@ namespace Standard
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:433
 	internal partial struct RouteProfileSeriesVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct SamplePredicate { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ScalarAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SelectionRecord { }
@@ -466,6 +470,8 @@ namespace Standard
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	public partial struct SubscriptionInfoList { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct SwapTag { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SymbolAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, PopupList_t.cs:136
 	public partial struct TableChanges { }
@@ -530,6 +536,8 @@ namespace Standard
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:865
 	internal partial struct ViapointInfoIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct WaypointIdList { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct WaypointKeyCompare { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct WaypointKeyInsertResult { }
@@ -549,6 +557,8 @@ namespace Standard
 	internal partial struct YSeriesInfoList { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct _Container_base0 { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct _Scalar_ptr_iterator_tag { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aak { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown

@@ -99,7 +99,7 @@ namespace bc
 	internal partial struct OverlayFactoryClient_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 56), NativeCppClass] // stride 56, Module1.5.cs:457
 	internal partial struct OverlayInfo_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 48), NativeCppClass] // bool at 47, PersistentMarquee.cs:56
+	[StructLayout(LayoutKind.Sequential, Size = 48), NativeCppClass] // bool at 47, PersistentMarquee.cs:64
 	internal partial struct PersistentMarqueeImpl_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct PrintCanvasImageBase_t { }
@@ -128,6 +128,7 @@ namespace bc
 		internal partial struct DataSeriesInfo_t { }
 		[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // stride 32, Module1.13.cs:123
 		internal partial struct YSeriesInfo_t { }
+		internal enum YSeriesType_t { Elevation, Speed, Pace, HeartRate, Cadence, Temperature, Power }
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // holds nested types only
 	internal partial struct ProfileRoutePlot_t

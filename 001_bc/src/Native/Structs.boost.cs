@@ -84,6 +84,10 @@ namespace boost.multi_index.detail
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct abz { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct cop { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct coq { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct cos { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // stride 8, Module1.17.cs:295
 	internal partial struct cou { }

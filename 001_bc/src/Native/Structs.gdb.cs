@@ -42,6 +42,7 @@ namespace gdb
 	{
 		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 		internal partial struct DegreesBox_t { }
+		internal enum DownloadState_t { eNeitherPending, Checking, Downloading, Paused }
 		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 		internal partial struct Icon_t { }
 		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown

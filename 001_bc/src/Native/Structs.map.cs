@@ -16,7 +16,10 @@ namespace map
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct DisplayCollection_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 49), NativeCppClass] // byte at 48, Module1.3.cs:17
-	internal partial struct DisplayFeature_t { }
+	internal partial struct DisplayFeature_t
+	{
+		internal enum DisplayFeatureType_t {  }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct DisplayIntf_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1353), NativeCppClass] // byte at 1352, Module1.2.cs:1072
@@ -33,7 +36,7 @@ namespace map
 	internal partial struct MapCache_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 33), NativeCppClass] // App.Core.CreditBalance at 32, Module1.11.cs:514
 	internal partial struct OverlayChangeInfo_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // float at 4, Point_t.cs:14
 	internal partial struct Point_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ProjectorIntf_t { }

@@ -19,12 +19,15 @@ namespace mpl
 	internal partial struct MapFactory_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Map_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // float at 4, Point_t.cs:14
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Point_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SearchParameters_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct TextEntity_t { }
+	internal partial struct TextEntity_t
+	{
+		internal enum Type_t { eLeft, eRight, eCenter, eJustified, eFixedWidth }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // holds nested types only
 	internal partial struct VerticalProfile_t
 	{
