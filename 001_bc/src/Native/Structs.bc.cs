@@ -128,7 +128,7 @@ namespace bc
 		internal partial struct DataSeriesInfo_t { }
 		[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // stride 32, Module1.13.cs:123
 		internal partial struct YSeriesInfo_t { }
-		internal enum YSeriesType_t { Elevation, Speed, Pace, HeartRate, Cadence, Temperature, Power }
+		internal enum YSeriesType_t { Elevation, Speed, Pace, HeartRate, Cadence, Temperature, Power } // the code shows no values: each name its own, in order
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // holds nested types only
 	internal partial struct ProfileRoutePlot_t

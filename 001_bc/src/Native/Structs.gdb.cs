@@ -17,8 +17,7 @@ namespace gdb
 	internal partial struct Database_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct DirectionImages_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:69
-	internal partial struct DisplayMode_t { }
+	internal enum DisplayMode_t { SymbolOnly, SymbolAndName, SymbolAndDescription, DM_PHOTO_WAYPOINT, DM_PHOTO_WAYPOINT_ALWAYS, Default, Topographic, Marine, DisplayMode_kAlert, DisplayMode_kExclude, DisplayMode_kHighlight, DisplayMode_kPauseAutomaticRouteDraw, DisplayMode_kShowChildren } // the code shows no values: each name its own, in order
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // holds nested types only
 	internal partial struct GeocacheData_t
 	{
@@ -42,7 +41,7 @@ namespace gdb
 	{
 		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 		internal partial struct DegreesBox_t { }
-		internal enum DownloadState_t { eNeitherPending, Checking, Downloading, Paused }
+		internal enum DownloadState_t { eNeitherPending, Checking, Downloading, Paused } // the code shows no values: each name its own, in order
 		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 		internal partial struct Icon_t { }
 		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown

@@ -7,8 +7,7 @@ using System.Runtime.InteropServices;
 
 namespace gdx
 {
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct Capability_t { }
+	internal enum Capability_t { eSendWaypoints, eSendTracks, eSendMaps, eSendMapsToCard, eSendGeotaggedPhotos, eSendFitLocations, eReceiveGeotaggedPhotos, eReceiveSonarRecordings, eReceiveKmlOverlays, eReceiveJnxOverlays, eReceiveAdventureLog, eReceiveGeocacheVisits, eLinkedPhotos, eUserDataSync } // the code shows no values: each name its own, in order
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct CardMapLocations_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 732), NativeCppClass] // stride 732, Module1.2.cs:841

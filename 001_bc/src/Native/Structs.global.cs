@@ -199,7 +199,7 @@ internal partial struct bhz { }
 internal partial struct bia { }
 [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.7.cs:295
 internal partial struct bic { }
-[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.7.cs:308
+[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bid { }
 [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.7.cs:321
 internal partial struct bie { }

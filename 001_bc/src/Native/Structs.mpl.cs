@@ -13,8 +13,7 @@ namespace mpl
 	internal partial struct Filter_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // stride 32, Module1.7.cs:1072
 	internal partial struct ItemLabel_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.7.cs:725
-	internal partial struct Items_t { }
+	internal enum Items_t { kAllCategories } // the code shows no values: each name its own, in order
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct MapFactory_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -26,7 +25,7 @@ namespace mpl
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct TextEntity_t
 	{
-		internal enum Type_t { eLeft, eRight, eCenter, eJustified, eFixedWidth }
+		internal enum Type_t { eLeft, eRight, eCenter, eJustified, eFixedWidth } // the code shows no values: each name its own, in order
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // holds nested types only
 	internal partial struct VerticalProfile_t
