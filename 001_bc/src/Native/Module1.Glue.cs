@@ -1,0 +1,329 @@
+using NativeInterop;
+
+/// <summary>
+/// The program's singletons as the native code handed them out: each accessor gives the one
+/// instance of its class (Singleton_t creates it on first use).
+/// </summary>
+internal partial class Module1
+{
+	internal static bc.FolderDatabase_t abkx()
+	{
+		return Singleton_t<bc.FolderDatabase_t>.Instance;
+	}
+
+	internal static NativeInterop.GeoSettingsEvents_t agit()
+	{
+		return Singleton_t<NativeInterop.GeoSettingsEvents_t>.Instance;
+	}
+
+	internal static StringCatalog_t aqjs()
+	{
+		return Singleton_t<StringCatalog_t>.Instance;
+	}
+
+	internal static bc.FolderDatabase_t aqln()
+	{
+		return Singleton_t<bc.FolderDatabase_t>.Instance;
+	}
+
+	internal static bc.Selection_t aqmf()
+	{
+		return Singleton_t<bc.Selection_t>.Instance;
+	}
+
+	internal static StringCatalog_t aqos()
+	{
+		return Singleton_t<StringCatalog_t>.Instance;
+	}
+
+	internal static StringCatalog_t aryj()
+	{
+		return Singleton_t<StringCatalog_t>.Instance;
+	}
+
+	internal static StringCatalog_t asep()
+	{
+		return Singleton_t<StringCatalog_t>.Instance;
+	}
+
+	internal static bc.UserDataEditor_t atgi()
+	{
+		return Singleton_t<bc.UserDataEditor_t>.Instance;
+	}
+
+	internal static bc.UserSettings_t atmk()
+	{
+		return Singleton_t<bc.UserSettings_t>.Instance;
+	}
+
+	internal static bc.UserDataEditor_t augu()
+	{
+		return Singleton_t<bc.UserDataEditor_t>.Instance;
+	}
+
+	internal static bc.FolderDatabase_t CurrentWorkspace()
+	{
+		return Singleton_t<bc.FolderDatabase_t>.Instance;
+	}
+
+	internal static bc.ActiveData_t GetActiveDataInstance()
+	{
+		return Singleton_t<bc.ActiveData_t>.Instance;
+	}
+
+	internal static bc.ActiveData_t GetActiveDataManager()
+	{
+		return Singleton_t<bc.ActiveData_t>.Instance;
+	}
+
+	internal static bc.ActiveData_t GetActiveGroup()
+	{
+		return Singleton_t<bc.ActiveData_t>.Instance;
+	}
+
+	internal static bc.ActiveData_t GetActiveTrackInfo()
+	{
+		return Singleton_t<bc.ActiveData_t>.Instance;
+	}
+
+	internal static bc.Application_t GetApplication()
+	{
+		return Singleton_t<bc.Application_t>.Instance;
+	}
+
+	internal static bc.ApplicationFeatures_t GetApplicationFeatures()
+	{
+		return Singleton_t<bc.ApplicationFeatures_t>.Instance;
+	}
+
+	internal static bc.ToolBelt_t GetApplicationManager()
+	{
+		return Singleton_t<bc.ToolBelt_t>.Instance;
+	}
+
+	internal static bc.BalloonManager_t GetBalloonManager()
+	{
+		return Singleton_t<bc.BalloonManager_t>.Instance;
+	}
+
+	internal static bc.FolderDatabase_t GetDataLibrary()
+	{
+		return Singleton_t<bc.FolderDatabase_t>.Instance;
+	}
+
+	internal static bc.FolderDatabase_t GetDataManager()
+	{
+		return Singleton_t<bc.FolderDatabase_t>.Instance;
+	}
+
+	internal static bc.Application_t GetDoubleBufferManager()
+	{
+		return Singleton_t<bc.Application_t>.Instance;
+	}
+
+	internal static bc.FolderDatabase_t GetLibraryRoot()
+	{
+		return Singleton_t<bc.FolderDatabase_t>.Instance;
+	}
+
+	internal static bc.MapDisplayCollection_t GetMapManager()
+	{
+		return Singleton_t<bc.MapDisplayCollection_t>.Instance;
+	}
+
+	internal static bc.MapDisplayCollection_t GetMapProductManager()
+	{
+		return Singleton_t<bc.MapDisplayCollection_t>.Instance;
+	}
+
+	internal static bc.MapDisplayCollection_t GetMapProductsController()
+	{
+		return Singleton_t<bc.MapDisplayCollection_t>.Instance;
+	}
+
+	internal static bc.ToolBelt_t GetMapToolController()
+	{
+		return Singleton_t<bc.ToolBelt_t>.Instance;
+	}
+
+	internal static bc.FolderDatabase_t GetMyCollection()
+	{
+		return Singleton_t<bc.FolderDatabase_t>.Instance;
+	}
+
+	internal static bc.ActiveData_t GetNavigationRouteProxy()
+	{
+		return Singleton_t<bc.ActiveData_t>.Instance;
+	}
+
+	internal static bc.FolderDatabase_t GetOverlayRoot()
+	{
+		return Singleton_t<bc.FolderDatabase_t>.Instance;
+	}
+
+	internal static bc.ActiveData_t GetPlanViewController()
+	{
+		return Singleton_t<bc.ActiveData_t>.Instance;
+	}
+
+	internal static bc.MapDisplayCollection_t GetProductManager()
+	{
+		return Singleton_t<bc.MapDisplayCollection_t>.Instance;
+	}
+
+	internal static bc.QuickSearchController_t GetQuickSearch()
+	{
+		return Singleton_t<bc.QuickSearchController_t>.Instance;
+	}
+
+	internal static StringCatalog_t GetResourceManager()
+	{
+		return Singleton_t<StringCatalog_t>.Instance;
+	}
+
+	internal static bc.ActiveData_t GetRouteManager()
+	{
+		return Singleton_t<bc.ActiveData_t>.Instance;
+	}
+
+	internal static bc.Selection_t GetSelectionInstance()
+	{
+		return Singleton_t<bc.Selection_t>.Instance;
+	}
+
+	internal static bc.ToolBelt_t GetToolBelt()
+	{
+		return Singleton_t<bc.ToolBelt_t>.Instance;
+	}
+
+	internal static bc.ToolBelt_t GetToolManager()
+	{
+		return Singleton_t<bc.ToolBelt_t>.Instance;
+	}
+
+	internal static bc.ToolBelt_t GetToolSelectionController()
+	{
+		return Singleton_t<bc.ToolBelt_t>.Instance;
+	}
+
+	internal static bc.FolderDatabase_t GetTransferManager()
+	{
+		return Singleton_t<bc.FolderDatabase_t>.Instance;
+	}
+
+	internal static bc.TripPlannerManager_t GetTripPlanner()
+	{
+		return Singleton_t<bc.TripPlannerManager_t>.Instance;
+	}
+
+	internal static bc.TripPlannerManager_t GetTripPlannerController()
+	{
+		return Singleton_t<bc.TripPlannerManager_t>.Instance;
+	}
+
+	internal static bc.TripPlannerManager_t GetTripPlanningController()
+	{
+		return Singleton_t<bc.TripPlannerManager_t>.Instance;
+	}
+
+	internal static bc.TripPlannerManager_t GetTripView()
+	{
+		return Singleton_t<bc.TripPlannerManager_t>.Instance;
+	}
+
+	internal static bc.UnitsEvents_t GetUnitsEvents()
+	{
+		return Singleton_t<bc.UnitsEvents_t>.Instance;
+	}
+
+	internal static bc.ActiveData_t GetUserData()
+	{
+		return Singleton_t<bc.ActiveData_t>.Instance;
+	}
+
+	internal static bc.FolderDatabase_t MainApplication()
+	{
+		return Singleton_t<bc.FolderDatabase_t>.Instance;
+	}
+
+	internal static bc.ActiveData_t nrq()
+	{
+		return Singleton_t<bc.ActiveData_t>.Instance;
+	}
+
+	internal static bc.AdventureManager_t ouq()
+	{
+		return Singleton_t<bc.AdventureManager_t>.Instance;
+	}
+
+	internal static bc.Application_t pig()
+	{
+		return Singleton_t<bc.Application_t>.Instance;
+	}
+
+	internal static bc.BalloonManager_t pqm()
+	{
+		return Singleton_t<bc.BalloonManager_t>.Instance;
+	}
+
+	internal static bc.DeviceManager_t qqo()
+	{
+		return Singleton_t<bc.DeviceManager_t>.Instance;
+	}
+
+	internal static bc.FolderDatabase_t qvp()
+	{
+		return Singleton_t<bc.FolderDatabase_t>.Instance;
+	}
+
+	internal static bc.MapDisplayCollection_t sfk()
+	{
+		return Singleton_t<bc.MapDisplayCollection_t>.Instance;
+	}
+
+	internal static NativeInterop.ProfileController_t tlc()
+	{
+		return Singleton_t<NativeInterop.ProfileController_t>.Instance;
+	}
+
+	internal static bc.ToolBelt_t ToolManager()
+	{
+		return Singleton_t<bc.ToolBelt_t>.Instance;
+	}
+
+	internal static bc.ToolBelt_t vbv()
+	{
+		return Singleton_t<bc.ToolBelt_t>.Instance;
+	}
+
+	internal static bc.FolderDatabase_t vvu()
+	{
+		return Singleton_t<bc.FolderDatabase_t>.Instance;
+	}
+
+	internal static bc.TripPlannerManager_t wbq()
+	{
+		return Singleton_t<bc.TripPlannerManager_t>.Instance;
+	}
+
+	internal static bc.UserSettings_t wlj()
+	{
+		return Singleton_t<bc.UserSettings_t>.Instance;
+	}
+}
+
+/// <summary>
+/// The program's strings, looked up by their English text: without a catalogue for another
+/// language, the English text itself.
+/// </summary>
+internal sealed class StringCatalog_t
+{
+	private StringCatalog_t()
+	{
+	}
+
+	internal string GetString(string aText)
+	{
+		return aText;
+	}
+}

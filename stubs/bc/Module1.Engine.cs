@@ -1,0 +1,4553 @@
+// Stand-in for the native engine that this code drives and that is not part of it: map drawing and
+// map products, the map, route and search databases, devices and network services. It keeps what
+// the code hands it (EngineStandIn_t) and answers from that; what was never handed to it is not
+// there (no map products installed, no devices found, no results).
+using System;
+using System.Runtime.InteropServices;
+using bc;
+
+internal partial class Module1
+{
+	internal static void abfz(System.Collections.Generic.IList<RouteLineItem_t> aRouteLines)
+	{
+		EngineStandIn_t.Keep("abfz", aRouteLines, null);
+	}
+
+	internal static object abue()
+	{
+		return EngineStandIn_t.Answer<object>("abue", null);
+	}
+
+	internal static object abvt()
+	{
+		return EngineStandIn_t.Answer<object>("abvt", null);
+	}
+
+	internal static unsafe gdb.DirectionImages_t* abzd(object aArg1)
+	{
+		return (gdb.DirectionImages_t*)EngineStandIn_t.Answer<IntPtr>("abzd", aArg1);
+	}
+
+	internal static unsafe void* acgp(mpl.ItemLabel_t* aItem)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("acgp", (IntPtr)aItem);
+	}
+
+	internal static unsafe int acgq(mpl.ItemLabel_t* aItem)
+	{
+		return EngineStandIn_t.Answer<int>("acgq", (IntPtr)aItem);
+	}
+
+	internal static unsafe bc.FindExtentsEvents_t adat(FindExtentsImpl_t* aImpl)
+	{
+		return EngineStandIn_t.Answer<bc.FindExtentsEvents_t>("adat", (IntPtr)aImpl);
+	}
+
+	internal static unsafe adv.Adventure_t AddAdventure(bc.AdventureManagerImpl_t* aImpl, App.Core.NativeHandle5* aAdventure)
+	{
+		EngineStandIn_t.Keep("AddAdventure", (IntPtr)aImpl, new object[] { (IntPtr)aAdventure });
+		return default(adv.Adventure_t);
+	}
+
+	internal static void AddHandleReference(int aValue)
+	{
+		EngineStandIn_t.Keep("AddHandleReference", aValue, null);
+	}
+
+	internal static void AddMixedTypeMenuItem(NativeInterop.ToolStripDropDownButton_t aToolStripDropDown, System.EventHandler aArg2)
+	{
+		EngineStandIn_t.Keep("AddMixedTypeMenuItem", aToolStripDropDown, new object[] { aArg2 });
+	}
+
+	internal static unsafe void AddRef(App.Core.ThreadSafeRefCounter_t* aArg1)
+	{
+		EngineStandIn_t.Keep("AddRef", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void AddReference(App.Core.ThreadSafeRefCounter_t* aArg1)
+	{
+		EngineStandIn_t.Keep("AddReference", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void AddRubberBandVia(bc.RubberBandImpl_t* aRubberBandImpl, geo.Position_t* aViaPos)
+	{
+		EngineStandIn_t.Keep("AddRubberBandVia", (IntPtr)aRubberBandImpl, new object[] { (IntPtr)aViaPos });
+	}
+
+	internal static unsafe void AddRubberBandVias(bc.RubberBandImpl_t* aRubberBandImpl, geo.Polyline_t* aPolyline)
+	{
+		EngineStandIn_t.Keep("AddRubberBandVias", (IntPtr)aRubberBandImpl, new object[] { (IntPtr)aPolyline });
+	}
+
+	internal static void AddTrailingSeparator(System.Windows.Forms.ContextMenuStrip aContextMenu)
+	{
+		EngineStandIn_t.Keep("AddTrailingSeparator", aContextMenu, null);
+	}
+
+	internal static unsafe void AdjustMergeDataForDevice(bc.DataDevice_t aArg1, gdb.Database_t* aData)
+	{
+		EngineStandIn_t.Keep("AdjustMergeDataForDevice", aArg1, new object[] { (IntPtr)aData });
+	}
+
+	internal static bool agdx(object aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("agdx", aArg1);
+	}
+
+	internal static unsafe std.gh* agdy(cxr* aFinders, uint aI)
+	{
+		EngineStandIn_t.Keep("agdy", (IntPtr)aFinders, new object[] { aI });
+		return default(std.gh*);
+	}
+
+	internal static bool agdz(object aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("agdz", aArg1);
+	}
+
+	internal static unsafe std.gh* agea(cxs* aTexts, uint aI)
+	{
+		EngineStandIn_t.Keep("agea", (IntPtr)aTexts, new object[] { aI });
+		return default(std.gh*);
+	}
+
+	internal static unsafe uint agem(cxs* aTexts)
+	{
+		return EngineStandIn_t.Answer<uint>("agem", (IntPtr)aTexts);
+	}
+
+	internal static unsafe cxs* agen(gdb.GeocacheData_t.Log_t* aLog)
+	{
+		return (cxs*)EngineStandIn_t.Answer<IntPtr>("agen", (IntPtr)aLog);
+	}
+
+	internal static unsafe uint ageo(cxr* aFinders)
+	{
+		return EngineStandIn_t.Answer<uint>("ageo", (IntPtr)aFinders);
+	}
+
+	internal static unsafe cxr* agep(gdb.GeocacheData_t.Log_t* aLog)
+	{
+		return (cxr*)EngineStandIn_t.Answer<IntPtr>("agep", (IntPtr)aLog);
+	}
+
+	internal static unsafe void* ageq(gdb.GeocacheData_t.Log_t* aLog)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("ageq", (IntPtr)aLog);
+	}
+
+	internal static unsafe void* ager(gdb.GeocacheData_t.Log_t* aLog)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("ager", (IntPtr)aLog);
+	}
+
+	internal static unsafe void* ages(gdb.GeocacheData_t.Log_t* aLog)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("ages", (IntPtr)aLog);
+	}
+
+	internal static void ahnj(clr.ResizableTextBox_t aName)
+	{
+		EngineStandIn_t.Keep("ahnj", aName, null);
+	}
+
+	internal static object aiqm()
+	{
+		return EngineStandIn_t.Answer<object>("aiqm", null);
+	}
+
+	internal static int akqs(object aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("akqs", aArg1);
+	}
+
+	internal static int akqu(object aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("akqu", aArg1);
+	}
+
+	internal static int akqw(object aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("akqw", aArg1);
+	}
+
+	internal static unsafe int akxu(bc.ProfilePlotBase_t.YSeriesInfo_t* aYSeriesInfo)
+	{
+		return EngineStandIn_t.Answer<int>("akxu", (IntPtr)aYSeriesInfo);
+	}
+
+	internal static unsafe void* akxv(bc.ProfilePlotBase_t.YSeriesInfo_t* aYSeriesInfo)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("akxv", (IntPtr)aYSeriesInfo);
+	}
+
+	internal static unsafe void* akxw(bc.ProfilePlotBase_t.YSeriesInfo_t* aYSeriesInfo)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("akxw", (IntPtr)aYSeriesInfo);
+	}
+
+	internal static unsafe void* akxx(bc.ProfilePlotBase_t.DataSeriesInfo_t* aDataSeriesInfo)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("akxx", (IntPtr)aDataSeriesInfo);
+	}
+
+	internal static unsafe void* akxy(bc.ProfilePlotBase_t.DataSeriesInfo_t* aDataSeriesInfo)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("akxy", (IntPtr)aDataSeriesInfo);
+	}
+
+	internal static void akxz(System.Drawing.Graphics aArg1, System.Drawing.Rectangle aTmpRectangle, System.Drawing.Color aColor, string aText, System.Drawing.Color aTmpControlColor, System.Drawing.Font aFont)
+	{
+		EngineStandIn_t.Keep("akxz", aArg1, new object[] { aTmpRectangle, aColor, aText, aTmpControlColor, aFont });
+	}
+
+	internal static int akym(object aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("akym", aArg1);
+	}
+
+	internal static unsafe int amup(Gdiplus.Color* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("amup", (IntPtr)aArg1);
+	}
+
+	internal static unsafe int amur(Gdiplus.Color* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("amur", (IntPtr)aArg1);
+	}
+
+	internal static unsafe int amut(Gdiplus.Color* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("amut", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void AnchorRubberBandEnd(bc.RubberBandImpl_t* aRubberBandImpl, geo.Position_t* aViaPos)
+	{
+		EngineStandIn_t.Keep("AnchorRubberBandEnd", (IntPtr)aRubberBandImpl, new object[] { (IntPtr)aViaPos });
+	}
+
+	internal static unsafe int ancp(bc.ProfilePlotBase_t.YSeriesInfo_t* aYSeriesInfo)
+	{
+		return EngineStandIn_t.Answer<int>("ancp", (IntPtr)aYSeriesInfo);
+	}
+
+	internal static unsafe void* ancq(bc.ProfilePlotBase_t.YSeriesInfo_t* aYSeriesInfo)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("ancq", (IntPtr)aYSeriesInfo);
+	}
+
+	internal static unsafe Gdiplus.Color* ancr(bc.ProfilePlotBase_t.YSeriesInfo_t* aYSeriesInfo)
+	{
+		return (Gdiplus.Color*)EngineStandIn_t.Answer<IntPtr>("ancr", (IntPtr)aYSeriesInfo);
+	}
+
+	internal static unsafe void* ancs(bc.ProfilePlotBase_t.DataSeriesInfo_t* aDataSeriesInfo)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("ancs", (IntPtr)aDataSeriesInfo);
+	}
+
+	internal static unsafe Gdiplus.Color* anct(bc.ProfilePlotBase_t.DataSeriesInfo_t* aDataSeriesInfo)
+	{
+		return (Gdiplus.Color*)EngineStandIn_t.Answer<IntPtr>("anct", (IntPtr)aDataSeriesInfo);
+	}
+
+	internal static void ancu(System.Drawing.Graphics aArg1, System.Drawing.Rectangle aTheRect, System.Drawing.Color aColor, string aArg4, System.Drawing.Color aTheTextColor, System.Drawing.Font aFont)
+	{
+		EngineStandIn_t.Keep("ancu", aArg1, new object[] { aTheRect, aColor, aArg4, aTheTextColor, aFont });
+	}
+
+	internal static unsafe int andh(Gdiplus.Color* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("andh", (IntPtr)aArg1);
+	}
+
+	internal static void AnimateWindow(int aArg1, int aArg2, int aArg3)
+	{
+		EngineStandIn_t.Keep("AnimateWindow", aArg1, new object[] { aArg2, aArg3 });
+	}
+
+	internal static void AppendActivityProfilesToComboBox(object aArg1, object aArg2, int aProfileId)
+	{
+		EngineStandIn_t.Keep("AppendActivityProfilesToComboBox", aArg1, new object[] { aArg2, aProfileId });
+	}
+
+	internal static unsafe void AppendPolyline(geo.Polyline_t* aArg1, geo.Polyline_t* aPolyline)
+	{
+		EngineStandIn_t.Keep("AppendPolyline", (IntPtr)aArg1, new object[] { (IntPtr)aPolyline });
+	}
+
+	internal static unsafe void AppendPolylinePosition(geo.Polyline_t* aArg1, geo.Position_t* aViaPos)
+	{
+		EngineStandIn_t.Keep("AppendPolylinePosition", (IntPtr)aArg1, new object[] { (IntPtr)aViaPos });
+	}
+
+	internal static unsafe void ApplySelectedGroup(bc.SelectionImpl_t* aA, System.Guid aB)
+	{
+		EngineStandIn_t.Keep("ApplySelectedGroup", (IntPtr)aA, new object[] { aB });
+	}
+
+	internal static bool aqnp(System.Windows.Forms.ListViewItem aItem)
+	{
+		return EngineStandIn_t.Answer<bool>("aqnp", aItem);
+	}
+
+	internal static bool aqnq(System.Windows.Forms.ListViewItem aItem)
+	{
+		return EngineStandIn_t.Answer<bool>("aqnq", aItem);
+	}
+
+	internal static System.Drawing.Image aqnr(System.Windows.Forms.ImageList aArg1, int aArg2)
+	{
+		EngineStandIn_t.Keep("aqnr", aArg1, new object[] { aArg2 });
+		return default(System.Drawing.Image);
+	}
+
+	internal static object aqou()
+	{
+		return EngineStandIn_t.Answer<object>("aqou", null);
+	}
+
+	internal static void aqwt(System.Windows.Forms.Label aLength)
+	{
+		EngineStandIn_t.Keep("aqwt", aLength, null);
+	}
+
+	internal static unsafe bool AreJnxOverlayDataIdsEqual(object aArg1, gdb.JnxOverlayDataId_t* aNewKey)
+	{
+		EngineStandIn_t.Keep("AreJnxOverlayDataIdsEqual", aArg1, new object[] { (IntPtr)aNewKey });
+		return default(bool);
+	}
+
+	internal static unsafe bool AreJnxOverlayIdsEqual(Database.JnxOverlayDataId_t* aKey, object aArg2)
+	{
+		EngineStandIn_t.Keep("AreJnxOverlayIdsEqual", (IntPtr)aKey, new object[] { aArg2 });
+		return default(bool);
+	}
+
+	internal static unsafe bool AreKmlOverlayDataIdsEqual(object aArg1, gdb.KmlOverlayDataId_t* aNewKey)
+	{
+		EngineStandIn_t.Keep("AreKmlOverlayDataIdsEqual", aArg1, new object[] { (IntPtr)aNewKey });
+		return default(bool);
+	}
+
+	internal static unsafe bool AreKmlOverlayIdsEqual(Database.KmlOverlayDataId_t* aKovlId, object aArg2)
+	{
+		EngineStandIn_t.Keep("AreKmlOverlayIdsEqual", (IntPtr)aKovlId, new object[] { aArg2 });
+		return default(bool);
+	}
+
+	internal static unsafe void* asdd(gcs.Provider_t* aProvider)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("asdd", (IntPtr)aProvider);
+	}
+
+	internal static unsafe object asfu(gcs.Provider_t* aProvider)
+	{
+		return EngineStandIn_t.Answer<object>("asfu", (IntPtr)aProvider);
+	}
+
+	internal static unsafe void AssignCellValue(App.Core.NativeCell* aCell, uint aSize)
+	{
+		EngineStandIn_t.Keep("AssignCellValue", (IntPtr)aCell, new object[] { aSize });
+	}
+
+	internal static unsafe void AssignOptionalDisplayMode(App.Core.OptionalDisplayModeBase* aArg1, gdb.DisplayMode_t* aNextValue)
+	{
+		EngineStandIn_t.Keep("AssignOptionalDisplayMode", (IntPtr)aArg1, new object[] { (IntPtr)aNextValue });
+	}
+
+	internal static unsafe void AssignOptionalDouble(App.Core.OptionalDoubleBase* aArg1, App.Core.DoubleValue* aNextValue)
+	{
+		EngineStandIn_t.Keep("AssignOptionalDouble", (IntPtr)aArg1, new object[] { (IntPtr)aNextValue });
+	}
+
+	internal static unsafe void AssignOptionalSymbol(App.Core.OptionalSymbolBase* aArg1, gdb.Symbol_t* aNextValue)
+	{
+		EngineStandIn_t.Keep("AssignOptionalSymbol", (IntPtr)aArg1, new object[] { (IntPtr)aNextValue });
+	}
+
+	internal static unsafe void AssignOverlayIdRange(Standard.NativeOverlayId* aArg1, Standard.NativeOverlayId* aArg2, uint aArg3, uint aArg4)
+	{
+		EngineStandIn_t.Keep("AssignOverlayIdRange", (IntPtr)aArg1, new object[] { (IntPtr)aArg2, aArg3, aArg4 });
+	}
+
+	internal static unsafe void AssignPlotCore(plt.PlotCore* aArg1, plt.PlotCore* aArg2)
+	{
+		EngineStandIn_t.Keep("AssignPlotCore", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+	}
+
+	internal static unsafe void AssignSymbolConverterCore(plt.SymbolConverterCore* aArg1, plt.SymbolConverterCore* aArg2)
+	{
+		EngineStandIn_t.Keep("AssignSymbolConverterCore", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+	}
+
+	internal static unsafe void AssignValueBase(App.Core.ValueBase* aArg1, App.Core.ValueBase* aArg2)
+	{
+		EngineStandIn_t.Keep("AssignValueBase", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+	}
+
+	internal static object atef()
+	{
+		return EngineStandIn_t.Answer<object>("atef", null);
+	}
+
+	internal static unsafe void* atrl()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("atrl", null);
+	}
+
+	internal static void AttachFolderDatabase(object aArg1, bc.DataDevice_t aArg2, bool aArg3)
+	{
+		EngineStandIn_t.Keep("AttachFolderDatabase", aArg1, new object[] { aArg2, aArg3 });
+	}
+
+	internal static void AttachObserver(object aArg1, Adventure_t aAdventure)
+	{
+		EngineStandIn_t.Keep("AttachObserver", aArg1, new object[] { aAdventure });
+	}
+
+	internal static unsafe void* atyc(gcs.Provider_t* aProvider)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("atyc", (IntPtr)aProvider);
+	}
+
+	internal static unsafe void* atye(object aArg1)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("atye", aArg1);
+	}
+
+	internal static unsafe void* atyh()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("atyh", null);
+	}
+
+	internal static unsafe void* aube(gcs.Provider_t* aProvider)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("aube", (IntPtr)aProvider);
+	}
+
+	internal static unsafe ushort auby(gcs.Provider_t* aProvider)
+	{
+		return EngineStandIn_t.Answer<ushort>("auby", (IntPtr)aProvider);
+	}
+
+	internal static unsafe object aufa(gcs.Provider_t* aProvider)
+	{
+		return EngineStandIn_t.Answer<object>("aufa", (IntPtr)aProvider);
+	}
+
+	internal static unsafe void* augi()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("augi", null);
+	}
+
+	internal static void augv(object aArg1, uint aProductId, bool aArg3)
+	{
+		EngineStandIn_t.Keep("augv", aArg1, new object[] { aProductId, aArg3 });
+	}
+
+	internal static unsafe void* augy()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("augy", null);
+	}
+
+	internal static unsafe void* aukq()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("aukq", null);
+	}
+
+	internal static unsafe win.RegKey_t* auni()
+	{
+		return (win.RegKey_t*)EngineStandIn_t.Answer<IntPtr>("auni", null);
+	}
+
+	internal static void AutoResizeColumn(System.Windows.Forms.ColumnHeader aArg1, System.Windows.Forms.AutoSizeMode aArg2)
+	{
+		EngineStandIn_t.Keep("AutoResizeColumn", aArg1, new object[] { aArg2 });
+	}
+
+	internal static void AutoSizeColumn(System.Windows.Forms.ColumnHeader aArg1, System.Windows.Forms.AutoSizeMode aArg2)
+	{
+		EngineStandIn_t.Keep("AutoSizeColumn", aArg1, new object[] { aArg2 });
+	}
+
+	internal static unsafe void* auzz(gcs.Provider_t* aProvider)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("auzz", (IntPtr)aProvider);
+	}
+
+	internal static unsafe object avdv(gcs.Provider_t* aProvider)
+	{
+		return EngineStandIn_t.Answer<object>("avdv", (IntPtr)aProvider);
+	}
+
+	internal static unsafe void* avdx()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("avdx", null);
+	}
+
+	internal static unsafe void AxisScaleApplyTickInterval(plt.AxisScale* aSelf, double* aTickInterval)
+	{
+		EngineStandIn_t.Keep("AxisScaleApplyTickInterval", (IntPtr)aSelf, new object[] { (IntPtr)aTickInterval });
+	}
+
+	internal static unsafe bool AxisScaleQueryA(plt.AxisScale* aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("AxisScaleQueryA", (IntPtr)aArg1);
+	}
+
+	internal static unsafe bool AxisScaleQueryB(plt.AxisScale* aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("AxisScaleQueryB", (IntPtr)aArg1);
+	}
+
+	internal static unsafe ushort* ayko(object aArg1, uint aArg2)
+	{
+		EngineStandIn_t.Keep("ayko", aArg1, new object[] { aArg2 });
+		return default(ushort*);
+	}
+
+	internal static unsafe bool BoxContainsLongitude(geo.Box_t* aBox, geo.Semicircle_t* aArg2)
+	{
+		EngineStandIn_t.Keep("BoxContainsLongitude", (IntPtr)aBox, new object[] { (IntPtr)aArg2 });
+		return default(bool);
+	}
+
+	internal static unsafe void BuildSelectionDatabase(bc.SelectionImpl_t* aImpl, gdb.Database_t* aDatabase)
+	{
+		EngineStandIn_t.Keep("BuildSelectionDatabase", (IntPtr)aImpl, new object[] { (IntPtr)aDatabase });
+	}
+
+	internal static unsafe void CancelBaseGpsTransfer(gdx.GpsDataTransfer_t* aArg1)
+	{
+		EngineStandIn_t.Keep("CancelBaseGpsTransfer", (IntPtr)aArg1, null);
+	}
+
+	internal static void CancelSearch(object aArg1)
+	{
+		EngineStandIn_t.Keep("CancelSearch", aArg1, null);
+	}
+
+	internal static bool CanDuplicateWaypoints(object aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("DuplicateWaypoints", aArg1);
+	}
+
+	internal static bool CanInstallMaps()
+	{
+		return EngineStandIn_t.Answer<bool>("InstallMaps", null);
+	}
+
+	internal static void ChangeActivityProfileType(object aArg1, int aArg2)
+	{
+		EngineStandIn_t.Keep("ChangeActivityProfileType", aArg1, new object[] { aArg2 });
+	}
+
+	internal static void CheckDatabaseLimits(object aArg1, bc.DeviceLimits_t aDeviceLimits_t, bool aCheckRouteLimitations, bool aCheckRouteViaLimitations, bool aCheckTrackLimitations, bool aCheckWaypointLimiations)
+	{
+		EngineStandIn_t.Keep("CheckDatabaseLimits", aArg1, new object[] { aDeviceLimits_t, aCheckRouteLimitations, aCheckRouteViaLimitations, aCheckTrackLimitations, aCheckWaypointLimiations });
+	}
+
+	internal static unsafe void ClearDatabase(gdb.Database_t* aArg1)
+	{
+		EngineStandIn_t.Keep("ClearDatabase", (IntPtr)aArg1, null);
+	}
+
+	internal static void ClearImageList(System.Windows.Forms.ImageList aSmallImageList)
+	{
+		EngineStandIn_t.Keep("ClearImageList", aSmallImageList, null);
+	}
+
+	internal static unsafe void ClearRouteId(gdb.RouteId_t* aRouteId)
+	{
+		EngineStandIn_t.Keep("ClearRouteId", (IntPtr)aRouteId, null);
+	}
+
+	internal static bool ClipboardHasData()
+	{
+		return EngineStandIn_t.Answer<bool>("ClipboardHasData", null);
+	}
+
+	internal static unsafe void CloseRegistryKey(win.RegKey_t* aKey)
+	{
+		EngineStandIn_t.Keep("CloseRegistryKey", (IntPtr)aKey, null);
+	}
+
+	internal static unsafe void CompleteTransfer(bc.GpsDataTransfer_t* aArg1)
+	{
+		EngineStandIn_t.Keep("CompleteTransfer", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void ComputeProfileElevation(gdb.Track_t* aTrack)
+	{
+		EngineStandIn_t.Keep("ComputeProfileElevation", (IntPtr)aTrack, null);
+	}
+
+	internal static unsafe object ConstructCityFinder(Native.AddressFindCityFinder_t* aAddressFindCityFinder_t, Native.AddressFindComponentDataProvider_t* aProvider)
+	{
+		EngineStandIn_t.Keep("ConstructCityFinder", (IntPtr)aAddressFindCityFinder_t, new object[] { (IntPtr)aProvider });
+		return default(object);
+	}
+
+	internal static unsafe object ConstructCountryFinder(Native.AddressFindCountryFinder_t* aAddressFindCountryFinder_t, Native.AddressFindComponentDataProvider_t* aProvider)
+	{
+		EngineStandIn_t.Keep("ConstructCountryFinder", (IntPtr)aAddressFindCountryFinder_t, new object[] { (IntPtr)aProvider });
+		return default(object);
+	}
+
+	internal static unsafe gfi.Database_t* ConstructDatabase(gfi.Database_t* aRawDatabase)
+	{
+		return (gfi.Database_t*)EngineStandIn_t.Answer<IntPtr>("ConstructDatabase", (IntPtr)aRawDatabase);
+	}
+
+	internal static unsafe DatabaseEventsObserver_t* ConstructDatabaseEventsObserver(DatabaseEventsObserver_t* aArg1, bc.DatabaseEventsImpl_t aEvts, bc.DataStore_t* aDataStore)
+	{
+		EngineStandIn_t.Keep("ConstructDatabaseEventsObserver", (IntPtr)aArg1, new object[] { aEvts, (IntPtr)aDataStore });
+		return default(DatabaseEventsObserver_t*);
+	}
+
+	internal static unsafe JournaledDeviceDataStore_t* ConstructDeviceDataStore(JournaledDeviceDataStore_t* aPtr, object aArg2, bc.DataDevice_t aArg3)
+	{
+		EngineStandIn_t.Keep("ConstructDeviceDataStore", (IntPtr)aPtr, new object[] { aArg2, aArg3 });
+		return default(JournaledDeviceDataStore_t*);
+	}
+
+	internal static unsafe bc.FolderDatabaseImpl_t* ConstructFolderDatabase(bc.FolderDatabaseImpl_t* aPtr2, object aArg2, bc.DataDevice_t aArg3)
+	{
+		EngineStandIn_t.Keep("ConstructFolderDatabase", (IntPtr)aPtr2, new object[] { aArg2, aArg3 });
+		return default(bc.FolderDatabaseImpl_t*);
+	}
+
+	internal static unsafe bc.GpsDataObserver_t* ConstructGpsDataObserver(bc.GpsDataObserver_t* aRawObserver, object aArg2, bc.UsbGps_t aArg3)
+	{
+		EngineStandIn_t.Keep("ConstructGpsDataObserver", (IntPtr)aRawObserver, new object[] { aArg2, aArg3 });
+		return default(bc.GpsDataObserver_t*);
+	}
+
+	internal static unsafe bc.MapEventsObserver_t* ConstructMapEventsObserver(bc.MapEventsObserver_t* aMemory, bc.MapEvents_t aArg2, MapDisplay.DisplayIntf_t* aDisplay)
+	{
+		EngineStandIn_t.Keep("ConstructMapEventsObserver", (IntPtr)aMemory, new object[] { aArg2, (IntPtr)aDisplay });
+		return default(bc.MapEventsObserver_t*);
+	}
+
+	internal static unsafe bc.NonsyncTransfer_t* ConstructNonsyncTransfer(bc.NonsyncTransfer_t* aRawTransfer, bc.UsbGps_t aArg2)
+	{
+		EngineStandIn_t.Keep("ConstructNonsyncTransfer", (IntPtr)aRawTransfer, new object[] { aArg2 });
+		return default(bc.NonsyncTransfer_t*);
+	}
+
+	internal static unsafe object ConstructPostalCodeFinder(Native.AddressFindPostalCodeFinder_t* aAddressFindPostalCodeFinder_t, Native.AddressFindComponentDataProvider_t* aProvider)
+	{
+		EngineStandIn_t.Keep("ConstructPostalCodeFinder", (IntPtr)aAddressFindPostalCodeFinder_t, new object[] { (IntPtr)aProvider });
+		return default(object);
+	}
+
+	internal static unsafe void ConstructRouteIterator(gdb.rte_iterator* aInsertSlot, gdb.rte_iterator* aSource)
+	{
+		EngineStandIn_t.Keep("ConstructRouteIterator", (IntPtr)aInsertSlot, new object[] { (IntPtr)aSource });
+	}
+
+	internal static unsafe object ConstructStateFinder(Native.AddressFindStateFinder_t* aAddressFindStateFinder_t, Native.AddressFindComponentDataProvider_t* aProvider)
+	{
+		EngineStandIn_t.Keep("ConstructStateFinder", (IntPtr)aAddressFindStateFinder_t, new object[] { (IntPtr)aProvider });
+		return default(object);
+	}
+
+	internal static unsafe object ConstructStreetFinder(Native.AddressFindStreetFinder_t* aAddressFindStreetFinder_t, Native.AddressFindComponentDataProvider_t* aProvider)
+	{
+		EngineStandIn_t.Keep("ConstructStreetFinder", (IntPtr)aAddressFindStreetFinder_t, new object[] { (IntPtr)aProvider });
+		return default(object);
+	}
+
+	internal static unsafe bc.SyncTransfer_t* ConstructSyncTransfer(bc.SyncTransfer_t* aSyncTransfer_t, bc.DataDevice_t aArg2)
+	{
+		EngineStandIn_t.Keep("ConstructSyncTransfer", (IntPtr)aSyncTransfer_t, new object[] { aArg2 });
+		return default(bc.SyncTransfer_t*);
+	}
+
+	internal static unsafe void ConstructTrackId(gdb.TrackId_t* aId)
+	{
+		EngineStandIn_t.Keep("ConstructTrackId", (IntPtr)aId, null);
+	}
+
+	internal static unsafe void ConstructTrackIterator(gdb.trk_iterator* aInsertSlot, gdb.trk_iterator* aSource)
+	{
+		EngineStandIn_t.Keep("ConstructTrackIterator", (IntPtr)aInsertSlot, new object[] { (IntPtr)aSource });
+	}
+
+	internal static unsafe UnitsEventsObserver_t* ConstructUnitsEventsObserver(UnitsEventsObserver_t* aMemory, bc.UnitsEvents_t aArg2)
+	{
+		EngineStandIn_t.Keep("ConstructUnitsEventsObserver", (IntPtr)aMemory, new object[] { aArg2 });
+		return default(UnitsEventsObserver_t*);
+	}
+
+	internal static unsafe void ConstructWaypoint(gdb.RouteWaypoint_t* aTarget, gdb.RouteWaypoint_t* aSource)
+	{
+		EngineStandIn_t.Keep("ConstructWaypoint", (IntPtr)aTarget, new object[] { (IntPtr)aSource });
+	}
+
+	internal static unsafe void ConstructWaypointId(gdb.WaypointId_t* aId)
+	{
+		EngineStandIn_t.Keep("ConstructWaypointId", (IntPtr)aId, null);
+	}
+
+	internal static bool ContainsActivityProfile(object aArg1, int aProfileId)
+	{
+		EngineStandIn_t.Keep("ContainsActivityProfile", aArg1, new object[] { aProfileId });
+		return default(bool);
+	}
+
+	internal static unsafe geo.Region_t* CopyRegion(geo.Region_t* aRegionMemory, geo.Region_t* aNewRegion)
+	{
+		EngineStandIn_t.Keep("CopyRegion", (IntPtr)aRegionMemory, new object[] { (IntPtr)aNewRegion });
+		return default(geo.Region_t*);
+	}
+
+	internal static bool CopyRouteStopsToClipboard(int[] aArg1, bc.RouteTag_t aRoute)
+	{
+		EngineStandIn_t.Keep("CopyRouteStopsToClipboard", aArg1, new object[] { aRoute });
+		return default(bool);
+	}
+
+	internal static unsafe gdb.RouteTrail_t* CopyRouteTrail(gdb.RouteTrail_t* aLValue, gdb.RouteTrail_t* aValue)
+	{
+		EngineStandIn_t.Keep("CopyRouteTrail", (IntPtr)aLValue, new object[] { (IntPtr)aValue });
+		return default(gdb.RouteTrail_t*);
+	}
+
+	internal static unsafe void CopyRouteWaypoint(gdb.RouteWaypoint_t* aSlot, gdb.RouteWaypoint_t* aSource)
+	{
+		EngineStandIn_t.Keep("CopyRouteWaypoint", (IntPtr)aSlot, new object[] { (IntPtr)aSource });
+	}
+
+	internal static void CopySomeVias(int[] aRouteIndexArray, bc.RouteTag_t aRouteTag)
+	{
+		EngineStandIn_t.Keep("CopySomeVias", aRouteIndexArray, new object[] { aRouteTag });
+	}
+
+	internal static unsafe win.UniqueDeviceId_t* CopyUniqueDeviceId(win.UniqueDeviceId_t* aArg1, win.UniqueDeviceId_t* aValue)
+	{
+		EngineStandIn_t.Keep("CopyUniqueDeviceId", (IntPtr)aArg1, new object[] { (IntPtr)aValue });
+		return default(win.UniqueDeviceId_t*);
+	}
+
+	internal static unsafe UnlockEventsObserver_t* Create_UnlockEventsObserver(UnlockEventsObserver_t* aObserver, bc.UnlockEvents_t aArg2)
+	{
+		EngineStandIn_t.Keep("Create_UnlockEventsObserver", (IntPtr)aObserver, new object[] { aArg2 });
+		return default(UnlockEventsObserver_t*);
+	}
+
+	internal static void CreateAccount(object aArg1)
+	{
+		EngineStandIn_t.Keep("CreateAccount", aArg1, null);
+	}
+
+	internal static IntPtr CreateFontIndirectW(object aArg1)
+	{
+		return EngineStandIn_t.Answer<IntPtr>("CreateFontIndirectW", aArg1);
+	}
+
+	internal static unsafe bc.GeoSettingsEventsObserver_t* CreateGeoSettingsEventsObserver(bc.GeoSettingsEventsObserver_t* aObserverMemory, bc.GeoSettingsEvents_t aArg2)
+	{
+		EngineStandIn_t.Keep("CreateGeoSettingsEventsObserver", (IntPtr)aObserverMemory, new object[] { aArg2 });
+		return default(bc.GeoSettingsEventsObserver_t*);
+	}
+
+	internal static void CreateHeaderFont(ref clr.AutoFont aHeaderFont, BaseCamp.Client.PhotoAlbumList_t aArg2)
+	{
+		EngineStandIn_t.Keep("CreateHeaderFont", null, new object[] { aArg2 });
+	}
+
+	internal static unsafe NativeInterop.MapTooltipIntf_t CreateRouteTooltip(geo.Position_t* aPosition, bc.Tool_t.ToolTarget_t aTarget, bool aArg3)
+	{
+		EngineStandIn_t.Keep("CreateRouteTooltip", (IntPtr)aPosition, new object[] { aTarget, aArg3 });
+		return default(NativeInterop.MapTooltipIntf_t);
+	}
+
+	internal static void CreateSubHeaderFont(ref clr.AutoFont aSubHeaderFont, BaseCamp.Client.PhotoAlbumList_t aArg2)
+	{
+		EngineStandIn_t.Keep("CreateSubHeaderFont", null, new object[] { aArg2 });
+	}
+
+	internal static unsafe void DecrementReference(App.Core.ThreadSafeRefCounter_t* aArg1)
+	{
+		EngineStandIn_t.Keep("DecrementReference", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void DeleteElevationProfileSelectorParam(plt.ElevationProfileSelectorParam_t* aOld, uint aArg2)
+	{
+		EngineStandIn_t.Keep("DeleteElevationProfileSelectorParam", (IntPtr)aOld, new object[] { aArg2 });
+	}
+
+	internal static void DeleteElevationSelectorParam(uint aArg1, int aArg2)
+	{
+		EngineStandIn_t.Keep("DeleteElevationSelectorParam", aArg1, new object[] { aArg2 });
+	}
+
+	internal static unsafe void DeleteGraphicsPath(Standard.GraphicsPathPtr* aArg1)
+	{
+		EngineStandIn_t.Keep("DeleteGraphicsPath", (IntPtr)aArg1, null);
+	}
+
+	internal static void DeleteLinearScaleParam(uint aArg1, int aArg2)
+	{
+		EngineStandIn_t.Keep("DeleteLinearScaleParam", aArg1, new object[] { aArg2 });
+	}
+
+	internal static void DeleteObject(IntPtr aHfont)
+	{
+		EngineStandIn_t.Keep("DeleteObject", aHfont, null);
+	}
+
+	internal static unsafe void DestroyCallbackTimer(bc.CallbackTimer_t* aArg1)
+	{
+		EngineStandIn_t.Keep("DestroyCallbackTimer", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void DestroyDataProvider(fnd.AddressFindComponentDataProvider_t* aSelf)
+	{
+		EngineStandIn_t.Keep("DestroyDataProvider", (IntPtr)aSelf, null);
+	}
+
+	internal static unsafe void DestroyGraphParam(plt.GraphParam_t* aGraphParam)
+	{
+		EngineStandIn_t.Keep("DestroyGraphParam", (IntPtr)aGraphParam, null);
+	}
+
+	internal static unsafe void DestroyLayer3d(bc.ProfileSelectionDisplayLayer3d_t* aPtr)
+	{
+		EngineStandIn_t.Keep("DestroyLayer3d", (IntPtr)aPtr, null);
+	}
+
+	internal static unsafe void DestroyMapDisplayLayer(map.GdbDisplayLayer_t* aArg1)
+	{
+		EngineStandIn_t.Keep("DestroyMapDisplayLayer", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void DestroyNativeValue(App.Core.NativeValue* aValue)
+	{
+		EngineStandIn_t.Keep("DestroyNativeValue", (IntPtr)aValue, null);
+	}
+
+	internal static unsafe void DestroyOverlayChangeRange(Standard.OverlayChangeInfoList* aChangedTiles, object aArg2, object aArg3)
+	{
+		EngineStandIn_t.Keep("DestroyOverlayChangeRange", (IntPtr)aChangedTiles, new object[] { aArg2, aArg3 });
+	}
+
+	internal static void DestroyOverlayData(object aArg1)
+	{
+		EngineStandIn_t.Keep("DestroyOverlayData", aArg1, null);
+	}
+
+	internal static unsafe void DestroyOverlayDataMembers(gdb.JnxOverlayData_t* aSelf)
+	{
+		EngineStandIn_t.Keep("DestroyOverlayDataMembers", (IntPtr)aSelf, null);
+	}
+
+	internal static unsafe void DestroyOverlayId(Standard.NativeOverlayId* aArg1, bool aArg2, uint aArg3)
+	{
+		EngineStandIn_t.Keep("DestroyOverlayId", (IntPtr)aArg1, new object[] { aArg2, aArg3 });
+	}
+
+	internal static unsafe void DestroyPostalCodeComponent(fnd.AddressFindPostalCodeComponent_t* aSelf)
+	{
+		EngineStandIn_t.Keep("DestroyPostalCodeComponent", (IntPtr)aSelf, null);
+	}
+
+	internal static unsafe void DestroyProvider(gcs.Provider_t* aArg1)
+	{
+		EngineStandIn_t.Keep("DestroyProvider", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void DestroyRouteIterator(gdb.rte_iterator* aCurrent)
+	{
+		EngineStandIn_t.Keep("DestroyRouteIterator", (IntPtr)aCurrent, null);
+	}
+
+	internal static unsafe void DestroyRouteProfileSeries(bc.ProfileRoutePlot_t.RouteProfileSeries_t* aItem)
+	{
+		EngineStandIn_t.Keep("DestroyRouteProfileSeries", (IntPtr)aItem, null);
+	}
+
+	internal static unsafe void DestroyScoredResult(fnd.ScoredResult_t* aArg1)
+	{
+		EngineStandIn_t.Keep("DestroyScoredResult", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void DestroySeries(bc.ProfileTrackPlot_t.TrackProfileSeries_t* aNext)
+	{
+		EngineStandIn_t.Keep("DestroySeries", (IntPtr)aNext, null);
+	}
+
+	internal static unsafe void DestroySmartClip(gdi.SmartClip_t* aOld)
+	{
+		EngineStandIn_t.Keep("DestroySmartClip", (IntPtr)aOld, null);
+	}
+
+	internal static unsafe void DestroyStreetComponent(fnd.AddressFindStreetComponent_t* aSelf)
+	{
+		EngineStandIn_t.Keep("DestroyStreetComponent", (IntPtr)aSelf, null);
+	}
+
+	internal static unsafe void DestroyTrackIterator(gdb.trk_iterator* aCurrent)
+	{
+		EngineStandIn_t.Keep("DestroyTrackIterator", (IntPtr)aCurrent, null);
+	}
+
+	internal static unsafe void DestroyTrackpoint(gdb.Trackpoint_t* aTrackpoint)
+	{
+		EngineStandIn_t.Keep("DestroyTrackpoint", (IntPtr)aTrackpoint, null);
+	}
+
+	internal static unsafe void DestroyWaypoints(Standard.WaypointList* aList)
+	{
+		EngineStandIn_t.Keep("DestroyWaypoints", (IntPtr)aList, null);
+	}
+
+	internal static void DetachFolderDatabase(object aArg1)
+	{
+		EngineStandIn_t.Keep("DetachFolderDatabase", aArg1, null);
+	}
+
+	internal static unsafe void DisableStoredGpiFile(object aArg1, Standard.NativeString* aGpiFileItemId)
+	{
+		EngineStandIn_t.Keep("DisableStoredGpiFile", aArg1, new object[] { (IntPtr)aGpiFileItemId });
+	}
+
+	internal static void DiscoverCloudStorageDevices(object aArg1)
+	{
+		EngineStandIn_t.Keep("DiscoverCloudStorageDevices", aArg1, null);
+	}
+
+	internal static void DisplayFlexInfo()
+	{
+		EngineStandIn_t.Keep("DisplayFlexInfo", null, null);
+	}
+
+	internal static void DrawColorKey(System.Drawing.Graphics aArg1, System.Drawing.Rectangle aBoxRect, System.Drawing.Color aColor, string aText, System.Drawing.Color aForeground, System.Drawing.Font aFont)
+	{
+		EngineStandIn_t.Keep("DrawColorKey", aArg1, new object[] { aBoxRect, aColor, aText, aForeground, aFont });
+	}
+
+	internal static unsafe void DrawImageScaled(System.Drawing.Graphics aGraphics, Gdiplus.Image* aArg2, System.Drawing.Rectangle aArg3)
+	{
+		EngineStandIn_t.Keep("DrawImageScaled", aGraphics, new object[] { (IntPtr)aArg2, aArg3 });
+	}
+
+	internal static unsafe void DrawImageUnscaled(System.Drawing.Graphics aGraphics, Gdiplus.Image* aArg2, int aArg3, int aArg4)
+	{
+		EngineStandIn_t.Keep("DrawImageUnscaled", aGraphics, new object[] { (IntPtr)aArg2, aArg3, aArg4 });
+	}
+
+	internal static void DrawInsertionMarker(System.Drawing.Rectangle aRect, System.Drawing.Graphics aArg2)
+	{
+		EngineStandIn_t.Keep("DrawInsertionMarker", aRect, new object[] { aArg2 });
+	}
+
+	internal static void DrawSubItem(System.Windows.Forms.DrawListViewSubItemEventArgs aArgs)
+	{
+		EngineStandIn_t.Keep("DrawSubItem", aArgs, null);
+	}
+
+	internal static void DrawSubItemDefault(System.Windows.Forms.DrawListViewSubItemEventArgs aArgs)
+	{
+		EngineStandIn_t.Keep("DrawSubItemDefault", aArgs, null);
+	}
+
+	internal static void DrawSubItemForRename(System.Windows.Forms.DrawListViewSubItemEventArgs aArgs)
+	{
+		EngineStandIn_t.Keep("DrawSubItemForRename", aArgs, null);
+	}
+
+	internal static void DrawSubItemText(System.Windows.Forms.DrawListViewSubItemEventArgs aArgs)
+	{
+		EngineStandIn_t.Keep("DrawSubItemText", aArgs, null);
+	}
+
+	internal static unsafe void EnableStoredGpiFile(object aArg1, Standard.NativeString* aGpiFileItemId)
+	{
+		EngineStandIn_t.Keep("EnableStoredGpiFile", aArg1, new object[] { (IntPtr)aGpiFileItemId });
+	}
+
+	internal static void EndBirdsEyeSession(object aArg1)
+	{
+		EngineStandIn_t.Keep("EndBirdsEyeSession", aArg1, null);
+	}
+
+	internal static unsafe void* Enterprise()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("Enterprise", null);
+	}
+
+	internal static unsafe void EraseQueuedJnxOverlay(Standard.JnxOverlayTree* aArg1, gdb.JnxOverlayDataId_t* aOverlay)
+	{
+		EngineStandIn_t.Keep("EraseQueuedJnxOverlay", (IntPtr)aArg1, new object[] { (IntPtr)aOverlay });
+	}
+
+	internal static unsafe void EraseQueuedKmlOverlay(Standard.KmlOverlayTree* aArg1, gdb.KmlOverlayDataId_t* aOverlay)
+	{
+		EngineStandIn_t.Keep("EraseQueuedKmlOverlay", (IntPtr)aArg1, new object[] { (IntPtr)aOverlay });
+	}
+
+	internal static void Export()
+	{
+		EngineStandIn_t.Keep("Export", null, null);
+	}
+
+	internal static void FillSortByMenu(bc.FolderDataList_t aFolderDataList, System.Windows.Forms.ToolStripMenuItem aSortByToolStripMenuItem, System.EventHandler aArg3, System.EventHandler aArg4)
+	{
+		EngineStandIn_t.Keep("FillSortByMenu", aFolderDataList, new object[] { aSortByToolStripMenuItem, aArg3, aArg4 });
+	}
+
+	internal static object FindItemAtPoint(System.Drawing.Point aClientPt, bc.DoubleBufferedTableLayout_t aDataPanel)
+	{
+		EngineStandIn_t.Keep("FindItemAtPoint", aClientPt, new object[] { aDataPanel });
+		return default(object);
+	}
+
+	internal static System.Windows.Forms.IWin32Window FindParentForm(System.Windows.Forms.Control aArg1)
+	{
+		return EngineStandIn_t.Answer<System.Windows.Forms.IWin32Window>("FindParentForm", aArg1);
+	}
+
+	internal static void FitDropDownWidth(bc.ProfilePage_t.ColorComboBox_t aArg1)
+	{
+		EngineStandIn_t.Keep("FitDropDownWidth", aArg1, null);
+	}
+
+	internal static void FixGfiDatabase(object aArg1)
+	{
+		EngineStandIn_t.Keep("FixGfiDatabase", aArg1, null);
+	}
+
+	internal static unsafe void FlushConverted(Standard.StreamBuffer* aArg1)
+	{
+		EngineStandIn_t.Keep("FlushConverted", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void FlushPending(Standard.StreamBuffer* aArg1)
+	{
+		EngineStandIn_t.Keep("FlushPending", (IntPtr)aArg1, null);
+	}
+
+	internal static string FormatFreeSpace(bc.DataDevice_t aDevice)
+	{
+		return EngineStandIn_t.Answer<string>("FormatFreeSpace", aDevice);
+	}
+
+	internal static string FormatPositionWithGeoSettings(bc.PositionTag_t aArg1)
+	{
+		return EngineStandIn_t.Answer<string>("FormatPositionWithGeoSettings", aArg1);
+	}
+
+	internal static unsafe void FreeAfiBuffer(Standard.NativeRecord* aRecord)
+	{
+		EngineStandIn_t.Keep("FreeAfiBuffer", (IntPtr)aRecord, null);
+	}
+
+	internal static unsafe void FreeAgdBuffer(Standard.NativeSegment* aSegment)
+	{
+		EngineStandIn_t.Keep("FreeAgdBuffer", (IntPtr)aSegment, null);
+	}
+
+	internal static unsafe void FreeBackgroundWorkerHandle(BackgroundWorkerHandle* aArg1)
+	{
+		EngineStandIn_t.Keep("FreeBackgroundWorkerHandle", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void FreeItemArray(Standard.ItemArray* aArray)
+	{
+		EngineStandIn_t.Keep("FreeItemArray", (IntPtr)aArray, null);
+	}
+
+	internal static unsafe void FreeLayer3d(bc.ProfileSelectionDisplayLayer3d_t* aPtr)
+	{
+		EngineStandIn_t.Keep("FreeLayer3d", (IntPtr)aPtr, null);
+	}
+
+	internal static void GdipDeleteFont(int aArg1)
+	{
+		EngineStandIn_t.Keep("GdipDeleteFont", aArg1, null);
+	}
+
+	internal static void GdipDeleteFontFamily(int aArg1)
+	{
+		EngineStandIn_t.Keep("GdipDeleteFontFamily", aArg1, null);
+	}
+
+	internal static void GdipDeleteGraphics(int aArg1)
+	{
+		EngineStandIn_t.Keep("GdipDeleteGraphics", aArg1, null);
+	}
+
+	internal static void GdipDeleteMatrix(int aArg1)
+	{
+		EngineStandIn_t.Keep("GdipDeleteMatrix", aArg1, null);
+	}
+
+	internal static void GdipDeletePen(int aArg1)
+	{
+		EngineStandIn_t.Keep("GdipDeletePen", aArg1, null);
+	}
+
+	internal static void GdipDeleteStringFormat(int aArg1)
+	{
+		EngineStandIn_t.Keep("GdipDeleteStringFormat", aArg1, null);
+	}
+
+	internal static unsafe Gdiplus.Status GdipDrawImageRect(int aArg1, Gdiplus.GpImage* aNativeImage, float aX, float aY, float aWidth, float aHeight)
+	{
+		EngineStandIn_t.Keep("GdipDrawImageRect", aArg1, new object[] { (IntPtr)aNativeImage, aX, aY, aWidth, aHeight });
+		return default(Gdiplus.Status);
+	}
+
+	internal static Gdiplus.Status GdipDrawRectangle(int aArg1, int aArg2, float aX, float aY, float aWidth, float aHeight)
+	{
+		EngineStandIn_t.Keep("GdipDrawRectangle", aArg1, new object[] { aArg2, aX, aY, aWidth, aHeight });
+		return default(Gdiplus.Status);
+	}
+
+	internal static Gdiplus.Status GdipFillRectangle(int aArg1, int aArg2, float aX, float aY, float aWidth, float aHeight)
+	{
+		EngineStandIn_t.Keep("GdipFillRectangle", aArg1, new object[] { aArg2, aX, aY, aWidth, aHeight });
+		return default(Gdiplus.Status);
+	}
+
+	internal static unsafe Gdiplus.Status GdipGetFamily(int aArg1, Gdiplus.GpFontFamily** aArg2)
+	{
+		EngineStandIn_t.Keep("GdipGetFamily", aArg1, new object[] { (IntPtr)aArg2 });
+		return default(Gdiplus.Status);
+	}
+
+	internal static Gdiplus.Status GdipRestoreGraphics(int aArg1, uint aGstate)
+	{
+		EngineStandIn_t.Keep("GdipRestoreGraphics", aArg1, new object[] { aGstate });
+		return default(Gdiplus.Status);
+	}
+
+	internal static Gdiplus.Status GdipSetCompositingQuality(int aArg1, object aArg2)
+	{
+		EngineStandIn_t.Keep("GdipSetCompositingQuality", aArg1, new object[] { aArg2 });
+		return default(Gdiplus.Status);
+	}
+
+	internal static Gdiplus.Status GdipSetInterpolationMode(int aArg1, object aArg2)
+	{
+		EngineStandIn_t.Keep("GdipSetInterpolationMode", aArg1, new object[] { aArg2 });
+		return default(Gdiplus.Status);
+	}
+
+	internal static Gdiplus.Status GdipSetPageUnit(int aArg1, object aArg2)
+	{
+		EngineStandIn_t.Keep("GdipSetPageUnit", aArg1, new object[] { aArg2 });
+		return default(Gdiplus.Status);
+	}
+
+	internal static Gdiplus.Status GdipSetSmoothingMode(int aArg1, object aArg2)
+	{
+		EngineStandIn_t.Keep("GdipSetSmoothingMode", aArg1, new object[] { aArg2 });
+		return default(Gdiplus.Status);
+	}
+
+	internal static Gdiplus.Status GdipSetTextRenderingHint(int aArg1, object aArg2)
+	{
+		EngineStandIn_t.Keep("GdipSetTextRenderingHint", aArg1, new object[] { aArg2 });
+		return default(Gdiplus.Status);
+	}
+
+	internal static Gdiplus.Status GdipTransformPath(int aArg1, int aArg2)
+	{
+		EngineStandIn_t.Keep("GdipTransformPath", aArg1, new object[] { aArg2 });
+		return default(Gdiplus.Status);
+	}
+
+	internal static Gdiplus.Status GdipTranslateMatrix(int aArg1, float aOffsetX, float aOffsetY, Gdiplus.MatrixOrder aOrder)
+	{
+		EngineStandIn_t.Keep("GdipTranslateMatrix", aArg1, new object[] { aOffsetX, aOffsetY, aOrder });
+		return default(Gdiplus.Status);
+	}
+
+	internal static string GetActiveRouteStatusText()
+	{
+		return EngineStandIn_t.Answer<string>("ActiveRouteStatusText", null);
+	}
+
+	internal static string GetActiveTrackStatusText()
+	{
+		return EngineStandIn_t.Answer<string>("ActiveTrackStatusText", null);
+	}
+
+	internal static unsafe win.ProfileStatus* GetActivityProfiles()
+	{
+		return (win.ProfileStatus*)EngineStandIn_t.Answer<IntPtr>("ActivityProfiles", null);
+	}
+
+	internal static unsafe win.ActivityProfileStore_t* GetActivityProfileStore()
+	{
+		return (win.ActivityProfileStore_t*)EngineStandIn_t.Answer<IntPtr>("ActivityProfileStore", null);
+	}
+
+	internal static unsafe string GetAltitudeText(Database.Trackpoint_t* aTrackpoint)
+	{
+		return EngineStandIn_t.Answer<string>("AltitudeText", (IntPtr)aTrackpoint);
+	}
+
+	internal static unsafe string GetAmbientPressureText(Database.Trackpoint_t* aTrackpoint)
+	{
+		return EngineStandIn_t.Answer<string>("AmbientPressureText", (IntPtr)aTrackpoint);
+	}
+
+	internal static bc.AnimatorInstance_t GetAnimatorInstance()
+	{
+		return EngineStandIn_t.Answer<bc.AnimatorInstance_t>("AnimatorInstance", null);
+	}
+
+	internal static unsafe bc.BackgroundWorker_t GetBackgroundWorker(BackgroundWorkerHandle* aArg1)
+	{
+		return EngineStandIn_t.Answer<bc.BackgroundWorker_t>("BackgroundWorker", (IntPtr)aArg1);
+	}
+
+	internal static unsafe string GetBarometricPressureText(Database.Trackpoint_t* aTrackpoint)
+	{
+		return EngineStandIn_t.Answer<string>("BarometricPressureText", (IntPtr)aTrackpoint);
+	}
+
+	internal static bc.BirdsEyeTag_t GetBirdsEyeTag()
+	{
+		return EngineStandIn_t.Answer<bc.BirdsEyeTag_t>("BirdsEyeTag", null);
+	}
+
+	internal static unsafe byte* GetBoolValue(win.BoolSettingView* aArg1)
+	{
+		return (byte*)EngineStandIn_t.Answer<IntPtr>("BoolValue", (IntPtr)aArg1);
+	}
+
+	internal static unsafe string GetCadenceText(Database.Trackpoint_t* aTrackpoint)
+	{
+		return EngineStandIn_t.Answer<string>("CadenceText", (IntPtr)aTrackpoint);
+	}
+
+	internal static bc.ClipboardStore_t GetClipboardStore()
+	{
+		return EngineStandIn_t.Answer<bc.ClipboardStore_t>("ClipboardStore", null);
+	}
+
+	internal static unsafe int* GetColorValue(App.Core.OptionalColorBase* aArg1)
+	{
+		return (int*)EngineStandIn_t.Answer<IntPtr>("ColorValue", (IntPtr)aArg1);
+	}
+
+	internal static bc.ContentPanel_t GetContentPanel()
+	{
+		return EngineStandIn_t.Answer<bc.ContentPanel_t>("ContentPanel", null);
+	}
+
+	internal static unsafe object GetConverter(Standard.StreamBuffer* aArg1)
+	{
+		return EngineStandIn_t.Answer<object>("Converter", (IntPtr)aArg1);
+	}
+
+	internal static unsafe byte* GetCurrentUser()
+	{
+		return (byte*)EngineStandIn_t.Answer<IntPtr>("CurrentUser", null);
+	}
+
+	internal static unsafe bc.DatabaseEvents_t GetDatabaseEventsFromHandle(DatabaseEventsHandle* aArg1)
+	{
+		return EngineStandIn_t.Answer<bc.DatabaseEvents_t>("DatabaseEventsFromHandle", (IntPtr)aArg1);
+	}
+
+	internal static unsafe bc.DataStore_t* GetDataStore()
+	{
+		return (bc.DataStore_t*)EngineStandIn_t.Answer<IntPtr>("DataStore", null);
+	}
+
+	internal static unsafe void* GetDefaultActivityProfileId(win.ActivityProfileStore_t* aArg1)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("DefaultActivityProfileId", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void* GetDefaultFont()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("DefaultFont", null);
+	}
+
+	internal static object GetDefaultSendGroup()
+	{
+		return EngineStandIn_t.Answer<object>("DefaultSendGroup", null);
+	}
+
+	internal static unsafe string GetDepthText(Database.Trackpoint_t* aTrackpoint)
+	{
+		return EngineStandIn_t.Answer<string>("DepthText", (IntPtr)aTrackpoint);
+	}
+
+	internal static bc.DeviceCharacteristics_t GetDeviceCharacteristics()
+	{
+		return EngineStandIn_t.Answer<bc.DeviceCharacteristics_t>("DeviceCharacteristics", null);
+	}
+
+	internal static int GetDeviceFolderImageIndex(bc.Device_t aLDevice, System.Windows.Forms.ImageList aFolderImages, bool aArg3, bool aArg4)
+	{
+		return EngineStandIn_t.Answer<int>("DeviceFolderImageIndex", aLDevice);
+	}
+
+	internal static int GetDeviceImageIndex(bc.Device_t aVal, System.Windows.Forms.ImageList aFolderImages, bool aArg3, bool aArg4)
+	{
+		return EngineStandIn_t.Answer<int>("DeviceImageIndex", aVal);
+	}
+
+	internal static bc.DeviceMap_t GetDeviceMap()
+	{
+		return EngineStandIn_t.Answer<bc.DeviceMap_t>("DeviceMap", null);
+	}
+
+	internal static unsafe System.Collections.Generic.List<NativeInterop.AdventureItem> GetDirtyAdventures(bc.AdventureManagerImpl_t* aImpl)
+	{
+		return EngineStandIn_t.Answer<System.Collections.Generic.List<NativeInterop.AdventureItem>>("DirtyAdventures", (IntPtr)aImpl);
+	}
+
+	internal static bool GetDisplayFlag(object aArg1, uint aProductId)
+	{
+		return EngineStandIn_t.Answer<bool>("DisplayFlag", aArg1);
+	}
+
+	internal static unsafe MapDisplay.DisplaySettings_t* GetDisplaySettings()
+	{
+		return (MapDisplay.DisplaySettings_t*)EngineStandIn_t.Answer<IntPtr>("DisplaySettings", null);
+	}
+
+	internal static unsafe bc.DownloadEventSink_t GetDownloadEventSink(DownloadEventSink* aArg1)
+	{
+		return EngineStandIn_t.Answer<bc.DownloadEventSink_t>("DownloadEventSink", (IntPtr)aArg1);
+	}
+
+	internal static bc.DisplayGroup_t GetDownloadingOverlaysFolder()
+	{
+		return EngineStandIn_t.Answer<bc.DisplayGroup_t>("DownloadingOverlaysFolder", null);
+	}
+
+	internal static bc.DrawingManager_t GetDrawingManager()
+	{
+		return EngineStandIn_t.Answer<bc.DrawingManager_t>("DrawingManager", null);
+	}
+
+	internal static unsafe void* GetErrorCode(glo.Exception_t* aArg1)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("ErrorCode", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void* GetErrorMessage(glo.Exception_t* aArg1)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("ErrorMessage", (IntPtr)aArg1);
+	}
+
+	internal static unsafe tdb.Product_t* GetFeatureProduct(object aArg1)
+	{
+		return (tdb.Product_t*)EngineStandIn_t.Answer<IntPtr>("FeatureProduct", aArg1);
+	}
+
+	internal static bc.Features_t GetFeatures()
+	{
+		return EngineStandIn_t.Answer<bc.Features_t>("Features", null);
+	}
+
+	internal static unsafe void* GetFileName(glo.Exception_t* aException)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("FileName", (IntPtr)aException);
+	}
+
+	internal static System.Drawing.Image GetFileTypeImage(string aFileExtension)
+	{
+		return EngineStandIn_t.Answer<System.Drawing.Image>("FileTypeImage", aFileExtension);
+	}
+
+	internal static bc.FindManager_t GetFindManager()
+	{
+		return EngineStandIn_t.Answer<bc.FindManager_t>("FindManager", null);
+	}
+
+	internal static object GetFocusedControl(bc.PropertiesForm_t aArg1)
+	{
+		return EngineStandIn_t.Answer<object>("FocusedControl", aArg1);
+	}
+
+	internal static unsafe byte* GetGpiFileStore()
+	{
+		return (byte*)EngineStandIn_t.Answer<IntPtr>("GpiFileStore", null);
+	}
+
+	internal static unsafe string GetHeartRateText(Database.Trackpoint_t* aTrackpoint)
+	{
+		return EngineStandIn_t.Answer<string>("HeartRateText", (IntPtr)aTrackpoint);
+	}
+
+	internal static unsafe void* GetHostDeviceName()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("HostDeviceName", null);
+	}
+
+	internal static unsafe System.Drawing.Size GetImageSize(System.Drawing.Graphics aGraphics, Gdiplus.Image* aArg2)
+	{
+		return EngineStandIn_t.Answer<System.Drawing.Size>("ImageSize", aGraphics);
+	}
+
+	internal static bc.InstalledMapProduct_t GetInstalledMapProduct()
+	{
+		return EngineStandIn_t.Answer<bc.InstalledMapProduct_t>("InstalledMapProduct", null);
+	}
+
+	internal static string GetInstallMapsMenuText()
+	{
+		return EngineStandIn_t.Answer<string>("InstallMapsMenuText", null);
+	}
+
+	internal static unsafe void* GetJournalManager()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("JournalManager", null);
+	}
+
+	internal static object GetLayoverTimeString(System.TimeSpan aLayover)
+	{
+		return EngineStandIn_t.Answer<object>("LayoverTimeString", aLayover);
+	}
+
+	internal static unsafe void* GetLcidMap()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("LcidMap", null);
+	}
+
+	internal static unsafe void GetLegTexts(Database.Trackpoint_t* aTrackpoint, object aArg2, ref string aLegLength, ref string aLegTime, ref string aLegSpeed, ref string aLegCourse)
+	{
+		EngineStandIn_t.Keep("GetLegTexts", (IntPtr)aTrackpoint, new object[] { aArg2 });
+	}
+
+	internal static unsafe void* GetLineNumber(glo.Exception_t* aException)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("LineNumber", (IntPtr)aException);
+	}
+
+	internal static uint GetLinkCount(System.Collections.Generic.List<string> aArg1)
+	{
+		return EngineStandIn_t.Answer<uint>("LinkCount", aArg1);
+	}
+
+	internal static unsafe Standard.StringVector* GetLinksValue(App.Core.LinksHolder* aArg1)
+	{
+		return (Standard.StringVector*)EngineStandIn_t.Answer<IntPtr>("LinksValue", (IntPtr)aArg1);
+	}
+
+	internal static int GetListFolderImageIndex(bc.ListTag_t aLListTag, System.Windows.Forms.ImageList aFolderImages, bool aArg3, bool aArg4)
+	{
+		return EngineStandIn_t.Answer<int>("ListFolderImageIndex", aLListTag);
+	}
+
+	internal static int GetListImageIndex(bc.ListTag_t aVal2, System.Windows.Forms.ImageList aFolderImages, bool aArg3, bool aArg4)
+	{
+		return EngineStandIn_t.Answer<int>("ListImageIndex", aVal2);
+	}
+
+	internal static unsafe void* GetLogFont(object aArg1)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("LogFont", aArg1);
+	}
+
+	internal static unsafe void* GetMapDataManager()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("MapDataManager", null);
+	}
+
+	internal static THEMAPINTERFACE GetMapInterface()
+	{
+		return EngineStandIn_t.Answer<THEMAPINTERFACE>("MapInterface", null);
+	}
+
+	internal static bc.MapView_t GetMapView()
+	{
+		return EngineStandIn_t.Answer<bc.MapView_t>("MapView", null);
+	}
+
+	internal static unsafe Standard.NativeString* GetMetadataDescription(void* aArg1)
+	{
+		return (Standard.NativeString*)EngineStandIn_t.Answer<IntPtr>("MetadataDescription", (IntPtr)aArg1);
+	}
+
+	internal static unsafe int GetMetadataDifficulty(void* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("MetadataDifficulty", (IntPtr)aArg1);
+	}
+
+	internal static unsafe int GetObjectW(void* aH, int aC, void* aPv)
+	{
+		return EngineStandIn_t.Answer<int>("ObjectW", (IntPtr)aH);
+	}
+
+	internal static unsafe int* GetOptionalIntValue(App.Core.OptionalInt* aArg1)
+	{
+		return (int*)EngineStandIn_t.Answer<IntPtr>("OptionalIntValue", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void* GetOverlayArea(object aArg1)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("OverlayArea", aArg1);
+	}
+
+	internal static unsafe double GetPathLength(geo.Polyline_t* aArg1, geo.Position_t* aEndPoint)
+	{
+		return EngineStandIn_t.Answer<double>("PathLength", (IntPtr)aArg1);
+	}
+
+	internal static unsafe string GetPositionText(Database.Trackpoint_t* aTrackpoint)
+	{
+		return EngineStandIn_t.Answer<string>("PositionText", (IntPtr)aTrackpoint);
+	}
+
+	internal static unsafe void* GetProductNotificationManager()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("ProductNotificationManager", null);
+	}
+
+	internal static unsafe void* getProductSubscriptions()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("ProductSubscriptions", null);
+	}
+
+	internal static unsafe void* GetProductUpdateSettings()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("ProductUpdateSettings", null);
+	}
+
+	internal static unsafe void* GetProfileRouteCalculationData(object aArg1, int aArg2)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("ProfileRouteCalculationData", aArg1);
+	}
+
+	internal static unsafe bc.ProfileSelection_t* GetProfileSelection()
+	{
+		return (bc.ProfileSelection_t*)EngineStandIn_t.Answer<IntPtr>("ProfileSelection", null);
+	}
+
+	internal static unsafe System.IDisposable GetProgressDialog(ProgressHandle* aArg1)
+	{
+		return EngineStandIn_t.Answer<System.IDisposable>("ProgressDialog", (IntPtr)aArg1);
+	}
+
+	internal static System.Drawing.Image GetRatingImage(string aArg1)
+	{
+		return EngineStandIn_t.Answer<System.Drawing.Image>("RatingImage", aArg1);
+	}
+
+	internal static unsafe win.Registry_t* GetRegistry()
+	{
+		return (win.Registry_t*)EngineStandIn_t.Answer<IntPtr>("Registry", null);
+	}
+
+	internal static bc.RouteDrawing_t GetRouteDrawing()
+	{
+		return EngineStandIn_t.Answer<bc.RouteDrawing_t>("RouteDrawing", null);
+	}
+
+	internal static unsafe byte* GetRouteId(App.Core.RouteHandleBase* aArg1)
+	{
+		return (byte*)EngineStandIn_t.Answer<IntPtr>("RouteId", (IntPtr)aArg1);
+	}
+
+	internal static unsafe object GetScore(fnd.ScoredResult_t* aA)
+	{
+		return EngineStandIn_t.Answer<object>("Score", (IntPtr)aA);
+	}
+
+	internal static string GetSearchTypeName(bc.SearchType_t aArg1)
+	{
+		return EngineStandIn_t.Answer<string>("SearchTypeName", aArg1);
+	}
+
+	internal static object GetSelectedLanguage()
+	{
+		return EngineStandIn_t.Answer<object>("SelectedLanguage", null);
+	}
+
+	internal static unsafe void* GetSettings()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("Settings", null);
+	}
+
+	internal static System.Collections.IEnumerable GetSortedActiveMapProductTagCollection()
+	{
+		return EngineStandIn_t.Answer<System.Collections.IEnumerable>("SortedActiveMapProductTagCollection", null);
+	}
+
+	internal static unsafe Standard.NativeString* GetStringPointer(App.Core.StringHolder* aArg1)
+	{
+		return (Standard.NativeString*)EngineStandIn_t.Answer<IntPtr>("StringPointer", (IntPtr)aArg1);
+	}
+
+	internal static unsafe map.SubselectionIntf_t* GetSubselection()
+	{
+		return (map.SubselectionIntf_t*)EngineStandIn_t.Answer<IntPtr>("Subselection", null);
+	}
+
+	internal static bc.SystemFacade_t GetSystemFacade()
+	{
+		return EngineStandIn_t.Answer<bc.SystemFacade_t>("SystemFacade", null);
+	}
+
+	internal static unsafe string GetTemperatureText(Database.Trackpoint_t* aTrackpoint)
+	{
+		return EngineStandIn_t.Answer<string>("TemperatureText", (IntPtr)aTrackpoint);
+	}
+
+	internal static unsafe string GetTimeText(Database.Trackpoint_t* aTrackpoint)
+	{
+		return EngineStandIn_t.Answer<string>("TimeText", (IntPtr)aTrackpoint);
+	}
+
+	internal static unsafe Standard.NativeString* GetTimeZoneId(win.NativeTimeZoneKey* aArg1)
+	{
+		return (Standard.NativeString*)EngineStandIn_t.Answer<IntPtr>("TimeZoneId", (IntPtr)aArg1);
+	}
+
+	internal static unsafe Database.Trackpoint_t* GetTrackpoint(Database.Track_t* aTrack, uint aIndex)
+	{
+		return (Database.Trackpoint_t*)EngineStandIn_t.Answer<IntPtr>("Trackpoint", (IntPtr)aTrack);
+	}
+
+	internal static unsafe void* GetTrackPointListNarrative()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("TrackPointListNarrative", null);
+	}
+
+	internal static bc.TrialVersion_t GetTrialVersion()
+	{
+		return EngineStandIn_t.Answer<bc.TrialVersion_t>("TrialVersion", null);
+	}
+
+	internal static object GetTripEditor()
+	{
+		return EngineStandIn_t.Answer<object>("TripEditor", null);
+	}
+
+	internal static unsafe void* GetUndoManager()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("UndoManager", null);
+	}
+
+	internal static unsafe uint* GetUnitIdPointer(App.Core.UnitIdHolder* aArg1)
+	{
+		return (uint*)EngineStandIn_t.Answer<IntPtr>("UnitIdPointer", (IntPtr)aArg1);
+	}
+
+	internal static unsafe int* GetUnitIdValue(App.Core.UniqueDeviceId_t* aArg1)
+	{
+		return (int*)EngineStandIn_t.Answer<IntPtr>("UnitIdValue", (IntPtr)aArg1);
+	}
+
+	internal static unsafe sql.DBManager_t* GetUserDBManager()
+	{
+		return (sql.DBManager_t*)EngineStandIn_t.Answer<IntPtr>("UserDBManager", null);
+	}
+
+	internal static unsafe bc.WaypointFactory_t* GetWaypointFactory()
+	{
+		return (bc.WaypointFactory_t*)EngineStandIn_t.Answer<IntPtr>("WaypointFactory", null);
+	}
+
+	internal static unsafe gdb.WaypointId_t* GetWaypointId(App.Core.WaypointHandleBase* aArg1)
+	{
+		return (gdb.WaypointId_t*)EngineStandIn_t.Answer<IntPtr>("WaypointId", (IntPtr)aArg1);
+	}
+
+	internal static bc.WaypointManager_t GetWaypointManager()
+	{
+		return EngineStandIn_t.Answer<bc.WaypointManager_t>("WaypointManager", null);
+	}
+
+	internal static bool HandleMissingMethodException(System.MissingMethodException aMissingMethodException)
+	{
+		return EngineStandIn_t.Answer<bool>("HandleMissingMethodException", aMissingMethodException);
+	}
+
+	internal static unsafe bool HasAcceptableElevation(gdb.Track_t* aTrack)
+	{
+		return EngineStandIn_t.Answer<bool>("AcceptableElevation", (IntPtr)aTrack);
+	}
+
+	internal static unsafe bool HasCadence(gdb.Track_t* aTrack)
+	{
+		return EngineStandIn_t.Answer<bool>("Cadence", (IntPtr)aTrack);
+	}
+
+	internal static unsafe bool HasDepth(gdb.Track_t* aTrack)
+	{
+		return EngineStandIn_t.Answer<bool>("Depth", (IntPtr)aTrack);
+	}
+
+	internal static bool HasEditableUserData(bc.DorlerenMtpDevice_t aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("EditableUserData", aArg1);
+	}
+
+	internal static bool HasHeader(bc.TrackPointsList_t aArg1, System.Drawing.Point aClientMousePosition)
+	{
+		return EngineStandIn_t.Answer<bool>("Header", aArg1);
+	}
+
+	internal static unsafe bool HasHeartrate(gdb.Track_t* aTrack)
+	{
+		return EngineStandIn_t.Answer<bool>("Heartrate", (IntPtr)aTrack);
+	}
+
+	internal static unsafe bool HasPower(gdb.Track_t* aTrack)
+	{
+		return EngineStandIn_t.Answer<bool>("Power", (IntPtr)aTrack);
+	}
+
+	internal static unsafe bool HasSpeed(gdb.Track_t* aTrack)
+	{
+		return EngineStandIn_t.Answer<bool>("Speed", (IntPtr)aTrack);
+	}
+
+	internal static unsafe bool HasTemperature(gdb.Track_t* aTrack)
+	{
+		return EngineStandIn_t.Answer<bool>("Temperature", (IntPtr)aTrack);
+	}
+
+	internal static void HideAreaAvoidancesLayer(object aArg1, int aProfileId)
+	{
+		EngineStandIn_t.Keep("HideAreaAvoidancesLayer", aArg1, new object[] { aProfileId });
+	}
+
+	internal static void ImportMedia(bc.ImportControllerIntf_t aImportController, System.Windows.Forms.IWin32Window aParentWindow)
+	{
+		EngineStandIn_t.Keep("ImportMedia", aImportController, new object[] { aParentWindow });
+	}
+
+	internal static unsafe void IncrementRefCount(App.Core.ThreadSafeRefCounter_t* aArg1)
+	{
+		EngineStandIn_t.Keep("IncrementRefCount", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void IncrementReference(App.Core.ThreadSafeRefCounter_t* aArg1)
+	{
+		EngineStandIn_t.Keep("IncrementReference", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void InitializeAdventureManager(bc.AdventureManagerImpl_t* aImpl)
+	{
+		EngineStandIn_t.Keep("InitializeAdventureManager", (IntPtr)aImpl, null);
+	}
+
+	internal static void InitializeCrashHandling()
+	{
+		EngineStandIn_t.Keep("InitializeCrashHandling", null, null);
+	}
+
+	internal static void InitializeErrorLogging()
+	{
+		EngineStandIn_t.Keep("InitializeErrorLogging", null, null);
+	}
+
+	internal static void InitializeFlowPanel(System.Windows.Forms.FlowLayoutPanel aFlowPanel)
+	{
+		EngineStandIn_t.Keep("InitializeFlowPanel", aFlowPanel, null);
+	}
+
+	internal static unsafe void InitializeFolderDatabase(bc.FolderDatabaseImpl_t* aImpl)
+	{
+		EngineStandIn_t.Keep("InitializeFolderDatabase", (IntPtr)aImpl, null);
+	}
+
+	internal static unsafe void InitializePhotoWaypoint(object aArg1, gdb.WaypointId_t* aId, gdb.Waypoint_t* aWaypoint, geo.Position_t* aPosition, App.Core.DoubleValue* aElevation, Standard.NativeString* aPhotoLocation, bc.DataStore_t* aDataStore)
+	{
+		EngineStandIn_t.Keep("InitializePhotoWaypoint", aArg1, new object[] { (IntPtr)aId, (IntPtr)aWaypoint, (IntPtr)aPosition, (IntPtr)aElevation, (IntPtr)aPhotoLocation, (IntPtr)aDataStore });
+	}
+
+	internal static unsafe void InitializeStorage(Standard.VectorBase* aArg1, Standard.ClyBuffer* aArg2)
+	{
+		EngineStandIn_t.Keep("InitializeStorage", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+	}
+
+	internal static void InstallMaps()
+	{
+		EngineStandIn_t.Keep("InstallMaps", null, null);
+	}
+
+	internal static string InstallMapsActionString()
+	{
+		return EngineStandIn_t.Answer<string>("InstallMapsActionString", null);
+	}
+
+	internal static bool InstallMapsVisible()
+	{
+		return EngineStandIn_t.Answer<bool>("InstallMapsVisible", null);
+	}
+
+	internal static unsafe void InvalidateMapDisplayLayer(map.GdbDisplayLayer_t* aArg1)
+	{
+		EngineStandIn_t.Keep("InvalidateMapDisplayLayer", (IntPtr)aArg1, null);
+	}
+
+	internal static void InvalidateRubberBandView(int aArg1)
+	{
+		EngineStandIn_t.Keep("InvalidateRubberBandView", aArg1, null);
+	}
+
+	internal static unsafe void InvalidateToolDisplayLayer(map.ToolDisplayLayer_t* aLayer)
+	{
+		EngineStandIn_t.Keep("InvalidateToolDisplayLayer", (IntPtr)aLayer, null);
+	}
+
+	internal static bool IsColumnHeaderHit(bc.RouteDirectionsList_t aArg1, System.Drawing.Point aArg2)
+	{
+		return EngineStandIn_t.Answer<bool>("ColumnHeaderHit", aArg1);
+	}
+
+	internal static bool IsCreatingYelpQueryTask(object aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("CreatingYelpQueryTask", aArg1);
+	}
+
+	internal static bool IsCurrentUiCulture(System.Globalization.CultureInfo aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("CurrentUiCulture", aArg1);
+	}
+
+	internal static unsafe bool IsCustomTrackAttribute(gdb.Track_t* aTrack)
+	{
+		return EngineStandIn_t.Answer<bool>("CustomTrackAttribute", (IntPtr)aTrack);
+	}
+
+	internal static unsafe bool IsDatabaseEmpty(gdb.Database_t* aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("DatabaseEmpty", (IntPtr)aArg1);
+	}
+
+	internal static bool IsInHeaderRegion(bc.BaseStationContactsList_t aArg1, System.Drawing.Point aLCurrentPos)
+	{
+		return EngineStandIn_t.Answer<bool>("InHeaderRegion", aArg1);
+	}
+
+	internal static unsafe bool IsLowerScore(fnd.ScoredResult_t* aFind0, fnd.ScoredResult_t* aFind1)
+	{
+		return EngineStandIn_t.Answer<bool>("LowerScore", (IntPtr)aFind0);
+	}
+
+	internal static bool IsMapMoving(object aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("MapMoving", aArg1);
+	}
+
+	internal static bool IsMapViewClick(bs.RightClickData_t aRightClickData_t, bc.MapViewIntf_t aMapViewIntf_t)
+	{
+		return EngineStandIn_t.Answer<bool>("MapViewClick", aRightClickData_t);
+	}
+
+	internal static bool IsOneDimensional(object aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("OneDimensional", aArg1);
+	}
+
+	internal static bool IsOverColumnHeader(bc.RouteStopsListCtrl_t aArg1, System.Drawing.Point aMousePosition)
+	{
+		return EngineStandIn_t.Answer<bool>("OverColumnHeader", aArg1);
+	}
+
+	internal static unsafe bool IsOverlayUnlockedForUnit(gdb.JnxOverlayData_t* aOverlay, uint aArg2)
+	{
+		return EngineStandIn_t.Answer<bool>("OverlayUnlockedForUnit", (IntPtr)aOverlay);
+	}
+
+	internal static unsafe bool IsPhotoWaypointType(void* aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("PhotoWaypointType", (IntPtr)aArg1);
+	}
+
+	internal static unsafe bool IsPoiWaypointType(gdb.WaypointType_t* aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("PoiWaypointType", (IntPtr)aArg1);
+	}
+
+	internal static bool IsProductSupported(object aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("ProductSupported", aArg1);
+	}
+
+	internal static unsafe void* IsPurgeRunning(win.ProfileStatus* aArg1)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("PurgeRunning", (IntPtr)aArg1);
+	}
+
+	internal static unsafe bool IsReceiveQueueBusy(bc.SyncTransfer_t* aTransfer)
+	{
+		return EngineStandIn_t.Answer<bool>("ReceiveQueueBusy", (IntPtr)aTransfer);
+	}
+
+	internal static bool IsRecentTripsAllowed()
+	{
+		return EngineStandIn_t.Answer<bool>("RecentTripsAllowed", null);
+	}
+
+	internal static bool IsRedoStackEmpty(object aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("RedoStackEmpty", aArg1);
+	}
+
+	internal static unsafe bool IsRestrictedProduct(tdb.Product_t* aProduct)
+	{
+		return EngineStandIn_t.Answer<bool>("RestrictedProduct", (IntPtr)aProduct);
+	}
+
+	internal static unsafe bool IsSendQueueBusy(bc.SyncTransfer_t* aTransfer)
+	{
+		return EngineStandIn_t.Answer<bool>("SendQueueBusy", (IntPtr)aTransfer);
+	}
+
+	internal static bool IsTruckOrRVVehicle(object aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("TruckOrRVVehicle", aArg1);
+	}
+
+	internal static bool IsUndoStackEmpty(object aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("UndoStackEmpty", aArg1);
+	}
+
+	internal static void LaunchURL(string aLocation)
+	{
+		EngineStandIn_t.Keep("LaunchURL", aLocation, null);
+	}
+
+	internal static void LaunchUrl(string aLinkUrl)
+	{
+		EngineStandIn_t.Keep("LaunchUrl", aLinkUrl, null);
+	}
+
+	internal static unsafe void LoadInitialProduct(bc.MapDisplayCollectionImpl_t* aImpl)
+	{
+		EngineStandIn_t.Keep("LoadInitialProduct", (IntPtr)aImpl, null);
+	}
+
+	internal static unsafe void LoadParagraphText(PagingTextBox_t aPanel, uint aTextId, mpl.Map_t* aMap)
+	{
+		EngineStandIn_t.Keep("LoadParagraphText", aPanel, new object[] { aTextId, (IntPtr)aMap });
+	}
+
+	internal static unsafe System.Drawing.Image LoadPhotoImage(uint aArg1, mpl.Map_t* aMap)
+	{
+		EngineStandIn_t.Keep("LoadPhotoImage", aArg1, new object[] { (IntPtr)aMap });
+		return default(System.Drawing.Image);
+	}
+
+	internal static object LoginGuiController()
+	{
+		return EngineStandIn_t.Answer<object>("LoginGuiController", null);
+	}
+
+	internal static bool MapLayerExists(object aArg1, int aProfileId)
+	{
+		EngineStandIn_t.Keep("MapLayerExists", aArg1, new object[] { aProfileId });
+		return default(bool);
+	}
+
+	internal static ushort MapLcid(object aArg1, ushort aLCID)
+	{
+		EngineStandIn_t.Keep("MapLcid", aArg1, new object[] { aLCID });
+		return default(ushort);
+	}
+
+	internal static unsafe void MapReadError(bc.MapDisplayCollectionImpl_t* aImpl)
+	{
+		EngineStandIn_t.Keep("MapReadError", (IntPtr)aImpl, null);
+	}
+
+	internal static unsafe bool MapViewShouldBeDisplayed(MapDisplay.DisplayCollection_t* aArg1, MapDisplay.MapViewType_t aMapViewType)
+	{
+		EngineStandIn_t.Keep("MapViewShouldBeDisplayed", (IntPtr)aArg1, new object[] { aMapViewType });
+		return default(bool);
+	}
+
+	internal static unsafe string mcx(std.hg* aArg1)
+	{
+		return EngineStandIn_t.Answer<string>("mcx", (IntPtr)aArg1);
+	}
+
+	internal static int MeasureString(System.Drawing.Graphics aGraphics, string aArg2, System.Drawing.Font aArg3, int aArg4)
+	{
+		EngineStandIn_t.Keep("MeasureString", aGraphics, new object[] { aArg2, aArg3, aArg4 });
+		return default(int);
+	}
+
+	internal static unsafe void mei(Standard.NativeOverlayId* aA, Standard.NativeOverlayId* aRight, uint aArg3, uint aArg4)
+	{
+		EngineStandIn_t.Keep("mei", (IntPtr)aA, new object[] { (IntPtr)aRight, aArg3, aArg4 });
+	}
+
+	internal static unsafe void mel(Standard.NativeOverlayId* aFirst, bool aArg2, uint aArg3)
+	{
+		EngineStandIn_t.Keep("mel", (IntPtr)aFirst, new object[] { aArg2, aArg3 });
+	}
+
+	internal static unsafe void mfh(Standard.NativeString* aPtr, Standard.NativeString* aSource, uint aArg3, uint aArg4)
+	{
+		EngineStandIn_t.Keep("mfh", (IntPtr)aPtr, new object[] { (IntPtr)aSource, aArg3, aArg4 });
+	}
+
+	internal static unsafe void mfl(Standard.NativeString* aTarget, bool aArg2, uint aArg3)
+	{
+		EngineStandIn_t.Keep("mfl", (IntPtr)aTarget, new object[] { aArg2, aArg3 });
+	}
+
+	internal static unsafe void* mfz(std.ha* aArg1)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("mfz", (IntPtr)aArg1);
+	}
+
+	internal static unsafe string mgq(Standard.NativeString* aArg1)
+	{
+		return EngineStandIn_t.Answer<string>("mgq", (IntPtr)aArg1);
+	}
+
+	internal static unsafe Standard.NativeString* mjf(App.Core.kp* aArg1)
+	{
+		return (Standard.NativeString*)EngineStandIn_t.Answer<IntPtr>("mjf", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void mjn(App.Core.kp* aArg1, App.Core.kp* aArg2)
+	{
+		EngineStandIn_t.Keep("mjn", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+	}
+
+	internal static unsafe void mlr(gdb.WaypointId_t* aArg1)
+	{
+		EngineStandIn_t.Keep("mlr", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe string mmw(std.hc* aName)
+	{
+		return EngineStandIn_t.Answer<string>("mmw", (IntPtr)aName);
+	}
+
+	internal static unsafe byte* mnd(win.BoolSettingView* aArg1)
+	{
+		return (byte*)EngineStandIn_t.Answer<IntPtr>("mnd", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void* mne(win.ProfileStatus* aArg1)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("mne", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void* mni(App.Core.qc* aArg1)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("mni", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void mnq(App.Core.NativeRefHandle* aTarget)
+	{
+		EngineStandIn_t.Keep("mnq", (IntPtr)aTarget, null);
+	}
+
+	internal static unsafe void mom(App.Core.UnlockHolder* aArg1)
+	{
+		EngineStandIn_t.Keep("mom", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void MoveCell(App.Core.NativeCell* aArg1, App.Core.NativeCell* aArg2)
+	{
+		EngineStandIn_t.Keep("MoveCell", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+	}
+
+	internal static unsafe void MoveWaypointInItinerary(int aLNewDayListId, object aArg2, int aLWptIndex, gdb.Database_t* aLDatabase)
+	{
+		EngineStandIn_t.Keep("MoveWaypointInItinerary", aLNewDayListId, new object[] { aArg2, aLWptIndex, (IntPtr)aLDatabase });
+	}
+
+	internal static unsafe gdb.JnxDeviceUnlock_t* mpf(gdb.JnxDeviceUnlock_t* aMemory, gdb.JnxDeviceUnlock_t* aValue)
+	{
+		EngineStandIn_t.Keep("mpf", (IntPtr)aMemory, new object[] { (IntPtr)aValue });
+		return default(gdb.JnxDeviceUnlock_t*);
+	}
+
+	internal static unsafe void mra(App.Core.tk* aArg1)
+	{
+		EngineStandIn_t.Keep("mra", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void mrd(Standard.os* aTPtr)
+	{
+		EngineStandIn_t.Keep("mrd", (IntPtr)aTPtr, null);
+	}
+
+	internal static unsafe void mrl(App.Core.RefCounter_t* aArg1)
+	{
+		EngineStandIn_t.Keep("mrl", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe int mtk(Standard.vo* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("mtk", (IntPtr)aArg1);
+	}
+
+	internal static unsafe int mtl(Standard.vp* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("mtl", (IntPtr)aArg1);
+	}
+
+	internal static unsafe int mtm(Standard.vq* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("mtm", (IntPtr)aArg1);
+	}
+
+	internal static unsafe int mtn(Standard.va* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("mtn", (IntPtr)aArg1);
+	}
+
+	internal static unsafe int mui(Standard.wo* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("mui", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void muk(win.UniqueDeviceId_t* aA)
+	{
+		EngineStandIn_t.Keep("muk", (IntPtr)aA, null);
+	}
+
+	internal static void muz(System.Windows.Forms.ComboBox aServiceComboBox, System.Windows.Forms.AutoSizeMode aArg2)
+	{
+		EngineStandIn_t.Keep("muz", aServiceComboBox, new object[] { aArg2 });
+	}
+
+	internal static unsafe int mwu(Standard.wy* aA)
+	{
+		return EngineStandIn_t.Answer<int>("mwu", (IntPtr)aA);
+	}
+
+	internal static unsafe int mxo(Standard.NativeOverlayId* aLeft, int aArg2, uint aArg3, sbyte* aP, uint aRightSize)
+	{
+		EngineStandIn_t.Keep("mxo", (IntPtr)aLeft, new object[] { aArg2, aArg3, (IntPtr)aP, aRightSize });
+		return default(int);
+	}
+
+	internal static unsafe void myk(gdx.DeviceRegistry_t* aSPtr)
+	{
+		EngineStandIn_t.Keep("myk", (IntPtr)aSPtr, null);
+	}
+
+	internal static void myw(bc.DataDevice_t aDataDevice, ref string aEmpty, ref string aStr, ref ulong? aNullable, ref ulong? aNullable1)
+	{
+		EngineStandIn_t.Keep("myw", aDataDevice, null);
+	}
+
+	internal static unsafe uint* mza(App.Core.lr* aAv)
+	{
+		return (uint*)EngineStandIn_t.Answer<IntPtr>("mza", (IntPtr)aAv);
+	}
+
+	internal static int mzm(System.Windows.Forms.ComboBox aComboBox)
+	{
+		return EngineStandIn_t.Answer<int>("mzm", aComboBox);
+	}
+
+	internal static unsafe string NativeToManaged(std.hc* aName)
+	{
+		return EngineStandIn_t.Answer<string>("NativeToManaged", (IntPtr)aName);
+	}
+
+	internal static unsafe void nem(App.Core.NativeValue* aA)
+	{
+		EngineStandIn_t.Keep("nem", (IntPtr)aA, null);
+	}
+
+	internal static unsafe void ngt(gdb.RouteId_t* aArg1)
+	{
+		EngineStandIn_t.Keep("ngt", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void ngw(gdb.TrackId_t* aArg1)
+	{
+		EngineStandIn_t.Keep("ngw", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void nlr(Standard.aiw* aArg1, Standard.aiw* aArg2)
+	{
+		EngineStandIn_t.Keep("nlr", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+	}
+
+	internal static unsafe void nmc(Standard.aiz* aArg1)
+	{
+		EngineStandIn_t.Keep("nmc", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void nmd(Standard.aja* aArg1)
+	{
+		EngineStandIn_t.Keep("nmd", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void nme(Standard.ajb* aArg1)
+	{
+		EngineStandIn_t.Keep("nme", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void nmf(Standard.ajc* aArg1)
+	{
+		EngineStandIn_t.Keep("nmf", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void nnu(net.Download_t* aCurrent)
+	{
+		EngineStandIn_t.Keep("nnu", (IntPtr)aCurrent, null);
+	}
+
+	internal static unsafe void NoOpDisplayGroupHandler(bc.ListTag_t aArg1, Database.Database_t* aData)
+	{
+		EngineStandIn_t.Keep("NoOpDisplayGroupHandler", aArg1, new object[] { (IntPtr)aData });
+	}
+
+	internal static unsafe void NotifyAllCollectionsChanged(bc.SelectionImpl_t* aArg1, Standard.WaypointList2* aWpts, Standard.RouteList* aRtes, Standard.TrackList* aTrks, Standard.CustomOverlayList* aKovls, Standard.JnxOverlaysSet* aJovls, Standard.GroundOverlayList* aGovls)
+	{
+		EngineStandIn_t.Keep("NotifyAllCollectionsChanged", (IntPtr)aArg1, new object[] { (IntPtr)aWpts, (IntPtr)aRtes, (IntPtr)aTrks, (IntPtr)aKovls, (IntPtr)aJovls, (IntPtr)aGovls });
+	}
+
+	internal static unsafe void NotifyDeviceChanged(gdb.Database_t* aDatabase, bc.DataDevice_t aCurrentDevice, bool aArg3)
+	{
+		EngineStandIn_t.Keep("NotifyDeviceChanged", (IntPtr)aDatabase, new object[] { aCurrentDevice, aArg3 });
+	}
+
+	internal static unsafe void NotifyJnxOverlayDataErase(bc.SelectionImpl_t* aArg1, gdb.JnxOverlayDataId_t* aKey)
+	{
+		EngineStandIn_t.Keep("NotifyJnxOverlayDataErase", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
+	}
+
+	internal static unsafe void NotifyJnxOverlayDataKeyReplace(bc.SelectionImpl_t* aArg1, gdb.JnxOverlayDataId_t* aOldKey, gdb.JnxOverlayDataId_t* aNewKey)
+	{
+		EngineStandIn_t.Keep("NotifyJnxOverlayDataKeyReplace", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+	}
+
+	internal static unsafe void NotifyJnxOverlayDataReset(bc.SelectionImpl_t* aArg1)
+	{
+		EngineStandIn_t.Keep("NotifyJnxOverlayDataReset", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void NotifyKmlOverlayDataErase(bc.SelectionImpl_t* aArg1, gdb.KmlOverlayDataId_t* aKey)
+	{
+		EngineStandIn_t.Keep("NotifyKmlOverlayDataErase", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
+	}
+
+	internal static unsafe void NotifyKmlOverlayDataKeyReplace(bc.SelectionImpl_t* aArg1, gdb.KmlOverlayDataId_t* aOldKey, gdb.KmlOverlayDataId_t* aNewKey)
+	{
+		EngineStandIn_t.Keep("NotifyKmlOverlayDataKeyReplace", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+	}
+
+	internal static unsafe void NotifyKmlOverlayDataReset(bc.SelectionImpl_t* aArg1)
+	{
+		EngineStandIn_t.Keep("NotifyKmlOverlayDataReset", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void NotifyRouteErase(bc.SelectionImpl_t* aArg1, gdb.RouteId_t* aKey)
+	{
+		EngineStandIn_t.Keep("NotifyRouteErase", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
+	}
+
+	internal static unsafe void NotifyRouteKeyReplace(bc.SelectionImpl_t* aArg1, gdb.RouteId_t* aOldKey, gdb.RouteId_t* aNewKey)
+	{
+		EngineStandIn_t.Keep("NotifyRouteKeyReplace", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+	}
+
+	internal static unsafe void NotifyRouteReset(bc.SelectionImpl_t* aArg1)
+	{
+		EngineStandIn_t.Keep("NotifyRouteReset", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void NotifyTrackErase(bc.SelectionImpl_t* aArg1, gdb.TrackId_t* aKey)
+	{
+		EngineStandIn_t.Keep("NotifyTrackErase", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
+	}
+
+	internal static unsafe void NotifyTrackKeyReplace(bc.SelectionImpl_t* aArg1, gdb.TrackId_t* aOldKey, gdb.TrackId_t* aNewKey)
+	{
+		EngineStandIn_t.Keep("NotifyTrackKeyReplace", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+	}
+
+	internal static unsafe void NotifyTrackReset(bc.SelectionImpl_t* aArg1)
+	{
+		EngineStandIn_t.Keep("NotifyTrackReset", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void NotifyWaypointErase(bc.SelectionImpl_t* aArg1, gdb.WaypointId_t* aKey)
+	{
+		EngineStandIn_t.Keep("NotifyWaypointErase", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
+	}
+
+	internal static unsafe void NotifyWaypointKeyReplace(bc.SelectionImpl_t* aArg1, gdb.WaypointId_t* aOldKey, gdb.WaypointId_t* aNewKey)
+	{
+		EngineStandIn_t.Keep("NotifyWaypointKeyReplace", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+	}
+
+	internal static unsafe void NotifyWaypointReset(bc.SelectionImpl_t* aArg1)
+	{
+		EngineStandIn_t.Keep("NotifyWaypointReset", (IntPtr)aArg1, null);
+	}
+
+	internal static void npk(uint aArg1)
+	{
+		EngineStandIn_t.Keep("npk", aArg1, null);
+	}
+
+	internal static unsafe bool nqd(App.Core.yx* aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("nqd", (IntPtr)aArg1);
+	}
+
+	internal static unsafe double* nqe(App.Core.yx* aArg1)
+	{
+		return (double*)EngineStandIn_t.Answer<IntPtr>("nqe", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void nqq(win.BoolSettingSlot* aPtr)
+	{
+		EngineStandIn_t.Keep("nqq", (IntPtr)aPtr, null);
+	}
+
+	internal static unsafe void nqr(win.IntSettingSlot* aPtr5)
+	{
+		EngineStandIn_t.Keep("nqr", (IntPtr)aPtr5, null);
+	}
+
+	internal static unsafe int* nqs(win.IntSettingView* aArg1)
+	{
+		return (int*)EngineStandIn_t.Answer<IntPtr>("nqs", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void nxf(Standard.aeg* aArg1)
+	{
+		EngineStandIn_t.Keep("nxf", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe int* nya(win.pr* aPtr)
+	{
+		return (int*)EngineStandIn_t.Answer<IntPtr>("nya", (IntPtr)aPtr);
+	}
+
+	internal static unsafe void nyf(Standard.NativeVector* aTarget, Standard.NativeVector* aSource)
+	{
+		EngineStandIn_t.Keep("nyf", (IntPtr)aTarget, new object[] { (IntPtr)aSource });
+	}
+
+	internal static unsafe void nyl(Standard.NativeVector* aA)
+	{
+		EngineStandIn_t.Keep("nyl", (IntPtr)aA, null);
+	}
+
+	internal static unsafe bool nym(Standard.NativeVector* aArg1, Standard.NativeVector* aArg2)
+	{
+		EngineStandIn_t.Keep("nym", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+		return default(bool);
+	}
+
+	internal static unsafe void nyr(MapDisplay.DisplayFeature_t* aTarget, MapDisplay.DisplayFeature_t* aSource)
+	{
+		EngineStandIn_t.Keep("nyr", (IntPtr)aTarget, new object[] { (IntPtr)aSource });
+	}
+
+	internal static unsafe void nyv(Standard.apl* aA, Standard.wu aFirst1, Standard.wu aLast1, Standard.wu aFirst2, Standard.wu aLast2, Standard.apl aDest, Standard.SamplePredicate aPred)
+	{
+		EngineStandIn_t.Keep("nyv", (IntPtr)aA, new object[] { aFirst1, aLast1, aFirst2, aLast2, aDest, aPred });
+	}
+
+	internal static unsafe gdb.RoutePreferences_t* nzo(gdb.RoutePreferences_t* aPtr, gdb.RoutePreferences_t* aValue)
+	{
+		EngineStandIn_t.Keep("nzo", (IntPtr)aPtr, new object[] { (IntPtr)aValue });
+		return default(gdb.RoutePreferences_t*);
+	}
+
+	internal static System.Drawing.Image nzx(int aProfileId)
+	{
+		return EngineStandIn_t.Answer<System.Drawing.Image>("nzx", aProfileId);
+	}
+
+	internal static System.Drawing.Image nzz(int aProfileId)
+	{
+		return EngineStandIn_t.Answer<System.Drawing.Image>("nzz", aProfileId);
+	}
+
+	internal static System.Windows.Forms.ToolStripItem oad(System.EventHandler aEditEventHandler)
+	{
+		return EngineStandIn_t.Answer<System.Windows.Forms.ToolStripItem>("oad", aEditEventHandler);
+	}
+
+	internal static System.Windows.Forms.ToolStripItem oae(System.EventHandler aActivityEventHandler)
+	{
+		return EngineStandIn_t.Answer<System.Windows.Forms.ToolStripItem>("oae", aActivityEventHandler);
+	}
+
+	internal static int oag()
+	{
+		return EngineStandIn_t.Answer<int>("oag", null);
+	}
+
+	internal static unsafe int obw(Standard.aqe* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("obw", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void ocn(App.Core.NativeHandle5* aFirsta)
+	{
+		EngineStandIn_t.Keep("ocn", (IntPtr)aFirsta, null);
+	}
+
+	internal static unsafe adv.Adventure_t* odo(bc.AdventureDataStore_t* aA)
+	{
+		return (adv.Adventure_t*)EngineStandIn_t.Answer<IntPtr>("odo", (IntPtr)aA);
+	}
+
+	internal static unsafe void oev(Standard.NativeBufferRange* aPtr)
+	{
+		EngineStandIn_t.Keep("oev", (IntPtr)aPtr, null);
+	}
+
+	internal static unsafe void ofa(Standard.ui* aA, Standard.arb* aB, bool aArg3, gdx.Capability_t* aVal, object aEnq)
+	{
+		EngineStandIn_t.Keep("ofa", (IntPtr)aA, new object[] { (IntPtr)aB, aArg3, (IntPtr)aVal, aEnq });
+	}
+
+	internal static unsafe void ofl(Standard.arl* aPtr2, uint aArg2)
+	{
+		EngineStandIn_t.Keep("ofl", (IntPtr)aPtr2, new object[] { aArg2 });
+	}
+
+	internal static unsafe Standard.NativeString* ofp(Standard.NativeString* aFirst, Standard.NativeString* aLast, Standard.NativeString* aDest, Standard.kj* aAl, object aArg5, Standard._Nonscalar_ptr_iterator_tag aScalar)
+	{
+		EngineStandIn_t.Keep("ofp", (IntPtr)aFirst, new object[] { (IntPtr)aLast, (IntPtr)aDest, (IntPtr)aAl, aArg5, aScalar });
+		return default(Standard.NativeString*);
+	}
+
+	internal static unsafe void ofs(Standard.ju* aA, uint aArg2)
+	{
+		EngineStandIn_t.Keep("ofs", (IntPtr)aA, new object[] { aArg2 });
+	}
+
+	internal static unsafe void ohz(gdb.Thumbnail_t* aThumbnail_t)
+	{
+		EngineStandIn_t.Keep("ohz", (IntPtr)aThumbnail_t, null);
+	}
+
+	internal static unsafe void* oib(App.Core.AnchorData* aArg1)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("oib", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void oka(boost.multi_index.detail.WaypointIndex* aIndex, boost.multi_index.detail.abn* aX)
+	{
+		EngineStandIn_t.Keep("oka", (IntPtr)aIndex, new object[] { (IntPtr)aX });
+	}
+
+	internal static unsafe boost.multi_index.detail.abn* okb(boost.multi_index.detail.abo* aArg1, gdb.WaypointId_t* aV, boost.multi_index.detail.abz* aArg3)
+	{
+		EngineStandIn_t.Keep("okb", (IntPtr)aArg1, new object[] { (IntPtr)aV, (IntPtr)aArg3 });
+		return default(boost.multi_index.detail.abn*);
+	}
+
+	internal static unsafe bc.DisplayGroup_t oln(bc.AdventureManagerImpl_t* aManager, Standard.NativeOverlayId* aArg2)
+	{
+		EngineStandIn_t.Keep("oln", (IntPtr)aManager, new object[] { (IntPtr)aArg2 });
+		return default(bc.DisplayGroup_t);
+	}
+
+	internal static unsafe void omc(Standard.ate* aArg1, Standard.NativeOverlayId* aId)
+	{
+		EngineStandIn_t.Keep("omc", (IntPtr)aArg1, new object[] { (IntPtr)aId });
+	}
+
+	internal static unsafe int onc(Standard.atr* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("onc", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void ook(Standard.WaypointIdList* aList)
+	{
+		EngineStandIn_t.Keep("ook", (IntPtr)aList, null);
+	}
+
+	internal static string oov()
+	{
+		return EngineStandIn_t.Answer<string>("oov", null);
+	}
+
+	internal static void OpenFileLink(string aArg1)
+	{
+		EngineStandIn_t.Keep("OpenFileLink", aArg1, null);
+	}
+
+	internal static bool OpenLink(string aLLinkData)
+	{
+		return EngineStandIn_t.Answer<bool>("OpenLink", aLLinkData);
+	}
+
+	internal static void OpenUrl(string aArg1)
+	{
+		EngineStandIn_t.Keep("OpenUrl", aArg1, null);
+	}
+
+	internal static string orb()
+	{
+		return EngineStandIn_t.Answer<string>("orb", null);
+	}
+
+	internal static void orm(System.Resources.ResourceManager aResManager, string aOutDir, string aResName)
+	{
+		EngineStandIn_t.Keep("orm", aResManager, new object[] { aOutDir, aResName });
+	}
+
+	internal static unsafe void orz(gcs.AirportInfo_t* aInfo)
+	{
+		EngineStandIn_t.Keep("orz", (IntPtr)aInfo, null);
+	}
+
+	internal static uint OverlayFactoryAreaCreditCost(object aArg1, object aArg2)
+	{
+		EngineStandIn_t.Keep("OverlayFactoryAreaCreditCost", aArg1, new object[] { aArg2 });
+		return default(uint);
+	}
+
+	internal static void OverlayFactoryCancelDownload(object aArg1)
+	{
+		EngineStandIn_t.Keep("OverlayFactoryCancelDownload", aArg1, null);
+	}
+
+	internal static void OverlayFactoryEndSession(object aArg1)
+	{
+		EngineStandIn_t.Keep("OverlayFactoryEndSession", aArg1, null);
+	}
+
+	internal static unsafe Standard.ProviderResolutionOptionVector* OverlayFactoryProviderResolutionOptions(object aArg1)
+	{
+		return (Standard.ProviderResolutionOptionVector*)EngineStandIn_t.Answer<IntPtr>("OverlayFactoryProviderResolutionOptions", aArg1);
+	}
+
+	internal static unsafe Standard.ProviderVector* OverlayFactoryProviders(object aArg1)
+	{
+		return (Standard.ProviderVector*)EngineStandIn_t.Answer<IntPtr>("OverlayFactoryProviders", aArg1);
+	}
+
+	internal static uint OverlayFactoryRemainingALaCarteSqKm(object aArg1)
+	{
+		return EngineStandIn_t.Answer<uint>("OverlayFactoryRemainingALaCarteSqKm", aArg1);
+	}
+
+	internal static bool OverlayFactoryRequestSubscriptionStatus(object aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("OverlayFactoryRequestSubscriptionStatus", aArg1);
+	}
+
+	internal static unsafe bool OverlayFactoryRequestTileMetadata(object aArg1, geo.Region_t* aRegion)
+	{
+		EngineStandIn_t.Keep("OverlayFactoryRequestTileMetadata", aArg1, new object[] { (IntPtr)aRegion });
+		return default(bool);
+	}
+
+	internal static void OverlayFactoryRestartEdit(object aArg1)
+	{
+		EngineStandIn_t.Keep("OverlayFactoryRestartEdit", aArg1, null);
+	}
+
+	internal static void OverlayFactorySelectDetailLevel(object aArg1, gcs.DetailLevel_t aDetailLevel)
+	{
+		EngineStandIn_t.Keep("OverlayFactorySelectDetailLevel", aArg1, new object[] { aDetailLevel });
+	}
+
+	internal static unsafe void* OverlayFactorySelectedArea(object aArg1)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("OverlayFactorySelectedArea", aArg1);
+	}
+
+	internal static unsafe void OverlayFactorySetProvider(object aArg1, Standard.ProviderHandle* aProvider)
+	{
+		EngineStandIn_t.Keep("OverlayFactorySetProvider", aArg1, new object[] { (IntPtr)aProvider });
+	}
+
+	internal static unsafe void OverlayFactorySetProviderResolutionOption(object aArg1, Standard.ProviderResolutionOptionHandle* aProviderResolutionInfo)
+	{
+		EngineStandIn_t.Keep("OverlayFactorySetProviderResolutionOption", aArg1, new object[] { (IntPtr)aProviderResolutionInfo });
+	}
+
+	internal static gcs.SubscriptionStatus_t OverlayFactorySubscriptionStatus(object aArg1)
+	{
+		return EngineStandIn_t.Answer<gcs.SubscriptionStatus_t>("OverlayFactorySubscriptionStatus", aArg1);
+	}
+
+	internal static gcs.SubscriptionType_t OverlayFactorySubscriptionType(object aArg1)
+	{
+		return EngineStandIn_t.Answer<gcs.SubscriptionType_t>("OverlayFactorySubscriptionType", aArg1);
+	}
+
+	internal static bool OverlayFactoryValidateOverlay(object aArg1, object aArg2)
+	{
+		EngineStandIn_t.Keep("OverlayFactoryValidateOverlay", aArg1, new object[] { aArg2 });
+		return default(bool);
+	}
+
+	internal static System.Uri ParseLinkUri(string aURLData)
+	{
+		return EngineStandIn_t.Answer<System.Uri>("ParseLinkUri", aURLData);
+	}
+
+	internal static bool PasteTrackpointsToActiveTrack_Enabled()
+	{
+		return EngineStandIn_t.Answer<bool>("PasteTrackpointsToActiveTrack_Enabled", null);
+	}
+
+	internal static string pdx()
+	{
+		return EngineStandIn_t.Answer<string>("pdx", null);
+	}
+
+	internal static unsafe void* pfl(App.Core.lz* aArg1)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("pfl", (IntPtr)aArg1);
+	}
+
+	internal static bool pjh()
+	{
+		return EngineStandIn_t.Answer<bool>("pjh", null);
+	}
+
+	internal static unsafe void pkh(gdb.JnxDeviceUnlock_t* aArg1, gdb.JnxDeviceUnlock_t* aValue)
+	{
+		EngineStandIn_t.Keep("pkh", (IntPtr)aArg1, new object[] { (IntPtr)aValue });
+	}
+
+	internal static unsafe void pmb(Standard.ks* aPtr, Standard.ks* aA2)
+	{
+		EngineStandIn_t.Keep("pmb", (IntPtr)aPtr, new object[] { (IntPtr)aA2 });
+	}
+
+	internal static unsafe App.Core.yy* poh(App.Core.bbu* aArg1)
+	{
+		return (App.Core.yy*)EngineStandIn_t.Answer<IntPtr>("poh", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void PopulateFolderDatabase(bc.FolderDatabaseImpl_t* aImpl)
+	{
+		EngineStandIn_t.Keep("PopulateFolderDatabase", (IntPtr)aImpl, null);
+	}
+
+	internal static void PopulateHighLevelProfileDropDown(NativeInterop.ToolStripDropDownButton_t aToolStripDropDown, System.EventHandler aArg2)
+	{
+		EngineStandIn_t.Keep("PopulateHighLevelProfileDropDown", aToolStripDropDown, new object[] { aArg2 });
+	}
+
+	internal static unsafe bool PositionEquals(object aArg1, geo.Position_t* aLhs)
+	{
+		EngineStandIn_t.Keep("PositionEquals", aArg1, new object[] { (IntPtr)aLhs });
+		return default(bool);
+	}
+
+	internal static bool PositionsEqual(bc.PositionTag_t aValue, bc.PositionTag_t aArg2)
+	{
+		EngineStandIn_t.Keep("PositionsEqual", aValue, new object[] { aArg2 });
+		return default(bool);
+	}
+
+	internal static unsafe gdb.ContactInfo_t* pph(gdb.ContactInfo_t* aFirst, gdb.ContactInfo_t* aLast, gdb.ContactInfo_t* aDest, Standard.bbv* aAl, Standard._Nonscalar_ptr_iterator_tag aTag)
+	{
+		EngineStandIn_t.Keep("pph", (IntPtr)aFirst, new object[] { (IntPtr)aLast, (IntPtr)aDest, (IntPtr)aAl, aTag });
+		return default(gdb.ContactInfo_t*);
+	}
+
+	internal static unsafe void ppm(Standard.bbt* aArg1, Standard.bbt* aContactInfos)
+	{
+		EngineStandIn_t.Keep("ppm", (IntPtr)aArg1, new object[] { (IntPtr)aContactInfos });
+	}
+
+	internal static unsafe void ppo(gdb.ContactInfo_t* aB)
+	{
+		EngineStandIn_t.Keep("ppo", (IntPtr)aB, null);
+	}
+
+	internal static unsafe int* ppz(App.Core.bbz* aArg1)
+	{
+		return (int*)EngineStandIn_t.Answer<IntPtr>("ppz", (IntPtr)aArg1);
+	}
+
+	internal static unsafe int* pqa(App.Core.afz* aArg1)
+	{
+		return (int*)EngineStandIn_t.Answer<IntPtr>("pqa", (IntPtr)aArg1);
+	}
+
+	internal static unsafe bc.BalloonManager_t pqm(bc.CallbackTimer_t* aArg1)
+	{
+		return EngineStandIn_t.Answer<bc.BalloonManager_t>("pqm", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void PrepareMergeData(gdb.Database_t* aData)
+	{
+		EngineStandIn_t.Keep("PrepareMergeData", (IntPtr)aData, null);
+	}
+
+	internal static unsafe void ProcessTransferErrors(bc.GpsDataTransfer_t* aArg1)
+	{
+		EngineStandIn_t.Keep("ProcessTransferErrors", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void psd(bc.CardInstall_t* aA, bc.MapDevice_t aMapDevice)
+	{
+		EngineStandIn_t.Keep("psd", (IntPtr)aA, new object[] { aMapDevice });
+	}
+
+	internal static unsafe void psx(Standard.bcd* aCell)
+	{
+		EngineStandIn_t.Keep("psx", (IntPtr)aCell, null);
+	}
+
+	internal static unsafe void puc(Standard.ju* aA, Standard.acq* aB, Standard.ds aWhere, uint aArg4, Standard.NativeString* aVal)
+	{
+		EngineStandIn_t.Keep("puc", (IntPtr)aA, new object[] { (IntPtr)aB, aWhere, aArg4, (IntPtr)aVal });
+	}
+
+	internal static string pui(object aArg1, object aArg2, object aArg3)
+	{
+		EngineStandIn_t.Keep("pui", aArg1, new object[] { aArg2, aArg3 });
+		return default(string);
+	}
+
+	internal static unsafe void pul(Standard.NativeString* aA, Standard.NativeString* aRight)
+	{
+		EngineStandIn_t.Keep("pul", (IntPtr)aA, new object[] { (IntPtr)aRight });
+	}
+
+	internal static bool pup(object aArg1, uint aArg2)
+	{
+		EngineStandIn_t.Keep("pup", aArg1, new object[] { aArg2 });
+		return default(bool);
+	}
+
+	internal static unsafe void* pve(glo.hx* aArg1)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("pve", (IntPtr)aArg1);
+	}
+
+	internal static unsafe string pvg(std.fu* aArg1)
+	{
+		return EngineStandIn_t.Answer<string>("pvg", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void pvj(App.Core.NativeIntHandle* aA_0)
+	{
+		EngineStandIn_t.Keep("pvj", (IntPtr)aA_0, null);
+	}
+
+	internal static unsafe bool pvo(glo.hx* aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("pvo", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void pvz(object aArg1, geo.Position_t* aPosition)
+	{
+		EngineStandIn_t.Keep("pvz", aArg1, new object[] { (IntPtr)aPosition });
+	}
+
+	internal static unsafe int pys(bdv* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("pys", (IntPtr)aArg1);
+	}
+
+	internal static unsafe int pzu(bed* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("pzu", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void qab(Standard.bea* aA, Standard.wv aFirst1, Standard.wv aLast1, Standard.wv aFirst2, Standard.wv aLast2, Standard.bea aDest, Standard.SamplePredicate aPred)
+	{
+		EngineStandIn_t.Keep("qab", (IntPtr)aA, new object[] { aFirst1, aLast1, aFirst2, aLast2, aDest, aPred });
+	}
+
+	internal static unsafe void qac(Standard.beb* aA, Standard.ww aFirst1, Standard.ww aLast1, Standard.ww aFirst2, Standard.ww aLast2, Standard.beb aDest, Standard.SamplePredicate aPred)
+	{
+		EngineStandIn_t.Keep("qac", (IntPtr)aA, new object[] { aFirst1, aLast1, aFirst2, aLast2, aDest, aPred });
+	}
+
+	internal static unsafe void qah(gdb.KmlGroundOverlay_t.LookAtType_t* aPLookAtType)
+	{
+		EngineStandIn_t.Keep("qah", (IntPtr)aPLookAtType, null);
+	}
+
+	internal static unsafe void qam(gdb.KmlGroundOverlay_t.Icon_t* aPIcon)
+	{
+		EngineStandIn_t.Keep("qam", (IntPtr)aPIcon, null);
+	}
+
+	internal static unsafe void qaq(gdb.KmlGroundOverlay_t.DegreesBox_t* aPDegreesBox)
+	{
+		EngineStandIn_t.Keep("qaq", (IntPtr)aPDegreesBox, null);
+	}
+
+	internal static unsafe bc.DataTransfer_t* qau(bc.DataTransfer_t* aPtr, bc.DorlerenMassStorageGps_t aArg2)
+	{
+		EngineStandIn_t.Keep("qau", (IntPtr)aPtr, new object[] { aArg2 });
+		return default(bc.DataTransfer_t*);
+	}
+
+	internal static bool qcw(bc.DorlerenMassStorage_t aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("qcw", aArg1);
+	}
+
+	internal static unsafe int qdq(bgh* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("qdq", (IntPtr)aArg1);
+	}
+
+	internal static string[] qfn(string[] aFileDropValues)
+	{
+		return EngineStandIn_t.Answer<string[]>("qfn", aFileDropValues);
+	}
+
+	internal static bc.ToolType_t qfr(bc.DrawingToolController_t.FeatureType_t aAt, bc.DrawingToolController_t.ActionType_t aActionType)
+	{
+		EngineStandIn_t.Keep("qfr", aAt, new object[] { aActionType });
+		return default(bc.ToolType_t);
+	}
+
+	internal static bool qft(bc.DrawingToolController_t.FeatureType_t aEditFeatureType, bc.DrawingToolController_t.ActionType_t aActionType)
+	{
+		EngineStandIn_t.Keep("qft", aEditFeatureType, new object[] { aActionType });
+		return default(bool);
+	}
+
+	internal static void qfx()
+	{
+		EngineStandIn_t.Keep("qfx", null, null);
+	}
+
+	internal static void qfz()
+	{
+		EngineStandIn_t.Keep("qfz", null, null);
+	}
+
+	internal static unsafe void qgj(bhg* aA, uint aArg2)
+	{
+		EngineStandIn_t.Keep("qgj", (IntPtr)aA, new object[] { aArg2 });
+	}
+
+	internal static unsafe void qjn(bia* aA)
+	{
+		EngineStandIn_t.Keep("qjn", (IntPtr)aA, null);
+	}
+
+	internal static unsafe int qkk(bil* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("qkk", (IntPtr)aArg1);
+	}
+
+	internal static unsafe int qkl(bio* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("qkl", (IntPtr)aArg1);
+	}
+
+	internal static unsafe int qkm(biq* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("qkm", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void qkx(Stylesheet_t* aI)
+	{
+		EngineStandIn_t.Keep("qkx", (IntPtr)aI, null);
+	}
+
+	internal static unsafe void qlj(bjf* aArg1)
+	{
+		EngineStandIn_t.Keep("qlj", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void qma(bc.MoveLine_t* aPtr, uint aArg2)
+	{
+		EngineStandIn_t.Keep("qma", (IntPtr)aPtr, new object[] { aArg2 });
+	}
+
+	internal static void qmg(ref NativeInterop.IconData aOut2, System.IO.FileInfo aFileInfo, int aMaxThumbnailSize)
+	{
+		EngineStandIn_t.Keep("qmg", null, new object[] { aFileInfo, aMaxThumbnailSize });
+	}
+
+	internal static void qmk(ref NativeInterop.IconData aOut3, System.IO.FileInfo aFileInfo, int aMaxThumbnailSize)
+	{
+		EngineStandIn_t.Keep("qmk", null, new object[] { aFileInfo, aMaxThumbnailSize });
+	}
+
+	internal static void qml(ref NativeInterop.IconData aOut4, System.IO.FileInfo aFileInfo, int aMaxThumbnailSize)
+	{
+		EngineStandIn_t.Keep("qml", null, new object[] { aFileInfo, aMaxThumbnailSize });
+	}
+
+	internal static unsafe void qoj(boost.multi_index.detail.abo* aArg1, boost.multi_index.detail.abo* aArg2, bjx* aMap)
+	{
+		EngineStandIn_t.Keep("qoj", (IntPtr)aArg1, new object[] { (IntPtr)aArg2, (IntPtr)aMap });
+	}
+
+	internal static unsafe boost.multi_index.detail.abn* qon(bjx* aMap, boost.multi_index.detail.abn* aPtr4)
+	{
+		EngineStandIn_t.Keep("qon", (IntPtr)aMap, new object[] { (IntPtr)aPtr4 });
+		return default(boost.multi_index.detail.abn*);
+	}
+
+	internal static unsafe void qpx(CityInfo_t* aI)
+	{
+		EngineStandIn_t.Keep("qpx", (IntPtr)aI, null);
+	}
+
+	internal static unsafe int qrt(bkr* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("qrt", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void qsy(ahd* aA)
+	{
+		EngineStandIn_t.Keep("qsy", (IntPtr)aA, null);
+	}
+
+	internal static unsafe void qtg(mpl.ItemLabel_t* aFirst, mpl.ItemLabel_t* aArg2, mpl.ItemLabel_t* aArg3, mpl.ItemLabel_t.CompareLabelName_t aPred)
+	{
+		EngineStandIn_t.Keep("qtg", (IntPtr)aFirst, new object[] { (IntPtr)aArg2, (IntPtr)aArg3, aPred });
+	}
+
+	internal static string qto(bc.SearchType_t aSearchType)
+	{
+		return EngineStandIn_t.Answer<string>("qto", aSearchType);
+	}
+
+	internal static unsafe void quw(bfk* aArg1)
+	{
+		EngineStandIn_t.Keep("quw", (IntPtr)aArg1, null);
+	}
+
+	internal static void qxt(bc.FolderDataList_t aFolderDataList, System.Windows.Forms.ToolStripMenuItem aSortByMenuItem, object aHandleSortByItemClicked, object aHandleSortOrderClicked)
+	{
+		EngineStandIn_t.Keep("qxt", aFolderDataList, new object[] { aSortByMenuItem, aHandleSortByItemClicked, aHandleSortOrderClicked });
+	}
+
+	internal static void RedoLastAction(object aArg1)
+	{
+		EngineStandIn_t.Keep("RedoLastAction", aArg1, null);
+	}
+
+	internal static void RegisterAutoRouteTools(System.Collections.Generic.Dictionary<bc.ToolType_t, bc.Tool_t> aToolDictionary)
+	{
+		EngineStandIn_t.Keep("RegisterAutoRouteTools", aToolDictionary, null);
+	}
+
+	internal static unsafe void RegisterDisplay(MapDisplay.DisplayCollection_t* aArg1, MapDisplay.DisplayIntf_t* aDisplay)
+	{
+		EngineStandIn_t.Keep("RegisterDisplay", (IntPtr)aArg1, new object[] { (IntPtr)aDisplay });
+	}
+
+	internal static unsafe void RegisterJournalDatabase(object aArg1, jnl.SuperjournalDbIntf_t* aArg2)
+	{
+		EngineStandIn_t.Keep("RegisterJournalDatabase", aArg1, new object[] { (IntPtr)aArg2 });
+	}
+
+	internal static void RegisterOverlayFactory(object aArg1)
+	{
+		EngineStandIn_t.Keep("RegisterOverlayFactory", aArg1, null);
+	}
+
+	internal static unsafe void Release(App.Core.ThreadSafeRefCounter_t* aArg1)
+	{
+		EngineStandIn_t.Keep("Release", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void ReleaseClipData(win.OClipData_t* aArg1)
+	{
+		EngineStandIn_t.Keep("ReleaseClipData", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void ReleaseHandle(App.Core.NativeIntHandle* aHandle)
+	{
+		EngineStandIn_t.Keep("ReleaseHandle", (IntPtr)aHandle, null);
+	}
+
+	internal static void ReleaseRef(uint aCurrent)
+	{
+		EngineStandIn_t.Keep("ReleaseRef", aCurrent, null);
+	}
+
+	internal static unsafe void ReleaseRefCounter(App.Core.RefCounter_t* aArg1)
+	{
+		EngineStandIn_t.Keep("ReleaseRefCounter", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void ReleaseReference(App.Core.ThreadSafeRefCounter_t* aArg1)
+	{
+		EngineStandIn_t.Keep("ReleaseReference", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void ReleaseYSeriesInfoList(Standard.YSeriesInfoList* aList)
+	{
+		EngineStandIn_t.Keep("ReleaseYSeriesInfoList", (IntPtr)aList, null);
+	}
+
+	internal static void RemoveCategory(System.Collections.Generic.List<bc.WaypointTag_t> aWaypoints, string aCategoryName)
+	{
+		EngineStandIn_t.Keep("RemoveCategory", aWaypoints, new object[] { aCategoryName });
+	}
+
+	internal static void RemoveMixedTypeMenuItem(NativeInterop.ToolStripDropDownButton_t aToolStripDropDown)
+	{
+		EngineStandIn_t.Keep("RemoveMixedTypeMenuItem", aToolStripDropDown, null);
+	}
+
+	internal static unsafe void RemoveStoredDeviceGpiFiles(object aArg1, win.UniqueDeviceId_t* aKey)
+	{
+		EngineStandIn_t.Keep("RemoveStoredDeviceGpiFiles", aArg1, new object[] { (IntPtr)aKey });
+	}
+
+	internal static void RemoveSubItems(bc.MapsMenu_t aArg1)
+	{
+		EngineStandIn_t.Keep("RemoveSubItems", aArg1, null);
+	}
+
+	internal static void RemoveTrailingSeparator(System.Windows.Forms.ContextMenuStrip aContextMenu)
+	{
+		EngineStandIn_t.Keep("RemoveTrailingSeparator", aContextMenu, null);
+	}
+
+	internal static void RenderUtilItem_RenderListBranch(System.Drawing.Graphics aGraphics, ref System.Drawing.RectangleF aBounds, bc.RenderUtilItem_t aItem)
+	{
+		EngineStandIn_t.Keep("RenderUtilItem_RenderListBranch", aGraphics, new object[] { aItem });
+	}
+
+	internal static void RenderUtilItem_RenderListIndent(System.Drawing.Graphics aGraphics, ref System.Drawing.RectangleF aBounds, bc.RenderUtilItem_t aItem)
+	{
+		EngineStandIn_t.Keep("RenderUtilItem_RenderListIndent", aGraphics, new object[] { aItem });
+	}
+
+	internal static void RenderUtilItem_RenderListProgress(System.Drawing.Graphics aGraphics, ref System.Drawing.RectangleF aBounds, ref System.Drawing.RectangleF aTextBounds, bc.RenderUtilItem_t aItem)
+	{
+		EngineStandIn_t.Keep("RenderUtilItem_RenderListProgress", aGraphics, new object[] { aItem });
+	}
+
+	internal static void RenderUtilItem_RenderListSeparator(System.Drawing.Graphics aGraphics, ref System.Drawing.RectangleF aBounds, ref System.Drawing.RectangleF aTextBounds)
+	{
+		EngineStandIn_t.Keep("RenderUtilItem_RenderListSeparator", aGraphics, null);
+	}
+
+	internal static unsafe void ReplaceMapOverlays(object aArg1, gdb.Database_t* aDisplayDatabase)
+	{
+		EngineStandIn_t.Keep("ReplaceMapOverlays", aArg1, new object[] { (IntPtr)aDisplayDatabase });
+	}
+
+	internal static unsafe void ReserveAreaPlotParamVector(Standard.AreaPlotParamVector* aSelf, uint aArg2)
+	{
+		EngineStandIn_t.Keep("ReserveAreaPlotParamVector", (IntPtr)aSelf, new object[] { aArg2 });
+	}
+
+	internal static unsafe void ReserveDataImporters(Standard.DataImporterVector* aImporters, uint aArg2)
+	{
+		EngineStandIn_t.Keep("ReserveDataImporters", (IntPtr)aImporters, new object[] { aArg2 });
+	}
+
+	internal static unsafe void ReserveDataSeriesInfoVector(Standard.DataSeriesInfoVector* aSelf, uint aArg2)
+	{
+		EngineStandIn_t.Keep("ReserveDataSeriesInfoVector", (IntPtr)aSelf, new object[] { aArg2 });
+	}
+
+	internal static unsafe void ReserveItemPointers(Standard.PointerVector* aVector, int aArg2)
+	{
+		EngineStandIn_t.Keep("ReserveItemPointers", (IntPtr)aVector, new object[] { aArg2 });
+	}
+
+	internal static unsafe void ReservePlotIntfVector(Standard.PlotIntfVector* aSelf, uint aArg2)
+	{
+		EngineStandIn_t.Keep("ReservePlotIntfVector", (IntPtr)aSelf, new object[] { aArg2 });
+	}
+
+	internal static unsafe void ReservePoints(Standard.PointVector* aVector, int aArg2)
+	{
+		EngineStandIn_t.Keep("ReservePoints", (IntPtr)aVector, new object[] { aArg2 });
+	}
+
+	internal static unsafe void ReservePointVector(Standard.PointVector* aSelf, uint aArg2)
+	{
+		EngineStandIn_t.Keep("ReservePointVector", (IntPtr)aSelf, new object[] { aArg2 });
+	}
+
+	internal static unsafe void ReserveRouteCapacity(Standard.RouteList2* aList, int aArg2)
+	{
+		EngineStandIn_t.Keep("ReserveRouteCapacity", (IntPtr)aList, new object[] { aArg2 });
+	}
+
+	internal static unsafe void ReserveRouteProfileSeriesVector(Standard.RouteProfileSeriesVector* aSelf, uint aArg2)
+	{
+		EngineStandIn_t.Keep("ReserveRouteProfileSeriesVector", (IntPtr)aSelf, new object[] { aArg2 });
+	}
+
+	internal static unsafe void ReserveSeries(Standard.SeriesVector* aVector, int aArg2)
+	{
+		EngineStandIn_t.Keep("ReserveSeries", (IntPtr)aVector, new object[] { aArg2 });
+	}
+
+	internal static unsafe void ReserveTrackCapacity(Standard.TrackList2* aList, int aArg2)
+	{
+		EngineStandIn_t.Keep("ReserveTrackCapacity", (IntPtr)aList, new object[] { aArg2 });
+	}
+
+	internal static unsafe void ReserveWaypoints(Standard.WaypointList* aList, uint aArg2)
+	{
+		EngineStandIn_t.Keep("ReserveWaypoints", (IntPtr)aList, new object[] { aArg2 });
+	}
+
+	internal static unsafe void ResetGridBackgroundPointer(Standard.GridBackgroundPointer* aArg1, int aArg2)
+	{
+		EngineStandIn_t.Keep("ResetGridBackgroundPointer", (IntPtr)aArg1, new object[] { aArg2 });
+	}
+
+	internal static void ResetObserver(object aArg1)
+	{
+		EngineStandIn_t.Keep("ResetObserver", aArg1, null);
+	}
+
+	internal static unsafe void ResetOptionalDouble(App.Core.OptionalDoubleBase* aArg1)
+	{
+		EngineStandIn_t.Keep("ResetOptionalDouble", (IntPtr)aArg1, null);
+	}
+
+	internal static void ResetToolSize(System.Windows.Forms.ComboBox aComboBox, System.Windows.Forms.AutoSizeMode aArg2)
+	{
+		EngineStandIn_t.Keep("ResetToolSize", aComboBox, new object[] { aArg2 });
+	}
+
+	internal static unsafe void ResetVectorEnd(Standard.NativePositionVector* aArg1)
+	{
+		EngineStandIn_t.Keep("ResetVectorEnd", (IntPtr)aArg1, null);
+	}
+
+	internal static void ResizeColumnForAutoSizeMode(System.Windows.Forms.ColumnHeader aArg1, System.Windows.Forms.AutoSizeMode aArg2)
+	{
+		EngineStandIn_t.Keep("ResizeColumnForAutoSizeMode", aArg1, new object[] { aArg2 });
+	}
+
+	internal static void ReverseTrack(object aArg1)
+	{
+		EngineStandIn_t.Keep("ReverseTrack", aArg1, null);
+	}
+
+	internal static bool riq(string aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("riq", aArg1);
+	}
+
+	internal static unsafe void rln(App.Core.yf* aFirsta)
+	{
+		EngineStandIn_t.Keep("rln", (IntPtr)aFirsta, null);
+	}
+
+	internal static unsafe bc.GpsDataObserver_t* rlq(bc.GpsDataObserver_t* aPtr, object aArg2, bc.DorlerenMassStorageGps_t aArg3)
+	{
+		EngineStandIn_t.Keep("rlq", (IntPtr)aPtr, new object[] { aArg2, aArg3 });
+		return default(bc.GpsDataObserver_t*);
+	}
+
+	internal static unsafe void rmo(bc.GpsDataTransfer_t* aArg1)
+	{
+		EngineStandIn_t.Keep("rmo", (IntPtr)aArg1, null);
+	}
+
+	internal static bc.DriverCheckResult_t rmy()
+	{
+		return EngineStandIn_t.Answer<bc.DriverCheckResult_t>("rmy", null);
+	}
+
+	internal static double RouteDuration(object aArg1)
+	{
+		return EngineStandIn_t.Answer<double>("RouteDuration", aArg1);
+	}
+
+	internal static unsafe bool RouteTrailEquals(void* aArg1, gdb.RouteTrail_t* aLRhsValue)
+	{
+		EngineStandIn_t.Keep("RouteTrailEquals", (IntPtr)aArg1, new object[] { (IntPtr)aLRhsValue });
+		return default(bool);
+	}
+
+	internal static string rrr(object aArg1)
+	{
+		return EngineStandIn_t.Answer<string>("rrr", aArg1);
+	}
+
+	internal static unsafe object rsp(std.ft* aArg1)
+	{
+		return EngineStandIn_t.Answer<object>("rsp", (IntPtr)aArg1);
+	}
+
+	internal static void rtc(bc.MainForm_t aArg1, bc.MainForm_t aArg2)
+	{
+		EngineStandIn_t.Keep("rtc", aArg1, new object[] { aArg2 });
+	}
+
+	internal static unsafe geo.Polyline_t* RubberBandViaPoints(bc.RubberBandImpl_t* aRubberBandImpl)
+	{
+		return (geo.Polyline_t*)EngineStandIn_t.Answer<IntPtr>("RubberBandViaPoints", (IntPtr)aRubberBandImpl);
+	}
+
+	internal static void rxn(string aUrl)
+	{
+		EngineStandIn_t.Keep("rxn", aUrl, null);
+	}
+
+	internal static System.Uri rxo(string aArg1)
+	{
+		return EngineStandIn_t.Answer<System.Uri>("rxo", aArg1);
+	}
+
+	internal static System.Uri rxp(string aText)
+	{
+		return EngineStandIn_t.Answer<System.Uri>("rxp", aText);
+	}
+
+	internal static unsafe void SafeAddRef(App.Core.ThreadSafeRefCounter_t* aArg1)
+	{
+		EngineStandIn_t.Keep("SafeAddRef", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void SafeRelease(App.Core.ThreadSafeRefCounter_t* aArg1)
+	{
+		EngineStandIn_t.Keep("SafeRelease", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void SaveDisplaySettings(MapDisplay.DisplaySettings_t* aDisplaySettings)
+	{
+		EngineStandIn_t.Keep("SaveDisplaySettings", (IntPtr)aDisplaySettings, null);
+	}
+
+	internal static unsafe void SaveRegistry(win.BoolSettingSlot* aArg1)
+	{
+		EngineStandIn_t.Keep("SaveRegistry", (IntPtr)aArg1, null);
+	}
+
+	internal static System.Drawing.Rectangle sbi(System.Drawing.Rectangle aArg1)
+	{
+		return EngineStandIn_t.Answer<System.Drawing.Rectangle>("sbi", aArg1);
+	}
+
+	internal static void sdr(object aArg1)
+	{
+		EngineStandIn_t.Keep("sdr", aArg1, null);
+	}
+
+	internal static object sdw(object aArg1)
+	{
+		return EngineStandIn_t.Answer<object>("sdw", aArg1);
+	}
+
+	internal static bc.DisplayGroup_t SelectedDisplayGroup(bc.DisplayGroup_t aDisplayGroup)
+	{
+		return EngineStandIn_t.Answer<bc.DisplayGroup_t>("SelectedDisplayGroup", aDisplayGroup);
+	}
+
+	internal static int SelectedProfileId(object aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("SelectedProfileId", aArg1);
+	}
+
+	internal static unsafe void SelectNext(bc.SelectionImpl_t* aImpl)
+	{
+		EngineStandIn_t.Keep("SelectNext", (IntPtr)aImpl, null);
+	}
+
+	internal static unsafe void SelectPrevious(bc.SelectionImpl_t* aImpl)
+	{
+		EngineStandIn_t.Keep("SelectPrevious", (IntPtr)aImpl, null);
+	}
+
+	internal static unsafe void SendMessageW(WindowHandle* aArg1, int aArg2, uint aArg3, int aLParam)
+	{
+		EngineStandIn_t.Keep("SendMessageW", (IntPtr)aArg1, new object[] { aArg2, aArg3, aLParam });
+	}
+
+	internal static unsafe void SetActiveDevice(gdb.Database_t* aDatabase, bc.DataDevice_t aCurrentDevice)
+	{
+		EngineStandIn_t.Keep("ActiveDevice", (IntPtr)aDatabase, aCurrentDevice);
+	}
+
+	internal static void SetAdventureDifficulty(object aArg1, uint aNewDifficulty)
+	{
+		EngineStandIn_t.Keep("AdventureDifficulty", aArg1, aNewDifficulty);
+	}
+
+	internal static void SetAutoSizeMode(bc.ProfilePage_t.ColorComboBox_t aDataSelection1, System.Windows.Forms.AutoSizeMode aArg2)
+	{
+		EngineStandIn_t.Keep("AutoSizeMode", aDataSelection1, aArg2);
+	}
+
+	internal static unsafe void SetBoxCorners(geo.Box_t* aBox, geo.Position_t* aStartPoint, geo.Position_t* aEndPoint)
+	{
+		EngineStandIn_t.Keep("BoxCorners", (IntPtr)aBox, (IntPtr)aEndPoint);
+	}
+
+	internal static void SetDisplayFlag(object aArg1, uint aProductId, bool aArg3)
+	{
+		EngineStandIn_t.Keep("DisplayFlag", aArg1, aArg3);
+	}
+
+	internal static unsafe void SetMasterDisplay(MapDisplay.DisplayCollection_t* aArg1, object aArg2)
+	{
+		EngineStandIn_t.Keep("MasterDisplay", (IntPtr)aArg1, aArg2);
+	}
+
+	internal static void SetOverlayPosition(object aArg1, int aArg2, int aArg3)
+	{
+		EngineStandIn_t.Keep("OverlayPosition", aArg1, aArg3);
+	}
+
+	internal static void SetProductNagDate(object aArg1, uint aProductId)
+	{
+		EngineStandIn_t.Keep("ProductNagDate", aArg1, aProductId);
+	}
+
+	internal static unsafe void SetRegistryValue(win.RegKey_t* aArg1, Standard.NativeString* aArg2, uint aArg3, void* aArg4, uint aArg5)
+	{
+		EngineStandIn_t.Keep("RegistryValue", (IntPtr)aArg1, aArg5);
+	}
+
+	internal static unsafe void SetSelection(bc.SelectionImpl_t* aA, object aArg2)
+	{
+		EngineStandIn_t.Keep("Selection", (IntPtr)aA, aArg2);
+	}
+
+	internal static object sfa()
+	{
+		return EngineStandIn_t.Answer<object>("sfa", null);
+	}
+
+	internal static object sgw()
+	{
+		return EngineStandIn_t.Answer<object>("sgw", null);
+	}
+
+	internal static unsafe void sgw(Standard.btu* aArg1, uint aNcont)
+	{
+		EngineStandIn_t.Keep("sgw", (IntPtr)aArg1, new object[] { aNcont });
+	}
+
+	internal static unsafe int shg(Standard.np* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("shg", (IntPtr)aArg1);
+	}
+
+	internal static void ShowAreaAvoidancesLayer(object aArg1, int aProfileId)
+	{
+		EngineStandIn_t.Keep("ShowAreaAvoidancesLayer", aArg1, new object[] { aProfileId });
+	}
+
+	internal static unsafe bool ShowBirdsEyeUnlockDialog(bc.DataDevice_t aArg1, gdb.Database_t* aDatabase, bool aArg3)
+	{
+		EngineStandIn_t.Keep("ShowBirdsEyeUnlockDialog", aArg1, new object[] { (IntPtr)aDatabase, aArg3 });
+		return default(bool);
+	}
+
+	internal static void ShowHelp(object aArg1)
+	{
+		EngineStandIn_t.Keep("ShowHelp", aArg1, null);
+	}
+
+	internal static void showProduct(object aArg1, uint aProductId, bool aArg3)
+	{
+		EngineStandIn_t.Keep("showProduct", aArg1, new object[] { aProductId, aArg3 });
+	}
+
+	internal static unsafe void ShutdownDatabase(sql.DBManager_t* aA)
+	{
+		EngineStandIn_t.Keep("ShutdownDatabase", (IntPtr)aA, null);
+	}
+
+	internal static unsafe void ShutdownGpiFileTransfer(poi.GpiFileTransfer_t* aArg1)
+	{
+		EngineStandIn_t.Keep("ShutdownGpiFileTransfer", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void sjh(Standard.bua* aBlock)
+	{
+		EngineStandIn_t.Keep("sjh", (IntPtr)aBlock, null);
+	}
+
+	internal static unsafe byte* slz()
+	{
+		return (byte*)EngineStandIn_t.Answer<IntPtr>("slz", null);
+	}
+
+	internal static void sni()
+	{
+		EngineStandIn_t.Keep("sni", null, null);
+	}
+
+	internal static void snm(NativeInterop.ToolStripDropDownButton_t aToolStripDropDown)
+	{
+		EngineStandIn_t.Keep("snm", aToolStripDropDown, null);
+	}
+
+	internal static void SpawnBrowser(string aMyURLText)
+	{
+		EngineStandIn_t.Keep("SpawnBrowser", aMyURLText, null);
+	}
+
+	internal static unsafe void spl(bc.MarqueeImpl_t* aMarquee, gdi.Point_t* aPoint)
+	{
+		EngineStandIn_t.Keep("spl", (IntPtr)aMarquee, new object[] { (IntPtr)aPoint });
+	}
+
+	internal static unsafe void sqe(gdx.CardMapLocations_t* aFirsta)
+	{
+		EngineStandIn_t.Keep("sqe", (IntPtr)aFirsta, null);
+	}
+
+	internal static float srq(System.Drawing.Rectangle aBounds, System.Drawing.Point aPt)
+	{
+		EngineStandIn_t.Keep("srq", aBounds, new object[] { aPt });
+		return default(float);
+	}
+
+	internal static bool sru(System.Drawing.Point aArg1, System.Collections.Generic.IList<System.Windows.Forms.Control> aList)
+	{
+		EngineStandIn_t.Keep("sru", aArg1, new object[] { aList });
+		return default(bool);
+	}
+
+	internal static unsafe void srx(net.Download_t* aSlot, net.Download_t* aSource)
+	{
+		EngineStandIn_t.Keep("srx", (IntPtr)aSlot, new object[] { (IntPtr)aSource });
+	}
+
+	internal static unsafe void ssb(map.OverlayChangeInfo_t* aPtr, map.OverlayChangeInfo_t* aSource)
+	{
+		EngineStandIn_t.Keep("ssb", (IntPtr)aPtr, new object[] { (IntPtr)aSource });
+	}
+
+	internal static unsafe void ssr(Standard.bxr* aPtr, Standard.bxr* aSource)
+	{
+		EngineStandIn_t.Keep("ssr", (IntPtr)aPtr, new object[] { (IntPtr)aSource });
+	}
+
+	internal static unsafe void ssz(Standard.DownloadVector* aDownloads, uint aArg2)
+	{
+		EngineStandIn_t.Keep("ssz", (IntPtr)aDownloads, new object[] { aArg2 });
+	}
+
+	internal static unsafe void StartAnimation(adv.AdventureModeAnimator_t* aArg1)
+	{
+		EngineStandIn_t.Keep("StartAnimation", (IntPtr)aArg1, null);
+	}
+
+	internal static void StartFileTransfer(object aArg1, object aArg2, object aArg3, bool aArg4)
+	{
+		EngineStandIn_t.Keep("StartFileTransfer", aArg1, new object[] { aArg2, aArg3, aArg4 });
+	}
+
+	internal static void StartProcess(string aArg1)
+	{
+		EngineStandIn_t.Keep("StartProcess", aArg1, null);
+	}
+
+	internal static void StartSyncTransfer(object aArg1, object aArg2, object aArg3, bool aArg4)
+	{
+		EngineStandIn_t.Keep("StartSyncTransfer", aArg1, new object[] { aArg2, aArg3, aArg4 });
+	}
+
+	internal static unsafe void StartTransfer(object aArg1, gdb.Database_t* aP0, object aArg3, bool aArg4)
+	{
+		EngineStandIn_t.Keep("StartTransfer", aArg1, new object[] { (IntPtr)aP0, aArg3, aArg4 });
+	}
+
+	internal static unsafe void stf(App.Core.DegreesBoxPtr* aArg1, App.Core.DegreesBoxPtr* aArg2)
+	{
+		EngineStandIn_t.Keep("stf", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+	}
+
+	internal static unsafe string StlWstringToManaged(Standard.NativeString* aContactName)
+	{
+		return EngineStandIn_t.Answer<string>("StlWstringToManaged", (IntPtr)aContactName);
+	}
+
+	internal static unsafe void StopAnimation(adv.AdventureModeAnimator_t* aArg1)
+	{
+		EngineStandIn_t.Keep("StopAnimation", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe gdb.KmlGroundOverlay_t.Icon_t* sts(gdb.KmlGroundOverlay_t.Icon_t* aMemory, gdb.KmlGroundOverlay_t.Icon_t* aArg2)
+	{
+		EngineStandIn_t.Keep("sts", (IntPtr)aMemory, new object[] { (IntPtr)aArg2 });
+		return default(gdb.KmlGroundOverlay_t.Icon_t*);
+	}
+
+	internal static unsafe gdb.KmlGroundOverlay_t.DegreesBox_t* stt(gdb.KmlGroundOverlay_t.DegreesBox_t* aMemory, gdb.KmlGroundOverlay_t.DegreesBox_t* aArg2)
+	{
+		EngineStandIn_t.Keep("stt", (IntPtr)aMemory, new object[] { (IntPtr)aArg2 });
+		return default(gdb.KmlGroundOverlay_t.DegreesBox_t*);
+	}
+
+	internal static unsafe int suc(Standard.bxy* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("suc", (IntPtr)aArg1);
+	}
+
+	internal static unsafe int suh(Standard.RootVector* aVector)
+	{
+		return EngineStandIn_t.Answer<int>("suh", (IntPtr)aVector);
+	}
+
+	internal static unsafe int sui(Standard.RootVectorAlt* aVector)
+	{
+		return EngineStandIn_t.Answer<int>("sui", (IntPtr)aVector);
+	}
+
+	internal static unsafe void syk(object aArg1, geo.Position_t* aValue, geo.Position_t* aEndPoint)
+	{
+		EngineStandIn_t.Keep("syk", aArg1, new object[] { (IntPtr)aValue, (IntPtr)aEndPoint });
+	}
+
+	internal static unsafe void syl(object aArg1, geo.Position_t* aValue)
+	{
+		EngineStandIn_t.Keep("syl", aArg1, new object[] { (IntPtr)aValue });
+	}
+
+	internal static unsafe void tbq(bc.PrintCanvasImageBase_t* aArg1, gdi.Rect_t* aMapScreenExtents)
+	{
+		EngineStandIn_t.Keep("tbq", (IntPtr)aArg1, new object[] { (IntPtr)aMapScreenExtents });
+	}
+
+	internal static unsafe Gdiplus.Bitmap* tbv(bc.PrintCanvasImageBase_t* aArg1)
+	{
+		return (Gdiplus.Bitmap*)EngineStandIn_t.Answer<IntPtr>("tbv", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void tbx(bc.PrintCanvasMapImage_t* aCanvas, geo.Position_t* aMapCenter, gdi.Rect_t* aMapScreenExtents, uint aZoomLevel)
+	{
+		EngineStandIn_t.Keep("tbx", (IntPtr)aCanvas, new object[] { (IntPtr)aMapCenter, (IntPtr)aMapScreenExtents, aZoomLevel });
+	}
+
+	internal static unsafe int tcm(Standard.aur* aArg1)
+	{
+		return EngineStandIn_t.Answer<int>("tcm", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void tdw(bc.PrintLayerFindResults_t* aArg1, geo.Position_t* aPosition, Standard.NativeString* aText, Standard.NativeString* aDescription)
+	{
+		EngineStandIn_t.Keep("tdw", (IntPtr)aArg1, new object[] { (IntPtr)aPosition, (IntPtr)aText, (IntPtr)aDescription });
+	}
+
+	internal static unsafe void* TheAppController()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("TheAppController", null);
+	}
+
+	internal static unsafe void* TheApplicationController()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("TheApplicationController", null);
+	}
+
+	internal static unsafe App.Core.TimeSpan_t* tig(App.Core.aaj* aArg1)
+	{
+		return (App.Core.TimeSpan_t*)EngineStandIn_t.Answer<IntPtr>("tig", (IntPtr)aArg1);
+	}
+
+	internal static bool tjf()
+	{
+		return EngineStandIn_t.Answer<bool>("tjf", null);
+	}
+
+	internal static void tku(System.Drawing.Graphics aArg1, System.Drawing.Rectangle aArg2, System.Drawing.Color aColor, string aArg4, System.Drawing.Color aForeColor, System.Drawing.Font aFont)
+	{
+		EngineStandIn_t.Keep("tku", aArg1, new object[] { aArg2, aColor, aArg4, aForeColor, aFont });
+	}
+
+	internal static void tmz(object aArg1, bc.ProfilePlotBase_t.YSeriesType_t aYSeriesType)
+	{
+		EngineStandIn_t.Keep("tmz", aArg1, new object[] { aYSeriesType });
+	}
+
+	internal static void tna(object aArg1, bc.ProfilePlotBase_t.YSeriesType_t aYSeriesType)
+	{
+		EngineStandIn_t.Keep("tna", aArg1, new object[] { aYSeriesType });
+	}
+
+	internal static bc.DataFilterType_t ToDataFilterType(bc.FolderDataListCache_t.KeyTag_t aKeyTag)
+	{
+		return EngineStandIn_t.Answer<bc.DataFilterType_t>("ToDataFilterType", aKeyTag);
+	}
+
+	internal static bc.FolderDataListCache_t.KeyType_t ToKeyType(bc.UserDataKey_t.Type_t aArg1)
+	{
+		return EngineStandIn_t.Answer<bc.FolderDataListCache_t.KeyType_t>("ToKeyType", aArg1);
+	}
+
+	internal static unsafe void* ToNativeProduct(object aArg1)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("ToNativeProduct", aArg1);
+	}
+
+	internal static unsafe System.Drawing.Rectangle ToSystemRectangle(void* aArg1)
+	{
+		return EngineStandIn_t.Answer<System.Drawing.Rectangle>("ToSystemRectangle", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void TransferToDevice(bc.GpiFileTransfer_t* aTransfer, bc.DataDevice_t aDevice)
+	{
+		EngineStandIn_t.Keep("TransferToDevice", (IntPtr)aTransfer, new object[] { aDevice });
+	}
+
+	internal static unsafe void TransferWaypointToItinerary(object aArg1, object aArg2, int aLNewDayListId, int aLWptIndex, gdb.Database_t* aLDatabase)
+	{
+		EngineStandIn_t.Keep("TransferWaypointToItinerary", aArg1, new object[] { aArg2, aLNewDayListId, aLWptIndex, (IntPtr)aLDatabase });
+	}
+
+	internal static unsafe string tst(std.gh* aText)
+	{
+		return EngineStandIn_t.Answer<string>("tst", (IntPtr)aText);
+	}
+
+	internal static object ttx()
+	{
+		return EngineStandIn_t.Answer<object>("ttx", null);
+	}
+
+	internal static bool tuc(bc.PositionTag_t aPosition, object aArg2)
+	{
+		EngineStandIn_t.Keep("tuc", aPosition, new object[] { aArg2 });
+		return default(bool);
+	}
+
+	internal static bool tud(bc.PositionTag_t aValue, bc.PositionTag_t aPosition)
+	{
+		EngineStandIn_t.Keep("tud", aValue, new object[] { aPosition });
+		return default(bool);
+	}
+
+	internal static void UndoLastAction(object aArg1)
+	{
+		EngineStandIn_t.Keep("UndoLastAction", aArg1, null);
+	}
+
+	internal static unsafe void UnregisterDisplay(MapDisplay.DisplayCollection_t* aArg1, MapDisplay.DisplayIntf_t* aDisplay)
+	{
+		EngineStandIn_t.Keep("UnregisterDisplay", (IntPtr)aArg1, new object[] { (IntPtr)aDisplay });
+	}
+
+	internal static unsafe void UnregisterJournalDatabase(object aArg1, jnl.SuperjournalDbIntf_t* aArg2)
+	{
+		EngineStandIn_t.Keep("UnregisterJournalDatabase", aArg1, new object[] { (IntPtr)aArg2 });
+	}
+
+	internal static string UpdateDeviceActionString()
+	{
+		return EngineStandIn_t.Answer<string>("UpdateDeviceActionString", null);
+	}
+
+	internal static void UpdateMapOverlays(object aArg1, object aArg2)
+	{
+		EngineStandIn_t.Keep("UpdateMapOverlays", aArg1, new object[] { aArg2 });
+	}
+
+	internal static unsafe void UpdateSelectionPosition(bc.ProfileSelection_t* aSelection, double* aSelectorXValue, geo.Position_t* aArg3)
+	{
+		EngineStandIn_t.Keep("UpdateSelectionPosition", (IntPtr)aSelection, new object[] { (IntPtr)aSelectorXValue, (IntPtr)aArg3 });
+	}
+
+	internal static unsafe void UpdateTimestamps(gdb.Track_t* aTrack_t)
+	{
+		EngineStandIn_t.Keep("UpdateTimestamps", (IntPtr)aTrack_t, null);
+	}
+
+	internal static unsafe void UpdateTrackCache(gdb.Track_t* aTrack)
+	{
+		EngineStandIn_t.Keep("UpdateTrackCache", (IntPtr)aTrack, null);
+	}
+
+	internal static string UtcOffsetToString(System.TimeSpan aArg1)
+	{
+		return EngineStandIn_t.Answer<string>("UtcOffsetToString", aArg1);
+	}
+
+	internal static unsafe void uye(object aArg1, geo.Position_t* aPosition)
+	{
+		EngineStandIn_t.Keep("uye", aArg1, new object[] { (IntPtr)aPosition });
+	}
+
+	internal static unsafe bc.SyncTransfer_t* uzu(bc.SyncTransfer_t* aPtr, bc.MarineRemovableMedia_t aArg2)
+	{
+		EngineStandIn_t.Keep("uzu", (IntPtr)aPtr, new object[] { aArg2 });
+		return default(bc.SyncTransfer_t*);
+	}
+
+	internal static void uzx(object aArg1, object aArg2, object aArg3, bool aArg4)
+	{
+		EngineStandIn_t.Keep("uzx", aArg1, new object[] { aArg2, aArg3, aArg4 });
+	}
+
+	internal static bool ValidateConfiguration(ref string aMessage, ref string aCaption)
+	{
+		EngineStandIn_t.Keep("ValidateConfiguration", null, null);
+		return default(bool);
+	}
+
+	internal static bool ValidatePrerequisites(ref string aMessage, ref string aCaption)
+	{
+		EngineStandIn_t.Keep("ValidatePrerequisites", null, null);
+		return default(bool);
+	}
+
+	internal static System.Uri ValidateURL(string aValue)
+	{
+		return EngineStandIn_t.Answer<System.Uri>("ValidateURL", aValue);
+	}
+
+	internal static unsafe plt.ConverterType_t* ValueBaseGetType(App.Core.ValueBase* aArg1)
+	{
+		return (plt.ConverterType_t*)EngineStandIn_t.Answer<IntPtr>("ValueBaseGetType", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void ValueBaseSetType(App.Core.ValueBase* aArg1, plt.ConverterType_t* aValue)
+	{
+		EngineStandIn_t.Keep("ValueBaseSetType", (IntPtr)aArg1, new object[] { (IntPtr)aValue });
+	}
+
+	internal static unsafe void vdo(Standard.NativeRecord* aTarget, Standard.NativeRecord* aSource)
+	{
+		EngineStandIn_t.Keep("vdo", (IntPtr)aTarget, new object[] { (IntPtr)aSource });
+	}
+
+	internal static unsafe void vdp(Standard.NativeSegment* aTarget, Standard.NativeSegment* aSource)
+	{
+		EngineStandIn_t.Keep("vdp", (IntPtr)aTarget, new object[] { (IntPtr)aSource });
+	}
+
+	internal static unsafe void vif(void* aArg1, void* aArg2)
+	{
+		EngineStandIn_t.Keep("vif", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+	}
+
+	internal static unsafe void vis(bc.DataDevice_t aArg1, gdb.Database_t* aDatabase, bool aCompleteTransaction)
+	{
+		EngineStandIn_t.Keep("vis", aArg1, new object[] { (IntPtr)aDatabase, aCompleteTransaction });
+	}
+
+	internal static unsafe void vis(bc.DataDevice_t aArg1, gdb.Database_t* aDatabase, gfi.Database_t* aReferenceListDB, bool aCompleteTransaction)
+	{
+		EngineStandIn_t.Keep("vis", aArg1, new object[] { (IntPtr)aDatabase, (IntPtr)aReferenceListDB, aCompleteTransaction });
+	}
+
+	internal static unsafe void* vli()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("vli", null);
+	}
+
+	internal static unsafe void vmz(boost.multi_index.detail.abq* aArg1, boost.multi_index.detail.abq* aArg2, boost.multi_index.detail.cos* aMap)
+	{
+		EngineStandIn_t.Keep("vmz", (IntPtr)aArg1, new object[] { (IntPtr)aArg2, (IntPtr)aMap });
+	}
+
+	internal static unsafe boost.multi_index.detail.abp* vna(boost.multi_index.detail.cos* aMap, boost.multi_index.detail.abp* aNext)
+	{
+		EngineStandIn_t.Keep("vna", (IntPtr)aMap, new object[] { (IntPtr)aNext });
+		return default(boost.multi_index.detail.abp*);
+	}
+
+	internal static unsafe void vng(Standard.bea* aA, boost.multi_index.detail.cop aFirst, boost.multi_index.detail.cop aLast, Standard.bea aDest, Standard._Nonscalar_ptr_iterator_tag aTag)
+	{
+		EngineStandIn_t.Keep("vng", (IntPtr)aA, new object[] { aFirst, aLast, aDest, aTag });
+	}
+
+	internal static unsafe void vnh(Standard.beb* aA, boost.multi_index.detail.coq aFirst, boost.multi_index.detail.coq aLast, Standard.beb aDest, Standard._Nonscalar_ptr_iterator_tag aTag)
+	{
+		EngineStandIn_t.Keep("vnh", (IntPtr)aA, new object[] { aFirst, aLast, aDest, aTag });
+	}
+
+	internal static unsafe bool vpf(bc.DataStore_t* aArg1, string aName)
+	{
+		EngineStandIn_t.Keep("vpf", (IntPtr)aArg1, new object[] { aName });
+		return default(bool);
+	}
+
+	internal static unsafe void vqu(bc.WaypointFactory_t* aA, ref NativeInterop.WaypointIdHandle2 aB, bc.DataStore_t* aArg3, bc.FindResult_t aFindResult)
+	{
+		EngineStandIn_t.Keep("vqu", (IntPtr)aA, new object[] { (IntPtr)aArg3, aFindResult });
+	}
+
+	internal static unsafe byte* vsj()
+	{
+		return (byte*)EngineStandIn_t.Answer<IntPtr>("vsj", null);
+	}
+
+	internal static void vsl(bc.Device_t aDevice_t)
+	{
+		EngineStandIn_t.Keep("vsl", aDevice_t, null);
+	}
+
+	internal static int vtc(bc.DisplayGroup_t aCurrent)
+	{
+		return EngineStandIn_t.Answer<int>("vtc", aCurrent);
+	}
+
+	internal static unsafe byte* vts(App.Core.lw* aArg1)
+	{
+		return (byte*)EngineStandIn_t.Answer<IntPtr>("vts", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void vxm(NativeHandleData* aArg1, NativeHandleData* aArg2)
+	{
+		EngineStandIn_t.Keep("vxm", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+	}
+
+	internal static unsafe void wfp(bc.ActiveDataImplBase_t* aImpl)
+	{
+		EngineStandIn_t.Keep("wfp", (IntPtr)aImpl, null);
+	}
+
+	internal static unsafe void wfq(bc.ActiveDataImplBase_t* aImpl)
+	{
+		EngineStandIn_t.Keep("wfq", (IntPtr)aImpl, null);
+	}
+
+	internal static unsafe void wfr(bc.ActiveDataImplBase_t* aImpl)
+	{
+		EngineStandIn_t.Keep("wfr", (IntPtr)aImpl, null);
+	}
+
+	internal static unsafe void wfs(bc.ActiveDataImplBase_t* aImpl)
+	{
+		EngineStandIn_t.Keep("wfs", (IntPtr)aImpl, null);
+	}
+
+	internal static unsafe void wft(bc.ActiveDataImplBase_t* aImpl)
+	{
+		EngineStandIn_t.Keep("wft", (IntPtr)aImpl, null);
+	}
+
+	internal static unsafe void wfu(bc.ActiveDataImplBase_t* aImpl)
+	{
+		EngineStandIn_t.Keep("wfu", (IntPtr)aImpl, null);
+	}
+
+	internal static unsafe void wfv(bc.ActiveDataImplBase_t* aImpl)
+	{
+		EngineStandIn_t.Keep("wfv", (IntPtr)aImpl, null);
+	}
+
+	internal static unsafe void wji(Standard.aon* aArg1, Standard.aon* aArg2)
+	{
+		EngineStandIn_t.Keep("wji", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+	}
+
+	internal static unsafe void wjj(Standard.aop* aArg1, Standard.aop* aArg2)
+	{
+		EngineStandIn_t.Keep("wjj", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+	}
+
+	internal static unsafe void wjt(Standard.aoe* aArg1, uint aArg2)
+	{
+		EngineStandIn_t.Keep("wjt", (IntPtr)aArg1, new object[] { aArg2 });
+	}
+
+	internal static unsafe void wju(Standard.aof* aArg1, uint aArg2)
+	{
+		EngineStandIn_t.Keep("wju", (IntPtr)aArg1, new object[] { aArg2 });
+	}
+
+	internal static unsafe void wjv(gdb.JnxProviderLayer_t* aArg1)
+	{
+		EngineStandIn_t.Keep("wjv", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void* wkl(tdb.Product_t* aProduct)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("wkl", (IntPtr)aProduct);
+	}
+
+	internal static unsafe bc.DisplayGroup_t wls(bc.FolderDatabaseImpl_t* aSelf, int* aListId)
+	{
+		EngineStandIn_t.Keep("wls", (IntPtr)aSelf, new object[] { (IntPtr)aListId });
+		return default(bc.DisplayGroup_t);
+	}
+
+	internal static unsafe bc.DisplayGroup_t wlu(bc.FolderDatabaseImpl_t* aSelf, int* aFolderId)
+	{
+		EngineStandIn_t.Keep("wlu", (IntPtr)aSelf, new object[] { (IntPtr)aFolderId });
+		return default(bc.DisplayGroup_t);
+	}
+
+	internal static unsafe uint wmp(tdb.Product_t* aProduct)
+	{
+		return EngineStandIn_t.Answer<uint>("wmp", (IntPtr)aProduct);
+	}
+
+	internal static unsafe Standard.cuy* wne(Standard.cuz* aSelf)
+	{
+		return (Standard.cuy*)EngineStandIn_t.Answer<IntPtr>("wne", (IntPtr)aSelf);
+	}
+
+	internal static unsafe Standard.cvc* wnf(Standard.cvd* aSelf)
+	{
+		return (Standard.cvc*)EngineStandIn_t.Answer<IntPtr>("wnf", (IntPtr)aSelf);
+	}
+
+	internal static object wnu()
+	{
+		return EngineStandIn_t.Answer<object>("wnu", null);
+	}
+
+	internal static string wnz(object aArg1)
+	{
+		return EngineStandIn_t.Answer<string>("wnz", aArg1);
+	}
+
+	internal static unsafe void WriteDirtyAdventures(bc.AdventureManagerImpl_t* aImpl, System.Collections.Generic.List<NativeInterop.AdventureItem> aList)
+	{
+		EngineStandIn_t.Keep("WriteDirtyAdventures", (IntPtr)aImpl, new object[] { aList });
+	}
+
+	internal static unsafe void WriteRegistryValue(win.RegKey_t* aArg1, Standard.NativeString* aArg2, Standard.NativeString* aValue)
+	{
+		EngineStandIn_t.Keep("WriteRegistryValue", (IntPtr)aArg1, new object[] { (IntPtr)aArg2, (IntPtr)aValue });
+	}
+
+	internal static unsafe void wtq(object aArg1, gdb.RouteId_t* aOldKey, gdb.RouteId_t* aNewKey)
+	{
+		EngineStandIn_t.Keep("wtq", aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+	}
+
+	internal static void wtr(object aArg1)
+	{
+		EngineStandIn_t.Keep("wtr", aArg1, null);
+	}
+
+	internal static void wtr(ref clr.bhc aNameFont, bc.PhotoUploadList_t aArg2)
+	{
+		EngineStandIn_t.Keep("wtr", null, new object[] { aArg2 });
+	}
+
+	internal static unsafe void wts(clr.bhc aArg1, gdb.RouteId_t* aKey)
+	{
+		EngineStandIn_t.Keep("wts", aArg1, new object[] { (IntPtr)aKey });
+	}
+
+	internal static void wtt(System.Windows.Forms.ImageList aSmallImageList)
+	{
+		EngineStandIn_t.Keep("wtt", aSmallImageList, null);
+	}
+
+	internal static unsafe void wtw(object aArg1, gdb.TrackId_t* aOldKey, gdb.TrackId_t* aNewKey)
+	{
+		EngineStandIn_t.Keep("wtw", aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+	}
+
+	internal static void wtx(object aArg1)
+	{
+		EngineStandIn_t.Keep("wtx", aArg1, null);
+	}
+
+	internal static unsafe void wty(object aArg1, gdb.TrackId_t* aKey)
+	{
+		EngineStandIn_t.Keep("wty", aArg1, new object[] { (IntPtr)aKey });
+	}
+
+	internal static unsafe void wub(object aArg1, gdb.WaypointId_t* aOldKey, gdb.WaypointId_t* aNewKey)
+	{
+		EngineStandIn_t.Keep("wub", aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+	}
+
+	internal static void wuc(object aArg1)
+	{
+		EngineStandIn_t.Keep("wuc", aArg1, null);
+	}
+
+	internal static unsafe void wud(object aArg1, gdb.WaypointId_t* aKey)
+	{
+		EngineStandIn_t.Keep("wud", aArg1, new object[] { (IntPtr)aKey });
+	}
+
+	internal static unsafe void wug(object aArg1, gdb.KmlOverlayDataId_t* aOldKey, gdb.KmlOverlayDataId_t* aNewKey)
+	{
+		EngineStandIn_t.Keep("wug", aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+	}
+
+	internal static void wuh(object aArg1)
+	{
+		EngineStandIn_t.Keep("wuh", aArg1, null);
+	}
+
+	internal static unsafe void wui(object aArg1, gdb.KmlOverlayDataId_t* aKey)
+	{
+		EngineStandIn_t.Keep("wui", aArg1, new object[] { (IntPtr)aKey });
+	}
+
+	internal static unsafe void wul(object aArg1, gdb.JnxOverlayDataId_t* aOldKey, gdb.JnxOverlayDataId_t* aNewKey)
+	{
+		EngineStandIn_t.Keep("wul", aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+	}
+
+	internal static void wum(object aArg1)
+	{
+		EngineStandIn_t.Keep("wum", aArg1, null);
+	}
+
+	internal static unsafe void wun(object aArg1, gdb.JnxOverlayDataId_t* aKey)
+	{
+		EngineStandIn_t.Keep("wun", aArg1, new object[] { (IntPtr)aKey });
+	}
+
+	internal static unsafe void xbf(Standard.hu* aArg1)
+	{
+		EngineStandIn_t.Keep("xbf", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe @base.system.AppMetaData_t* xbr()
+	{
+		return (@base.system.AppMetaData_t*)EngineStandIn_t.Answer<IntPtr>("xbr", null);
+	}
+
+	internal static unsafe void xcu(App.Core.ThreadSafeRefCounter_t* aArg1)
+	{
+		EngineStandIn_t.Keep("xcu", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void xcv(App.Core.ThreadSafeRefCounter_t* aX)
+	{
+		EngineStandIn_t.Keep("xcv", (IntPtr)aX, null);
+	}
+
+	internal static unsafe void xdn(@base.except.OutOfRange_t* aArg1)
+	{
+		EngineStandIn_t.Keep("xdn", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe win.ps* xdu()
+	{
+		return (win.ps*)EngineStandIn_t.Answer<IntPtr>("xdu", null);
+	}
+
+	internal static unsafe void xdv(App.Core.RegionBase_t* aArg1)
+	{
+		EngineStandIn_t.Keep("xdv", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void xej(Standard._Container_base0* aArg1, Standard._Container_base0* aArg2)
+	{
+		EngineStandIn_t.Keep("xej", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+	}
+
+	internal static unsafe bool xfg(gdb.wpt_iterator* aLhs, gdb.wpt_iterator* aRhs)
+	{
+		EngineStandIn_t.Keep("xfg", (IntPtr)aLhs, new object[] { (IntPtr)aRhs });
+		return default(bool);
+	}
+
+	internal static unsafe void xfm(gdb.wpt_iterator* aArg1)
+	{
+		EngineStandIn_t.Keep("xfm", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe bool xfq(gdb.rte_iterator* aLhs, gdb.rte_iterator* aRhs)
+	{
+		EngineStandIn_t.Keep("xfq", (IntPtr)aLhs, new object[] { (IntPtr)aRhs });
+		return default(bool);
+	}
+
+	internal static unsafe bool xgn(gdb.WaypointType_t* aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("xgn", (IntPtr)aArg1);
+	}
+
+	internal static unsafe MapDisplay.DisplaySettings_t* xgo()
+	{
+		return (MapDisplay.DisplaySettings_t*)EngineStandIn_t.Answer<IntPtr>("xgo", null);
+	}
+
+	internal static unsafe void xgp(map.DisplaySettings_t* aDisplaySettingsTPtr)
+	{
+		EngineStandIn_t.Keep("xgp", (IntPtr)aDisplaySettingsTPtr, null);
+	}
+
+	internal static unsafe tdb.Product_t* xgq(object aArg1)
+	{
+		return (tdb.Product_t*)EngineStandIn_t.Answer<IntPtr>("xgq", aArg1);
+	}
+
+	internal static unsafe gfi.Database_t* xgt()
+	{
+		return (gfi.Database_t*)EngineStandIn_t.Answer<IntPtr>("xgt", null);
+	}
+
+	internal static unsafe mpl.SearchParameters_t* xie()
+	{
+		return (mpl.SearchParameters_t*)EngineStandIn_t.Answer<IntPtr>("xie", null);
+	}
+
+	internal static unsafe void* xik()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("xik", null);
+	}
+
+	internal static void xiv(object aArg1, int aNum)
+	{
+		EngineStandIn_t.Keep("xiv", aArg1, new object[] { aNum });
+	}
+
+	internal static unsafe void xiz(win.RegKey_t* aArg1, Standard.NativeString* aArg2, uint aArg3, void* aValue2, uint aArg5)
+	{
+		EngineStandIn_t.Keep("xiz", (IntPtr)aArg1, new object[] { (IntPtr)aArg2, aArg3, (IntPtr)aValue2, aArg5 });
+	}
+
+	internal static unsafe object xja(Standard.DeviceEntry* aEntries)
+	{
+		return EngineStandIn_t.Answer<object>("xja", (IntPtr)aEntries);
+	}
+
+	internal static unsafe void* xjx()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("xjx", null);
+	}
+
+	internal static void xkb(object aArg1)
+	{
+		EngineStandIn_t.Keep("xkb", aArg1, null);
+	}
+
+	internal static unsafe void* xky(adv.Adventure_t* aAdventure)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("xky", (IntPtr)aAdventure);
+	}
+
+	internal static unsafe void* xlb()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("xlb", null);
+	}
+
+	internal static unsafe void* xlh()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("xlh", null);
+	}
+
+	internal static unsafe void xlj(gdb.Database_t* aPtr, geo.Semicircle_t* aStackDist)
+	{
+		EngineStandIn_t.Keep("xlj", (IntPtr)aPtr, new object[] { (IntPtr)aStackDist });
+	}
+
+	internal static void xlk(object aArg1)
+	{
+		EngineStandIn_t.Keep("xlk", aArg1, null);
+	}
+
+	internal static unsafe void xll(adv.Adventure_t* aPtr)
+	{
+		EngineStandIn_t.Keep("xll", (IntPtr)aPtr, null);
+	}
+
+	internal static unsafe void xlm(adv.Adventure_t* aPtr)
+	{
+		EngineStandIn_t.Keep("xlm", (IntPtr)aPtr, null);
+	}
+
+	internal static unsafe void xln(adv.Adventure_t* aPtr)
+	{
+		EngineStandIn_t.Keep("xln", (IntPtr)aPtr, null);
+	}
+
+	internal static unsafe void xlq(adv.Adventure_t* aPtr, gdb.WaypointId_t* aId)
+	{
+		EngineStandIn_t.Keep("xlq", (IntPtr)aPtr, new object[] { (IntPtr)aId });
+	}
+
+	internal static unsafe void xls(adv.Adventure_t* aPtr, gdb.RouteId_t* aId)
+	{
+		EngineStandIn_t.Keep("xls", (IntPtr)aPtr, new object[] { (IntPtr)aId });
+	}
+
+	internal static unsafe void xlt(adv.Adventure_t* aPtr, gdb.KmlOverlayDataId_t* aId)
+	{
+		EngineStandIn_t.Keep("xlt", (IntPtr)aPtr, new object[] { (IntPtr)aId });
+	}
+
+	internal static unsafe void xlu(adv.Adventure_t* aPtr, gdb.JnxOverlayDataId_t* aId)
+	{
+		EngineStandIn_t.Keep("xlu", (IntPtr)aPtr, new object[] { (IntPtr)aId });
+	}
+
+	internal static unsafe void xlv(gdb.Database_t* aPtr, Standard.WaypointList2* aWaypoints, Standard.RouteList* aRoutes, Standard.TrackList* aTracks, Standard.WaypointList2* aNewWaypoints, Standard.RouteList* aNewRoutes, Standard.TrackList* aNewTracks, bool aDuplicateUserRouteWaypoints)
+	{
+		EngineStandIn_t.Keep("xlv", (IntPtr)aPtr, new object[] { (IntPtr)aWaypoints, (IntPtr)aRoutes, (IntPtr)aTracks, (IntPtr)aNewWaypoints, (IntPtr)aNewRoutes, (IntPtr)aNewTracks, aDuplicateUserRouteWaypoints });
+	}
+
+	internal static unsafe void xlw(adv.Adventure_t* aPtr, gdb.WaypointId_t* aOldId, gdb.WaypointId_t* aNewId)
+	{
+		EngineStandIn_t.Keep("xlw", (IntPtr)aPtr, new object[] { (IntPtr)aOldId, (IntPtr)aNewId });
+	}
+
+	internal static unsafe void xlx(adv.Adventure_t* aPtr, gdb.TrackId_t* aOldId, gdb.TrackId_t* aNewId)
+	{
+		EngineStandIn_t.Keep("xlx", (IntPtr)aPtr, new object[] { (IntPtr)aOldId, (IntPtr)aNewId });
+	}
+
+	internal static unsafe void xly(adv.Adventure_t* aPtr, gdb.RouteId_t* aOldId, gdb.RouteId_t* aNewId)
+	{
+		EngineStandIn_t.Keep("xly", (IntPtr)aPtr, new object[] { (IntPtr)aOldId, (IntPtr)aNewId });
+	}
+
+	internal static unsafe void xlz(adv.Adventure_t* aPtr, gdb.KmlOverlayDataId_t* aOldId, gdb.KmlOverlayDataId_t* aNewId)
+	{
+		EngineStandIn_t.Keep("xlz", (IntPtr)aPtr, new object[] { (IntPtr)aOldId, (IntPtr)aNewId });
+	}
+
+	internal static unsafe void xma(adv.Adventure_t* aPtr, gdb.JnxOverlayDataId_t* aOldId, gdb.JnxOverlayDataId_t* aNewId)
+	{
+		EngineStandIn_t.Keep("xma", (IntPtr)aPtr, new object[] { (IntPtr)aOldId, (IntPtr)aNewId });
+	}
+
+	internal static unsafe void xmb(adv.Adventure_t* aPtr, gdb.WaypointId_t* aId, gdb.Waypoint_t* aWaypoint)
+	{
+		EngineStandIn_t.Keep("xmb", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aWaypoint });
+	}
+
+	internal static unsafe void xmc(adv.Adventure_t* aPtr, gdb.TrackId_t* aId, gdb.Track_t* aTrack)
+	{
+		EngineStandIn_t.Keep("xmc", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aTrack });
+	}
+
+	internal static unsafe void xmd(adv.Adventure_t* aPtr, gdb.RouteId_t* aId, gdb.Route_t* aRoute, gdb.Database_t* aArg4)
+	{
+		EngineStandIn_t.Keep("xmd", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aRoute, (IntPtr)aArg4 });
+	}
+
+	internal static unsafe void xme(adv.Adventure_t* aPtr, gdb.KmlOverlayDataId_t* aId, gdb.KmlOverlayData_t* aOverlay)
+	{
+		EngineStandIn_t.Keep("xme", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aOverlay });
+	}
+
+	internal static unsafe void xmf(adv.Adventure_t* aPtr, gdb.JnxOverlayDataId_t* aId, gdb.JnxOverlayData_t* aOverlay)
+	{
+		EngineStandIn_t.Keep("xmf", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aOverlay });
+	}
+
+	internal static unsafe void xmj(adv.Adventure_t* aPtr, gdb.TrackId_t* aId, gdb.Track_t* aTrack)
+	{
+		EngineStandIn_t.Keep("xmj", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aTrack });
+	}
+
+	internal static unsafe void xmk(adv.Adventure_t* aPtr, gdb.RouteId_t* aId, gdb.Route_t* aRoute, gdb.Database_t* aArg4)
+	{
+		EngineStandIn_t.Keep("xmk", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aRoute, (IntPtr)aArg4 });
+	}
+
+	internal static unsafe void xmm(adv.Adventure_t* aPtr, gdb.KmlOverlayDataId_t* aId, gdb.KmlOverlayData_t* aOverlay, Standard.KmlOverlayDataList* aGroundOverlays)
+	{
+		EngineStandIn_t.Keep("xmm", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aOverlay, (IntPtr)aGroundOverlays });
+	}
+
+	internal static unsafe void xmn(adv.Adventure_t* aPtr, gdb.JnxOverlayDataId_t* aId, gdb.JnxOverlayData_t* aOverlay)
+	{
+		EngineStandIn_t.Keep("xmn", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aOverlay });
+	}
+
+	internal static unsafe bool xms(gdb.trk_iterator* aLhs, gdb.trk_iterator* aRhs)
+	{
+		EngineStandIn_t.Keep("xms", (IntPtr)aLhs, new object[] { (IntPtr)aRhs });
+		return default(bool);
+	}
+
+	internal static unsafe void xmx(adv.Adventure_t* aPtr, gdb.Observer_t* aObserver)
+	{
+		EngineStandIn_t.Keep("xmx", (IntPtr)aPtr, new object[] { (IntPtr)aObserver });
+	}
+
+	internal static unsafe void xmy(adv.Adventure_t* aPtr, gdb.Observer_t* aObserver)
+	{
+		EngineStandIn_t.Keep("xmy", (IntPtr)aPtr, new object[] { (IntPtr)aObserver });
+	}
+
+	internal static void xop(object aArg1)
+	{
+		EngineStandIn_t.Keep("xop", aArg1, null);
+	}
+
+	internal static void xoq(object aArg1)
+	{
+		EngineStandIn_t.Keep("xoq", aArg1, null);
+	}
+
+	internal static unsafe void* xov()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("xov", null);
+	}
+
+	internal static unsafe void xow(object aArg1, Standard.NativeOverlayId* aId)
+	{
+		EngineStandIn_t.Keep("xow", aArg1, new object[] { (IntPtr)aId });
+	}
+
+	internal static unsafe void xpa(adv.AdventureModeAnimator_t* aArg1)
+	{
+		EngineStandIn_t.Keep("xpa", (IntPtr)aArg1, null);
+	}
+
+	internal static void xpj(object aArg1)
+	{
+		EngineStandIn_t.Keep("xpj", aArg1, null);
+	}
+
+	internal static void xpl(object aArg1)
+	{
+		EngineStandIn_t.Keep("xpl", aArg1, null);
+	}
+
+	internal static unsafe void xpp(gdb.Track_t* aTrack)
+	{
+		EngineStandIn_t.Keep("xpp", (IntPtr)aTrack, null);
+	}
+
+	internal static unsafe GeoProjectorIntf_t* xpr(map.Display_t* aArg1)
+	{
+		return (GeoProjectorIntf_t*)EngineStandIn_t.Answer<IntPtr>("xpr", (IntPtr)aArg1);
+	}
+
+	internal static unsafe void* xpu()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("xpu", null);
+	}
+
+	internal static unsafe bool xpx(gdb.Thumbnail_t* aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("xpx", (IntPtr)aArg1);
+	}
+
+	internal static void xpy(object aArg1, bool aArg2)
+	{
+		EngineStandIn_t.Keep("xpy", aArg1, new object[] { aArg2 });
+	}
+
+	internal static void xqa(object aArg1)
+	{
+		EngineStandIn_t.Keep("xqa", aArg1, null);
+	}
+
+	internal static void xqb(object aArg1)
+	{
+		EngineStandIn_t.Keep("xqb", aArg1, null);
+	}
+
+	internal static unsafe bool xqt(gdb.Waypoint_t* aWaypoint)
+	{
+		return EngineStandIn_t.Answer<bool>("xqt", (IntPtr)aWaypoint);
+	}
+
+	internal static bool xqu(object aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("xqu", aArg1);
+	}
+
+	internal static void xrq(int aArg1)
+	{
+		EngineStandIn_t.Keep("xrq", aArg1, null);
+	}
+
+	internal static unsafe void xsi(gdb.Waypoint_t* aA)
+	{
+		EngineStandIn_t.Keep("xsi", (IntPtr)aA, null);
+	}
+
+	internal static void xus(object aArg1)
+	{
+		EngineStandIn_t.Keep("xus", aArg1, null);
+	}
+
+	internal static unsafe bool xwf(App.Core.Time_t* aLhs, App.Core.Time_t* aRhs)
+	{
+		EngineStandIn_t.Keep("xwf", (IntPtr)aLhs, new object[] { (IntPtr)aRhs });
+		return default(bool);
+	}
+
+	internal static unsafe void xxk(gdx.Card.Install_t* aArg1)
+	{
+		EngineStandIn_t.Keep("xxk", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe bool ybi(gdb.Track_t* aTrackData)
+	{
+		return EngineStandIn_t.Answer<bool>("ybi", (IntPtr)aTrackData);
+	}
+
+	internal static unsafe void ydh(fnd.Manager_t* aArg1)
+	{
+		EngineStandIn_t.Keep("ydh", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe int ydr(mpl.SearchParameters_t* aSearchParameters, int aCategory)
+	{
+		EngineStandIn_t.Keep("ydr", (IntPtr)aSearchParameters, new object[] { aCategory });
+		return default(int);
+	}
+
+	internal static unsafe void yeh(int aArg1, gcs.FlightStatusObserver_t* aArg2)
+	{
+		EngineStandIn_t.Keep("yeh", aArg1, new object[] { (IntPtr)aArg2 });
+	}
+
+	internal static unsafe bool yes(gdb.JnxOverlayData_t* aOverlay, uint aArg2)
+	{
+		EngineStandIn_t.Keep("yes", (IntPtr)aOverlay, new object[] { aArg2 });
+		return default(bool);
+	}
+
+	internal static unsafe void yff(App.Core.CommunicationsError_t* aArg1)
+	{
+		EngineStandIn_t.Keep("yff", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void* yfi()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("yfi", null);
+	}
+
+	internal static unsafe void* ygs()
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("ygs", null);
+	}
+
+	internal static void ygt(object aArg1)
+	{
+		EngineStandIn_t.Keep("ygt", aArg1, null);
+	}
+
+	internal static void ylb()
+	{
+		EngineStandIn_t.Keep("ylb", null, null);
+	}
+
+	internal static void yli(object aArg1)
+	{
+		EngineStandIn_t.Keep("yli", aArg1, null);
+	}
+
+	internal static unsafe bool ylm(gfi.Database_t* aArg1)
+	{
+		return EngineStandIn_t.Answer<bool>("ylm", (IntPtr)aArg1);
+	}
+
+	internal static void ylp(object aArg1, bool aArg2)
+	{
+		EngineStandIn_t.Keep("ylp", aArg1, new object[] { aArg2 });
+	}
+
+	internal static unsafe MapDisplay.DisplayIntf_t* ynj(map.DisplayCollection_t* aArg1, map.ScaleIntf_t* aArg2)
+	{
+		EngineStandIn_t.Keep("ynj", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+		return default(MapDisplay.DisplayIntf_t*);
+	}
+
+	internal static string yno(object aArg1, object aArg2, object aArg3)
+	{
+		EngineStandIn_t.Keep("yno", aArg1, new object[] { aArg2, aArg3 });
+		return default(string);
+	}
+
+	internal static unsafe int ynp(std.fu* aCity, std.fu* aArg2, object aArg3)
+	{
+		EngineStandIn_t.Keep("ynp", (IntPtr)aCity, new object[] { (IntPtr)aArg2, aArg3 });
+		return default(int);
+	}
+
+	internal static unsafe void yoz(int aArg1, Standard.bcd* aArg2, Standard.bcd* aArg3, mpl.Filter_t* aArg4, map.TileType_t aArg5)
+	{
+		EngineStandIn_t.Keep("yoz", aArg1, new object[] { (IntPtr)aArg2, (IntPtr)aArg3, (IntPtr)aArg4, aArg5 });
+	}
+
+	internal static unsafe void ypk(ogl.Overlay_t* aPtr)
+	{
+		EngineStandIn_t.Keep("ypk", (IntPtr)aPtr, null);
+	}
+
+	internal static unsafe bool ywd(gdb.Track_t* aTrackData)
+	{
+		return EngineStandIn_t.Answer<bool>("ywd", (IntPtr)aTrackData);
+	}
+
+	internal static unsafe bool zah(gdb.Track_t* aTrackData)
+	{
+		return EngineStandIn_t.Answer<bool>("zah", (IntPtr)aTrackData);
+	}
+
+	internal static unsafe bool zai(gdb.Track_t* aTrackData)
+	{
+		return EngineStandIn_t.Answer<bool>("zai", (IntPtr)aTrackData);
+	}
+
+	internal static unsafe bool zaj(gdb.Track_t* aTrackData)
+	{
+		return EngineStandIn_t.Answer<bool>("zaj", (IntPtr)aTrackData);
+	}
+
+	internal static unsafe bool zak(gdb.Track_t* aTrackData)
+	{
+		return EngineStandIn_t.Answer<bool>("zak", (IntPtr)aTrackData);
+	}
+
+	internal static unsafe bool zal(gdb.Track_t* aTrackData)
+	{
+		return EngineStandIn_t.Answer<bool>("zal", (IntPtr)aTrackData);
+	}
+
+	internal static unsafe bool zam(gdb.Track_t* aTrackData)
+	{
+		return EngineStandIn_t.Answer<bool>("zam", (IntPtr)aTrackData);
+	}
+
+	internal static unsafe bool zan(gdb.Track_t* aTrackData)
+	{
+		return EngineStandIn_t.Answer<bool>("zan", (IntPtr)aTrackData);
+	}
+
+	internal static unsafe void* zbp(gcs.Provider_t* aProvider)
+	{
+		return (void*)EngineStandIn_t.Answer<IntPtr>("zbp", (IntPtr)aProvider);
+	}
+
+	internal static object zbz()
+	{
+		return EngineStandIn_t.Answer<object>("zbz", null);
+	}
+
+	internal static unsafe void zcr(gdx.MultiFileDbObserver_t* aArg1, gdb.RouteId_t* aKey, gdb.Route_t* aValue)
+	{
+		EngineStandIn_t.Keep("zcr", (IntPtr)aArg1, new object[] { (IntPtr)aKey, (IntPtr)aValue });
+	}
+
+	internal static unsafe void zcs(gdx.MultiFileDbObserver_t* aArg1, gdb.WaypointId_t* aKey, gdb.Waypoint_t* aValue)
+	{
+		EngineStandIn_t.Keep("zcs", (IntPtr)aArg1, new object[] { (IntPtr)aKey, (IntPtr)aValue });
+	}
+
+	internal static unsafe void zct(gdx.MultiFileDbObserver_t* aArg1, gdb.WaypointId_t* aKey)
+	{
+		EngineStandIn_t.Keep("zct", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
+	}
+
+	internal static unsafe void zcu(gdx.MultiFileDbObserver_t* aArg1, gdb.TrackId_t* aKey, gdb.Track_t* aValue)
+	{
+		EngineStandIn_t.Keep("zcu", (IntPtr)aArg1, new object[] { (IntPtr)aKey, (IntPtr)aValue });
+	}
+
+	internal static unsafe void zcv(gdx.MultiFileDbObserver_t* aArg1, gdb.TrackId_t* aKey)
+	{
+		EngineStandIn_t.Keep("zcv", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
+	}
+
+	internal static unsafe void zcw(gdx.MultiFileDbObserver_t* aArg1, gdb.RouteId_t* aKey, gdb.Route_t* aValue)
+	{
+		EngineStandIn_t.Keep("zcw", (IntPtr)aArg1, new object[] { (IntPtr)aKey, (IntPtr)aValue });
+	}
+
+	internal static unsafe void zcx(gdx.MultiFileDbObserver_t* aArg1, gdb.RouteId_t* aKey)
+	{
+		EngineStandIn_t.Keep("zcx", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
+	}
+
+	internal static unsafe ushort zit(gcs.Provider_t* aProvider)
+	{
+		return EngineStandIn_t.Answer<ushort>("zit", (IntPtr)aProvider);
+	}
+}
