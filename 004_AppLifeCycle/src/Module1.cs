@@ -731,6 +731,7 @@ internal static partial class Module1
             bqu().Shutdown();
         }
         bhh().Shutdown();
+        mSystemShutdownWasSuccessful = true;
     }
     internal static unsafe std.u* bhx(@base.except.ExceptionBase_t* self)
     {

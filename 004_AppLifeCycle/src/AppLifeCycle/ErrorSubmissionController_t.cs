@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.IO;
 using System.Windows.Forms;
 using Dorleren;
 using System.Runtime.ExceptionServices;
@@ -54,10 +55,10 @@ namespace AppLifeCycle
       {
         // Show updater dialog.
         UpdateModel_t aModel = Module1.SoftwareUpdateManager().Model();
-        // Idle means no check has started, so one is started here and awaited. Checking means a
+        // Unknown means no check has started, so one is started here and awaited. Checking means a
         // check is already running and is awaited. Any other status is already settled, so no
         // dialog is shown.
-        bool aWaitForCheck = (aModel.UpdateStatus == UpdateModel_t.Status_t.eIdle);
+        bool aWaitForCheck = (aModel.UpdateStatus == UpdateModel_t.Status_t.eUnknown);
         if (aWaitForCheck)
         {
           Module1.SoftwareUpdateManager().CheckForUpdates();
@@ -89,19 +90,19 @@ namespace AppLifeCycle
         // Dialog ended with a status result.
         switch (aModel.UpdateStatus)
         {
-          // Available, Downloaded and Latest lead to the upgrade prompt. Downloading and Installed
-          // lead to submit or email, depending on whether shutdown succeeded. Idle, Checking and
-          // any other status show nothing.
-          case (UpdateModel_t.Status_t.eAvailable):
-          case (UpdateModel_t.Status_t.eDownloaded):
-          case (UpdateModel_t.Status_t.eLatest):
+          // Available, ready to install and up to date lead to the upgrade prompt. Downloading and
+          // a failed check lead to submit or email, depending on whether shutdown succeeded.
+          // Unknown and checking show nothing.
+          case (UpdateModel_t.Status_t.eUpdateAvailable):
+          case (UpdateModel_t.Status_t.eReadyToInstall):
+          case (UpdateModel_t.Status_t.eUpToDate):
             {
               PromptToUpgrade();
             }
             break;
 
           case (UpdateModel_t.Status_t.eDownloading):
-          case (UpdateModel_t.Status_t.eInstalled):
+          case (UpdateModel_t.Status_t.eCheckFailed):
             {
               // Mail error report.
               if (Module1.SystemShutdownWasSuccessful())
@@ -148,23 +149,74 @@ namespace AppLifeCycle
     }
 
     /// <summary>
-    /// This closes the progress dialog with OK once UpdateStatus reaches a settled value. Idle and
-    /// Checking leave it open. Other property names are ignored.
+    /// This closes the progress dialog with OK once UpdateStatus reaches a settled value. Unknown
+    /// and Checking leave it open. Other property names are ignored.
     /// </summary>
     private void HandleSoftwareUpdateStatusChange(object aSender, PropertyChangedEventArgs aEventArgs)
     {
       if (aEventArgs.PropertyName == "UpdateStatus")
       {
         UpdateModel_t.Status_t aUpdateStatus = Module1.SoftwareUpdateManager().Model().UpdateStatus;
-        if (aUpdateStatus == UpdateModel_t.Status_t.eAvailable
-            || aUpdateStatus == UpdateModel_t.Status_t.eDownloaded
+        if (aUpdateStatus == UpdateModel_t.Status_t.eUpdateAvailable
+            || aUpdateStatus == UpdateModel_t.Status_t.eReadyToInstall
             || aUpdateStatus == UpdateModel_t.Status_t.eDownloading
-            || aUpdateStatus == UpdateModel_t.Status_t.eInstalled
-            || aUpdateStatus == UpdateModel_t.Status_t.eLatest)
+            || aUpdateStatus == UpdateModel_t.Status_t.eCheckFailed
+            || aUpdateStatus == UpdateModel_t.Status_t.eUpToDate)
         {
           mUpdateProgressDialog.DialogResult = DialogResult.OK;
           mUpdateProgressDialog.Close();
         }
+      }
+    }
+
+    private string GetProblemText()
+    {
+      return File.ReadAllText(mLogFile.Ptr()->Path());
+    }
+
+    /// <summary>
+    /// Offers the downloaded update, which may fix the fault; without one the error is submitted.
+    /// </summary>
+    private void PromptToUpgrade()
+    {
+      if (!Updates.UpdateIsDownloaded())
+      {
+        PromptToSubmitError();
+      }
+      else if (MessageBox.Show("A newer version (" + Updates.VersionNumber() + ") is ready to install and may fix this problem. Install it now?",
+        Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+      {
+        Updates.LaunchInstaller();
+      }
+    }
+
+    private void PromptToSubmitError()
+    {
+      using (FatalErrorDialog_t aErDialog = new FatalErrorDialog_t(Module1.ToManagedString(&Module1.GetAppMetaData()->mPartNumber)))
+      {
+        aErDialog.ProblemText = GetProblemText();
+        if (aErDialog.ShowDialog() == DialogResult.OK)
+        {
+          Dorleren.ErrorReportServer_t.Submit(mLogFile.Ptr()->Path(), aErDialog.UserEmail, aErDialog.UserDescription);
+        }
+      }
+    }
+
+    private void HandleCopyLogClicked(object aSender, EventArgs aEventArgs)
+    {
+      Clipboard.SetText(GetProblemText());
+    }
+
+    /// <summary>
+    /// A dialog left open by Cancel is closed here and stops listening to the model.
+    /// </summary>
+    private void Destroy()
+    {
+      Module1.SoftwareUpdateManager().Model().PropertyChanged -= HandleSoftwareUpdateStatusChange;
+      if (mUpdateProgressDialog != null)
+      {
+        mUpdateProgressDialog.Dispose();
+        mUpdateProgressDialog = null;
       }
     }
 

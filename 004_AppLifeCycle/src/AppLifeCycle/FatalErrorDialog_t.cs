@@ -65,7 +65,40 @@ namespace AppLifeCycle
         mEmailTextBox.Text = value;
       }
     }
+
+    /// <summary>
+    /// Copy mode: Send copies the log, which the user then mails to aEmail.
+    /// </summary>
+    public void PromptToEmail(string aEmail)
+    {
+      mCopyMode = true;
+      mSendButton.Text = "Copy log";
+      mPleaseFillLabel.Text = String.Format("Please copy the log and email it to {0}.", aEmail);
+    }
     #endregion
+
+    public FatalErrorDialog_t(string aPartNumber)
+    {
+      InitializeComponent();
+      Text = String.Format(Text, aPartNumber);
+      flowLayoutPanel1.Dock = DockStyle.Fill;
+      flowLayoutPanel1.FlowDirection = FlowDirection.TopDown;
+      flowLayoutPanel1.WrapContents = false;
+      tableLayoutPanel1.AutoSize = true;
+      foreach (Control aControl in flowLayoutPanel1.Controls)
+      {
+        aControl.Width = 460;
+      }
+      ClientSize = new System.Drawing.Size(480, 520);
+    }
+
+    private void Destroy()
+    {
+      if (components != null)
+      {
+        components.Dispose();
+      }
+    }
 
     /// <summary>
 		/// Required designer method for initialization; do not modify.

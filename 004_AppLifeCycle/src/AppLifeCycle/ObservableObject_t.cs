@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace AppLifeCycle
 {
-  public class ObservableObject_t : INotifyPropertyChanged
+  public partial class ObservableObject_t : INotifyPropertyChanged
   {
     public virtual event PropertyChangedEventHandler PropertyChanged;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using Dorleren;
@@ -60,6 +61,28 @@ namespace AppLifeCycle
     #endregion
 
     #region SoftwareUpdateManager_t creation
+
+    /// <summary>
+    /// An update downloaded in an earlier session is known again from the settings.
+    /// </summary>
+    private SoftwareUpdateManager_t()
+    {
+      mAppSoftwareUpdateManager = new Interop.UpdateManagerHandle();
+      mAppSoftwareUpdateObserver = new Interop.UpdateObserverHandle();
+      mDeviceSoftwareUpdateManager = new Interop.UpdateManagerHandle();
+      mDeviceSoftwareUpdateObserver = new Interop.UpdateObserverHandle();
+      mOldDeviceSoftwareUpdateManager = new Interop.UpdateManagerHandle();
+      mOldDeviceSoftwareUpdateObserver = new Interop.UpdateObserverHandle();
+      mDeviceRequestList = new List<DeviceRequestInfo_t>();
+      mAppSoftwareUpdateManager.Reset(NewManager());
+      mAppSoftwareUpdateObserver.Reset(NewObserver(0u));
+      SoftwareUpdateSettings_t aSettings = Updates.GetSettings().SoftwareUpdate;
+      if (!String.IsNullOrEmpty(aSettings.DownloadedInstaller))
+      {
+        StoreUpdate(mAppSoftwareUpdateManager.Ptr(), new Dorleren.UpdateServer_t.Release_t(aSettings.DownloadedVersion, aSettings.DownloadedReleaseNotes, null, aSettings.DownloadedIsOptional, 0));
+        Module1.ToNativeString((std.u*)((nint)mAppSoftwareUpdateManager.Ptr() + 48), aSettings.DownloadedInstaller);
+      }
+    }
 
     private void Destroy()
     {

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
 using Dorleren;
 
 namespace AppLifeCycle
@@ -60,6 +63,207 @@ namespace AppLifeCycle
       {
         StartCheckForDeviceUpdate();
       }
+    }
+
+    /// <summary>
+    /// Starts the model's check, which reports through the Updates events.
+    /// </summary>
+    public void CheckForUpdates()
+    {
+      Model().Initialize();
+    }
+
+    public void CheckForAndDownloadUpdates()
+    {
+      StartApplicationCheck(false);
+    }
+
+    public void VerifyPreviouslyDownloadedUpdateIsStillNewest()
+    {
+      StartApplicationCheck(true);
+    }
+
+    public bool HasPreviouslyDownloadedUpdate()
+    {
+      return UpdateIsDownloaded();
+    }
+
+    public bool UpdateIsAvailable()
+    {
+      return mAppSoftwareUpdateManager.Ptr()->GetVersion().Length > 0;
+    }
+
+    public bool UpdateIsDownloaded()
+    {
+      return File.Exists(mAppSoftwareUpdateManager.Ptr()->GetInstaller());
+    }
+
+    public string VersionNumber()
+    {
+      return mAppSoftwareUpdateManager.Ptr()->GetVersion();
+    }
+
+    public string ReleaseNotes()
+    {
+      return Module1.ToManagedString((std.u*)((nint)mAppSoftwareUpdateManager.Ptr() + 24));
+    }
+
+    internal bool IsOptionalUpdate()
+    {
+      return *(byte*)((nint)mAppSoftwareUpdateManager.Ptr() + 72) != 0;
+    }
+
+    public bool LaunchInstaller()
+    {
+      return UpdateIsDownloaded() && Process.Start(mAppSoftwareUpdateManager.Ptr()->GetInstaller()) != null;
+    }
+
+    public bool CheckForDeviceUpdate(string aDeviceName, string aPartNumber, int aSoftwareVersion)
+    {
+      return Dorleren.UpdateServer_t.FindDeviceUpdate(aPartNumber, aSoftwareVersion) != null;
+    }
+
+    /// <summary>
+    /// Installs the update last found for this unit; the updater found it is kept until the next
+    /// device check.
+    /// </summary>
+    public void UpdateDevice(uint aDeviceID)
+    {
+      bool aCurrent = mDeviceSoftwareUpdateManager.Ptr() != null;
+      upd.SoftwareUpdateManager_t* aManager = aCurrent ? mDeviceSoftwareUpdateManager.Ptr() : mOldDeviceSoftwareUpdateManager.Ptr();
+      upd.UpdateObserver_t* aObserver = aCurrent ? mDeviceSoftwareUpdateObserver.Ptr() : mOldDeviceSoftwareUpdateObserver.Ptr();
+      if (aManager != null && *(uint*)aObserver == aDeviceID && File.Exists(aManager->GetInstaller()))
+      {
+        Process.Start(aManager->GetInstaller());
+      }
+    }
+
+    /// <summary>
+    /// The check runs on a worker thread; its result comes back on the caller's thread when that
+    /// thread has a message loop.
+    /// </summary>
+    private static void RunCheck<Result_t>(Func<Result_t> aCheck, Action<Result_t, Exception> aDone)
+    {
+      SynchronizationContext aContext = SynchronizationContext.Current;
+      ThreadPool.QueueUserWorkItem(delegate
+      {
+        Result_t aResult = default(Result_t);
+        Exception aError = null;
+        try
+        {
+          aResult = aCheck();
+        }
+        catch (Exception aException)
+        {
+          aError = aException;
+        }
+        if (aContext != null)
+        {
+          aContext.Post(delegate { aDone(aResult, aError); }, null);
+        }
+        else
+        {
+          aDone(aResult, aError);
+        }
+      });
+    }
+
+    /// <summary>
+    /// Asks the server for a release newer than this version. A verify that finds none, or the one
+    /// already downloaded, keeps the download; a newer release is downloaded.
+    /// </summary>
+    private void StartApplicationCheck(bool aVerify)
+    {
+      @base.system.AppMetaData_t* aMetaData = Module1.GetAppMetaData();
+      string aPartNumber = Module1.ToManagedString(&aMetaData->mPartNumber);
+      string aVersion = Module1.ToManagedString(&aMetaData->mVersion);
+      string aDownloaded = VersionNumber();
+      RunCheck(() => Dorleren.UpdateServer_t.FindUpdate(aPartNumber, aVersion), (aRelease, aError) =>
+      {
+        if (aError != null)
+        {
+          Updates.OnApplicationUpdateError(this, EventArgs.Empty);
+        }
+        else if (aVerify && (aRelease == null || aRelease.Version == aDownloaded))
+        {
+          Updates.OnApplicationPreviouslyDownloadedUpdateIsNewest(this, EventArgs.Empty);
+        }
+        else if (aRelease == null)
+        {
+          Updates.OnNoApplicationUpdateAvailable(this, EventArgs.Empty);
+        }
+        else
+        {
+          StoreUpdate(mAppSoftwareUpdateManager.Ptr(), aRelease);
+          Updates.OnApplicationUpdateAvailable(this, EventArgs.Empty);
+          string aFolder = Path.Combine(Path.GetDirectoryName(Module1.ErrorManager().LogFilePath()), "Updates");
+          RunCheck(() => Dorleren.UpdateServer_t.Download(aRelease, aFolder), (aInstaller, aDownloadError) =>
+          {
+            if (aDownloadError != null)
+            {
+              Updates.OnApplicationUpdateError(this, EventArgs.Empty);
+              return;
+            }
+            Module1.ToNativeString((std.u*)((nint)mAppSoftwareUpdateManager.Ptr() + 48), aInstaller);
+            Updates.StoreDownloadedUpdate(aRelease, aInstaller);
+            Updates.OnApplicationUpdateDownloaded(this, EventArgs.Empty);
+          });
+        }
+      });
+    }
+
+    /// <summary>
+    /// Checks the request at the head of the queue with a new updater and observer; those of the
+    /// request before are deleted now.
+    /// </summary>
+    private void StartCheckForDeviceUpdate()
+    {
+      DeviceRequestInfo_t aRequest = mDeviceRequestList[0];
+      mOldDeviceSoftwareUpdateObserver.Reset(null);
+      mOldDeviceSoftwareUpdateManager.Reset(null);
+      mDeviceSoftwareUpdateManager.Reset(NewManager());
+      mDeviceSoftwareUpdateObserver.Reset(NewObserver(aRequest.DeviceId));
+      RunCheck(() => Dorleren.UpdateServer_t.FindDeviceUpdate(aRequest.DevicePartNumber, aRequest.DeviceSoftwareVersion), (aRelease, aError) =>
+      {
+        if (aRelease != null)
+        {
+          StoreUpdate(mDeviceSoftwareUpdateManager.Ptr(), aRelease);
+          Module1.ToNativeString((std.u*)((nint)mDeviceSoftwareUpdateManager.Ptr() + 48), aRelease.Installer);
+          Updates.OnDeviceSoftwareUpdateAvailable(this, new DeviceUpdateAvailableEventArgs_t(*(uint*)mDeviceSoftwareUpdateObserver.Ptr(), aRelease.Version, aRelease.Size.ToString()));
+          FinishCheckForDeviceUpdate();
+        }
+        else
+        {
+          OnDeviceSoftwareUpdateNotAvailable();
+        }
+      });
+    }
+
+    private static upd.SoftwareUpdateManager_t* NewManager()
+    {
+      upd.SoftwareUpdateManager_t* aManager = (upd.SoftwareUpdateManager_t*)Module1.@new((uint)sizeof(upd.SoftwareUpdateManager_t));
+      Module1.ToNativeString((std.u*)aManager, String.Empty);
+      Module1.ToNativeString((std.u*)((nint)aManager + 24), String.Empty);
+      Module1.ToNativeString((std.u*)((nint)aManager + 48), String.Empty);
+      return aManager;
+    }
+
+    private static upd.UpdateObserver_t* NewObserver(uint aUnitId)
+    {
+      upd.UpdateObserver_t* aObserver = (upd.UpdateObserver_t*)Module1.@new((uint)sizeof(upd.UpdateObserver_t));
+      *(uint*)aObserver = aUnitId;
+      return aObserver;
+    }
+
+    private static void StoreUpdate(upd.SoftwareUpdateManager_t* aManager, Dorleren.UpdateServer_t.Release_t aRelease)
+    {
+      fixed (char* aVersion = aRelease.Version, aNotes = aRelease.ReleaseNotes ?? String.Empty)
+      {
+        Module1.aqt((std.u*)aManager, aVersion, (uint)aRelease.Version.Length);
+        Module1.aqt((std.u*)((nint)aManager + 24), aNotes, (uint)(aRelease.ReleaseNotes ?? String.Empty).Length);
+      }
+      *(byte*)((nint)aManager + 72) = (byte)(aRelease.IsOptional ? 1 : 0);
+      *(long*)((nint)aManager + 76) = aRelease.Size;
     }
 
     public void OnDeviceSoftwareUpdateNotAvailable()

@@ -22,6 +22,11 @@ namespace AppLifeCycle
     /// </summary>
     private Button mCancelButton;
 
+    public SoftwareUpdateProgress_t()
+    {
+      InitializeComponent();
+    }
+
     #region IDisposable Members
 
     private void Destroy()

@@ -9,7 +9,7 @@ namespace Common
     /// Derived classes call Set from property setters so a change is stored and announced in one
     /// step.
     /// </summary>
-    public class ObservableObject_t : INotifyPropertyChanged
+    public partial class ObservableObject_t : INotifyPropertyChanged
     {
         //------------------------------------------------------------------------------------------------
  

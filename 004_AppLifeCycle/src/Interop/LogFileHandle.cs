@@ -25,6 +25,34 @@ namespace Interop
       Reset(null);
     }
 
+    /// <summary>
+    /// Takes ownership of aPtr; the log file held before is destroyed.
+    /// </summary>
+    public void Reset(err.LogFile_t* aPtr)
+    {
+      err.LogFile_t* aOld = mPtr;
+      mPtr = aPtr;
+      if (aOld != null && aOld != mcFinalizedPtr)
+      {
+        Module1.DestroyLogFile(aOld);
+      }
+    }
+
+    public err.LogFile_t* Ptr()
+    {
+      return mPtr;
+    }
+
+    private void Destroy()
+    {
+      Reset(null);
+    }
+
+    private void FinalizeNative()
+    {
+      Reset((err.LogFile_t*)mcFinalizedPtr);
+    }
+
     [HandleProcessCorruptedStateExceptions]
     protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool aNormalDestruction)
     {

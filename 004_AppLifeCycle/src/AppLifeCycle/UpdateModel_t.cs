@@ -7,7 +7,28 @@ namespace AppLifeCycle {
     /**
      * \brief The class <c>UpdateModel_t</c> maintains the state of the software update.<br>
      */
-    public partial class UpdateModel_t : ObservableObject_t, IDisposable {
+    public partial class UpdateModel_t : Common.ObservableObject_t, IDisposable {
+        
+        /// <summary>
+        /// The model follows the results that the update manager reports through Updates.
+        /// </summary>
+        public UpdateModel_t(string aApplicationName) {
+            mApplicationName = aApplicationName;
+            Updates.ApplicationUpdateAvailable += HandleApplicationUpdateAvailable;
+            Updates.NoApplicationUpdateAvailable += HandleNoApplicationUpdateAvailable;
+            Updates.ApplicationUpdateError += HandleApplicationUpdateError;
+            Updates.ApplicationUpdateDownloaded += HandleApplicationUpdateDownloaded;
+            Updates.ApplicationPreviouslyDownloadedUpdateIsNewest += HandleApplicationUpdateReady;
+        }
+        
+        private void ReleaseResources() {
+            Updates.ApplicationUpdateAvailable -= HandleApplicationUpdateAvailable;
+            Updates.NoApplicationUpdateAvailable -= HandleNoApplicationUpdateAvailable;
+            Updates.ApplicationUpdateError -= HandleApplicationUpdateError;
+            Updates.ApplicationUpdateDownloaded -= HandleApplicationUpdateDownloaded;
+            Updates.ApplicationPreviouslyDownloadedUpdateIsNewest -= HandleApplicationUpdateReady;
+        }
+        
         
         /// <summary>
         /// Raised only from HandleApplicationUpdateReady. A forced update raises it every time.
