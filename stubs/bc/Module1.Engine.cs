@@ -1010,7 +1010,7 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<System.Windows.Forms.IWin32Window>("FindParentForm", aArg1);
 	}
 
-	internal static void FitDropDownWidth(bc.ProfilePage_t.ColorComboBox_t aArg1)
+	internal static void FitDropDownWidth(System.Windows.Forms.ComboBox aArg1)
 	{
 		EngineStandIn_t.Keep("FitDropDownWidth", aArg1, null);
 	}
@@ -3273,7 +3273,7 @@ internal partial class Module1
 		EngineStandIn_t.Keep("AdventureDifficulty", aArg1, aNewDifficulty);
 	}
 
-	internal static void SetAutoSizeMode(bc.ProfilePage_t.ColorComboBox_t aDataSelection1, System.Windows.Forms.AutoSizeMode aArg2)
+	internal static void SetAutoSizeMode(System.Windows.Forms.ComboBox aDataSelection1, System.Windows.Forms.AutoSizeMode aArg2)
 	{
 		EngineStandIn_t.Keep("AutoSizeMode", aDataSelection1, aArg2);
 	}
