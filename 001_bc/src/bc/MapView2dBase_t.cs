@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using map;
+using MapViewType_t = MapDisplay.MapViewType_t;
 
 namespace bc
 {
@@ -18,6 +19,11 @@ namespace bc
         // The map display.
         protected readonly NativeInterop.NativeDisplayHandle mDisplay
         = new NativeInterop.NativeDisplayHandle();
+
+        protected MapView2dBase_t()
+        {
+            InitializeComponent();
+        }
 
         protected abstract unsafe void CreateDisplay(
                     tdb.ProductSelection_t* aProductSelection,
@@ -60,6 +66,29 @@ namespace bc
             {
                 Module1.sdr(mDisplay.op_MemberSelection());
                 mDisplay.Reset();
+            }
+        }
+
+        public override void EnableDisplay()
+        {
+            mEnabled = true;
+            InvalidateView();
+        }
+
+        public override void DisableDisplay()
+        {
+            mEnabled = false;
+        }
+
+        /// <summary>
+        /// The display is sized to the control and redrawn.
+        /// </summary>
+        private unsafe void HandleResize(object aSender, EventArgs aArgs)
+        {
+            if (mDisplay.Get() != null)
+            {
+                Module1.ResizeDisplay(mDisplay.op_MemberSelection(), ClientSize.Width, ClientSize.Height);
+                InvalidateView();
             }
         }
 

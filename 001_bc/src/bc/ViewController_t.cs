@@ -58,6 +58,103 @@ namespace bc {
         public void Disable() {
             mEnabled = false;
         }
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool Is3DViewControl() {
+            return mParentController is MapView3d_t;
+        }
+        public void MoveUp() {
+            Move(0, -1);
+        }
+        public void MoveDown() {
+            Move(0, 1);
+        }
+        public void MoveLeft() {
+            Move(-1, 0);
+        }
+        public void MoveRight() {
+            Move(1, 0);
+        }
+        /// <summary>
+        /// One step moves the view by a quarter of the panel in the given direction.
+        /// </summary>
+        private unsafe void Move(int aX, int aY) {
+            if (!mEnabled) {
+                return;
+            }
+            Module1.PanScale(mScaleControl, aX * mParentController.Width / 4, aY * mParentController.Height / 4);
+        }
+        public unsafe void Zoom(uint aZoomLevel) {
+            if (mEnabled) {
+                Module1.SetScaleZoomLevel(mScaleControl, aZoomLevel);
+            }
+        }
+        /// <summary>
+        /// Turns the bearing by aBearingDelta and tilts the pitch by aPitchDelta, the pitch kept
+        /// between 0 and 90.
+        /// </summary>
+        public unsafe void Rotate(float aBearingDelta, float aPitchDelta) {
+            if (!mEnabled) {
+                return;
+            }
+            mPitchAngle = Math.Max(0.0, Math.Min(90.0, mPitchAngle + aPitchDelta));
+            Module1.RotateProjector(mProjector, aBearingDelta, mPitchAngle);
+        }
+        /// <summary>
+        /// A new scale resets the projector's pitch, so the 3D view puts its own back.
+        /// </summary>
+        private void ScaleUpdated() {
+            Rotate(0f, 0f);
+        }
+        /// <summary>
+        /// Arrows move the view; with Shift, left and right turn it and up and down tilt it (3D).
+        /// Plus and minus zoom in and out one level.
+        /// </summary>
+        private unsafe void HandleKeyDown(object aSender, KeyEventArgs aArgs) {
+            if (!mEnabled) {
+                return;
+            }
+            bool vTurn = aArgs.Shift;
+            switch (aArgs.KeyCode) {
+                case Keys.Left:
+                    if (vTurn) RotateLeft(); else MoveLeft();
+                    break;
+                case Keys.Right:
+                    if (vTurn) RotateRight(); else MoveRight();
+                    break;
+                case Keys.Up:
+                    if (vTurn && Is3DViewControl()) Rotate(0f, gcPitchAngleDelta); else MoveUp();
+                    break;
+                case Keys.Down:
+                    if (vTurn && Is3DViewControl()) Rotate(0f, -gcPitchAngleDelta); else MoveDown();
+                    break;
+                case Keys.Add:
+                case Keys.Oemplus:
+                    Module1.ZoomScale(mScaleControl, true);
+                    break;
+                case Keys.Subtract:
+                case Keys.OemMinus:
+                    Module1.ZoomScale(mScaleControl, false);
+                    break;
+                default:
+                    return;
+            }
+            aArgs.Handled = true;
+        }
+        /// <summary>
+        /// Wheel forward zooms in, backward zooms out.
+        /// </summary>
+        private unsafe void HandleMouseWheel(object aSender, MouseEventArgs aArgs) {
+            if (mEnabled && aArgs.Delta != 0) {
+                Module1.ZoomScale(mScaleControl, aArgs.Delta > 0);
+            }
+        }
+        private void ReleaseResources() {
+            if (Is3DViewControl()) {
+                Module1.GetMapProductsController().Events().ScaleUpdated -= new ScaleUpdatedHandler_t(ScaleUpdated);
+            }
+            mParentController.KeyDown -= new KeyEventHandler(HandleKeyDown);
+            mParentController.MouseWheel -= new MouseEventHandler(HandleMouseWheel);
+        }
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
             if (disposing) {
                 ReleaseResources();

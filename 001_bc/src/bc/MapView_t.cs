@@ -1,0 +1,34 @@
+using System.Windows.Forms;
+using map;
+
+namespace bc
+{
+	/// <summary>
+	/// A map panel of the main window (2D, 3D or the mini map): it owns a native display and the
+	/// view controller that moves, zooms and turns it from keys, wheel and on-screen buttons.
+	/// </summary>
+	internal abstract class MapView_t : UserControl, MapViewIntf_t
+	{
+		protected ViewController_t mViewController;
+
+		public ViewController_t ViewController()
+		{
+			return mViewController;
+		}
+
+		public abstract unsafe DisplayIntf_t* Display();
+
+		// Allocates and returns the GeoProjector. Caller must free.
+		public abstract unsafe GeoProjectorIntf_t* Projector();
+
+		public abstract void Shutdown();
+
+		public abstract string DisplayLabel { get; }
+
+		public abstract bool DisplayEnabled { get; }
+
+		public abstract void EnableDisplay();
+
+		public abstract void DisableDisplay();
+	}
+}
