@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using AppLifeCycle;
 
-namespace ai
+namespace bk
 {
    /// <summary>
    /// Declares no members of its own; everything comes from ErrorTextProviderIntf_t.

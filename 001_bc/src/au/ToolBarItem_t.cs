@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-namespace au
+namespace de
 {
     /// <summary>
     /// Toolbar layout entry sorted top to bottom, then left to right. Strips with identical

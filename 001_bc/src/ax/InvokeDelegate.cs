@@ -1,4 +1,4 @@
-namespace ax
+namespace ae
 {
     /// <summary>
     /// A void, parameterless shape that fits Control.Invoke and Control.BeginInvoke directly.

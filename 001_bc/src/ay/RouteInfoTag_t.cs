@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.ExceptionServices;
 
-namespace ay
+namespace Routing
 {
 	internal class RouteInfoTag_t : IDisposable
 	{

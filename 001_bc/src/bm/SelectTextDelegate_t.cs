@@ -1,4 +1,4 @@
-namespace bm {
+namespace bf {
 
   /// <summary>
   /// Receives the NumericUpDown to act on.

@@ -5,7 +5,7 @@ using bc;
 
 #endregion
 
-namespace bx;
+namespace bc;
 
 /// <summary>
 /// A tool that does nothing on the map panel except show the normal arrow cursor.

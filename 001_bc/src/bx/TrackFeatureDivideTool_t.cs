@@ -4,7 +4,7 @@ using bc;
 
 #endregion
 
-namespace bx;
+namespace bc;
 
 internal class TrackFeatureDivideTool_t : FeatureDivideTool_t
 {

@@ -1,4 +1,4 @@
-namespace ca {
+namespace bc {
 
   /// <summary>
   /// Returns a bool result.

@@ -1,4 +1,4 @@
-namespace cj
+namespace db
 {
     /// <summary>
     /// This InvokeDelegate is its own type; it is not interchangeable with the ones in other

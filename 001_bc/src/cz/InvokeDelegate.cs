@@ -1,4 +1,4 @@
-namespace cz
+namespace bc
 {
     /// <summary>
     /// Void and parameterless, so it can be passed straight to Control.Invoke.

@@ -7,7 +7,7 @@ using gdb;
 
 #endregion
 
-namespace de;
+namespace bp;
 
 internal class WaypointKey_t : FolderDataListCache_t.KeyTag_t
 {

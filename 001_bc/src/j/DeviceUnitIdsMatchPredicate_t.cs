@@ -1,7 +1,7 @@
 using System;
 using std;
 
-namespace j
+namespace Predicates
 {
     class DeviceUnitIdsMatchPredicate_t
     {

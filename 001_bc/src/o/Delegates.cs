@@ -59,11 +59,6 @@ namespace at
     }
 }
 
-namespace au
-{
-    internal delegate void InvokeDelegate();
-}
-
 namespace ax
 {
     internal delegate void UpdateDatabaseDelegate_t(clr.akj p0);
@@ -133,11 +128,6 @@ namespace bt
 namespace bu
 {
     internal delegate void InvokeDelegate();
-}
-
-namespace cd
-{
-    internal delegate void FinishedReceiving_t();
 }
 
 namespace ci
