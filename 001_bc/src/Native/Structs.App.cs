@@ -7,6 +7,8 @@ using System.Runtime.InteropServices;
 
 namespace App.Core
 {
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct AnchorData { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, module1.4.cs:28
 	internal partial struct AnchorHandle { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:662
@@ -17,12 +19,16 @@ namespace App.Core
 	internal partial struct BytePair { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.16.cs:692
 	internal partial struct CmdHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct CommunicationsError_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:161
 	internal partial struct ConverterOwner { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct DegreesBoxHandle { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:214
 	internal partial struct DegreesBoxHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct DegreesBoxPtr { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // gdx.Device_t* at 0, DevicePointer.cpp.cs:122
 	internal partial struct DeviceRef { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -91,14 +97,22 @@ namespace App.Core
 	internal partial struct NonCopyable_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:832
 	internal partial struct OptionalColor { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct OptionalColorBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:965
 	internal partial struct OptionalDisplayMode { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct OptionalDisplayModeBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:950
 	internal partial struct OptionalDouble { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct OptionalDoubleBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // byte at 4, Module1.cs:942
 	internal partial struct OptionalEntry { }
 	[StructLayout(LayoutKind.Sequential, Size = 2), NativeCppClass] // byte at 1, Module1.8.cs:713
 	internal partial struct OptionalFlag { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct OptionalInt { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:839
 	internal partial struct OptionalLinks { }
 	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // byte at 8, Module1.16.cs:593
@@ -109,6 +123,8 @@ namespace App.Core
 	internal partial struct OptionalString { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:935
 	internal partial struct OptionalSymbol { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct OptionalSymbolBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:889
 	internal partial struct OwnedArrayPtr { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:883
@@ -119,18 +135,28 @@ namespace App.Core
 	internal partial struct RecordHandle { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:106
 	internal partial struct RefCountedHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.15.cs:493
+	internal partial struct RefCounter_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct RegionBase_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RenderContext { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:581
 	internal partial struct RenderHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:768
 	internal partial struct RouteHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct RouteHandleBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:777
 	internal partial struct SmartClipHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct StringHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 3), NativeCppClass] // byte at 2, Module1.5.cs:908
 	internal partial struct TagValue { }
 	[StructLayout(LayoutKind.Sequential, Size = 208), NativeCppClass] // int at 204, Module1.15.cs:407
 	internal partial struct TextEntityOwner { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ThreadSafeRefCounter_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // double at 0, Module1.19.cs:897
 	internal partial struct TimeSpan_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -143,20 +169,32 @@ namespace App.Core
 	internal partial struct TripDataHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct TripDataHolderWrapper { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct UniqueDeviceId_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct UnitIdHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:255
 	internal partial struct UnlockHolder { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ValueBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:157
 	internal partial struct ValueBaseA { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:381
 	internal partial struct ValueBaseB { }
 	[StructLayout(LayoutKind.Sequential, Size = 52), NativeCppClass] // Standard.NativeString at 28, Module1.18.cs:770
 	internal partial struct WaypointHandle { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct WaypointHandleBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // sbyte at 8, Module1.2.cs:1177
 	internal partial struct aah { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aai { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aaj { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:190
 	internal partial struct adj { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct afz { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:31
 	internal partial struct aga { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.17.cs:234
@@ -175,8 +213,12 @@ namespace App.Core
 	internal partial struct baj { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:55
 	internal partial struct bbs { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bbu { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:67
 	internal partial struct bby { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bbz { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct bpf { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -203,14 +245,22 @@ namespace App.Core
 	internal partial struct cpd { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.19.cs:512
 	internal partial struct cub { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct kp { }
 	[StructLayout(LayoutKind.Sequential, Size = 25), NativeCppClass] // byte at 24, Module1.2.cs:1021
 	internal partial struct kq { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct kv { }
 	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // byte at 4, Module1.2.cs:1006
 	internal partial struct le { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct lr { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:260
 	internal partial struct lv { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct lw { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct lz { }
 	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // byte at 4, Module1.2.cs:1145
 	internal partial struct qc { }
 	[StructLayout(LayoutKind.Sequential, Size = 2), NativeCppClass] // sbyte at 1, Module1.2.cs:849
@@ -220,7 +270,11 @@ namespace App.Core
 	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // sbyte at 8, Module1.2.cs:55
 	internal partial struct sg { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct tk { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct yf { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct yx { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct yy { }
 }

@@ -25,6 +25,8 @@ namespace Standard
 	internal partial struct Buffer { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct BufferAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct BufferBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:11
 	internal partial struct BufferHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:83
@@ -41,6 +43,8 @@ namespace Standard
 	internal partial struct ByteStorage { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct CacheTree { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct CacheTreeEntry { }
 	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.CacheTreeEntry at 16, Module1.18.cs:967
 	internal partial struct CacheTreeNode { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -125,6 +129,8 @@ namespace Standard
 	internal partial struct FlightTreeAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct FlightTreeCompare { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct FlightTreeHead { }
 	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // gcs.FlightNode_t at 16, Module1.18.cs:558
 	internal partial struct FlightTreeNode { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -147,6 +153,8 @@ namespace Standard
 	internal partial struct GraphParamPtr { }
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:737
 	internal partial struct GraphParamVector { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct GraphicsPathPtr { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:51
 	internal partial struct GridBackgroundParamPtr { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:1043
@@ -155,6 +163,8 @@ namespace Standard
 	public partial struct GroundOverlayList { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:1149
 	internal partial struct HandleStorage { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct HolderBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:636
 	internal partial struct IntSource { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:636
@@ -184,6 +194,8 @@ namespace Standard
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:252
 	internal partial struct ItemOwner { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct JnxOverlayTree { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	public partial struct JnxOverlaysSet { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct KeyNode { }
@@ -194,15 +206,21 @@ namespace Standard
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:66
 	internal partial struct KeyNodeTree { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct KeyNodeTreeBase { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	public partial struct KmlOverlayDataList { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct KmlOverlayKeyInsertResult { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct KmlOverlayKeySet { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct KmlOverlayTree { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:689
 	internal partial struct LabelMap { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct LabelMapAllocator { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct LabelMapBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct LabelMapCompare { }
 	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.LabelMapEntry at 16, Module1.18.cs:716
@@ -246,6 +264,8 @@ namespace Standard
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct NameMapAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NameMapBase { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct NameMapCompare { }
 	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.NameMapEntry at 16, Module1.18.cs:701
 	internal partial struct NameMapNode { }
@@ -263,6 +283,8 @@ namespace Standard
 	internal partial struct NativeFileStream { }
 	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // stride 24, module1.4.cs:399
 	internal partial struct NativeOverlayId { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, FeatureDivideTool_t.cs:91
+	internal partial struct NativePositionVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct NativeState { }
 	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // stride 24, Module1.cs:873
@@ -299,6 +321,8 @@ namespace Standard
 	internal partial struct NodeOwner { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct NodeTree { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct OverlayChangeInfoList { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct OverlayIdIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -353,6 +377,8 @@ namespace Standard
 	internal partial struct RawStorage { }
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.11.cs:1072
 	internal partial struct RectList { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ResultMessages { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.11.cs:304
 	internal partial struct RootVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.11.cs:312
@@ -444,6 +470,10 @@ namespace Standard
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.16.cs:570
 	internal partial struct StorageOwner { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct StreamBase { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct StreamBuffer { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct StringAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct StringAllocatorRef { }
@@ -521,10 +551,16 @@ namespace Standard
 	internal partial struct TreeNodeAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct TreeNodeSet { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TreeNodeValue { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.cs:74
 	internal partial struct TreeStorage { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TreeValue { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct UniqueGpiFileItem { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct VectorBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // byte at 16, Module1.15.cs:71
 	internal partial struct VectorElement { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.11.cs:242
@@ -558,6 +594,8 @@ namespace Standard
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct _Container_base0 { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct _Nonscalar_ptr_iterator_tag { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct _Scalar_ptr_iterator_tag { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aak { }
@@ -576,6 +614,8 @@ namespace Standard
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aeb { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aeg { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct agh { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aid { }
@@ -589,6 +629,16 @@ namespace Standard
 	internal partial struct aih { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aii { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aiw { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aiz { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aja { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ajb { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ajc { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ajv { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -619,6 +669,10 @@ namespace Standard
 	internal partial struct aob { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aoc { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aoe { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aof { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aog { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -693,6 +747,8 @@ namespace Standard
 	internal partial struct asj { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // gdb.Thumbnail_t* at 0, module1.4.cs:34
 	internal partial struct ast { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ate { }
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, module1.4.cs:391
 	internal partial struct atj { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, module1.4.cs:359
@@ -703,6 +759,8 @@ namespace Standard
 	internal partial struct ato { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct atq { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct atr { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct att { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // Standard.atq* at 0, module1.4.cs:415
@@ -715,6 +773,8 @@ namespace Standard
 	internal partial struct auo { }
 	[StructLayout(LayoutKind.Sequential, Size = 14), NativeCppClass] // sbyte at 13, Module1.11.cs:946
 	internal partial struct auq { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct aur { }
 	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // stride 24, module1.4.cs:561
 	internal partial struct auu { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -749,6 +809,8 @@ namespace Standard
 	internal partial struct beb { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct btp { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct btu { }
 	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // void at 4, Module1.10.cs:195
 	internal partial struct btx { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -783,6 +845,8 @@ namespace Standard
 	internal partial struct bxr { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct bxx { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct bxy { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct bxz { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -905,6 +969,10 @@ namespace Standard
 	internal partial struct eo { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:744
 	internal partial struct eq { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct exception { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct hu { }
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.6.cs:754
 	internal partial struct ju { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -913,6 +981,8 @@ namespace Standard
 	internal partial struct kk { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct kr { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ks { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ln { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -923,6 +993,8 @@ namespace Standard
 	internal partial struct nm { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct nn { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct np { }
 	[StructLayout(LayoutKind.Sequential, Size = 14), NativeCppClass] // sbyte at 13, Module1.10.cs:145
 	internal partial struct nx { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown

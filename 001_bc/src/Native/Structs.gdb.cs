@@ -33,6 +33,8 @@ namespace gdb
 	[StructLayout(LayoutKind.Sequential, Size = 224), NativeCppClass] // int at 220, Module1.18.cs:345
 	public partial struct JnxOverlayData_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct JnxProviderLayer_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct JnxTileId_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // int at 20, Module1.8.cs:737
 	public partial struct KmlGroundOverlayId_t { }
@@ -90,7 +92,11 @@ namespace gdb
 	[StructLayout(LayoutKind.Sequential, Size = 234), NativeCppClass] // byte at 233, module1.4.cs:608
 	public partial struct Track_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct Trackpoint_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct WaypointImages_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct WaypointType_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 480), NativeCppClass] // int at 476, module1.4.cs:964
 	public partial struct Waypoint_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.12.cs:888

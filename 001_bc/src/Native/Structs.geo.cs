@@ -15,7 +15,7 @@ namespace geo
 	internal partial struct GridNameNotFound_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // double at 24, LoranTDDialog_t.cs:233
 	internal partial struct LoranTD_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // Standard.NativePositionVector at 4, FeatureDivideTool_t.cs:88
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // Standard.NativePositionVector at 4, FeatureDivideTool_t.cs:88
 	internal partial struct Polyline_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // geo.Semicircle_t at 4, module1.4.cs:575
 	internal partial struct Position_t { }

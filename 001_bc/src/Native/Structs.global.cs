@@ -38,6 +38,8 @@ internal partial struct DeviceListHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, module1.4.cs:310
 internal partial struct DisplayGroupHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+internal partial struct DownloadEventSink { }
+[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct FindExtentsImpl_t { }
 [StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.7.cs:1148
 internal partial struct FlightStatusObserverImpl_t { }
@@ -63,6 +65,8 @@ internal partial struct MDB_nrst_adr_tag_type { }
 internal partial struct MDB_upinfo_tag_type { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:294
 internal partial struct ManagedHandle { }
+[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+internal partial struct NativeHandleData { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct NativePhotoCollection { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -104,9 +108,13 @@ internal partial struct UnitsEventsObserver_t { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct UnlockEventsObserver_t { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+internal partial struct WindowHandle { }
+[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct aaq { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.7.cs:663
 internal partial struct aev { }
+[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+internal partial struct afb { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.7.cs:741
 internal partial struct aha { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -166,6 +174,8 @@ internal partial struct bfi { }
 [StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.6.cs:844
 internal partial struct bfj { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+internal partial struct bfk { }
+[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bfm { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bfz { }
@@ -177,6 +187,8 @@ internal partial struct bge { }
 internal partial struct bgf { }
 [StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // bgb at 16, Module1.6.cs:1028
 internal partial struct bgg { }
+[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+internal partial struct bgh { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bgn { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.7.cs:86
@@ -199,7 +211,7 @@ internal partial struct bhz { }
 internal partial struct bia { }
 [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.7.cs:295
 internal partial struct bic { }
-[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.7.cs:308
 internal partial struct bid { }
 [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.7.cs:321
 internal partial struct bie { }
@@ -225,6 +237,8 @@ internal partial struct biw { }
 internal partial struct bjd { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bje { }
+[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+internal partial struct bjf { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bjg { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -295,6 +309,10 @@ internal partial struct cur { }
 internal partial struct cvl { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:989
 internal partial struct cvm { }
+[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+internal partial struct cxr { }
+[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+internal partial struct cxs { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct jr { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:360

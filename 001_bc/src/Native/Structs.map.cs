@@ -36,7 +36,7 @@ namespace map
 	internal partial struct MapCache_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 33), NativeCppClass] // App.Core.CreditBalance at 32, Module1.11.cs:514
 	internal partial struct OverlayChangeInfo_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // float at 4, Point_t.cs:14
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Point_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ProjectorIntf_t { }

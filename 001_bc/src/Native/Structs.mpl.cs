@@ -18,7 +18,7 @@ namespace mpl
 	internal partial struct MapFactory_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Map_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // float at 4, Point_t.cs:14
 	internal partial struct Point_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SearchParameters_t { }
