@@ -594,7 +594,7 @@ internal partial class Module1 {
             } while (*(sbyte*)((nint)node + 13) == 0);
         }
     }
-    internal static unsafe Standard.TreeNode* AllocateNodes(uint _Count, Standard.TreeNode* nodeType) {
+    internal static unsafe Standard.TreeNode* AllocateNodes24(uint _Count, Standard.TreeNode* nodeType) {
         void* nodes = null;
         int failed;
         if (_Count != 0) {

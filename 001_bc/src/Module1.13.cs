@@ -2,10 +2,6 @@ using System.Runtime.InteropServices;
 using System.Security;
 
 internal partial class Module1 {
-	[DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)] [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity] unsafe internal static extern void delete(void* memory);
-	[DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)] [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity] unsafe internal static extern void ReleaseContainerBase(Standard._Container_base0* container);
 	/// <summary>
 	/// Replaces the owned graph parameter. The old one is destroyed and freed only when it differs
 	/// from the new one, so passing the current pointer again keeps it alive.

@@ -10,16 +10,6 @@ using NativeInterop;
 
 internal partial class Module1
 {
-    [DllImport("", EntryPoint = "", ExactSpelling = false, CallingConvention = CallingConvention.Cdecl, PreserveSig = true, SetLastError = true)]
-    [SuppressUnmanagedCodeSecurity()]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal static extern unsafe void delete(void* p0);
-
-    [DllImport("", EntryPoint = "", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, PreserveSig = true, SetLastError = true)]
-    [SuppressUnmanagedCodeSecurity()]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal static extern unsafe void ReleaseContainerBase(Standard._Container_base0* p0);
-
     [DllImport("", EntryPoint = "", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity()]
     [MethodImpl(MethodImplOptions.Unmanaged)]

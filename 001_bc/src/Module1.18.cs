@@ -316,15 +316,6 @@ internal partial class Module1
 		GetDatabaseEventsImpl((DatabaseEventsHandle*)((byte*)aObserver + 8)).OnTransactionComplete(aTableChanges);
 	}
 
-	[SecuritySafeCritical]
-	internal static unsafe bc.DatabaseEventsImpl_t GetDatabaseEventsImpl(DatabaseEventsHandle* aHandle)
-	{
-		IntPtr pointer = new IntPtr(*(int*)aHandle);
-		GCHandle handle = (GCHandle)pointer;
-		// The cast throws if the handle's target is not a DatabaseEventsImpl_t.
-		return (bc.DatabaseEventsImpl_t)handle.Target;
-	}
-
 	internal static bc.BirdsEyeImageryDialogViewer_t GetBirdsEyeImageryDialogViewer()
 	{
 		return NativeInterop.Singleton_t<bc.BirdsEyeImageryDialogViewer_t>.Instance;

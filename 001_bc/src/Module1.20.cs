@@ -4,16 +4,6 @@
 internal unsafe partial class Module1
 {
 [global::System.Security.SuppressUnmanagedCodeSecurity]
-[global::System.Runtime.InteropServices.DllImport("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true, EntryPoint="")]
-[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-internal extern static void RaiseOutOfMemory();
-
-[global::System.Security.SuppressUnmanagedCodeSecurity]
-[global::System.Runtime.InteropServices.DllImport("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true, EntryPoint="")]
-[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-internal extern unsafe static void delete(void* p0);
-
-[global::System.Security.SuppressUnmanagedCodeSecurity]
 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 internal extern unsafe static void ReleaseSelection(gdb.Selection_t* p0);
 
@@ -546,7 +536,7 @@ return a;
 /// A zero count returns null without raising an error. Any other count either returns storage or
 /// calls RaiseOutOfMemory.
 /// </summary>
-internal static Standard.TreeNode* AllocateNodeArray(uint _Count, Standard.TreeNode* __unnamed001)
+internal static Standard.TreeNode* AllocateNodeArray136(uint _Count, Standard.TreeNode* __unnamed001)
 {
 void* p;
 p = null;

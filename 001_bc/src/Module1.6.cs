@@ -371,6 +371,7 @@ internal unsafe partial class Module1
         // The same slot is read here without a check, so the handle must still be allocated and
         // not yet passed to FreeGcHandle.
         GCHandle hnd = (GCHandle)((IntPtr)(*((int*)a)));
+        // The cast throws if the handle's target is not a DatabaseEventsImpl_t.
         return (DatabaseEventsImpl_t)hnd.Target;
     }
 
