@@ -21,7 +21,7 @@ namespace App.Core
 	internal partial struct CmdHandle { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct CommunicationsError_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:161
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:157
 	internal partial struct ConverterOwner { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct DegreesBoxHandle { }
@@ -79,7 +79,7 @@ namespace App.Core
 	internal partial struct MoveLineResult { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:450
 	internal partial struct MultipartHolder { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:454
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:444
 	internal partial struct NativeBsp { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:335
 	internal partial struct NativeCell { }
@@ -125,9 +125,9 @@ namespace App.Core
 	internal partial struct OptionalSymbol { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct OptionalSymbolBase { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:889
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:880
 	internal partial struct OwnedArrayPtr { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:883
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:874
 	internal partial struct OwnedObjectPtr { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct PointCell { }
@@ -135,29 +135,29 @@ namespace App.Core
 	internal partial struct RecordHandle { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:106
 	internal partial struct RefCountedHandle { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.15.cs:493
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.15.cs:483
 	internal partial struct RefCounter_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RegionBase_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RenderContext { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:581
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:577
 	internal partial struct RenderHolder { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:768
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:759
 	internal partial struct RouteHandle { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RouteHandleBase { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:777
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:773
 	internal partial struct SmartClipHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct StringHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 3), NativeCppClass] // byte at 2, Module1.5.cs:908
 	internal partial struct TagValue { }
-	[StructLayout(LayoutKind.Sequential, Size = 208), NativeCppClass] // int at 204, Module1.15.cs:407
+	[StructLayout(LayoutKind.Sequential, Size = 208), NativeCppClass] // int at 204, Module1.15.cs:397
 	internal partial struct TextEntityOwner { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ThreadSafeRefCounter_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // double at 0, Module1.19.cs:897
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // double at 0, Module1.19.cs:887
 	internal partial struct TimeSpan_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Time_t { }
@@ -177,11 +177,11 @@ namespace App.Core
 	internal partial struct UnlockHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ValueBase { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:157
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:153
 	internal partial struct ValueBaseA { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:381
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:377
 	internal partial struct ValueBaseB { }
-	[StructLayout(LayoutKind.Sequential, Size = 52), NativeCppClass] // Standard.NativeString at 28, Module1.18.cs:770
+	[StructLayout(LayoutKind.Sequential, Size = 52), NativeCppClass] // Standard.NativeString at 28, Module1.18.cs:761
 	internal partial struct WaypointHandle { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct WaypointHandleBase { }
@@ -243,7 +243,7 @@ namespace App.Core
 	internal partial struct cet { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.17.cs:729
 	internal partial struct cpd { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.19.cs:512
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.19.cs:502
 	internal partial struct cub { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct kp { }
@@ -255,7 +255,7 @@ namespace App.Core
 	internal partial struct le { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct lr { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:260
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:250
 	internal partial struct lv { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct lw { }

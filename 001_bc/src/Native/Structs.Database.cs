@@ -9,6 +9,7 @@ namespace Database
 {
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Database_t { }
+	internal enum DisplayMode_t {  }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // holds nested types only
 	internal partial struct GeocacheData_t
 	{

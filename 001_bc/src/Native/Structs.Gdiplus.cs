@@ -29,6 +29,7 @@ namespace Gdiplus
 	internal partial struct Image { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.5.cs:27
 	internal partial struct Matrix { }
+	internal enum MatrixOrder {  }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:74
 	internal partial struct Pen { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // float at 4, Module1.7.cs:613
@@ -37,6 +38,7 @@ namespace Gdiplus
 	internal partial struct RectF { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // float at 4, Module1.7.cs:615
 	internal partial struct SizeF { }
+	internal enum Status { Ok = 0 }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:71
 	internal partial struct StringFormat { }
 }

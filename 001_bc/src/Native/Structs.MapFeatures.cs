@@ -9,4 +9,5 @@ namespace MapFeatures
 {
 	[StructLayout(LayoutKind.Sequential, Size = 28), NativeCppClass] // Standard.NativeString at 4, PoiFilterTag_t.cs:12
 	internal partial struct ItemLabel_t { }
+	internal enum Items_t {  }
 }

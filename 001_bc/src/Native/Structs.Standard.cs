@@ -13,15 +13,15 @@ namespace Standard
 	internal partial struct AirlineMap { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct AirportInfoList { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:857
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:853
 	internal partial struct AreaPlotParamIterator { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:94
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:90
 	internal partial struct AreaPlotParamPtr { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:533
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:529
 	internal partial struct AreaPlotParamVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:747
 	internal partial struct BootOutputOwner { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.20.cs:458
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.20.cs:448
 	internal partial struct Buffer { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct BufferAllocator { }
@@ -45,7 +45,7 @@ namespace Standard
 	internal partial struct CacheTree { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct CacheTreeEntry { }
-	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.CacheTreeEntry at 16, Module1.18.cs:967
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.CacheTreeEntry at 16, Module1.18.cs:958
 	internal partial struct CacheTreeNode { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct CapabilityList { }
@@ -67,13 +67,13 @@ namespace Standard
 	internal partial struct ContactInfoList { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:288
 	internal partial struct ContainerPair { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:249
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:245
 	internal partial struct ConverterDataIterator { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:651
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:647
 	internal partial struct ConverterDataVector { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:401
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:397
 	internal partial struct ConverterSymbolIterator { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:677
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:673
 	internal partial struct ConverterSymbolVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	public partial struct CustomOverlayList { }
@@ -85,17 +85,17 @@ namespace Standard
 	internal partial struct DataImporterVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct DataPointIterator { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:90
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:86
 	internal partial struct DataSeriesInfoVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.2.cs:827
 	internal partial struct DeviceEntry { }
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.11.cs:39
 	internal partial struct DownloadVector { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:151
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:141
 	internal partial struct ElementIterator { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:861
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:857
 	internal partial struct ElevationPointIterator { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:69
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:65
 	internal partial struct ElevationProfileSelectorParamPtr { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct EmptyArgument { }
@@ -107,9 +107,9 @@ namespace Standard
 	internal partial struct EntryBlock80 { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct EntryBlockAlt80 { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:822
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:813
 	internal partial struct EntryIterator { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:829
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:820
 	internal partial struct EntryList { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct EntryListAllocator { }
@@ -117,13 +117,13 @@ namespace Standard
 	internal partial struct EntryListBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct EntryListNode { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:822
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:813
 	internal partial struct EntryRange { }
 	[StructLayout(LayoutKind.Sequential, Size = 64), NativeCppClass] // int at 60, Module1.cs:291
 	internal partial struct FileBuffer { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct FlightList { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:546
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:537
 	internal partial struct FlightTree { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct FlightTreeAllocator { }
@@ -131,11 +131,11 @@ namespace Standard
 	internal partial struct FlightTreeCompare { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct FlightTreeHead { }
-	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // gcs.FlightNode_t at 16, Module1.18.cs:558
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // gcs.FlightNode_t at 16, Module1.18.cs:549
 	internal partial struct FlightTreeNode { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct FlightTreeValues { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // uint at 4, Module1.13.cs:769
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // uint at 4, Module1.13.cs:765
 	internal partial struct GenericVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct GpiFile { }
@@ -145,17 +145,17 @@ namespace Standard
 	internal partial struct GpiFileItem { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct GpiFileItemMap { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:753
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:749
 	internal partial struct GraphParamList { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:1035
 	internal partial struct GraphParamPointer { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:15
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:11
 	internal partial struct GraphParamPtr { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:737
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:733
 	internal partial struct GraphParamVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct GraphicsPathPtr { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:51
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:47
 	internal partial struct GridBackgroundParamPtr { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:1043
 	internal partial struct GridBackgroundPointer { }
@@ -185,7 +185,7 @@ namespace Standard
 	internal partial struct IntTreeSelector { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ItemArray { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:350
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:341
 	internal partial struct ItemListIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ItemListNode { }
@@ -215,7 +215,7 @@ namespace Standard
 	internal partial struct KmlOverlayKeySet { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct KmlOverlayTree { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:689
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:680
 	internal partial struct LabelMap { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct LabelMapAllocator { }
@@ -223,13 +223,13 @@ namespace Standard
 	internal partial struct LabelMapBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct LabelMapCompare { }
-	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.LabelMapEntry at 16, Module1.18.cs:716
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.LabelMapEntry at 16, Module1.18.cs:707
 	internal partial struct LabelMapNode { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:675
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:666
 	internal partial struct LabelMapValues { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:35
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:31
 	internal partial struct LinearScaleParamPtr { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:589
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:580
 	internal partial struct LinkedSequence { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ListAllocator { }
@@ -259,7 +259,7 @@ namespace Standard
 	internal partial struct MoveTag { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.5.cs:443
 	internal partial struct MultiSet { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:681
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:672
 	internal partial struct NameMap { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct NameMapAllocator { }
@@ -267,9 +267,9 @@ namespace Standard
 	internal partial struct NameMapBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct NameMapCompare { }
-	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.NameMapEntry at 16, Module1.18.cs:701
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.NameMapEntry at 16, Module1.18.cs:692
 	internal partial struct NameMapNode { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:670
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:661
 	internal partial struct NameMapValues { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.16.cs:843
 	internal partial struct NativeBufferRange { }
@@ -291,7 +291,7 @@ namespace Standard
 	internal partial struct NativeString { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, BirdsEyeUnlockDialog_t.cs:255
 	internal partial struct NativeVector2 { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.15.cs:55
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.15.cs:45
 	internal partial struct NativeVector3 { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct NodeAllocator { }
@@ -299,17 +299,17 @@ namespace Standard
 	internal partial struct NodeBlock72 { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:178
 	internal partial struct NodeHandle { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:280
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:270
 	internal partial struct NodeHolder { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:357
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:348
 	internal partial struct NodeList { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct NodeListAllocator { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:385
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:376
 	internal partial struct NodeListBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct NodeListContainer { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:397
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:388
 	internal partial struct NodeListCursor { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:183
 	internal partial struct NodeListIterator { }
@@ -333,19 +333,19 @@ namespace Standard
 	internal partial struct PlotAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct PlotInfoRef { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:195
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:191
 	internal partial struct PlotIntfVector { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:670
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:666
 	internal partial struct PlotListVector { }
-	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // double at 8, Module1.15.cs:158
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // double at 8, Module1.15.cs:148
 	internal partial struct Point2D { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct PointIterator { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.15.cs:129
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.15.cs:119
 	internal partial struct PointVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct PointerAllocator { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:840
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:836
 	internal partial struct PointerVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ProviderHandle { }
@@ -355,25 +355,25 @@ namespace Standard
 	internal partial struct ProviderResolutionOptionVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ProviderTree { }
-	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.ProviderTreeEntry at 16, Module1.18.cs:413
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.ProviderTreeEntry at 16, Module1.18.cs:404
 	internal partial struct ProviderTreeNode { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ProviderVector { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:369
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:360
 	internal partial struct RawArray { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:364
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:355
 	internal partial struct RawBlock { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:379
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:370
 	internal partial struct RawBuffer { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:946
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:937
 	internal partial struct RawChunk { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:941
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:932
 	internal partial struct RawPool { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:956
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:947
 	internal partial struct RawSegment { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:951
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:942
 	internal partial struct RawSlab { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:374
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:365
 	internal partial struct RawStorage { }
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.11.cs:1072
 	internal partial struct RectList { }
@@ -391,13 +391,13 @@ namespace Standard
 	public partial struct RouteList { }
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.12.cs:807
 	internal partial struct RouteList2 { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.20.cs:655
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.20.cs:645
 	internal partial struct RouteNodePair { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:744
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:740
 	internal partial struct RouteProfileSeriesConstIterator { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:471
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:467
 	internal partial struct RouteProfileSeriesIterator { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:433
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:429
 	internal partial struct RouteProfileSeriesVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SamplePredicate { }
@@ -405,9 +405,9 @@ namespace Standard
 	internal partial struct ScalarAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SelectionRecord { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:601
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:592
 	internal partial struct SequenceConstIterator { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:589
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:580
 	internal partial struct SequenceIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SequenceNode { }
@@ -447,25 +447,25 @@ namespace Standard
 	internal partial struct SetNodeAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:553
 	internal partial struct SetStorage { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:659
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:650
 	internal partial struct SetStorageOwner { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:914
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:905
 	internal partial struct SharedDataPtr { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:813
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:804
 	internal partial struct SharedEntryPtr { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:842
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:833
 	internal partial struct SharedEntrySource { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:923
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:914
 	internal partial struct SharedInfoPtr { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:790
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:781
 	internal partial struct SharedItemPtr { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:799
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:790
 	internal partial struct SharedRecordPtr { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:932
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:923
 	internal partial struct SharedStatePtr { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:792
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:788
 	internal partial struct SmartClipPtr { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:811
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:807
 	internal partial struct SmartClipVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.16.cs:570
 	internal partial struct StorageOwner { }
@@ -505,7 +505,7 @@ namespace Standard
 	internal partial struct SymbolAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, PopupList_t.cs:136
 	public partial struct TableChanges { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:276
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:272
 	internal partial struct TickMarkIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct TrackKeyInsertResult { }
@@ -561,15 +561,15 @@ namespace Standard
 	internal partial struct UniqueGpiFileItem { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct VectorBase { }
-	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // byte at 16, Module1.15.cs:71
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // byte at 16, Module1.15.cs:61
 	internal partial struct VectorElement { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.11.cs:242
 	internal partial struct VectorHandle { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:118
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:108
 	internal partial struct VectorIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:144
 	internal partial struct VectorProxy { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:865
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:861
 	internal partial struct ViapointInfoIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct WaypointIdList { }
@@ -579,11 +579,11 @@ namespace Standard
 	internal partial struct WaypointKeyInsertResult { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct WaypointKeySet { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.18.cs:624
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.18.cs:615
 	internal partial struct WaypointList { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	public partial struct WaypointList2 { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.20.cs:611
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.20.cs:601
 	internal partial struct WaypointNodePair { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:99
 	internal partial struct WorkerContext { }
@@ -915,7 +915,7 @@ namespace Standard
 	internal partial struct cpv { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // Standard.cpu* at 0, Module1.17.cs:1028
 	internal partial struct cpw { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:686
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:676
 	internal partial struct cuh { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct cuk { }
@@ -925,9 +925,9 @@ namespace Standard
 	internal partial struct cum { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct cun { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.19.cs:636
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.19.cs:626
 	internal partial struct cus { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.19.cs:641
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.19.cs:631
 	internal partial struct cut { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct cuw { }
@@ -973,7 +973,7 @@ namespace Standard
 	internal partial struct exception { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct hu { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.6.cs:754
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.6.cs:755
 	internal partial struct ju { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct kj { }
@@ -1127,7 +1127,7 @@ namespace Standard
 	internal partial struct wz { }
 	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // sbyte at 8, Module1.3.cs:682
 	internal partial struct xb { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.6.cs:461
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.6.cs:462
 	internal partial struct xc { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:730
 	internal partial struct xf { }

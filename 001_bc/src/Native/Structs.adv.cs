@@ -15,4 +15,5 @@ namespace adv
 	internal partial struct Adventure_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ManagerObserver_t { }
+	internal enum MetadataType_t { Name, eOrders } // the code shows no values: each name its own, in order
 }

@@ -25,4 +25,5 @@ namespace @base.system
 {
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Locale_t { }
+	internal enum LogLevel {  }
 }

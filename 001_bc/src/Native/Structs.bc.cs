@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 
 namespace bc
 {
-	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // int at 20, Module1.18.cs:897
+	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // int at 20, Module1.18.cs:888
 	internal partial struct ActiveDataImplBase_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ActivityProfileFilter_t { }
@@ -51,7 +51,7 @@ namespace bc
 	internal partial struct FindManagerListener_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct FindManager_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // _global_.DisplayGroupHandle at 28, Module1.19.cs:560
+	[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // _global_.DisplayGroupHandle at 28, Module1.19.cs:550
 	internal partial struct FolderDatabaseImpl_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct GdbRenderDataset_t { }
@@ -124,16 +124,16 @@ namespace bc
 	[StructLayout(LayoutKind.Sequential, Size = 224), NativeCppClass] // uint at 220, Module1.12.cs:1028
 	internal partial struct ProfilePlotBase_t
 	{
-		[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // stride 32, Module1.13.cs:110
+		[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // stride 32, Module1.13.cs:106
 		internal partial struct DataSeriesInfo_t { }
-		[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // stride 32, Module1.13.cs:123
+		[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // stride 32, Module1.13.cs:119
 		internal partial struct YSeriesInfo_t { }
 		internal enum YSeriesType_t { Elevation, Speed, Pace, HeartRate, Cadence, Temperature, Power } // the code shows no values: each name its own, in order
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // holds nested types only
 	internal partial struct ProfileRoutePlot_t
 	{
-		[StructLayout(LayoutKind.Sequential, Size = 344), NativeCppClass] // stride 344, Module1.13.cs:852
+		[StructLayout(LayoutKind.Sequential, Size = 344), NativeCppClass] // stride 344, Module1.13.cs:848
 		internal partial struct RouteProfileSeries_t
 		{
 			[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -166,9 +166,9 @@ namespace bc
 	internal partial struct RubberBandImpl_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.16.cs:658
 	internal partial struct RubberPolylineImpl_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // bc.SelectionImpl_t* at 4, Module1.20.cs:24
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // bc.SelectionImpl_t* at 4, Module1.20.cs:14
 	internal partial struct SelectionAdvObserver_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // bc.SelectionImpl_t* at 4, Module1.20.cs:31
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // bc.SelectionImpl_t* at 4, Module1.20.cs:21
 	internal partial struct SelectionGdbObserver_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:1189
 	internal partial struct SelectionGeocacheVisitObserver_t { }

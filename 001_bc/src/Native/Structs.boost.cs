@@ -7,17 +7,17 @@ using System.Runtime.InteropServices;
 
 namespace boost.multi_index
 {
-	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:449
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:439
 	internal partial struct JnxOverlayIndex { }
-	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:440
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:430
 	internal partial struct KmlOverlayIndex { }
-	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:422
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:412
 	internal partial struct RouteIndex { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RouteKeyExtractor { }
-	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:431
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:421
 	internal partial struct TrackIndex { }
-	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // int at 12, Module1.20.cs:413
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // int at 12, Module1.20.cs:403
 	internal partial struct WaypointIndex { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct WaypointKeyExtractor { }
@@ -43,7 +43,7 @@ namespace boost.multi_index.detail
 	internal partial struct RouteIndex { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RouteIndexHeader { }
-	[StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] // boost.multi_index.detail.NodeBase* at 64, Module1.20.cs:632
+	[StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] // boost.multi_index.detail.NodeBase* at 64, Module1.20.cs:622
 	internal partial struct RouteNode { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SecondOverlayIndex { }
@@ -57,7 +57,7 @@ namespace boost.multi_index.detail
 	internal partial struct WaypointIndex { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct WaypointIndexHeader { }
-	[StructLayout(LayoutKind.Sequential, Size = 72), NativeCppClass] // boost.multi_index.detail.NodeBase* at 68, Module1.20.cs:585
+	[StructLayout(LayoutKind.Sequential, Size = 72), NativeCppClass] // boost.multi_index.detail.NodeBase* at 68, Module1.20.cs:575
 	internal partial struct WaypointNode { }
 	[StructLayout(LayoutKind.Sequential, Size = 80), NativeCppClass] // int at 76, Module1.7.cs:794
 	internal partial struct abn { }

@@ -11,6 +11,7 @@ namespace bsm
 	internal partial struct BaseStationClient_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct BaseStationOwnerIntf_t { }
+	internal enum BatterySymbolTypes_t { Critical, Full, High, Low, Medium } // the code shows no values: each name its own, in order
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ContactSnapshot_t { }
 }

@@ -30,7 +30,7 @@ namespace gdb
 	internal partial struct JnxDeviceUnlock_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	public partial struct JnxOverlayDataId_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 224), NativeCppClass] // int at 220, Module1.18.cs:345
+	[StructLayout(LayoutKind.Sequential, Size = 224), NativeCppClass] // int at 220, Module1.18.cs:336
 	public partial struct JnxOverlayData_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct JnxProviderLayer_t { }
@@ -83,7 +83,7 @@ namespace gdb
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SelectionIntf_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 92), NativeCppClass] // boost.multi_index.TrackIndex at 76, Module1.20.cs:72
+	[StructLayout(LayoutKind.Sequential, Size = 92), NativeCppClass] // boost.multi_index.TrackIndex at 76, Module1.20.cs:62
 	internal partial struct Selection_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:33
 	internal partial struct Symbol_t { }

@@ -11,11 +11,11 @@ namespace gfi
 	internal partial struct AppDatabase_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Database_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // Standard.NativeString at 8, Module1.19.cs:524
+	[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // Standard.NativeString at 8, Module1.19.cs:514
 	internal partial struct Folder_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // Standard.NativeString at 8, Module1.19.cs:535
+	[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // Standard.NativeString at 8, Module1.19.cs:525
 	internal partial struct List_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 152), NativeCppClass] // _global_.SortedOrderHandle at 148, Module1.20.cs:168
+	[StructLayout(LayoutKind.Sequential, Size = 152), NativeCppClass] // _global_.SortedOrderHandle at 148, Module1.20.cs:158
 	internal partial struct Selection_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 25), NativeCppClass] // App.Core.FlaggedBlock at 24, Module1.5.cs:757
 	internal partial struct TripData_t { }

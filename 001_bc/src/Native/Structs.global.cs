@@ -25,7 +25,7 @@ internal partial struct ClientEventsHandle { }
 internal partial struct DataExporter_t { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct DataSeriesInfoList { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:322
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.20.cs:519
 internal partial struct DatabaseEventsHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.DatabaseEventsHandle at 4, Module1.6.cs:203
 internal partial struct DatabaseEventsObserver_t { }
@@ -55,7 +55,7 @@ internal partial struct HandleHolder { }
 internal partial struct ImportData_t { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct JournaledDeviceDataStore_t { }
-[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.15.cs:225
+[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.15.cs:215
 internal partial struct MDB_aux_info_tag_type { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct MDB_lcl_clear_info_tag_type { }
@@ -63,7 +63,7 @@ internal partial struct MDB_lcl_clear_info_tag_type { }
 internal partial struct MDB_nrst_adr_tag_type { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct MDB_upinfo_tag_type { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:294
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:284
 internal partial struct ManagedHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct NativeHandleData { }
@@ -77,7 +77,7 @@ internal partial struct NearResultsQueue { }
 internal partial struct NearestFilterFunctor_t { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct NearestSearchIntf_t { }
-[StructLayout(LayoutKind.Sequential, Size = 240), NativeCppClass] // gdb.Database_t at 8, Module1.6.cs:1078
+[StructLayout(LayoutKind.Sequential, Size = 240), NativeCppClass] // gdb.Database_t at 8, Module1.6.cs:1079
 internal partial struct NullDataStore_t { }
 [StructLayout(LayoutKind.Sequential, Size = 20), NativeCppClass] // _global_.bju at 8, Module1.7.cs:720
 internal partial struct Parser_t { }
@@ -91,13 +91,13 @@ internal partial struct ProgressHolder { }
 internal partial struct PropertiesProviderHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:111
 internal partial struct RouteTagHandle { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.20.cs:388
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.20.cs:378
 internal partial struct SelectionEventsHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.8.cs:240
 internal partial struct SettingsEventsHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct SonarPoint_t { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.20.cs:284
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.20.cs:274
 internal partial struct SortedOrderHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // stride 32, Module1.7.cs:281
 internal partial struct Stylesheet_t { }
@@ -141,13 +141,13 @@ internal partial struct bca { }
 internal partial struct bcv { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bdh { }
-[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.6.cs:385
+[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.6.cs:386
 internal partial struct bdo { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bdr { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bdt { }
-[StructLayout(LayoutKind.Sequential, Size = 14), NativeCppClass] // sbyte at 13, Module1.6.cs:408
+[StructLayout(LayoutKind.Sequential, Size = 14), NativeCppClass] // sbyte at 13, Module1.6.cs:409
 internal partial struct bdu { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bdv { }
@@ -155,7 +155,7 @@ internal partial struct bdv { }
 internal partial struct bdw { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bdx { }
-[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.6.cs:442
+[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.6.cs:443
 internal partial struct bdy { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bec { }
@@ -171,7 +171,7 @@ internal partial struct beq { }
 internal partial struct bet { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bfi { }
-[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.6.cs:844
+[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.6.cs:845
 internal partial struct bfj { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bfk { }
@@ -185,7 +185,7 @@ internal partial struct bgd { }
 internal partial struct bge { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bgf { }
-[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // bgb at 16, Module1.6.cs:1028
+[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // bgb at 16, Module1.6.cs:1029
 internal partial struct bgg { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bgh { }
@@ -211,7 +211,7 @@ internal partial struct bhz { }
 internal partial struct bia { }
 [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.7.cs:295
 internal partial struct bic { }
-[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.7.cs:308
+[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bid { }
 [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.7.cs:321
 internal partial struct bie { }
@@ -301,13 +301,13 @@ internal partial struct buh { }
 internal partial struct col { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.17.cs:947
 internal partial struct cpm { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:599
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:589
 internal partial struct cup { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:620
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:610
 internal partial struct cur { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:948
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:938
 internal partial struct cvl { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:989
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:979
 internal partial struct cvm { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct cxr { }
@@ -327,7 +327,7 @@ internal partial struct pi { }
 internal partial struct tm { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct xd { }
-[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.6.cs:470
+[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.6.cs:471
 internal partial struct xe { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:606
 internal partial struct ya { }

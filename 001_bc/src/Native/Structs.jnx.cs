@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 
 namespace jnx
 {
+	internal enum DownloadState_t {  }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct File_t { }
 }

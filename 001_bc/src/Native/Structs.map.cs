@@ -34,6 +34,7 @@ namespace map
 	internal partial struct GpiFilePropertiesDisplayProviderIntf_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct MapCache_t { }
+	internal enum Orientation_t {  }
 	[StructLayout(LayoutKind.Sequential, Size = 33), NativeCppClass] // App.Core.CreditBalance at 32, Module1.11.cs:514
 	internal partial struct OverlayChangeInfo_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -44,12 +45,14 @@ namespace map
 	internal partial struct PropertiesDisplayProviderIntf_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RegionShapeOverlay_t { }
+	internal enum RenderPhase_t { PlotAxes } // the code shows no values: each name its own, in order
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ScaleIntf_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SubselectionIntf_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct TileDescriptor_t { }
+	internal enum TileType_t {  }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ToolDisplayLayer_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown

@@ -7,6 +7,15 @@ using System.Runtime.InteropServices;
 
 namespace measurement
 {
+	internal enum AreaUnits_t {  }
+	internal enum DepthUnits_t {  }
+	internal enum DistUnitsTypes_t {  }
+	internal enum ElevationUnits_t {  }
+	internal enum LiquidVolumeUnits_t {  }
+	internal enum PressureUnits_t {  }
+	internal enum SystemType_t {  }
+	internal enum TemperatureUnits_t {  }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct UnitConverterIntf_t { }
+	internal enum WeightUnitsTypes_t {  }
 }

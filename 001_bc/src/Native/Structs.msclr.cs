@@ -21,11 +21,11 @@ namespace msclr
 
 namespace msclr.delegate_map.@internal
 {
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.20.cs:244
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.20.cs:234
 	internal partial struct DelegateMap { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.DelegateSlot at 4, Module1.8.cs:66
 	internal partial struct DelegateMapEntry { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // stride 4, Module1.18.cs:902
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // stride 4, Module1.18.cs:893
 	internal partial struct DelegateProxyHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aug { }

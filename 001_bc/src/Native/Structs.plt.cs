@@ -9,11 +9,11 @@ namespace plt
 {
 	[StructLayout(LayoutKind.Sequential, Size = 42), NativeCppClass] // byte at 41, Module1.11.cs:624
 	internal partial struct AreaPlotParam_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 82), NativeCppClass] // sbyte at 81, Module1.13.cs:483
+	[StructLayout(LayoutKind.Sequential, Size = 82), NativeCppClass] // sbyte at 81, Module1.13.cs:479
 	internal partial struct AxisScale { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct AxisScaleWrapper { }
-	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // double at 8, Module1.13.cs:143
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // double at 8, Module1.13.cs:139
 	internal partial struct ConverterBaseType_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ConverterDataType_t { }
@@ -21,7 +21,7 @@ namespace plt
 	internal partial struct ConverterSymbolType_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ConverterType_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] // uint at 64, Module1.13.cs:170
+	[StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] // uint at 64, Module1.13.cs:166
 	internal partial struct DataUnitConverter { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ElevationProfileSelectorParam_t { }
@@ -39,13 +39,13 @@ namespace plt
 	internal partial struct PlotBox { }
 	[StructLayout(LayoutKind.Sequential, Size = 172), NativeCppClass] // int at 168, Module1.12.cs:653
 	internal partial struct PlotBufferSet { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:253
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:249
 	internal partial struct PlotCore { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct PlotCursor { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct PlotElement { }
-	[StructLayout(LayoutKind.Sequential, Size = 104), NativeCppClass] // gdi.Rect_t at 88, Module1.13.cs:234
+	[StructLayout(LayoutKind.Sequential, Size = 104), NativeCppClass] // gdi.Rect_t at 88, Module1.13.cs:230
 	internal partial struct PlotFrame { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct PlotIntf_t { }
@@ -53,13 +53,13 @@ namespace plt
 	internal partial struct PlotItem { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct PlotOverlay { }
-	[StructLayout(LayoutKind.Sequential, Size = 69), NativeCppClass] // sbyte at 68, Module1.13.cs:304
+	[StructLayout(LayoutKind.Sequential, Size = 69), NativeCppClass] // sbyte at 68, Module1.13.cs:300
 	internal partial struct ScaleBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // App.Core.bzj at 4, Module1.11.cs:605
 	internal partial struct SolidBackgroundParam_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:405
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:401
 	internal partial struct SymbolConverterCore { }
-	[StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] // uint at 64, Module1.13.cs:179
+	[StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] // uint at 64, Module1.13.cs:175
 	internal partial struct SymbolUnitConverter { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct TickMark_t { }
