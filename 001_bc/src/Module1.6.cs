@@ -40,7 +40,7 @@ internal unsafe partial class Module1
 
     #endregion
 
-    internal static void* DestroyObject(NativeValue* a, uint aFlags)
+    internal static void* DestroyObject(Standard.NativeValue* a, uint aFlags)
     {
         nem(a);
 

@@ -998,7 +998,7 @@ internal partial class Module1
         if (*(int*)a != 0)
         {
             ReleaseContainerBase((_Container_base0*)a);
-            DestroyAreaRange(a, (Area_t*)*(int*)a, (Area_t*)*(int*)((nint)a + 4));
+            DestroyAreaRange(a, (mpl.Area_t*)*(int*)a, (mpl.Area_t*)*(int*)((nint)a + 4));
             delete((void*)*(int*)a);
             *(int*)a = 0;
             *(int*)((nint)a + 4) = 0;
@@ -1006,14 +1006,14 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void DestroyAreaRange(bla* a, Area_t* _First, Area_t* _Last)
+    internal static unsafe void DestroyAreaRange(bla* a, mpl.Area_t* _First, mpl.Area_t* _Last)
     {
-        Area_t* i = _First;
+        mpl.Area_t* i = _First;
         if (_First != _Last)
         {
             // Area_t elements are 156 bytes apart; only the vector at offset 92 inside each one is
             // released.
-            for (; i != _Last; i = (Area_t*)((nint)i + 156))
+            for (; i != _Last; i = (mpl.Area_t*)((nint)i + 156))
             {
                 FreeAfbVector((afb*)((nint)i + 92));
             }
@@ -1128,7 +1128,7 @@ internal partial class Module1
     /// <summary>
     /// Bit 0 of A_0 decides whether the node's memory is freed as well as its string.
     /// </summary>
-    internal static unsafe void* ReleaseFlightNode(FlightNode_t* a, uint A_0)
+    internal static unsafe void* ReleaseFlightNode(gcs.FlightNode_t* a, uint A_0)
     {
         mfl((NativeString*)a, true, 0u);
         if ((A_0 & 1) != 0)

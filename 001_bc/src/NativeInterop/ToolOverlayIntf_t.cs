@@ -58,7 +58,7 @@ namespace NativeInterop
 
         GeoRegionIntf_t CreateGeoRegion( Region_t *aRegion, Color_t *aOutlineColor, Color_t *aFillColor );
 
-        TrailIntf_t CreateTrail( NativeValue *aTrailSegments, Color_t *aColor );
+        TrailIntf_t CreateTrail( Standard.NativeValue *aTrailSegments, Color_t *aColor );
 
         /// <summary>
         /// The position can be shown or hidden, and extra text and nearby results can be included.

@@ -46,7 +46,7 @@ namespace bc
       // The end anchor and a fresh rubber band are only set up while a feature is being drawn.
       if(mStarted)
       {
-        utility.UC.Update(mEndPosition, NativePointerHolder.op_PointerDereference(mEndPosition), aEndAnchor);
+        utility.UC.Update(mEndPosition, NativeInterop.NativePointerHolder.op_PointerDereference(mEndPosition), aEndAnchor);
         this.CreateRubberBand(aPosition);
       }
     }
@@ -305,7 +305,7 @@ namespace bc
         }
 
         // A nonzero end position means the band is anchored at both ends, not only at the mouse.
-        if(0 != NativePointerHolder.op_PointerDereference(mEndPosition))
+        if(0 != NativeInterop.NativePointerHolder.op_PointerDereference(mEndPosition))
         {
           Position_t* temp = utility.UC.operator_Position(mEndPosition);
           rb.AnchorEnd(temp);
@@ -336,7 +336,7 @@ namespace bc
 
       mRubberPolyline = target.Overlay.CreateRubberPolyline(aPosition, 2);
 
-      if(0 != NativePointerHolder.op_PointerDereference(mEndPosition))
+      if(0 != NativeInterop.NativePointerHolder.op_PointerDereference(mEndPosition))
       {
         Position_t* temp = utility.UC.operator_Position(mEndPosition);
         mRubberPolyline.AnchorEnd(temp);
@@ -544,8 +544,8 @@ namespace bc
     private bool mExternalInsertOperation;
     private bool mContextMenuIsOpen;
 
-    private readonly NativePointerHolder mStartPosition;
-    private readonly NativePointerHolder mEndPosition;
+    private readonly NativeInterop.NativePointerHolder mStartPosition;
+    private readonly NativeInterop.NativePointerHolder mEndPosition;
 
     FeatureInsertIntf_t mFeatureInsert;
     private Point mLastMousePosition;
