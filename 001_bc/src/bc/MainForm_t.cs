@@ -2651,7 +2651,7 @@ namespace bc
             if (aCommandLineInfo.InputFilePaths.Count > 0)
             {
                 var array = aCommandLineInfo.InputFilePaths.ToArray();
-                Database_t allData = Module1.qvp().AllData;
+                DisplayGroup_t allData = Module1.qvp().AllData;
                 ImportFiles(array, allData);
             }
         }
@@ -4131,6 +4131,262 @@ namespace bc
             PromptForInstallUpdate();
         }
 
+        /// <summary>
+        /// Imports the files into aTarget through the import dialog, then selects the group the
+        /// import created, if any.
+        /// </summary>
+        public void ImportFiles(string[] aFiles, DisplayGroup_t aTarget)
+        {
+            using (ImportDataDialog_t vDialog = new ImportDataDialog_t(this, aFiles, aTarget))
+            {
+                vDialog.ShowDialog(this);
+                DisplayGroup_t vGroup = vDialog.DisplayGroupToSelect();
+                if (vGroup != null)
+                {
+                    Module1.GetSelection().SelectDisplayGroup(vGroup.Id);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The designer's components go first on disposal.
+        /// </summary>
+        private void abbk()
+        {
+            components?.Dispose();
+        }
+
+        /// <summary>
+        /// The mini map window is made on first use and then kept; it opens at its saved bounds.
+        /// </summary>
+        private void ShowMiniMap()
+        {
+            if (mMiniMapWindow == null)
+            {
+                mMiniMapWindow = new MiniMapWindow_t();
+                mMiniMapWindow.Owner = this;
+                mMiniMapWindow.Initialize();
+            }
+            if (!mOptions.MiniMapWindowBounds.IsEmpty)
+            {
+                mMiniMapWindow.Bounds = mOptions.MiniMapWindowBounds;
+            }
+            mMiniMapWindow.FormClosing += HandleMiniMapWindowFormClosing;
+            mMiniMapWindow.EnableDisplay();
+            mMiniMapWindow.Show();
+        }
+
+        /// <summary>
+        /// The edit buttons follow what the itinerary or the user data editor can do now.
+        /// </summary>
+        private void UpdateEditToolbarState()
+        {
+            UserDataEditor_t vEditor = Module1.GetUserDataEditor();
+            bool vItinerary = Module1.wbq().IsShowingItinerary();
+            bool vFolder = mFolderList.ContainsFocus;
+            mUndoButton.Enabled = vEditor.UndoEnabled();
+            mRedoButton.Enabled = vEditor.RedoEnabled();
+            mCutButton.Enabled = vItinerary || (vFolder ? vEditor.CutFolderEnabled() : vEditor.CutEnabled());
+            mCopyButton.Enabled = vItinerary || (vFolder ? vEditor.CopyFolderEnabled() : vEditor.CopyEnabled());
+            mPasteButton.Enabled = vItinerary || vEditor.PasteEnabled();
+            mDeleteButton.Enabled = vItinerary || (vFolder ? vEditor.RemoveFolderAndDeleteDataEnabled() : vEditor.DeleteEnabled());
+            mRemoveButton.Enabled = vFolder ? vEditor.RemoveFolderEnabled() : vEditor.RemoveEnabled();
+        }
+
+        private void HandleEditMenuOpening(object sender, EventArgs e)
+        {
+            UpdateEditToolbarState();
+            UserDataEditor_t vEditor = Module1.GetUserDataEditor();
+            mEditUndoMenuItem.Enabled = mUndoButton.Enabled;
+            mEditRedoMenuItem.Enabled = mRedoButton.Enabled;
+            mEditCutMenuItem.Enabled = mCutButton.Enabled;
+            mEditCopyMenuItem.Enabled = mCopyButton.Enabled;
+            mEditPasteMenuItem.Enabled = mPasteButton.Enabled;
+            mEditDeleteMenuItem.Enabled = mDeleteButton.Enabled;
+            mEditRemoveMenuItem.Enabled = mRemoveButton.Enabled;
+            mEditDuplicateMenuItem.Enabled = vEditor.DuplicateEnabled();
+            mEditRenameMenuItem.Enabled = mFolderList.ContainsFocus ? vEditor.RenameFolderEnabled() : vEditor.RenameEnabled();
+            mEditSelectAllMenuItem.Enabled = vEditor.SelectAllEnabled();
+            mEditCreateRouteMenuItem.Enabled = vEditor.CreateRouteUsingSelectedWaypointsEnabled();
+            mEditGeotagMenuItem.Enabled = vEditor.GeoTagEnabled();
+        }
+
+        private void HandleFileMenuOpening(object sender, EventArgs e)
+        {
+            mExportSelectionMenuItem.Enabled = !Module1.GetSelection().Empty();
+        }
+
+        /// <summary>
+        /// New data needs a folder that takes it; a route from waypoints needs selected waypoints.
+        /// </summary>
+        private void HandleFileNewMenuOpening(object sender, EventArgs e)
+        {
+            bool vDestination = Module1.GetUserDataEditor().HasValidDataDestination();
+            foreach (ToolStripItem vItem in mFileNewMenuItem.DropDownItems)
+            {
+                vItem.Enabled = vDestination;
+            }
+            mFileNewRouteUsingSelectedWaypointMenuItem.Enabled = vDestination && Module1.GetUserDataEditor().CreateRouteUsingSelectedWaypointsEnabled();
+        }
+
+        private void HandleRestoreClicked(object sender, EventArgs e)
+        {
+            using (OpenFileDialog vDialog = new OpenFileDialog())
+            {
+                if (vDialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    Restore(BackupRestoreDialog_t.Mode_t.eRestore, vDialog.FileName);
+                }
+            }
+        }
+
+        private void HandleRestorePreviousVersionClicked(object sender, EventArgs e)
+        {
+            Restore(BackupRestoreDialog_t.Mode_t.eRestorePreviousVersion, null);
+        }
+
+        /// <summary>
+        /// As for a backup, a restore is refused when launched with /AllowMultipleInstances.
+        /// </summary>
+        private void Restore(BackupRestoreDialog_t.Mode_t aMode, string aFilePath)
+        {
+            if (mCommandLineInfo.AllowMultipleInstances)
+            {
+                string caption = string.Format("Backup and Restore are not supported when {0} is launched with the /AllowMultipleInstances command line option.", AppMetaData.ProductName);
+                MessageBox.Show(this, caption, "Multiple instance warning", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return;
+            }
+            using (var vDialog = new BackupRestoreDialog_t(this, aMode, aFilePath))
+            {
+                vDialog.PreProcess += HandleRestorePreProcess;
+                vDialog.PostProcess += HandleRestorePostProcess;
+                vDialog.ShowDialog();
+                vDialog.PreProcess -= HandleRestorePreProcess;
+                vDialog.PostProcess -= HandleRestorePostProcess;
+            }
+        }
+
+        private unsafe void HandleAlignNorthClicked(object sender, EventArgs e)
+        {
+            Module1.AlignNorth(Module1.GetMapProductsController().GetMasterDisplay());
+        }
+
+        /// <summary>
+        /// Filters show in the map mode with filters; the button switches between the two map
+        /// modes.
+        /// </summary>
+        private void HandleToggleFiltersButtonClicked(object sender, EventArgs e)
+        {
+            UserSettings_t vSettings = Module1.GetUserSettings();
+            if (vSettings.AppDisplayMode == AppDisplayMode_t.eMap)
+            {
+                vSettings.AppDisplayMode = AppDisplayMode_t.eMapWithFilters;
+            }
+            else if (vSettings.AppDisplayMode == AppDisplayMode_t.eMapWithFilters)
+            {
+                vSettings.AppDisplayMode = AppDisplayMode_t.eMap;
+            }
+        }
+
+        /// <summary>
+        /// Swaps the data view (the data list over the whole window) with the map view.
+        /// </summary>
+        private void HandleSwapMapDataViewClicked(object sender, EventArgs e)
+        {
+            UserSettings_t vSettings = Module1.GetUserSettings();
+            vSettings.AppDisplayMode = vSettings.AppDisplayMode == AppDisplayMode_t.eData ? AppDisplayMode_t.eMap : AppDisplayMode_t.eData;
+        }
+
+        /// <summary>
+        /// The sort of the mode left is saved and that of the new mode restored; the data view
+        /// hides the maps, and the search and filter bars show except in the plain map mode.
+        /// </summary>
+        private void HandleAppDisplayModeChanged(AppDisplayMode_t aOldAppDisplayMode, AppDisplayMode_t aAppDisplayMode)
+        {
+            mPreviousAppDisplayMode = aOldAppDisplayMode;
+            bool vData = aAppDisplayMode == AppDisplayMode_t.eData;
+            bool vFilters = aAppDisplayMode != AppDisplayMode_t.eMap;
+            mFolderMapSplitter.Panel2Collapsed = vData;
+            mDataSearchToolStrip.Visible = vFilters;
+            mDataTypeFilterToolStrip.Visible = vFilters;
+            mToggleFiltersButton.Checked = vFilters;
+            mToggleFiltersButton.Enabled = !vData;
+            mSwapMapDataViewMenuItem.Checked = vData;
+            mSwapMapDataViewToolStripButton.Checked = vData;
+            if (vData)
+            {
+                DisableViewToolStrip();
+            }
+            else
+            {
+                EnableViewToolStrip();
+            }
+        }
+
+        /// <summary>
+        /// A tick starts one save in the background: the user data changed since the last save and
+        /// the adventures not yet written. The timer waits until the save is done.
+        /// </summary>
+        private unsafe void HandleAutoSaveTimer(object sender, EventArgs e)
+        {
+            if (mAutoSaveTimerWorker.IsBusy)
+            {
+                return;
+            }
+            mAutoSaveTimer.Enabled = false;
+            if (Module1.ylm((gfi.Database_t*)Module1.xgt()))
+            {
+                mAutoSaveDatabase.Reset(Module1.SnapshotUserData());
+            }
+            mAutoSaveTimerWorker.RunWorkerAsync(Module1.GetAdventureManager().GetDirtyAdventures());
+        }
+
+        private void DisplayAppStartupPrompts()
+        {
+            if (ShouldDisplayTaskDialogAtStartup())
+            {
+                DisplayAppStartupTaskUI();
+            }
+        }
+
+        /// <summary>
+        /// A downloaded update is installed only if the user agrees; the program then closes for
+        /// the installer.
+        /// </summary>
+        private void PromptForInstallUpdate()
+        {
+            string vText = string.Format("An update of {0} is ready to install. Install it now? {0} will close.", AppMetaData.ProductName);
+            if (MessageBox.Show(this, vText, "Software update", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes && Updates.LaunchInstaller())
+            {
+                Close();
+            }
+        }
+
+        /// <summary>
+        /// Installed products decide which map views can show.
+        /// </summary>
+        private void UpdateProductListing()
+        {
+            HandleMapViewsRequested();
+        }
+
+        /// <summary>
+        /// While suspended (during a restore) the maps draw nothing and the window takes no input.
+        /// </summary>
+        private void Suspend()
+        {
+            mSuspended = true;
+            mMapView2d.DisableDisplay();
+            mMapView3d?.DisableDisplay();
+            Enabled = false;
+        }
+
+        private void Resume()
+        {
+            mSuspended = false;
+            Enabled = true;
+            ConfigureMapViewPanels(m2DMapViewMenuItem.Checked || mBothMapViewMenuItem.Checked, m3DMapViewMenuItem.Checked || mBothMapViewMenuItem.Checked, true);
+        }
     }
 
 }
