@@ -41,6 +41,14 @@ namespace Dorleren
       }
     }
 
+    public static void Withdraw(Release_t aRelease)
+    {
+      lock (mReleases)
+      {
+        mReleases.RemoveAll(aEntry => aEntry.Value == aRelease);
+      }
+    }
+
     /// <summary>
     /// The newest release of the part above aVersion, or null.
     /// </summary>

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace upd
 {
-  [StructLayout(LayoutKind.Sequential, Size = 530)]
+  [StructLayout(LayoutKind.Sequential, Size = 532)]
   [NativeCppClass]
   internal struct Registry_t
   {

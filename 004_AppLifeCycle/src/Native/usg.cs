@@ -8,7 +8,7 @@ namespace usg
   internal struct DevicesInfoData_t
   {
   }
-  [StructLayout(LayoutKind.Sequential, Size = 170)]
+  [StructLayout(LayoutKind.Sequential, Size = 172)]
   [NativeCppClass]
   internal struct MapsInfoData_t
   {

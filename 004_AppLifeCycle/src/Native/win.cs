@@ -23,22 +23,22 @@ namespace win
   public struct StructuredException_t
   {
   }
-  [StructLayout(LayoutKind.Sequential, Size = 105)]
+  [StructLayout(LayoutKind.Sequential, Size = 108)]
   [NativeCppClass]
   internal struct mf
   {
   }
-  [StructLayout(LayoutKind.Sequential, Size = 82)]
+  [StructLayout(LayoutKind.Sequential, Size = 84)]
   [NativeCppClass]
   internal struct mi
   {
   }
-  [StructLayout(LayoutKind.Sequential, Size = 82)]
+  [StructLayout(LayoutKind.Sequential, Size = 84)]
   [NativeCppClass]
   internal struct mj
   {
   }
-  [StructLayout(LayoutKind.Sequential, Size = 105)]
+  [StructLayout(LayoutKind.Sequential, Size = 108)]
   [NativeCppClass]
   internal struct mw
   {
