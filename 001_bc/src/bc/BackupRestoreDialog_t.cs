@@ -256,6 +256,49 @@ namespace bc
             }
         }
 
+        /// <summary>
+        /// The worker runs the backup, restore or restore of the previous version on aFilePath once
+        /// the dialog shows; OK is enabled when it ends.
+        /// </summary>
+        public BackupRestoreDialog_t(Form aOwner, Mode_t aMode, string aFilePath) : base(aOwner)
+        {
+            InitializeComponent();
+            mMode = aMode;
+            mFilePath = aFilePath;
+            mOKButton.Enabled = false;
+            mWorker = new BackgroundWorker();
+            mWorker.WorkerReportsProgress = true;
+            mWorker.WorkerSupportsCancellation = true;
+            if (aMode == Mode_t.eBackup) mWorker.DoWork += StartBackup;
+            else if (aMode == Mode_t.eRestore) mWorker.DoWork += StartRestore;
+            else mWorker.DoWork += StartRestorePreviousVersion;
+            mWorker.ProgressChanged += HandleWorkerProgressChanged;
+            mWorker.RunWorkerCompleted += HandleWorkerCompleted;
+        }
+
+        /// <summary>
+        /// PostProcess learns whether the work ended without error or cancellation; an error's
+        /// message stays in the status line.
+        /// </summary>
+        private void HandleWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            bool vSucceeded = e.Error == null && !e.Cancelled;
+            if (e.Error != null)
+            {
+                mStatus.Text = e.Error.Message;
+            }
+            mProgressBar.Style = ProgressBarStyle.Continuous;
+            mCancelButton.Enabled = false;
+            mOKButton.Enabled = true;
+            if (PostProcess != null) PostProcess(vSucceeded);
+        }
+
+        private void ReleaseManagedResources()
+        {
+            components?.Dispose();
+            mWorker.Dispose();
+        }
+
         // ************************************************
         #endregion
     }
