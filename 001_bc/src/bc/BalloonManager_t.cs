@@ -11,6 +11,11 @@ namespace bc
 	{
 		private readonly List<BalloonPopup_t> mBalloons = new List<BalloonPopup_t>();
 
+		// Made by Singleton_t only.
+		protected BalloonManager_t()
+		{
+		}
+
 		public event BalloonsChangedHandler_t BalloonsChanged;
 
 		public event BalloonsChangedHandler_t SingletonBalloonRemoved;
