@@ -211,6 +211,68 @@ namespace bc
         #region Private methods
 
         /// <summary>
+        /// A button press starts a drag: left pans, right turns; the hand closes.
+        /// </summary>
+        private void HandleMouseDown(object sender, MouseEventArgs e) {
+            Panel vControl = (Panel)sender;
+            if (!IsSelected() || IsInhibited(vControl)) {
+                return;
+            }
+            vControl.Focus();
+            mLastHandPoint = e.Location;
+            mInitialClickRegion = new Rectangle(e.X - SystemInformation.DragSize.Width / 2, e.Y - SystemInformation.DragSize.Height / 2,
+                SystemInformation.DragSize.Width, SystemInformation.DragSize.Height);
+            if (e.Button == MouseButtons.Left) {
+                mLButtonDown = true;
+            } else if (e.Button == MouseButtons.Right) {
+                mRButtonDown = true;
+            } else {
+                return;
+            }
+            vControl.Cursor = mClosedCursor;
+        }
+
+        private void HandleMouseUp(object sender, MouseEventArgs e) {
+            if (!IsSelected()) {
+                return;
+            }
+            Panel vControl = (Panel)sender;
+            if (e.Button == MouseButtons.Left) {
+                mLButtonDown = false;
+            } else if (e.Button == MouseButtons.Right) {
+                mRButtonDown = false;
+            }
+            if (!mLButtonDown && !mRButtonDown) {
+                vControl.Cursor = mOpenCursor;
+            }
+        }
+
+        /// <summary>
+        /// The map follows the hand: the view moves by the pointer's travel since the last point.
+        /// Moves inside the click region are not yet a drag.
+        /// </summary>
+        private void SetNewCenter(Point aPoint, ToolTarget_t aTarget) {
+            if (mInitialClickRegion.Contains(aPoint)) {
+                return;
+            }
+            mInitialClickRegion = Rectangle.Empty;
+            aTarget.Controller.Pan(mLastHandPoint.X - aPoint.X, mLastHandPoint.Y - aPoint.Y);
+            mLastHandPoint = aPoint;
+        }
+
+        /// <summary>
+        /// A sideways right drag turns the map, a full panel width being one turn; an upward or
+        /// downward one tilts the 3D view by one degree a pixel.
+        /// </summary>
+        private void SetNewAngle(Point aPoint, ToolTarget_t aTarget) {
+            int vWidth = Math.Max(1, aTarget.Control.Width);
+            float vBearing = (aPoint.X - mLastHandPoint.X) * 360f / vWidth;
+            float vPitch = aTarget.Controller.Is3DViewControl() ? (float)(mLastHandPoint.Y - aPoint.Y) : 0f;
+            aTarget.Controller.Rotate(vBearing, vPitch);
+            mLastHandPoint = aPoint;
+        }
+
+        /// <summary>
         /// The field is read once into a local so the check and the dispose act on the same
         /// instance. Tracking stops before disposal, and clearing the field makes repeated calls
         /// no-ops.

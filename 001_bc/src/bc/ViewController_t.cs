@@ -77,11 +77,16 @@ namespace bc {
         /// <summary>
         /// One step moves the view by a quarter of the panel in the given direction.
         /// </summary>
-        private unsafe void Move(int aX, int aY) {
-            if (!mEnabled) {
-                return;
+        private void Move(int aX, int aY) {
+            Pan(aX * mParentController.Width / 4, aY * mParentController.Height / 4);
+        }
+        /// <summary>
+        /// Moves the view by aDx, aDy pixels (the map moves the other way).
+        /// </summary>
+        public unsafe void Pan(int aDx, int aDy) {
+            if (mEnabled) {
+                Module1.PanScale(mScaleControl, aDx, aDy);
             }
-            Module1.PanScale(mScaleControl, aX * mParentController.Width / 4, aY * mParentController.Height / 4);
         }
         public unsafe void Zoom(uint aZoomLevel) {
             if (mEnabled) {
