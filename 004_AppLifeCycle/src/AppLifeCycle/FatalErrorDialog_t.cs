@@ -89,7 +89,7 @@ namespace AppLifeCycle
       {
         aControl.Width = 460;
       }
-      ClientSize = new System.Drawing.Size(480, 520);
+      ClientSize = new System.Drawing.Size(480, 390);
     }
 
     private void Destroy()

@@ -25,6 +25,10 @@ namespace AppLifeCycle
     public SoftwareUpdateProgress_t()
     {
       InitializeComponent();
+      Controls[0].Dock = DockStyle.Fill;
+      mLabel1.AutoSize = true;
+      mLabel2.AutoSize = true;
+      ClientSize = new Size(320, 90);
     }
 
     #region IDisposable Members
