@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.ExceptionServices;
+using bc;
 
 namespace BaseCamp {
 // Begin class CloudStorageConflictDevice_t

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
+using bc;
 
 namespace BaseCamp {
 // Begin class FileShareSyncEvents_t

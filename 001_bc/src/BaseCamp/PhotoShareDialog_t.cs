@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
+using bc;
+using BaseCamp.Client;
 
 namespace BaseCamp {
 // Begin class PhotoShareDialog_t

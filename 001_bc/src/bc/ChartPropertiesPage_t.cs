@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace bc
 {
-	class ChartPropertiesPage_t : UserControl, clr.PropertiesControlIntf_t
+	class ChartPropertiesPage_t : UserControl, NativeInterop.PropertiesControlIntf_t
 	{
 		private Container components;
 

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 namespace bc {
-    internal partial class CloudStoragePropertiesPage_t : UserControl, clr.PropertiesControlIntf_t {
+    internal partial class CloudStoragePropertiesPage_t : UserControl, NativeInterop.PropertiesControlIntf_t {
     //UserControl overrides dispose to clean up the component list.
         #region " MANAGED CODE "
         [HandleProcessCorruptedStateExceptions]

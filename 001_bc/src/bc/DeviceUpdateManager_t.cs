@@ -4,7 +4,7 @@ namespace bc
     /// Singleton; the private constructor forces access through the shared instance, and Init must
     /// run before the fields are used.
     /// </summary>
-    internal class DeviceUpdateManager_t : clr.Singleton_t<DeviceUpdateManager_t>
+    internal class DeviceUpdateManager_t : NativeInterop.Singleton_t<DeviceUpdateManager_t>
     {
         private unsafe upd.SoftwareUpdateManager_t* mSoftwareUpdateManager;
         private DeviceUpdatesDbManager_t mDeviceUpdatesDbManager;

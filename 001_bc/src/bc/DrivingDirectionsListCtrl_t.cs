@@ -36,7 +36,7 @@ namespace bc
             {
                 InitializeComponent();
                 Module1.ttx().Events().ActiveRouteSubSelectionChanged += new ActiveDataEventHandler_t(HandleActiveRouteSubSelectionChanged);
-                clr.Singleton_t<UnitsEvents_t>.Instance.UnitsUpdated += new UnitsUpdatedHandler_t(HandleUnitsUpdated);
+                NativeInterop.Singleton_t<UnitsEvents_t>.Instance.UnitsUpdated += new UnitsUpdatedHandler_t(HandleUnitsUpdated);
                 Module1.ttx().Events().ActiveRouteUpdated += new ActiveDataEventHandler_t(HandleActiveRouteDataUpdated);
                 Module1.agit().GeoSettingsChanged += new GeoSettingsChangedHandler_t(HandleGeoSettingsChanged);
                 ok = true;

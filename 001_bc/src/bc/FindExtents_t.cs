@@ -1,4 +1,5 @@
 using clr;
+using NativeInterop;
 
 namespace bc
 {

@@ -39,7 +39,7 @@ namespace bc
 
          // The handler is attached to a singleton, so the singleton keeps a reference to this list
          // until the handler is removed.
-         clr.Singleton_t<UnitsEvents_t>.Instance.UnitsUpdated += HandleUnitsUpdated;
+         NativeInterop.Singleton_t<UnitsEvents_t>.Instance.UnitsUpdated += HandleUnitsUpdated;
       }
 
       /// <summary>

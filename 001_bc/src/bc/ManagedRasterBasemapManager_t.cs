@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace bc
 {
-  internal partial class ManagedRasterBasemapManager_t : clr.Singleton_t<ManagedRasterBasemapManager_t>, IDisposable
+  internal partial class ManagedRasterBasemapManager_t : NativeInterop.Singleton_t<ManagedRasterBasemapManager_t>, IDisposable
   {
     private unsafe void
     ReleaseNativeResources()

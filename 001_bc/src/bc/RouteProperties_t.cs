@@ -20,7 +20,7 @@ namespace bc
 		private Label mLength;
 		private Label mTime;
 		private PictureBox mRoutePicture;
-		private clr.ResizableTextBox_t mName;
+		private NativeInterop.ResizableTextBox_t mName;
         public virtual event EventHandler PositionChanged
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -78,7 +78,7 @@ namespace bc
                 this.mPosition = thePosition;
                 // These subscriptions are made last, so a failure earlier in the constructor never
                 // leaves this control hooked to the events.
-                var theUnitsEvents = clr.Singleton_t<UnitsEvents_t>.Instance;
+                var theUnitsEvents = NativeInterop.Singleton_t<UnitsEvents_t>.Instance;
                 theUnitsEvents.UnitsUpdated += new UnitsUpdatedHandler_t(this.HandleUnitsUpdated);
                 var theRouteEvents = Module1.sfa().Events();
                 theRouteEvents.ActiveRouteUpdated += new ActiveDataEventHandler_t(this.HandleActiveRouteDataUpdated);
@@ -132,7 +132,7 @@ namespace bc
             theMainLayout = null;
             theResources = new ComponentResourceManager(typeof(RouteProperties_t));
             this.mRoutePicture = new PictureBox();
-            this.mName = new clr.ResizableTextBox_t();
+            this.mName = new NativeInterop.ResizableTextBox_t();
             this.mLength = new Label();
             this.mTime = new Label();
             theMainLayout = new TableLayoutPanel();
@@ -189,14 +189,14 @@ namespace bc
             bool theHasTime = theTime > TimeSpan.Zero;
             this.mTime.Visible = theHasTime;
             theTimeBinding = new Binding("Text", this.mRoute, "Time", true, DataSourceUpdateMode.OnPropertyChanged);
-            theTimeBinding.Format += new ConvertEventHandler(clr.Singleton_t<DataBindingConverter_t>.Instance.HandleTimeSpanFormat);
+            theTimeBinding.Format += new ConvertEventHandler(NativeInterop.Singleton_t<DataBindingConverter_t>.Instance.HandleTimeSpanFormat);
             this.mTime.DataBindings.Add(theTimeBinding);
             theNameBinding = new Binding("Text", this.mRoute, "Name", true, DataSourceUpdateMode.OnValidation);
-            theNameBinding.Parse += new ConvertEventHandler(clr.Singleton_t<UserDataNamingConverter_t>.Instance.HandleRteNameParse);
+            theNameBinding.Parse += new ConvertEventHandler(NativeInterop.Singleton_t<UserDataNamingConverter_t>.Instance.HandleRteNameParse);
             this.mName.DataBindings.Add(theNameBinding);
             Module1.abvt().Register(this.mName);
             theLengthBinding = new Binding("Text", this.mRoute, "Length", true, DataSourceUpdateMode.OnPropertyChanged);
-            theLengthBinding.Format += new ConvertEventHandler(clr.Singleton_t<DataBindingConverter_t>.Instance.HandleDistanceFormat);
+            theLengthBinding.Format += new ConvertEventHandler(NativeInterop.Singleton_t<DataBindingConverter_t>.Instance.HandleDistanceFormat);
             this.mLength.DataBindings.Add(theLengthBinding);
             this.mRoutePicture.BackgroundImage = null;
         }

@@ -18,7 +18,7 @@ namespace bc
 		private Label mSpeed;
 		private Label mTime;
 		private PictureBox mTrackPicture;
-		private clr.ResizableTextBox_t mName;
+		private NativeInterop.ResizableTextBox_t mName;
 		private TableLayoutPanel mMainLayout;
         public virtual event EventHandler PositionChanged
         {
@@ -78,7 +78,7 @@ namespace bc
                 this.mPosition = thePosition;
                 // Events are subscribed last, so a constructor that fails never remains
                 // subscribed.
-                var theUnitsEvents = clr.Singleton_t<UnitsEvents_t>.Instance;
+                var theUnitsEvents = NativeInterop.Singleton_t<UnitsEvents_t>.Instance;
                 theUnitsEvents.UnitsUpdated += new UnitsUpdatedHandler_t(this.HandleUnitsUpdated);
                 var theTrackEvents = Module1.sfa().Events();
                 theTrackEvents.ActiveTrackUpdated += new ActiveDataEventHandler_t(this.HandleActiveTrackUpdated);
@@ -131,7 +131,7 @@ namespace bc
             theResources = new ComponentResourceManager(typeof(TrackProperties_t));
             this.mMainLayout = new TableLayoutPanel();
             this.mTrackPicture = new PictureBox();
-            this.mName = new clr.ResizableTextBox_t();
+            this.mName = new NativeInterop.ResizableTextBox_t();
             this.mLength = new Label();
             this.mArea = new Label();
             this.mTime = new Label();
@@ -200,22 +200,22 @@ namespace bc
                 this.mMainLayout.Controls.Remove(this.mSpeed);
             }
             theTimeBinding = new Binding("Text", this.mTrack, "ElapsedTime", true, DataSourceUpdateMode.OnPropertyChanged);
-            theTimeBinding.Format += new ConvertEventHandler(clr.Singleton_t<DataBindingConverter_t>.Instance.HandleTimeSpanFormat);
+            theTimeBinding.Format += new ConvertEventHandler(NativeInterop.Singleton_t<DataBindingConverter_t>.Instance.HandleTimeSpanFormat);
             this.mTime.DataBindings.Add(theTimeBinding);
             // The name is written back to the track only on validation, after the track naming
             // parser has run.
             theNameBinding = new Binding("Text", this.mTrack, "Name", true, DataSourceUpdateMode.OnValidation);
-            theNameBinding.Parse += new ConvertEventHandler(clr.Singleton_t<UserDataNamingConverter_t>.Instance.HandleTrkNameParse);
+            theNameBinding.Parse += new ConvertEventHandler(NativeInterop.Singleton_t<UserDataNamingConverter_t>.Instance.HandleTrkNameParse);
             this.mName.DataBindings.Add(theNameBinding);
             Module1.abvt().Register(this.mName);
             theLengthBinding = new Binding("Text", this.mTrack, "Length", true, DataSourceUpdateMode.OnPropertyChanged);
-            theLengthBinding.Format += new ConvertEventHandler(clr.Singleton_t<DataBindingConverter_t>.Instance.HandleDistanceFormat);
+            theLengthBinding.Format += new ConvertEventHandler(NativeInterop.Singleton_t<DataBindingConverter_t>.Instance.HandleDistanceFormat);
             this.mLength.DataBindings.Add(theLengthBinding);
             theAreaBinding = new Binding("Text", this.mTrack, "Area", true, DataSourceUpdateMode.OnPropertyChanged);
-            theAreaBinding.Format += new ConvertEventHandler(clr.Singleton_t<DataBindingConverter_t>.Instance.HandleAreaFormat);
+            theAreaBinding.Format += new ConvertEventHandler(NativeInterop.Singleton_t<DataBindingConverter_t>.Instance.HandleAreaFormat);
             this.mArea.DataBindings.Add(theAreaBinding);
             theSpeedBinding = new Binding("Text", this.mTrack, "AvgSpeed", true, DataSourceUpdateMode.OnPropertyChanged);
-            theSpeedBinding.Format += new ConvertEventHandler(clr.Singleton_t<DataBindingConverter_t>.Instance.HandleSpeedFormat);
+            theSpeedBinding.Format += new ConvertEventHandler(NativeInterop.Singleton_t<DataBindingConverter_t>.Instance.HandleSpeedFormat);
             this.mSpeed.DataBindings.Add(theSpeedBinding);
         }
         private void OnPositionChanged(EventArgs aArgs)

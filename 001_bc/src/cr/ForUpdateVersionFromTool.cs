@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using wx;
 using glo;
 using clr;
+using NativeInterop;
 using cr;
 using geos;
 using ien;

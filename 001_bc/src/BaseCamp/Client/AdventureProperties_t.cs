@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using fnd;
+using AdventureResult_t = fnd.AdventureResult_t;
+using bc;
 
 namespace BaseCamp.Client
 {

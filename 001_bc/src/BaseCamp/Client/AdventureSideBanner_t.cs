@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Common;
+using bc;
 
 namespace BaseCamp.Client
 {
