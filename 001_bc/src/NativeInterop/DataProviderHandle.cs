@@ -46,6 +46,17 @@ namespace NativeInterop
             GC.SuppressFinalize(this);
         }
 
+        // The provider's queries and notifications are answered by the native address finder.
+        public unsafe bool IncludesAddressSearchTypePostalCode() { return Module1.IncludesAddressSearchTypePostalCode(mPtr); }
+        public unsafe bool IncludesAddressSearchTypeIntersection() { return Module1.IncludesAddressSearchTypeIntersection(mPtr); }
+        public unsafe bool fnd_GetIsGeolytixDataProvider() { return Module1.fnd_GetIsGeolytixDataProvider(mPtr); }
+        public unsafe bool fnd_GetIsMapMarkerDataProvider() { return Module1.fnd_GetIsMapMarkerDataProvider(mPtr); }
+        public unsafe void HandleProductChanged(uint aProductId) { Module1.HandleProductChanged(mPtr, aProductId); }
+        public unsafe void HandleNearestPointChanged(geo.Position_t* aPosition) { Module1.HandleNearestPointChanged(mPtr, aPosition); }
+        public unsafe void HandleCityChanged(Native.AddressFindComponentBase_t* aCity) { Module1.HandleCityChanged(mPtr, aCity); }
+        public unsafe void HandleStateChanged(Native.AddressFindComponentBase_t* aState) { Module1.HandleStateChanged(mPtr, aState); }
+        public unsafe void HandleCountryChanged(Native.AddressFindComponentBase_t* aCountry) { Module1.HandleCountryChanged(mPtr, aCountry); }
+
         static unsafe DataProviderHandle()
         {
             // Set once per type, before first use, to a value distinct from null.

@@ -7,7 +7,7 @@ namespace NativeInterop {
   partial class ObserverHandle2 : IDisposable {
     public unsafe void Reset() {
       // Resets with IntPtr.Zero.
-      this.Reset(IntPtr.Zero);
+      this.Reset(null);
     }
 
     private unsafe bc.AdventureUserDataListObserver_t* mPtr;

@@ -12,14 +12,14 @@ namespace NativeInterop {
             mPtr = rhs.mPtr;
 
             if( mPtr != null )
-                NativeMethods.AddReference( (App.Core.ThreadSafeRefCounter_t*) mPtr );
+                Module1.AddReference( (App.Core.ThreadSafeRefCounter_t*) mPtr );
         }
 
         public unsafe gdi.DynamicImageListItem_t* Get() { return mPtr; }
 
         private void Init() {
             if( mPtr != null )
-                NativeMethods.AddReference( (App.Core.ThreadSafeRefCounter_t*) mPtr );
+                Module1.AddReference( (App.Core.ThreadSafeRefCounter_t*) mPtr );
         }
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
@@ -43,7 +43,7 @@ namespace NativeInterop {
             mPtr = *(gdi.DynamicImageListItem_t**) aPtr;
 
             if( mPtr != null )
-                NativeMethods.AddReference( (App.Core.ThreadSafeRefCounter_t*) mPtr );
+                Module1.AddReference( (App.Core.ThreadSafeRefCounter_t*) mPtr );
         }
 
         public SharedImageHandle() {
@@ -62,12 +62,12 @@ namespace NativeInterop {
         public unsafe void Set(gdi.DynamicImageListItem_t* aPtr) {
             if( mPtr != aPtr ) {
                 if( mPtr != null )
-                    NativeMethods.ReleaseReference( (App.Core.ThreadSafeRefCounter_t*) mPtr );
+                    Module1.ReleaseReference( (App.Core.ThreadSafeRefCounter_t*) mPtr );
 
                 mPtr = aPtr;
 
                 if( aPtr != null )
-                    NativeMethods.AddReference( (App.Core.ThreadSafeRefCounter_t*) aPtr );
+                    Module1.AddReference( (App.Core.ThreadSafeRefCounter_t*) aPtr );
             }
         }
     }

@@ -12,7 +12,7 @@ namespace NativeInterop
 
     public unsafe void Reset()
     {
-      Reset(0);
+      Reset(null);
     }
 
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
