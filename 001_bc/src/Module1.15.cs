@@ -10,20 +10,16 @@ using NativeInterop;
 
 internal partial class Module1
 {
-    [DllImport("", EntryPoint = "", ExactSpelling = false, CallingConvention = CallingConvention.ThisCall, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity()]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal static extern unsafe void SwapContainerBase(Standard._Container_base0* p0, Standard._Container_base0* p1);
+    internal static unsafe void SwapContainerBase(Standard._Container_base0* p0, Standard._Container_base0* p1) { } // _Container_base0 holds nothing to swap
 
     [SuppressUnmanagedCodeSecurity()]
     [return: MarshalAs(UnmanagedType.U1)]
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-    internal static extern unsafe bool TieBreakGreater(fnd.ScoredResult_t* p0, fnd.ScoredResult_t* p1);
+    internal static unsafe bool TieBreakGreater(fnd.ScoredResult_t* p0, fnd.ScoredResult_t* p1) => p0 > p1; // results that score alike keep the search engine's order
 
     [SuppressUnmanagedCodeSecurity()]
     [return: MarshalAs(UnmanagedType.U1)]
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-    internal static extern unsafe bool TieBreakLess(fnd.ScoredResult_t* p0, fnd.ScoredResult_t* p1);
+    internal static unsafe bool TieBreakLess(fnd.ScoredResult_t* p0, fnd.ScoredResult_t* p1) => p0 < p1;
 
     internal static unsafe void PushBackElement(Standard.NativeVector3* a, Standard.VectorElement* _Val)
     {

@@ -13,13 +13,11 @@ using Microsoft.VisualC;
 
 internal partial class Module1
 {
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe gfi.Folder_t* FindFolder(gfi.Database_t* database, int* folderId);
+    internal static unsafe gfi.Folder_t* FindFolder(gfi.Database_t* database, int* folderId) => (gfi.Folder_t*)EngineStandIn_t.Answer<IntPtr>("FindFolder", new System.Collections.Generic.KeyValuePair<IntPtr, int>((IntPtr)database, *folderId));
 
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe gfi.List_t* FindList(gfi.Database_t* database, int* listId);
+    internal static unsafe gfi.List_t* FindList(gfi.Database_t* database, int* listId) => (gfi.List_t*)EngineStandIn_t.Answer<IntPtr>("FindList", new System.Collections.Generic.KeyValuePair<IntPtr, int>((IntPtr)database, *listId));
 
     /// <summary>
     /// Frees a whole subtree below _Rootnode. It recurses only into right children and walks left

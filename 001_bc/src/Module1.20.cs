@@ -4,8 +4,7 @@
 internal unsafe partial class Module1
 {
 [global::System.Security.SuppressUnmanagedCodeSecurity]
-[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-internal extern unsafe static void ReleaseSelection(gdb.Selection_t* p0);
+internal unsafe static void ReleaseSelection(gdb.Selection_t* p0) => EngineStandIn_t.Keep("ReleaseSelection", (global::System.IntPtr)p0, null);
 
   /// <summary>
   /// Each observer keeps its owning SelectionImpl_t pointer in the 4-byte slot at offset 4, so

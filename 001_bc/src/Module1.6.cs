@@ -19,24 +19,17 @@ internal unsafe partial class Module1
 {
     #region Imports
 
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal extern static void RaiseOutOfMemory();
+    internal static void RaiseOutOfMemory() => throw new OutOfMemoryException();
 
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void delete(void* aPointer);
+    internal static void delete(void* aPointer) => NativeHeap_t.Free(aPointer);
 
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void ReleaseContainerBase(_Container_base0* aContainer);
+    internal static void ReleaseContainerBase(_Container_base0* aContainer) { } // _Container_base0 keeps no iterators to orphan
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal extern static void ConstructGpsDataTransfer(gdx.GpsDataTransfer_t* aTransfer, gdx.Device_t* aDevice, Database_t* aDatabase, gdx.XferDirection_t aDirection);
+    internal static void ConstructGpsDataTransfer(gdx.GpsDataTransfer_t* aTransfer, gdx.Device_t* aDevice, Database_t* aDatabase, gdx.XferDirection_t aDirection) => EngineStandIn_t.Keep("ConstructGpsDataTransfer", (IntPtr)aTransfer, new object[] { (IntPtr)aDevice, (IntPtr)aDatabase, aDirection });
 
     #endregion
 
