@@ -1,7 +1,7 @@
 using System;
 
-namespace BaseCamp
-{
+using BaseCamp;
+
     internal partial class Module1
     {
         internal static unsafe bool IsOptionalNotGreater(Standard.NativeString* lhs, App.Core.kv* rhs)
@@ -1023,4 +1023,3 @@ namespace BaseCamp
             return (bc.CloudStorageManagerEvents_t)(h.Target);
         }
     }
-}
