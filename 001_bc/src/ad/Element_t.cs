@@ -1,6 +1,7 @@
 using System.Drawing;
 using bc;
 using clr;
+using NativeInterop;
 
 namespace ad {
     /// <summary>

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using gdb;
 using clr;
+using NativeInterop;
 
 namespace ci
 {

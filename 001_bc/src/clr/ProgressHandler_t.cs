@@ -1,1 +1,2 @@
+using NativeInterop;
 namespace clr{public delegate void ProgressHandler_t (ProgressControl_t aControl);}

@@ -1,5 +1,6 @@
 using glo;
 using clr;
+using NativeInterop;
 
 namespace clr
 {
