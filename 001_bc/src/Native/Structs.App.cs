@@ -81,8 +81,11 @@ namespace App.Core
 	internal partial struct MultipartHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:444
 	internal partial struct NativeBsp { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:335
-	internal partial struct NativeCell { }
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:335
+	internal unsafe partial struct NativeCell
+	{
+		[FieldOffset(0)] public int* FSequence;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct NativeGpiFileData { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // gdi.DynamicImageListItem_t* at 0, SharedImageHandle.cs:43
@@ -135,8 +138,12 @@ namespace App.Core
 	internal partial struct RecordHandle { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:106
 	internal partial struct RefCountedHandle { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.15.cs:483
-	internal partial struct RefCounter_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // int at 4, Module1.15.cs:483
+	internal partial struct RefCounter_t
+	{
+		[FieldOffset(4)] public int mRefCount;
+		[FieldOffset(4)] public int refs;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RegionBase_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -187,8 +194,11 @@ namespace App.Core
 	internal partial struct WaypointHandleBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // sbyte at 8, Module1.2.cs:1177
 	internal partial struct aah { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct aai { }
+	[StructLayout(LayoutKind.Explicit, Size = 9), NativeCppClass] // fields: as the code names and uses them
+	internal partial struct aai
+	{
+		[FieldOffset(8)] public byte mbIsSet;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aaj { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:190
@@ -209,8 +219,11 @@ namespace App.Core
 	internal partial struct arz { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aso { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct baj { }
+	[StructLayout(LayoutKind.Explicit, Size = 25), NativeCppClass] // fields: as the code names and uses them
+	internal partial struct baj
+	{
+		[FieldOffset(24)] public byte mbIsSet;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:55
 	internal partial struct bbs { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown

@@ -34,8 +34,14 @@ namespace Gdiplus
 	internal partial struct Pen { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // float at 4, Module1.7.cs:613
 	internal partial struct PointF { }
-	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // float at 12, Module1.7.cs:615
-	internal partial struct RectF { }
+	[StructLayout(LayoutKind.Explicit, Size = 16), NativeCppClass] // float at 12, Module1.7.cs:615
+	internal partial struct RectF
+	{
+		[FieldOffset(0)] public float X;
+		[FieldOffset(4)] public float Y;
+		[FieldOffset(8)] public float Width;
+		[FieldOffset(12)] public float Height;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // float at 4, Module1.7.cs:615
 	internal partial struct SizeF { }
 	internal enum Status { Ok = 0 }

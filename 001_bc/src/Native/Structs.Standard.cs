@@ -75,16 +75,22 @@ namespace Standard
 	internal partial struct ConverterSymbolIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:673
 	internal partial struct ConverterSymbolVector { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	public partial struct CustomOverlayList { }
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // fields: as the code names and uses them
+	public partial struct CustomOverlayList
+	{
+		[FieldOffset(4)] public uint _Mysize;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct DataImporterAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // bc.DataImporter_t** at 0, Module1.8.cs:835
 	internal partial struct DataImporterIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // bc.DataImporter_t** at 4, Module1.8.cs:841
 	internal partial struct DataImporterVector { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct DataPointIterator { }
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct DataPointIterator
+	{
+		[FieldOffset(0)] public global::bc.ProfileTrackPlot_t.TrackProfileSeries_t.TrackDataPoint_t* _Ptr;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:86
 	internal partial struct DataSeriesInfoVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.2.cs:827
@@ -195,8 +201,11 @@ namespace Standard
 	internal partial struct ItemOwner { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct JnxOverlayTree { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	public partial struct JnxOverlaysSet { }
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // fields: as the code names and uses them
+	public partial struct JnxOverlaysSet
+	{
+		[FieldOffset(4)] public uint _Mysize;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct KeyNode { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -271,8 +280,12 @@ namespace Standard
 	internal partial struct NameMapNode { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:661
 	internal partial struct NameMapValues { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.16.cs:843
-	internal partial struct NativeBufferRange { }
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // int at 4, Module1.16.cs:843
+	internal partial struct NativeBufferRange
+	{
+		[FieldOffset(0)] public int mFirstEntry;
+		[FieldOffset(4)] public int mLastEntry;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct NativeCenter { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -321,8 +334,12 @@ namespace Standard
 	internal partial struct NodeOwner { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct NodeTree { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct OverlayChangeInfoList { }
+	[StructLayout(LayoutKind.Explicit, Size = 12), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct OverlayChangeInfoList
+	{
+		[FieldOffset(0)] public global::map.OverlayChangeInfo_t* _Myfirst;
+		[FieldOffset(4)] public global::map.OverlayChangeInfo_t* _Mylast;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct OverlayIdIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -331,22 +348,42 @@ namespace Standard
 	internal partial struct OverlayRange { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct PlotAllocator { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct PlotInfoRef { }
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct PlotInfoRef
+	{
+		[FieldOffset(0)] public global::plt.PlotInfoHost.PlotInfo_t* _Myiter;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:191
 	internal partial struct PlotIntfVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:666
 	internal partial struct PlotListVector { }
-	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // double at 8, Module1.15.cs:148
-	internal partial struct Point2D { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct PointIterator { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.15.cs:119
-	internal partial struct PointVector { }
+	[StructLayout(LayoutKind.Explicit, Size = 16), NativeCppClass] // double at 8, Module1.15.cs:148
+	internal partial struct Point2D
+	{
+		[FieldOffset(0)] public double Lat;
+		[FieldOffset(8)] public double Lon;
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct PointIterator
+	{
+		[FieldOffset(0)] public Point2D* _Ptr;
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 12), NativeCppClass] // int at 8, Module1.15.cs:119
+	internal unsafe partial struct PointVector
+	{
+		[FieldOffset(0)] public Point2D* _First;
+		[FieldOffset(4)] public Point2D* _Mylast;
+		[FieldOffset(8)] public Point2D* _End;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct PointerAllocator { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:836
-	internal partial struct PointerVector { }
+	[StructLayout(LayoutKind.Explicit, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:836
+	internal unsafe partial struct PointerVector
+	{
+		[FieldOffset(0)] public global::plt.PlotItem** _First;
+		[FieldOffset(4)] public global::plt.PlotItem** _Mylast;
+		[FieldOffset(8)] public global::plt.PlotItem** _End;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ProviderHandle { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -357,8 +394,14 @@ namespace Standard
 	internal partial struct ProviderTree { }
 	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.ProviderTreeEntry at 16, Module1.18.cs:404
 	internal partial struct ProviderTreeNode { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct ProviderVector { }
+	[StructLayout(LayoutKind.Explicit, Size = 12), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct ProviderVector
+	{
+		[FieldOffset(0)] public global::gcs.Provider_t* _Myfirst;
+		[FieldOffset(4)] public global::gcs.Provider_t* _Mylast;
+		[FieldOffset(8)] public global::gcs.Provider_t* _Myend;
+		public uint size() { return (uint)(_Mylast - _Myfirst); }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:360
 	internal partial struct RawArray { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:355
@@ -375,8 +418,12 @@ namespace Standard
 	internal partial struct RawSlab { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:365
 	internal partial struct RawStorage { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.11.cs:1072
-	internal partial struct RectList { }
+	[StructLayout(LayoutKind.Explicit, Size = 12), NativeCppClass] // int at 8, Module1.11.cs:1072
+	internal unsafe partial struct RectList
+	{
+		[FieldOffset(0)] public global::Gdiplus.RectF* _Myfirst;
+		[FieldOffset(4)] public global::Gdiplus.RectF* _Mylast;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ResultMessages { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.11.cs:304
@@ -387,8 +434,12 @@ namespace Standard
 	internal partial struct RouteKeyCompare { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RouteKeyInsertResult { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	public partial struct RouteList { }
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // fields: as the code names and uses them
+	public partial struct RouteList
+	{
+		[FieldOffset(4)] public uint _Mysize;
+		public uint size() { return _Mysize; }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.12.cs:807
 	internal partial struct RouteList2 { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.20.cs:645
@@ -413,16 +464,32 @@ namespace Standard
 	internal partial struct SequenceNode { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SequenceValues { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct SeriesBuffer { }
+	[StructLayout(LayoutKind.Explicit, Size = 12), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct SeriesBuffer
+	{
+		[FieldOffset(0)] public global::bc.ProfileTrackPlot_t.TrackProfileSeries_t.TrackDataPoint_t* _First;
+		[FieldOffset(4)] public global::bc.ProfileTrackPlot_t.TrackProfileSeries_t.TrackDataPoint_t* _Mylast;
+		[FieldOffset(8)] public global::bc.ProfileTrackPlot_t.TrackProfileSeries_t.TrackDataPoint_t* _End;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:977
 	internal partial struct SeriesInfoPointer { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct SeriesIterator { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct SeriesRef { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct SeriesVector { }
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct SeriesIterator
+	{
+		[FieldOffset(0)] public global::bc.ProfileTrackPlot_t.TrackProfileSeries_t* _Ptr;
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct SeriesRef
+	{
+		[FieldOffset(0)] public global::bc.ProfileTrackPlot_t.TrackProfileSeries_t* _Mycont;
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 12), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct SeriesVector
+	{
+		[FieldOffset(0)] public global::bc.ProfileTrackPlot_t.TrackProfileSeries_t* _First;
+		[FieldOffset(4)] public global::bc.ProfileTrackPlot_t.TrackProfileSeries_t* _Mylast;
+		[FieldOffset(8)] public global::bc.ProfileTrackPlot_t.TrackProfileSeries_t* _End;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SetAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -503,8 +570,13 @@ namespace Standard
 	internal partial struct SwapTag { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SymbolAllocator { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, PopupList_t.cs:136
-	public partial struct TableChanges { }
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // int at 0, PopupList_t.cs:136
+	public partial struct TableChanges
+	{
+		[FieldOffset(0)] public int mFlags;
+		// The code reads the change record as flag bits (0..2, 6, 7 name other tables); the membership flag's bit is not shown: 8 here.
+		public bool mActivityProfileDatabaseObjectMembershipsTableChanged { get { return ((mFlags >> 8) & 1) != 0; } }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:272
 	internal partial struct TickMarkIterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -537,16 +609,24 @@ namespace Standard
 	internal partial struct TreeHead { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:44
 	internal partial struct TreeIterator { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct TreeIterator2 { }
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct TreeIterator2
+	{
+		[FieldOffset(0)] public TreeNode2* _Ptr;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:28
 	internal partial struct TreeIteratorBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct TreeList { }
 	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.TreeValue at 16, Module1.cs:63
 	internal partial struct TreeNode { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct TreeNode2 { }
+	[StructLayout(LayoutKind.Explicit, Size = 20), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct TreeNode2
+	{
+		[FieldOffset(0)] public TreeNode2* Left;
+		[FieldOffset(8)] public TreeNode2* Right;
+		[FieldOffset(13)] public byte Isnil;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.14.cs:468
 	internal partial struct TreeNodeAllocator { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -581,8 +661,12 @@ namespace Standard
 	internal partial struct WaypointKeySet { }
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.18.cs:615
 	internal partial struct WaypointList { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	public partial struct WaypointList2 { }
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // fields: as the code names and uses them
+	public partial struct WaypointList2
+	{
+		[FieldOffset(4)] public uint _Mysize;
+		public uint size() { return _Mysize; }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.20.cs:601
 	internal partial struct WaypointNodePair { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.18.cs:99
@@ -593,6 +677,8 @@ namespace Standard
 	internal partial struct YSeriesInfoList { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct _Container_base0 { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct _Ref_count_base { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct _Nonscalar_ptr_iterator_tag { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -625,8 +711,12 @@ namespace Standard
 	internal partial struct aif { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aig { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct aih { }
+	[StructLayout(LayoutKind.Explicit, Size = 12), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct aih
+	{
+		[FieldOffset(0)] public global::map.OverlayChangeInfo_t* _Myfirst;
+		[FieldOffset(4)] public global::map.OverlayChangeInfo_t* _Mylast;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aii { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -657,12 +747,29 @@ namespace Standard
 	internal partial struct anr { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct anu { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct anw { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct any { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct anz { }
+	[StructLayout(LayoutKind.Explicit, Size = 17), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct anw
+	{
+		[FieldOffset(0)] public anw* _Left;
+		[FieldOffset(8)] public anw* _Right;
+		[FieldOffset(13)] public byte _Isnil;
+		[FieldOffset(16)] public aoe Value;
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 17), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct any
+	{
+		[FieldOffset(0)] public any* _Left;
+		[FieldOffset(8)] public any* _Right;
+		[FieldOffset(13)] public byte _Isnil;
+		[FieldOffset(16)] public aof Value;
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 16), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct anz
+	{
+		[FieldOffset(0)] public anz* _Left;
+		[FieldOffset(8)] public anz* _Right;
+		[FieldOffset(13)] public byte _Isnil;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aoa { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -673,22 +780,51 @@ namespace Standard
 	internal partial struct aoe { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aof { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct aog { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct aoh { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct aoi { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct aok { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct aom { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct aon { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct aoo { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct aop { }
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct aog
+	{
+		[FieldOffset(0)] public anu* _Mynode;
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct aoh
+	{
+		[FieldOffset(0)] public anw* _Mynode;
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct aoi
+	{
+		[FieldOffset(0)] public any* _Mynode;
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct aok
+	{
+		[FieldOffset(0)] public global::gdb.Route_t* _Ptr;
+		[FieldOffset(4)] public _Ref_count_base* _Rep;
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct aom
+	{
+		[FieldOffset(0)] public global::gdb.Track_t* _Ptr;
+		[FieldOffset(4)] public _Ref_count_base* _Rep;
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct aon
+	{
+		[FieldOffset(0)] public global::gdb.Route_t* _Ptr;
+		[FieldOffset(4)] public _Ref_count_base* _Rep;
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct aoo
+	{
+		[FieldOffset(0)] public global::gdb.Waypoint_t* _Ptr;
+		[FieldOffset(4)] public _Ref_count_base* _Rep;
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct aop
+	{
+		[FieldOffset(0)] public global::gdb.Track_t* _Ptr;
+		[FieldOffset(4)] public _Ref_count_base* _Rep;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aor { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:44
@@ -783,8 +919,16 @@ namespace Standard
 	internal partial struct axz { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct azq { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct azt { }
+	[StructLayout(LayoutKind.Explicit, Size = 24), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct azt
+	{
+		[FieldOffset(0)] public azt* _Left;
+		[FieldOffset(8)] public azt* _Right;
+		[FieldOffset(13)] public byte _Isnil;
+		[FieldOffset(16)] public Value_t Value;
+		[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass]
+		internal struct Value_t { [FieldOffset(0)] public int _First; [FieldOffset(4)] public global::gdb.JnxProviderLayer_t _Second; }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct azv { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:82
@@ -875,8 +1019,16 @@ namespace Standard
 	internal partial struct ccp { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ccs { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct cct { }
+	[StructLayout(LayoutKind.Explicit, Size = 40), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct cct
+	{
+		[FieldOffset(0)] public cct* _Left;
+		[FieldOffset(8)] public cct* _Right;
+		[FieldOffset(13)] public byte _Isnil;
+		[FieldOffset(16)] public Value_t Value;
+		[StructLayout(LayoutKind.Explicit, Size = 24), NativeCppClass]
+		internal struct Value_t { [FieldOffset(0)] public global::gdb.JnxTileId_t _First; }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ccv { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // float at 4, Module1.11.cs:855
@@ -917,10 +1069,16 @@ namespace Standard
 	internal partial struct cpw { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:676
 	internal partial struct cuh { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct cuk { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct cul { }
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them
+	internal partial struct cuk
+	{
+		[FieldOffset(0)] public global::cur ptr;
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them
+	internal partial struct cul
+	{
+		[FieldOffset(0)] public global::cup ptr;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct cum { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -931,22 +1089,52 @@ namespace Standard
 	internal partial struct cut { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct cuw { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct cuy { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct cuz { }
+	[StructLayout(LayoutKind.Explicit, Size = 24), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct cuy
+	{
+		[FieldOffset(0)] public cuy* _Left;
+		[FieldOffset(8)] public cuy* _Right;
+		[FieldOffset(13)] public byte _Isnil;
+		[FieldOffset(16)] public Value_t Value;
+		[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass]
+		internal struct Value_t { [FieldOffset(0)] public int _First; [FieldOffset(4)] public global::cur _Second; }
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct cuz
+	{
+		[FieldOffset(0)] public cuy* _Myhead;
+		[FieldOffset(4)] public uint _Mysize;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct cva { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct cvc { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct cvd { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct cve { }
+	[StructLayout(LayoutKind.Explicit, Size = 24), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct cvc
+	{
+		[FieldOffset(0)] public cvc* _Left;
+		[FieldOffset(8)] public cvc* _Right;
+		[FieldOffset(13)] public byte _Isnil;
+		[FieldOffset(16)] public Value_t Value;
+		[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass]
+		internal struct Value_t { [FieldOffset(0)] public int _First; [FieldOffset(4)] public global::cup _Second; }
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct cvd
+	{
+		[FieldOffset(0)] public cvc* _Myhead;
+		[FieldOffset(4)] public uint _Mysize;
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct cve
+	{
+		[FieldOffset(0)] public cvc* _Mynode;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct cvf { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct cvg { }
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct cvg
+	{
+		[FieldOffset(0)] public cuy* _Mynode;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct cvh { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:692

@@ -51,8 +51,11 @@ namespace bc
 	internal partial struct FindManagerListener_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct FindManager_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // _global_.DisplayGroupHandle at 28, Module1.19.cs:550
-	internal partial struct FolderDatabaseImpl_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 32), NativeCppClass] // _global_.DisplayGroupHandle at 28, Module1.19.cs:550
+	internal unsafe partial struct FolderDatabaseImpl_t
+	{
+		[FieldOffset(20)] public global::gfi.Database_t* fpDb;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct GdbRenderDataset_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.SettingsEventsHandle at 4, Module1.8.cs:228
@@ -81,20 +84,31 @@ namespace bc
 	internal partial struct MapEffectsLayer3D_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 13), NativeCppClass] // _global_.buh at 12, Module1.10.cs:439
 	internal partial struct MapEventsObserver_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.10.cs:649
-	internal partial struct MarqueeImpl_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 16), NativeCppClass] // int at 12, Module1.10.cs:649
+	internal partial struct MarqueeImpl_t
+	{
+		[FieldOffset(0)] public global::gdi.Rect_t box;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct MdbCityFinderImpl_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct MdrCityFinderImpl_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct MiniMapObserver_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 12), NativeCppClass] // fields: as the code names and uses them
+	internal partial struct MiniMapObserver_t
+	{
+		[FieldOffset(4)] public global::cvl parent;
+		[FieldOffset(8)] public global::cvl owner;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct MoveLine_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 128), NativeCppClass] // _global_.SyncTransferBase at 124, Module1.10.cs:788
 	internal partial struct NonsyncTransfer_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct OnscreenControlObserver_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 12), NativeCppClass] // fields: as the code names and uses them
+	internal partial struct OnscreenControlObserver_t
+	{
+		[FieldOffset(4)] public global::cvm parent;
+		[FieldOffset(8)] public global::cvm owner;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.ClientEventsHandle at 4, Module1.cs:1089
 	internal partial struct OverlayFactoryClient_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 56), NativeCppClass] // stride 56, Module1.5.cs:457
@@ -144,20 +158,37 @@ namespace bc
 	internal partial struct ProfileSelectionDisplayLayer3d_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ProfileSelectionDisplayLayer_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	[StructLayout(LayoutKind.Explicit, Size = 28), NativeCppClass] // fields: as the code names and uses them
 	internal partial struct ProfileSelection_t
 	{
+		[FieldOffset(0)] public global::geo.Position_t FirstPosition;
+		[FieldOffset(8)] public global::geo.Position_t SecondPosition;
+		[FieldOffset(16)] public global::geo.Position_t ThirdPosition;
+		[FieldOffset(24)] public byte HasFirstPosition;
+		[FieldOffset(25)] public byte HasSecondPosition;
+		[FieldOffset(26)] public byte HasThirdPosition;
 		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 		internal partial struct Listener_t { }
 	}
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	[StructLayout(LayoutKind.Explicit, Size = 240), NativeCppClass] // fields: as the code names and uses them
 	internal partial struct ProfileTrackPlot_t
 	{
-		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+		[FieldOffset(224)] public int DataSeriesType;
+		[FieldOffset(228)] public int SecondaryDataSeriesType;
+		[FieldOffset(232)] public byte HasHeartRateSeries;
+		[FieldOffset(233)] public byte HasCadenceSeries;
+		[FieldOffset(234)] public byte HasPowerSeries;
+		[FieldOffset(235)] public byte HasPaceSeries;
+		[FieldOffset(236)] public byte HasSpeedSeries;
+		[FieldOffset(237)] public byte HasTemperatureSeries;
+		[FieldOffset(238)] public byte HasElevationSeries;
+		[StructLayout(LayoutKind.Explicit, Size = 840), NativeCppClass] // fields: as the code names and uses them
 		internal partial struct TrackProfileSeries_t
 		{
-			[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-			internal partial struct TrackDataPoint_t { }
+			[StructLayout(LayoutKind.Explicit, Size = 16), NativeCppClass] // fields: as the code names and uses them
+			internal partial struct TrackDataPoint_t
+			{
+			}
 		}
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.ProgressHandle at 4, Module1.16.cs:418
@@ -166,8 +197,11 @@ namespace bc
 	internal partial struct RubberBandImpl_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.16.cs:658
 	internal partial struct RubberPolylineImpl_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // bc.SelectionImpl_t* at 4, Module1.20.cs:14
-	internal partial struct SelectionAdvObserver_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // bc.SelectionImpl_t* at 4, Module1.20.cs:14
+	internal unsafe partial struct SelectionAdvObserver_t
+	{
+		[FieldOffset(4)] public SelectionImpl_t* parent;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // bc.SelectionImpl_t* at 4, Module1.20.cs:21
 	internal partial struct SelectionGdbObserver_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:1189

@@ -34,10 +34,18 @@ namespace gdb
 	public partial struct JnxOverlayData_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct JnxProviderLayer_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct JnxTileId_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // int at 20, Module1.8.cs:737
-	public partial struct KmlGroundOverlayId_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 24), NativeCppClass] // fields: as the code names and uses them
+	internal partial struct JnxTileId_t
+	{
+		[FieldOffset(16)] public uint _Mysize;
+		[FieldOffset(20)] public uint _Myres;
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 24), NativeCppClass] // int at 20, Module1.8.cs:737
+	public partial struct KmlGroundOverlayId_t
+	{
+		[FieldOffset(16)] public uint _Mysize;
+		[FieldOffset(20)] public uint _Myres;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	public partial struct KmlGroundOverlay_t
 	{
@@ -89,8 +97,13 @@ namespace gdb
 	internal partial struct Symbol_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Thumbnail_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 234), NativeCppClass] // byte at 233, module1.4.cs:608
-	public partial struct Track_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 234), NativeCppClass] // byte at 233, module1.4.cs:608
+	public partial struct Track_t
+	{
+		[FieldOffset(136)] public double Duration;
+		[FieldOffset(144)] public bool DurationSet;
+		[FieldOffset(232)] public byte ProfileElevationPositionValid;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Trackpoint_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown

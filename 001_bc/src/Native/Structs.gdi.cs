@@ -7,8 +7,11 @@ using System.Runtime.InteropServices;
 
 namespace gdi
 {
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.12.cs:724
-	internal partial struct Color_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // uint at 0, Module1.12.cs:724
+	internal partial struct Color_t
+	{
+		[FieldOffset(0)] public int Value;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct DibSection_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown

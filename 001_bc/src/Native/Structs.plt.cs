@@ -15,10 +15,18 @@ namespace plt
 	internal partial struct AxisScaleWrapper { }
 	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // double at 8, Module1.13.cs:139
 	internal partial struct ConverterBaseType_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct ConverterDataType_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct ConverterSymbolType_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 24), NativeCppClass] // fields: as the code names and uses them
+	internal partial struct ConverterDataType_t
+	{
+		[FieldOffset(8)] public double Y;
+		[FieldOffset(16)] public int DataType;
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 24), NativeCppClass] // fields: as the code names and uses them
+	internal partial struct ConverterSymbolType_t
+	{
+		[FieldOffset(8)] public double Y;
+		[FieldOffset(16)] public int SymbolType;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ConverterType_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] // uint at 64, Module1.13.cs:166
@@ -33,8 +41,11 @@ namespace plt
 	internal partial struct LinearScaleParam_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct MultiAreaGraph_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct PlotBase { }
+	[StructLayout(LayoutKind.Explicit, Size = 84), NativeCppClass] // fields: as the code names and uses them
+	internal partial struct PlotBase
+	{
+		[FieldOffset(80)] public int SelectedSeriesType;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct PlotBox { }
 	[StructLayout(LayoutKind.Sequential, Size = 172), NativeCppClass] // int at 168, Module1.12.cs:653

@@ -9,6 +9,12 @@ namespace tdb
 {
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ProductSelection_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 385), NativeCppClass] // byte at 384, Module1.12.cs:628
-	internal partial struct Product_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 385), NativeCppClass] // byte at 384, Module1.12.cs:628
+	internal partial struct Product_t
+	{
+		[FieldOffset(168)] public int Id_;
+		[FieldOffset(168)] public int product_id;
+		[FieldOffset(168)] public uint ProductCode;
+		[FieldOffset(180)] public global::Standard.NativeString FriendlyName;
+	}
 }
