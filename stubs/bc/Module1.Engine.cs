@@ -261,11 +261,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<int>("andh", (IntPtr)aArg1);
 	}
 
-	internal static void AnimateWindow(int aArg1, int aArg2, int aArg3)
-	{
-		EngineStandIn_t.Keep("AnimateWindow", aArg1, new object[] { aArg2, aArg3 });
-	}
-
 	internal static void AppendActivityProfilesToComboBox(object aArg1, object aArg2, int aProfileId)
 	{
 		EngineStandIn_t.Keep("AppendActivityProfilesToComboBox", aArg1, new object[] { aArg2, aProfileId });
@@ -464,11 +459,6 @@ internal partial class Module1
 	internal static void AutoResizeColumn(System.Windows.Forms.ColumnHeader aArg1, System.Windows.Forms.AutoSizeMode aArg2)
 	{
 		EngineStandIn_t.Keep("AutoResizeColumn", aArg1, new object[] { aArg2 });
-	}
-
-	internal static void AutoSizeColumn(System.Windows.Forms.ColumnHeader aArg1, System.Windows.Forms.AutoSizeMode aArg2)
-	{
-		EngineStandIn_t.Keep("AutoSizeColumn", aArg1, new object[] { aArg2 });
 	}
 
 	internal static unsafe void* auzz(gcs.Provider_t* aProvider)
@@ -742,11 +732,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("CreateAccount", aArg1, null);
 	}
 
-	internal static IntPtr CreateFontIndirectW(object aArg1)
-	{
-		return EngineStandIn_t.Answer<IntPtr>("CreateFontIndirectW", aArg1);
-	}
-
 	internal static unsafe bc.GeoSettingsEventsObserver_t* CreateGeoSettingsEventsObserver(bc.GeoSettingsEventsObserver_t* aObserverMemory, bc.GeoSettingsEvents_t aArg2)
 	{
 		EngineStandIn_t.Keep("CreateGeoSettingsEventsObserver", (IntPtr)aObserverMemory, new object[] { aArg2 });
@@ -1010,11 +995,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<System.Windows.Forms.IWin32Window>("FindParentForm", aArg1);
 	}
 
-	internal static void FitDropDownWidth(System.Windows.Forms.ComboBox aArg1)
-	{
-		EngineStandIn_t.Keep("FitDropDownWidth", aArg1, null);
-	}
-
 	internal static void FixGfiDatabase(object aArg1)
 	{
 		EngineStandIn_t.Keep("FixGfiDatabase", aArg1, null);
@@ -1063,108 +1043,6 @@ internal partial class Module1
 	internal static unsafe void FreeLayer3d(bc.ProfileSelectionDisplayLayer3d_t* aPtr)
 	{
 		EngineStandIn_t.Keep("FreeLayer3d", (IntPtr)aPtr, null);
-	}
-
-	internal static void GdipDeleteFont(int aArg1)
-	{
-		EngineStandIn_t.Keep("GdipDeleteFont", aArg1, null);
-	}
-
-	internal static void GdipDeleteFontFamily(int aArg1)
-	{
-		EngineStandIn_t.Keep("GdipDeleteFontFamily", aArg1, null);
-	}
-
-	internal static void GdipDeleteGraphics(int aArg1)
-	{
-		EngineStandIn_t.Keep("GdipDeleteGraphics", aArg1, null);
-	}
-
-	internal static void GdipDeleteMatrix(int aArg1)
-	{
-		EngineStandIn_t.Keep("GdipDeleteMatrix", aArg1, null);
-	}
-
-	internal static void GdipDeletePen(int aArg1)
-	{
-		EngineStandIn_t.Keep("GdipDeletePen", aArg1, null);
-	}
-
-	internal static void GdipDeleteStringFormat(int aArg1)
-	{
-		EngineStandIn_t.Keep("GdipDeleteStringFormat", aArg1, null);
-	}
-
-	internal static unsafe Gdiplus.Status GdipDrawImageRect(int aArg1, Gdiplus.GpImage* aNativeImage, float aX, float aY, float aWidth, float aHeight)
-	{
-		EngineStandIn_t.Keep("GdipDrawImageRect", aArg1, new object[] { (IntPtr)aNativeImage, aX, aY, aWidth, aHeight });
-		return default(Gdiplus.Status);
-	}
-
-	internal static Gdiplus.Status GdipDrawRectangle(int aArg1, int aArg2, float aX, float aY, float aWidth, float aHeight)
-	{
-		EngineStandIn_t.Keep("GdipDrawRectangle", aArg1, new object[] { aArg2, aX, aY, aWidth, aHeight });
-		return default(Gdiplus.Status);
-	}
-
-	internal static Gdiplus.Status GdipFillRectangle(int aArg1, int aArg2, float aX, float aY, float aWidth, float aHeight)
-	{
-		EngineStandIn_t.Keep("GdipFillRectangle", aArg1, new object[] { aArg2, aX, aY, aWidth, aHeight });
-		return default(Gdiplus.Status);
-	}
-
-	internal static unsafe Gdiplus.Status GdipGetFamily(int aArg1, Gdiplus.GpFontFamily** aArg2)
-	{
-		EngineStandIn_t.Keep("GdipGetFamily", aArg1, new object[] { (IntPtr)aArg2 });
-		return default(Gdiplus.Status);
-	}
-
-	internal static Gdiplus.Status GdipRestoreGraphics(int aArg1, uint aGstate)
-	{
-		EngineStandIn_t.Keep("GdipRestoreGraphics", aArg1, new object[] { aGstate });
-		return default(Gdiplus.Status);
-	}
-
-	internal static Gdiplus.Status GdipSetCompositingQuality(int aArg1, object aArg2)
-	{
-		EngineStandIn_t.Keep("GdipSetCompositingQuality", aArg1, new object[] { aArg2 });
-		return default(Gdiplus.Status);
-	}
-
-	internal static Gdiplus.Status GdipSetInterpolationMode(int aArg1, object aArg2)
-	{
-		EngineStandIn_t.Keep("GdipSetInterpolationMode", aArg1, new object[] { aArg2 });
-		return default(Gdiplus.Status);
-	}
-
-	internal static Gdiplus.Status GdipSetPageUnit(int aArg1, object aArg2)
-	{
-		EngineStandIn_t.Keep("GdipSetPageUnit", aArg1, new object[] { aArg2 });
-		return default(Gdiplus.Status);
-	}
-
-	internal static Gdiplus.Status GdipSetSmoothingMode(int aArg1, object aArg2)
-	{
-		EngineStandIn_t.Keep("GdipSetSmoothingMode", aArg1, new object[] { aArg2 });
-		return default(Gdiplus.Status);
-	}
-
-	internal static Gdiplus.Status GdipSetTextRenderingHint(int aArg1, object aArg2)
-	{
-		EngineStandIn_t.Keep("GdipSetTextRenderingHint", aArg1, new object[] { aArg2 });
-		return default(Gdiplus.Status);
-	}
-
-	internal static Gdiplus.Status GdipTransformPath(int aArg1, int aArg2)
-	{
-		EngineStandIn_t.Keep("GdipTransformPath", aArg1, new object[] { aArg2 });
-		return default(Gdiplus.Status);
-	}
-
-	internal static Gdiplus.Status GdipTranslateMatrix(int aArg1, float aOffsetX, float aOffsetY, Gdiplus.MatrixOrder aOrder)
-	{
-		EngineStandIn_t.Keep("GdipTranslateMatrix", aArg1, new object[] { aOffsetX, aOffsetY, aOrder });
-		return default(Gdiplus.Status);
 	}
 
 	internal static string GetActiveRouteStatusText()
@@ -1265,11 +1143,6 @@ internal partial class Module1
 	internal static unsafe void* GetDefaultActivityProfileId(win.ActivityProfileStore_t* aArg1)
 	{
 		return (void*)EngineStandIn_t.Answer<IntPtr>("DefaultActivityProfileId", (IntPtr)aArg1);
-	}
-
-	internal static unsafe void* GetDefaultFont()
-	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("DefaultFont", null);
 	}
 
 	internal static object GetDefaultSendGroup()
@@ -1447,11 +1320,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<int>("ListImageIndex", aVal2);
 	}
 
-	internal static unsafe void* GetLogFont(object aArg1)
-	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("LogFont", aArg1);
-	}
-
 	internal static unsafe void* GetMapDataManager()
 	{
 		return (void*)EngineStandIn_t.Answer<IntPtr>("MapDataManager", null);
@@ -1475,11 +1343,6 @@ internal partial class Module1
 	internal static unsafe int GetMetadataDifficulty(void* aArg1)
 	{
 		return EngineStandIn_t.Answer<int>("MetadataDifficulty", (IntPtr)aArg1);
-	}
-
-	internal static unsafe int GetObjectW(void* aH, int aC, void* aPv)
-	{
-		return EngineStandIn_t.Answer<int>("ObjectW", (IntPtr)aH);
 	}
 
 	internal static unsafe int* GetOptionalIntValue(App.Core.OptionalInt* aArg1)
@@ -3271,11 +3134,6 @@ internal partial class Module1
 	internal static void SetAdventureDifficulty(object aArg1, uint aNewDifficulty)
 	{
 		EngineStandIn_t.Keep("AdventureDifficulty", aArg1, aNewDifficulty);
-	}
-
-	internal static void SetAutoSizeMode(System.Windows.Forms.ComboBox aDataSelection1, System.Windows.Forms.AutoSizeMode aArg2)
-	{
-		EngineStandIn_t.Keep("AutoSizeMode", aDataSelection1, aArg2);
 	}
 
 	internal static unsafe void SetBoxCorners(geo.Box_t* aBox, geo.Position_t* aStartPoint, geo.Position_t* aEndPoint)

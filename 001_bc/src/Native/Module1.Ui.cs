@@ -1,0 +1,226 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+/// <summary>
+/// The program's window and drawing glue: list columns, combo boxes and animated windows through
+/// Windows Forms, fonts through System.Drawing, and the GDI+ flat calls straight into GDI+
+/// (gdiplus.dll; libgdiplus under Mono).
+/// </summary>
+internal partial class Module1
+{
+	private const int cAnimateHide = 0x10000;
+	private const int cAnimateActivate = 0x20000;
+
+	/// <summary>The native LOGFONTW, 92 bytes.</summary>
+	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+	private sealed class LogFont_t
+	{
+		public int lfHeight;
+		public int lfWidth;
+		public int lfEscapement;
+		public int lfOrientation;
+		public int lfWeight;
+		public byte lfItalic;
+		public byte lfUnderline;
+		public byte lfStrikeOut;
+		public byte lfCharSet;
+		public byte lfOutPrecision;
+		public byte lfClipPrecision;
+		public byte lfQuality;
+		public byte lfPitchAndFamily;
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+		public string lfFaceName;
+	}
+
+	/// <summary>Shows or hides the window; the slide itself is not drawn.</summary>
+	internal static void AnimateWindow(int aHandle, uint aTime, int aFlags)
+	{
+		Control vControl = Control.FromHandle((IntPtr)aHandle);
+		if (vControl == null)
+		{
+			return;
+		}
+		if ((aFlags & cAnimateHide) != 0)
+		{
+			vControl.Hide();
+			return;
+		}
+		vControl.Show();
+		if ((aFlags & cAnimateActivate) != 0)
+		{
+			Form vForm = vControl as Form;
+			if (vForm != null)
+			{
+				vForm.Activate();
+			}
+			else
+			{
+				vControl.Focus();
+			}
+		}
+	}
+
+	/// <summary>Fits the column to its contents; GrowOnly never makes it narrower.</summary>
+	internal static void AutoSizeColumn(ColumnHeader aColumn, AutoSizeMode aMode)
+	{
+		if (aColumn.ListView == null)
+		{
+			return;
+		}
+		int vOld = aColumn.Width;
+		aColumn.AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
+		int vContent = aColumn.Width;
+		aColumn.AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);
+		int vWidth = Math.Max(vContent, aColumn.Width);
+		aColumn.Width = aMode == AutoSizeMode.GrowOnly ? Math.Max(vOld, vWidth) : vWidth;
+	}
+
+	/// <summary>Widens the drop-down list to its widest item (never below the box itself).</summary>
+	internal static void FitDropDownWidth(ComboBox aComboBox)
+	{
+		int vWidth = aComboBox.Width;
+		int vScrollBar = aComboBox.Items.Count > aComboBox.MaxDropDownItems ? SystemInformation.VerticalScrollBarWidth : 0;
+		foreach (object vItem in aComboBox.Items)
+		{
+			int vItemWidth = TextRenderer.MeasureText(aComboBox.GetItemText(vItem), aComboBox.Font).Width + vScrollBar;
+			vWidth = Math.Max(vWidth, vItemWidth);
+		}
+		aComboBox.DropDownWidth = vWidth;
+	}
+
+	/// <summary>Lets the box size itself to its contents in the given mode.</summary>
+	internal static void SetAutoSizeMode(ComboBox aComboBox, AutoSizeMode aMode)
+	{
+		typeof(Control).GetMethod("SetAutoSizeMode", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(aComboBox, new object[] { aMode });
+		aComboBox.AutoSize = true;
+	}
+
+	/// <summary>The program's default font as a font handle.</summary>
+	internal static unsafe void* GetDefaultFont()
+	{
+		return (void*)Control.DefaultFont.ToHfont();
+	}
+
+	/// <summary>The LOGFONTW of a font handle, in native memory that the caller may free with delete.</summary>
+	internal static unsafe void* GetLogFont(void* aFont)
+	{
+		void* vLogFont = NativeHeap_t.Allocate((uint)Marshal.SizeOf(typeof(LogFont_t)));
+		GetObjectW(aFont, Marshal.SizeOf(typeof(LogFont_t)), vLogFont);
+		return vLogFont;
+	}
+
+	/// <summary>A font handle made from a LOGFONTW; zero when there is none.</summary>
+	internal static unsafe IntPtr CreateFontIndirectW(void* aLogFont)
+	{
+		if (aLogFont == null)
+		{
+			return IntPtr.Zero;
+		}
+		LogFont_t vLogFont = (LogFont_t)Marshal.PtrToStructure((IntPtr)aLogFont, typeof(LogFont_t));
+		return Font.FromLogFont(vLogFont).ToHfont();
+	}
+
+	/// <summary>Writes up to aC bytes of the font handle's LOGFONTW to aPv; returns the bytes written (0 for no font).</summary>
+	internal static unsafe int GetObjectW(void* aH, int aC, void* aPv)
+	{
+		if (aH == null)
+		{
+			return 0;
+		}
+		LogFont_t vLogFont = new LogFont_t();
+		using (Font vFont = Font.FromHfont((IntPtr)aH))
+		{
+			vFont.ToLogFont(vLogFont);
+		}
+		int vSize = Marshal.SizeOf(typeof(LogFont_t));
+		if (aPv == null)
+		{
+			return vSize;
+		}
+		IntPtr vBuffer = Marshal.AllocHGlobal(vSize);
+		try
+		{
+			Marshal.StructureToPtr(vLogFont, vBuffer, false);
+			int vCount = Math.Min(aC, vSize);
+			memmove(aPv, (void*)vBuffer, (uint)vCount);
+			return vCount;
+		}
+		finally
+		{
+			Marshal.FreeHGlobal(vBuffer);
+		}
+	}
+
+	private static class GdiPlus_t
+	{
+		private const string cLibrary = "gdiplus.dll";
+
+		[DllImport(cLibrary)] internal static extern int GdipDeleteFont(IntPtr aFont);
+		[DllImport(cLibrary)] internal static extern int GdipDeleteFontFamily(IntPtr aFamily);
+		[DllImport(cLibrary)] internal static extern int GdipDeleteGraphics(IntPtr aGraphics);
+		[DllImport(cLibrary)] internal static extern int GdipDeleteMatrix(IntPtr aMatrix);
+		[DllImport(cLibrary)] internal static extern int GdipDeletePen(IntPtr aPen);
+		[DllImport(cLibrary)] internal static extern int GdipDeleteStringFormat(IntPtr aFormat);
+		[DllImport(cLibrary)] internal static extern int GdipDrawImageRect(IntPtr aGraphics, IntPtr aImage, float aX, float aY, float aWidth, float aHeight);
+		[DllImport(cLibrary)] internal static extern int GdipDrawRectangle(IntPtr aGraphics, IntPtr aPen, float aX, float aY, float aWidth, float aHeight);
+		[DllImport(cLibrary)] internal static extern int GdipFillRectangle(IntPtr aGraphics, IntPtr aBrush, float aX, float aY, float aWidth, float aHeight);
+		[DllImport(cLibrary)] internal static extern int GdipGetFamily(IntPtr aFont, out IntPtr aFamily);
+		[DllImport(cLibrary)] internal static extern int GdipRestoreGraphics(IntPtr aGraphics, uint aState);
+		[DllImport(cLibrary)] internal static extern int GdipSetCompositingQuality(IntPtr aGraphics, int aQuality);
+		[DllImport(cLibrary)] internal static extern int GdipSetInterpolationMode(IntPtr aGraphics, int aMode);
+		[DllImport(cLibrary)] internal static extern int GdipSetPageUnit(IntPtr aGraphics, int aUnit);
+		[DllImport(cLibrary)] internal static extern int GdipSetSmoothingMode(IntPtr aGraphics, int aMode);
+		[DllImport(cLibrary)] internal static extern int GdipSetTextRenderingHint(IntPtr aGraphics, int aHint);
+		[DllImport(cLibrary)] internal static extern int GdipTransformPath(IntPtr aPath, IntPtr aMatrix);
+		[DllImport(cLibrary)] internal static extern int GdipTranslateMatrix(IntPtr aMatrix, float aOffsetX, float aOffsetY, int aOrder);
+	}
+
+	internal static void GdipDeleteFont(int aFont) => GdiPlus_t.GdipDeleteFont((IntPtr)aFont);
+
+	internal static void GdipDeleteFontFamily(int aFamily) => GdiPlus_t.GdipDeleteFontFamily((IntPtr)aFamily);
+
+	internal static void GdipDeleteGraphics(int aGraphics) => GdiPlus_t.GdipDeleteGraphics((IntPtr)aGraphics);
+
+	internal static void GdipDeleteMatrix(int aMatrix) => GdiPlus_t.GdipDeleteMatrix((IntPtr)aMatrix);
+
+	internal static void GdipDeletePen(int aPen) => GdiPlus_t.GdipDeletePen((IntPtr)aPen);
+
+	internal static void GdipDeleteStringFormat(int aFormat) => GdiPlus_t.GdipDeleteStringFormat((IntPtr)aFormat);
+
+	internal static unsafe Gdiplus.Status GdipDrawImageRect(int aGraphics, Gdiplus.GpImage* aNativeImage, float aX, float aY, float aWidth, float aHeight)
+		=> (Gdiplus.Status)GdiPlus_t.GdipDrawImageRect((IntPtr)aGraphics, (IntPtr)aNativeImage, aX, aY, aWidth, aHeight);
+
+	internal static Gdiplus.Status GdipDrawRectangle(int aGraphics, int aPen, float aX, float aY, float aWidth, float aHeight)
+		=> (Gdiplus.Status)GdiPlus_t.GdipDrawRectangle((IntPtr)aGraphics, (IntPtr)aPen, aX, aY, aWidth, aHeight);
+
+	internal static Gdiplus.Status GdipFillRectangle(int aGraphics, int aBrush, float aX, float aY, float aWidth, float aHeight)
+		=> (Gdiplus.Status)GdiPlus_t.GdipFillRectangle((IntPtr)aGraphics, (IntPtr)aBrush, aX, aY, aWidth, aHeight);
+
+	internal static unsafe Gdiplus.Status GdipGetFamily(int aFont, Gdiplus.GpFontFamily** aFamily)
+	{
+		IntPtr vFamily;
+		int vStatus = GdiPlus_t.GdipGetFamily((IntPtr)aFont, out vFamily);
+		*aFamily = (Gdiplus.GpFontFamily*)vFamily;
+		return (Gdiplus.Status)vStatus;
+	}
+
+	internal static Gdiplus.Status GdipRestoreGraphics(int aGraphics, uint aGstate) => (Gdiplus.Status)GdiPlus_t.GdipRestoreGraphics((IntPtr)aGraphics, aGstate);
+
+	internal static Gdiplus.Status GdipSetCompositingQuality(int aGraphics, object aQuality) => (Gdiplus.Status)GdiPlus_t.GdipSetCompositingQuality((IntPtr)aGraphics, Convert.ToInt32(aQuality));
+
+	internal static Gdiplus.Status GdipSetInterpolationMode(int aGraphics, object aMode) => (Gdiplus.Status)GdiPlus_t.GdipSetInterpolationMode((IntPtr)aGraphics, Convert.ToInt32(aMode));
+
+	internal static Gdiplus.Status GdipSetPageUnit(int aGraphics, object aUnit) => (Gdiplus.Status)GdiPlus_t.GdipSetPageUnit((IntPtr)aGraphics, Convert.ToInt32(aUnit));
+
+	internal static Gdiplus.Status GdipSetSmoothingMode(int aGraphics, object aMode) => (Gdiplus.Status)GdiPlus_t.GdipSetSmoothingMode((IntPtr)aGraphics, Convert.ToInt32(aMode));
+
+	internal static Gdiplus.Status GdipSetTextRenderingHint(int aGraphics, object aHint) => (Gdiplus.Status)GdiPlus_t.GdipSetTextRenderingHint((IntPtr)aGraphics, Convert.ToInt32(aHint));
+
+	internal static Gdiplus.Status GdipTransformPath(int aPath, int aMatrix) => (Gdiplus.Status)GdiPlus_t.GdipTransformPath((IntPtr)aPath, (IntPtr)aMatrix);
+
+	internal static Gdiplus.Status GdipTranslateMatrix(int aMatrix, float aOffsetX, float aOffsetY, Gdiplus.MatrixOrder aOrder)
+		=> (Gdiplus.Status)GdiPlus_t.GdipTranslateMatrix((IntPtr)aMatrix, aOffsetX, aOffsetY, (int)aOrder);
+}
