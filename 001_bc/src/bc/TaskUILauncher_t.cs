@@ -18,6 +18,8 @@ namespace bc
 
 		private IWin32Window mParentWindow;
 
+		private delegate void UpdateWarningsDelegate_t();
+
 		/// <summary>
 		/// The singleton controller and the display group manager keep this launcher reachable
 		/// through these handlers for as long as they stay subscribed.
@@ -39,7 +41,7 @@ namespace bc
 			// nothing.
 			switch (aType)
 			{
-			case TaskType_t.ePlanTrip:
+			case TaskType_t.eTripPlanner:
 				Analytics.RecordUsageData("basecamp_task_launcher_task_launched", "Plan Trip");
 				Module1.GetContentPanel().CreateNewTrip();
 				break;
@@ -47,7 +49,7 @@ namespace bc
 				Analytics.RecordUsageData("basecamp_task_launcher_task_launched", "Download BirdsEye");
 				Module1.GetUserDataEditor().CreateBirdsEyeImagery();
 				break;
-			case TaskType_t.eImportPhotosAndGpsData:
+			case TaskType_t.eGeoTagPhotos:
 				Analytics.RecordUsageData("basecamp_task_launcher_task_launched", "Geotag Your Photos");
 				Module1.ImportMedia(this.mImportController, this.mParentWindow);
 				break;
@@ -55,11 +57,11 @@ namespace bc
 				Analytics.RecordUsageData("basecamp_task_launcher_task_launched", "Customize Activity Profiles");
 				Module1.GetUserSettings().ShowActivityProfilesPanel();
 				break;
-			case TaskType_t.eManageYourDevice:
+			case TaskType_t.eDeviceManagement:
 				Analytics.RecordUsageData("basecamp_task_launcher_task_launched", "Manage Your Device");
 				ServiceLocator.Current.GetInstance<DeviceInformation_t>().ShowDeviceInformation(this.mParentWindow, null);
 				break;
-			case TaskType_t.eViewTutorial:
+			case TaskType_t.eViewTutorialVids:
 				Analytics.RecordUsageData("basecamp_task_launcher_task_launched", "View Tutorial");
 				Module1.StartProcess(Module1.GetApplicationFeatures().TutorialVideosUrl());
 				break;
@@ -73,9 +75,10 @@ namespace bc
 			{
 				return;
 			}
-			// ePurge never changes the profile type; it only calls EnsureDefaultSetting. Other
-			// types are passed on as their int value.
-			if (aType != ActivityProfileType_t.ePurge)
+			// The dialog reports eProfileUndefined when it closes without a pick: that never
+			// changes the profile type; it only calls EnsureDefaultSetting. Other types are passed
+			// on as their int value.
+			if (aType != ActivityProfileType_t.eProfileUndefined)
 			{
 				Module1.ChangeActivityProfileType(Module1.GetActivityProfiles(), (int)aType);
 				return;
@@ -114,6 +117,68 @@ namespace bc
 			{
 				this.UpdateWarnings();
 			}
+		}
+
+		public unsafe void ShowAppStartupTaskUI(IntPtr aParentWindowHandle, System.Drawing.Point aTargetPoint)
+		{
+			bool vActivityProfileSelected = *Module1.mne((win.ps*)Module1.xdu()) != 0;
+			TaskUIController_t.Instance.ShowAppStartupIntro(aParentWindowHandle, aTargetPoint, NoDorlerenDeviceConnected(), Module1.IsDetailedMapNeeded(), !Module1.HasTracks(), NoBirdsEyeDeviceDetected(), vActivityProfileSelected, Module1.GetUserSettings().ApplicationOptions.DisplayTaskDialogAtStartup);
+		}
+
+		public void ShowWelcomeUI(IntPtr aParentWindowHandle, System.Drawing.Point aTargetPoint)
+		{
+			TaskUIController_t.Instance.ShowWelcomeUI(aParentWindowHandle, aTargetPoint, NoDorlerenDeviceConnected(), Module1.IsDetailedMapNeeded(), !Module1.HasTracks(), NoBirdsEyeDeviceDetected(), Module1.GetUserSettings().ApplicationOptions.DisplayTaskDialogAtStartup);
+		}
+
+		public void ShowTaskSelectionUI(IntPtr aParentWindowHandle, System.Drawing.Point aTargetPoint)
+		{
+			TaskUIController_t.Instance.ShowTaskSelectionUI(aParentWindowHandle, aTargetPoint, NoDorlerenDeviceConnected(), Module1.IsDetailedMapNeeded(), !Module1.HasTracks(), NoBirdsEyeDeviceDetected(), Module1.GetUserSettings().ApplicationOptions.DisplayTaskDialogAtStartup);
+		}
+
+		/// <summary>
+		/// Refreshes the alerts of the open task dialog as devices come and go.
+		/// </summary>
+		private void UpdateWarnings()
+		{
+			TaskUIController_t.Instance.ConfigureTaskWarnings(NoDorlerenDeviceConnected(), Module1.IsDetailedMapNeeded(), !Module1.HasTracks(), NoBirdsEyeDeviceDetected());
+		}
+
+		private static bool NoDorlerenDeviceConnected()
+		{
+			foreach (Device_t vDevice in Module1.GetDeviceManager().Devices)
+			{
+				if (vDevice is DataDevice_t)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// A BirdsEye device is one that the editor can send JNX imagery to, as the download
+		/// dialog's device list takes them.
+		/// </summary>
+		private static bool NoBirdsEyeDeviceDetected()
+		{
+			foreach (Device_t vDevice in Module1.GetDeviceManager().Devices)
+			{
+				DataDevice_t vDataDevice = vDevice as DataDevice_t;
+				if (vDataDevice != null && Module1.GetUserDataEditor().CanSendJnxToDevice(vDataDevice))
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		private void DisposeManaged()
+		{
+			TaskUIController_t.Instance.LaunchTask -= new TaskUIController_t.LaunchTaskHandler_t(this.HandleLaunchTask);
+			TaskUIController_t.Instance.SelectActivityProfile -= new TaskUIController_t.SelectActivityProfileHandler_t(this.HandleSelectActivityProfile);
+			TaskUIController_t.Instance.ShowAtStartupChanged -= new TaskUIController_t.ShowOptionAtStartupHandler_t(this.HandleShowAtStartupChanged);
+			Module1.GetDisplayGroupManager().DisplayGroupReadyStateChanged -= new DisplayGroupReadyStateChangedHandler_t(this.HandleDisplayGroupReadyStateChanged);
+			Module1.GetDisplayGroupManager().DisplayGroupRemoved -= new DisplayGroupRemovedHandler_t(this.HandleDisplayGroupRemoved);
 		}
 
 		protected virtual void Dispose(bool A_0)
