@@ -51,7 +51,7 @@ internal abstract class ActiveDataBase_t<T> : Singleton_t<T>
 		mImpl = aImpl;
 		mEvents = new bv.ActiveDataEventsImpl_t( (gdb.ActiveData_t*)aImpl );
 		} // ActiveDataBase_t
-	private unsafe ActiveDataImplBase_t* mImpl;
+	protected unsafe ActiveDataImplBase_t* mImpl;
 	private ActiveDataEvents_t mEvents;
 	} // ActiveDataBase_t
 } // bc

@@ -482,6 +482,60 @@ namespace bc
                 return false;
             }
         }
+        public virtual unsafe gfi.Database_t* FolderDatabase
+        {
+            get
+            {
+                return null;
+            }
+        }
+        public virtual DisplayGroup_t CreateChild(string aBaseName)
+        {
+            return null;
+        }
+        public virtual DisplayGroup_t CreateChild()
+        {
+            return CreateChild(string.Empty);
+        }
+        /// <summary>
+        /// Merges data held in memory into this group's data store.
+        /// </summary>
+        public virtual unsafe void Merge(gdb.Database_t* aData)
+        {
+            Module1.MergeDatabase(DataStore, aData);
+        }
+        public virtual unsafe void Merge(DisplayGroup_t aSource, gdb.Database_t* aData)
+        {
+            Merge(aData);
+        }
+        /// <summary>
+        /// Merges all of aSource's data into this group.
+        /// </summary>
+        public virtual unsafe void Merge(DisplayGroup_t aSource)
+        {
+            Module1.MergeDataStore(DataStore, aSource.DataStore);
+        }
+        public virtual void Duplicate()
+        {
+            Module1.GetDisplayGroupManager().DuplicateDisplayGroup(this);
+        }
+        /// <summary>
+        /// A group can be aborted while a native abort object is attached (SetAbortObject).
+        /// </summary>
+        public unsafe bool IsAbortable
+        {
+            get
+            {
+                return mAbort != null;
+            }
+        }
+        public unsafe void Abort()
+        {
+            if (mAbort != null)
+            {
+                Module1.Abort(mAbort);
+            }
+        }
         public virtual bool CanCreateData
         {
             get

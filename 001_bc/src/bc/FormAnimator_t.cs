@@ -1,3 +1,4 @@
+using NativeModule = Module1;
 using bc;
 using NativeInterop;
 using System;

@@ -1,3 +1,4 @@
+using NativeGlobals = Module1;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,3 +1,4 @@
+using NativeModule = Module1;
 namespace bc
 {
     /// <summary>

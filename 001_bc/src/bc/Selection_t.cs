@@ -167,5 +167,82 @@ namespace bc
         {
             Module1.NotifyListDataInvalidated(mImpl);
         }
+
+        public bool Empty()
+        {
+            return Module1.IsSelectionEmpty(mImpl);
+        }
+
+        public uint size()
+        {
+            return Module1.GetSelectionSize(mImpl);
+        }
+
+        public void Clear()
+        {
+            // Only the selected items are cleared; the selected display group stays in place.
+            if(mSuspended == false)
+            {
+                Module1.ClearSelection(mImpl);
+            }
+        }
+
+        /// <summary>
+        /// The database of the selected display group, the one the lists show.
+        /// </summary>
+        public gdb.Database_t * DisplayDatabase()
+        {
+            return Module1.GetSelectionDisplayDatabase(mImpl);
+        }
+
+        public gdb.SelectionIntf_t * SelectionIntf()
+        {
+            return Module1.GetSelectionInterface(mImpl);
+        }
+
+        public boost.multi_index.detail.WaypointIndex * Wpts()
+        {
+            return Module1.GetSelectedWaypoints(mImpl);
+        }
+
+        public boost.multi_index.detail.RouteIndex * Rtes()
+        {
+            return Module1.GetSelectedRoutes(mImpl);
+        }
+
+        public boost.multi_index.detail.TrackIndex * Trks()
+        {
+            return Module1.GetSelectedTracks(mImpl);
+        }
+
+        public boost.multi_index.KmlOverlayIndex * Kovls()
+        {
+            return Module1.GetSelectedKmlOverlays(mImpl);
+        }
+
+        public boost.multi_index.JnxOverlayIndex * Jovls()
+        {
+            return Module1.GetSelectedJnxOverlays(mImpl);
+        }
+
+        public bool RouteHasSubSelection()
+        {
+            return Module1.RouteHasSubSelection(mImpl);
+        }
+
+        public bool TrackHasSubSelection()
+        {
+            return Module1.TrackHasSubSelection(mImpl);
+        }
+
+        public gdb.RouteId_t * ActiveRouteId()
+        {
+            return Module1.GetSubSelectedRouteId(mImpl);
+        }
+
+        public gdb.TrackId_t * ActiveTrackId()
+        {
+            return Module1.GetSubSelectedTrackId(mImpl);
+        }
     }
 }

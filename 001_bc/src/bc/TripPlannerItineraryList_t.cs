@@ -1,3 +1,4 @@
+using NativeGlobals = Module1;
 using System.Runtime.InteropServices;
 
 namespace bc

@@ -761,5 +761,473 @@ namespace bc
 			GroupTag_t groupTag_t = aDisplayGroup as GroupTag_t;
 			return groupTag_t != null && groupTag_t.Device != null && groupTag_t.IsReady && groupTag_t.CanSendDataTo;
 		}
+
+		public unsafe bool IsJoinRoutesAllowed(boost.multi_index.detail.RouteIndex* aRoutes)
+		{
+			// Joining needs at least two routes in a group whose data can be edited.
+			return aRoutes->Count > 1 && this.CanModifyData();
+		}
+
+		public unsafe bool IsJoinTracksAllowed(boost.multi_index.detail.TrackIndex* aTracks)
+		{
+			return aTracks->Count > 1 && this.CanModifyData();
+		}
+
+		public unsafe void JoinRoutes(boost.multi_index.detail.RouteIndex* aRoutes)
+		{
+			if (this.IsJoinRoutesAllowed(aRoutes))
+			{
+				Module1.JoinRoutes(Module1.GetSelection().DataStore(), aRoutes);
+			}
+		}
+
+		public unsafe void JoinTracks(boost.multi_index.detail.TrackIndex* aTracks)
+		{
+			if (this.IsJoinTracksAllowed(aTracks))
+			{
+				Module1.JoinTracks(Module1.GetSelection().DataStore(), aTracks);
+			}
+		}
+
+		public unsafe bool CanSendDataToGroup(DisplayGroup_t aDestination, ref string aIncompatabilityMessage)
+		{
+			// The data goes either into the group itself or, for a list folder, into a list that
+			// the user picks under it. The native check fills in why the data cannot go there.
+			if (!aDestination.IsReady || Module1.GetSelection().Empty() || (!aDestination.CanSendDataTo && !aDestination.CanCreateChild))
+			{
+				return false;
+			}
+			return Module1.IsDataCompatible(Module1.GetSelection().DisplayDatabase(), aDestination, ref aIncompatabilityMessage);
+		}
+
+		public bool CanSendGroup(DisplayGroup_t aSource, DisplayGroup_t aDestination, ref string aSendCompatabilityErrorMsg)
+		{
+			if (aSource == null || aSource == aDestination || !aSource.IsReady || !aDestination.IsReady || aDestination.GetMergeTarget(aSource) == null)
+			{
+				return false;
+			}
+			return Module1.IsGroupCompatible(aSource, aDestination, ref aSendCompatabilityErrorMsg);
+		}
+
+		public bool CanMoveGroup(DisplayGroup_t aSource, DisplayGroup_t aDestination, ref string aMoveCompatabilityErrorMsg)
+		{
+			// A move goes only between two folder databases (never from a device) into a group
+			// that takes children.
+			return aDestination.IsReady && aDestination.CanCreateChild && Module1.CanMoveBetweenDatabases(aSource, aDestination);
+		}
+
+		public bool HasValidDataDestination()
+		{
+			return this.CanAddData();
+		}
+
+		public bool ShowOnMapEnabled()
+		{
+			return !Module1.GetSelection().Empty();
+		}
+
+		public bool PropertiesEnabled()
+		{
+			return !Module1.GetSelection().Empty();
+		}
+
+		public unsafe bool InvertTrackEnabled()
+		{
+			// Exactly one item selected, and it is a track.
+			boost.multi_index.detail.TrackIndex* trackIndex = Module1.GetSelection().Trks();
+			return Module1.GetSelection().size() == trackIndex->Count && Module1.GetSelection().size() == 1u && this.CanModifyData();
+		}
+
+		public bool FilterTrackEnabled()
+		{
+			return this.InvertTrackEnabled();
+		}
+
+		public bool SetTrackToMapElevationEnabled()
+		{
+			return this.InvertTrackEnabled();
+		}
+
+		public bool CanOptimizeRoute()
+		{
+			return this.InvertRouteEnabled();
+		}
+
+		public unsafe bool CopySelectedDataAndAppendText(string aTextToAppend)
+		{
+			gdb.Database_t* database_t = (gdb.Database_t*)Module1.@new(Module1.SizeOfDatabase());
+			try
+			{
+				Module1.ConstructDatabase(database_t);
+				Module1.GetSelection().BuildSelectionDatabase(database_t);
+				return Module1.CopyToClipboard(database_t, aTextToAppend);
+			}
+			finally
+			{
+				Module1.DestroyDatabase(database_t);
+				Module1.delete(database_t);
+			}
+		}
+
+		public unsafe bool CopyFolder()
+		{
+			return Module1.GetSelection().SelectedDisplayGroup().CanCopy && Module1.CopyToClipboard(Module1.GetSelection().DisplayDatabase(), null);
+		}
+
+		public unsafe void Paste()
+		{
+			// Pasted data is merged into the selected group like data sent to it.
+			if (this.PasteEnabled())
+			{
+				gdb.Database_t* database_t = (gdb.Database_t*)Module1.@new(Module1.SizeOfDatabase());
+				try
+				{
+					Module1.ConstructDatabase(database_t);
+					if (Module1.PasteFromClipboard(database_t))
+					{
+						this.SendDataToGroup(Module1.GetSelection().SelectedDisplayGroup(), database_t, Module1.GetSelection().SelectedDisplayGroup());
+					}
+				}
+				finally
+				{
+					Module1.DestroyDatabase(database_t);
+					Module1.delete(database_t);
+				}
+			}
+		}
+
+		public unsafe void RemoveSelectedData()
+		{
+			if (this.RemoveEnabled())
+			{
+				Module1.RemoveSelectedData(Module1.GetSelection().DataStore(), Module1.GetSelection().DisplayDatabase());
+				Module1.GetSelection().Clear();
+			}
+		}
+
+		public unsafe void DeleteSelectedData()
+		{
+			// Overlays and device data ask with their own warnings.
+			if (this.DeleteEnabled() && Module1.ShowDeleteConfirmation(!Module1.GetSelection().Jovls()->Empty(), Module1.IsDeviceSelected(), DeleteConfirmationDialog_t.Mode_t.eData))
+			{
+				Module1.DeleteSelectedData(Module1.GetSelection().DataStore(), Module1.GetSelection().DisplayDatabase());
+				Module1.GetSelection().Clear();
+			}
+		}
+
+		public void RemoveSelectedFolderAndDeleteData()
+		{
+			DisplayGroup_t displayGroup_t = Module1.GetSelection().SelectedDisplayGroup();
+			if (displayGroup_t.CanDelete && Module1.ShowDeleteConfirmation(false, false, DeleteConfirmationDialog_t.Mode_t.eFolder))
+			{
+				Module1.GetSelection().Clear();
+				Module1.GetDisplayGroupManager().DeleteDisplayGroup(displayGroup_t);
+			}
+		}
+
+		public unsafe void DeleteSelectedTrackData()
+		{
+			Module1.DeleteSelectedTrackPoints(Module1.GetActiveData().ActiveTrack());
+		}
+
+		public unsafe void PasteTrackpointsToActiveTrack()
+		{
+			if (Module1.PasteTrackpointsToActiveTrack_Enabled())
+			{
+				Module1.PasteTrackPoints(Module1.GetActiveData().ActiveTrack());
+			}
+		}
+
+		public unsafe void DuplicateSelectedData()
+		{
+			if (this.DuplicateEnabled())
+			{
+				Module1.DuplicateSelectedData(Module1.GetSelection().DataStore(), Module1.GetSelection().DisplayDatabase());
+			}
+		}
+
+		public unsafe void CreateRouteFromWaypoints(boost.multi_index.detail.WaypointIndex* aWaypoints)
+		{
+			Module1.CreateRouteFromWaypoints(Module1.GetSelection().DataStore(), aWaypoints);
+		}
+
+		public unsafe void CreateRouteFromTrack()
+		{
+			if (this.CreateDirectRouteEnabled())
+			{
+				Module1.CreateRouteFromTrack(Module1.GetSelection().DataStore(), Module1.GetActiveData().ActiveTrack());
+			}
+		}
+
+		public unsafe void CreateTrackFromRoute()
+		{
+			if (this.CreateTrackFromRouteEnabled())
+			{
+				Module1.CreateTrackFromRoute(Module1.GetSelection().DataStore(), Module1.GetActiveData().ActiveRoute());
+			}
+		}
+
+		public unsafe void InvertRoute()
+		{
+			if (this.InvertRouteEnabled())
+			{
+				Module1.InvertRoute(Module1.GetActiveData().ActiveRoute());
+			}
+		}
+
+		public unsafe void InvertTrack()
+		{
+			if (this.InvertTrackEnabled())
+			{
+				Module1.InvertTrack(Module1.GetActiveData().ActiveTrack());
+			}
+		}
+
+		public unsafe void OptimizeRoute()
+		{
+			if (this.CanOptimizeRoute())
+			{
+				Module1.OptimizeRoute(Module1.GetActiveData().ActiveRoute());
+			}
+		}
+
+		public unsafe void RecalculateRoutes()
+		{
+			if (this.RecalculateRouteEnabled())
+			{
+				Module1.RecalculateRoutes(Module1.GetSelection().Rtes());
+			}
+		}
+
+		public unsafe void RemoveShapingPointsFromRoutes()
+		{
+			if (this.RemoveShapingPointsFromRoutesEnabled())
+			{
+				Module1.RemoveShapingPoints(Module1.GetSelection().Rtes());
+			}
+		}
+
+		public unsafe void SetTrackToMapElevation()
+		{
+			if (this.SetTrackToMapElevationEnabled())
+			{
+				Module1.SetTrackToMapElevation(Module1.GetActiveData().ActiveTrack());
+			}
+		}
+
+		public unsafe void PrintSelection()
+		{
+			if (this.PrintSelectionVisible())
+			{
+				Module1.PrintDatabase(Module1.GetSelection().DisplayDatabase());
+			}
+		}
+
+		public unsafe void ZoomToSelectedData()
+		{
+			gdb.Database_t* database_t = (gdb.Database_t*)Module1.@new(Module1.SizeOfDatabase());
+			try
+			{
+				Module1.ConstructDatabase(database_t);
+				Module1.GetSelection().BuildSelectionDatabase(database_t);
+				Module1.ZoomToDatabase(database_t);
+			}
+			finally
+			{
+				Module1.DestroyDatabase(database_t);
+				Module1.delete(database_t);
+			}
+		}
+
+		public unsafe void ZoomToSelectedGroupData()
+		{
+			if (!Module1.IsDatabaseEmpty(Module1.GetSelection().DisplayDatabase()))
+			{
+				Module1.ZoomToDatabase(Module1.GetSelection().DisplayDatabase());
+			}
+		}
+
+		public unsafe void PanToSelection()
+		{
+			gdb.Database_t* database_t = (gdb.Database_t*)Module1.@new(Module1.SizeOfDatabase());
+			try
+			{
+				Module1.ConstructDatabase(database_t);
+				Module1.GetSelection().BuildSelectionDatabase(database_t);
+				Module1.PanToDatabase(database_t);
+			}
+			finally
+			{
+				Module1.DestroyDatabase(database_t);
+				Module1.delete(database_t);
+			}
+		}
+
+		/// <summary>
+		/// Pans only when some of the selection lies outside the map view.
+		/// </summary>
+		public unsafe void EnsureSelectionVisibleOnMap()
+		{
+			gdb.Database_t* database_t = (gdb.Database_t*)Module1.@new(Module1.SizeOfDatabase());
+			try
+			{
+				Module1.ConstructDatabase(database_t);
+				Module1.GetSelection().BuildSelectionDatabase(database_t);
+				if (!Module1.IsDatabaseEmpty(database_t) && !Module1.IsDatabaseVisibleOnMap(database_t))
+				{
+					Module1.PanToDatabase(database_t);
+				}
+			}
+			finally
+			{
+				Module1.DestroyDatabase(database_t);
+				Module1.delete(database_t);
+			}
+		}
+
+		public unsafe void CreateBirdsEyeImagery()
+		{
+			this.CreateBirdsEyeImagery(null);
+		}
+
+		public unsafe void CreateBirdsEyeImagery(DataDevice_t aDevice)
+		{
+			if (this.CreateBirdsEyeImageryEnabled())
+			{
+				Module1.ShowBirdsEyeImageryDialog(aDevice, Module1.GetSelection().DisplayDatabase(), Module1.GetSelection().GroupName());
+			}
+		}
+
+		public unsafe void CreateBirdsEyeImageryFromSelectedDisplayGroup()
+		{
+			Module1.ShowBirdsEyeImageryDialog(null, Module1.GetSelection().DisplayDatabase(), Module1.GetSelection().GroupName());
+		}
+
+		public unsafe void CreateBirdsEyeImageryFromSelection(string aName)
+		{
+			gdb.Database_t* database_t = (gdb.Database_t*)Module1.@new(Module1.SizeOfDatabase());
+			try
+			{
+				Module1.ConstructDatabase(database_t);
+				Module1.GetSelection().BuildSelectionDatabase(database_t);
+				Module1.ShowBirdsEyeImageryDialog(null, database_t, aName);
+			}
+			finally
+			{
+				Module1.DestroyDatabase(database_t);
+				Module1.delete(database_t);
+			}
+		}
+
+		public unsafe bool CancelDownloadEnabled()
+		{
+			return !Module1.GetSelection().Jovls()->Empty() && Module1.IsAnyOverlayDownloading(Module1.GetSelection().Jovls());
+		}
+
+		public unsafe bool ResumeDownloadEnabled()
+		{
+			return this.CanModifyData() && !Module1.GetSelection().Jovls()->Empty() && Module1.IsAnyOverlayIncomplete(Module1.GetSelection().Jovls()) && !Module1.IsAnyOverlayDownloading(Module1.GetSelection().Jovls());
+		}
+
+		public unsafe bool DownloadAgainEnabled()
+		{
+			return this.CanModifyData() && !Module1.GetSelection().Jovls()->Empty() && !Module1.IsAnyOverlayDownloading(Module1.GetSelection().Jovls());
+		}
+
+		public unsafe bool DownloadFailedItemsEnabled()
+		{
+			return this.DownloadAgainEnabled() && Module1.HasAnyOverlayFailedTiles(Module1.GetSelection().Jovls());
+		}
+
+		public unsafe void CancelDownloads()
+		{
+			Module1.CancelOverlayDownloads(Module1.GetSelection().Jovls());
+		}
+
+		public unsafe void ResumeSelectedDownloads()
+		{
+			Module1.ResumeOverlayDownloads(Module1.GetSelection().Jovls());
+		}
+
+		public unsafe void ResumeAllDownloads()
+		{
+			Module1.ResumeAllOverlayDownloads();
+		}
+
+		public unsafe void DownloadOverlayAgain()
+		{
+			// The whole overlay is fetched anew only after the user accepts the warning.
+			if (Module1.ShowDownloadAgainWarning())
+			{
+				Module1.DownloadOverlaysAgain(Module1.GetSelection().Jovls());
+			}
+		}
+
+		public unsafe void DownloadIncompleteItems()
+		{
+			Module1.DownloadFailedOverlayTiles(Module1.GetSelection().Jovls());
+		}
+
+		/// <summary>
+		/// Asks for a folder that takes the selected group and moves the group there.
+		/// </summary>
+		public void MoveGroupToGroup()
+		{
+			DisplayGroup_t displayGroup_t = this.SelectDisplayGroup("Move To", new ShowDisplayGroup_t(this.ShowDisplayGroupForMoveGroupToGroup));
+			if (displayGroup_t != null)
+			{
+				Module1.GetDisplayGroupManager().MoveDisplayGroup(Module1.GetSelection().SelectedDisplayGroup(), displayGroup_t);
+			}
+		}
+
+		public unsafe void SendDataToDevice()
+		{
+			DisplayGroup_t displayGroup_t = this.SelectDisplayGroup("Send To Device", new ShowDisplayGroup_t(this.ShowDisplayGroupForDeviceSend));
+			if (displayGroup_t != null)
+			{
+				gdb.Database_t* database_t = (gdb.Database_t*)Module1.@new(Module1.SizeOfDatabase());
+				try
+				{
+					Module1.ConstructDatabase(database_t);
+					Module1.GetSelection().BuildSelectionDatabase(database_t);
+					this.SendDataToGroup(Module1.GetSelection().SelectedDisplayGroup(), database_t, displayGroup_t);
+				}
+				finally
+				{
+					Module1.DestroyDatabase(database_t);
+					Module1.delete(database_t);
+				}
+			}
+		}
+
+		public void SendDisplayGroupToDevice()
+		{
+			DisplayGroup_t displayGroup_t = this.SelectDisplayGroup("Send To Device", new ShowDisplayGroup_t(this.ShowDisplayGroupForDeviceSend));
+			if (displayGroup_t != null)
+			{
+				this.SendGroupToGroup(Module1.GetSelection().SelectedDisplayGroup(), displayGroup_t);
+			}
+		}
+
+		/// <summary>
+		/// The chosen device's data lands in the selected group, as when that group is sent to.
+		/// </summary>
+		public void ReceiveFromDevice()
+		{
+			DisplayGroup_t displayGroup_t = this.SelectDisplayGroup("Receive From Device", new ShowDisplayGroup_t(this.ShowDisplayGroupForDeviceReceive));
+			if (displayGroup_t != null)
+			{
+				this.SendGroupToGroup(displayGroup_t, Module1.GetSelection().SelectedDisplayGroup());
+			}
+		}
+
+		private DisplayGroup_t SelectDisplayGroup(string aTitle, ShowDisplayGroup_t aShowDelegate)
+		{
+			string text = Module1.GetResourceManager().GetString(aTitle);
+			using (DisplayGroupSelectionDialog_t dialog = new DisplayGroupSelectionDialog_t(Module1.GetApplication().MainWindowHandle, text, text, false, false, aShowDelegate, null))
+			{
+				return dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK ? dialog.SelectedGroup : null;
+			}
+		}
 	}
 }

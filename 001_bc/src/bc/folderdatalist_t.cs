@@ -1,3 +1,4 @@
+using Globals = Module1;
 using System;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
