@@ -160,6 +160,49 @@ namespace bc
             this.HandleDrawOrderMouseCaptureChanged(this, EventArgs.Empty);
         }
 
+        /// <summary>
+        /// The slider shows the draw order of the overlay shown; with no overlay it is disabled.
+        /// </summary>
+        private void UpdateControl()
+        {
+            int drawOrder = this.mDrawOrder.Minimum;
+            if (null != this.mKmlOverlay)
+            {
+                drawOrder = this.mKmlOverlay.DrawOrder;
+            }
+            else if (null != this.mJnxOverlay)
+            {
+                drawOrder = this.mJnxOverlay.DrawOrder;
+            }
+            this.mDrawOrder.Enabled = null != this.mKmlOverlay || null != this.mJnxOverlay;
+            this.mDrawOrder.Value = Math.Max(this.mDrawOrder.Minimum, Math.Min(this.mDrawOrder.Maximum, drawOrder));
+        }
+
+        private void HandleDrawOrderChanged(object sender, EventArgs e)
+        {
+            this.UpdateControl();
+        }
+
+        /// <summary>
+        /// The slider's value goes to the overlay once a drag ends (or a key is released), not at
+        /// each step of the drag.
+        /// </summary>
+        private void HandleDrawOrderMouseCaptureChanged(object sender, EventArgs e)
+        {
+            if (this.mDrawOrder.Capture)
+            {
+                return;
+            }
+            if (null != this.mKmlOverlay)
+            {
+                this.mKmlOverlay.DrawOrder = this.mDrawOrder.Value;
+            }
+            else if (null != this.mJnxOverlay)
+            {
+                this.mJnxOverlay.DrawOrder = this.mDrawOrder.Value;
+            }
+        }
+
         private void HandleDownloadChanged(object sender, EventArgs e)
         {
             this.UpdateControl();

@@ -48,6 +48,10 @@ namespace bc {
 		}
 
 		#region - Properties -
+		public unsafe WaypointId_t* Id {
+			get { return WaypointIdHandle.op_PointerDereference(mId); }
+		}
+
 		public double Altitude {
 			get { return mAltitude; }
 			set {
