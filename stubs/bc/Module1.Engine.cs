@@ -13,11 +13,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("abfz", aRouteLines, null);
 	}
 
-	internal static object abue()
-	{
-		return EngineStandIn_t.Answer<object>("abue", null);
-	}
-
 	internal static object abvt()
 	{
 		return EngineStandIn_t.Answer<object>("abvt", null);
@@ -379,11 +374,6 @@ internal partial class Module1
 	internal static unsafe void AssignValueBase(App.Core.ValueBase* aArg1, App.Core.ValueBase* aArg2)
 	{
 		EngineStandIn_t.Keep("AssignValueBase", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
-	}
-
-	internal static object atef()
-	{
-		return EngineStandIn_t.Answer<object>("atef", null);
 	}
 
 	internal static unsafe void* atrl()

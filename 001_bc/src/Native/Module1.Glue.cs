@@ -1,3 +1,4 @@
+using bc;
 using NativeInterop;
 
 /// <summary>
@@ -234,6 +235,18 @@ internal partial class Module1
 	internal static bc.UnitsEvents_t GetUnitsEvents()
 	{
 		return Singleton_t<bc.UnitsEvents_t>.Instance;
+	}
+
+	/// <summary>The display groups (its callers walk Groups).</summary>
+	internal static DisplayGroupManager_t abue()
+	{
+		return GetDisplayGroupManager();
+	}
+
+	/// <summary>The user-data editor (its callers ask CanMoveGroup, CanSendGroup, CanSendDataToGroup).</summary>
+	internal static bc.UserDataEditor_t atef()
+	{
+		return GetUserDataEditor();
 	}
 
 	internal static bc.ActiveData_t GetUserData()

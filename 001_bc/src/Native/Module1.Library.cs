@@ -11,6 +11,10 @@ using System;
 /// </summary>
 internal partial class Module1
 {
+	/// <summary>The C++ tree's insert tags: they carry no value, only pick the insert form.</summary>
+	private static readonly object NilTag = null;
+	private static readonly object DefaultOverlayNode = null;
+
 	private static unsafe void* BuyTreeHead()
 	{
 		byte* vHead = (byte*)NativeHeap_t.Allocate(16);
