@@ -11,8 +11,12 @@ namespace MapDisplay
 	internal partial struct DisplayCollection_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct DisplayIntf_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct DisplaySettings_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 1), NativeCppClass] // fields: as the code names and uses them
+	internal partial struct DisplaySettings_t
+	{
+		[FieldOffset(0)] public byte interactionModeResetNortheast;
+		internal enum BirdsEyeImageryInteractionModeResetNortheast_t { BIRDS_EYE_IMAGERY_INTERACTION_MODE_RESET_NORTHEAST_SHOW_TIP } // the code shows no values
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct GeoProjectorIntf_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown

@@ -7,8 +7,11 @@ using System.Runtime.InteropServices;
 
 namespace adv
 {
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct AdventureModeAnimator_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them
+	internal partial struct AdventureModeAnimator_t
+	{
+		[FieldOffset(0)] public global::bc.AnimatorStateBits_t state;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct AdventureRecipe_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 984), NativeCppClass] // Standard.NativeOverlayId at 960, module1.4.cs:253

@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 
 namespace bc
 {
+	internal enum AnimatorStateBits_t { Running = 1 } // state bits: the code shows no values; a zeroed (idle) animator is not running
 	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // int at 20, Module1.18.cs:888
 	internal partial struct ActiveDataImplBase_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown

@@ -7,10 +7,18 @@ using System.Runtime.InteropServices;
 
 namespace boost.multi_index
 {
-	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:439
-	internal partial struct JnxOverlayIndex { }
-	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:430
-	internal partial struct KmlOverlayIndex { }
+	[StructLayout(LayoutKind.Explicit, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:439
+	internal partial struct JnxOverlayIndex
+	{
+		[FieldOffset(12)] public uint mNodeCount;
+		public bool Empty() { return mNodeCount == 0; }
+	}
+	[StructLayout(LayoutKind.Explicit, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:430
+	internal partial struct KmlOverlayIndex
+	{
+		[FieldOffset(12)] public uint mNodeCount;
+		public bool Empty() { return mNodeCount == 0; }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:412
 	internal partial struct RouteIndex { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -39,8 +47,13 @@ namespace boost.multi_index.detail
 	internal partial struct OverlayIndex { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct OverlayIndexHeader { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct RouteIndex { }
+	[StructLayout(LayoutKind.Explicit, Size = 7), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct RouteIndex
+	{
+		// The container holds this index at +9 and its node count at +12 (Module1.20.cs, Reset*Index): the count lies 3 bytes in.
+		[FieldOffset(3)] public uint Count;
+		public bool Empty() { return Count == 0; }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RouteIndexHeader { }
 	[StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] // boost.multi_index.detail.NodeBase* at 64, Module1.20.cs:622
@@ -49,12 +62,22 @@ namespace boost.multi_index.detail
 	internal partial struct SecondOverlayIndex { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SecondOverlayIndexHeader { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct TrackIndex { }
+	[StructLayout(LayoutKind.Explicit, Size = 7), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct TrackIndex
+	{
+		// The container holds this index at +9 and its node count at +12 (Module1.20.cs, Reset*Index): the count lies 3 bytes in.
+		[FieldOffset(3)] public uint Count;
+		public bool Empty() { return Count == 0; }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct TrackIndexHeader { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.7.cs:827
-	internal partial struct WaypointIndex { }
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // int at 4, Module1.7.cs:827
+	internal unsafe partial struct WaypointIndex
+	{
+		// The container holds this index at +9 and its node count at +12 (Module1.20.cs, Reset*Index): the count lies 3 bytes in.
+		[FieldOffset(3)] public uint Count;
+		public bool Empty() { return Count == 0; }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct WaypointIndexHeader { }
 	[StructLayout(LayoutKind.Sequential, Size = 72), NativeCppClass] // boost.multi_index.detail.NodeBase* at 68, Module1.20.cs:575

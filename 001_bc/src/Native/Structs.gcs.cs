@@ -21,8 +21,13 @@ namespace gcs
 	internal partial struct FlightStatusSyncRequest_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct LoginGuiControllerCallbackIntf_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct OverlayFactory_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 5), NativeCppClass] // fields: as the code names and uses them
+	internal partial struct OverlayFactory_t
+	{
+		[FieldOffset(0)] public _FactoryState mFactoryState;
+		[FieldOffset(4)] public global::geo.Region_t mSelectionRegion;
+		internal enum _FactoryState { ACTIVE } // the code shows no values
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Provider_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown

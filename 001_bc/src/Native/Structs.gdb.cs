@@ -13,10 +13,23 @@ namespace gdb
 	internal partial struct Color_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ContactInfo_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 232), NativeCppClass] // int at 228, DataDevice_t_pieces.cs:216
-	internal partial struct Database_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 232), NativeCppClass] // int at 228, DataDevice_t_pieces.cs:216
+	internal partial struct Database_t
+	{
+		// The code reads the node counts of the two overlay tables at 188 and 228 (OverlayManager_t.cs, DataDevice_t_pieces.cs).
+		[FieldOffset(128)] public Table_t Wpts;
+		[FieldOffset(144)] public Table_t Trks;
+		[FieldOffset(160)] public Table_t Rtes;
+		[FieldOffset(176)] public Table_t Kovls;
+		[FieldOffset(216)] public Table_t Jovls;
+		[StructLayout(LayoutKind.Explicit, Size = 16), NativeCppClass]
+		internal struct Table_t { [FieldOffset(0)] public Contents_t Table; }
+		[StructLayout(LayoutKind.Explicit, Size = 16), NativeCppClass]
+		internal struct Contents_t { [FieldOffset(12)] public uint mNodeCount; public bool Empty { get { return mNodeCount == 0; } } }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct DirectionImages_t { }
+	public enum JnxDownloadState_t { JnxDownloadStateNone } // the code shows no values
 	internal enum DisplayMode_t { SymbolOnly, SymbolAndName, SymbolAndDescription, DM_PHOTO_WAYPOINT, DM_PHOTO_WAYPOINT_ALWAYS, Default, Topographic, Marine, DisplayMode_kAlert, DisplayMode_kExclude, DisplayMode_kHighlight, DisplayMode_kPauseAutomaticRouteDraw, DisplayMode_kShowChildren } // the code shows no values: each name its own, in order
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // holds nested types only
 	internal partial struct GeocacheData_t
@@ -24,14 +37,27 @@ namespace gdb
 		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 		internal partial struct Log_t { }
 	}
+	[StructLayout(LayoutKind.Explicit, Size = 1), NativeCppClass] // fields: as the code names and uses them
+	internal partial struct GeocacheVisit_t
+	{
+		internal enum VisitType_t { Unattempted, Found } // the code shows no values: each name its own, in order
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct GeocacheVisit_t { }
+	internal partial struct ImageBroadcaster_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct JnxDeviceUnlock_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	public partial struct JnxOverlayDataId_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 224), NativeCppClass] // int at 220, Module1.18.cs:336
-	public partial struct JnxOverlayData_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 224), NativeCppClass] // int at 220, Module1.18.cs:336
+	public partial struct JnxOverlayData_t
+	{
+		[FieldOffset(0)] public int type;
+		[FieldOffset(204)] public JnxDownloadState_t mDownloadState;
+		[FieldOffset(208)] public int mTileCount;
+		[FieldOffset(212)] public int mCompletedTileCount;
+		[FieldOffset(216)] public int mFailedTileCount;
+		internal enum Type_t { Predefined_Google, Predefined_Google_MapsMe, Predefined_Google_MapsWithIdsFromOtherDevices } // the code shows no values: each name its own, in order
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct JnxProviderLayer_t { }
 	[StructLayout(LayoutKind.Explicit, Size = 24), NativeCppClass] // fields: as the code names and uses them
@@ -93,8 +119,7 @@ namespace gdb
 	internal partial struct SelectionIntf_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 92), NativeCppClass] // boost.multi_index.TrackIndex at 76, Module1.20.cs:62
 	internal partial struct Selection_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:33
-	internal partial struct Symbol_t { }
+	internal enum Symbol_t { invalid, FINDTYPE, NOTFINDTYPE } // an int (Module1.cs:33); the code shows no values: each name its own, in order
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Thumbnail_t { }
 	[StructLayout(LayoutKind.Explicit, Size = 234), NativeCppClass] // byte at 233, module1.4.cs:608
@@ -106,12 +131,36 @@ namespace gdb
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Trackpoint_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct WaypointImages_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct WaypointImages_t
+	{
+		// The one shared set of waypoint images, made on first use in memory that @new hands out.
+		private static WaypointImages_t* sInstance;
+		public static ImageBroadcaster_t* Instance
+		{
+			get
+			{
+				if (sInstance == null)
+				{
+					sInstance = (WaypointImages_t*)Module1.@new((uint)sizeof(WaypointImages_t));
+					*sInstance = default(WaypointImages_t);
+				}
+				return (ImageBroadcaster_t*)sInstance;
+			}
+		}
+		// The images stand in symbol order: image index i shows symbol i.
+		public Symbol_t Symbol(int aIndex) { return (Symbol_t)aIndex; }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct WaypointType_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 480), NativeCppClass] // int at 476, module1.4.cs:964
-	public partial struct Waypoint_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 484), NativeCppClass] // int at 476, module1.4.cs:964
+	public partial struct Waypoint_t
+	{
+		[FieldOffset(480)] public Gsak_t mGsak;
+		public Gsak_t getGsak() { return mGsak; }
+		[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass]
+		public struct Gsak_t { [FieldOffset(0)] public int wizard_solved_stages; }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.12.cs:888
 	internal partial struct rte_iterator { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.12.cs:879

@@ -7,8 +7,18 @@ using System.Runtime.InteropServices;
 
 namespace glo
 {
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct Exception_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 76), NativeCppClass] // fields: as the code names and uses them
+	internal unsafe partial struct Exception_t
+	{
+		[FieldOffset(0)] public global::Standard.NativeString mReason;
+		[FieldOffset(24)] public global::Standard.NativeString mSubId;
+		[FieldOffset(48)] public global::Standard.NativeString mLocationStack;
+		[FieldOffset(72)] public byte mHasSubId;
+		public string Reason() { fixed (Exception_t* self = &this) return Module1.ToManagedString(&self->mReason); }
+		public string SubId() { fixed (Exception_t* self = &this) return Module1.ToManagedString(&self->mSubId); }
+		public string LocationStack() { fixed (Exception_t* self = &this) return Module1.ToManagedString(&self->mLocationStack); }
+		public bool WasCreatedWithSubId() { return mHasSubId != 0; }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct FileShareRequest_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
