@@ -9,8 +9,14 @@ namespace gdb
 {
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ActiveData_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:833
-	internal partial struct Color_t { }
+	/// <summary>
+	/// Named colour of a user data item as the database stores it (an int, Module1.5.cs:833). Zero stands
+	/// for no colour (the colour combo box reports it when nothing is selected); magenta is drawn transparent.
+	/// </summary>
+	internal enum Color_t
+	{
+		kColor_Magenta = 1
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ContactInfo_t { }
 	[StructLayout(LayoutKind.Explicit, Size = 232), NativeCppClass] // int at 228, DataDevice_t_pieces.cs:216
@@ -36,8 +42,12 @@ namespace gdb
 	{
 		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 		internal partial struct Log_t { }
+		[StructLayout(LayoutKind.Sequential, Size = 48), NativeCppClass] // Standard.NativeString at 24, GeoCacheLog_t.cs:39
+		internal partial struct Person_t { }
+		[StructLayout(LayoutKind.Sequential, Size = 48), NativeCppClass] // Standard.NativeString at 24, GeoCacheLog_t.cs:50
+		internal partial struct Text_t { }
 	}
-	[StructLayout(LayoutKind.Explicit, Size = 1), NativeCppClass] // fields: as the code names and uses them
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // holds a nested enum only
 	internal partial struct GeocacheVisit_t
 	{
 		internal enum VisitType_t { Unattempted, Found } // the code shows no values: each name its own, in order
@@ -103,6 +113,8 @@ namespace gdb
 	internal partial struct RoutePointIntf_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 136), NativeCppClass] // @new(136)
 	internal partial struct RoutePreferences_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct RoutePreferencesIntf_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 40), NativeCppClass] // int at 36, Pointers.cs:108
 	internal partial struct RouteTrail_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -129,6 +141,8 @@ namespace gdb
 		[FieldOffset(144)] public bool DurationSet;
 		[FieldOffset(232)] public byte ProfileElevationPositionValid;
 	}
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct TrackFilter_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Trackpoint_t { }
 	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using NativeInterop;
-using Database;
+using gdb;
 
 namespace bc
 {

@@ -4,7 +4,7 @@ using System.Runtime.ExceptionServices;
 using Cli.Infrastructure;
 using Cli.Infrastructure.Data;
 using NativeInterop;
-using Database;
+using gdb;
 namespace bc
 {
 	internal partial class KmlOverlayTag_t : Named_t, IDisposable
