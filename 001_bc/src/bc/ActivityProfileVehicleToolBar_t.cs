@@ -39,6 +39,10 @@ internal class ActivityProfileVehicleToolBar_t : ActivityProfilesToolBar_t {
       // No-Op
    }
 
+   protected override void HandleActivityClicked( object sender, EventArgs e ){
+      SetUserActivityProfileSelection( ClickedProfileId( sender ) );
+   }
+
    protected override void FillProfileDropDown(){
       // Fills with high-level profiles only, which is why add, remove and update notifications are
       // ignored here.

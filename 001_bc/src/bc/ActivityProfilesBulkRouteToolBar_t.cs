@@ -47,6 +47,20 @@ internal partial class ActivityProfilesBulkRouteToolBar_t : ActivityProfilesTool
    }
 
    /// <summary>
+   /// A pick the handlers let through is given to every route shown.
+   /// </summary>
+   protected override void HandleActivityClicked( object sender, EventArgs e ){
+      SetUserActivityProfileSelection( ClickedProfileId( sender ) );
+      if ( mRoutes != null && mRoutes.Count > 0 ) {
+         Module1.SetRoutesActivityProfile( mRoutes, mWorkingProfileId );
+      }
+   }
+
+   protected override void FillProfileDropDown(){
+      Module1.PopulateActivityProfileDropDown( mToolStripDropDown, new EventHandler( HandleActivityClicked ) );
+   }
+
+   /// <summary>
    /// The current selection is read before the membership check and re-applied only when activity
    /// profile memberships changed in this transaction.
    /// </summary>

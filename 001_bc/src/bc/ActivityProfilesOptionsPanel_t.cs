@@ -35,6 +35,22 @@ internal partial class ActivityProfilesOptionsPanel_t : OptionPanel_t {
       mTabControl.SelectTab( mRouteTabPage );
    }
 
+   /// <summary>
+   /// Applies the edits to the profile picked in the toolbar: the avoidance display options, then
+   /// the routing preferences the routing panel edited.
+   /// </summary>
+   public override void UpdateAppOptions( ApplicationOptions_t aOptions, System.ComponentModel.CancelEventArgs e ){
+      int profileId = mActivityProfilesEditToolBar.SelectedActivityProfileId;
+      if ( mProfileOptionsChanged ) {
+         UpdateProfileOptions( ref profileId );
+         mProfileOptionsChanged = false;
+      }
+      if ( mRouteOptionsChanged ) {
+         Module1.SaveProfileRouteCalculationData( Module1.TheAppController(), profileId );
+         mRouteOptionsChanged = false;
+      }
+   }
+
    private void HandleRouteOptionsChanged() {
       mRouteOptionsChanged = true;
    }

@@ -121,6 +121,28 @@ namespace bc
         }
 
         /// <summary>
+        /// A pick the handlers let through becomes the route's profile; picking the mixed entry
+        /// changes nothing.
+        /// </summary>
+        protected override void HandleActivityClicked(object sender, EventArgs e)
+        {
+            if (((System.Windows.Forms.ToolStripItem)sender).Tag is int)
+            {
+                this.SetUserActivityProfileSelection(ClickedProfileId(sender));
+                if (this.mRoute != null)
+                {
+                    this.mRoute.ProfileId = this.mWorkingProfileId;
+                }
+            }
+        }
+
+        protected override void FillProfileDropDown()
+        {
+            Module1.PopulateActivityProfileDropDown(this.mToolStripDropDown, new System.EventHandler(this.HandleActivityClicked));
+            this.mHasMixedTypes = false;
+        }
+
+        /// <summary>
         /// Keeps the drop-down in step when the route's profile changes elsewhere.
         /// </summary>
         private void HandleProfileTypeChanged(object aSender, EventArgs aArgs)

@@ -57,6 +57,16 @@ namespace bc
             this.UpdateProfileDropDown();
         }
 
+        protected override void HandleActivityClicked(object sender, EventArgs e)
+        {
+            this.SetUserActivityProfileSelection(ClickedProfileId(sender));
+        }
+
+        protected override void FillProfileDropDown()
+        {
+            Module1.PopulateActivityProfileDropDown(this.mToolStripDropDown, new System.EventHandler(this.HandleActivityClicked));
+        }
+
         /// <summary>
         /// Opens the settings panel at the profile currently selected in the drop-down.
         /// </summary>

@@ -105,6 +105,14 @@ namespace bc
 
         #region "Helper Methods"
 
+        /// <summary>
+        /// The drop-down's items carry their profile id in Tag.
+        /// </summary>
+        protected static int ClickedProfileId( object aSender )
+        {
+            return (int) ((ToolStripItem) aSender).Tag;
+        }
+
         protected abstract void FillProfileDropDown();
 
         /// <summary>
@@ -245,6 +253,12 @@ namespace bc
         /// <summary>
         /// The dialog is owned by the active form. Passing no id opens it for a new profile.
         /// </summary>
+        protected override void HandleActivityClicked( object sender, EventArgs e )
+        {
+            SetUserActivityProfileSelection( ClickedProfileId( sender ) );
+            UpdateManagementButtons();
+        }
+
         private void HandleActivityAddClicked( object sender, EventArgs e )
         {
             using( var dialog = new ActivityProfilesEditDialog_t( Form.ActiveForm ) )
@@ -272,6 +286,11 @@ namespace bc
         {
             mRemoveButton.Enabled = CanDeleteSelectedProfile();
             mEditButton.Enabled = CanModifySelectedProfile();
+        }
+
+        protected override void FillProfileDropDown()
+        {
+            Module1.PopulateActivityProfileDropDown( mToolStripDropDown, new EventHandler( HandleActivityClicked ) );
         }
 
         private bool CanModifySelectedProfile()
@@ -383,6 +402,20 @@ namespace bc
             var profileId = *Module1.mne( (ProfileStatus*) Module1.xdu() );
             SetSystemActivityProfileSelection( profileId );
             Module1.xkb( Module1.xgo() );
+        }
+
+        /// <summary>
+        /// A pick here changes the application's current profile, unless a handler vetoes it.
+        /// </summary>
+        protected override unsafe void HandleActivityClicked( object sender, EventArgs e )
+        {
+            SetUserActivityProfileSelection( ClickedProfileId( sender ) );
+            Module1.SetCurrentActivityProfileId( (ProfileStatus*) Module1.xdu(), mWorkingProfileId );
+        }
+
+        protected override void FillProfileDropDown()
+        {
+            Module1.PopulateActivityProfileDropDown( mToolStripDropDown, new EventHandler( HandleActivityClicked ) );
         }
 
         private void HandleEditActivityProfilesClicked( object sender, EventArgs e )

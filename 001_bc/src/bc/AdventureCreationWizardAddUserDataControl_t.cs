@@ -30,6 +30,15 @@ namespace bc
       ToolTip mToolTip;
       IContainer components;
 
+      /// <summary>
+      /// Shows the user data of the adventure the wizard passes in.
+      /// </summary>
+      public override void DisplayContent(object aObject)
+      {
+         mAdventure = (Adventure_t)aObject;
+         mList.DisplayContent(mAdventure);
+      }
+
       public override void ClearContent()
       {
          mList.ClearContent();

@@ -78,6 +78,21 @@ namespace bc
          return true;
       }
 
+      /// <summary>
+      /// Fills every field from the adventure the wizard passes in, as the metadata updates do one
+      /// field at a time.
+      /// </summary>
+      public override void DisplayContent(object aObject)
+      {
+         mAdventure = (Adventure_t)aObject;
+         this.SetCoverPhoto();
+         this.SetName();
+         this.SetDescription();
+         this.SetDifficulty();
+         this.SetActivity();
+         this.SetTags();
+      }
+
       public override void ClearContent()
       {
       }

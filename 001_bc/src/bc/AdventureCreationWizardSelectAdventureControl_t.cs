@@ -28,6 +28,14 @@ namespace bc
       }
     }
 
+    /// <summary>
+    /// Next is enabled only while a recipe is selected, as when the selection changes.
+    /// </summary>
+    public override void DisplayContent( object aObject )
+    {
+      mWizard.NextBtn.Enabled = ( mList.SelectedIndices.Count > 0 );
+    }
+
     public override void ClearContent()
     {
     }

@@ -10,6 +10,12 @@ namespace bc {
 		private  Label mDescription;
 		
 		/// <summary>
+		/// Empty: the icon and the text come from resources.
+		/// </summary>
+		public override void DisplayContent(object aObject) {
+		}
+
+		/// <summary>
 		/// Empty, because this page keeps no state set per display that would need resetting.
 		/// </summary>
 		public override void ClearContent() {

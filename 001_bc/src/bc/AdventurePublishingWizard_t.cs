@@ -69,6 +69,20 @@ namespace bc {
                 return mNextButton;
             }
         }
+        /// <summary>
+        /// This wizard has no header label and no option button; pages get null.
+        /// </summary>
+        public virtual Label HeaderLbl {
+            get {
+                return null;
+            }
+        }
+
+        public virtual Button OptionBtn {
+            get {
+                return null;
+            }
+        }
 		#endregion
 
         public virtual ToolTip ToolTip {

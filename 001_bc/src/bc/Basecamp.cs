@@ -215,6 +215,14 @@ namespace bc
 		mDialog.Hide();
 	}
 
+	public virtual void SelectTool(ToolType_t aTool)
+	{ // bc::AreaAvoidancesView_t
+		// The tool buttons show which of the dialog's tools is active on the map.
+		mDialog.Create.Checked = (aTool == ToolType_t.eAvoidancesCreate);
+		mDialog.Pan.Checked = (aTool == ToolType_t.eHand);
+		mDialog.Zoom.Checked = (aTool == ToolType_t.eZoom);
+	}
+
 	public virtual void FillAvoidanceList(List<string> aAvoidanceList)
 	{ // bc::AreaAvoidancesView_t
 		string name;

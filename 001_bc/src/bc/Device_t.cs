@@ -157,6 +157,11 @@ namespace bc
             {
                 return NativeInterop.PointerHandle.op_PointerDereference(mCapabilities);
             }
+            // The device takes ownership of the list; the one held before is freed.
+            set
+            {
+                mCapabilities.Reset(value);
+            }
         }
         public virtual unsafe win.UniqueDeviceId_t* UniqueDeviceId
         {
@@ -221,6 +226,25 @@ namespace bc
                 return mDisplayName;
             }
         }
+        /// <summary>
+        /// A device that has no unit id, software version or part number (HasUnitId,
+        /// HasSoftwareVersion, HasPartNumber false) answers 0 or an empty string.
+        /// </summary>
+        public virtual uint UnitId()
+        {
+            return 0;
+        }
+
+        public virtual ushort SoftwareVersion()
+        {
+            return 0;
+        }
+
+        public virtual string PartNumber()
+        {
+            return string.Empty;
+        }
+
         public virtual string DeviceName
         {
             get

@@ -5,6 +5,16 @@ namespace bc
 {
     internal partial class DisplayOptionPanel_t : OptionPanel_t
     {
+        /// <summary>
+        /// The tooltip choices are application options; the map display choices go to the map.
+        /// </summary>
+        public override void UpdateAppOptions(ApplicationOptions_t aOptions, System.ComponentModel.CancelEventArgs e)
+        {
+            aOptions.DisplayMapTooltip = mToolTipCheckBox.Checked;
+            aOptions.MapTooltipDelay = (int)mDelayControl.Value;
+            Module1.SetMapDisplayOptions(mQuality.Value, mLabelQuantity.Value, mIconSize.Value, mRouteWidth.Value, mTrackWidth.Value, mHfont, (double)m3DMeshElevationExaggeration.Value);
+        }
+
         #region Control Event Handlers
         //==============================================================================
         private void HandleDisplayTooltipCheckChanged(Object aSender, EventArgs aArgs)

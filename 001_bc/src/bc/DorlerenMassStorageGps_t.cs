@@ -105,6 +105,24 @@ internal partial class DorlerenMassStorageGps_t : DorlerenMassStorage_t
     }
 
     /// <summary>
+    /// One buffer serves both ways: it is refilled before each receive and each send.
+    /// </summary>
+    protected override unsafe void PrepareForReceive()
+    {
+        this.mUserData.Reset(Module1.CreateReceiveUserData(this.TransferAlgorithm()));
+    }
+
+    protected override unsafe void PrepareForSend()
+    {
+        this.mUserData.Reset(Module1.CreateSendUserData(this.TransferAlgorithm(), this.GdbDatabase()));
+    }
+
+    protected override unsafe void StartSendTransfer()
+    {
+        Module1.StartDataTransfer(this.mTransferAlgorithm.op_MemberSelection(), NativeInterop.UserDataBuffer.op_PointerDereference(this.mUserData), gdx.XferDirection_t.XferDirectionSend, true);
+    }
+
+    /// <summary>
     /// Starts a receive even when the buffer is empty; this differs from the marine media type,
     /// which checks for an empty buffer first.
     /// </summary>

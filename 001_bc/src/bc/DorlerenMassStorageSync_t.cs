@@ -90,6 +90,20 @@ namespace bc
             return (GpsDataTransfer_t*)NativeInterop.SyncTransferHandle.op_PointerDereference(this.mTransferAlgorithm);
         }
 
+        /// <summary>
+        /// The transfer picks what to receive from the device and what to send from this device's
+        /// database; each buffer is replaced, freeing the one of the previous transfer.
+        /// </summary>
+        protected override unsafe void PrepareForReceive()
+        {
+            this.mReceivingUserData.Reset(Module1.CreateReceiveUserData(this.TransferAlgorithm()));
+        }
+
+        protected override unsafe void PrepareForSend()
+        {
+            this.mSendingUserData.Reset(Module1.CreateSendUserData(this.TransferAlgorithm(), this.GdbDatabase()));
+        }
+
         protected override void StartReceiveTransfer()
         {
             // With no receiving buffer the call does nothing, and no finish callback is raised.

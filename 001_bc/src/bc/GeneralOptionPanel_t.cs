@@ -285,6 +285,20 @@ namespace bc
 		}
 		#endregion
 		/// <summary>
+		/// The library picked in the drop-down becomes the current one. Renaming the current
+		/// library (mCurrentDBChanged) counts as a change even when the name is picked again.
+		/// </summary>
+		public override void UpdateAppOptions(ApplicationOptions_t aOptions, CancelEventArgs e)
+		{
+			string myDBName = mDatabaseDropDown.SelectedItem as string;
+			if (myDBName != null && (mCurrentDBChanged || aOptions.CurrentDatabaseName != myDBName))
+			{
+				aOptions.CurrentDatabaseName = myDBName;
+				mCurrentDBChanged = false;
+			}
+		}
+
+		/// <summary>
 		/// Any result other than Cancel counts as accepted. Selecting the new name also raises
 		/// SelectedIndexChanged, so HandleSelectedDatabaseIndexChanged runs for it.
 		/// </summary>

@@ -185,6 +185,20 @@ namespace bc
         }
 
         /// <summary>
+        /// The transfer picks what to receive from the device and what to send from this device's
+        /// database; each buffer is replaced, freeing the one of the previous transfer.
+        /// </summary>
+        protected override unsafe void PrepareForReceive()
+        {
+            this.mReceivingUserData.Reset(Module1.CreateReceiveUserData(this.TransferAlgorithm()));
+        }
+
+        protected override unsafe void PrepareForSend()
+        {
+            this.mSendingUserData.Reset(Module1.CreateSendUserData(this.TransferAlgorithm(), this.GdbDatabase()));
+        }
+
+        /// <summary>
         /// The first two ints of the range are compared as its start and end. Equal values mean
         /// nothing to receive, so completion is reported at once with no transfer started.
         /// </summary>

@@ -108,6 +108,20 @@ namespace bc {
         }
 
         /// <summary>
+        /// The transfer picks what to receive from the device and what to send from this device's
+        /// database; each buffer is replaced, freeing the one of the previous transfer.
+        /// </summary>
+        protected override unsafe void PrepareForReceive()
+        {
+            this.mReceivingUserData.Reset(Module1.CreateReceiveUserData(this.TransferAlgorithm()));
+        }
+
+        protected override unsafe void PrepareForSend()
+        {
+            this.mSendingUserData.Reset(Module1.CreateSendUserData(this.TransferAlgorithm(), this.GdbDatabase()));
+        }
+
+        /// <summary>
         /// The first two ints of the buffer range are compared; when equal the range is empty, so
         /// receiving completes at once without starting the native transfer.
         /// </summary>

@@ -399,6 +399,20 @@ namespace bc
             GlobalFunctions.SetComboBoxAutoSize(this.mPresCombo, AutoSizeMode.GrowOnly);
         }
 
+        /// <summary>
+        /// A magnetic variation that doesn't parse keeps the dialog open. The unit combos are bound
+        /// to mMeasurementOptions and apply as they change; the grid goes to the data bindings.
+        /// </summary>
+        public override void UpdateAppOptions(ApplicationOptions_t aOptions, CancelEventArgs e) {
+            if (!ValidateUserMagneticVariation()) {
+                e.Cancel = true;
+                return;
+            }
+            if (mGridCombo.SelectedItem != null) {
+                NativeInterop.Singleton_t<DataBindingConverter_t>.Instance.Grid = (geo.Grids_t)mGridTypes[mGridCombo.SelectedItem.ToString()];
+            }
+        }
+
         private void HandleHeadingBoxValidating(object sender, CancelEventArgs e) {
             e.Cancel = !ValidateUserMagneticVariation();
         }

@@ -24,6 +24,21 @@ namespace BaseCamp.Infrastructure {
     private readonly clr.LocalePtr_t mLocale;
 // End field Locale_t CityResultItem_t::mLocale
 
+// Begin method CityResultItem_t::CompareTo
+    public virtual unsafe int CompareTo(CityResultItem_t aOther)
+    {
+      // Ordered by city, then state, then country, compared under this item's own locale.
+      int result = Module1.ynp(City, aOther.City, clr.LocalePtr_t.op_PointerDereference(mLocale));
+      if (result == 0) {
+        result = Module1.ynp(State, aOther.State, clr.LocalePtr_t.op_PointerDereference(mLocale));
+        if (result == 0) {
+          result = Module1.ynp(Country, aOther.Country, clr.LocalePtr_t.op_PointerDereference(mLocale));
+        }
+      }
+      return result;
+    }
+// End method CityResultItem_t::CompareTo
+
 // Begin method CityResultItem_t::Equals
     public override bool Equals(object aOther)
     {
