@@ -41,6 +41,12 @@ namespace ad
         {
         }
 
+        private void FlushImageCaches()
+        {
+            mProfileImages.Dispose();
+            mRouteBadgeImages.Dispose();
+        }
+
         #region IDisposable members
 
         protected virtual void Dispose(bool disposing)

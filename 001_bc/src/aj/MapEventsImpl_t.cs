@@ -4,7 +4,7 @@ namespace aj {
     /// </summary>
     internal class MapEventsImpl_t : bc.MapEvents_t {
         //  Functions
-        public unsafe MapEventsImpl_t( map.DisplayIntf_t* aDisplay ) : base( aDisplay ) {
+        public unsafe MapEventsImpl_t( MapDisplay.DisplayIntf_t* aDisplay ) : base( aDisplay ) {
         }
     }
 }

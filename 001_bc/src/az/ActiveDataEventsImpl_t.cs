@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using bc;
 using clr;
 
-namespace az;
+namespace bv;
 
 /// <summary>
 /// Relays active-item notifications to managed listeners through one event per item kind and phase.

@@ -48,6 +48,11 @@ namespace cy
 
 		#region Ctor/Dtor
 		private ImageCache_t() { }
+
+		private void ReleaseManagedResources() {
+			mTypeImages.Dispose ();
+			mContainerImages.Dispose ();
+		}
 		#endregion
 	}
 }
