@@ -18,9 +18,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<object>("abvt", null);
 	}
 
-	internal static unsafe gdb.DirectionImages_t* abzd(object aArg1)
+	internal static unsafe gdb.DirectionImages_t* abzd(void* aArg1)
 	{
-		return (gdb.DirectionImages_t*)EngineStandIn_t.Answer<IntPtr>("abzd", aArg1);
+		return (gdb.DirectionImages_t*)EngineStandIn_t.Answer<IntPtr>("abzd", (IntPtr)aArg1);
 	}
 
 	internal static unsafe void* acgp(mpl.ItemLabel_t* aItem)
@@ -84,9 +84,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("AdjustMergeDataForDevice", aArg1, new object[] { (IntPtr)aData });
 	}
 
-	internal static bool agdx(object aArg1)
+	internal static unsafe bool agdx(cxr* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("agdx", aArg1);
+		return EngineStandIn_t.Answer<bool>("agdx", (IntPtr)aArg1);
 	}
 
 	internal static unsafe std.gh* agdy(cxr* aFinders, uint aI)
@@ -95,9 +95,9 @@ internal partial class Module1
 		return default(std.gh*);
 	}
 
-	internal static bool agdz(object aArg1)
+	internal static unsafe bool agdz(cxs* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("agdz", aArg1);
+		return EngineStandIn_t.Answer<bool>("agdz", (IntPtr)aArg1);
 	}
 
 	internal static unsafe std.gh* agea(cxs* aTexts, uint aI)
@@ -381,14 +381,14 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("atrl", null);
 	}
 
-	internal static void AttachFolderDatabase(object aArg1, bc.DataDevice_t aArg2, bool aArg3)
+	internal static unsafe void AttachFolderDatabase(bc.FolderDatabaseImpl_t* aArg1, bc.DataDevice_t aArg2, bool aArg3)
 	{
-		EngineStandIn_t.Keep("AttachFolderDatabase", aArg1, new object[] { aArg2, aArg3 });
+		EngineStandIn_t.Keep("AttachFolderDatabase", (IntPtr)aArg1, new object[] { aArg2, aArg3 });
 	}
 
-	internal static void AttachObserver(object aArg1, Adventure_t aAdventure)
+	internal static unsafe void AttachObserver(bc.AdventureUserDataListObserver_t* aArg1, Adventure_t aAdventure)
 	{
-		EngineStandIn_t.Keep("AttachObserver", aArg1, new object[] { aAdventure });
+		EngineStandIn_t.Keep("AttachObserver", (IntPtr)aArg1, new object[] { aAdventure });
 	}
 
 	internal static unsafe void* atyc(gcs.Provider_t* aProvider)
@@ -396,9 +396,9 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("atyc", (IntPtr)aProvider);
 	}
 
-	internal static unsafe void* atye(object aArg1)
+	internal static unsafe void* atye(void* aArg1)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("atye", aArg1);
+		return (void*)EngineStandIn_t.Answer<IntPtr>("atye", (IntPtr)aArg1);
 	}
 
 	internal static unsafe void* atyh()
@@ -426,9 +426,9 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("augi", null);
 	}
 
-	internal static void augv(object aArg1, uint aProductId, bool aArg3)
+	internal static unsafe void augv(void* aArg1, uint aProductId, bool aArg3)
 	{
-		EngineStandIn_t.Keep("augv", aArg1, new object[] { aProductId, aArg3 });
+		EngineStandIn_t.Keep("augv", (IntPtr)aArg1, new object[] { aProductId, aArg3 });
 	}
 
 	internal static unsafe void* augy()
@@ -481,9 +481,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("AxisScaleQueryB", (IntPtr)aArg1);
 	}
 
-	internal static unsafe ushort* ayko(object aArg1, uint aArg2)
+	internal static unsafe ushort* ayko(void* aArg1, uint aArg2)
 	{
-		EngineStandIn_t.Keep("ayko", aArg1, new object[] { aArg2 });
+		EngineStandIn_t.Keep("ayko", (IntPtr)aArg1, new object[] { aArg2 });
 		return default(ushort*);
 	}
 
@@ -503,14 +503,14 @@ internal partial class Module1
 		EngineStandIn_t.Keep("CancelBaseGpsTransfer", (IntPtr)aArg1, null);
 	}
 
-	internal static void CancelSearch(object aArg1)
+	internal static unsafe void CancelSearch(fnd.Manager_t* aArg1)
 	{
-		EngineStandIn_t.Keep("CancelSearch", aArg1, null);
+		EngineStandIn_t.Keep("CancelSearch", (IntPtr)aArg1, null);
 	}
 
-	internal static bool CanDuplicateWaypoints(object aArg1)
+	internal static unsafe bool CanDuplicateWaypoints(boost.multi_index.detail.WaypointIndex* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("DuplicateWaypoints", aArg1);
+		return EngineStandIn_t.Answer<bool>("DuplicateWaypoints", (IntPtr)aArg1);
 	}
 
 	internal static bool CanInstallMaps()
@@ -671,9 +671,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ConstructWaypointId", (IntPtr)aId, null);
 	}
 
-	internal static bool ContainsActivityProfile(object aArg1, int aProfileId)
+	internal static unsafe bool ContainsActivityProfile(win.ActivityProfileStore_t* aArg1, int aProfileId)
 	{
-		EngineStandIn_t.Keep("ContainsActivityProfile", aArg1, new object[] { aProfileId });
+		EngineStandIn_t.Keep("ContainsActivityProfile", (IntPtr)aArg1, new object[] { aProfileId });
 		return default(bool);
 	}
 
@@ -717,9 +717,9 @@ internal partial class Module1
 		return default(UnlockEventsObserver_t*);
 	}
 
-	internal static void CreateAccount(object aArg1)
+	internal static unsafe void CreateAccount(void* aArg1)
 	{
-		EngineStandIn_t.Keep("CreateAccount", aArg1, null);
+		EngineStandIn_t.Keep("CreateAccount", (IntPtr)aArg1, null);
 	}
 
 	internal static unsafe bc.GeoSettingsEventsObserver_t* CreateGeoSettingsEventsObserver(bc.GeoSettingsEventsObserver_t* aObserverMemory, bc.GeoSettingsEvents_t aArg2)
@@ -804,14 +804,14 @@ internal partial class Module1
 		EngineStandIn_t.Keep("DestroyNativeValue", (IntPtr)aValue, null);
 	}
 
-	internal static unsafe void DestroyOverlayChangeRange(Standard.OverlayChangeInfoList* aChangedTiles, object aArg2, object aArg3)
+	internal static unsafe void DestroyOverlayChangeRange(Standard.OverlayChangeInfoList* aChangedTiles, map.OverlayChangeInfo_t* aArg2, map.OverlayChangeInfo_t* aArg3)
 	{
-		EngineStandIn_t.Keep("DestroyOverlayChangeRange", (IntPtr)aChangedTiles, new object[] { aArg2, aArg3 });
+		EngineStandIn_t.Keep("DestroyOverlayChangeRange", (IntPtr)aChangedTiles, new object[] { (IntPtr)aArg2, (IntPtr)aArg3 });
 	}
 
-	internal static void DestroyOverlayData(object aArg1)
+	internal static unsafe void DestroyOverlayData(gdb.JnxOverlayData_t* aArg1)
 	{
-		EngineStandIn_t.Keep("DestroyOverlayData", aArg1, null);
+		EngineStandIn_t.Keep("DestroyOverlayData", (IntPtr)aArg1, null);
 	}
 
 	internal static unsafe void DestroyOverlayDataMembers(gdb.JnxOverlayData_t* aSelf)
@@ -879,19 +879,19 @@ internal partial class Module1
 		EngineStandIn_t.Keep("DestroyWaypoints", (IntPtr)aList, null);
 	}
 
-	internal static void DetachFolderDatabase(object aArg1)
+	internal static unsafe void DetachFolderDatabase(bc.FolderDatabaseImpl_t* aArg1)
 	{
-		EngineStandIn_t.Keep("DetachFolderDatabase", aArg1, null);
+		EngineStandIn_t.Keep("DetachFolderDatabase", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void DisableStoredGpiFile(object aArg1, Standard.NativeString* aGpiFileItemId)
+	internal static unsafe void DisableStoredGpiFile(byte* aArg1, Standard.NativeString* aGpiFileItemId)
 	{
-		EngineStandIn_t.Keep("DisableStoredGpiFile", aArg1, new object[] { (IntPtr)aGpiFileItemId });
+		EngineStandIn_t.Keep("DisableStoredGpiFile", (IntPtr)aArg1, new object[] { (IntPtr)aGpiFileItemId });
 	}
 
-	internal static void DiscoverCloudStorageDevices(object aArg1)
+	internal static unsafe void DiscoverCloudStorageDevices(void* aArg1)
 	{
-		EngineStandIn_t.Keep("DiscoverCloudStorageDevices", aArg1, null);
+		EngineStandIn_t.Keep("DiscoverCloudStorageDevices", (IntPtr)aArg1, null);
 	}
 
 	internal static void DisplayFlexInfo()
@@ -939,14 +939,14 @@ internal partial class Module1
 		EngineStandIn_t.Keep("DrawSubItemText", aArgs, null);
 	}
 
-	internal static unsafe void EnableStoredGpiFile(object aArg1, Standard.NativeString* aGpiFileItemId)
+	internal static unsafe void EnableStoredGpiFile(byte* aArg1, Standard.NativeString* aGpiFileItemId)
 	{
-		EngineStandIn_t.Keep("EnableStoredGpiFile", aArg1, new object[] { (IntPtr)aGpiFileItemId });
+		EngineStandIn_t.Keep("EnableStoredGpiFile", (IntPtr)aArg1, new object[] { (IntPtr)aGpiFileItemId });
 	}
 
-	internal static void EndBirdsEyeSession(object aArg1)
+	internal static unsafe void EndBirdsEyeSession(gcs.OverlayFactory_t* aArg1)
 	{
-		EngineStandIn_t.Keep("EndBirdsEyeSession", aArg1, null);
+		EngineStandIn_t.Keep("EndBirdsEyeSession", (IntPtr)aArg1, null);
 	}
 
 	internal static unsafe void* Enterprise()
@@ -985,9 +985,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<System.Windows.Forms.IWin32Window>("FindParentForm", aArg1);
 	}
 
-	internal static void FixGfiDatabase(object aArg1)
+	internal static unsafe void FixGfiDatabase(void* aArg1)
 	{
-		EngineStandIn_t.Keep("FixGfiDatabase", aArg1, null);
+		EngineStandIn_t.Keep("FixGfiDatabase", (IntPtr)aArg1, null);
 	}
 
 	internal static unsafe void FlushConverted(Standard.StreamBuffer* aArg1)
@@ -1170,9 +1170,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<System.Collections.Generic.List<NativeInterop.AdventureItem>>("DirtyAdventures", (IntPtr)aImpl);
 	}
 
-	internal static bool GetDisplayFlag(object aArg1, uint aProductId)
+	internal static unsafe bool GetDisplayFlag(void* aArg1, uint aProductId)
 	{
-		return EngineStandIn_t.Answer<bool>("DisplayFlag", aArg1);
+		return EngineStandIn_t.Answer<bool>("DisplayFlag", (IntPtr)aArg1);
 	}
 
 	internal static unsafe MapDisplay.DisplaySettings_t* GetDisplaySettings()
@@ -1280,9 +1280,9 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("LcidMap", null);
 	}
 
-	internal static unsafe void GetLegTexts(Database.Trackpoint_t* aTrackpoint, object aArg2, ref string aLegLength, ref string aLegTime, ref string aLegSpeed, ref string aLegCourse)
+	internal static unsafe void GetLegTexts(Database.Trackpoint_t* aTrackpoint, gdb.Trackpoint_t* aArg2, ref string aLegLength, ref string aLegTime, ref string aLegSpeed, ref string aLegCourse)
 	{
-		EngineStandIn_t.Keep("GetLegTexts", (IntPtr)aTrackpoint, new object[] { aArg2 });
+		EngineStandIn_t.Keep("GetLegTexts", (IntPtr)aTrackpoint, new object[] { (IntPtr)aArg2 });
 	}
 
 	internal static unsafe void* GetLineNumber(glo.Exception_t* aException)
@@ -1340,9 +1340,9 @@ internal partial class Module1
 		return (int*)EngineStandIn_t.Answer<IntPtr>("OptionalIntValue", (IntPtr)aArg1);
 	}
 
-	internal static unsafe void* GetOverlayArea(object aArg1)
+	internal static unsafe void* GetOverlayArea(map.RegionShapeOverlay_t* aArg1)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("OverlayArea", aArg1);
+		return (void*)EngineStandIn_t.Answer<IntPtr>("OverlayArea", (IntPtr)aArg1);
 	}
 
 	internal static unsafe double GetPathLength(geo.Polyline_t* aArg1, geo.Position_t* aEndPoint)
@@ -1370,9 +1370,9 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("ProductUpdateSettings", null);
 	}
 
-	internal static unsafe void* GetProfileRouteCalculationData(object aArg1, int aArg2)
+	internal static unsafe void* GetProfileRouteCalculationData(void* aArg1, int aArg2)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("ProfileRouteCalculationData", aArg1);
+		return (void*)EngineStandIn_t.Answer<IntPtr>("ProfileRouteCalculationData", (IntPtr)aArg1);
 	}
 
 	internal static unsafe bc.ProfileSelection_t* GetProfileSelection()
@@ -1565,9 +1565,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("Temperature", (IntPtr)aTrack);
 	}
 
-	internal static void HideAreaAvoidancesLayer(object aArg1, int aProfileId)
+	internal static unsafe void HideAreaAvoidancesLayer(void* aArg1, int aProfileId)
 	{
-		EngineStandIn_t.Keep("HideAreaAvoidancesLayer", aArg1, new object[] { aProfileId });
+		EngineStandIn_t.Keep("HideAreaAvoidancesLayer", (IntPtr)aArg1, new object[] { aProfileId });
 	}
 
 	internal static void ImportMedia(bc.ImportControllerIntf_t aImportController, System.Windows.Forms.IWin32Window aParentWindow)
@@ -1610,9 +1610,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("InitializeFolderDatabase", (IntPtr)aImpl, null);
 	}
 
-	internal static unsafe void InitializePhotoWaypoint(object aArg1, gdb.WaypointId_t* aId, gdb.Waypoint_t* aWaypoint, geo.Position_t* aPosition, App.Core.DoubleValue* aElevation, Standard.NativeString* aPhotoLocation, bc.DataStore_t* aDataStore)
+	internal static unsafe void InitializePhotoWaypoint(void* aArg1, gdb.WaypointId_t* aId, gdb.Waypoint_t* aWaypoint, geo.Position_t* aPosition, App.Core.DoubleValue* aElevation, Standard.NativeString* aPhotoLocation, bc.DataStore_t* aDataStore)
 	{
-		EngineStandIn_t.Keep("InitializePhotoWaypoint", aArg1, new object[] { (IntPtr)aId, (IntPtr)aWaypoint, (IntPtr)aPosition, (IntPtr)aElevation, (IntPtr)aPhotoLocation, (IntPtr)aDataStore });
+		EngineStandIn_t.Keep("InitializePhotoWaypoint", (IntPtr)aArg1, new object[] { (IntPtr)aId, (IntPtr)aWaypoint, (IntPtr)aPosition, (IntPtr)aElevation, (IntPtr)aPhotoLocation, (IntPtr)aDataStore });
 	}
 
 	internal static unsafe void InitializeStorage(Standard.VectorBase* aArg1, Standard.ClyBuffer* aArg2)
@@ -1655,9 +1655,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("ColumnHeaderHit", aArg1);
 	}
 
-	internal static bool IsCreatingYelpQueryTask(object aArg1)
+	internal static unsafe bool IsCreatingYelpQueryTask(fnd.Manager_t* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("CreatingYelpQueryTask", aArg1);
+		return EngineStandIn_t.Answer<bool>("CreatingYelpQueryTask", (IntPtr)aArg1);
 	}
 
 	internal static bool IsCurrentUiCulture(System.Globalization.CultureInfo aArg1)
@@ -1740,9 +1740,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("RecentTripsAllowed", null);
 	}
 
-	internal static bool IsRedoStackEmpty(object aArg1)
+	internal static unsafe bool IsRedoStackEmpty(void* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("RedoStackEmpty", aArg1);
+		return EngineStandIn_t.Answer<bool>("RedoStackEmpty", (IntPtr)aArg1);
 	}
 
 	internal static unsafe bool IsRestrictedProduct(tdb.Product_t* aProduct)
@@ -1760,9 +1760,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("TruckOrRVVehicle", aArg1);
 	}
 
-	internal static bool IsUndoStackEmpty(object aArg1)
+	internal static unsafe bool IsUndoStackEmpty(void* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("UndoStackEmpty", aArg1);
+		return EngineStandIn_t.Answer<bool>("UndoStackEmpty", (IntPtr)aArg1);
 	}
 
 	internal static void LaunchURL(string aLocation)
@@ -1796,15 +1796,15 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<object>("LoginGuiController", null);
 	}
 
-	internal static bool MapLayerExists(object aArg1, int aProfileId)
+	internal static unsafe bool MapLayerExists(void* aArg1, int aProfileId)
 	{
-		EngineStandIn_t.Keep("MapLayerExists", aArg1, new object[] { aProfileId });
+		EngineStandIn_t.Keep("MapLayerExists", (IntPtr)aArg1, new object[] { aProfileId });
 		return default(bool);
 	}
 
-	internal static ushort MapLcid(object aArg1, ushort aLCID)
+	internal static unsafe ushort MapLcid(void* aArg1, ushort aLCID)
 	{
-		EngineStandIn_t.Keep("MapLcid", aArg1, new object[] { aLCID });
+		EngineStandIn_t.Keep("MapLcid", (IntPtr)aArg1, new object[] { aLCID });
 		return default(ushort);
 	}
 
@@ -2363,75 +2363,75 @@ internal partial class Module1
 		return default(uint);
 	}
 
-	internal static void OverlayFactoryCancelDownload(object aArg1)
+	internal static unsafe void OverlayFactoryCancelDownload(gcs.OverlayFactory_t* aArg1)
 	{
-		EngineStandIn_t.Keep("OverlayFactoryCancelDownload", aArg1, null);
+		EngineStandIn_t.Keep("OverlayFactoryCancelDownload", (IntPtr)aArg1, null);
 	}
 
-	internal static void OverlayFactoryEndSession(object aArg1)
+	internal static unsafe void OverlayFactoryEndSession(gcs.OverlayFactory_t* aArg1)
 	{
-		EngineStandIn_t.Keep("OverlayFactoryEndSession", aArg1, null);
+		EngineStandIn_t.Keep("OverlayFactoryEndSession", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe Standard.ProviderResolutionOptionVector* OverlayFactoryProviderResolutionOptions(object aArg1)
+	internal static unsafe Standard.ProviderResolutionOptionVector* OverlayFactoryProviderResolutionOptions(gcs.OverlayFactory_t* aArg1)
 	{
-		return (Standard.ProviderResolutionOptionVector*)EngineStandIn_t.Answer<IntPtr>("OverlayFactoryProviderResolutionOptions", aArg1);
+		return (Standard.ProviderResolutionOptionVector*)EngineStandIn_t.Answer<IntPtr>("OverlayFactoryProviderResolutionOptions", (IntPtr)aArg1);
 	}
 
-	internal static unsafe Standard.ProviderVector* OverlayFactoryProviders(object aArg1)
+	internal static unsafe Standard.ProviderVector* OverlayFactoryProviders(gcs.OverlayFactory_t* aArg1)
 	{
-		return (Standard.ProviderVector*)EngineStandIn_t.Answer<IntPtr>("OverlayFactoryProviders", aArg1);
+		return (Standard.ProviderVector*)EngineStandIn_t.Answer<IntPtr>("OverlayFactoryProviders", (IntPtr)aArg1);
 	}
 
-	internal static uint OverlayFactoryRemainingALaCarteSqKm(object aArg1)
+	internal static unsafe uint OverlayFactoryRemainingALaCarteSqKm(gcs.OverlayFactory_t* aArg1)
 	{
-		return EngineStandIn_t.Answer<uint>("OverlayFactoryRemainingALaCarteSqKm", aArg1);
+		return EngineStandIn_t.Answer<uint>("OverlayFactoryRemainingALaCarteSqKm", (IntPtr)aArg1);
 	}
 
-	internal static bool OverlayFactoryRequestSubscriptionStatus(object aArg1)
+	internal static unsafe bool OverlayFactoryRequestSubscriptionStatus(gcs.OverlayFactory_t* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("OverlayFactoryRequestSubscriptionStatus", aArg1);
+		return EngineStandIn_t.Answer<bool>("OverlayFactoryRequestSubscriptionStatus", (IntPtr)aArg1);
 	}
 
-	internal static unsafe bool OverlayFactoryRequestTileMetadata(object aArg1, geo.Region_t* aRegion)
+	internal static unsafe bool OverlayFactoryRequestTileMetadata(gcs.OverlayFactory_t* aArg1, geo.Region_t* aRegion)
 	{
-		EngineStandIn_t.Keep("OverlayFactoryRequestTileMetadata", aArg1, new object[] { (IntPtr)aRegion });
+		EngineStandIn_t.Keep("OverlayFactoryRequestTileMetadata", (IntPtr)aArg1, new object[] { (IntPtr)aRegion });
 		return default(bool);
 	}
 
-	internal static void OverlayFactoryRestartEdit(object aArg1)
+	internal static unsafe void OverlayFactoryRestartEdit(gcs.OverlayFactory_t* aArg1)
 	{
-		EngineStandIn_t.Keep("OverlayFactoryRestartEdit", aArg1, null);
+		EngineStandIn_t.Keep("OverlayFactoryRestartEdit", (IntPtr)aArg1, null);
 	}
 
-	internal static void OverlayFactorySelectDetailLevel(object aArg1, gcs.DetailLevel_t aDetailLevel)
+	internal static unsafe void OverlayFactorySelectDetailLevel(gcs.OverlayFactory_t* aArg1, gcs.DetailLevel_t aDetailLevel)
 	{
-		EngineStandIn_t.Keep("OverlayFactorySelectDetailLevel", aArg1, new object[] { aDetailLevel });
+		EngineStandIn_t.Keep("OverlayFactorySelectDetailLevel", (IntPtr)aArg1, new object[] { aDetailLevel });
 	}
 
-	internal static unsafe void* OverlayFactorySelectedArea(object aArg1)
+	internal static unsafe void* OverlayFactorySelectedArea(gcs.OverlayFactory_t* aArg1)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("OverlayFactorySelectedArea", aArg1);
+		return (void*)EngineStandIn_t.Answer<IntPtr>("OverlayFactorySelectedArea", (IntPtr)aArg1);
 	}
 
-	internal static unsafe void OverlayFactorySetProvider(object aArg1, Standard.ProviderHandle* aProvider)
+	internal static unsafe void OverlayFactorySetProvider(gcs.OverlayFactory_t* aArg1, Standard.ProviderHandle* aProvider)
 	{
-		EngineStandIn_t.Keep("OverlayFactorySetProvider", aArg1, new object[] { (IntPtr)aProvider });
+		EngineStandIn_t.Keep("OverlayFactorySetProvider", (IntPtr)aArg1, new object[] { (IntPtr)aProvider });
 	}
 
-	internal static unsafe void OverlayFactorySetProviderResolutionOption(object aArg1, Standard.ProviderResolutionOptionHandle* aProviderResolutionInfo)
+	internal static unsafe void OverlayFactorySetProviderResolutionOption(gcs.OverlayFactory_t* aArg1, Standard.ProviderResolutionOptionHandle* aProviderResolutionInfo)
 	{
-		EngineStandIn_t.Keep("OverlayFactorySetProviderResolutionOption", aArg1, new object[] { (IntPtr)aProviderResolutionInfo });
+		EngineStandIn_t.Keep("OverlayFactorySetProviderResolutionOption", (IntPtr)aArg1, new object[] { (IntPtr)aProviderResolutionInfo });
 	}
 
-	internal static gcs.SubscriptionStatus_t OverlayFactorySubscriptionStatus(object aArg1)
+	internal static unsafe gcs.SubscriptionStatus_t OverlayFactorySubscriptionStatus(gcs.OverlayFactory_t* aArg1)
 	{
-		return EngineStandIn_t.Answer<gcs.SubscriptionStatus_t>("OverlayFactorySubscriptionStatus", aArg1);
+		return EngineStandIn_t.Answer<gcs.SubscriptionStatus_t>("OverlayFactorySubscriptionStatus", (IntPtr)aArg1);
 	}
 
-	internal static gcs.SubscriptionType_t OverlayFactorySubscriptionType(object aArg1)
+	internal static unsafe gcs.SubscriptionType_t OverlayFactorySubscriptionType(gcs.OverlayFactory_t* aArg1)
 	{
-		return EngineStandIn_t.Answer<gcs.SubscriptionType_t>("OverlayFactorySubscriptionType", aArg1);
+		return EngineStandIn_t.Answer<gcs.SubscriptionType_t>("OverlayFactorySubscriptionType", (IntPtr)aArg1);
 	}
 
 	internal static bool OverlayFactoryValidateOverlay(object aArg1, object aArg2)
@@ -2490,9 +2490,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("PopulateHighLevelProfileDropDown", aToolStripDropDown, new object[] { aArg2 });
 	}
 
-	internal static unsafe bool PositionEquals(object aArg1, geo.Position_t* aLhs)
+	internal static unsafe bool PositionEquals(void* aArg1, geo.Position_t* aLhs)
 	{
-		EngineStandIn_t.Keep("PositionEquals", aArg1, new object[] { (IntPtr)aLhs });
+		EngineStandIn_t.Keep("PositionEquals", (IntPtr)aArg1, new object[] { (IntPtr)aLhs });
 		return default(bool);
 	}
 
@@ -2569,9 +2569,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("pul", (IntPtr)aA, new object[] { (IntPtr)aRight });
 	}
 
-	internal static bool pup(object aArg1, uint aArg2)
+	internal static unsafe bool pup(void* aArg1, uint aArg2)
 	{
-		EngineStandIn_t.Keep("pup", aArg1, new object[] { aArg2 });
+		EngineStandIn_t.Keep("pup", (IntPtr)aArg1, new object[] { aArg2 });
 		return default(bool);
 	}
 
@@ -2595,9 +2595,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("pvo", (IntPtr)aArg1);
 	}
 
-	internal static unsafe void pvz(object aArg1, geo.Position_t* aPosition)
+	internal static unsafe void pvz(bc.RubberPolylineImpl_t* aArg1, geo.Position_t* aPosition)
 	{
-		EngineStandIn_t.Keep("pvz", aArg1, new object[] { (IntPtr)aPosition });
+		EngineStandIn_t.Keep("pvz", (IntPtr)aArg1, new object[] { (IntPtr)aPosition });
 	}
 
 	internal static unsafe int pys(bdv* aArg1)
@@ -2779,9 +2779,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("qxt", aFolderDataList, new object[] { aSortByMenuItem, aHandleSortByItemClicked, aHandleSortOrderClicked });
 	}
 
-	internal static void RedoLastAction(object aArg1)
+	internal static unsafe void RedoLastAction(void* aArg1)
 	{
-		EngineStandIn_t.Keep("RedoLastAction", aArg1, null);
+		EngineStandIn_t.Keep("RedoLastAction", (IntPtr)aArg1, null);
 	}
 
 	internal static void RegisterAutoRouteTools(System.Collections.Generic.Dictionary<bc.ToolType_t, bc.Tool_t> aToolDictionary)
@@ -2794,14 +2794,14 @@ internal partial class Module1
 		EngineStandIn_t.Keep("RegisterDisplay", (IntPtr)aArg1, new object[] { (IntPtr)aDisplay });
 	}
 
-	internal static unsafe void RegisterJournalDatabase(object aArg1, jnl.SuperjournalDbIntf_t* aArg2)
+	internal static unsafe void RegisterJournalDatabase(void* aArg1, jnl.SuperjournalDbIntf_t* aArg2)
 	{
-		EngineStandIn_t.Keep("RegisterJournalDatabase", aArg1, new object[] { (IntPtr)aArg2 });
+		EngineStandIn_t.Keep("RegisterJournalDatabase", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
 	}
 
-	internal static void RegisterOverlayFactory(object aArg1)
+	internal static unsafe void RegisterOverlayFactory(gcs.OverlayFactory_t* aArg1)
 	{
-		EngineStandIn_t.Keep("RegisterOverlayFactory", aArg1, null);
+		EngineStandIn_t.Keep("RegisterOverlayFactory", (IntPtr)aArg1, null);
 	}
 
 	internal static unsafe void Release(App.Core.ThreadSafeRefCounter_t* aArg1)
@@ -2849,9 +2849,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("RemoveMixedTypeMenuItem", aToolStripDropDown, null);
 	}
 
-	internal static unsafe void RemoveStoredDeviceGpiFiles(object aArg1, win.UniqueDeviceId_t* aKey)
+	internal static unsafe void RemoveStoredDeviceGpiFiles(byte* aArg1, win.UniqueDeviceId_t* aKey)
 	{
-		EngineStandIn_t.Keep("RemoveStoredDeviceGpiFiles", aArg1, new object[] { (IntPtr)aKey });
+		EngineStandIn_t.Keep("RemoveStoredDeviceGpiFiles", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
 	}
 
 	internal static void RemoveSubItems(bc.MapsMenu_t aArg1)
@@ -2954,9 +2954,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ResetGridBackgroundPointer", (IntPtr)aArg1, new object[] { aArg2 });
 	}
 
-	internal static void ResetObserver(object aArg1)
+	internal static unsafe void ResetObserver(bc.AdventureUserDataListObserver_t* aArg1)
 	{
-		EngineStandIn_t.Keep("ResetObserver", aArg1, null);
+		EngineStandIn_t.Keep("ResetObserver", (IntPtr)aArg1, null);
 	}
 
 	internal static unsafe void ResetOptionalDouble(App.Core.OptionalDoubleBase* aArg1)
@@ -3021,9 +3021,9 @@ internal partial class Module1
 		return default(bool);
 	}
 
-	internal static string rrr(object aArg1)
+	internal static unsafe string rrr(void* aArg1)
 	{
-		return EngineStandIn_t.Answer<string>("rrr", aArg1);
+		return EngineStandIn_t.Answer<string>("rrr", (IntPtr)aArg1);
 	}
 
 	internal static unsafe object rsp(std.ft* aArg1)
@@ -3081,9 +3081,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<System.Drawing.Rectangle>("sbi", aArg1);
 	}
 
-	internal static void sdr(object aArg1)
+	internal static unsafe void sdr(bc.MapDisplay_t* aArg1)
 	{
-		EngineStandIn_t.Keep("sdr", aArg1, null);
+		EngineStandIn_t.Keep("sdr", (IntPtr)aArg1, null);
 	}
 
 	internal static object sdw(object aArg1)
@@ -3096,9 +3096,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bc.DisplayGroup_t>("SelectedDisplayGroup", aDisplayGroup);
 	}
 
-	internal static int SelectedProfileId(object aArg1)
+	internal static unsafe int SelectedProfileId(void* aArg1)
 	{
-		return EngineStandIn_t.Answer<int>("SelectedProfileId", aArg1);
+		return EngineStandIn_t.Answer<int>("SelectedProfileId", (IntPtr)aArg1);
 	}
 
 	internal static unsafe void SelectNext(bc.SelectionImpl_t* aImpl)
@@ -3121,9 +3121,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ActiveDevice", (IntPtr)aDatabase, aCurrentDevice);
 	}
 
-	internal static void SetAdventureDifficulty(object aArg1, uint aNewDifficulty)
+	internal static unsafe void SetAdventureDifficulty(adv.Adventure_t* aArg1, uint aNewDifficulty)
 	{
-		EngineStandIn_t.Keep("AdventureDifficulty", aArg1, aNewDifficulty);
+		EngineStandIn_t.Keep("AdventureDifficulty", (IntPtr)aArg1, aNewDifficulty);
 	}
 
 	internal static unsafe void SetBoxCorners(geo.Box_t* aBox, geo.Position_t* aStartPoint, geo.Position_t* aEndPoint)
@@ -3131,24 +3131,24 @@ internal partial class Module1
 		EngineStandIn_t.Keep("BoxCorners", (IntPtr)aBox, (IntPtr)aEndPoint);
 	}
 
-	internal static void SetDisplayFlag(object aArg1, uint aProductId, bool aArg3)
+	internal static unsafe void SetDisplayFlag(void* aArg1, uint aProductId, bool aArg3)
 	{
-		EngineStandIn_t.Keep("DisplayFlag", aArg1, aArg3);
+		EngineStandIn_t.Keep("DisplayFlag", (IntPtr)aArg1, aArg3);
 	}
 
-	internal static unsafe void SetMasterDisplay(MapDisplay.DisplayCollection_t* aArg1, object aArg2)
+	internal static unsafe void SetMasterDisplay(MapDisplay.DisplayCollection_t* aArg1, map.DisplayIntf_t* aArg2)
 	{
-		EngineStandIn_t.Keep("MasterDisplay", (IntPtr)aArg1, aArg2);
+		EngineStandIn_t.Keep("MasterDisplay", (IntPtr)aArg1, (IntPtr)aArg2);
 	}
 
-	internal static void SetOverlayPosition(object aArg1, int aArg2, int aArg3)
+	internal static unsafe void SetOverlayPosition(MapDisplay.Overlay_t* aArg1, int aArg2, int aArg3)
 	{
-		EngineStandIn_t.Keep("OverlayPosition", aArg1, aArg3);
+		EngineStandIn_t.Keep("OverlayPosition", (IntPtr)aArg1, aArg3);
 	}
 
-	internal static void SetProductNagDate(object aArg1, uint aProductId)
+	internal static unsafe void SetProductNagDate(void* aArg1, uint aProductId)
 	{
-		EngineStandIn_t.Keep("ProductNagDate", aArg1, aProductId);
+		EngineStandIn_t.Keep("ProductNagDate", (IntPtr)aArg1, aProductId);
 	}
 
 	internal static unsafe void SetRegistryValue(win.RegKey_t* aArg1, Standard.NativeString* aArg2, uint aArg3, void* aArg4, uint aArg5)
@@ -3156,9 +3156,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("RegistryValue", (IntPtr)aArg1, aArg5);
 	}
 
-	internal static unsafe void SetSelection(bc.SelectionImpl_t* aA, object aArg2)
+	internal static unsafe void SetSelection(bc.SelectionImpl_t* aA, gdb.WaypointId_t* aArg2)
 	{
-		EngineStandIn_t.Keep("Selection", (IntPtr)aA, aArg2);
+		EngineStandIn_t.Keep("Selection", (IntPtr)aA, (IntPtr)aArg2);
 	}
 
 	internal static object sfa()
@@ -3181,9 +3181,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<int>("shg", (IntPtr)aArg1);
 	}
 
-	internal static void ShowAreaAvoidancesLayer(object aArg1, int aProfileId)
+	internal static unsafe void ShowAreaAvoidancesLayer(void* aArg1, int aProfileId)
 	{
-		EngineStandIn_t.Keep("ShowAreaAvoidancesLayer", aArg1, new object[] { aProfileId });
+		EngineStandIn_t.Keep("ShowAreaAvoidancesLayer", (IntPtr)aArg1, new object[] { aProfileId });
 	}
 
 	internal static unsafe bool ShowBirdsEyeUnlockDialog(bc.DataDevice_t aArg1, gdb.Database_t* aDatabase, bool aArg3)
@@ -3197,9 +3197,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ShowHelp", aArg1, null);
 	}
 
-	internal static void showProduct(object aArg1, uint aProductId, bool aArg3)
+	internal static unsafe void showProduct(void* aArg1, uint aProductId, bool aArg3)
 	{
-		EngineStandIn_t.Keep("showProduct", aArg1, new object[] { aProductId, aArg3 });
+		EngineStandIn_t.Keep("showProduct", (IntPtr)aArg1, new object[] { aProductId, aArg3 });
 	}
 
 	internal static unsafe void ShutdownDatabase(sql.DBManager_t* aA)
@@ -3299,9 +3299,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("StartSyncTransfer", aArg1, new object[] { aArg2, aArg3, aArg4 });
 	}
 
-	internal static unsafe void StartTransfer(object aArg1, gdb.Database_t* aP0, object aArg3, bool aArg4)
+	internal static unsafe void StartTransfer(bc.NonsyncTransfer_t* aArg1, gdb.Database_t* aP0, object aArg3, bool aArg4)
 	{
-		EngineStandIn_t.Keep("StartTransfer", aArg1, new object[] { (IntPtr)aP0, aArg3, aArg4 });
+		EngineStandIn_t.Keep("StartTransfer", (IntPtr)aArg1, new object[] { (IntPtr)aP0, aArg3, aArg4 });
 	}
 
 	internal static unsafe void stf(App.Core.DegreesBoxPtr* aArg1, App.Core.DegreesBoxPtr* aArg2)
@@ -3346,14 +3346,14 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<int>("sui", (IntPtr)aVector);
 	}
 
-	internal static unsafe void syk(object aArg1, geo.Position_t* aValue, geo.Position_t* aEndPoint)
+	internal static unsafe void syk(bc.PersistentMarqueeImpl_t* aArg1, geo.Position_t* aValue, geo.Position_t* aEndPoint)
 	{
-		EngineStandIn_t.Keep("syk", aArg1, new object[] { (IntPtr)aValue, (IntPtr)aEndPoint });
+		EngineStandIn_t.Keep("syk", (IntPtr)aArg1, new object[] { (IntPtr)aValue, (IntPtr)aEndPoint });
 	}
 
-	internal static unsafe void syl(object aArg1, geo.Position_t* aValue)
+	internal static unsafe void syl(bc.PersistentMarqueeImpl_t* aArg1, geo.Position_t* aValue)
 	{
-		EngineStandIn_t.Keep("syl", aArg1, new object[] { (IntPtr)aValue });
+		EngineStandIn_t.Keep("syl", (IntPtr)aArg1, new object[] { (IntPtr)aValue });
 	}
 
 	internal static unsafe void tbq(bc.PrintCanvasImageBase_t* aArg1, gdi.Rect_t* aMapScreenExtents)
@@ -3406,14 +3406,14 @@ internal partial class Module1
 		EngineStandIn_t.Keep("tku", aArg1, new object[] { aArg2, aColor, aArg4, aForeColor, aFont });
 	}
 
-	internal static void tmz(object aArg1, bc.ProfilePlotBase_t.YSeriesType_t aYSeriesType)
+	internal static unsafe void tmz(bc.ProfilePlotBase_t* aArg1, bc.ProfilePlotBase_t.YSeriesType_t aYSeriesType)
 	{
-		EngineStandIn_t.Keep("tmz", aArg1, new object[] { aYSeriesType });
+		EngineStandIn_t.Keep("tmz", (IntPtr)aArg1, new object[] { aYSeriesType });
 	}
 
-	internal static void tna(object aArg1, bc.ProfilePlotBase_t.YSeriesType_t aYSeriesType)
+	internal static unsafe void tna(bc.ProfilePlotBase_t* aArg1, bc.ProfilePlotBase_t.YSeriesType_t aYSeriesType)
 	{
-		EngineStandIn_t.Keep("tna", aArg1, new object[] { aYSeriesType });
+		EngineStandIn_t.Keep("tna", (IntPtr)aArg1, new object[] { aYSeriesType });
 	}
 
 	internal static bc.DataFilterType_t ToDataFilterType(bc.FolderDataListCache_t.KeyTag_t aKeyTag)
@@ -3426,9 +3426,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bc.FolderDataListCache_t.KeyType_t>("ToKeyType", aArg1);
 	}
 
-	internal static unsafe void* ToNativeProduct(object aArg1)
+	internal static unsafe void* ToNativeProduct(tdb.ProductSelection_t* aArg1)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("ToNativeProduct", aArg1);
+		return (void*)EngineStandIn_t.Answer<IntPtr>("ToNativeProduct", (IntPtr)aArg1);
 	}
 
 	internal static unsafe System.Drawing.Rectangle ToSystemRectangle(void* aArg1)
@@ -3468,9 +3468,9 @@ internal partial class Module1
 		return default(bool);
 	}
 
-	internal static void UndoLastAction(object aArg1)
+	internal static unsafe void UndoLastAction(void* aArg1)
 	{
-		EngineStandIn_t.Keep("UndoLastAction", aArg1, null);
+		EngineStandIn_t.Keep("UndoLastAction", (IntPtr)aArg1, null);
 	}
 
 	internal static unsafe void UnregisterDisplay(MapDisplay.DisplayCollection_t* aArg1, MapDisplay.DisplayIntf_t* aDisplay)
@@ -3478,9 +3478,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("UnregisterDisplay", (IntPtr)aArg1, new object[] { (IntPtr)aDisplay });
 	}
 
-	internal static unsafe void UnregisterJournalDatabase(object aArg1, jnl.SuperjournalDbIntf_t* aArg2)
+	internal static unsafe void UnregisterJournalDatabase(void* aArg1, jnl.SuperjournalDbIntf_t* aArg2)
 	{
-		EngineStandIn_t.Keep("UnregisterJournalDatabase", aArg1, new object[] { (IntPtr)aArg2 });
+		EngineStandIn_t.Keep("UnregisterJournalDatabase", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
 	}
 
 	internal static string UpdateDeviceActionString()
@@ -3513,9 +3513,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string>("UtcOffsetToString", aArg1);
 	}
 
-	internal static unsafe void uye(object aArg1, geo.Position_t* aPosition)
+	internal static unsafe void uye(bc.RubberPolylineImpl_t* aArg1, geo.Position_t* aPosition)
 	{
-		EngineStandIn_t.Keep("uye", aArg1, new object[] { (IntPtr)aPosition });
+		EngineStandIn_t.Keep("uye", (IntPtr)aArg1, new object[] { (IntPtr)aPosition });
 	}
 
 	internal static unsafe bc.SyncTransfer_t* uzu(bc.SyncTransfer_t* aPtr, bc.MarineRemovableMedia_t aArg2)
@@ -3740,9 +3740,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<object>("wnu", null);
 	}
 
-	internal static string wnz(object aArg1)
+	internal static unsafe string wnz(void* aArg1)
 	{
-		return EngineStandIn_t.Answer<string>("wnz", aArg1);
+		return EngineStandIn_t.Answer<string>("wnz", (IntPtr)aArg1);
 	}
 
 	internal static unsafe void WriteDirtyAdventures(bc.AdventureManagerImpl_t* aImpl, System.Collections.Generic.List<NativeInterop.AdventureItem> aList)
@@ -3755,14 +3755,14 @@ internal partial class Module1
 		EngineStandIn_t.Keep("WriteRegistryValue", (IntPtr)aArg1, new object[] { (IntPtr)aArg2, (IntPtr)aValue });
 	}
 
-	internal static unsafe void wtq(object aArg1, gdb.RouteId_t* aOldKey, gdb.RouteId_t* aNewKey)
+	internal static unsafe void wtq(bc.SelectionImpl_t* aArg1, gdb.RouteId_t* aOldKey, gdb.RouteId_t* aNewKey)
 	{
-		EngineStandIn_t.Keep("wtq", aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+		EngineStandIn_t.Keep("wtq", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
 	}
 
-	internal static void wtr(object aArg1)
+	internal static unsafe void wtr(bc.SelectionImpl_t* aArg1)
 	{
-		EngineStandIn_t.Keep("wtr", aArg1, null);
+		EngineStandIn_t.Keep("wtr", (IntPtr)aArg1, null);
 	}
 
 	internal static void wtr(ref clr.bhc aNameFont, bc.PhotoUploadList_t aArg2)
@@ -3780,64 +3780,64 @@ internal partial class Module1
 		EngineStandIn_t.Keep("wtt", aSmallImageList, null);
 	}
 
-	internal static unsafe void wtw(object aArg1, gdb.TrackId_t* aOldKey, gdb.TrackId_t* aNewKey)
+	internal static unsafe void wtw(bc.SelectionImpl_t* aArg1, gdb.TrackId_t* aOldKey, gdb.TrackId_t* aNewKey)
 	{
-		EngineStandIn_t.Keep("wtw", aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+		EngineStandIn_t.Keep("wtw", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
 	}
 
-	internal static void wtx(object aArg1)
+	internal static unsafe void wtx(bc.SelectionImpl_t* aArg1)
 	{
-		EngineStandIn_t.Keep("wtx", aArg1, null);
+		EngineStandIn_t.Keep("wtx", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void wty(object aArg1, gdb.TrackId_t* aKey)
+	internal static unsafe void wty(bc.SelectionImpl_t* aArg1, gdb.TrackId_t* aKey)
 	{
-		EngineStandIn_t.Keep("wty", aArg1, new object[] { (IntPtr)aKey });
+		EngineStandIn_t.Keep("wty", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
 	}
 
-	internal static unsafe void wub(object aArg1, gdb.WaypointId_t* aOldKey, gdb.WaypointId_t* aNewKey)
+	internal static unsafe void wub(bc.SelectionImpl_t* aArg1, gdb.WaypointId_t* aOldKey, gdb.WaypointId_t* aNewKey)
 	{
-		EngineStandIn_t.Keep("wub", aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+		EngineStandIn_t.Keep("wub", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
 	}
 
-	internal static void wuc(object aArg1)
+	internal static unsafe void wuc(bc.SelectionImpl_t* aArg1)
 	{
-		EngineStandIn_t.Keep("wuc", aArg1, null);
+		EngineStandIn_t.Keep("wuc", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void wud(object aArg1, gdb.WaypointId_t* aKey)
+	internal static unsafe void wud(bc.SelectionImpl_t* aArg1, gdb.WaypointId_t* aKey)
 	{
-		EngineStandIn_t.Keep("wud", aArg1, new object[] { (IntPtr)aKey });
+		EngineStandIn_t.Keep("wud", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
 	}
 
-	internal static unsafe void wug(object aArg1, gdb.KmlOverlayDataId_t* aOldKey, gdb.KmlOverlayDataId_t* aNewKey)
+	internal static unsafe void wug(bc.SelectionImpl_t* aArg1, gdb.KmlOverlayDataId_t* aOldKey, gdb.KmlOverlayDataId_t* aNewKey)
 	{
-		EngineStandIn_t.Keep("wug", aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+		EngineStandIn_t.Keep("wug", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
 	}
 
-	internal static void wuh(object aArg1)
+	internal static unsafe void wuh(bc.SelectionImpl_t* aArg1)
 	{
-		EngineStandIn_t.Keep("wuh", aArg1, null);
+		EngineStandIn_t.Keep("wuh", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void wui(object aArg1, gdb.KmlOverlayDataId_t* aKey)
+	internal static unsafe void wui(bc.SelectionImpl_t* aArg1, gdb.KmlOverlayDataId_t* aKey)
 	{
-		EngineStandIn_t.Keep("wui", aArg1, new object[] { (IntPtr)aKey });
+		EngineStandIn_t.Keep("wui", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
 	}
 
-	internal static unsafe void wul(object aArg1, gdb.JnxOverlayDataId_t* aOldKey, gdb.JnxOverlayDataId_t* aNewKey)
+	internal static unsafe void wul(bc.SelectionImpl_t* aArg1, gdb.JnxOverlayDataId_t* aOldKey, gdb.JnxOverlayDataId_t* aNewKey)
 	{
-		EngineStandIn_t.Keep("wul", aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+		EngineStandIn_t.Keep("wul", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
 	}
 
-	internal static void wum(object aArg1)
+	internal static unsafe void wum(bc.SelectionImpl_t* aArg1)
 	{
-		EngineStandIn_t.Keep("wum", aArg1, null);
+		EngineStandIn_t.Keep("wum", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void wun(object aArg1, gdb.JnxOverlayDataId_t* aKey)
+	internal static unsafe void wun(bc.SelectionImpl_t* aArg1, gdb.JnxOverlayDataId_t* aKey)
 	{
-		EngineStandIn_t.Keep("wun", aArg1, new object[] { (IntPtr)aKey });
+		EngineStandIn_t.Keep("wun", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
 	}
 
 	internal static unsafe void xbf(Standard.hu* aArg1)
@@ -3912,9 +3912,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("xgp", (IntPtr)aDisplaySettingsTPtr, null);
 	}
 
-	internal static unsafe tdb.Product_t* xgq(object aArg1)
+	internal static unsafe tdb.Product_t* xgq(tdb.ProductSelection_t* aArg1)
 	{
-		return (tdb.Product_t*)EngineStandIn_t.Answer<IntPtr>("xgq", aArg1);
+		return (tdb.Product_t*)EngineStandIn_t.Answer<IntPtr>("xgq", (IntPtr)aArg1);
 	}
 
 	internal static unsafe gfi.Database_t* xgt()
@@ -3932,9 +3932,9 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("xik", null);
 	}
 
-	internal static void xiv(object aArg1, int aNum)
+	internal static unsafe void xiv(win.ps* aArg1, int aNum)
 	{
-		EngineStandIn_t.Keep("xiv", aArg1, new object[] { aNum });
+		EngineStandIn_t.Keep("xiv", (IntPtr)aArg1, new object[] { aNum });
 	}
 
 	internal static unsafe void xiz(win.RegKey_t* aArg1, Standard.NativeString* aArg2, uint aArg3, void* aValue2, uint aArg5)
@@ -3952,9 +3952,9 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("xjx", null);
 	}
 
-	internal static void xkb(object aArg1)
+	internal static unsafe void xkb(MapDisplay.DisplaySettings_t* aArg1)
 	{
-		EngineStandIn_t.Keep("xkb", aArg1, null);
+		EngineStandIn_t.Keep("xkb", (IntPtr)aArg1, null);
 	}
 
 	internal static unsafe void* xky(adv.Adventure_t* aAdventure)
@@ -3977,9 +3977,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("xlj", (IntPtr)aPtr, new object[] { (IntPtr)aStackDist });
 	}
 
-	internal static void xlk(object aArg1)
+	internal static unsafe void xlk(void* aArg1)
 	{
-		EngineStandIn_t.Keep("xlk", aArg1, null);
+		EngineStandIn_t.Keep("xlk", (IntPtr)aArg1, null);
 	}
 
 	internal static unsafe void xll(adv.Adventure_t* aPtr)
@@ -4108,14 +4108,14 @@ internal partial class Module1
 		EngineStandIn_t.Keep("xmy", (IntPtr)aPtr, new object[] { (IntPtr)aObserver });
 	}
 
-	internal static void xop(object aArg1)
+	internal static unsafe void xop(void* aArg1)
 	{
-		EngineStandIn_t.Keep("xop", aArg1, null);
+		EngineStandIn_t.Keep("xop", (IntPtr)aArg1, null);
 	}
 
-	internal static void xoq(object aArg1)
+	internal static unsafe void xoq(void* aArg1)
 	{
-		EngineStandIn_t.Keep("xoq", aArg1, null);
+		EngineStandIn_t.Keep("xoq", (IntPtr)aArg1, null);
 	}
 
 	internal static unsafe void* xov()
@@ -4123,9 +4123,9 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("xov", null);
 	}
 
-	internal static unsafe void xow(object aArg1, Standard.NativeOverlayId* aId)
+	internal static unsafe void xow(void* aArg1, Standard.NativeOverlayId* aId)
 	{
-		EngineStandIn_t.Keep("xow", aArg1, new object[] { (IntPtr)aId });
+		EngineStandIn_t.Keep("xow", (IntPtr)aArg1, new object[] { (IntPtr)aId });
 	}
 
 	internal static unsafe void xpa(adv.AdventureModeAnimator_t* aArg1)
@@ -4183,9 +4183,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("xqt", (IntPtr)aWaypoint);
 	}
 
-	internal static bool xqu(object aArg1)
+	internal static unsafe bool xqu(adv.Adventure_t* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("xqu", aArg1);
+		return EngineStandIn_t.Answer<bool>("xqu", (IntPtr)aArg1);
 	}
 
 	internal static void xrq(int aArg1)
@@ -4198,9 +4198,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("xsi", (IntPtr)aA, null);
 	}
 
-	internal static void xus(object aArg1)
+	internal static unsafe void xus(gfi.AppDatabase_t* aArg1)
 	{
-		EngineStandIn_t.Keep("xus", aArg1, null);
+		EngineStandIn_t.Keep("xus", (IntPtr)aArg1, null);
 	}
 
 	internal static unsafe bool xwf(App.Core.Time_t* aLhs, App.Core.Time_t* aRhs)
@@ -4256,9 +4256,9 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("ygs", null);
 	}
 
-	internal static void ygt(object aArg1)
+	internal static unsafe void ygt(void* aArg1)
 	{
-		EngineStandIn_t.Keep("ygt", aArg1, null);
+		EngineStandIn_t.Keep("ygt", (IntPtr)aArg1, null);
 	}
 
 	internal static void ylb()
@@ -4266,9 +4266,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ylb", null, null);
 	}
 
-	internal static void yli(object aArg1)
+	internal static unsafe void yli(void* aArg1)
 	{
-		EngineStandIn_t.Keep("yli", aArg1, null);
+		EngineStandIn_t.Keep("yli", (IntPtr)aArg1, null);
 	}
 
 	internal static unsafe bool ylm(gfi.Database_t* aArg1)
@@ -4276,9 +4276,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("ylm", (IntPtr)aArg1);
 	}
 
-	internal static void ylp(object aArg1, bool aArg2)
+	internal static unsafe void ylp(MapDisplay.DisplaySettings_t* aArg1, bool aArg2)
 	{
-		EngineStandIn_t.Keep("ylp", aArg1, new object[] { aArg2 });
+		EngineStandIn_t.Keep("ylp", (IntPtr)aArg1, new object[] { aArg2 });
 	}
 
 	internal static unsafe MapDisplay.DisplayIntf_t* ynj(map.DisplayCollection_t* aArg1, map.ScaleIntf_t* aArg2)
