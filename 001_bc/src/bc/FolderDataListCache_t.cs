@@ -1063,6 +1063,387 @@ namespace bc
          }
       }
 
+      /// <summary>
+      /// The list that a filter shows: the combined one for eAll, else the filter's own.
+      /// </summary>
+      private CacheType_t GetCache(DataFilterType_t aFilterType)
+      {
+         switch (aFilterType)
+         {
+            case DataFilterType_t.eWaypoint: return mWaypointCache;
+            case DataFilterType_t.eRoute: return mRouteCache;
+            case DataFilterType_t.eTrack: return mTrackCache;
+            case DataFilterType_t.eGeoCache: return mGeoCacheCache;
+            case DataFilterType_t.eKovl: return mKmlOverlayCache;
+            case DataFilterType_t.eJovl: return mBirdsEyeCache;
+            case DataFilterType_t.eGeotaggedPhoto: return mGeotagPhotoCache;
+            case DataFilterType_t.eAnyPoi: return mAnyPoiCache;
+            default: return mCache;
+         }
+      }
+
+      /// <summary>
+      /// The list of the tag's own type.
+      /// </summary>
+      private CacheType_t GetCache(KeyTag_t aKeyTag)
+      {
+         switch (aKeyTag.Type)
+         {
+            case KeyType_t.eGeoCache: return mGeoCacheCache;
+            case KeyType_t.eGeotaggedPhoto: return mGeotagPhotoCache;
+            case KeyType_t.eRoute: return mRouteCache;
+            case KeyType_t.eTrack: return mTrackCache;
+            case KeyType_t.eKmlOverlay: return mKmlOverlayCache;
+            case KeyType_t.eJnxOverlay: return mBirdsEyeCache;
+            default: return mWaypointCache;
+         }
+      }
+
+      private void SetCache(DataFilterType_t aFilterType, CacheType_t aCache)
+      {
+         switch (aFilterType)
+         {
+            case DataFilterType_t.eWaypoint: mWaypointCache = aCache; break;
+            case DataFilterType_t.eRoute: mRouteCache = aCache; break;
+            case DataFilterType_t.eTrack: mTrackCache = aCache; break;
+            case DataFilterType_t.eGeoCache: mGeoCacheCache = aCache; break;
+            case DataFilterType_t.eKovl: mKmlOverlayCache = aCache; break;
+            case DataFilterType_t.eJovl: mBirdsEyeCache = aCache; break;
+            case DataFilterType_t.eGeotaggedPhoto: mGeotagPhotoCache = aCache; break;
+            case DataFilterType_t.eAnyPoi: mAnyPoiCache = aCache; break;
+            default: mCache = aCache; break;
+         }
+      }
+
+      /// <summary>
+      /// List view items are made when the list first shows a row, for the columns of the current
+      /// filter, and kept in the list until the tag leaves it.
+      /// </summary>
+      private ListViewItem GetItem(CacheType_t aCache, int aIndex)
+      {
+         ListViewItem item = aCache.Values[aIndex];
+         if (item == null)
+         {
+            KeyTag_t keyTag = aCache.Keys[aIndex];
+            item = keyTag.CreateListViewItem(mHeader.GetColumns(mCurrentFilter), mFolderDataListImageList);
+            aCache[keyTag] = item;
+         }
+         return item;
+      }
+
+      /// <summary>
+      /// Re-sorts the current filter's list by the column, toggling the order when it is already
+      /// the sort column (see CacheType_t).
+      /// </summary>
+      private void SortCache(ColumnHeader aColumn)
+      {
+         if (this.BeforeDisplayCacheChange != null)
+         {
+            this.BeforeDisplayCacheChange();
+         }
+
+         SetCache(mCurrentFilter, new CacheType_t(GetCache(mCurrentFilter), aColumn));
+
+         if (this.DisplayCacheChanged != null)
+         {
+            this.DisplayCacheChanged();
+         }
+         raise_SortByChanged(this, EventArgs.Empty);
+      }
+
+      /// <summary>
+      /// Fills the emptied lists again from the selected display group's database.
+      /// </summary>
+      private unsafe void RebuildEmptyCaches()
+      {
+         mCache.Clear();
+         gdb.Database_t* database = Module1.GetSelection().DisplayDatabase();
+         if (database == null)
+         {
+            return;
+         }
+
+         Module1.ForEachWaypoint(database, delegate (Database.WaypointId_t* aId, Database.Waypoint_t* aWaypoint)
+         {
+            int sourceType = (int)((gdb.WaypointId_t*)aId)->sourceType;
+            if (sourceType == 0 || sourceType >= 14)
+            {
+               KeyTag_t keyTag = CreateCorrectWptTag((gdb.WaypointId_t*)aId);
+               mWaypointKeys[keyTag.Key] = keyTag;
+               if (GetCache(keyTag).ContainsKey(keyTag) == false)
+               {
+                  AddToCaches(keyTag);
+               }
+            }
+         });
+         Module1.ForEachRoute(database, delegate (Database.RouteId_t* aId, Database.Route_t* aRoute)
+         {
+            KeyTag_t keyTag = new bp.RouteKey_t((gdb.RouteId_t*)aId, (gdb.Route_t*)aRoute, database);
+            if (mRouteCache.ContainsKey(keyTag) == false)
+            {
+               mRouteKeys[keyTag.Key] = keyTag;
+               AddToCaches(keyTag);
+            }
+         });
+         Module1.ForEachTrack(database, delegate (Database.TrackId_t* aId, Database.Track_t* aTrack)
+         {
+            KeyTag_t keyTag = new bp.TrackKey_t((gdb.TrackId_t*)aId, (gdb.Track_t*)aTrack);
+            if (mTrackCache.ContainsKey(keyTag) == false)
+            {
+               mTrackKeys[keyTag.Key] = keyTag;
+               AddToCaches(keyTag);
+            }
+         });
+         Module1.ForEachKmlOverlayData(database, delegate (Database.KmlOverlayDataId_t* aId, Database.KmlOverlayData_t* aKovl)
+         {
+            KeyTag_t keyTag = new bp.KovlKey_t((gdb.KmlOverlayDataId_t*)aId, (gdb.KmlOverlayData_t*)aKovl);
+            if (mKmlOverlayCache.ContainsKey(keyTag) == false)
+            {
+               mKovlKeys[keyTag.Key] = keyTag;
+               AddToCaches(keyTag);
+            }
+         });
+         Module1.ForEachJnxOverlayData(database, delegate (Database.JnxOverlayDataId_t* aId, Database.JnxOverlayData_t* aJovl)
+         {
+            KeyTag_t keyTag = new bp.JovlKey_t((gdb.JnxOverlayDataId_t*)aId, (gdb.JnxOverlayData_t*)aJovl);
+            if (mBirdsEyeCache.ContainsKey(keyTag) == false)
+            {
+               mJovlKeys[keyTag.Key] = keyTag;
+               AddToCaches(keyTag);
+            }
+         });
+      }
+
+      /// <summary>
+      /// A waypoint of geocache type (17, as WaypointTag_t tells geocaches) lists as a geocache;
+      /// any other as a waypoint, whose key tells a geotagged photo from a plain waypoint.
+      /// </summary>
+      private unsafe KeyTag_t CreateCorrectWptTag(gdb.WaypointId_t* aId)
+      {
+         if (aId->getType() == 17)
+         {
+            return new bp.GeoCacheKey_t(aId);
+         }
+         return new bp.WaypointKey_t(aId);
+      }
+
+      private void DisposeManagedResources()
+      {
+         UnregisterEventHandlers();
+         // Clearing tells every tag it left the cache, so overlay tags unregister their progress.
+         mCache.Clear();
+         mWaypointCache.Clear();
+         mRouteCache.Clear();
+         mTrackCache.Clear();
+         mGeoCacheCache.Clear();
+         mKmlOverlayCache.Clear();
+         mBirdsEyeCache.Clear();
+         mGeotagPhotoCache.Clear();
+         mAnyPoiCache.Clear();
+         mWaypointKeys.Clear();
+         mRouteKeys.Clear();
+         mTrackKeys.Clear();
+         mKovlKeys.Clear();
+         mJovlKeys.Clear();
+      }
+
+      /// <summary>
+      /// The key of an item is the name that its native id holds 28 bytes in.
+      /// </summary>
+      private static unsafe string KeyOf(void* aId)
+      {
+         return Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));
+      }
+
+      /// <summary>
+      /// Takes the item listed under the key out of its type's list, the combined list and, for a
+      /// point, the any-point list, with the same notifications as an add.
+      /// </summary>
+      private void RemoveKey(Dictionary<String, KeyTag_t> aKeys, string aKey)
+      {
+         KeyTag_t keyTag;
+         if (aKeys.TryGetValue(aKey, out keyTag) == false)
+         {
+            return;
+         }
+         aKeys.Remove(aKey);
+
+         CacheType_t cache = GetCache(keyTag);
+         bool isPoi = keyTag.Type == KeyType_t.eWaypoint || keyTag.Type == KeyType_t.eGeoCache || keyTag.Type == KeyType_t.eGeotaggedPhoto;
+         if (cache.ContainsKey(keyTag) == false)
+         {
+            return;
+         }
+         bool flag = this.mCurrentFilter == DataFilterType_t.eAll || (isPoi && this.mCurrentFilter == DataFilterType_t.eAnyPoi) || this.mCurrentFilter == Module1.ToDataFilterType(keyTag);
+
+         if (flag && this.BeforeDisplayCacheChange != null)
+         {
+            this.BeforeDisplayCacheChange();
+         }
+
+         cache.Remove(keyTag);
+         this.mCache.Remove(keyTag);
+         if (isPoi)
+         {
+            this.mAnyPoiCache.Remove(keyTag);
+         }
+
+         if (this.CacheSizeChanged != null)
+         {
+            this.CacheSizeChanged();
+         }
+
+         if (flag && this.DisplayCacheChanged != null)
+         {
+            this.DisplayCacheChanged();
+         }
+      }
+
+      private unsafe void HandleRouteChangeKey(Database.RouteId_t* aOldKey, Database.RouteId_t* aNewKey)
+      {
+         RemoveKey(mRouteKeys, KeyOf(aOldKey));
+         gdb.Database_t* database = Module1.GetSelection().DisplayDatabase();
+         gdb.Route_t* route = Module1.FindRoute(database, (gdb.RouteId_t*)aNewKey);
+         if (route != null)
+         {
+            AddRoute((gdb.RouteId_t*)aNewKey, route, database);
+         }
+      }
+
+      private unsafe void HandleRouteErase(Database.RouteId_t* aRouteId)
+      {
+         RemoveKey(mRouteKeys, KeyOf(aRouteId));
+      }
+
+      private unsafe void HandleRouteInsert(Database.RouteId_t* aRouteId, Database.Route_t* aRoute)
+      {
+         AddRoute((gdb.RouteId_t*)aRouteId, (gdb.Route_t*)aRoute, Module1.GetSelection().DisplayDatabase());
+      }
+
+      /// <summary>
+      /// The tag holds the column values, so an update lists a new tag in place of the old.
+      /// </summary>
+      private unsafe void HandleRouteUpdate(Database.RouteId_t* aRouteId, Database.Route_t* aRoute)
+      {
+         RemoveKey(mRouteKeys, KeyOf(aRouteId));
+         AddRoute((gdb.RouteId_t*)aRouteId, (gdb.Route_t*)aRoute, Module1.GetSelection().DisplayDatabase());
+      }
+
+      private unsafe void HandleTrackChangeKey(Database.TrackId_t* aOldKey, Database.TrackId_t* aNewKey)
+      {
+         RemoveKey(mTrackKeys, KeyOf(aOldKey));
+         gdb.Track_t* track = Module1.FindTrack(Module1.GetSelection().DisplayDatabase(), (gdb.TrackId_t*)aNewKey);
+         if (track != null)
+         {
+            AddTrack((gdb.TrackId_t*)aNewKey, track);
+         }
+      }
+
+      private unsafe void HandleTrackErase(Database.TrackId_t* aTrackId)
+      {
+         RemoveKey(mTrackKeys, KeyOf(aTrackId));
+      }
+
+      private unsafe void HandleTrackInsert(Database.TrackId_t* aTrackId, Database.Track_t* aTrack)
+      {
+         AddTrack((gdb.TrackId_t*)aTrackId, (gdb.Track_t*)aTrack);
+      }
+
+      private unsafe void HandleTrackUpdate(Database.TrackId_t* aTrackId, Database.Track_t* aTrack)
+      {
+         RemoveKey(mTrackKeys, KeyOf(aTrackId));
+         AddTrack((gdb.TrackId_t*)aTrackId, (gdb.Track_t*)aTrack);
+      }
+
+      private unsafe void HandleWaypointChangeKey(Database.WaypointId_t* aOldKey, Database.WaypointId_t* aNewKey)
+      {
+         RemoveKey(mWaypointKeys, KeyOf(aOldKey));
+         AddWaypoint((gdb.WaypointId_t*)aNewKey);
+      }
+
+      private unsafe void HandleWaypointErase(Database.WaypointId_t* aWaypointId)
+      {
+         RemoveKey(mWaypointKeys, KeyOf(aWaypointId));
+      }
+
+      private unsafe void HandleWaypointInsert(Database.WaypointId_t* aWaypointId, Database.Waypoint_t* aWaypoint)
+      {
+         AddWaypoint((gdb.WaypointId_t*)aWaypointId);
+      }
+
+      /// <summary>
+      /// An update may also turn a waypoint into a geocache or back, moving it between lists.
+      /// </summary>
+      private unsafe void HandleWaypointUpdate(Database.WaypointId_t* aWaypointId, Database.Waypoint_t* aWaypoint)
+      {
+         RemoveKey(mWaypointKeys, KeyOf(aWaypointId));
+         AddWaypoint((gdb.WaypointId_t*)aWaypointId);
+      }
+
+      private unsafe void HandleKmlOverlayDataChangeKey(Database.KmlOverlayDataId_t* aOldKey, Database.KmlOverlayDataId_t* aNewKey)
+      {
+         RemoveKey(mKovlKeys, KeyOf(aOldKey));
+         gdb.KmlOverlayData_t* kovl = Module1.FindKmlOverlayData(Module1.GetSelection().DisplayDatabase(), (gdb.KmlOverlayDataId_t*)aNewKey);
+         if (kovl != null)
+         {
+            AddKovl((gdb.KmlOverlayDataId_t*)aNewKey, kovl);
+         }
+      }
+
+      private unsafe void HandleKmlOverlayDataErase(Database.KmlOverlayDataId_t* aOverlayId)
+      {
+         RemoveKey(mKovlKeys, KeyOf(aOverlayId));
+      }
+
+      private unsafe void HandleKmlOverlayDataInsert(Database.KmlOverlayDataId_t* aOverlayId, Database.KmlOverlayData_t* aOverlay, Standard.KmlOverlayDataList* aGroundOverlays)
+      {
+         AddKovl((gdb.KmlOverlayDataId_t*)aOverlayId, (gdb.KmlOverlayData_t*)aOverlay);
+      }
+
+      private unsafe void HandleKmlOverlayDataUpdate(Database.KmlOverlayDataId_t* aOverlayId, Database.KmlOverlayData_t* aOverlay)
+      {
+         RemoveKey(mKovlKeys, KeyOf(aOverlayId));
+         AddKovl((gdb.KmlOverlayDataId_t*)aOverlayId, (gdb.KmlOverlayData_t*)aOverlay);
+      }
+
+      private unsafe void HandleJnxOverlayDataChangeKey(Database.JnxOverlayDataId_t* aOldKey, Database.JnxOverlayDataId_t* aNewKey)
+      {
+         RemoveKey(mJovlKeys, KeyOf(aOldKey));
+         gdb.JnxOverlayData_t* jovl = Module1.FindJnxOverlayData(Module1.GetSelection().DisplayDatabase(), (gdb.JnxOverlayDataId_t*)aNewKey);
+         if (jovl != null)
+         {
+            AddJovl((gdb.JnxOverlayDataId_t*)aNewKey, jovl);
+         }
+      }
+
+      private unsafe void HandleJnxOverlayDataErase(Database.JnxOverlayDataId_t* aOverlayId)
+      {
+         RemoveKey(mJovlKeys, KeyOf(aOverlayId));
+      }
+
+      private unsafe void HandleJnxOverlayDataInsert(Database.JnxOverlayDataId_t* aOverlayId, Database.JnxOverlayData_t* aOverlay)
+      {
+         AddJovl((gdb.JnxOverlayDataId_t*)aOverlayId, (gdb.JnxOverlayData_t*)aOverlay);
+      }
+
+      /// <summary>
+      /// The jovl key compares its download status too, so the progress shown updates the row.
+      /// </summary>
+      private unsafe void HandleJnxOverlayDataUpdate(Database.JnxOverlayDataId_t* aOverlayId, Database.JnxOverlayData_t* aOverlay)
+      {
+         RemoveKey(mJovlKeys, KeyOf(aOverlayId));
+         AddJovl((gdb.JnxOverlayDataId_t*)aOverlayId, (gdb.JnxOverlayData_t*)aOverlay);
+      }
+
+      /// <summary>
+      /// A bulk erase may take items of every kind at once, so the lists are built again from what
+      /// the database still holds.
+      /// </summary>
+      private unsafe void HandleBulkErase(Standard.WaypointList2* aWpts, Standard.RouteList* aRtes, Standard.TrackList* aTrks, Standard.CustomOverlayList* aKovls, Standard.JnxOverlaysSet* aJovls, Standard.GroundOverlayList* aGovls)
+      {
+         Fill();
+      }
+
       private FolderDataListHeader_t mHeader;
 
       private FolderDataListImageList_t mFolderDataListImageList;
