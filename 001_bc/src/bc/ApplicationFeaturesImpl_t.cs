@@ -104,6 +104,15 @@ namespace bc
          return false;
       }
 
+      /// <summary>
+      /// Image folders that a backup holds beside the data folder; this build keeps its images in
+      /// the data folder, so there are none.
+      /// </summary>
+      public System.Collections.Specialized.StringCollection BackupImageDirectories()
+      {
+         return new System.Collections.Specialized.StringCollection();
+      }
+
       public bool DisplayDeviceSoftwareUpdateOptions()
       {
          return true;
