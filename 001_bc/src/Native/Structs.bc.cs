@@ -9,7 +9,23 @@ namespace bc
 {
 	internal enum AnimatorStateBits_t { Running = 1 } // state bits: the code shows no values; a zeroed (idle) animator is not running
 	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // int at 20, Module1.18.cs:888
-	internal partial struct ActiveDataImplBase_t { }
+	internal unsafe partial struct ActiveDataImplBase_t
+	{
+		// The managed proxy through which managed events reach this native object (the delegate map
+		// makes one per object); detach cuts the link.
+		public class delegate_proxy_type
+		{
+			public unsafe delegate_proxy_type(ActiveDataImplBase_t* pNativeTarget)
+			{
+				this.m_p_native_target = pNativeTarget;
+			}
+			public unsafe void detach()
+			{
+				this.m_p_native_target = null;
+			}
+			private unsafe ActiveDataImplBase_t* m_p_native_target;
+		}
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ActivityProfileFilter_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -21,17 +37,93 @@ namespace bc
 	[StructLayout(LayoutKind.Sequential, Size = 224), NativeCppClass] // _global_.ns at 220, module1.4.cs:501
 	internal partial struct AdventureModeAnimator_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 128), NativeCppClass] // msclr.delegate_map.internal.avi at 124, module1.4.cs:804
-	internal partial struct AdventureSelectionDisplayLayer3d_t { }
+	internal unsafe partial struct AdventureSelectionDisplayLayer3d_t
+	{
+		// The managed proxy through which managed events reach this native object (the delegate map
+		// makes one per object); detach cuts the link.
+		public class delegate_proxy_type
+		{
+			public unsafe delegate_proxy_type(AdventureSelectionDisplayLayer3d_t* pNativeTarget)
+			{
+				this.m_p_native_target = pNativeTarget;
+			}
+			public unsafe void detach()
+			{
+				this.m_p_native_target = null;
+			}
+			public unsafe void DisplayGroupSelectionChanged(DisplayGroup_t aNewSelectedGroup)
+			{
+				if (this.m_p_native_target == null)
+					throw new System.ArgumentNullException("Delegate call failed: the native sink was not attached or has already detached from the managed proxy (m_p_native_target == NULL).");
+				Module1.HandleLayer3dDisplayGroupSelectionChanged(this.m_p_native_target, aNewSelectedGroup);
+			}
+			public unsafe void DisplayGroupRenamed(DisplayGroup_t aDisplayGroup)
+			{
+				if (this.m_p_native_target == null)
+					throw new System.ArgumentNullException("Delegate call failed: the native sink was not attached or has already detached from the managed proxy (m_p_native_target == NULL).");
+				Module1.HandleLayer3dDisplayGroupRenamed(this.m_p_native_target, aDisplayGroup);
+			}
+			private unsafe AdventureSelectionDisplayLayer3d_t* m_p_native_target;
+		}
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct AdventureSelectionDisplayLayer_t { }
+	internal unsafe partial struct AdventureSelectionDisplayLayer_t
+	{
+		// The managed proxy through which managed events reach this native object (the delegate map
+		// makes one per object); detach cuts the link.
+		public class delegate_proxy_type
+		{
+			public unsafe delegate_proxy_type(AdventureSelectionDisplayLayer_t* pNativeTarget)
+			{
+				this.m_p_native_target = pNativeTarget;
+			}
+			public unsafe void detach()
+			{
+				this.m_p_native_target = null;
+			}
+			private unsafe AdventureSelectionDisplayLayer_t* m_p_native_target;
+		}
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // _global_.DatabaseEventsHandle at 8, Module1.18.cs:161
 	internal partial struct AdventureUserDataListObserver_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // msclr.delegate_map.internal.DelegateProxyHolder at 16, Module1.cs:991
-	internal partial struct AreaAvoidanceDisplayLayer3d_t { }
+	internal unsafe partial struct AreaAvoidanceDisplayLayer3d_t
+	{
+		// The managed proxy through which managed events reach this native object (the delegate map
+		// makes one per object); detach cuts the link.
+		public class delegate_proxy_type
+		{
+			public unsafe delegate_proxy_type(AreaAvoidanceDisplayLayer3d_t* pNativeTarget)
+			{
+				this.m_p_native_target = pNativeTarget;
+			}
+			public unsafe void detach()
+			{
+				this.m_p_native_target = null;
+			}
+			private unsafe AreaAvoidanceDisplayLayer3d_t* m_p_native_target;
+		}
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct AreaAvoidanceDisplayLayer_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct Canvas_t { }
+	internal unsafe partial struct Canvas_t
+	{
+		// The managed proxy through which managed events reach this native object (the delegate map
+		// makes one per object); detach cuts the link.
+		public class delegate_proxy_type
+		{
+			public unsafe delegate_proxy_type(Canvas_t* pNativeTarget)
+			{
+				this.m_p_native_target = pNativeTarget;
+			}
+			public unsafe void detach()
+			{
+				this.m_p_native_target = null;
+			}
+			private unsafe Canvas_t* m_p_native_target;
+		}
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct CardInstall_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -183,13 +275,11 @@ namespace bc
 		[FieldOffset(236)] public byte HasSpeedSeries;
 		[FieldOffset(237)] public byte HasTemperatureSeries;
 		[FieldOffset(238)] public byte HasElevationSeries;
-		[StructLayout(LayoutKind.Explicit, Size = 840), NativeCppClass] // fields: as the code names and uses them
+		[StructLayout(LayoutKind.Sequential, Size = 840), NativeCppClass] // stride 840, Module1.14.cs:697
 		internal partial struct TrackProfileSeries_t
 		{
-			[StructLayout(LayoutKind.Explicit, Size = 16), NativeCppClass] // fields: as the code names and uses them
-			internal partial struct TrackDataPoint_t
-			{
-			}
+			[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // stride 16, Module1.14.cs:751
+			internal partial struct TrackDataPoint_t { }
 		}
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.ProgressHandle at 4, Module1.16.cs:418
@@ -214,7 +304,23 @@ namespace bc
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct UnlockWindowHandler_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct UserDataCanvas_t { }
+	internal unsafe partial struct UserDataCanvas_t
+	{
+		// The managed proxy through which managed events reach this native object (the delegate map
+		// makes one per object); detach cuts the link.
+		public class delegate_proxy_type
+		{
+			public unsafe delegate_proxy_type(UserDataCanvas_t* pNativeTarget)
+			{
+				this.m_p_native_target = pNativeTarget;
+			}
+			public unsafe void detach()
+			{
+				this.m_p_native_target = null;
+			}
+			private unsafe UserDataCanvas_t* m_p_native_target;
+		}
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 220), NativeCppClass] // _global_.bca at 216, Module1.17.cs:399
 	internal partial struct UserDataMapDisplay_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown

@@ -12,7 +12,7 @@ namespace gdx
 	internal partial struct CardMapLocations_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 732), NativeCppClass] // stride 732, Module1.2.cs:841
 	internal partial struct DeviceRegistry_t { }
-	internal enum DeviceType_t { DeviceTypeGps = 0, DeviceTypeMassStorage = 1, eDorlerenMassStorage = 1, DeviceTypeMtp = 2, deviceMtp = 2, DeviceTypeMtpNonsync = 3, deviceType_CompactFlash_k = 4 } // names that the code uses for the same thing share a value
+	internal enum DeviceType_t { DeviceTypeGps = 0, DeviceTypeMassStorage = 1, eDorlerenMassStorage = 1, DeviceTypeMtp = 2, deviceMtp = 2, DeviceTypeMtpNonsync = 3, deviceType_CompactFlash_k = 4, MassStorageNonsync_v = 5, eS1Main = 6 } // names that the code uses for the same thing share a value
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Device_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -37,8 +37,8 @@ namespace gdx
 	internal partial struct SmartDevices_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct UsbGps_t { }
-	internal enum UserDataTransferType_t {  }
-	internal enum XferDirection_t { XferDirectionReceive = 0, eReceive = 0, xferDirection_Receive_k = 0, SyncToHost = 0, XferDirectionSend = 1, xferDirection_Send_k = 1, SyncToDevice = 1 } // names that the code uses for the same thing share a value
+	internal enum UserDataTransferType_t { eAdm } // the code shows no values
+	internal enum XferDirection_t { XferDirectionReceive = 0, eReceive = 0, eReceiving = 0, xferDirection_Receive_k = 0, SyncToHost = 0, XferDirectionSend = 1, eSend = 1, eSending = 1, xferDirection_Send_k = 1, SyncToDevice = 1 } // names that the code uses for the same thing share a value
 }
 
 namespace gdx.Card

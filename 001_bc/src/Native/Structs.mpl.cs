@@ -12,7 +12,11 @@ namespace mpl
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Filter_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // stride 32, Module1.7.cs:1072
-	internal partial struct ItemLabel_t { }
+	internal partial struct ItemLabel_t
+	{
+		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // the sort's name comparer, handed by value
+		internal partial struct CompareLabelName_t { }
+	}
 	internal enum Items_t { kAllCategories } // the code shows no values: each name its own, in order
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct MapFactory_t { }
