@@ -39,7 +39,7 @@ internal partial class ActivityProfilesOptionsPanel_t : OptionPanel_t {
    /// Applies the edits to the profile picked in the toolbar: the avoidance display options, then
    /// the routing preferences the routing panel edited.
    /// </summary>
-   public override void UpdateAppOptions( ApplicationOptions_t aOptions, System.ComponentModel.CancelEventArgs e ){
+   public override unsafe void UpdateAppOptions( ApplicationOptions_t aOptions, System.ComponentModel.CancelEventArgs e ){
       int profileId = mActivityProfilesEditToolBar.SelectedActivityProfileId;
       if ( mProfileOptionsChanged ) {
          UpdateProfileOptions( ref profileId );

@@ -6,6 +6,21 @@ namespace bc
   internal partial class InitializeGFIDatabaseModule_t : InitializerBase_t.Module_t
   {
     /// <summary>
+    /// A database that fails the check is a fixable problem: Fix repairs it.
+    /// </summary>
+    public override void Run(BackgroundWorker aWorker)
+    {
+      if (Module1.CheckGfiDatabase(Module1.TheApplicationController()))
+      {
+        SetAllOk();
+      }
+      else
+      {
+        SetFixableError(RunDescriptor);
+      }
+    }
+
+    /// <summary>
     /// The worker is ignored, so this repair reports no progress and cannot be cancelled while it
     /// runs.
     /// </summary>

@@ -8,6 +8,15 @@ namespace bc
   internal partial class InitializeKmlDataModule_t : InitializerBase_t.Module_t
   {
     /// <summary>
+    /// Loads the stored KML overlays; there is nothing for Fix to repair.
+    /// </summary>
+    public override void Run(BackgroundWorker aWorker)
+    {
+      Module1.LoadKmlData(Module1.TheApplicationController());
+      SetAllOk();
+    }
+
+    /// <summary>
     /// Does no work. The initializer still reports this module's fix descriptor before calling it.
     /// </summary>
     public override void Fix(BackgroundWorker aWorker)

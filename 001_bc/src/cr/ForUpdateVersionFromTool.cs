@@ -75,6 +75,29 @@ namespace cr
 			get { return mArea; }
 		}
     #endregion
+
+		public override ListViewItem CreateListViewItem(ColumnHeader[] aColumns, bc.FolderDataListImageList_t aFolderDataListImageList)
+		{
+			return bc.FolderDataListCache_t.CreateRow(this, aColumns, aFolderDataListImageList.GetImageSubItem(bc.FolderDataListImageList_t.ImageTypes_t.eJnx), ColumnText);
+		}
+
+		private string ColumnText(bc.DataColumnType_t aColumn)
+		{
+			switch (aColumn)
+			{
+				case bc.DataColumnType_t.eDownloadStatus: return mDownloadStatusString;
+				case bc.DataColumnType_t.eProvider: return mProviderName;
+				case bc.DataColumnType_t.eDrawOrder: return mDrawOrder.ToString();
+				default: return string.Empty;
+			}
+		}
+
+		/// <summary>
+		/// Holds nothing beyond its fields, so leaving the cache frees nothing.
+		/// </summary>
+		public override void RemovedFromCache()
+		{
+		}
 	}
 }
 
@@ -583,6 +606,15 @@ namespace bc
 		}
     #endregion
 
+
+		/// <summary>
+		/// Loads the activity profiles into their store; there is nothing for Fix to repair.
+		/// </summary>
+		public override unsafe void Run(System.ComponentModel.BackgroundWorker aWorker)
+		{
+			Module1.LoadActivityProfiles(Module1.GetActivityProfileStore());
+			SetAllOk();
+		}
 
 		public override void Fix(System.ComponentModel.BackgroundWorker aWorker)
 		{

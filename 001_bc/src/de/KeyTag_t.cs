@@ -49,6 +49,20 @@ internal class WaypointKey_t : FolderDataListCache_t.KeyTag_t
 		get { return mCategories; }
 	}
 
+	public override System.Windows.Forms.ListViewItem CreateListViewItem(System.Windows.Forms.ColumnHeader[] aColumns, FolderDataListImageList_t aFolderDataListImageList)
+	{
+		return FolderDataListCache_t.CreateRow(this, aColumns, aFolderDataListImageList.GetImageSubItem((WaypointTag_t)Tag), ColumnText);
+	}
+
+	private string ColumnText(DataColumnType_t aColumn)
+	{
+		switch (aColumn)
+		{
+			case DataColumnType_t.eNotes: return mDescription;
+			default: return string.Empty;
+		}
+	}
+
 	public override void RemovedFromCache()
 	{
 	}
@@ -137,6 +151,27 @@ internal class GeoCacheKey_t : FolderDataListCache_t.KeyTag_t
 		get { return mAwesomeness; }
 	}
 
+	public override System.Windows.Forms.ListViewItem CreateListViewItem(System.Windows.Forms.ColumnHeader[] aColumns, FolderDataListImageList_t aFolderDataListImageList)
+	{
+		return FolderDataListCache_t.CreateRow(this, aColumns, aFolderDataListImageList.GetImageSubItem(FolderDataListImageList_t.ImageTypes_t.eGeocache), ColumnText);
+	}
+
+	private string ColumnText(DataColumnType_t aColumn)
+	{
+		switch (aColumn)
+		{
+			case DataColumnType_t.eType: return mCacheType;
+			case DataColumnType_t.eLocation: return mLocation;
+			case DataColumnType_t.ePlacedBy: return mPlacedBy;
+			case DataColumnType_t.eCode: return mCacheName;
+			case DataColumnType_t.eFoundStatus: return mFoundStatus;
+			case DataColumnType_t.eDifficulty: return mDifficulty.ToString("0.#");
+			case DataColumnType_t.eTerrain: return mTerrain.ToString("0.#");
+			case DataColumnType_t.eAwesomeness: return mAwesomeness.ToString("0.#");
+			default: return string.Empty;
+		}
+	}
+
 	public override void RemovedFromCache()
 	{
 	}
@@ -190,6 +225,22 @@ internal class RouteKey_t : FolderDataListCache_t.KeyTag_t
 	public Color_t Color
 	{
 		get { return mColor; }
+	}
+
+	public override System.Windows.Forms.ListViewItem CreateListViewItem(System.Windows.Forms.ColumnHeader[] aColumns, FolderDataListImageList_t aFolderDataListImageList)
+	{
+		return FolderDataListCache_t.CreateRow(this, aColumns, aFolderDataListImageList.GetImageSubItem((RouteIntf_t)Tag), ColumnText);
+	}
+
+	private string ColumnText(DataColumnType_t aColumn)
+	{
+		switch (aColumn)
+		{
+			case DataColumnType_t.eNotes: return mDescription;
+			case DataColumnType_t.eActivityProfileType: return mProfileName;
+			case DataColumnType_t.eViaPoints: return mViaPointCount.ToString();
+			default: return string.Empty;
+		}
 	}
 
 	public override void RemovedFromCache()
@@ -249,6 +300,21 @@ internal class TrackKey_t : FolderDataListCache_t.KeyTag_t
 		get { return mColor; }
 	}
 
+	public override System.Windows.Forms.ListViewItem CreateListViewItem(System.Windows.Forms.ColumnHeader[] aColumns, FolderDataListImageList_t aFolderDataListImageList)
+	{
+		return FolderDataListCache_t.CreateRow(this, aColumns, aFolderDataListImageList.GetImageSubItem(FolderDataListImageList_t.ImageTypes_t.eTrack), ColumnText);
+	}
+
+	private string ColumnText(DataColumnType_t aColumn)
+	{
+		switch (aColumn)
+		{
+			case DataColumnType_t.eNotes: return mDescription;
+			case DataColumnType_t.ePoints: return mPointCount.ToString();
+			default: return string.Empty;
+		}
+	}
+
 	public override void RemovedFromCache()
 	{
 	}
@@ -286,6 +352,21 @@ internal class KovlKey_t : FolderDataListCache_t.KeyTag_t
 	public long MaxFileSize
 	{
 		get { return mMaxFileSize; }
+	}
+
+	public override System.Windows.Forms.ListViewItem CreateListViewItem(System.Windows.Forms.ColumnHeader[] aColumns, FolderDataListImageList_t aFolderDataListImageList)
+	{
+		return FolderDataListCache_t.CreateRow(this, aColumns, aFolderDataListImageList.GetImageSubItem(FolderDataListImageList_t.ImageTypes_t.eKml), ColumnText);
+	}
+
+	private string ColumnText(DataColumnType_t aColumn)
+	{
+		switch (aColumn)
+		{
+			case DataColumnType_t.eDrawOrder: return mDrawOrder.ToString();
+			case DataColumnType_t.eImageCount: return mImageCount.ToString();
+			default: return string.Empty;
+		}
 	}
 
 	public override void RemovedFromCache()
@@ -329,6 +410,22 @@ internal class JovlKey_t : FolderDataListCache_t.KeyTag_t
 	public double Area
 	{
 		get { return mArea; }
+	}
+
+	public override System.Windows.Forms.ListViewItem CreateListViewItem(System.Windows.Forms.ColumnHeader[] aColumns, FolderDataListImageList_t aFolderDataListImageList)
+	{
+		return FolderDataListCache_t.CreateRow(this, aColumns, aFolderDataListImageList.GetImageSubItem(FolderDataListImageList_t.ImageTypes_t.eJnx), ColumnText);
+	}
+
+	private string ColumnText(DataColumnType_t aColumn)
+	{
+		switch (aColumn)
+		{
+			case DataColumnType_t.eDownloadStatus: return mDownloadStatusString;
+			case DataColumnType_t.eProvider: return mProviderName;
+			case DataColumnType_t.eDrawOrder: return mDrawOrder.ToString();
+			default: return string.Empty;
+		}
 	}
 
 	public override void RemovedFromCache()

@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace bc
+{
+   internal partial class FolderDataListCache_t
+   {
+      /// <summary>
+      /// One row of the data list: a cell per column, in column order. The symbol column shows
+      /// the image, the name column the key's display name, and the others the text that
+      /// aColumnText gives for their DataColumnType_t (held in the column's Tag).
+      /// </summary>
+      internal static ListViewItem CreateRow(KeyTag_t aKey, ColumnHeader[] aColumns, ImageSubItem_t aImage, Func<DataColumnType_t, string> aColumnText)
+      {
+         ListViewItem.ListViewSubItem[] cells = new ListViewItem.ListViewSubItem[aColumns.Length];
+         for (int i = 0; i < aColumns.Length; i++)
+         {
+            DataColumnType_t column = (DataColumnType_t)aColumns[i].Tag;
+            cells[i] = new ListViewItem.ListViewSubItem();
+            if (column == DataColumnType_t.eSymbol)
+            {
+               cells[i].Text = string.Empty;
+               cells[i].Tag = aImage;
+            }
+            else if (column == DataColumnType_t.eName)
+            {
+               cells[i].Text = aKey.DisplayName;
+            }
+            else
+            {
+               cells[i].Text = aColumnText(column) ?? string.Empty;
+            }
+         }
+         ListViewItem item = new ListViewItem(cells, 0);
+         item.Tag = aKey;
+         return item;
+      }
+
+      public partial class KeyTagColumnSorter_t
+      {
+         /// <summary>
+         /// Orders by display name under the current culture, ignoring case; equal names fall back
+         /// to the keys' own order, so two distinct keys never compare equal in the SortedList.
+         /// Descending reverses the result.
+         /// </summary>
+         public int Compare(KeyTag_t aLeft, KeyTag_t aRight)
+         {
+            int result = string.Compare(aLeft.DisplayName, aRight.DisplayName, StringComparison.CurrentCultureIgnoreCase);
+            if (result == 0)
+            {
+               result = aLeft.CompareTo(aRight);
+            }
+            return (mSortOrder == SortOrder.Descending) ? -result : result;
+         }
+      }
+   }
+}
