@@ -81,6 +81,14 @@ namespace az
       public string mVolumePrefix;
 
       /// <summary>
+      /// The volume prefix of a drive letter is its root, as in "E:\".
+      /// </summary>
+      public VolumePrefixMatchPredicate_t(char aDriveLetter)
+      {
+         mVolumePrefix = aDriveLetter + ":\\";
+      }
+
+      /// <summary>
       /// Devices with no volume prefix never match, even when mVolumePrefix is empty.
       /// </summary>
       public bool Match(bc.Device_t aDevice)

@@ -32,6 +32,18 @@ namespace cv
       set { mLastSelected = value; }
     }
 
+    /// <summary>
+    /// Selects the saved range again, as FirstSelected and LastSelected now stand.
+    /// </summary>
+    private void Destroy()
+    {
+      mList.SelectedIndices.Clear();
+      for (int i = mFirstSelected; i <= mLastSelected; i++)
+      {
+        mList.SelectedIndices.Add(i);
+      }
+    }
+
     protected virtual void Dispose(bool aDispose)
     {
       if (aDispose)

@@ -14,6 +14,14 @@ namespace q
 			return this.mName;
 		}
 
+		/// <summary>
+		/// The track's own release step before its handles go; it holds nothing else (bd's copy
+		/// shows it empty).
+		/// </summary>
+		private void aboy()
+		{
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
