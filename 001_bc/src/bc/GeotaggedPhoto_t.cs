@@ -17,6 +17,12 @@ namespace bc
 			}
 		}
 		
+		public GeotaggedPhoto_t(string aFilePath)
+		{
+			this.mFilePath = aFilePath;
+			this.mPhotoname = System.IO.Path.GetFileName(aFilePath);
+		}
+		
 		// Methods 
 		public override string ToString()
 		{

@@ -584,6 +584,134 @@ namespace bc {
 		}
 		#endregion
 	
+		#region - Lookup -
+		/// <summary>
+		/// The shared tag of the waypoint whose id names it, made and kept in the map on first use.
+		/// Null when the selected group's database holds no such waypoint.
+		/// </summary>
+		public static unsafe WaypointTag_t Waypoint(WaypointId_t* aId) {
+			string key = Module1.ToManagedString((NativeString*)((byte*)aId + 28));
+			WaypointTag_t tag;
+			if (!mTagMap.TryGetValue(key, out tag)) {
+				Waypoint_t* waypoint = Module1.FindWaypoint(Module1.GetSelection().DisplayDatabase(), aId);
+				if (waypoint == null) return null;
+				tag = new WaypointTag_t(aId, waypoint);
+				mTagMap[key] = tag;
+			}
+			return tag;
+		}
+
+		public static unsafe WaypointTag_t Waypoint(string aKey) {
+			WaypointTag_t tag;
+			if (mTagMap.TryGetValue(aKey, out tag)) return tag;
+			WaypointId_t* id = Module1.FindWaypointId(Module1.GetSelection().DisplayDatabase(), aKey);
+			return id == null ? null : Waypoint(id);
+		}
+
+		private unsafe WaypointTag_t(WaypointId_t* aId, Waypoint_t* aWaypoint) {
+			mId = new WaypointIdHandle(aId);
+			mName = Module1.ToManagedString((NativeString*)((byte*)aId + 28));
+			mDescription = mStreet = mCity = mState = mZip = mCountry = mPhone = string.Empty;
+			mDateCreated = mDateModified = mVideoUrl = string.Empty;
+			mLinks = new List<string>();
+			mUserCategories = new List<string>();
+			Load(aId, aWaypoint);
+		}
+
+		/// <summary>
+		/// The native side sets the values through the properties while mReceivingUpdate holds, so
+		/// they are not taken for edits to save.
+		/// </summary>
+		private unsafe void Load(WaypointId_t* aId, Waypoint_t* aWaypoint) {
+			mReceivingUpdate = true;
+			try {
+				Module1.LoadWaypointTag(this, aId, aWaypoint);
+				// The kind stands 52 bytes into the id: 14 is a geotagged photo, 16 a video, each
+				// with its image at the path that GetWaypointImagePath reads.
+				int kind = *(int*)((byte*)aId + 52);
+				mIsGeotaggedPhoto = kind == 14;
+				mIsVideoWaypoint = kind == 16;
+				mGeotaggedPhoto = (mIsGeotaggedPhoto || mIsVideoWaypoint) ? new GeotaggedPhoto_t(Module1.GetWaypointImagePath(aId, aWaypoint)) : null;
+				mHasImage = mGeotaggedPhoto != null && System.IO.File.Exists(mGeotaggedPhoto.FilePath);
+				UpdateGeocache(aId, aWaypoint);
+			}
+			finally {
+				mReceivingUpdate = false;
+			}
+		}
+
+		/// <summary>
+		/// A waypoint updated in the database refreshes its tag, if one was made.
+		/// </summary>
+		public static unsafe void HandleWaypointUpdate(WaypointId_t* aId, Waypoint_t* aWaypoint) {
+			WaypointTag_t tag;
+			if (mTagMap.TryGetValue(Module1.ToManagedString((NativeString*)((byte*)aId + 28)), out tag)) {
+				tag.Load(aId, aWaypoint);
+			}
+		}
+
+		/// <summary>
+		/// A visit changes the found status that geocache tags show, so every built one reloads.
+		/// </summary>
+		public static unsafe void HandleGeocacheNewVisitValue(long* aKey) {
+			foreach (WaypointTag_t tag in mTagMap.Values) {
+				if (tag.mHasGeocacheData && tag.mGeoCache != null) tag.mGeoCache.Update(tag.Id);
+			}
+		}
+
+		public static unsafe void HandleGeocacheVisitErase(GeocacheVisit_t* aVisit) {
+			HandleGeocacheNewVisitValue(null);
+		}
+		#endregion
+
+		/// <summary>
+		/// An edit made here is written back to the native waypoint; values being loaded are not.
+		/// </summary>
+		private unsafe void SaveInternal() {
+			if (mHasChanged) {
+				Module1.SaveWaypointTag(this, Id);
+				mHasChanged = false;
+			}
+		}
+
+		private string GetGeoCacheName() {
+			GeoCacheTag_t geoCache = GeoCache;
+			return geoCache != null ? geoCache.Name : string.Empty;
+		}
+
+		protected void OnPositionChanged(EventArgs e) {
+			SaveInternal();
+			raise_PositionChanged(this, e);
+		}
+
+		/// <summary>
+		/// Photo and video waypoints show a thumbnail of their image, read from the file at the
+		/// size asked for; aOut stays empty when there is none.
+		/// </summary>
+		public void CreateThumbnail(ref IconData aOut, int aMaxSize) {
+			if (mGeotaggedPhoto != null && mHasImage) {
+				Module1.LoadThumbnailWithFallback(ref aOut, new System.IO.FileInfo(mGeotaggedPhoto.FilePath), aMaxSize);
+			}
+			else {
+				aOut = new IconData();
+			}
+		}
+
+		/// <summary>
+		/// The thumbnail is read from the photo file each time, so a refresh checks the file again
+		/// and tells the views to read it anew.
+		/// </summary>
+		public void RefreshThumbnail() {
+			mHasImage = mGeotaggedPhoto != null && System.IO.File.Exists(mGeotaggedPhoto.FilePath);
+			OnThumbnailChanged(EventArgs.Empty);
+		}
+
+		private void ReleaseResources() {
+			if (mGeoCache != null) mGeoCache.Dispose();
+			if (mGeotaggedPhoto != null) mGeotaggedPhoto.Dispose();
+			if (mPosition != null) mPosition.Dispose();
+		}
+
 		/// <summary>
 		/// With this attribute, corrupted-state exceptions from native cleanup reach the finally
 		/// block and can be handled instead of tearing down the process.
