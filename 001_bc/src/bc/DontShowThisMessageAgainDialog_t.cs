@@ -6,73 +6,42 @@ namespace bc
 {
 	/// <summary>
 	/// A message box with a "Do not show this message again" check box. The derived dialog sets
-	/// the text of mMessageLabel, picks icon and buttons with DisplayMode, and stores the choice
+	/// the text of mMessageLabel (the message box's Label), picks icon and buttons with
+	/// DisplayMode, and stores the choice
 	/// in its own setting in SaveSettings, which runs when the dialog is closed with an answer
 	/// other than Cancel.
 	/// </summary>
-	internal abstract class DontShowThisMessageAgainDialog_t : BaseAppForm_t
+	internal abstract class DontShowThisMessageAgainDialog_t : MessageBox_t
 	{
 		protected Label mMessageLabel;
 		protected CheckBox mDoNotShow;
-		private PictureBox mIcon;
-		private FlowLayoutPanel mButtonPanel;
-		private TableLayoutPanel mMainTable;
 
 		protected DontShowThisMessageAgainDialog_t()
 		{
 			InitializeComponent();
-			DisplayMode(SystemIcons.Information, MessageBoxButtons.OK);
 		}
 
 		protected DontShowThisMessageAgainDialog_t(Form aOwner) : base(aOwner)
 		{
 			InitializeComponent();
-			DisplayMode(SystemIcons.Information, MessageBoxButtons.OK);
+		}
+
+		/// <summary>
+		/// The check box stands in the message box's custom place, under the message.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			mMessageLabel = Label;
+			mDoNotShow = new CheckBox();
+			mDoNotShow.AutoSize = true;
+			mDoNotShow.Name = "mDoNotShow";
+			mDoNotShow.Text = Module1.asep().GetString("Do not show this message again");
+			SwapInCustomElement(mDoNotShow);
 		}
 
 		public bool DoNotShowAgain
 		{
 			get { return mDoNotShow.Checked; }
-		}
-
-		/// <summary>
-		/// Shows aIcon beside the message and replaces the buttons with the set aButtons names;
-		/// the first button is the default one.
-		/// </summary>
-		protected void DisplayMode(Icon aIcon, MessageBoxButtons aButtons)
-		{
-			mIcon.Image = aIcon.ToBitmap();
-			mButtonPanel.Controls.Clear();
-			AcceptButton = null;
-			CancelButton = null;
-			switch (aButtons)
-			{
-				case MessageBoxButtons.OKCancel:
-					AddButton("OK", DialogResult.OK);
-					AddButton("Cancel", DialogResult.Cancel);
-					break;
-				case MessageBoxButtons.YesNo:
-					AddButton("Yes", DialogResult.Yes);
-					AddButton("No", DialogResult.No);
-					break;
-				case MessageBoxButtons.YesNoCancel:
-					AddButton("Yes", DialogResult.Yes);
-					AddButton("No", DialogResult.No);
-					AddButton("Cancel", DialogResult.Cancel);
-					break;
-				case MessageBoxButtons.RetryCancel:
-					AddButton("Retry", DialogResult.Retry);
-					AddButton("Cancel", DialogResult.Cancel);
-					break;
-				case MessageBoxButtons.AbortRetryIgnore:
-					AddButton("Abort", DialogResult.Abort);
-					AddButton("Retry", DialogResult.Retry);
-					AddButton("Ignore", DialogResult.Ignore);
-					break;
-				default:
-					AddButton("OK", DialogResult.OK);
-					break;
-			}
 		}
 
 		protected abstract void SaveSettings();
@@ -84,65 +53,6 @@ namespace bc
 				SaveSettings();
 			}
 			base.OnFormClosed(e);
-		}
-
-		private void AddButton(string aText, DialogResult aResult)
-		{
-			Button vButton = new Button();
-			vButton.Text = Module1.asep().GetString(aText);
-			vButton.DialogResult = aResult;
-			vButton.AutoSize = true;
-			mButtonPanel.Controls.Add(vButton);
-			if (AcceptButton == null)
-			{
-				AcceptButton = vButton;
-			}
-			if (aResult == DialogResult.Cancel || aResult == DialogResult.No)
-			{
-				CancelButton = vButton;
-			}
-		}
-
-		private void InitializeComponent()
-		{
-			mMainTable = new TableLayoutPanel();
-			mIcon = new PictureBox();
-			mMessageLabel = new Label();
-			mDoNotShow = new CheckBox();
-			mButtonPanel = new FlowLayoutPanel();
-			SuspendLayout();
-			mMainTable.ColumnCount = 2;
-			mMainTable.RowCount = 3;
-			mMainTable.Dock = DockStyle.Fill;
-			mMainTable.AutoSize = true;
-			mMainTable.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
-			mMainTable.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
-			mIcon.SizeMode = PictureBoxSizeMode.AutoSize;
-			mIcon.Margin = new Padding(12);
-			mMessageLabel.AutoSize = true;
-			mMessageLabel.MaximumSize = new Size(400, 0);
-			mMessageLabel.Margin = new Padding(3, 12, 12, 12);
-			mMessageLabel.Name = "mMessageLabel";
-			mDoNotShow.AutoSize = true;
-			mDoNotShow.Name = "mDoNotShow";
-			mDoNotShow.Text = Module1.asep().GetString("Do not show this message again");
-			mButtonPanel.AutoSize = true;
-			mButtonPanel.FlowDirection = FlowDirection.RightToLeft;
-			mButtonPanel.Dock = DockStyle.Fill;
-			mMainTable.Controls.Add(mIcon, 0, 0);
-			mMainTable.Controls.Add(mMessageLabel, 1, 0);
-			mMainTable.Controls.Add(mDoNotShow, 1, 1);
-			mMainTable.Controls.Add(mButtonPanel, 0, 2);
-			mMainTable.SetColumnSpan(mButtonPanel, 2);
-			Controls.Add(mMainTable);
-			AutoSize = true;
-			AutoSizeMode = AutoSizeMode.GrowAndShrink;
-			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MaximizeBox = false;
-			MinimizeBox = false;
-			ShowInTaskbar = false;
-			ResumeLayout(false);
-			PerformLayout();
 		}
 	}
 }
