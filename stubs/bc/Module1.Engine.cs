@@ -1095,19 +1095,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string>("CadenceText", (IntPtr)aTrackpoint);
 	}
 
-	internal static bc.ClipboardStore_t GetClipboardStore()
-	{
-		return EngineStandIn_t.Answer<bc.ClipboardStore_t>("ClipboardStore", null);
-	}
-
 	internal static unsafe int* GetColorValue(App.Core.OptionalColorBase* aArg1)
 	{
 		return (int*)EngineStandIn_t.Answer<IntPtr>("ColorValue", (IntPtr)aArg1);
-	}
-
-	internal static bc.ContentPanel_t GetContentPanel()
-	{
-		return EngineStandIn_t.Answer<bc.ContentPanel_t>("ContentPanel", null);
 	}
 
 	internal static unsafe object GetConverter(Standard.StreamBuffer* aArg1)
@@ -1508,11 +1498,6 @@ internal partial class Module1
 	internal static unsafe gdb.WaypointId_t* GetWaypointId(App.Core.WaypointHandleBase* aArg1)
 	{
 		return (gdb.WaypointId_t*)EngineStandIn_t.Answer<IntPtr>("WaypointId", (IntPtr)aArg1);
-	}
-
-	internal static bc.WaypointManager_t GetWaypointManager()
-	{
-		return EngineStandIn_t.Answer<bc.WaypointManager_t>("WaypointManager", null);
 	}
 
 	internal static bool HandleMissingMethodException(System.MissingMethodException aMissingMethodException)

@@ -54,7 +54,7 @@ internal partial class Module1
 
 	internal static bc.UserSettings_t atmk()
 	{
-		return Singleton_t<bc.UserSettings_t>.Instance;
+		return bc.UserSettings_t.Instance;
 	}
 
 	internal static bc.UserDataEditor_t augu()
@@ -89,7 +89,7 @@ internal partial class Module1
 
 	internal static bc.Application_t GetApplication()
 	{
-		return Singleton_t<bc.Application_t>.Instance;
+		return bc.Application_t.Instance;
 	}
 
 	internal static bc.ApplicationFeatures_t GetApplicationFeatures()
@@ -119,7 +119,7 @@ internal partial class Module1
 
 	internal static bc.Application_t GetDoubleBufferManager()
 	{
-		return Singleton_t<bc.Application_t>.Instance;
+		return bc.Application_t.Instance;
 	}
 
 	internal static bc.FolderDatabase_t GetLibraryRoot()
@@ -129,17 +129,17 @@ internal partial class Module1
 
 	internal static bc.MapDisplayCollection_t GetMapManager()
 	{
-		return Singleton_t<bc.MapDisplayCollection_t>.Instance;
+		return bc.MapDisplayCollection_t.Instance;
 	}
 
 	internal static bc.MapDisplayCollection_t GetMapProductManager()
 	{
-		return Singleton_t<bc.MapDisplayCollection_t>.Instance;
+		return bc.MapDisplayCollection_t.Instance;
 	}
 
 	internal static bc.MapDisplayCollection_t GetMapProductsController()
 	{
-		return Singleton_t<bc.MapDisplayCollection_t>.Instance;
+		return bc.MapDisplayCollection_t.Instance;
 	}
 
 	internal static bc.ToolBelt_t GetMapToolController()
@@ -169,7 +169,7 @@ internal partial class Module1
 
 	internal static bc.MapDisplayCollection_t GetProductManager()
 	{
-		return Singleton_t<bc.MapDisplayCollection_t>.Instance;
+		return bc.MapDisplayCollection_t.Instance;
 	}
 
 	internal static bc.QuickSearchController_t GetQuickSearch()
@@ -214,22 +214,22 @@ internal partial class Module1
 
 	internal static bc.TripPlannerManager_t GetTripPlanner()
 	{
-		return Singleton_t<bc.TripPlannerManager_t>.Instance;
+		return bc.TripPlannerManager_t.Instance;
 	}
 
 	internal static bc.TripPlannerManager_t GetTripPlannerController()
 	{
-		return Singleton_t<bc.TripPlannerManager_t>.Instance;
+		return bc.TripPlannerManager_t.Instance;
 	}
 
 	internal static bc.TripPlannerManager_t GetTripPlanningController()
 	{
-		return Singleton_t<bc.TripPlannerManager_t>.Instance;
+		return bc.TripPlannerManager_t.Instance;
 	}
 
 	internal static bc.TripPlannerManager_t GetTripView()
 	{
-		return Singleton_t<bc.TripPlannerManager_t>.Instance;
+		return bc.TripPlannerManager_t.Instance;
 	}
 
 	internal static bc.UnitsEvents_t GetUnitsEvents()
@@ -266,12 +266,12 @@ internal partial class Module1
 
 	internal static bc.AdventureManager_t ouq()
 	{
-		return Singleton_t<bc.AdventureManager_t>.Instance;
+		return bc.AdventureManager_t.Instance;
 	}
 
 	internal static bc.Application_t pig()
 	{
-		return Singleton_t<bc.Application_t>.Instance;
+		return bc.Application_t.Instance;
 	}
 
 	internal static bc.BalloonManager_t pqm()
@@ -291,12 +291,12 @@ internal partial class Module1
 
 	internal static bc.MapDisplayCollection_t sfk()
 	{
-		return Singleton_t<bc.MapDisplayCollection_t>.Instance;
+		return bc.MapDisplayCollection_t.Instance;
 	}
 
 	internal static NativeInterop.ProfileController_t tlc()
 	{
-		return Singleton_t<NativeInterop.ProfileController_t>.Instance;
+		return NativeInterop.ProfileController_t.Instance;
 	}
 
 	internal static bc.ToolBelt_t ToolManager()
@@ -316,12 +316,51 @@ internal partial class Module1
 
 	internal static bc.TripPlannerManager_t wbq()
 	{
-		return Singleton_t<bc.TripPlannerManager_t>.Instance;
+		return bc.TripPlannerManager_t.Instance;
+	}
+
+	/// <summary>The active data: the active route, track, waypoint and overlays and their events.</summary>
+	internal static bc.ActiveData_t GetActiveData()
+	{
+		return Singleton_t<bc.ActiveData_t>.Instance;
+	}
+
+	/// <summary>The trip planner, which holds the trip markers, the itinerary panel and its drawing.</summary>
+	internal static bc.TripPlannerManager_t GetDrawingHost()
+	{
+		return bc.TripPlannerManager_t.Instance;
+	}
+
+	internal static bc.TripPlannerManager_t GetClipboardStore()
+	{
+		return bc.TripPlannerManager_t.Instance;
+	}
+
+	internal static bc.TripPlannerManager_t GetContentPanel()
+	{
+		return bc.TripPlannerManager_t.Instance;
+	}
+
+	internal static bc.TripPlannerManager_t GetWaypointManager()
+	{
+		return bc.TripPlannerManager_t.Instance;
+	}
+
+	/// <summary>The quick search, which runs the program's searches.</summary>
+	internal static bc.QuickSearchController_t GetSearchManager()
+	{
+		return GetQuickSearchController();
+	}
+
+	/// <summary>The units options' broadcaster.</summary>
+	internal static bc.UnitsEvents_t GetUnitsOptions()
+	{
+		return GetUnitsEvents();
 	}
 
 	internal static bc.UserSettings_t wlj()
 	{
-		return Singleton_t<bc.UserSettings_t>.Instance;
+		return bc.UserSettings_t.Instance;
 	}
 }
 

@@ -169,4 +169,50 @@ internal partial class Module1
 	{
 		NativeHeap_t.Free(pointer);
 	}
+
+	internal static unsafe void* OperatorNew(uint size)
+	{
+		return NativeHeap_t.Allocate(size);
+	}
+
+	internal static unsafe void OperatorDelete(void* pointer)
+	{
+		NativeHeap_t.Free(pointer);
+	}
+
+	/// <summary>Degrees in a radian.</summary>
+	internal const double ipe = 180.0 / Math.PI;
+
+	internal const double HoursPerDay = 24.0;
+	internal const double MinutesPerHour = 60.0;
+	internal const double SecondsPerMinute = 60.0;
+
+	// Statics of the native code's own initializers: each scaled value is its 32-bit raw value
+	// times 2^-32 (InitRandomUnitValue, ScaleToUnitFactor, UpdateNormalizedRandom, InitScale,
+	// UpdateScaledValue, ScaleRandomValue, Init*ScaledValue).
+	internal static uint iwa;
+	internal static double iwj;
+	internal static uint unitScaleBase;
+	internal static double unitScaleFactor;
+	internal static uint RandomState;
+	internal static double NormalizedRandom;
+	internal static uint RandMax;
+	internal static double RandScale;
+	internal static uint lah;
+	internal static double laj;
+	internal static uint gjq;
+	internal static double gjs;
+	internal static uint FirstRawValue;
+	internal static double FirstScaledValue;
+	internal static uint SecondRawValue;
+	internal static double SecondScaledValue;
+	internal static uint ThirdRawValue;
+	internal static double ThirdScaledValue;
+
+	/// <summary>The culture's LCID once GetCachedLcid has looked it up; bit 1 of the guard marks it done.</summary>
+	internal static uint cachedLcidGuard;
+	internal static ushort cachedLcid;
+
+	/// <summary>The allocator tag handed to the capability list's fill.</summary>
+	internal static readonly object enq = new object();
 }

@@ -36,7 +36,7 @@ internal partial class Module1
 	}
 
 	/// <summary>Shows or hides the window; the slide itself is not drawn.</summary>
-	internal static void AnimateWindow(int aHandle, uint aTime, int aFlags)
+	internal static void AnimateWindow(int aHandle, uint aTime, uint aFlags)
 	{
 		Control vControl = Control.FromHandle((IntPtr)aHandle);
 		if (vControl == null)
@@ -223,4 +223,111 @@ internal partial class Module1
 
 	internal static Gdiplus.Status GdipTranslateMatrix(int aMatrix, float aOffsetX, float aOffsetY, Gdiplus.MatrixOrder aOrder)
 		=> (Gdiplus.Status)GdiPlus_t.GdipTranslateMatrix((IntPtr)aMatrix, aOffsetX, aOffsetY, (int)aOrder);
+
+	/// <summary>Resizes the box to its widest item; GrowOnly never makes it narrower.</summary>
+	internal static void ResizeComboBox(ComboBox aComboBox, AutoSizeMode aMode)
+	{
+		int vWidth = 0;
+		foreach (object vItem in aComboBox.Items)
+		{
+			vWidth = Math.Max(vWidth, TextRenderer.MeasureText(aComboBox.GetItemText(vItem), aComboBox.Font).Width);
+		}
+		// Room for the drop-down button and the box's borders.
+		vWidth += SystemInformation.VerticalScrollBarWidth + 2 * SystemInformation.Border3DSize.Width;
+		aComboBox.Width = aMode == AutoSizeMode.GrowOnly ? Math.Max(aComboBox.Width, vWidth) : vWidth;
+	}
+
+	// Fading steps the alpha by 4; 255 and 3 differ by a multiple of 4, so a fade in either
+	// direction lands exactly on its bound and never wraps round a byte.
+	internal const byte MinAlpha = 3;
+	internal const byte MaxAlpha = 255;
+
+	private const int cExtendedStyle = -20;
+	private const int cLayeredStyle = 0x80000;
+	private const uint cLayeredAlpha = 2u;
+	private static readonly System.Collections.Generic.Dictionary<IntPtr, int> mExtendedStyles = new System.Collections.Generic.Dictionary<IntPtr, int>();
+
+	/// <summary>The screen point at the middle of the control.</summary>
+	internal static Point GetCenter(Control aControl)
+	{
+		Rectangle vBounds = aControl.Parent == null ? aControl.Bounds : aControl.Parent.RectangleToScreen(aControl.Bounds);
+		return new Point(vBounds.X + vBounds.Width / 2, vBounds.Y + vBounds.Height / 2);
+	}
+
+	/// <summary>
+	/// Places the form between two boxes given by their centres and sizes: weight 1 gives the
+	/// first, 0 the second, 0.5 halfway.
+	/// </summary>
+	internal static void PlaceBetween(Point aFromCenter, Size aFromSize, Point aToCenter, Size aToSize, double aWeight, Form aForm)
+	{
+		int vWidth = (int)Math.Round(aToSize.Width + (aFromSize.Width - aToSize.Width) * aWeight);
+		int vHeight = (int)Math.Round(aToSize.Height + (aFromSize.Height - aToSize.Height) * aWeight);
+		int vX = (int)Math.Round(aToCenter.X + (aFromCenter.X - aToCenter.X) * aWeight);
+		int vY = (int)Math.Round(aToCenter.Y + (aFromCenter.Y - aToCenter.Y) * aWeight);
+		aForm.Bounds = new Rectangle(vX - vWidth / 2, vY - vHeight / 2, vWidth, vHeight);
+	}
+
+	/// <summary>
+	/// The window's extended style as last set (Windows Forms under Mono keeps none of its own): a
+	/// window starts with none.
+	/// </summary>
+	internal static unsafe int GetWindowLongW(WindowHandle* aWindow, int aIndex)
+	{
+		lock (mExtendedStyles)
+		{
+			int vStyle;
+			return aIndex == cExtendedStyle && mExtendedStyles.TryGetValue((IntPtr)aWindow, out vStyle) ? vStyle : 0;
+		}
+	}
+
+	/// <summary>
+	/// Sets the extended style and gives the previous one. Dropping the layered style makes the
+	/// form opaque again, as Windows does.
+	/// </summary>
+	internal static unsafe int SetWindowLongW(WindowHandle* aWindow, int aIndex, int aValue)
+	{
+		int vOld = GetWindowLongW(aWindow, aIndex);
+		if (aIndex != cExtendedStyle)
+		{
+			return vOld;
+		}
+		lock (mExtendedStyles)
+		{
+			mExtendedStyles[(IntPtr)aWindow] = aValue;
+		}
+		Form vForm = Control.FromHandle((IntPtr)aWindow) as Form;
+		if (vForm != null && (vOld & cLayeredStyle) != 0 && (aValue & cLayeredStyle) == 0)
+		{
+			vForm.Opacity = 1.0;
+		}
+		return vOld;
+	}
+
+	/// <summary>With the alpha flag, the layered form's opacity through Form.Opacity; the colour key is not drawn.</summary>
+	internal static unsafe bool SetLayeredWindowAttributes(WindowHandle* aWindow, uint aColorKey, byte aAlpha, uint aFlags)
+	{
+		Form vForm = Control.FromHandle((IntPtr)aWindow) as Form;
+		if (vForm == null || (GetWindowLongW(aWindow, cExtendedStyle) & cLayeredStyle) == 0)
+		{
+			return false;
+		}
+		if ((aFlags & cLayeredAlpha) != 0)
+		{
+			vForm.Opacity = aAlpha / 255.0;
+		}
+		return true;
+	}
+
+	// The layout of the owner-drawn list rows, in pixels: the margin before an item's content, the
+	// width of one tree branch column (an odd width centres the dotted line on a whole pixel),
+	// the gap between a separator's text and its line, and the progress bar under an item's text.
+	internal const int ItemIndent = 2;
+	internal const int BranchIndent = 17;
+	internal const int ItemMarginWidth = ItemIndent;
+	internal const int BranchIndentWidth = BranchIndent;
+	internal const int SeparatorMargin = 4;
+	internal const int ProgressLeftMargin = 4;
+	internal const int ProgressRightMargin = 4;
+	internal const int ProgressTopSpacing = 2;
+	internal const int ProgressBarHeight = 8;
 }
