@@ -65,6 +65,8 @@ namespace Standard
 	internal partial struct CmhBuffer { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ContactInfoList { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ContainerNode { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:288
 	internal partial struct ContainerPair { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:245
@@ -232,6 +234,8 @@ namespace Standard
 	internal partial struct LabelMapBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct LabelMapCompare { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct LabelMapEntry { }
 	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.LabelMapEntry at 16, Module1.18.cs:707
 	internal partial struct LabelMapNode { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:666
@@ -276,6 +280,8 @@ namespace Standard
 	internal partial struct NameMapBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct NameMapCompare { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NameMapEntry { }
 	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.NameMapEntry at 16, Module1.18.cs:692
 	internal partial struct NameMapNode { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:661
@@ -294,14 +300,20 @@ namespace Standard
 	internal partial struct NativeEndpointList { }
 	[StructLayout(LayoutKind.Sequential, Size = 104), NativeCppClass] // stride 104, Module1.cs:247
 	internal partial struct NativeFileStream { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // two pointers read, GeoCacheLog_t.cs:29
+	internal partial struct NativeFinderList { }
 	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // stride 24, module1.4.cs:399
 	internal partial struct NativeOverlayId { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct NativeOwner { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, FeatureDivideTool_t.cs:91
 	internal partial struct NativePositionVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct NativeState { }
 	[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // stride 24, Module1.cs:873
 	internal partial struct NativeString { }
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // two pointers read, GeoCacheLog_t.cs:44
+	internal partial struct NativeTextList { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, BirdsEyeUnlockDialog_t.cs:255
 	internal partial struct NativeVector2 { }
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.15.cs:45
@@ -392,6 +404,8 @@ namespace Standard
 	internal partial struct ProviderResolutionOptionVector { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ProviderTree { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct ProviderTreeEntry { }
 	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.ProviderTreeEntry at 16, Module1.18.cs:404
 	internal partial struct ProviderTreeNode { }
 	[StructLayout(LayoutKind.Explicit, Size = 12), NativeCppClass] // fields: as the code names and uses them
@@ -879,6 +893,8 @@ namespace Standard
 	internal partial struct asg { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ash { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct asi { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:1245
 	internal partial struct asj { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // gdb.Thumbnail_t* at 0, module1.4.cs:34

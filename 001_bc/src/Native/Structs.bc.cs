@@ -150,6 +150,24 @@ namespace bc
 		[FieldOffset(20)] public global::gfi.Database_t* fpDb;
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal unsafe partial struct GdbDisplayData3d_t
+	{
+		// The managed proxy through which managed events reach this native object (the delegate map
+		// makes one per object); detach cuts the link.
+		public class delegate_proxy_type
+		{
+			public unsafe delegate_proxy_type(GdbDisplayData3d_t* pNativeTarget)
+			{
+				this.m_p_native_target = pNativeTarget;
+			}
+			public unsafe void detach()
+			{
+				this.m_p_native_target = null;
+			}
+			private unsafe GdbDisplayData3d_t* m_p_native_target;
+		}
+	}
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct GdbRenderDataset_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.SettingsEventsHandle at 4, Module1.8.cs:228
 	internal partial struct GeoSettingsEventsObserver_t { }
@@ -165,6 +183,24 @@ namespace bc
 	internal partial struct GpsDataTransfer_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // Standard.ResultMessages at 4, Module1.8.cs:884
 	internal partial struct ImportFileResult_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal unsafe partial struct MapDisplay3d_t
+	{
+		// The managed proxy through which managed events reach this native object (the delegate map
+		// makes one per object); detach cuts the link.
+		public class delegate_proxy_type
+		{
+			public unsafe delegate_proxy_type(MapDisplay3d_t* pNativeTarget)
+			{
+				this.m_p_native_target = pNativeTarget;
+			}
+			public unsafe void detach()
+			{
+				this.m_p_native_target = null;
+			}
+			private unsafe MapDisplay3d_t* m_p_native_target;
+		}
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 145), NativeCppClass] // sbyte at 144, Module1.10.cs:46
 	internal partial struct MapDisplayCollectionImpl_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 268), NativeCppClass] // sbyte at 264, Module1.10.cs:212

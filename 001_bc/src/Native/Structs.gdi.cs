@@ -25,6 +25,8 @@ namespace gdi
 	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // float at 12, Module1.10.cs:259
 	internal partial struct Rect_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct Region_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RenderIntf_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SmartClip_t { }

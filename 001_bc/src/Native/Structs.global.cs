@@ -11,6 +11,8 @@ internal partial struct AdventureEventsHandle { }
 internal partial struct AdventureResultItem_t { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:1201
 internal partial struct AnimatorListenerHandle { }
+[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // @new(24), Module1.7.cs:441
+internal partial struct AppName_t { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:42
 internal partial struct BackgroundWorkerHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:584
@@ -133,6 +135,8 @@ internal partial struct ati { }
 internal partial struct aun { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, module1.4.cs:762
 internal partial struct avh { }
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // a GC handle like avh, module1.4.cs:820
+internal partial struct avj { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct azy { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:431
@@ -179,6 +183,8 @@ internal partial struct bfk { }
 internal partial struct bfm { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bfz { }
+[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+internal partial struct bgb { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bgd { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -233,6 +239,12 @@ internal partial struct bis { }
 internal partial struct biu { }
 [StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // int at 20, Module1.7.cs:449
 internal partial struct biw { }
+[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+internal partial struct bix { }
+[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+internal partial struct biy { }
+[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+internal partial struct biz { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.7.cs:439
 internal partial struct bjd { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -323,8 +335,39 @@ internal partial struct ns { }
 internal partial struct nt { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct pi { }
+// The Win32 notification header (NMHDR), laid out as the system lays it out.
+[StructLayout(LayoutKind.Sequential), NativeCppClass]
+internal unsafe struct tagNMHDR
+{
+	public void* hwndFrom;
+	public nuint idFrom;
+	public uint code;
+}
+// The Win32 header-control notification (NMHEADERW), laid out as the system lays it out.
+[StructLayout(LayoutKind.Sequential), NativeCppClass]
+internal unsafe struct tagNMHEADERW
+{
+	public tagNMHDR hdr;
+	public int iItem;
+	public int iButton;
+	public void* pitem;
+}
+// The Win32 WINDOWPOS of WM_WINDOWPOSCHANGING, laid out as the system lays it out.
+[StructLayout(LayoutKind.Sequential), NativeCppClass]
+internal unsafe struct tagWINDOWPOS
+{
+	public void* hwnd;
+	public void* hwndInsertAfter;
+	public int x;
+	public int y;
+	public int cx;
+	public int cy;
+	public uint flags;
+}
 [StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // int at 20, Module1.5.cs:53
 internal partial struct tm { }
+[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+internal partial struct ww { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct xd { }
 [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.6.cs:471

@@ -56,7 +56,7 @@ namespace NativeInterop
 
         AreaIntf_t CreateArea( Area_t *aArea, Color_t *aOutlineColor, Color_t *aFillColor );
 
-        GeoRegionIntf_t CreateGeoRegion( Region_t *aRegion, Color_t *aOutlineColor, Color_t *aFillColor );
+        GeoRegionIntf_t CreateGeoRegion( geo.Region_t *aRegion, Color_t *aOutlineColor, Color_t *aFillColor );
 
         TrailIntf_t CreateTrail( Standard.NativeValue *aTrailSegments, Color_t *aColor );
 
