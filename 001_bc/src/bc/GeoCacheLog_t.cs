@@ -82,6 +82,32 @@ namespace bc
 				return (myOutput);
 			}
 		}
+		/// <summary>
+		/// The finders' names, comma separated; empty when the log names none.
+		/// </summary>
+		public virtual string FinderNames
+		{
+			get
+			{
+				if (mFinders == null)
+					return string.Empty;
+				List<string> myNames = new List<string>();
+				foreach (Person_t myFinder in mFinders)
+				{
+					myNames.Add(myFinder.mText);
+				}
+				return string.Join(", ", myNames.ToArray());
+			}
+		}
+
+		/// <summary>
+		/// The icon of the log's type (found it, didn't find it, note, ...).
+		/// </summary>
+		public virtual void get_Icon(ref NativeInterop.IconData aIcon)
+		{
+			Module1.GetGeoCacheLogIcon(ref aIcon, mType);
+		}
+
 		public virtual string Date
 		{
 			get

@@ -246,6 +246,12 @@ internal partial class GeoCacheTag_t : Named_t, GeoCacheIntf_t, IDisposable
 		}
 	}
 	
+	public virtual IList<GeoCacheLogIntf_t> Logs{
+		get {
+			return this.mLogs;
+		}
+	}
+
 	public virtual bool HasLogs{
 		[return: MarshalAs(UnmanagedType.U1)]
 		get {

@@ -17,6 +17,20 @@ namespace bc
             return Module1.ToSystemRectangle(&mImpl.op_MemberSelection()->box);
         }
 
+        /// <summary>
+        /// The box spans the two corners whichever way the drag went; it is kept as x, y, width
+        /// and height floats in the native marquee, and the control is repainted.
+        /// </summary>
+        public virtual unsafe void UpdateBox(Point aStartPoint, Point aEndPoint) {
+            float* box = (float*)&mImpl.op_MemberSelection()->box;
+            box[0] = Math.Min(aStartPoint.X, aEndPoint.X);
+            box[1] = Math.Min(aStartPoint.Y, aEndPoint.Y);
+            box[2] = Math.Abs(aEndPoint.X - aStartPoint.X);
+            box[3] = Math.Abs(aEndPoint.Y - aStartPoint.Y);
+            mControl.Invalidate();
+            OnMarqueeChanged(EventArgs.Empty);
+        }
+
         public virtual event EventHandler MarqueeChanged;
         protected void OnMarqueeChanged(EventArgs e) {
             if(MarqueeChanged != null) {

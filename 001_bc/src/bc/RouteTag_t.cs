@@ -256,6 +256,43 @@ namespace bc
 			}
 		}
 		
+		/// <summary>
+		/// The display lists are built on demand, as for DirectionCount.
+		/// </summary>
+		public virtual RouteDirectionIntf_t GetDirectionDisplayItem(int aIndex)
+		{
+			CreateDisplayItems();
+			return mDirectionsDisplayList[aIndex];
+		}
+
+		public virtual RouteStopIntf_t GetStopDisplayItem(int aIndex)
+		{
+			CreateDisplayItems();
+			return mStopsDisplayList[aIndex];
+		}
+
+		/// <summary>
+		/// The native id stays owned by this tag.
+		/// </summary>
+		public virtual unsafe gdb.RouteId_t* Id
+		{
+			get
+			{
+				return mId.Get();
+			}
+		}
+
+		/// <summary>
+		/// The name of the route's activity profile.
+		/// </summary>
+		public virtual string ProfileName
+		{
+			get
+			{
+				return Module1.GetActivityProfileName(mProfileId);
+			}
+		}
+
 		public virtual System.TimeSpan Time
 		{
 			get

@@ -26,6 +26,16 @@ namespace bc
 		{
 			this.UpdatePosition();
 		}
+		/// <summary>
+		/// Keeps its own copy of the anchor and moves the overlay to its spot on the screen.
+		/// </summary>
+		public virtual unsafe void Position(Position_t* aPoint)
+		{
+			Position_t* myCopy = (Position_t*)Module1.@new((uint)sizeof(Position_t));
+			*myCopy = *aPoint;
+			this.mPosition.Reset(myCopy);
+			this.UpdatePosition();
+		}
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose(bool disposing)
 		{
