@@ -24,7 +24,7 @@ namespace bc {
         mSelectedPhotoShareModuleIndex = 1;
       }
       
-      bc.Module1.wlj().ApplicationOptions.SelectedPhotoShareService = mSelectedPhotoShareModuleIndex;
+      Module1.wlj().ApplicationOptions.SelectedPhotoShareService = mSelectedPhotoShareModuleIndex;
     }
 
     /// <summary>
@@ -189,14 +189,14 @@ namespace bc {
       mPhotoShareModules        = new System.Collections.Generic.List<bc.PhotoShareModuleIntf_t>();
       mWorker                   = new System.ComponentModel.BackgroundWorker();
       mSelectedPhotoShareModuleIndex = 1;
-      mPhotoAlbums              = new System.Collections.Generic.List<bc.PhotoAlbum_t>();
+      mPhotoAlbums              = new System.Collections.Generic.List<BaseCamp.Client.PhotoAlbum_t>();
       mUploadResults            = new System.Collections.Generic.List<bc.PhotoUpload_t>();
 
       mPhotoShareModules.Add(new bc.PicasaPhotoShareModule_t());
 
       // The stored option is clamped into the range 0 to Count-1. With one module this always
       // yields 0, whatever was saved.
-      mSelectedPhotoShareModuleIndex = bc.Module1.wlj().ApplicationOptions.SelectedPhotoShareService;
+      mSelectedPhotoShareModuleIndex = Module1.wlj().ApplicationOptions.SelectedPhotoShareService;
       mSelectedPhotoShareModuleIndex = System.Math.Max(0, mSelectedPhotoShareModuleIndex);
       mSelectedPhotoShareModuleIndex = System.Math.Min(mPhotoShareModules.Count - 1, mSelectedPhotoShareModuleIndex);
 
@@ -213,14 +213,14 @@ namespace bc {
     private System.Collections.Generic.List  <bc.PhotoShareModuleIntf_t> mPhotoShareModules;
     private System.ComponentModel.BackgroundWorker mWorker;
     private int mSelectedPhotoShareModuleIndex;
-    private System.Collections.Generic.List  <bc.PhotoAlbum_t> mPhotoAlbums;
+    private System.Collections.Generic.List  <BaseCamp.Client.PhotoAlbum_t> mPhotoAlbums;
     private System.Collections.Generic.List  <bc.PhotoUpload_t> mUploadResults;
 
     #endregion
 
     #region Properties
 
-    public System.Collections.Generic.List<bc.PhotoAlbum_t> PhotoAlbums {
+    public System.Collections.Generic.List<BaseCamp.Client.PhotoAlbum_t> PhotoAlbums {
       get {
         return mPhotoAlbums;
       }

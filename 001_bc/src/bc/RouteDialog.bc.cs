@@ -6,7 +6,7 @@ using System.ComponentModel ;
 using Tracking.Modules.CommonUtils ;
 using bc ;
 
-using static bc.Module1 ;
+using static Module1 ;
 
 using bc_t = bc.ActivityProfilesSimpleRouteToolBar_t ;
 

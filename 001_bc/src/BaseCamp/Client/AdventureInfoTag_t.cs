@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using Common;
+using bc;
 
 namespace BaseCamp.Client
 {

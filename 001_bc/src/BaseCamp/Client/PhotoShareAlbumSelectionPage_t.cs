@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using clr;
+using bc;
 
 namespace BaseCamp.Client
 {
