@@ -723,6 +723,137 @@ namespace bc
     }
 
     /// <summary>
+    /// Same sequence as ActiveRouteChanged for a waypoint. The kind of waypoint picks the size the
+    /// dialog takes: base station, geocache, photo, video, annotation or plain, as the properties
+    /// page tells them apart.
+    /// </summary>
+    private unsafe void ActiveWaypointChanged()
+    {
+      this.mSuspendUpdate = true;
+      this.SaveDialogProperties();
+      if (Module1.GetActiveData().ActiveWaypointIsKnown())
+      {
+        WaypointTag_t waypointTag_t = WaypointTag_t.Waypoint(Module1.GetActiveData().ActiveWaypointId());
+        int symbol = waypointTag_t.Id->Symbol_Id();
+        this.UserDataName = waypointTag_t.HasGeocacheData ? waypointTag_t.GeoCache.Name : waypointTag_t.Name;
+        List<WaypointTag_t> waypoints = new List<WaypointTag_t>();
+        waypoints.Add(waypointTag_t);
+        List<TabPage> list = new List<TabPage>();
+        list.Add(this.mDataPropertiesPage);
+        list.Add(this.mNotesPage);
+        list.Add(this.mUserCategoriesPage);
+        if (Module1.GetSelection().SelectedDisplayGroup().DescendsFrom(Module1.GetLibraryRoot().Group))
+        {
+          list.Add(this.mTagPage);
+          this.mTagPage.Bind(waypointTag_t);
+        }
+        this.mNotesPage.Bind(waypointTag_t);
+        this.mUserCategoriesPage.Bind(waypoints);
+        this.mDataPropertiesPage.Display(waypointTag_t);
+        Module1.GetDeviceCharacteristics().Display(waypointTag_t);
+        this.DisplayTabPages(list);
+        if (symbol == (int)DorlerenSymbol_t.BaseCamp_Basecamp_Basecamp_Ba)
+          this.mCurrentDataType = PageManager_t.DataType_t.eBaseStation;
+        else if (waypointTag_t.HasGeocacheData)
+          this.mCurrentDataType = PageManager_t.DataType_t.eGeoCache;
+        else if (waypointTag_t.IsGeotaggedPhoto)
+          this.mCurrentDataType = PageManager_t.DataType_t.eGeoTaggedPhoto;
+        else if (symbol == (int)DorlerenSymbol_t.BaseCamp_Waypoint_Video)
+          this.mCurrentDataType = PageManager_t.DataType_t.eVideoWaypoint;
+        else if (symbol == (int)DorlerenSymbol_t.BaseCamp_Annotation)
+          this.mCurrentDataType = PageManager_t.DataType_t.eAnnotation;
+        else
+          this.mCurrentDataType = PageManager_t.DataType_t.eWaypoint;
+        this.UpdateDialogProperties();
+      }
+      this.mSuspendUpdate = false;
+    }
+
+    /// <summary>
+    /// A selected item is shown by the active-data handlers; a selection emptied of everything
+    /// empties the window too, so it shows nothing that is no longer selected.
+    /// </summary>
+    private void HandleSelectionChanged()
+    {
+      if (!this.mSuspendUpdate && Module1.GetSelection().Empty())
+      {
+        this.SaveDialogProperties();
+        this.UserDataName = string.Empty;
+        this.DisplayTabPages(null);
+        this.mCurrentDataType = PageManager_t.DataType_t.eNone;
+      }
+    }
+
+    /// <summary>
+    /// Builds the properties window on first use around the tab control, with a close button,
+    /// owned by the main form; later calls keep the one window.
+    /// </summary>
+    private void InitializeDialog()
+    {
+      if (this.mDialog != null)
+      {
+        return;
+      }
+      Form dialog = new Form();
+      dialog.Owner = this.mOwner;
+      dialog.ShowInTaskbar = false;
+      dialog.MinimizeBox = false;
+      dialog.StartPosition = FormStartPosition.Manual;
+      dialog.Text = this.mUserDataName;
+      Button closeButton = new Button();
+      closeButton.Text = "Close";
+      closeButton.Dock = DockStyle.Bottom;
+      closeButton.Click += new EventHandler(this.HandleCloseButtonClick);
+      this.mTabControl.Dock = DockStyle.Fill;
+      dialog.Controls.Add(this.mTabControl);
+      dialog.Controls.Add(closeButton);
+      dialog.CancelButton = closeButton;
+      dialog.FormClosing += new FormClosingEventHandler(this.HandleFormClosing);
+      this.mDialog = dialog;
+      this.UpdateDialogProperties();
+    }
+
+    /// <summary>
+    /// Gives the dialog the size stored for the kind of item now shown, and the shared position and
+    /// window state, the counterpart of SaveDialogProperties.
+    /// </summary>
+    private void UpdateDialogProperties()
+    {
+      if (this.mDialog == null || this.mCurrentDataType == PageManager_t.DataType_t.eNone)
+      {
+        return;
+      }
+      ApplicationOptions_t applicationOptions = Module1.GetUserSettings().ApplicationOptions;
+      Size size;
+      switch (this.mCurrentDataType)
+      {
+        case PageManager_t.DataType_t.eWaypoint: size = applicationOptions.WaypointPropertiesDialogSize; break;
+        case PageManager_t.DataType_t.eVideoWaypoint: size = applicationOptions.VideoWaypointPropertiesDialogSize; break;
+        case PageManager_t.DataType_t.eAnnotation: size = applicationOptions.AnnotationPropertiesDialogSize; break;
+        case PageManager_t.DataType_t.eGeoTaggedPhoto: size = applicationOptions.GeoTagPhotoPropertiesDialogSize; break;
+        case PageManager_t.DataType_t.eGeoCache: size = applicationOptions.GeoCachePropertiesDialogSize; break;
+        case PageManager_t.DataType_t.eTrack: size = applicationOptions.TrackPropertiesDialogSize; break;
+        case PageManager_t.DataType_t.eRoute: size = applicationOptions.RoutePropertiesDialogSize; break;
+        case PageManager_t.DataType_t.Kml: size = applicationOptions.KmlPropertiesDialogSize; break;
+        case PageManager_t.DataType_t.Jnx: size = applicationOptions.JnxPropertiesDialogSize; break;
+        case PageManager_t.DataType_t.eBulkWaypoint: size = applicationOptions.BulkWaypointPropertiesDialogSize; break;
+        case PageManager_t.DataType_t.eBulkTrack: size = applicationOptions.BulkTrackPropertiesDialogSize; break;
+        case PageManager_t.DataType_t.eBulkRoute: size = applicationOptions.BulkRoutePropertiesDialogSize; break;
+        case PageManager_t.DataType_t.eBulkOverlay: size = applicationOptions.BulkOverlayPropertiesDialogSize; break;
+        default: size = applicationOptions.BaseStationPropertiesDialogSize; break;
+      }
+      this.mDialog.WindowState = applicationOptions.PropertiesDialogWindowState;
+      if (this.mDialog.WindowState == FormWindowState.Normal)
+      {
+        if (!size.IsEmpty)
+        {
+          this.mDialog.Size = size;
+        }
+        this.mDialog.Location = applicationOptions.PropertiesDialogPosition;
+      }
+    }
+
+    /// <summary>
     /// Runs before any active item changes, so that an error value left in the shared converters by
     /// the old item is not carried over to the next one.
     /// </summary>
