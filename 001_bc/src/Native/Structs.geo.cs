@@ -11,6 +11,22 @@ namespace geo
 	internal partial struct Box_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Circle_t { }
+	// The native geo library's global access point; Settings() hands out the one settings block, made
+	// zeroed on first use in memory that @new hands out.
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass]
+	internal unsafe partial struct Global
+	{
+		private static Settings_t* sSettings;
+		public static Settings_t* Settings()
+		{
+			if (sSettings == null)
+			{
+				sSettings = (Settings_t*)Module1.@new((uint)sizeof(Settings_t));
+				*sSettings = default(Settings_t);
+			}
+			return sSettings;
+		}
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct GridNameNotFound_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // double at 24, LoranTDDialog_t.cs:233
@@ -23,6 +39,16 @@ namespace geo
 	internal partial struct Region_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Semicircle_t { }
+	// The geo settings; the code reads only the position datum's type (UnitsOptionPanel_t.cs:493).
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass]
+	internal partial struct Settings_t
+	{
+		[FieldOffset(0)] public PositionSettings_t Position;
+		[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass]
+		internal struct PositionSettings_t { [FieldOffset(0)] public DatumSettings_t Datum; }
+		[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass]
+		internal struct DatumSettings_t { [FieldOffset(0)] public int Type; }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct UserDatum_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
