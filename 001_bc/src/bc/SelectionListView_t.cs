@@ -34,6 +34,23 @@ namespace bc
 		}
 
 		/// <summary>
+		/// Selects the rows from aFirstSelected to aLastSelected (either order), and only those;
+		/// a range that InputIsValid rejects changes nothing.
+		/// </summary>
+		public virtual void SetSelection(int aFirstSelected, int aLastSelected)
+		{
+			if (InputIsValid(aFirstSelected, aLastSelected))
+			{
+				SelectedItems.Clear();
+				for (int i = Math.Min(aFirstSelected, aLastSelected); i <= Math.Max(aFirstSelected, aLastSelected); i++)
+				{
+					Items[i].Selected = true;
+				}
+				EnsureVisible(aFirstSelected);
+			}
+		}
+
+		/// <summary>
 		/// Cleans up any resources being used.
 		/// </summary>
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]

@@ -66,6 +66,29 @@ namespace bc
         }
 
         /// <summary>
+        /// The button captions; a page overrides them to rename its buttons.
+        /// </summary>
+        public virtual string BackText()
+        {
+            return "< Back";
+        }
+
+        public virtual string NextText()
+        {
+            return "Next >";
+        }
+
+        public virtual string FinishText()
+        {
+            return "Finish";
+        }
+
+        public virtual string CancelText()
+        {
+            return "Cancel";
+        }
+
+        /// <summary>
         /// These are empty defaults, so a click on a button the page does not handle is ignored.
         /// </summary>
         public virtual void HandleBackClicked(object? sender, EventArgs? e) { }
