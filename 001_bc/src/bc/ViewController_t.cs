@@ -1,3 +1,4 @@
+using System.Drawing;
 using Standard;
 using NativeInterop;
 using App.Core;
@@ -91,6 +92,23 @@ namespace bc {
         public unsafe void Zoom(uint aZoomLevel) {
             if (mEnabled) {
                 Module1.SetScaleZoomLevel(mScaleControl, aZoomLevel);
+            }
+        }
+        /// <summary>
+        /// Centres the view on aPoint (panel pixels) and zooms one level in or out.
+        /// </summary>
+        public unsafe void ZoomAt(Point aPoint, bool aZoomIn) {
+            if (mEnabled) {
+                Pan(aPoint.X - mParentController.Width / 2, aPoint.Y - mParentController.Height / 2);
+                Module1.ZoomScale(mScaleControl, aZoomIn);
+            }
+        }
+        /// <summary>
+        /// Fits the view to aBox (panel pixels).
+        /// </summary>
+        public unsafe void ZoomToBox(Rectangle aBox) {
+            if (mEnabled) {
+                Module1.ZoomScaleToBox(mScaleControl, aBox.Left, aBox.Top, aBox.Right, aBox.Bottom);
             }
         }
         /// <summary>

@@ -103,6 +103,43 @@ namespace bc
             }
         }
 
+        /// <summary>
+        /// A left click zooms in one level on the point, a left drag fits the view to the box
+        /// from the press to the release, and a right click zooms out one level on the point.
+        /// </summary>
+        private void HandleMouseUp(object sender, MouseEventArgs e)
+        {
+            Panel key = (Panel) sender;
+            if (!this.IsSelected() || !this.mTargets.ContainsKey(key))
+            {
+                return;
+            }
+            ViewController_t vController = this.mTargets[key].Controller;
+            if (e.Button == MouseButtons.Left && this.mLButtonDown)
+            {
+                this.mLButtonDown = false;
+                if (this.mMarquee != null)
+                {
+                    this.mMarquee.UpdateBox(this.mMarquee.Box().Location, e.Location);
+                    Rectangle vBox = this.mMarquee.Box();
+                    this.DisposeMarquee();
+                    if (vBox.Width < SystemInformation.DragSize.Width && vBox.Height < SystemInformation.DragSize.Height)
+                    {
+                        vController.ZoomAt(e.Location, true);
+                    }
+                    else
+                    {
+                        vController.ZoomToBox(vBox);
+                    }
+                }
+            }
+            else if (e.Button == MouseButtons.Right && this.mRButtonDown)
+            {
+                this.mRButtonDown = false;
+                vController.ZoomAt(e.Location, false);
+            }
+        }
+
         protected override void RegisterHandlers(Panel aControl)
         {
             base.RegisterHandlers(aControl);
