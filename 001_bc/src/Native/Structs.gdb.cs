@@ -119,9 +119,13 @@ namespace gdb
 	internal partial struct RouteTrail_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RouteWaypoint_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // uint at 4, Module1.17.cs:538
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // uint at 4, Module1.17.cs:538
 	public partial struct Route_t
 	{
+		// The point count lies at +4 (Module1.17.cs:538).
+		[FieldOffset(4)] public Points_t Waypoints;
+		[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass]
+		public struct Points_t { [FieldOffset(0)] public uint Size; }
 		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 		internal partial struct const_iterator { }
 		[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:1109
@@ -137,6 +141,10 @@ namespace gdb
 	[StructLayout(LayoutKind.Explicit, Size = 234), NativeCppClass] // byte at 233, module1.4.cs:608
 	public partial struct Track_t
 	{
+		// The point count lies at +200 (TrackPointsListCache_t.cs:123).
+		[FieldOffset(200)] public Points_t Waypoints;
+		[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass]
+		public struct Points_t { [FieldOffset(0)] public uint Size; }
 		[FieldOffset(136)] public double Duration;
 		[FieldOffset(144)] public bool DurationSet;
 		[FieldOffset(232)] public byte ProfileElevationPositionValid;

@@ -367,8 +367,6 @@ internal unsafe struct tagWINDOWPOS
 [StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // int at 20, Module1.5.cs:53
 internal partial struct tm { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-internal partial struct ww { }
-[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct xd { }
 [StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.6.cs:471
 internal partial struct xe { }
