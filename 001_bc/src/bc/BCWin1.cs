@@ -166,6 +166,15 @@ namespace bc
             this.mImage = aImage;
         }
 
+        /// <summary>
+        /// The image is lent by whoever set it (a result that owns one holds it apart), so the
+        /// result only drops it.
+        /// </summary>
+        private void ztg()
+        {
+            this.mImage = null;
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool aDisposing)
         {
@@ -196,6 +205,42 @@ namespace bc
         private List<string> mLinks;
         private PositionTag_t mPosition;
         private readonly ImageHandle mImageOwner;
+        private string mStreet;
+        private string mCity;
+        private string mState;
+        private string mPostal;
+        private string mCountry;
+        private string mPhone;
+        private string mPhone2;
+        private string mFax;
+        private string mEmail;
+        private string mHomepage;
+        private string mExtraInfo;
+
+        public string Street { get { return this.mStreet; } }
+        public string City { get { return this.mCity; } }
+        public string State { get { return this.mState; } }
+        public string Postal { get { return this.mPostal; } }
+        public string Country { get { return this.mCountry; } }
+        public string Phone { get { return this.mPhone; } }
+        public string Phone2 { get { return this.mPhone2; } }
+        public string Fax { get { return this.mFax; } }
+        public string Email { get { return this.mEmail; } }
+        public string Homepage { get { return this.mHomepage; } }
+        public string ExtraInfo { get { return this.mExtraInfo; } }
+
+        /// <summary>
+        /// Lets go of the managed pieces the result holds: its position and links.
+        /// </summary>
+        private void ztj()
+        {
+            if (this.mPosition != null)
+            {
+                this.mPosition.Dispose();
+                this.mPosition = null;
+            }
+            this.mLinks = null;
+        }
 
         [HandleProcessCorruptedStateExceptions]
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool aDisposing)
@@ -226,7 +271,7 @@ namespace bc
             }
         }
 
-        public override void HideProperties()
+        public override unsafe void HideProperties()
         {
             Module1.ygt(Module1.ygs());
         }
@@ -261,6 +306,13 @@ namespace bc
 
     internal partial class MapResult_t : FindResult_t
     {
+        /// <summary>
+        /// A map result holds nothing of its own beyond what the base result releases.
+        /// </summary>
+        private void ztk()
+        {
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool aDisposing)
         {
