@@ -142,7 +142,7 @@ namespace BaseCamp {
     public void UploadPictures(string aAlbumId)
     {
       PhotoUpload_t upload;
-      clr.Bitmap_t thumb = null;
+      NativeInterop.IconData thumb = null;
       List<PhotoUpload_t> uploads = new List<PhotoUpload_t>();
 
       // Only geotagged photo waypoints with a photo record are uploaded; an empty or photo-free

@@ -24,6 +24,11 @@ namespace clr
 			return aEmbedded.mPtr;
 		}
 
+		public T* op_MemberSelection()
+		{
+			return mPtr;
+		}
+
 		public void Dispose()
 		{
 			T* vPtr = mPtr;

@@ -20,6 +20,12 @@ namespace clr
 			Reset(null);
 		}
 
+		/// <summary>Callers hand the pointer as the 32-bit int the code keeps pointers in (0 for none).</summary>
+		public void Reset(int aPtr)
+		{
+			Reset((T*)aPtr);
+		}
+
 		public void Reset(T* aPtr)
 		{
 			T* vOld = mPtr;

@@ -26,3 +26,40 @@ namespace clr
 	internal class AutoFont : msclr.auto_handle<Font> { }
 	internal class bhc : msclr.auto_handle<Font> { }
 }
+
+// Native objects whose type the code never reads stand as bytes: only their owner frees them.
+namespace clr
+{
+	internal class akj : Owned_t<gdb.Database_t> { }
+	internal class bhp : Owned_t<gdb.Database_t> { }
+	internal class akz : Owned_t<geo.Region_t> { }
+	internal class brk : Owned_t<byte> { }
+	internal class brl : Owned_t<byte> { }
+	internal class bub : Owned_t<upd.SoftwareUpdateManager_t> { }
+	internal class buc : Owned_t<byte> { }
+	internal class zt : Owned_t<byte> { }
+	internal class xk : Embedded_t<win.UniqueDeviceId_t> { }
+	internal class ProtectedStringPtr_t : Embedded_t<std.basic_string> { }
+	internal class LocalePtr_t : Embedded_t<@base.system.Locale_t> { }
+	internal class TimeStamp_t : Embedded_t<App.Core.Time_t> { }
+	internal class RemovableMediaPtr_t : Owned_t<gdx.RemovableMedia_t> { }
+	internal class SelectionObserver_t : Owned_t<byte> { }
+
+	/// <summary>The possible adventures (or tracks) a device import offers the creation wizard; empty until filled.</summary>
+	internal unsafe class arz : NativeInterop.AdventureList
+	{
+		public arz()
+			: base(null)
+		{
+		}
+	}
+
+	/// <summary>The application's descriptive data, as the error dialogs show it.</summary>
+	internal static class AppMetaData_t
+	{
+		public static string ProductName()
+		{
+			return System.Windows.Forms.Application.ProductName;
+		}
+	}
+}

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.ExceptionServices;
+using Globals = Module1;
 
 namespace BaseCamp.Infrastructure {
 // Begin class CityResultItem_t
