@@ -2,6 +2,16 @@ namespace bc
 {
     internal class DownloadAgainWarningDialog_t : DontShowThisMessageAgainDialog_t
     {
+        /// <summary>
+        /// Warns that the data is downloaded again; OK goes ahead, Cancel stops the download.
+        /// </summary>
+        public DownloadAgainWarningDialog_t(System.Windows.Forms.Form aOwner) : base(aOwner)
+        {
+            DisplayMode(System.Drawing.SystemIcons.Warning, System.Windows.Forms.MessageBoxButtons.OKCancel);
+            Text = Module1.asep().GetString("Download Again");
+            mMessageLabel.Text = Module1.asep().GetString("Download again warning message");
+        }
+
         //==============================================================================
         static public bool ShouldDisplay()
         {

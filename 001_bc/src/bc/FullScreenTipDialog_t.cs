@@ -4,6 +4,16 @@ namespace bc
 
 	internal class FullScreenTipDialog_t : DontShowThisMessageAgainDialog_t
 	{
+		/// <summary>
+		/// Tells, on entering full screen mode, how to leave it.
+		/// </summary>
+		public FullScreenTipDialog_t(System.Windows.Forms.Form aOwner) : base(aOwner)
+		{
+			DisplayMode(System.Drawing.SystemIcons.Information, System.Windows.Forms.MessageBoxButtons.OK);
+			Text = Module1.asep().GetString("Full Screen");
+			mMessageLabel.Text = Module1.asep().GetString("Full screen tip message");
+		}
+
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool ShouldDisplay()
 		{

@@ -4,6 +4,25 @@ namespace bc {
     internal class RemoveFolderListConfirmationDialog_t : DontShowThisMessageAgainDialog_t {
         // Fields
         private bool mIsFolder;
+
+        /// <summary>
+        /// Asks before the selected folder or list is removed; which of the two it is picks the
+        /// message and the setting that the check box writes.
+        /// </summary>
+        public RemoveFolderListConfirmationDialog_t(System.Windows.Forms.Form aOwner) : base(aOwner) {
+            this.mIsFolder = IsFolderSelected();
+            DisplayMode(System.Drawing.SystemIcons.Question, System.Windows.Forms.MessageBoxButtons.OKCancel);
+            this.Text = Module1.asep().GetString(this.mIsFolder ? "Remove Folder" : "Remove List");
+            this.mMessageLabel.Text = Module1.asep().GetString(this.mIsFolder ? "Remove folder confirmation message" : "Remove list confirmation message");
+        }
+
+        public static bool ShouldDisplay() {
+            return IsFolderSelected() ? Module1.GetUserSettings().ApplicationOptions.ShowRemoveFolderConfirmation : Module1.GetUserSettings().ApplicationOptions.ShowRemoveListConfirmation;
+        }
+
+        private static bool IsFolderSelected() {
+            return Module1.GetSelection().SelectedDisplayGroup() is ListFolderTag_t;
+        }
         
         // Methods
         protected override void SaveSettings() {
