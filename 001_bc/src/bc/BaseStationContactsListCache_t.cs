@@ -23,6 +23,68 @@ namespace bc
         /// releases the resources held by the cache
         /// </summary>
         private void ReleaseResources() {
+            ClearItems();
+        }
+
+        private void ClearItems() {
+            foreach ( var lContact in mCache ) {
+                lContact.Dispose();
+            }
+            mCache.Clear();
+        }
+
+        /// <summary>
+        /// gets the cached item at a display index
+        /// </summary>
+        public BaseStationContactListItem_t GetItem( int aIndex ) {
+            return ( mCache[ aIndex ] );
+        }
+
+        /// <summary>
+        /// rebuilds the cache from the contacts of the selected base station, if one is selected
+        /// </summary>
+        public unsafe void Fill() {
+            RaiseBeforeDisplayCacheChanged();
+            ClearItems();
+            BaseStationGps_t lBaseStation = Module1.GetSelectedGpsGroup();
+            if ( lBaseStation != null ) {
+                mIsDog = lBaseStation.HasExtendedStatus;
+                AddItems( lBaseStation.Contacts );
+            }
+            RaiseDisplayCacheChanged();
+        }
+
+        /// <summary>
+        /// adds an item for each contact of the list that the cache does not hold yet
+        /// </summary>
+        public unsafe void AddItems( Standard.NativeContactList* aContacts ) {
+            Module1.ForEachContact( aContacts, delegate( bsm.ContactSnapshot_t* aContact ) {
+                if ( Find( &aContact->sgeWaypointName ) == null ) {
+                    mCache.Add( new BaseStationContactListItem_t( aContact ) );
+                }
+            } );
+        }
+
+        /// <summary>
+        /// drops the items of the contacts in the list
+        /// </summary>
+        public unsafe void RemoveItems( Standard.NativeContactList* aContacts ) {
+            Module1.ForEachContact( aContacts, delegate( bsm.ContactSnapshot_t* aContact ) {
+                BaseStationContactListItem_t lContact = Find( &aContact->sgeWaypointName );
+                if ( lContact != null ) {
+                    mCache.Remove( lContact );
+                    lContact.Dispose();
+                }
+            } );
+        }
+
+        /// <summary>
+        /// refreshes the columns of every item from its contact, in the current units
+        /// </summary>
+        public void UpdateItems() {
+            foreach ( var lContact in mCache ) {
+                lContact.Update();
+            }
         }
 
         /// <summary>
