@@ -1160,11 +1160,23 @@ namespace Standard
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:730
 	internal partial struct ec { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:589
-	internal partial struct eg { }
+	internal unsafe partial struct eg
+	{
+		// An iterator passes as the const iterator it derives from: both hold the node pointer at 0.
+		public static unsafe implicit operator ww(eg aIterator) { return *(ww*)&aIterator; }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:559
-	internal partial struct eh { }
+	internal unsafe partial struct eh
+	{
+		// An iterator passes as the const iterator it derives from: both hold the node pointer at 0.
+		public static unsafe implicit operator wv(eh aIterator) { return *(wv*)&aIterator; }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:560
-	internal partial struct ei { }
+	internal unsafe partial struct ei
+	{
+		// An iterator passes as the const iterator it derives from: both hold the node pointer at 0.
+		public static unsafe implicit operator wu(ei aIterator) { return *(wu*)&aIterator; }
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:663
 	internal partial struct el { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.10.cs:565

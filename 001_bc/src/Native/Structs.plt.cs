@@ -27,8 +27,7 @@ namespace plt
 		[FieldOffset(8)] public double Y;
 		[FieldOffset(16)] public int SymbolType;
 	}
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct ConverterType_t { }
+	internal enum ConverterType_t {  } // an int the code casts to it (Module1.13.cs:365); it names no values
 	[StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] // uint at 64, Module1.13.cs:166
 	internal partial struct DataUnitConverter { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
