@@ -10,6 +10,19 @@ namespace av
 {
 	internal partial class BuildRequest_t : IDisposable
 	{
+		/// <summary>
+		/// A request over whole display groups: no target tracks.
+		/// </summary>
+		public unsafe BuildRequest_t(IList<DisplayGroup_t> aSources)
+		{
+			mSources = aSources;
+			mTargetTrackIds = new TrackListHandle(null);
+		}
+
+		public BuildRequest_t(DisplayGroup_t aSource) : this(new List<DisplayGroup_t> { aSource })
+		{
+		}
+
 		public IList<DisplayGroup_t> DisplayGroupSources
 		{
 			get
@@ -44,6 +57,11 @@ namespace av
 					this.mTargetTrackIds.Dispose();
 				}
 			}
+		}
+
+		private void ReleaseManaged()
+		{
+			mSources = null;
 		}
 
 		public void Dispose()
