@@ -588,6 +588,8 @@ namespace Standard
 	public partial struct TableChanges
 	{
 		[FieldOffset(0)] public int mFlags;
+		// The record reads as its flag word (bit 0: waypoints, BulkEditWaypointPropertiesTab_t.Designer.cs:1008).
+		public static explicit operator int(TableChanges aChanges) { return aChanges.mFlags; }
 		// The code reads the change record as flag bits (0..2, 6, 7 name other tables); the membership flag's bit is not shown: 8 here.
 		public bool mActivityProfileDatabaseObjectMembershipsTableChanged { get { return ((mFlags >> 8) & 1) != 0; } }
 	}
