@@ -510,7 +510,7 @@ internal partial class Module1
 
 	internal static unsafe bool CanDuplicateWaypoints(boost.multi_index.detail.WaypointIndex* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("DuplicateWaypoints", (IntPtr)aArg1);
+		return aArg1 != null && !aArg1->Empty();
 	}
 
 	internal static bool CanInstallMaps()
@@ -1657,7 +1657,7 @@ internal partial class Module1
 
 	internal static unsafe bool IsDatabaseEmpty(gdb.Database_t* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("DatabaseEmpty", (IntPtr)aArg1);
+		return EngineStandIn_t.Answer<object>("DatabaseData", (IntPtr)aArg1) == null;
 	}
 
 	internal static bool IsInHeaderRegion(bc.BaseStationContactsList_t aArg1, System.Drawing.Point aLCurrentPos)
@@ -1727,7 +1727,7 @@ internal partial class Module1
 
 	internal static unsafe bool IsRedoStackEmpty(void* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("RedoStackEmpty", (IntPtr)aArg1);
+		return EngineStandIn_t.Answer<object>("RedoAction", (IntPtr)aArg1) == null;
 	}
 
 	internal static unsafe bool IsRestrictedProduct(tdb.Product_t* aProduct)
@@ -1747,7 +1747,7 @@ internal partial class Module1
 
 	internal static unsafe bool IsUndoStackEmpty(void* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("UndoStackEmpty", (IntPtr)aArg1);
+		return EngineStandIn_t.Answer<object>("UndoAction", (IntPtr)aArg1) == null;
 	}
 
 	internal static void LaunchURL(string aLocation)
@@ -3139,11 +3139,6 @@ internal partial class Module1
 	internal static unsafe void SetRegistryValue(win.RegKey_t* aArg1, Standard.NativeString* aArg2, uint aArg3, void* aArg4, uint aArg5)
 	{
 		EngineStandIn_t.Keep("RegistryValue", (IntPtr)aArg1, aArg5);
-	}
-
-	internal static unsafe void SetSelection(bc.SelectionImpl_t* aA, gdb.WaypointId_t* aArg2)
-	{
-		EngineStandIn_t.Keep("Selection", (IntPtr)aA, (IntPtr)aArg2);
 	}
 
 	internal static object sfa()

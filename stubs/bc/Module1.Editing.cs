@@ -1,0 +1,374 @@
+// Stand-in for the native engine's user-data database, selection, active data, map display and
+// view, overlay downloads, activity profiles and address finder, as the program's editing, map
+// and search functions drive them. Like stubs/bc/Module1.Engine.cs it keeps what the code hands
+// it (EngineStandIn_t) and answers from that: a selection holds what was selected, an active item
+// is the one selected, an index or database that nothing was put in is empty, an edit is kept for
+// the data it was made on, and no map is drawn.
+using System;
+using System.Collections.Generic;
+using bc;
+
+internal partial class Module1
+{
+	// ---- Selection: one item, kept with its kind, per native selection.
+
+	private static unsafe void Select(SelectionImpl_t* aImpl, string aKind, void* aKey)
+	{
+		EngineStandIn_t.Keep("Selection", (IntPtr)aImpl, aKey == null ? null : (object)new KeyValuePair<string, IntPtr>(aKind, (IntPtr)aKey));
+		EngineStandIn_t.Keep("SelectionImpl", null, (IntPtr)aImpl);
+	}
+
+	private static unsafe IntPtr Selected(SelectionImpl_t* aImpl, string aKind)
+	{
+		object vItem = EngineStandIn_t.Answer<object>("Selection", (IntPtr)aImpl);
+		return vItem is KeyValuePair<string, IntPtr> && ((KeyValuePair<string, IntPtr>)vItem).Key == aKind ? ((KeyValuePair<string, IntPtr>)vItem).Value : IntPtr.Zero;
+	}
+
+	internal static unsafe void SetSelection(SelectionImpl_t* aImpl, gdb.WaypointId_t* aKey) { Select(aImpl, "Waypoint", aKey); }
+	internal static unsafe void SetSelection(SelectionImpl_t* aImpl, gdb.RouteId_t* aKey) { Select(aImpl, "Route", aKey); }
+	internal static unsafe void SetSelection(SelectionImpl_t* aImpl, gdb.TrackId_t* aKey) { Select(aImpl, "Track", aKey); }
+	internal static unsafe void SetSelection(SelectionImpl_t* aImpl, gdb.KmlOverlayDataId_t* aKey) { Select(aImpl, "KmlOverlay", aKey); }
+	internal static unsafe void SetSelection(SelectionImpl_t* aImpl, gdb.JnxOverlayDataId_t* aKey) { Select(aImpl, "JnxOverlay", aKey); }
+
+	internal static unsafe void SetSelectionFromTag(SelectionImpl_t* aImpl, gdb.WaypointId_t* aKey) { SetSelection(aImpl, aKey); }
+	internal static unsafe void SetSelectionFromTag(SelectionImpl_t* aImpl, gdb.RouteId_t* aKey) { SetSelection(aImpl, aKey); }
+	internal static unsafe void SetSelectionFromTag(SelectionImpl_t* aImpl, gdb.TrackId_t* aKey) { SetSelection(aImpl, aKey); }
+	internal static unsafe void SetSelectionFromTag(SelectionImpl_t* aImpl, gdb.KmlOverlayDataId_t* aKey) { SetSelection(aImpl, aKey); }
+	internal static unsafe void SetSelectionFromTag(SelectionImpl_t* aImpl, gdb.JnxOverlayDataId_t* aKey) { SetSelection(aImpl, aKey); }
+
+	internal static unsafe bool IsSelectionEmpty(SelectionImpl_t* aImpl)
+	{
+		return EngineStandIn_t.Answer<object>("Selection", (IntPtr)aImpl) == null;
+	}
+
+	internal static unsafe uint GetSelectionSize(SelectionImpl_t* aImpl)
+	{
+		return IsSelectionEmpty(aImpl) ? 0u : 1u;
+	}
+
+	internal static unsafe void ClearSelection(SelectionImpl_t* aImpl)
+	{
+		EngineStandIn_t.Keep("Selection", (IntPtr)aImpl, null);
+	}
+
+	/// <summary>The native block kept under aName for aOwner, made zeroed (an empty container) on first use.</summary>
+	private static unsafe void* EmptyBlock(string aName, object aOwner, uint aSize)
+	{
+		IntPtr vBlock = EngineStandIn_t.Answer<IntPtr>(aName, aOwner);
+		if (vBlock == IntPtr.Zero)
+		{
+			byte* vMemory = (byte*)@new(aSize);
+			for (uint vIndex = 0; vIndex < aSize; vIndex++)
+			{
+				vMemory[vIndex] = 0;
+			}
+			vBlock = (IntPtr)vMemory;
+			EngineStandIn_t.Keep(aName, aOwner, vBlock);
+		}
+		return (void*)vBlock;
+	}
+
+	internal static unsafe gdb.Database_t* GetSelectionDisplayDatabase(SelectionImpl_t* aImpl)
+	{
+		return (gdb.Database_t*)EmptyBlock("SelectionDisplayDatabase", (IntPtr)aImpl, SizeOfDatabase());
+	}
+
+	internal static unsafe gdb.SelectionIntf_t* GetSelectionInterface(SelectionImpl_t* aImpl)
+	{
+		return (gdb.SelectionIntf_t*)aImpl;
+	}
+
+	internal static unsafe boost.multi_index.detail.WaypointIndex* GetSelectedWaypoints(SelectionImpl_t* aImpl)
+	{
+		return (boost.multi_index.detail.WaypointIndex*)EmptyBlock("SelectedWaypoints", (IntPtr)aImpl, (uint)sizeof(boost.multi_index.detail.WaypointIndex));
+	}
+
+	internal static unsafe boost.multi_index.detail.RouteIndex* GetSelectedRoutes(SelectionImpl_t* aImpl)
+	{
+		return (boost.multi_index.detail.RouteIndex*)EmptyBlock("SelectedRoutes", (IntPtr)aImpl, (uint)sizeof(boost.multi_index.detail.RouteIndex));
+	}
+
+	internal static unsafe boost.multi_index.detail.TrackIndex* GetSelectedTracks(SelectionImpl_t* aImpl)
+	{
+		return (boost.multi_index.detail.TrackIndex*)EmptyBlock("SelectedTracks", (IntPtr)aImpl, (uint)sizeof(boost.multi_index.detail.TrackIndex));
+	}
+
+	internal static unsafe boost.multi_index.KmlOverlayIndex* GetSelectedKmlOverlays(SelectionImpl_t* aImpl)
+	{
+		return (boost.multi_index.KmlOverlayIndex*)EmptyBlock("SelectedKmlOverlays", (IntPtr)aImpl, (uint)sizeof(boost.multi_index.KmlOverlayIndex));
+	}
+
+	internal static unsafe boost.multi_index.JnxOverlayIndex* GetSelectedJnxOverlays(SelectionImpl_t* aImpl)
+	{
+		return (boost.multi_index.JnxOverlayIndex*)EmptyBlock("SelectedJnxOverlays", (IntPtr)aImpl, (uint)sizeof(boost.multi_index.JnxOverlayIndex));
+	}
+
+	/// <summary>Route points are sub-selected only when the code hands a sub-selection over; none is.</summary>
+	internal static unsafe bool RouteHasSubSelection(SelectionImpl_t* aImpl)
+	{
+		return EngineStandIn_t.Answer<bool>("RouteSubSelection", (IntPtr)aImpl);
+	}
+
+	internal static unsafe bool TrackHasSubSelection(SelectionImpl_t* aImpl)
+	{
+		return EngineStandIn_t.Answer<bool>("TrackSubSelection", (IntPtr)aImpl);
+	}
+
+	/// <summary>The route whose points the lists show: the selected route.</summary>
+	internal static unsafe gdb.RouteId_t* GetSubSelectedRouteId(SelectionImpl_t* aImpl)
+	{
+		return (gdb.RouteId_t*)Selected(aImpl, "Route");
+	}
+
+	internal static unsafe gdb.TrackId_t* GetSubSelectedTrackId(SelectionImpl_t* aImpl)
+	{
+		return (gdb.TrackId_t*)Selected(aImpl, "Track");
+	}
+
+	// ---- Active data: the item selected in the program's selection.
+
+	internal static unsafe ActiveDataImplBase_t* CreateActiveDataImpl()
+	{
+		return (ActiveDataImplBase_t*)EmptyBlock("ActiveDataImpl", null, 4u);
+	}
+
+	private static unsafe IntPtr ActiveKey(string aKind)
+	{
+		return Selected(GetSelectionImpl(), aKind);
+	}
+
+	/// <summary>The program's one selection: the one that was set last.</summary>
+	private static unsafe SelectionImpl_t* GetSelectionImpl()
+	{
+		return (SelectionImpl_t*)EngineStandIn_t.Answer<IntPtr>("SelectionImpl", null);
+	}
+
+	internal static unsafe bool IsActiveRouteKnown(ActiveDataImplBase_t* aImpl) { return ActiveKey("Route") != IntPtr.Zero; }
+	internal static unsafe bool IsActiveTrackKnown(ActiveDataImplBase_t* aImpl) { return ActiveKey("Track") != IntPtr.Zero; }
+	internal static unsafe bool IsActiveWaypointKnown(ActiveDataImplBase_t* aImpl) { return ActiveKey("Waypoint") != IntPtr.Zero; }
+	internal static unsafe bool IsActiveKmlOverlayDataKnown(ActiveDataImplBase_t* aImpl) { return ActiveKey("KmlOverlay") != IntPtr.Zero; }
+	internal static unsafe bool IsActiveJnxOverlayDataKnown(ActiveDataImplBase_t* aImpl) { return ActiveKey("JnxOverlay") != IntPtr.Zero; }
+	internal static unsafe gdb.RouteId_t* GetActiveRouteId(ActiveDataImplBase_t* aImpl) { return (gdb.RouteId_t*)ActiveKey("Route"); }
+	internal static unsafe gdb.TrackId_t* GetActiveTrackId(ActiveDataImplBase_t* aImpl) { return (gdb.TrackId_t*)ActiveKey("Track"); }
+	internal static unsafe gdb.WaypointId_t* GetActiveWaypointId(ActiveDataImplBase_t* aImpl) { return (gdb.WaypointId_t*)ActiveKey("Waypoint"); }
+	internal static unsafe gdb.KmlOverlayDataId_t* GetActiveKmlOverlayDataId(ActiveDataImplBase_t* aImpl) { return (gdb.KmlOverlayDataId_t*)ActiveKey("KmlOverlay"); }
+	internal static unsafe gdb.JnxOverlayDataId_t* GetActiveJnxOverlayDataId(ActiveDataImplBase_t* aImpl) { return (gdb.JnxOverlayDataId_t*)ActiveKey("JnxOverlay"); }
+
+	/// <summary>The route's data lives in the engine's database, which holds none here.</summary>
+	internal static unsafe gdb.Route_t* GetActiveRoute(ActiveDataImplBase_t* aImpl)
+	{
+		return (gdb.Route_t*)EngineStandIn_t.Answer<IntPtr>("Route", ActiveKey("Route"));
+	}
+
+	internal static unsafe gdb.Track_t* GetActiveTrack(ActiveDataImplBase_t* aImpl)
+	{
+		return (gdb.Track_t*)EngineStandIn_t.Answer<IntPtr>("Track", ActiveKey("Track"));
+	}
+
+	internal static unsafe bool RouteHasSubSelection(ActiveDataImplBase_t* aImpl)
+	{
+		return RouteHasSubSelection(GetSelectionImpl());
+	}
+
+	internal static unsafe bool TrackHasSubSelection(ActiveDataImplBase_t* aImpl)
+	{
+		return TrackHasSubSelection(GetSelectionImpl());
+	}
+
+	internal static unsafe void ClearRouteSubSelection(ActiveDataImplBase_t* aImpl)
+	{
+		EngineStandIn_t.Keep("RouteSubSelection", (IntPtr)GetSelectionImpl(), false);
+	}
+
+	// ---- User-data database: scratch databases and the edits made on data.
+
+	internal static unsafe uint SizeOfDatabase()
+	{
+		return (uint)sizeof(gdb.Database_t);
+	}
+
+	internal static unsafe gdb.Database_t* ConstructDatabase(gdb.Database_t* aDatabase)
+	{
+		byte* vMemory = (byte*)aDatabase;
+		for (uint vIndex = 0; vIndex < SizeOfDatabase(); vIndex++)
+		{
+			vMemory[vIndex] = 0;
+		}
+		return aDatabase;
+	}
+
+	internal static unsafe void DestroyDatabase(gdb.Database_t* aDatabase)
+	{
+		EngineStandIn_t.Keep("DatabaseData", (IntPtr)aDatabase, null);
+	}
+
+	private static unsafe void Edit(string aEdit, void* aData, object aArgs)
+	{
+		EngineStandIn_t.Keep(aEdit, (IntPtr)aData, aArgs);
+	}
+
+	internal static unsafe void MergeDatabase(DataStore_t* aStore, gdb.Database_t* aData) { Edit("MergeDatabase", aStore, (IntPtr)aData); }
+	internal static unsafe void MergeDataStore(DataStore_t* aStore, DataStore_t* aSource) { Edit("MergeDataStore", aStore, (IntPtr)aSource); }
+	internal static unsafe void JoinRoutes(DataStore_t* aStore, boost.multi_index.detail.RouteIndex* aRoutes) { Edit("JoinRoutes", aStore, (IntPtr)aRoutes); }
+	internal static unsafe void JoinTracks(DataStore_t* aStore, boost.multi_index.detail.TrackIndex* aTracks) { Edit("JoinTracks", aStore, (IntPtr)aTracks); }
+	internal static unsafe void RemoveSelectedData(DataStore_t* aStore, gdb.Database_t* aData) { Edit("RemoveSelectedData", aStore, (IntPtr)aData); }
+	internal static unsafe void DeleteSelectedData(DataStore_t* aStore, gdb.Database_t* aData) { Edit("DeleteSelectedData", aStore, (IntPtr)aData); }
+	internal static unsafe void DuplicateSelectedData(DataStore_t* aStore, gdb.Database_t* aData) { Edit("DuplicateSelectedData", aStore, (IntPtr)aData); }
+	internal static unsafe void CreateRouteFromWaypoints(DataStore_t* aStore, boost.multi_index.detail.WaypointIndex* aWaypoints) { Edit("CreateRouteFromWaypoints", aStore, (IntPtr)aWaypoints); }
+	internal static unsafe void CreateRouteFromTrack(DataStore_t* aStore, gdb.Track_t* aTrack) { Edit("CreateRouteFromTrack", aStore, (IntPtr)aTrack); }
+	internal static unsafe void CreateTrackFromRoute(DataStore_t* aStore, gdb.Route_t* aRoute) { Edit("CreateTrackFromRoute", aStore, (IntPtr)aRoute); }
+	internal static unsafe void DeleteSelectedTrackPoints(gdb.Track_t* aTrack) { Edit("DeleteSelectedTrackPoints", aTrack, null); }
+	internal static unsafe void PasteTrackPoints(gdb.Track_t* aTrack) { Edit("PasteTrackPoints", aTrack, null); }
+	internal static unsafe void SetTrackToMapElevation(gdb.Track_t* aTrack) { Edit("SetTrackToMapElevation", aTrack, null); }
+	internal static unsafe void InvertRoute(gdb.Route_t* aRoute) { Edit("InvertRoute", aRoute, null); }
+	internal static unsafe void InvertTrack(gdb.Track_t* aTrack) { Edit("InvertTrack", aTrack, null); }
+	internal static unsafe void OptimizeRoute(gdb.Route_t* aRoute) { Edit("OptimizeRoute", aRoute, null); }
+	internal static unsafe void RecalculateRoutes(boost.multi_index.detail.RouteIndex* aRoutes) { Edit("RecalculateRoutes", aRoutes, null); }
+	internal static unsafe void RemoveShapingPoints(boost.multi_index.detail.RouteIndex* aRoutes) { Edit("RemoveShapingPoints", aRoutes, null); }
+	internal static unsafe void PrintDatabase(gdb.Database_t* aData) { Edit("PrintDatabase", aData, null); }
+	internal static unsafe void ZoomToDatabase(gdb.Database_t* aData) { Edit("ZoomToDatabase", aData, null); }
+	internal static unsafe void PanToDatabase(gdb.Database_t* aData) { Edit("PanToDatabase", aData, null); }
+
+	/// <summary>Data is on the map once the map was panned or zoomed to it.</summary>
+	internal static unsafe bool IsDatabaseVisibleOnMap(gdb.Database_t* aData)
+	{
+		return EngineStandIn_t.Answer<object>("PanToDatabase", (IntPtr)aData) != null || EngineStandIn_t.Answer<object>("ZoomToDatabase", (IntPtr)aData) != null;
+	}
+
+	internal static unsafe void ShowBirdsEyeImageryDialog(DataDevice_t aDevice, gdb.Database_t* aData, string aName)
+	{
+		Edit("ShowBirdsEyeImageryDialog", aData, new object[] { aDevice, aName });
+	}
+
+	/// <summary>The data copied last, with the text appended to it; the clipboard keeps one copy.</summary>
+	internal static unsafe bool CopyToClipboard(gdb.Database_t* aData, string aTextToAppend)
+	{
+		EngineStandIn_t.Keep("Clipboard", null, new object[] { (IntPtr)aData, aTextToAppend });
+		return true;
+	}
+
+	internal static unsafe bool PasteFromClipboard(gdb.Database_t* aData)
+	{
+		object vCopy = EngineStandIn_t.Answer<object>("Clipboard", null);
+		Edit("PasteFromClipboard", aData, vCopy);
+		return vCopy != null;
+	}
+
+	/// <summary>Any data fits a group, unless an incompatibility was kept for that group.</summary>
+	internal static unsafe bool IsDataCompatible(gdb.Database_t* aData, DisplayGroup_t aDestination, ref string aMessage)
+	{
+		string vMessage = EngineStandIn_t.Answer<string>("Incompatibility", aDestination);
+		if (vMessage != null)
+		{
+			aMessage = vMessage;
+		}
+		return vMessage == null;
+	}
+
+	internal static bool IsGroupCompatible(DisplayGroup_t aSource, DisplayGroup_t aDestination, ref string aMessage)
+	{
+		string vMessage = EngineStandIn_t.Answer<string>("Incompatibility", aDestination);
+		if (vMessage != null)
+		{
+			aMessage = vMessage;
+		}
+		return vMessage == null;
+	}
+
+	internal static unsafe void Abort(NativeInterop.AbortIntf_t* aAbort)
+	{
+		EngineStandIn_t.Keep("Aborted", (IntPtr)aAbort, true);
+	}
+
+	// ---- Overlay downloads: none runs until the code starts one.
+
+	internal static unsafe bool IsAnyOverlayDownloading(boost.multi_index.JnxOverlayIndex* aOverlays) { return EngineStandIn_t.Answer<bool>("OverlayDownloading", (IntPtr)aOverlays); }
+	internal static unsafe bool IsAnyOverlayIncomplete(boost.multi_index.JnxOverlayIndex* aOverlays) { return EngineStandIn_t.Answer<bool>("OverlayIncomplete", (IntPtr)aOverlays); }
+	internal static unsafe bool HasAnyOverlayFailedTiles(boost.multi_index.JnxOverlayIndex* aOverlays) { return EngineStandIn_t.Answer<bool>("OverlayFailedTiles", (IntPtr)aOverlays); }
+
+	internal static unsafe void CancelOverlayDownloads(boost.multi_index.JnxOverlayIndex* aOverlays)
+	{
+		EngineStandIn_t.Keep("OverlayDownloading", (IntPtr)aOverlays, false);
+	}
+
+	internal static unsafe void ResumeOverlayDownloads(boost.multi_index.JnxOverlayIndex* aOverlays)
+	{
+		EngineStandIn_t.Keep("OverlayDownloading", (IntPtr)aOverlays, !aOverlays->Empty());
+	}
+
+	internal static void ResumeAllOverlayDownloads()
+	{
+		EngineStandIn_t.Keep("OverlayDownloadsResumed", null, true);
+	}
+
+	internal static unsafe void DownloadOverlaysAgain(boost.multi_index.JnxOverlayIndex* aOverlays)
+	{
+		EngineStandIn_t.Keep("OverlayDownloading", (IntPtr)aOverlays, !aOverlays->Empty());
+		EngineStandIn_t.Keep("OverlayFailedTiles", (IntPtr)aOverlays, false);
+	}
+
+	internal static unsafe void DownloadFailedOverlayTiles(boost.multi_index.JnxOverlayIndex* aOverlays)
+	{
+		DownloadOverlaysAgain(aOverlays);
+	}
+
+	// ---- Map display and view: the position and scale the code sets, no drawing.
+
+	internal static unsafe void CreateMapDisplay(NativeInterop.NativeDisplayHandle aDisplay, tdb.ProductSelection_t* aProductSelection, mpl.MapFactory_t* aMapFactory, map.MapCache_t* aMapCache, map.Orientation_t aOrientation)
+	{
+		EngineStandIn_t.Keep("MapDisplay", aDisplay, new object[] { (IntPtr)aProductSelection, (IntPtr)aMapFactory, (IntPtr)aMapCache, aOrientation });
+	}
+
+	internal static unsafe map.ScaleIntf_t* DisplayScale(map.DisplayIntf_t* aDisplay)
+	{
+		return (map.ScaleIntf_t*)EmptyBlock("DisplayScale", (IntPtr)aDisplay, 16u);
+	}
+
+	internal static unsafe map.ProjectorIntf_t* DisplayProjector(map.DisplayIntf_t* aDisplay)
+	{
+		return (map.ProjectorIntf_t*)EmptyBlock("DisplayProjector", (IntPtr)aDisplay, 16u);
+	}
+
+	internal static unsafe void ResizeDisplay(MapDisplay_t* aDisplay, int aWidth, int aHeight)
+	{
+		EngineStandIn_t.Keep("DisplaySize", (IntPtr)aDisplay, new System.Drawing.Size(aWidth, aHeight));
+	}
+
+	/// <summary>The pan offsets add up.</summary>
+	internal static unsafe void PanScale(map.ScaleIntf_t* aScale, int aDx, int aDy)
+	{
+		System.Drawing.Point vOffset = EngineStandIn_t.Answer<System.Drawing.Point>("PanOffset", (IntPtr)aScale);
+		EngineStandIn_t.Keep("PanOffset", (IntPtr)aScale, new System.Drawing.Point(vOffset.X + aDx, vOffset.Y + aDy));
+	}
+
+	internal static unsafe void SetScaleZoomLevel(map.ScaleIntf_t* aScale, uint aZoomLevel)
+	{
+		EngineStandIn_t.Keep("ZoomLevel", (IntPtr)aScale, aZoomLevel);
+	}
+
+	/// <summary>One zoom level in or out; level 0 is the widest.</summary>
+	internal static unsafe void ZoomScale(map.ScaleIntf_t* aScale, bool aZoomIn)
+	{
+		uint vLevel = EngineStandIn_t.Answer<uint>("ZoomLevel", (IntPtr)aScale);
+		SetScaleZoomLevel(aScale, aZoomIn ? vLevel + 1 : (vLevel > 0 ? vLevel - 1 : 0));
+	}
+
+	/// <summary>The bearing turns by the delta (kept within 0 to 360); the pitch is the one given.</summary>
+	internal static unsafe void RotateProjector(map.ProjectorIntf_t* aProjector, float aBearingDelta, double aPitch)
+	{
+		double vBearing = (EngineStandIn_t.Answer<double>("Bearing", (IntPtr)aProjector) + aBearingDelta) % 360.0;
+		EngineStandIn_t.Keep("Bearing", (IntPtr)aProjector, vBearing < 0 ? vBearing + 360.0 : vBearing);
+		EngineStandIn_t.Keep("Pitch", (IntPtr)aProjector, aPitch);
+	}
+
+	internal static unsafe void AlignNorth(MapDisplay.DisplayIntf_t* aDisplay)
+	{
+		EngineStandIn_t.Keep("Bearing", (IntPtr)DisplayProjector((map.DisplayIntf_t*)aDisplay), 0.0);
+	}
+
+	/// <summary>A copy of the user data for the auto-save; the engine holds no user data here.</summary>
+	internal static unsafe gfi.AppDatabase_t* SnapshotUserData()
+	{
+		return (gfi.AppDatabase_t*)EngineStandIn_t.Answer<IntPtr>("UserData", null);
+	}
+}
