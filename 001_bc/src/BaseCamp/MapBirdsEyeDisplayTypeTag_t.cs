@@ -1,4 +1,5 @@
 using System;
+using BCMapNS = bc;
 
 namespace BaseCamp
 {
