@@ -24,5 +24,5 @@ namespace adv
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ManagerObserver_t { }
-	internal enum MetadataType_t { Name, eOrders } // the code shows no values: each name its own, in order
+	internal enum MetadataType_t { Name, MetadataType_Name = Name, eOrders, MetadataType_Description, MetadataType_Activity, MetadataType_Tags, MetadataType_Difficulty, MetadataType_Link, MetadataType_CoverPhoto } // the code shows no values: each thing its own, in order; two names of the name share one
 }

@@ -12,6 +12,9 @@ namespace bsm
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct BaseStationOwnerIntf_t { }
 	internal enum BatterySymbolTypes_t { Critical, Full, High, Low, Medium } // the code shows no values: each name its own, in order
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct ContactSnapshot_t { }
+	[StructLayout(LayoutKind.Explicit, Size = 24), NativeCppClass] // fields: as the code names and uses them
+	internal partial struct ContactSnapshot_t
+	{
+		[FieldOffset(0)] public global::Standard.NativeString sgeWaypointName;
+	}
 }

@@ -57,8 +57,13 @@ internal partial struct HandleHolder { }
 internal partial struct ImportData_t { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct JournaledDeviceDataStore_t { }
-[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.15.cs:215
-internal partial struct MDB_aux_info_tag_type { }
+[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // int at 4, Module1.15.cs:215
+internal partial struct MDB_aux_info_tag_type
+{
+	[FieldOffset(0)] public ContentRef_t mContentRef;
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass]
+	internal struct ContentRef_t { [FieldOffset(0)] public uint mContentId; }
+}
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct MDB_lcl_clear_info_tag_type { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
@@ -125,8 +130,11 @@ internal partial struct ahd { }
 internal partial struct ahz { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:528
 internal partial struct akw { }
-[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-internal partial struct ans { }
+[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them
+internal partial struct ans
+{
+	[FieldOffset(0)] public int m_h;
+}
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct atb { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, module1.4.cs:338
