@@ -507,6 +507,120 @@ namespace bc
         }
 
         /// <summary>
+        /// The device's user data: the native database that the device database object holds 76
+        /// bytes in, as the receive path reads it. Null before a database is set.
+        /// </summary>
+        public unsafe gdb.Database_t* GdbDatabase()
+        {
+            if (this.mGfiDatabase.Get() == null)
+            {
+                return null;
+            }
+            return *(gdb.Database_t**)((byte*)this.mGfiDatabase.Get() + 76);
+        }
+
+        /// <summary>
+        /// The lists that show this device read its database through the selection, so they are
+        /// told to read it again once the database is replaced.
+        /// </summary>
+        private unsafe void UpdateListeningDatabase()
+        {
+            if (Module1.GetSelection().SelectedDisplayGroup() == this)
+            {
+                Module1.GetSelection().InvalidateDisplayedData();
+            }
+        }
+
+        /// <summary>
+        /// Sends the device database to the device, as ReceiveData reads it back.
+        /// </summary>
+        protected void SendData()
+        {
+            this.PrepareForSend();
+            this.StartSendTransfer();
+        }
+
+        /// <summary>
+        /// A queued overlay whose download completed is sent with the next update.
+        /// </summary>
+        private unsafe void HandleOverlayCompleted(gdb.KmlOverlayDataId_t* aOverlayDataId)
+        {
+            Module1.EraseQueuedKmlOverlay((Standard.KmlOverlayTree*)this.mQueuedKovls.op_MemberSelection(), aOverlayDataId);
+            this.UpdateDatabase();
+            if (!this.HasQueuedOverlayTransfer())
+            {
+                this.UnsubscribeFromOverlayEvents();
+            }
+        }
+
+        private unsafe void HandleKmlOverlayDataChangeKey(Database.KmlOverlayDataId_t* aOldKey, Database.KmlOverlayDataId_t* aNewKey)
+        {
+            Module1.RenameQueuedKmlOverlay((Standard.KmlOverlayTree*)this.mQueuedKovls.op_MemberSelection(), (gdb.KmlOverlayDataId_t*)aOldKey, (gdb.KmlOverlayDataId_t*)aNewKey);
+        }
+
+        /// <summary>
+        /// An overlay erased before it was sent is no longer sent.
+        /// </summary>
+        private unsafe void HandleKmlOverlayDataErase(Database.KmlOverlayDataId_t* aOverlayId)
+        {
+            this.AbortTransfer((gdb.KmlOverlayDataId_t*)aOverlayId);
+        }
+
+        private unsafe void HandleJnxOverlayDataChangeKey(Database.JnxOverlayDataId_t* aOldKey, Database.JnxOverlayDataId_t* aNewKey)
+        {
+            Module1.RenameQueuedJnxOverlay((Standard.JnxOverlayTree*)this.mQueuedJovls.op_MemberSelection(), (gdb.JnxOverlayDataId_t*)aOldKey, (gdb.JnxOverlayDataId_t*)aNewKey);
+        }
+
+        private unsafe void HandleJnxOverlayDataErase(Database.JnxOverlayDataId_t* aOverlayId)
+        {
+            this.AbortTransfer((gdb.JnxOverlayDataId_t*)aOverlayId);
+        }
+
+        /// <summary>
+        /// Every erased overlay leaves the queues, with the same end as a single abort.
+        /// </summary>
+        private unsafe void HandleBulkErase(Standard.WaypointList2* aWpts, Standard.RouteList* aRtes, Standard.TrackList* aTrks, Standard.CustomOverlayList* aKovls, Standard.JnxOverlaysSet* aJovls, Standard.GroundOverlayList* aGovls)
+        {
+            Module1.EraseQueuedKmlOverlays((Standard.KmlOverlayTree*)this.mQueuedKovls.op_MemberSelection(), aKovls);
+            Module1.EraseQueuedJnxOverlays((Standard.JnxOverlayTree*)this.mQueuedJovls.op_MemberSelection(), aJovls);
+            if (!this.HasPendingTransfersToDevice)
+            {
+                this.raise_SendCancelled(this);
+            }
+            if (!this.HasQueuedOverlayTransfer())
+            {
+                this.UnsubscribeFromOverlayEvents();
+            }
+        }
+
+        /// <summary>
+        /// Stops sending and takes the device's database off the journal and folder machinery
+        /// before the native members are freed.
+        /// </summary>
+        private unsafe void Destroy()
+        {
+            if (this.mUpdateTimer != null)
+            {
+                this.mUpdateTimer.Stop();
+                this.mUpdateTimer.Tick -= new EventHandler(this.HandleTimeout);
+                this.mUpdateTimer.Dispose();
+                this.mUpdateTimer = null;
+            }
+            if (this.mQueuedKovls.op_MemberSelection() != null && this.mQueuedJovls.op_MemberSelection() != null && this.HasQueuedOverlayTransfer())
+            {
+                this.UnsubscribeFromOverlayEvents();
+            }
+            if (this.mFolderDatabaseImpl.op_MemberSelection() != null)
+            {
+                Module1.DetachFolderDatabase(this.mFolderDatabaseImpl.op_MemberSelection());
+            }
+            if (this.mGfiDatabase.Get() != null)
+            {
+                Module1.UnregisterJournalDatabase(Module1.GetJournalManager(), (jnl.SuperjournalDbIntf_t*)this.mGfiDatabase.Get());
+            }
+        }
+
+        /// <summary>
         /// Native members are freed in reverse order of declaration, each in its own finally so one
         /// failure does not skip the rest. The shared device reference is released last.
         /// </summary>
