@@ -213,10 +213,11 @@ namespace bc
 	internal partial struct MapEffectsLayer3D_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 13), NativeCppClass] // _global_.buh at 12, Module1.10.cs:439
 	internal partial struct MapEventsObserver_t { }
-	[StructLayout(LayoutKind.Explicit, Size = 16), NativeCppClass] // int at 12, Module1.10.cs:649
+	[StructLayout(LayoutKind.Explicit, Size = 32), NativeCppClass] // int at 12, Module1.10.cs:649
 	internal partial struct MarqueeImpl_t
 	{
-		[FieldOffset(0)] public global::gdi.Rect_t box;
+		// The box follows the handle the code reads at 12.
+		[FieldOffset(16)] public global::gdi.Rect_t box;
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct MdbCityFinderImpl_t { }
