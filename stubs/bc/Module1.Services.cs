@@ -1,0 +1,258 @@
+// Stand-in for the native engine's application services as the program calls them: activity
+// profiles, adventures and their media, trips, the start-up tasks' checks, the address finder's
+// data providers, device transfers, the user-data database's lookups and the native timers. It
+// keeps what the code hands it (EngineStandIn_t) and answers from that: no profile, trip, track,
+// map or search result exists until the code puts one there.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using bc;
+
+internal unsafe delegate void ContactVisitor_t(bsm.ContactSnapshot_t* aContact);
+internal unsafe delegate void WaypointVisitor_t(Database.WaypointId_t* aId, Database.Waypoint_t* aWaypoint);
+internal unsafe delegate void RouteVisitor_t(Database.RouteId_t* aId, Database.Route_t* aRoute);
+internal unsafe delegate void TrackVisitor_t(Database.TrackId_t* aId, Database.Track_t* aTrack);
+internal unsafe delegate void KmlOverlayVisitor_t(Database.KmlOverlayDataId_t* aId, Database.KmlOverlayData_t* aKovl);
+internal unsafe delegate void JnxOverlayVisitor_t(Database.JnxOverlayDataId_t* aId, Database.JnxOverlayData_t* aJovl);
+
+internal unsafe partial class Module1
+{
+	// ---- Activity profiles: the profiles kept by id, with their names.
+
+	private static Dictionary<int, string> ActivityProfiles()
+	{
+		Dictionary<int, string> vProfiles = EngineStandIn_t.Answer<Dictionary<int, string>>("ActivityProfiles", null);
+		if (vProfiles == null)
+		{
+			vProfiles = new Dictionary<int, string>();
+			EngineStandIn_t.Keep("ActivityProfiles", null, vProfiles);
+		}
+		return vProfiles;
+	}
+
+	internal static string GetActivityProfileName(int aProfileId)
+	{
+		string vName;
+		return ActivityProfiles().TryGetValue(aProfileId, out vName) ? vName : string.Empty;
+	}
+
+	/// <summary>One menu item a profile, tagged with its id, each clicking through aHandler.</summary>
+	internal static void PopulateActivityProfileDropDown(NativeInterop.ToolStripDropDownButton_t aDropDown, EventHandler aHandler)
+	{
+		aDropDown.DropDownItems.Clear();
+		foreach (KeyValuePair<int, string> vProfile in ActivityProfiles())
+		{
+			ToolStripMenuItem vItem = new ToolStripMenuItem(vProfile.Value);
+			vItem.Tag = vProfile.Key;
+			vItem.Click += aHandler;
+			aDropDown.DropDownItems.Add(vItem);
+		}
+	}
+
+	internal static void SetRoutesActivityProfile(IList<UserDataKey_t> aRoutes, int aProfileId)
+	{
+		foreach (UserDataKey_t vRoute in aRoutes)
+		{
+			EngineStandIn_t.Keep("RouteActivityProfile", vRoute, aProfileId);
+		}
+	}
+
+	internal static void SaveProfileRouteCalculationData(void* aController, int aProfileId)
+	{
+		EngineStandIn_t.Keep("SavedRouteCalculationData", aProfileId, (IntPtr)aController);
+	}
+
+	internal static void SetCurrentActivityProfileId(win.ProfileStatus* aStatus, int aProfileId)
+	{
+		EngineStandIn_t.Keep("CurrentActivityProfileId", (IntPtr)aStatus, aProfileId);
+	}
+
+	// ---- Adventures.
+
+	internal static Standard.NativeString* GetMetadataName(adv.Adventure_t.Metadata_t* aMetadata)
+	{
+		return (Standard.NativeString*)EngineStandIn_t.Answer<IntPtr>("MetadataName", (IntPtr)aMetadata);
+	}
+
+	internal static Standard.NativeString* GetMetadataActivity(adv.Adventure_t.Metadata_t* aMetadata)
+	{
+		return (Standard.NativeString*)EngineStandIn_t.Answer<IntPtr>("MetadataActivity", (IntPtr)aMetadata);
+	}
+
+	internal static void CleanupAdventureFiles(adv.Adventure_t* aAdventure)
+	{
+		EngineStandIn_t.Keep("AdventureFilesCleaned", (IntPtr)aAdventure, true);
+	}
+
+	/// <summary>The list's 12-byte head is copied: both heads name the same points, and their holders free only the head.</summary>
+	internal static Standard.MediaPointList* CopyMediaPointList(Standard.MediaPointList* aTarget, Standard.MediaPointList* aSource)
+	{
+		memmove(aTarget, aSource, 12u);
+		return aTarget;
+	}
+
+	// ---- Trips, start-up tasks and the application.
+
+	internal static bool HasRecentTrips()
+	{
+		List<object> vTrips = EngineStandIn_t.Answer<List<object>>("RecentTrips", null);
+		return vTrips != null && vTrips.Count > 0;
+	}
+
+	/// <summary>The trip planner opens unless an objection was kept.</summary>
+	internal static bool OkayToOpenTripPlanner()
+	{
+		return EngineStandIn_t.Answer<string>("TripPlannerObjection", null) == null;
+	}
+
+	/// <summary>A detailed map is needed while none is installed.</summary>
+	internal static bool IsDetailedMapNeeded()
+	{
+		return EngineStandIn_t.Answer<object>("InstalledDetailedMap", null) == null;
+	}
+
+	internal static bool HasTracks()
+	{
+		return EngineStandIn_t.Answer<bool>("HasTracks", null);
+	}
+
+	/// <summary>Exit is allowed unless an objection was kept.</summary>
+	internal static void owk(CancelEventArgs aArgs, Form aForm)
+	{
+		if (EngineStandIn_t.Answer<string>("ExitObjection", null) != null)
+		{
+			aArgs.Cancel = true;
+		}
+	}
+
+	internal static void SaveApplicationOptions()
+	{
+		EngineStandIn_t.Keep("ApplicationOptionsSaved", null, DateTime.Now);
+	}
+
+	internal static void SetMapDisplayOptions(int aQuality, int aLabelQuantity, int aIconSize, int aRouteWidth, int aTrackWidth, IntPtr aFont, double aElevationExaggeration)
+	{
+		EngineStandIn_t.Keep("MapDisplayOptions", null, new object[] { aQuality, aLabelQuantity, aIconSize, aRouteWidth, aTrackWidth, aFont, aElevationExaggeration });
+	}
+
+	internal static void ZoomScaleToBox(map.ScaleIntf_t* aScale, int aLeft, int aTop, int aRight, int aBottom)
+	{
+		EngineStandIn_t.Keep("ZoomBox", (IntPtr)aScale, System.Drawing.Rectangle.FromLTRB(aLeft, aTop, aRight, aBottom));
+	}
+
+	// ---- Positions in the user's position format and in grids: the geodesy is the engine's.
+
+	internal static PositionTag_t ParsePosition(string aText)
+	{
+		PositionTag_t vPosition = EngineStandIn_t.Answer<PositionTag_t>("Position", aText);
+		if (vPosition == null)
+		{
+			throw new FormatException("Not a position: " + aText);
+		}
+		return vPosition;
+	}
+
+	internal static string FormatPositionInGrid(PositionTag_t aPosition, geo.Grids_t aGrid)
+	{
+		return EngineStandIn_t.Answer<string>("PositionInGrid" + aGrid, aPosition);
+	}
+
+	internal static PositionTag_t ParsePositionInGrid(string aText, geo.Grids_t aGrid)
+	{
+		PositionTag_t vPosition = EngineStandIn_t.Answer<PositionTag_t>("Position" + aGrid, aText);
+		if (vPosition == null)
+		{
+			throw new FormatException("Not a position: " + aText);
+		}
+		return vPosition;
+	}
+
+	// ---- The address finder's data providers.
+
+	internal static bool IncludesAddressSearchTypePostalCode(Native.AddressFindComponentDataProvider_t* aProvider) { return EngineStandIn_t.Answer<bool>("PostalCodeSearch", (IntPtr)aProvider); }
+	internal static bool IncludesAddressSearchTypeIntersection(Native.AddressFindComponentDataProvider_t* aProvider) { return EngineStandIn_t.Answer<bool>("IntersectionSearch", (IntPtr)aProvider); }
+	internal static bool fnd_GetIsGeolytixDataProvider(Native.AddressFindComponentDataProvider_t* aProvider) { return EngineStandIn_t.Answer<bool>("GeolytixDataProvider", (IntPtr)aProvider); }
+	internal static bool fnd_GetIsMapMarkerDataProvider(Native.AddressFindComponentDataProvider_t* aProvider) { return EngineStandIn_t.Answer<bool>("MapMarkerDataProvider", (IntPtr)aProvider); }
+	internal static void HandleProductChanged(Native.AddressFindComponentDataProvider_t* aProvider, uint aProductId) { EngineStandIn_t.Keep("ProviderProduct", (IntPtr)aProvider, aProductId); }
+	internal static void HandleNearestPointChanged(Native.AddressFindComponentDataProvider_t* aProvider, geo.Position_t* aPosition) { EngineStandIn_t.Keep("ProviderNearestPoint", (IntPtr)aProvider, (IntPtr)aPosition); }
+	internal static void HandleCityChanged(Native.AddressFindComponentDataProvider_t* aProvider, Native.AddressFindComponentBase_t* aCity) { EngineStandIn_t.Keep("ProviderCity", (IntPtr)aProvider, (IntPtr)aCity); }
+	internal static void HandleStateChanged(Native.AddressFindComponentDataProvider_t* aProvider, Native.AddressFindComponentBase_t* aState) { EngineStandIn_t.Keep("ProviderState", (IntPtr)aProvider, (IntPtr)aState); }
+	internal static void HandleCountryChanged(Native.AddressFindComponentDataProvider_t* aProvider, Native.AddressFindComponentBase_t* aCountry) { EngineStandIn_t.Keep("ProviderCountry", (IntPtr)aProvider, (IntPtr)aCountry); }
+
+	// ---- Device transfers: the user data a transfer sends or receives.
+
+	internal static Standard.NativeBufferRange* CreateReceiveUserData(GpsDataTransfer_t* aTransfer)
+	{
+		return (Standard.NativeBufferRange*)EmptyBlock("ReceiveUserData", (IntPtr)aTransfer, 12u);
+	}
+
+	internal static Standard.NativeBufferRange* CreateSendUserData(GpsDataTransfer_t* aTransfer, gdb.Database_t* aData)
+	{
+		EngineStandIn_t.Keep("SendData", (IntPtr)aTransfer, (IntPtr)aData);
+		return (Standard.NativeBufferRange*)EmptyBlock("SendUserData", (IntPtr)aTransfer, 12u);
+	}
+
+	// ---- The user-data database's lookups: it holds only what was kept for it.
+
+	internal static void ForEachContact(Standard.NativeContactList* aContacts, ContactVisitor_t aVisit)
+	{
+		List<IntPtr> vContacts = EngineStandIn_t.Answer<List<IntPtr>>("Contacts", (IntPtr)aContacts);
+		if (vContacts != null)
+		{
+			foreach (IntPtr vContact in vContacts)
+			{
+				aVisit((bsm.ContactSnapshot_t*)vContact);
+			}
+		}
+	}
+
+	private static void ForEachItem(gdb.Database_t* aDatabase, string aTable, Action<IntPtr, IntPtr> aVisit)
+	{
+		Dictionary<IntPtr, IntPtr> vItems = EngineStandIn_t.Answer<Dictionary<IntPtr, IntPtr>>(aTable, (IntPtr)aDatabase);
+		if (vItems != null)
+		{
+			foreach (KeyValuePair<IntPtr, IntPtr> vItem in new List<KeyValuePair<IntPtr, IntPtr>>(vItems))
+			{
+				aVisit(vItem.Key, vItem.Value);
+			}
+		}
+	}
+
+	private static IntPtr FindItem(gdb.Database_t* aDatabase, string aTable, void* aId)
+	{
+		Dictionary<IntPtr, IntPtr> vItems = EngineStandIn_t.Answer<Dictionary<IntPtr, IntPtr>>(aTable, (IntPtr)aDatabase);
+		IntPtr vItem;
+		return vItems != null && vItems.TryGetValue((IntPtr)aId, out vItem) ? vItem : IntPtr.Zero;
+	}
+
+	internal static void ForEachWaypoint(gdb.Database_t* aDatabase, WaypointVisitor_t aVisit) { ForEachItem(aDatabase, "Waypoints", (vId, vItem) => aVisit((Database.WaypointId_t*)vId, (Database.Waypoint_t*)vItem)); }
+	internal static void ForEachRoute(gdb.Database_t* aDatabase, RouteVisitor_t aVisit) { ForEachItem(aDatabase, "Routes", (vId, vItem) => aVisit((Database.RouteId_t*)vId, (Database.Route_t*)vItem)); }
+	internal static void ForEachTrack(gdb.Database_t* aDatabase, TrackVisitor_t aVisit) { ForEachItem(aDatabase, "Tracks", (vId, vItem) => aVisit((Database.TrackId_t*)vId, (Database.Track_t*)vItem)); }
+	internal static void ForEachKmlOverlayData(gdb.Database_t* aDatabase, KmlOverlayVisitor_t aVisit) { ForEachItem(aDatabase, "KmlOverlays", (vId, vItem) => aVisit((Database.KmlOverlayDataId_t*)vId, (Database.KmlOverlayData_t*)vItem)); }
+	internal static void ForEachJnxOverlayData(gdb.Database_t* aDatabase, JnxOverlayVisitor_t aVisit) { ForEachItem(aDatabase, "JnxOverlays", (vId, vItem) => aVisit((Database.JnxOverlayDataId_t*)vId, (Database.JnxOverlayData_t*)vItem)); }
+	internal static gdb.Waypoint_t* FindWaypoint(gdb.Database_t* aDatabase, gdb.WaypointId_t* aId) { return (gdb.Waypoint_t*)FindItem(aDatabase, "Waypoints", aId); }
+	internal static gdb.Route_t* FindRoute(gdb.Database_t* aDatabase, gdb.RouteId_t* aId) { return (gdb.Route_t*)FindItem(aDatabase, "Routes", aId); }
+	internal static gdb.Track_t* FindTrack(gdb.Database_t* aDatabase, gdb.TrackId_t* aId) { return (gdb.Track_t*)FindItem(aDatabase, "Tracks", aId); }
+	internal static gdb.KmlOverlayData_t* FindKmlOverlayData(gdb.Database_t* aDatabase, gdb.KmlOverlayDataId_t* aId) { return (gdb.KmlOverlayData_t*)FindItem(aDatabase, "KmlOverlays", aId); }
+	internal static gdb.JnxOverlayData_t* FindJnxOverlayData(gdb.Database_t* aDatabase, gdb.JnxOverlayDataId_t* aId) { return (gdb.JnxOverlayData_t*)FindItem(aDatabase, "JnxOverlays", aId); }
+
+	/// <summary>The waypoint id kept under its key text.</summary>
+	internal static gdb.WaypointId_t* FindWaypointId(gdb.Database_t* aDatabase, string aKey)
+	{
+		return (gdb.WaypointId_t*)EngineStandIn_t.Answer<IntPtr>("WaypointId:" + aKey, (IntPtr)aDatabase);
+	}
+
+	// ---- Native timers.
+
+	internal static void OnCallbackTimerElapsed(CallbackTimer_t* aTimer, object aSender, System.Timers.ElapsedEventArgs aArgs)
+	{
+		EngineStandIn_t.Keep("TimerElapsed", (IntPtr)aTimer, aArgs.SignalTime);
+	}
+
+	/// <summary>The 12-byte native value, copied as it stands.</summary>
+	internal static void CopyNativeValue(Standard.NativeValue* aTarget, Standard.NativeValue* aSource)
+	{
+		memmove(aTarget, aSource, 12u);
+	}
+}
