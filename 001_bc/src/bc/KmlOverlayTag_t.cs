@@ -120,6 +120,60 @@ namespace bc
 		/// </summary>
 		private static Dictionary<String, KmlOverlayTag_t> mTagMap;
 
+		/// <summary>
+		/// The shared tag of the overlay whose id names it, made and kept in the map on first use.
+		/// Null when the selected group's database holds no such overlay.
+		/// </summary>
+		public static unsafe KmlOverlayTag_t Overlay(KmlOverlayDataId_t* aId)
+		{
+			string key = Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));
+			KmlOverlayTag_t tag;
+			if (!mTagMap.TryGetValue(key, out tag))
+			{
+				KmlOverlayData_t* overlay = Module1.FindKmlOverlayData(Module1.GetSelection().DisplayDatabase(), aId);
+				if (overlay == null) return null;
+				tag = new KmlOverlayTag_t(aId, overlay);
+				mTagMap[key] = tag;
+			}
+			return tag;
+		}
+
+		public static unsafe KmlOverlayTag_t Overlay(string aKey)
+		{
+			KmlOverlayTag_t tag;
+			if (mTagMap.TryGetValue(aKey, out tag)) return tag;
+			KmlOverlayDataId_t* id = Module1.FindKmlOverlayDataId(Module1.GetSelection().DisplayDatabase(), aKey);
+			return id == null ? null : Overlay(id);
+		}
+
+		private unsafe KmlOverlayTag_t(KmlOverlayDataId_t* aId, KmlOverlayData_t* aOverlay)
+		{
+			mKmlOverlayId = new KmlOverlayDataIdHandle(aId);
+			mName = Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));
+			mDownloadDateString = string.Empty;
+			mReceivingUpdate = true;
+			try
+			{
+				Module1.LoadKmlOverlayTag(this, aId, aOverlay);
+			}
+			finally
+			{
+				mReceivingUpdate = false;
+			}
+		}
+
+		/// <summary>
+		/// An edit made here is written back to the native overlay; values being loaded are not.
+		/// </summary>
+		private unsafe void SaveInternal()
+		{
+			if (mHasChanged && !mReceivingUpdate)
+			{
+				Module1.SaveKmlOverlayTag(this, KmlOverlayDataIdHandle.op_PointerDereference(mKmlOverlayId));
+				mHasChanged = false;
+			}
+		}
+
 		public static void Flush()
 		{
 			Collections.Erase<String, KmlOverlayTag_t>(mTagMap);

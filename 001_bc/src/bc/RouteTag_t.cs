@@ -83,6 +83,73 @@ namespace bc
 			mTagMap = new Dictionary<string, RouteTag_t>();
 		}
 		
+		/// <summary>
+		/// The shared tag of the route whose id names it, made and kept in the map on first use.
+		/// Null when the selected group's database holds no such route.
+		/// </summary>
+		public static unsafe RouteTag_t Route(gdb.RouteId_t* aId)
+		{
+			string key = Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));
+			RouteTag_t tag;
+			if (!mTagMap.TryGetValue(key, out tag))
+			{
+				gdb.Route_t* route = Module1.FindRoute(Module1.GetSelection().DisplayDatabase(), aId);
+				if (route == null) return null;
+				tag = new RouteTag_t(aId, route);
+				mTagMap[key] = tag;
+			}
+			return tag;
+		}
+
+		public static unsafe RouteTag_t Route(string aKey)
+		{
+			RouteTag_t tag;
+			if (mTagMap.TryGetValue(aKey, out tag)) return tag;
+			gdb.RouteId_t* id = Module1.FindRouteId(Module1.GetSelection().DisplayDatabase(), aKey);
+			return id == null ? null : Route(id);
+		}
+
+		private unsafe RouteTag_t(gdb.RouteId_t* aId, gdb.Route_t* aRoute)
+		{
+			mId = new NativeInterop.NativeRouteIdHandle(aId);
+			mBoundingBox = new NativeInterop.BoxHandle(null);
+			mBoatId = new NativeInterop.NativeLongPointer();
+			mTrail = new NativeInterop.NativeRouteTrailPointer();
+			mName = Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));
+			mHeading = mNotes = string.Empty;
+			mLinks = new List<string>();
+			Load(aId, aRoute);
+		}
+
+		/// <summary>
+		/// The native side sets the values through the properties while mReceivingUpdate holds, so
+		/// they are not taken for edits to save.
+		/// </summary>
+		private unsafe void Load(gdb.RouteId_t* aId, gdb.Route_t* aRoute)
+		{
+			mReceivingUpdate = true;
+			try
+			{
+				Module1.LoadRouteTag(this, aId, aRoute);
+			}
+			finally
+			{
+				mReceivingUpdate = false;
+			}
+		}
+
+		/// <summary>
+		/// An edit made here is written back to the native route; values being loaded are not.
+		/// </summary>
+		private unsafe void SaveInternal()
+		{
+			if (mHasChanged && !mReceivingUpdate)
+			{
+				Module1.SaveRouteTag(this, NativeInterop.NativeRouteIdHandle.op_PointerDereference(mId));
+				mHasChanged = false;
+			}
+		}
+
 		public static void Flush()
 		{
 			// Erase empties the shared tag map for every route, not only this one.

@@ -59,6 +59,63 @@ namespace bc
         mTagMap = new Dictionary<string, TrackTag_t>();
         }
 
+        /// <summary>
+        /// The shared tag of the track whose id names it, made and kept in the map on first use.
+        /// Null when the selected group's database holds no such track.
+        /// </summary>
+        public static unsafe TrackTag_t Track(gdb.TrackId_t* aId)
+        {
+        string key = Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));
+        TrackTag_t tag;
+        if (!mTagMap.TryGetValue(key, out tag))
+        {
+            gdb.Track_t* track = Module1.FindTrack(Module1.GetSelection().DisplayDatabase(), aId);
+            if (track == null) return null;
+            tag = new TrackTag_t(aId, track);
+            mTagMap[key] = tag;
+        }
+        return tag;
+        }
+
+        public static unsafe TrackTag_t Track(string aKey)
+        {
+        TrackTag_t tag;
+        if (mTagMap.TryGetValue(aKey, out tag)) return tag;
+        gdb.TrackId_t* id = Module1.FindTrackId(Module1.GetSelection().DisplayDatabase(), aKey);
+        return id == null ? null : Track(id);
+        }
+
+        private unsafe TrackTag_t(gdb.TrackId_t* aId, gdb.Track_t* aTrack)
+        {
+        mId = new NativeInterop.NativeTrackHandle(aId);
+        mBoundingBox = new NativeInterop.BoxHandle(null);
+        mStartTime = new NativeInterop.TimeHandle();
+        mName = Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));
+        mNotes = mSonarFilePath = string.Empty;
+        mLinks = new List<string>();
+        mReceivingUpdate = true;
+        try
+        {
+            Module1.LoadTrackTag(this, aId, aTrack);
+        }
+        finally
+        {
+            mReceivingUpdate = false;
+        }
+        }
+
+        /// <summary>
+        /// An edit made here is written back to the native track; values being loaded are not.
+        /// </summary>
+        private unsafe void SaveInternal()
+        {
+        if (mHasChanged && !mReceivingUpdate)
+        {
+            Module1.SaveTrackTag(this, NativeInterop.NativeTrackHandle.op_PointerDereference(mId));
+            mHasChanged = false;
+        }
+        }
+
         public static void Flush()
         {
         Collections.Erase(mTagMap);
