@@ -7,7 +7,15 @@ namespace bw
    class CipherCode_t : IDisposable
    {
    private readonly arx mCode;
-   public unsafe ha* Code()
+   /// <summary>
+   /// Keeps its own copy of the code, so aCode need only be valid during this call.
+   /// </summary>
+   public unsafe CipherCode_t(Standard.NativeString* aCode)
+   {
+   mCode = new arx();
+   Module1.AssignSubstring(arx.op_PointerDereference(mCode), aCode, 0, uint.MaxValue);
+   }
+   public unsafe Standard.NativeString* Code()
    {
    return arx.op_PointerDereference(mCode);
    }
