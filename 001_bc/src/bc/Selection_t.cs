@@ -178,6 +178,15 @@ namespace bc
             return Module1.GetSelectionSize(mImpl);
         }
 
+        /// <summary>
+        /// The status line under the data list: how many items are selected, empty for none.
+        /// </summary>
+        public string StatusString()
+        {
+            uint count = size();
+            return count == 0 ? string.Empty : string.Format("{0} selected", count);
+        }
+
         public void Clear()
         {
             // Only the selected items are cleared; the selected display group stays in place.
