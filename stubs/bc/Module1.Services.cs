@@ -255,4 +255,67 @@ internal unsafe partial class Module1
 	{
 		memmove(aTarget, aSource, 12u);
 	}
+
+	// ---- Loading and checking the program's data at start, and the data lists' edits.
+
+	/// <summary>The database passes unless a fault was kept for it.</summary>
+	internal static bool CheckGfiDatabase(void* aController)
+	{
+		return EngineStandIn_t.Answer<string>("GfiDatabaseFault", (IntPtr)aController) == null;
+	}
+
+	internal static void LoadKmlData(void* aController) { EngineStandIn_t.Keep("KmlDataLoaded", (IntPtr)aController, true); }
+	internal static void LoadPhotoData(void* aController) { EngineStandIn_t.Keep("PhotoDataLoaded", (IntPtr)aController, true); }
+	internal static void LoadActivityProfiles(win.ActivityProfileStore_t* aStore) { EngineStandIn_t.Keep("ActivityProfilesLoaded", (IntPtr)aStore, ActivityProfiles()); }
+
+	/// <summary>The waypoint's values reach the tag from what was saved for the id.</summary>
+	internal static void LoadWaypointTag(WaypointTag_t aTag, gdb.WaypointId_t* aId, gdb.Waypoint_t* aWaypoint)
+	{
+		EngineStandIn_t.Keep("WaypointTag", (IntPtr)aId, aTag);
+	}
+
+	internal static void SaveWaypointTag(WaypointTag_t aTag, gdb.WaypointId_t* aId)
+	{
+		EngineStandIn_t.Keep("WaypointTag", (IntPtr)aId, aTag);
+	}
+
+	/// <summary>The geocache log's icon, as kept for its type; none otherwise.</summary>
+	internal static void GetGeoCacheLogIcon(ref NativeInterop.IconData aIcon, string aType)
+	{
+		NativeInterop.IconData vIcon = EngineStandIn_t.Answer<NativeInterop.IconData>("GeoCacheLogIcon", aType);
+		if (vIcon != null)
+		{
+			aIcon = vIcon;
+		}
+	}
+
+	internal static void RenameQueuedKmlOverlay(Standard.KmlOverlayTree* aQueue, gdb.KmlOverlayDataId_t* aOldKey, gdb.KmlOverlayDataId_t* aNewKey) { EngineStandIn_t.Keep("QueuedRename", (IntPtr)aQueue, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey }); }
+	internal static void RenameQueuedJnxOverlay(Standard.JnxOverlayTree* aQueue, gdb.JnxOverlayDataId_t* aOldKey, gdb.JnxOverlayDataId_t* aNewKey) { EngineStandIn_t.Keep("QueuedRename", (IntPtr)aQueue, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey }); }
+	internal static void EraseQueuedKmlOverlays(Standard.KmlOverlayTree* aQueue, Standard.CustomOverlayList* aKovls) { EngineStandIn_t.Keep("QueuedErase", (IntPtr)aQueue, (IntPtr)aKovls); }
+	internal static void EraseQueuedJnxOverlays(Standard.JnxOverlayTree* aQueue, Standard.JnxOverlaysSet* aJovls) { EngineStandIn_t.Keep("QueuedErase", (IntPtr)aQueue, (IntPtr)aJovls); }
+
+	internal static void HandleLayer3dDisplayGroupSelectionChanged(AdventureSelectionDisplayLayer3d_t* aLayer, DisplayGroup_t aGroup) { EngineStandIn_t.Keep("Layer3dGroup", (IntPtr)aLayer, aGroup); }
+	internal static void HandleLayer3dDisplayGroupRenamed(AdventureSelectionDisplayLayer3d_t* aLayer, DisplayGroup_t aGroup) { EngineStandIn_t.Keep("Layer3dGroup", (IntPtr)aLayer, aGroup); }
+
+	/// <summary>The list rows selected beside the selection's own item.</summary>
+	internal static void AddToSelection(System.Windows.Forms.ListViewItem aItem)
+	{
+		List<object> vTags = EngineStandIn_t.Answer<List<object>>("AddedToSelection", null) ?? new List<object>();
+		vTags.Add(aItem.Tag);
+		EngineStandIn_t.Keep("AddedToSelection", null, vTags);
+	}
+
+	internal static void RemoveFromSelection(System.Windows.Forms.ListViewItem aItem)
+	{
+		List<object> vTags = EngineStandIn_t.Answer<List<object>>("AddedToSelection", null);
+		if (vTags != null)
+		{
+			vTags.Remove(aItem.Tag);
+		}
+	}
+
+	internal static void AddPointsToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { EngineStandIn_t.Keep("AddedToRoute", aRoute, aData.UserDataList); }
+	internal static void AddRoutesToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { EngineStandIn_t.Keep("AddedToRoute", aRoute, aData.UserDataList); }
+	internal static void AddTracksToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { EngineStandIn_t.Keep("AddedToRoute", aRoute, aData.UserDataList); }
+	internal static void AddDataToTrack(TrackTag_t aTrack, DisplayGroupDataDragDrop_t aData) { EngineStandIn_t.Keep("AddedToTrack", aTrack, aData.UserDataList); }
 }

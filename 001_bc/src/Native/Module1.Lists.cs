@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using bc;
+
+/// <summary>
+/// The data lists' glue: their columns by data type, the keys and files dropped on them, cutting
+/// and deleting their selected rows, and the program's data folder.
+/// </summary>
+internal partial class Module1
+{
+	/// <summary>The first column after aAfter whose tag is the data type, or null.</summary>
+	internal static ColumnHeader FindColumn(ListView.ColumnHeaderCollection aColumns, DataColumnType_t aType, int aAfter)
+	{
+		for (int vIndex = aAfter + 1; vIndex < aColumns.Count; vIndex++)
+		{
+			if (aColumns[vIndex].Tag is DataColumnType_t && (DataColumnType_t)aColumns[vIndex].Tag == aType)
+			{
+				return aColumns[vIndex];
+			}
+		}
+		return null;
+	}
+
+	/// <summary>The dropped file names, as a list of its own.</summary>
+	internal static string[] ToStringList(string[] aFiles)
+	{
+		return aFiles == null ? new string[0] : (string[])aFiles.Clone();
+	}
+
+	internal static UserDataKey_t FirstUserDataKey(IList<UserDataKey_t> aKeys)
+	{
+		return aKeys[0];
+	}
+
+	/// <summary>
+	/// Dropped data goes into a route (points, routes or tracks) or a track (any data) under the
+	/// cursor: that is a link; anywhere else nothing is dropped.
+	/// </summary>
+	internal static DragDropEffects GetDragDropEffect(DisplayGroupDataDragDrop_t aData, ListViewItem aItem)
+	{
+		if (aItem == null || aData.UserDataList.Count == 0)
+		{
+			return DragDropEffects.None;
+		}
+		if (aItem.Tag is TrackTag_t)
+		{
+			return DragDropEffects.Link;
+		}
+		if (aItem.Tag is RouteTag_t)
+		{
+			switch (FirstUserDataKey(aData.UserDataList).Type)
+			{
+				case UserDataKey_t.Type_t.eWaypoint:
+				case UserDataKey_t.Type_t.eGeoCache:
+				case UserDataKey_t.Type_t.eGeotaggedPhoto:
+				case UserDataKey_t.Type_t.eRoute:
+				case UserDataKey_t.Type_t.eTrack:
+					return DragDropEffects.Link;
+			}
+		}
+		return DragDropEffects.None;
+	}
+
+	/// <summary>Removes the selected data through aRemove; once removed, the list selects nothing.</summary>
+	internal static void RemoveSelectedItems(ListView aList, RemoveItemsDel aRemove)
+	{
+		if (aRemove())
+		{
+			aList.SelectedIndices.Clear();
+		}
+	}
+
+	/// <summary>"City, State, Country", leaving out the empty parts.</summary>
+	internal static string FormatCityName(string aCity, string aState, string aCountry)
+	{
+		List<string> vParts = new List<string>();
+		foreach (string vPart in new[] { aCity, aState, aCountry })
+		{
+			if (!string.IsNullOrEmpty(vPart))
+			{
+				vParts.Add(vPart);
+			}
+		}
+		return string.Join(", ", vParts.ToArray());
+	}
+
+	/// <summary>The user's data folder of the program, by the company and product it names.</summary>
+	internal static string GetAppDataPath()
+	{
+		return Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Application.CompanyName), Application.ProductName);
+	}
+}
