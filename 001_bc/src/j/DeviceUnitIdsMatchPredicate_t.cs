@@ -67,6 +67,14 @@ namespace Predicates
         /// </summary>
         public readonly clr.xk mUniqueId = new clr.xk();
 
+        /// <summary>
+        /// Keeps its own copy of the id, so aUniqueId need only be valid during this call.
+        /// </summary>
+        public unsafe MassStorageDeviceMatchPredicate_t(win.UniqueDeviceId_t* aUniqueId)
+        {
+            Module1.CopyUniqueDeviceId(mUniqueId.op_MemberSelection(), aUniqueId);
+        }
+
         public unsafe bool Match(bc.Device_t aDevice)
         {
             bool matches = false;
