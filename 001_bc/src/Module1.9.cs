@@ -1,28 +1,18 @@
 using System;
-using BaseCampMap;
-using DeviceAccessUi;
 
 using msclr.delegate_map.@internal;
 
-using Settings = BaseCamp.Properties.Settings;
 using TaskUI;
 using Microsoft.Practices.ServiceLocation;
 using GalaSoft.MvvmLight.Ioc;
-using BaseCamp.Infrastructure.Input;
 using System.Windows.Forms;
-using Logging.Instance;
-using Logging;
-using RosettaLogging.Log4Net;
 using AppLifeCycle;
 using Common;
 using BaseCamp.Infrastructure.Common;
-using BaseCamp.Msg;
 using System.Drawing;
-using BaseCamp.XPlatform.Helpers;
 using System.Runtime.InteropServices;
 using System.Reflection;
 using System.Collections.Generic;
-using BaseCamp.XPlatform;
 using System.Globalization;
 using System.Threading;
 

@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using DorlerenCore;
-using DorlerenCore.Integration;
 
 namespace bc {
 	partial class AdventurePublishingWizardConfirmationControl_t : WizardControl_t {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.ExceptionServices;
 using Cli.Infrastructure;
-using Cli.Infrastructure.Data;
 using NativeInterop;
 using gdb;
 namespace bc

@@ -1,6 +1,5 @@
 namespace bc
 {
-	using Cli.Resources;
 	using gcl;
 	using rcf;
 	using System;

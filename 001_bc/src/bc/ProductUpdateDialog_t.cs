@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Cli;
 using Cli.Infrastructure;
-using Cli.Presentation;
 using Standard;
 using MapsModule;
 using NativeInterop;
@@ -22,7 +21,6 @@ using com;
 using task;
 using FindModuleHelper;
 using Infrastructure;
-using Infrastructure.Generics;
 
 namespace bc
 {

@@ -20,9 +20,7 @@ using prt;
 using AppLifeCycleHelper;
 using yelp;
 using mpl;
-using Cli.Presentation;
 using Infrastructure;
-using Infrastructure.Generics;
 using Cli.Infrastructure;
 
 namespace bc

@@ -3,7 +3,6 @@ using System.Windows.Forms ;
 using System.Drawing ;
 using System.Drawing.Drawing2D ;
 using System.ComponentModel ;
-using Tracking.Modules.CommonUtils ;
 using bc ;
 
 using static Module1 ;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Diagnostics;
 using Common;
-using Cli.Infrastructure.Launching;
 using Microsoft.Practices.ServiceLocation;
 using DeviceInfoUI;
 using AppLifeCycle;

@@ -59,7 +59,7 @@ namespace clr
 	{
 		public static string ProductName()
 		{
-			return System.Windows.Forms.Application.ProductName;
+			return Cli.Infrastructure.AppMetaData.ProductName;
 		}
 	}
 }
