@@ -372,3 +372,96 @@ internal partial class Module1
 		return (gfi.AppDatabase_t*)EngineStandIn_t.Answer<IntPtr>("UserData", null);
 	}
 }
+
+/// <summary>
+/// The engine's route, track and waypoint editing under the map tools: a stand-in that keeps each
+/// edit for the data it was made on. It finds no line, leg or point on a map it does not draw,
+/// so the tools' hit tests come back empty.
+/// </summary>
+internal partial class Module1
+{
+	internal static unsafe App.Core.DivisionLineResult* RouteDivisionLine(App.Core.DivisionLineResult* aResult, gdb.Route_t* aRoute, Geometry.Position_t* aSearchPosition, MapDisplay.NearestSearchIntf_t* aSearch) { return aResult; }
+	internal static unsafe App.Core.DivisionLineResult* TrackDivisionLine(App.Core.DivisionLineResult* aResult, gdb.Track_t* aTrack, Geometry.Position_t* aSearchPosition, MapDisplay.NearestSearchIntf_t* aSearch) { return aResult; }
+	internal static unsafe App.Core.EraseSegmentResult* RouteEraseSegment(App.Core.EraseSegmentResult* aResult, gdb.Route_t* aRoute, Geometry.Position_t* aStart, Geometry.Position_t* aStop, MapDisplay.NearestSearchIntf_t* aSearch) { return aResult; }
+	internal static unsafe App.Core.EraseSegmentResult* TrackEraseSegment(App.Core.EraseSegmentResult* aResult, gdb.Track_t* aTrack, Geometry.Position_t* aStart, Geometry.Position_t* aStop, MapDisplay.NearestSearchIntf_t* aSearch) { return aResult; }
+	internal static unsafe App.Core.MoveLineResult* TrackMoveLine(App.Core.MoveLineResult* aResult, gdb.Track_t* aTrack, Geometry.Position_t* aPosition, MapDisplay.NearestSearchIntf_t* aSearch) { return aResult; }
+	internal static unsafe App.Core.MoveLineResult* WaypointMoveLine(App.Core.MoveLineResult* aResult, Geometry.Position_t* aPosition, MapDisplay.NearestSearchIntf_t* aSearch) { return aResult; }
+
+	internal static unsafe void DivideRoute(gdb.Route_t* aRoute, Geometry.Position_t* aPosition) { Edit("DivideRoute", aRoute, (IntPtr)aPosition); }
+	internal static unsafe void DivideTrack(gdb.Track_t* aTrack, Geometry.Position_t* aPosition) { Edit("DivideTrack", aTrack, (IntPtr)aPosition); }
+	internal static unsafe void EraseRouteSegment(gdb.Route_t* aRoute, Geometry.Position_t* aStart, Geometry.Position_t* aStop) { Edit("EraseRouteSegment", aRoute, new object[] { (IntPtr)aStart, (IntPtr)aStop }); }
+	internal static unsafe void EraseTrackSegment(gdb.Track_t* aTrack, Geometry.Position_t* aStart, Geometry.Position_t* aStop) { Edit("EraseTrackSegment", aTrack, new object[] { (IntPtr)aStart, (IntPtr)aStop }); }
+	internal static unsafe void MoveTrackPoint(gdb.Track_t* aTrack, Geometry.Position_t* aOld, Geometry.Position_t* aNew) { Edit("MoveTrackPoint", aTrack, new object[] { (IntPtr)aOld, (IntPtr)aNew }); }
+	internal static unsafe void MoveWaypoint(Geometry.Position_t* aOld, Geometry.Position_t* aNew, MapDisplay.NearestSearchIntf_t* aSearch) { Edit("MoveWaypoint", aSearch, new object[] { (IntPtr)aOld, (IntPtr)aNew }); }
+
+	/// <summary>A route is started only from a line the engine can route; it holds none here.</summary>
+	internal static unsafe gdb.Route_t* CreateInitialRoute(geo.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
+	{
+		return (gdb.Route_t*)EngineStandIn_t.Answer<IntPtr>("InitialRoute", (IntPtr)aPolyline);
+	}
+
+	internal static unsafe bool CommitInitialRoute(gdb.Route_t* aRoute, geo.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
+	{
+		Edit("CommitInitialRoute", aRoute, (IntPtr)aPolyline);
+		return aRoute != null;
+	}
+
+	internal static unsafe bool AppendRouteVias(gdb.Route_t* aRoute, geo.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
+	{
+		Edit("AppendRouteVias", aRoute, (IntPtr)aPolyline);
+		return aRoute != null;
+	}
+
+	internal static unsafe gdb.Route_t.via_iterator* FindClosestRouteLeg(gdb.Route_t* aRoute, geo.Position_t* aSearchPosition, geo.Polyline_t* aInsertLine, MapDisplay.NearestSearchIntf_t* aSearch)
+	{
+		return null;
+	}
+
+	internal static unsafe bool InsertRouteVias(gdb.Route_t* aRoute, gdb.Route_t.via_iterator* aLeg, geo.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
+	{
+		Edit("InsertRouteVias", aRoute, new object[] { (IntPtr)aLeg, (IntPtr)aPolyline });
+		return aRoute != null && aLeg != null;
+	}
+
+	/// <summary>A track is started from the drawn line once the active track is there to take it.</summary>
+	internal static unsafe bool StartTrack(Geometry.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
+	{
+		Edit("StartTrack", aPolyline, null);
+		return EngineStandIn_t.Answer<IntPtr>("Track", ActiveKey("Track")) != IntPtr.Zero;
+	}
+
+	internal static unsafe bool AppendTrackPoints(gdb.Track_t* aTrack, Geometry.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
+	{
+		Edit("AppendTrackPoints", aTrack, (IntPtr)aPolyline);
+		return aTrack != null;
+	}
+
+	/// <summary>-1: no point of the track lies under the search position.</summary>
+	internal static unsafe int FindTrackInsertIndex(gdb.Track_t* aTrack, Geometry.Position_t* aSearchPosition, Geometry.Polyline_t* aInsertLine, MapDisplay.NearestSearchIntf_t* aSearch)
+	{
+		return -1;
+	}
+
+	internal static unsafe int InsertTrackPoints(gdb.Track_t* aTrack, int aIndex, Geometry.Polyline_t* aPolyline)
+	{
+		Edit("InsertTrackPoints", aTrack, new object[] { aIndex, (IntPtr)aPolyline });
+		return 0;
+	}
+
+	internal static unsafe gdi.DibSection_t* CreateWaypointDragImage(Geometry.Position_t* aPosition, MapDisplay.NearestSearchIntf_t* aSearch, NativeInterop.SharedImageHandle aImage)
+	{
+		return null;
+	}
+
+	// ---- Tags over the database's routes, tracks and KML overlays.
+
+	internal static unsafe gdb.RouteId_t* FindRouteId(gdb.Database_t* aDatabase, string aKey) { return (gdb.RouteId_t*)EngineStandIn_t.Answer<IntPtr>("RouteId:" + aKey, (IntPtr)aDatabase); }
+	internal static unsafe gdb.TrackId_t* FindTrackId(gdb.Database_t* aDatabase, string aKey) { return (gdb.TrackId_t*)EngineStandIn_t.Answer<IntPtr>("TrackId:" + aKey, (IntPtr)aDatabase); }
+	internal static unsafe gdb.KmlOverlayDataId_t* FindKmlOverlayDataId(gdb.Database_t* aDatabase, string aKey) { return (gdb.KmlOverlayDataId_t*)EngineStandIn_t.Answer<IntPtr>("KmlOverlayId:" + aKey, (IntPtr)aDatabase); }
+	internal static unsafe void LoadRouteTag(RouteTag_t aTag, gdb.RouteId_t* aId, gdb.Route_t* aRoute) { EngineStandIn_t.Keep("RouteTag", (IntPtr)aId, aTag); }
+	internal static unsafe void SaveRouteTag(RouteTag_t aTag, gdb.RouteId_t* aId) { EngineStandIn_t.Keep("RouteTag", (IntPtr)aId, aTag); }
+	internal static unsafe void LoadTrackTag(TrackTag_t aTag, gdb.TrackId_t* aId, gdb.Track_t* aTrack) { EngineStandIn_t.Keep("TrackTag", (IntPtr)aId, aTag); }
+	internal static unsafe void SaveTrackTag(TrackTag_t aTag, gdb.TrackId_t* aId) { EngineStandIn_t.Keep("TrackTag", (IntPtr)aId, aTag); }
+	internal static unsafe void LoadKmlOverlayTag(KmlOverlayTag_t aTag, gdb.KmlOverlayDataId_t* aId, gdb.KmlOverlayData_t* aOverlay) { EngineStandIn_t.Keep("KmlOverlayTag", (IntPtr)aId, aTag); }
+	internal static unsafe void SaveKmlOverlayTag(KmlOverlayTag_t aTag, gdb.KmlOverlayDataId_t* aId) { EngineStandIn_t.Keep("KmlOverlayTag", (IntPtr)aId, aTag); }
+}

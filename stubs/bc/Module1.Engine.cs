@@ -1180,11 +1180,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bc.DisplayGroup_t>("DownloadingOverlaysFolder", null);
 	}
 
-	internal static bc.DrawingManager_t GetDrawingManager()
-	{
-		return EngineStandIn_t.Answer<bc.DrawingManager_t>("DrawingManager", null);
-	}
-
 	internal static unsafe void* GetErrorCode(glo.Exception_t* aArg1)
 	{
 		return (void*)EngineStandIn_t.Answer<IntPtr>("ErrorCode", (IntPtr)aArg1);
@@ -1198,11 +1193,6 @@ internal partial class Module1
 	internal static unsafe tdb.Product_t* GetFeatureProduct(object aArg1)
 	{
 		return (tdb.Product_t*)EngineStandIn_t.Answer<IntPtr>("FeatureProduct", aArg1);
-	}
-
-	internal static bc.Features_t GetFeatures()
-	{
-		return EngineStandIn_t.Answer<bc.Features_t>("Features", null);
 	}
 
 	internal static unsafe void* GetFileName(glo.Exception_t* aException)
@@ -1383,11 +1373,6 @@ internal partial class Module1
 	internal static unsafe win.Registry_t* GetRegistry()
 	{
 		return (win.Registry_t*)EngineStandIn_t.Answer<IntPtr>("Registry", null);
-	}
-
-	internal static bc.RouteDrawing_t GetRouteDrawing()
-	{
-		return EngineStandIn_t.Answer<bc.RouteDrawing_t>("RouteDrawing", null);
 	}
 
 	internal static unsafe byte* GetRouteId(App.Core.RouteHandleBase* aArg1)

@@ -294,9 +294,9 @@ internal partial class Module1
 		return bc.MapDisplayCollection_t.Instance;
 	}
 
-	internal static NativeInterop.ProfileController_t tlc()
+	internal static bc.ProfileController_t tlc()
 	{
-		return NativeInterop.ProfileController_t.Instance;
+		return bc.ProfileController_t.Instance;
 	}
 
 	internal static bc.ToolBelt_t ToolManager()
@@ -344,6 +344,23 @@ internal partial class Module1
 	internal static bc.TripPlannerManager_t GetWaypointManager()
 	{
 		return bc.TripPlannerManager_t.Instance;
+	}
+
+	/// <summary>The library's folders and lists, by id.</summary>
+	internal static bc.FolderDatabase_t GetFeatures()
+	{
+		return Singleton_t<bc.FolderDatabase_t>.Instance;
+	}
+
+	/// <summary>The status label, which shows while a tool is drawing.</summary>
+	internal static bc.StatusLabelController_t GetDrawingManager()
+	{
+		return bc.StatusLabelController_t.Instance;
+	}
+
+	internal static bc.StatusLabelController_t GetRouteDrawing()
+	{
+		return bc.StatusLabelController_t.Instance;
 	}
 
 	/// <summary>The quick search, which runs the program's searches.</summary>
