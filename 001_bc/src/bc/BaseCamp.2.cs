@@ -652,7 +652,7 @@ namespace bc
 {
     using System.Windows.Forms;
 
-    internal class TrackInsert_t : FeatureInsertIntf_t, IDisposable
+    internal partial class TrackInsert_t : FeatureInsertIntf_t, IDisposable
     {
         private int mInsertPointIndex;
 
@@ -804,7 +804,7 @@ namespace bc
         }
     }
 
-    internal class TrackMovePoint_t : FeatureMovePointIntf_t, IDisposable
+    internal partial class TrackMovePoint_t : FeatureMovePointIntf_t, IDisposable
     {
         public TrackMovePoint_t()
         {

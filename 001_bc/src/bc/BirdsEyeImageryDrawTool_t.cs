@@ -66,6 +66,14 @@ namespace bc
             raise_SelectionAreaFinished(aRegion);
         }
 
+        /// <summary>
+        /// A new area has begun; it has no region yet.
+        /// </summary>
+        public unsafe virtual void Start()
+        {
+            raise_SelectionAreaStarted(null);
+        }
+
 
         #region BirdsEyeDrawingUpdateIntf_t
      

@@ -28,6 +28,62 @@ namespace bc
 		#endregion
 
 		#region FeatureDrawIntf_t
+		/// <summary>
+		/// Only a birds eye drawing tool takes the region updates.
+		/// </summary>
+		public virtual void Initialize(FeatureDrawingUpdateIntf_t aTool)
+		{
+			mTool = aTool as BirdsEyeDrawingUpdateIntf_t;
+		}
+
+		/// <summary>
+		/// Starts the area's outline at the polyline (its first vertex anchors it) and tells the
+		/// tool the selection has started.
+		/// </summary>
+		public virtual unsafe bool Start(Geometry.Polyline_t* aPolyline, Tool_t.ToolTarget_t aTarget, App.Core.NearestResult* aNearestResultIntf)
+		{
+			DeleteRubberband();
+			Standard.NativePositionVector* lVertices = (Standard.NativePositionVector*)((byte*)aPolyline + 4);
+			if (*(int*)lVertices == *((int*)lVertices + 1))
+			{
+				return false;
+			}
+			mRubberBand = aTarget.Overlay.CreateRubberBand((Geometry.Position_t*)(*(int*)lVertices), 2);
+			mRubberBand.TrackMouseMovement(false);
+			mRubberBand.AddVias(aPolyline);
+			if (mTool != null)
+			{
+				mTool.Start();
+			}
+			ReportRegion(false);
+			return true;
+		}
+
+		/// <summary>
+		/// Adds the polyline to the outline and hands the tool the area it now encloses.
+		/// </summary>
+		public virtual unsafe bool AddPoints(Geometry.Polyline_t* aPolyline, Tool_t.ToolTarget_t aTarget, App.Core.NearestResult* aNearestResultIntf)
+		{
+			if (mRubberBand == null)
+			{
+				return false;
+			}
+			mRubberBand.AddVias(aPolyline);
+			ReportRegion(false);
+			return true;
+		}
+
+		/// <summary>
+		/// Hands the tool the finished area and removes the outline.
+		/// </summary>
+		public virtual void Finish()
+		{
+			if (mRubberBand != null)
+			{
+				ReportRegion(true);
+			}
+			DeleteRubberband();
+		}
 		public virtual ToolDomain_t ToolDomain()
 		{
 			return ToolDomain_t.ACToolDomain_BirdsEye;
@@ -79,6 +135,33 @@ namespace bc
 		#endregion
 
 		#region private methods
+		/// <summary>
+		/// The area the outline's vertices enclose, passed to the tool only for the call.
+		/// </summary>
+		private unsafe void ReportRegion(bool aFinished)
+		{
+			BirdsEyeDrawingUpdateIntf_t lTool = mTool;
+			if (lTool == null)
+			{
+				return;
+			}
+			Geometry.Region_t* lRegion = Module1.CreatePolylineRegion(mRubberBand.ViaPoints());
+			try
+			{
+				if (aFinished)
+				{
+					lTool.Finish(lRegion);
+				}
+				else
+				{
+					lTool.Updated(lRegion);
+				}
+			}
+			finally
+			{
+				Module1.DestroyPolylineRegion(lRegion);
+			}
+		}
 		private void DeleteRubberband()
 		{
 			IDisposable disposable;

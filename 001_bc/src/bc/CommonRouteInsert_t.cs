@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace bc
 {
-    internal class CommonRouteInsert_t : RouteInsert_t
+    internal partial class CommonRouteInsert_t : RouteInsert_t
     {
         private readonly NativeInterop.NativeViaIterator mClosestLeg;
         private bool mPreserveCursorPosition;

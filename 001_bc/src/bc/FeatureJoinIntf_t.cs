@@ -42,5 +42,13 @@ namespace bc
 		string Caption();
 
 		Icon Icon();
+
+		/// <summary>
+		/// One feature in the join list: the dialog shows it by its ToString (the name) and the
+		/// join releases it.
+		/// </summary>
+		interface FeatureIntf_t : IDisposable
+		{
+		}
 	}
 }

@@ -34,9 +34,9 @@ unsafe private void HandleActiveRouteChanged()
     // route id differs from the joined one. The ids are compared by the native string at byte
     // offset 28 of each id struct.
     if ((Module1.GetRouteManager().ActiveRouteIsKnown() == false)
-        || (mJoinedRoute.op_LogicalNot() == true)
+        || (!mJoinedRoute == true)
         || (Module1.AreStringsEqual((Standard.NativeString*)((byte*)Module1.GetRouteManager().ActiveRouteId() + 28),
-                                    (Standard.NativeString*)((byte*)NativeRouteIdHandle.op_PointerDereference(mJoinedRoute) + 28)) == false))
+                                    (Standard.NativeString*)((byte*)mJoinedRoute.Get() + 28)) == false))
     {
         if (AbortJoin != null)
         {

@@ -59,10 +59,10 @@ namespace bc
         /// Reverses the feature.
         /// </summary>
         /// <param name="aFeature">A feature.</param>
-        public virtual unsafe void ReverseFeature(FeatureIntf_t aFeature)
+        public virtual unsafe void ReverseFeature(FeatureJoinIntf_t.FeatureIntf_t aFeature)
         {
             // The track is reversed in place, so the joined result must be rebuilt afterwards.
-            Module1.ReverseTrack(((FeatureJoinIntf_t.Track_t)aFeature).mTrack.op_MemberSelection());
+            Module1.ReverseTrack(((q.Track_t)aFeature).mTrack.op_MemberSelection());
             UpdateJoinedTrack();
         }
 
@@ -70,7 +70,7 @@ namespace bc
         /// Removes the feature.
         /// </summary>
         /// <param name="aFeature">A feature.</param>
-        public virtual void RemoveFeature(FeatureIntf_t aFeature)
+        public virtual void RemoveFeature(FeatureJoinIntf_t.FeatureIntf_t aFeature)
         {
             // If the feature is not in the list, the joined track is still rebuilt.
             if (this.mTracks.Contains(aFeature))
@@ -87,7 +87,7 @@ namespace bc
         /// <value>
         /// The features.
         /// </value>
-        public virtual List<FeatureIntf_t> Features
+        public virtual List<FeatureJoinIntf_t.FeatureIntf_t> Features
         {
             get
             {

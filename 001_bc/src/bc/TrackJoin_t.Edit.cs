@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace bc
+{
+	/// <summary>
+	/// The join list's edits: the tracks are put one after the other, in the list's order, into the
+	/// joined track (the active track while the dialog is up); Finish keeps it, Rollback deletes it.
+	/// </summary>
+	internal partial class TrackJoin_t
+	{
+		public virtual string Caption()
+		{
+			return "Join Tracks";
+		}
+
+		/// <summary>
+		/// The join dialog wears the icon of the window it is opened over.
+		/// </summary>
+		public virtual Icon Icon()
+		{
+			Form vOwner = Form.ActiveForm;
+			return vOwner != null ? vOwner.Icon : null;
+		}
+
+		public virtual void MoveFeatureUp(FeatureJoinIntf_t.FeatureIntf_t aFeature)
+		{
+			int vIndex = mTracks.IndexOf(aFeature);
+			if (vIndex > 0)
+			{
+				mTracks.RemoveAt(vIndex);
+				mTracks.Insert(vIndex - 1, aFeature);
+				UpdateJoinedTrack();
+			}
+		}
+
+		public virtual void MoveFeatureDown(FeatureJoinIntf_t.FeatureIntf_t aFeature)
+		{
+			int vIndex = mTracks.IndexOf(aFeature);
+			if (vIndex >= 0 && vIndex < mTracks.Count - 1)
+			{
+				mTracks.RemoveAt(vIndex);
+				mTracks.Insert(vIndex + 1, aFeature);
+				UpdateJoinedTrack();
+			}
+		}
+
+		/// <summary>
+		/// Shows which part of the joined track the picked feature is.
+		/// </summary>
+		public virtual unsafe void HighlightFeature(FeatureJoinIntf_t.FeatureIntf_t aFeature)
+		{
+			Module1.HighlightTrack(aFeature == null ? null : ((q.Track_t)aFeature).mTrack.op_MemberSelection());
+		}
+
+		/// <summary>
+		/// Keeps the joined track as it stands.
+		/// </summary>
+		public virtual unsafe void Finish()
+		{
+			Module1.HighlightTrack(null);
+			StopWatching();
+		}
+
+		/// <summary>
+		/// Deletes the joined track; the tracks it was made from stay as they were.
+		/// </summary>
+		public virtual unsafe void Rollback()
+		{
+			Module1.HighlightTrack(null);
+			StopWatching();
+			if (!mJoinedTrack.op_LogicalNot())
+			{
+				Module1.DeleteTrack(NativeInterop.NativeTrackHandle.op_PointerDereference(mJoinedTrack));
+				mJoinedTrack.Reset(null);
+			}
+		}
+
+		/// <summary>
+		/// Rebuilds the joined track from the tracks in the list's order and makes it the active
+		/// track; with the list empty there is no joined track.
+		/// </summary>
+		private unsafe void UpdateJoinedTrack()
+		{
+			List<IntPtr> vTracks = new List<IntPtr>();
+			foreach (FeatureJoinIntf_t.FeatureIntf_t vFeature in mTracks)
+			{
+				vTracks.Add((IntPtr)((q.Track_t)vFeature).mTrack.op_MemberSelection());
+			}
+			StopWatching();
+			gdb.TrackId_t* vJoined = mJoinedTrack.op_LogicalNot() ? null : NativeInterop.NativeTrackHandle.op_PointerDereference(mJoinedTrack);
+			gdb.TrackId_t* vResult = Module1.JoinTracksInto(vJoined, vTracks);
+			if (vResult != vJoined)
+			{
+				mJoinedTrack.Reset(vResult);
+			}
+			Module1.GetActiveTrackInfo().Events().ActiveTrackChanged += new ActiveDataEventHandler_t(HandleActiveTrackChanged);
+		}
+
+		private void StopWatching()
+		{
+			Module1.GetActiveTrackInfo().Events().ActiveTrackChanged -= new ActiveDataEventHandler_t(HandleActiveTrackChanged);
+		}
+
+		/// <summary>
+		/// Lets go of the tracks in the list (the join owns them).
+		/// </summary>
+		private void OnDispose()
+		{
+			StopWatching();
+			if (mTracks != null)
+			{
+				foreach (FeatureJoinIntf_t.FeatureIntf_t vFeature in mTracks)
+				{
+					vFeature.Dispose();
+				}
+				mTracks.Clear();
+			}
+		}
+	}
+}
