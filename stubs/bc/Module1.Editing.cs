@@ -465,3 +465,50 @@ internal partial class Module1
 	internal static unsafe void LoadKmlOverlayTag(KmlOverlayTag_t aTag, gdb.KmlOverlayDataId_t* aId, gdb.KmlOverlayData_t* aOverlay) { EngineStandIn_t.Keep("KmlOverlayTag", (IntPtr)aId, aTag); }
 	internal static unsafe void SaveKmlOverlayTag(KmlOverlayTag_t aTag, gdb.KmlOverlayDataId_t* aId) { EngineStandIn_t.Keep("KmlOverlayTag", (IntPtr)aId, aTag); }
 }
+
+internal unsafe delegate void IndexRouteVisitor_t(gdb.RouteId_t* aId, gdb.Route_t* aRoute);
+
+/// <summary>Joining routes and tracks: the stand-in keeps what was joined into what.</summary>
+internal partial class Module1
+{
+	/// <summary>The routes kept for the index; an index nothing was put in holds none.</summary>
+	internal static unsafe void ForEachRouteInIndex(boost.multi_index.RouteIndex* aRoutes, IndexRouteVisitor_t aVisit)
+	{
+		Dictionary<IntPtr, IntPtr> vRoutes = EngineStandIn_t.Answer<Dictionary<IntPtr, IntPtr>>("Routes", (IntPtr)aRoutes);
+		if (vRoutes != null)
+		{
+			foreach (KeyValuePair<IntPtr, IntPtr> vRoute in new List<KeyValuePair<IntPtr, IntPtr>>(vRoutes))
+			{
+				aVisit((gdb.RouteId_t*)vRoute.Key, (gdb.Route_t*)vRoute.Value);
+			}
+		}
+	}
+
+	/// <summary>A copy of the native block, as it stands, in new memory.</summary>
+	private static unsafe void* CloneBlock(void* aSource, uint aSize)
+	{
+		return aSource == null ? null : memmove(@new(aSize), aSource, aSize);
+	}
+
+	internal static unsafe gdb.RouteId_t* CloneRouteId(gdb.RouteId_t* aId) { return (gdb.RouteId_t*)CloneBlock(aId, (uint)sizeof(gdb.RouteId_t)); }
+	internal static unsafe gdb.Route_t* CloneRoute(gdb.Route_t* aRoute) { return (gdb.Route_t*)CloneBlock(aRoute, (uint)sizeof(gdb.Route_t)); }
+	internal static unsafe string GetRouteName(gdb.Route_t* aRoute) { return EngineStandIn_t.Answer<string>("RouteName", (IntPtr)aRoute) ?? string.Empty; }
+	internal static unsafe void HighlightRoute(gdb.Route_t* aRoute) { EngineStandIn_t.Keep("Highlighted", null, (IntPtr)aRoute); }
+	internal static unsafe void HighlightTrack(gdb.Track_t* aTrack) { EngineStandIn_t.Keep("Highlighted", null, (IntPtr)aTrack); }
+	internal static unsafe void DeleteRoute(gdb.RouteId_t* aId) { Edit("DeleteRoute", aId, null); }
+	internal static unsafe void DeleteTrack(gdb.TrackId_t* aId) { Edit("DeleteTrack", aId, null); }
+	internal static unsafe void RecalculateRoute(gdb.Route_t* aRoute) { Edit("RecalculateRoute", aRoute, null); }
+
+	/// <summary>The routes are joined into the one given; without one, nothing is joined.</summary>
+	internal static unsafe gdb.RouteId_t* JoinRoutesInto(gdb.RouteId_t* aInto, List<IntPtr> aRoutes)
+	{
+		Edit("JoinedRoutes", aInto, new List<IntPtr>(aRoutes));
+		return aInto;
+	}
+
+	internal static unsafe gdb.TrackId_t* JoinTracksInto(gdb.TrackId_t* aInto, List<IntPtr> aTracks)
+	{
+		Edit("JoinedTracks", aInto, new List<IntPtr>(aTracks));
+		return aInto;
+	}
+}

@@ -302,9 +302,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("aqwt", aLength, null);
 	}
 
-	internal static unsafe bool AreJnxOverlayDataIdsEqual(object aArg1, gdb.JnxOverlayDataId_t* aNewKey)
+	internal static unsafe bool AreJnxOverlayDataIdsEqual(gdb.JnxOverlayDataId_t* aArg1, gdb.JnxOverlayDataId_t* aNewKey)
 	{
-		EngineStandIn_t.Keep("AreJnxOverlayDataIdsEqual", aArg1, new object[] { (IntPtr)aNewKey });
+		EngineStandIn_t.Keep("AreJnxOverlayDataIdsEqual", (IntPtr)aArg1, new object[] { (IntPtr)aNewKey });
 		return default(bool);
 	}
 
@@ -314,9 +314,9 @@ internal partial class Module1
 		return default(bool);
 	}
 
-	internal static unsafe bool AreKmlOverlayDataIdsEqual(object aArg1, gdb.KmlOverlayDataId_t* aNewKey)
+	internal static unsafe bool AreKmlOverlayDataIdsEqual(gdb.KmlOverlayDataId_t* aArg1, gdb.KmlOverlayDataId_t* aNewKey)
 	{
-		EngineStandIn_t.Keep("AreKmlOverlayDataIdsEqual", aArg1, new object[] { (IntPtr)aNewKey });
+		EngineStandIn_t.Keep("AreKmlOverlayDataIdsEqual", (IntPtr)aArg1, new object[] { (IntPtr)aNewKey });
 		return default(bool);
 	}
 
@@ -518,14 +518,14 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("InstallMaps", null);
 	}
 
-	internal static void ChangeActivityProfileType(object aArg1, int aArg2)
+	internal static unsafe void ChangeActivityProfileType(win.ProfileStatus* aArg1, int aArg2)
 	{
-		EngineStandIn_t.Keep("ChangeActivityProfileType", aArg1, new object[] { aArg2 });
+		EngineStandIn_t.Keep("ChangeActivityProfileType", (IntPtr)aArg1, new object[] { aArg2 });
 	}
 
-	internal static void CheckDatabaseLimits(object aArg1, bc.DeviceLimits_t aDeviceLimits_t, bool aCheckRouteLimitations, bool aCheckRouteViaLimitations, bool aCheckTrackLimitations, bool aCheckWaypointLimiations)
+	internal static unsafe void CheckDatabaseLimits(gdb.Database_t* aArg1, bc.DeviceLimits_t aDeviceLimits_t, bool aCheckRouteLimitations, bool aCheckRouteViaLimitations, bool aCheckTrackLimitations, bool aCheckWaypointLimiations)
 	{
-		EngineStandIn_t.Keep("CheckDatabaseLimits", aArg1, new object[] { aDeviceLimits_t, aCheckRouteLimitations, aCheckRouteViaLimitations, aCheckTrackLimitations, aCheckWaypointLimiations });
+		EngineStandIn_t.Keep("CheckDatabaseLimits", (IntPtr)aArg1, new object[] { aDeviceLimits_t, aCheckRouteLimitations, aCheckRouteViaLimitations, aCheckTrackLimitations, aCheckWaypointLimiations });
 	}
 
 	internal static unsafe void ClearDatabase(gdb.Database_t* aArg1)
@@ -598,9 +598,9 @@ internal partial class Module1
 		return default(bc.FolderDatabaseImpl_t*);
 	}
 
-	internal static unsafe bc.GpsDataObserver_t* ConstructGpsDataObserver(bc.GpsDataObserver_t* aRawObserver, object aArg2, bc.UsbGps_t aArg3)
+	internal static unsafe bc.GpsDataObserver_t* ConstructGpsDataObserver(bc.GpsDataObserver_t* aRawObserver, gdb.Database_t* aArg2, bc.UsbGps_t aArg3)
 	{
-		EngineStandIn_t.Keep("ConstructGpsDataObserver", (IntPtr)aRawObserver, new object[] { aArg2, aArg3 });
+		EngineStandIn_t.Keep("ConstructGpsDataObserver", (IntPtr)aRawObserver, new object[] { (IntPtr)aArg2, aArg3 });
 		return default(bc.GpsDataObserver_t*);
 	}
 
@@ -1665,9 +1665,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("MapViewClick", aRightClickData_t);
 	}
 
-	internal static bool IsOneDimensional(object aArg1)
+	internal static unsafe bool IsOneDimensional(gdb.Track_t* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("OneDimensional", aArg1);
+		return EngineStandIn_t.Answer<bool>("OneDimensional", (IntPtr)aArg1);
 	}
 
 	internal static bool IsOverColumnHeader(bc.RouteStopsListCtrl_t aArg1, System.Drawing.Point aMousePosition)
@@ -1690,9 +1690,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("PoiWaypointType", (IntPtr)aArg1);
 	}
 
-	internal static bool IsProductSupported(object aArg1)
+	internal static unsafe bool IsProductSupported(void* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("ProductSupported", aArg1);
+		return EngineStandIn_t.Answer<bool>("ProductSupported", (IntPtr)aArg1);
 	}
 
 	internal static unsafe void* IsPurgeRunning(win.ProfileStatus* aArg1)
@@ -2327,9 +2327,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("orz", (IntPtr)aInfo, null);
 	}
 
-	internal static uint OverlayFactoryAreaCreditCost(object aArg1, object aArg2)
+	internal static unsafe uint OverlayFactoryAreaCreditCost(gcs.OverlayFactory_t* aArg1, void* aArg2)
 	{
-		EngineStandIn_t.Keep("OverlayFactoryAreaCreditCost", aArg1, new object[] { aArg2 });
+		EngineStandIn_t.Keep("OverlayFactoryAreaCreditCost", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
 		return default(uint);
 	}
 
@@ -2964,9 +2964,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("rln", (IntPtr)aFirsta, null);
 	}
 
-	internal static unsafe bc.GpsDataObserver_t* rlq(bc.GpsDataObserver_t* aPtr, object aArg2, bc.DorlerenMassStorageGps_t aArg3)
+	internal static unsafe bc.GpsDataObserver_t* rlq(bc.GpsDataObserver_t* aPtr, gdb.Database_t* aArg2, bc.DorlerenMassStorageGps_t aArg3)
 	{
-		EngineStandIn_t.Keep("rlq", (IntPtr)aPtr, new object[] { aArg2, aArg3 });
+		EngineStandIn_t.Keep("rlq", (IntPtr)aPtr, new object[] { (IntPtr)aArg2, aArg3 });
 		return default(bc.GpsDataObserver_t*);
 	}
 
@@ -2980,9 +2980,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bc.DriverCheckResult_t>("rmy", null);
 	}
 
-	internal static double RouteDuration(object aArg1)
+	internal static unsafe double RouteDuration(gdb.Route_t* aArg1)
 	{
-		return EngineStandIn_t.Answer<double>("RouteDuration", aArg1);
+		return EngineStandIn_t.Answer<double>("RouteDuration", (IntPtr)aArg1);
 	}
 
 	internal static unsafe bool RouteTrailEquals(void* aArg1, gdb.RouteTrail_t* aLRhsValue)
@@ -4258,9 +4258,9 @@ internal partial class Module1
 		return default(string);
 	}
 
-	internal static unsafe int ynp(std.fu* aCity, std.fu* aArg2, object aArg3)
+	internal static unsafe int ynp(std.fu* aCity, std.fu* aArg2, @base.system.Locale_t* aArg3)
 	{
-		EngineStandIn_t.Keep("ynp", (IntPtr)aCity, new object[] { (IntPtr)aArg2, aArg3 });
+		EngineStandIn_t.Keep("ynp", (IntPtr)aCity, new object[] { (IntPtr)aArg2, (IntPtr)aArg3 });
 		return default(int);
 	}
 

@@ -352,6 +352,16 @@ internal partial class Module1
 		return Singleton_t<bc.FolderDatabase_t>.Instance;
 	}
 
+	internal static bc.FolderDatabase_t GetDisplayDatabase()
+	{
+		return Singleton_t<bc.FolderDatabase_t>.Instance;
+	}
+
+	internal static bc.FolderDatabase_t GetDisplayGroup()
+	{
+		return Singleton_t<bc.FolderDatabase_t>.Instance;
+	}
+
 	/// <summary>The status label, which shows while a tool is drawing.</summary>
 	internal static bc.StatusLabelController_t GetDrawingManager()
 	{
