@@ -18,6 +18,24 @@ namespace bc
 
         #endregion
 
+        #region -= MapView2dBase_t =-
+
+        /// <summary>
+        /// The mini map gets a 2D display of its own on the same products, with a view controller
+        /// on its scale and projector, as the main 2D view does.
+        /// </summary>
+        protected override unsafe void CreateDisplay(
+                    tdb.ProductSelection_t* aProductSelection,
+                    mpl.MapFactory_t* aMapFactory,
+                    map.MapCache_t* aMapCache,
+                    map.Orientation_t aOrientation)
+        {
+            Module1.CreateMapDisplay(mDisplay, aProductSelection, aMapFactory, aMapCache, aOrientation);
+            mViewController = new ViewController_t(this, Module1.DisplayScale(Display()), Module1.DisplayProjector(Display()));
+        }
+
+        #endregion
+
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();

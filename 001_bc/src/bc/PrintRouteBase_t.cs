@@ -1,6 +1,6 @@
 namespace bc
    {
-   internal abstract class PrintRouteBase_t : PrintRouteTrackBase_t
+   internal abstract partial class PrintRouteBase_t : PrintRouteTrackBase_t
       {
       private void DisposeManagedResources()
          {}

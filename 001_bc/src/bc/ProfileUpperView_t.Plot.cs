@@ -1,0 +1,56 @@
+using System;
+using Standard;
+
+namespace bc
+{
+    /// <summary>
+    /// The plot this view draws: made from the routes or tracks handed in, drawn over the selected range.
+    /// </summary>
+    internal partial class ProfileUpperView_t
+    {
+        public override unsafe void SetProfile(RouteList2* aRoutes)
+        {
+            mProfilePlot.Reset(Module1.CreateProfilePlot(aRoutes));
+            Invalidate();
+        }
+
+        public override unsafe void SetProfile(TrackList2* aTracks)
+        {
+            mProfilePlot.Reset(Module1.CreateProfilePlot(aTracks));
+            Invalidate();
+        }
+
+        public override unsafe void SetProfile(NativeString* aTrackName, Database.Track_t* aTrack)
+        {
+            mProfilePlot.Reset(Module1.CreateProfilePlot(aTrackName, aTrack));
+            Invalidate();
+        }
+
+        public override unsafe void SetProfile(NativeString* aRouteName, Database.Route_t* aRoute)
+        {
+            mProfilePlot.Reset(Module1.CreateProfilePlot(aRouteName, aRoute));
+            Invalidate();
+        }
+
+        protected override unsafe void RenderProfile(gdi.Rect_t* aPlotRect, gdi.RenderIntf_t* aRender)
+        {
+            if (mProfilePlot.Get() != null)
+            {
+                Module1.RenderProfilePlot(mProfilePlot.Get(), aPlotRect, aRender, true);
+            }
+        }
+
+        protected override unsafe void RenderGraphBorder(gdi.RenderIntf_t* aRender, gdi.Rect_t* aDataRect, gdi.Color_t* aBorderColor)
+        {
+            Module1.RenderRectangleOutline(aRender, aDataRect, aBorderColor);
+        }
+
+        /// <summary>
+        /// The plot is drawn again at the new size.
+        /// </summary>
+        protected override void HandleResize(object sender, EventArgs e)
+        {
+            Invalidate();
+        }
+    }
+}
