@@ -512,3 +512,27 @@ internal partial class Module1
 		return aInto;
 	}
 }
+
+/// <summary>Regions drawn on the map and the engine's handle references.</summary>
+internal partial class Module1
+{
+	/// <summary>The region inside the drawn line, kept with the line it was made from.</summary>
+	internal static unsafe Geometry.Region_t* CreatePolylineRegion(geo.Polyline_t* aPolyline)
+	{
+		void* vRegion = EmptyBlock("PolylineRegion", (IntPtr)aPolyline, (uint)sizeof(Geometry.Region_t));
+		EngineStandIn_t.Keep("PolylineRegion", (IntPtr)aPolyline, IntPtr.Zero);
+		EngineStandIn_t.Keep("RegionLine", (IntPtr)vRegion, (IntPtr)aPolyline);
+		return (Geometry.Region_t*)vRegion;
+	}
+
+	internal static unsafe void DestroyPolylineRegion(Geometry.Region_t* aRegion)
+	{
+		EngineStandIn_t.Keep("RegionLine", (IntPtr)aRegion, null);
+		delete(aRegion);
+	}
+
+	internal static unsafe void ReleaseNativeHandle(App.Core.NativeHandle5* aHandle)
+	{
+		EngineStandIn_t.Keep("ReleasedHandle", (IntPtr)aHandle, true);
+	}
+}
