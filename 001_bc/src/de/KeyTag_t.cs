@@ -33,6 +33,24 @@ internal class WaypointKey_t : FolderDataListCache_t.KeyTag_t
 
 	private string mCategories;
 
+	/// <summary>
+	/// Snapshot of the waypoint's listed values, taken from its shared tag when the row is made;
+	/// a geotagged photo keys as one, any other waypoint as a plain waypoint.
+	/// </summary>
+	public unsafe WaypointKey_t(WaypointId_t* aId)
+	{
+		mKey = Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));
+		mType = FolderDataListCache_t.KeyType_t.eWaypoint;
+		mDescription = mCategories = string.Empty;
+		WaypointTag_t tag = WaypointTag_t.Waypoint(aId);
+		if (tag == null)
+			return;
+		if (tag.IsGeotaggedPhoto)
+			mType = FolderDataListCache_t.KeyType_t.eGeotaggedPhoto;
+		mDescription = tag.Description ?? string.Empty;
+		mCategories = string.Join(", ", tag.UserCategories);
+	}
+
 	public override object Tag
 	{
 		// Each Tag getter looks up the live object by mKey on each read rather than holding it.
@@ -98,6 +116,33 @@ internal class GeoCacheKey_t : FolderDataListCache_t.KeyTag_t
 	public override string DisplayName
 	{
 		get { return mDisplayName; }
+	}
+
+	/// <summary>
+	/// Snapshot of the geocache's listed values, taken from its waypoint's geocache when the row
+	/// is made.
+	/// </summary>
+	public unsafe GeoCacheKey_t(WaypointId_t* aId)
+	{
+		mKey = Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));
+		mType = FolderDataListCache_t.KeyType_t.eGeoCache;
+		mDisplayName = mKey;
+		mCacheType = mLocation = mPlacedBy = mCacheName = mFoundStatus = string.Empty;
+		WaypointTag_t waypoint = WaypointTag_t.Waypoint(aId);
+		GeoCacheTag_t tag = waypoint == null ? null : waypoint.GeoCache;
+		if (tag == null)
+			return;
+		if (!string.IsNullOrEmpty(tag.Name))
+			mDisplayName = tag.Name;
+		mCacheType = tag.Type ?? string.Empty;
+		mLocation = tag.Location ?? string.Empty;
+		mPlacedBy = tag.PlacedBy ?? string.Empty;
+		mCacheName = tag.Code ?? string.Empty;
+		mFoundStatus = tag.FoundStatus ?? string.Empty;
+		mDifficulty = tag.Difficulty;
+		mTerrain = tag.Terrain;
+		mAwesomeness = tag.Awesomeness;
+		mSize = tag.Size;
 	}
 
 	public override object Tag
@@ -192,6 +237,24 @@ internal class RouteKey_t : FolderDataListCache_t.KeyTag_t
 
 	private Color_t mColor;
 
+	/// <summary>
+	/// Snapshot of the route's listed values, taken from its shared tag when the row is made.
+	/// </summary>
+	public unsafe RouteKey_t(RouteId_t* aId, Route_t* aRoute, Database_t* aDatabase)
+	{
+		mKey = Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));
+		mType = FolderDataListCache_t.KeyType_t.eRoute;
+		mDescription = mProfileName = string.Empty;
+		RouteTag_t tag = RouteTag_t.Route(aId);
+		if (tag == null)
+			return;
+		mDescription = tag.Notes ?? string.Empty;
+		mProfileName = tag.ProfileName ?? string.Empty;
+		mLength = tag.Length;
+		mViaPointCount = (uint)tag.ViaCount;
+		mColor = tag.Color;
+	}
+
 	public override object Tag
 	{
 		get { return RouteTag_t.Route(mKey); }
@@ -265,6 +328,25 @@ internal class TrackKey_t : FolderDataListCache_t.KeyTag_t
 
 	private Color_t mColor;
 
+	/// <summary>
+	/// Snapshot of the track's listed values, taken from its shared tag when the row is made.
+	/// </summary>
+	public unsafe TrackKey_t(TrackId_t* aId, Track_t* aTrack)
+	{
+		mKey = Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));
+		mType = FolderDataListCache_t.KeyType_t.eTrack;
+		mDescription = string.Empty;
+		TrackTag_t tag = TrackTag_t.Track(aId);
+		if (tag == null)
+			return;
+		mDescription = tag.Notes ?? string.Empty;
+		mPointCount = (uint)tag.Points;
+		mLength = tag.Length;
+		mArea = tag.Area;
+		mAvgSpeed = tag.AvgSpeed;
+		mColor = tag.Color;
+	}
+
 	public override object Tag
 	{
 		get { return TrackTag_t.Track(mKey); }
@@ -329,6 +411,22 @@ internal class KovlKey_t : FolderDataListCache_t.KeyTag_t
 
 	private long mMaxFileSize;
 
+	/// <summary>
+	/// Snapshot of the overlay's listed values, taken from its shared tag when the row is made.
+	/// </summary>
+	public unsafe KovlKey_t(KmlOverlayDataId_t* aId, KmlOverlayData_t* aKovl)
+	{
+		mKey = Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));
+		mType = FolderDataListCache_t.KeyType_t.eKmlOverlay;
+		KmlOverlayTag_t tag = KmlOverlayTag_t.Overlay(aId);
+		if (tag == null)
+			return;
+		mDrawOrder = tag.DrawOrder;
+		mImageCount = tag.ImageCount;
+		mHighestResolution = tag.HighestResolution;
+		mMaxFileSize = tag.MaxFileSize;
+	}
+
 	public override object Tag
 	{
 		get { return KmlOverlayTag_t.Overlay(mKey); }
@@ -386,6 +484,20 @@ internal class JovlKey_t : FolderDataListCache_t.KeyTag_t
 	private aae mTime;
 
 	private ProgressSubItem_t mProgressItem;
+
+	/// <summary>
+	/// Snapshot of the overlay's listed values, read from the native overlay when the row is made.
+	/// </summary>
+	public unsafe JovlKey_t(JnxOverlayDataId_t* aId, JnxOverlayData_t* aJovl)
+	{
+		mKey = Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));
+		mType = FolderDataListCache_t.KeyType_t.eJnxOverlay;
+		// CompareTo compares both strings, so neither stays null.
+		mDownloadStatusString = Module1.GetJnxOverlayDownloadStatusString(aJovl) ?? string.Empty;
+		mProviderName = Module1.GetJnxOverlayProviderName(aJovl) ?? string.Empty;
+		mDrawOrder = Module1.GetJnxOverlayDrawOrder(aJovl);
+		mArea = Module1.GetJnxOverlayArea(aJovl);
+	}
 
 	public override object Tag
 	{
