@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using NativeInterop;
-using GeoServiceContracts;
+using gcs;
 
 namespace bc
 {

@@ -200,7 +200,7 @@ namespace NativeInterop
       mPtr = p;
     }
 
-    public unsafe void Reset() => Reset(0);
+    public unsafe void Reset() => Reset(null);
   }
 
   internal unsafe partial class GpiFileTransferHandle : IDisposable
@@ -232,7 +232,7 @@ namespace NativeInterop
       mPtr = null;
     }
 
-    public unsafe void Reset() => Reset(0);
+    public unsafe void Reset() => Reset(null);
   }
 }
 namespace bc

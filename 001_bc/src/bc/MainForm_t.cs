@@ -24,7 +24,7 @@ namespace bc
 
         private readonly NotifierHandle mUsbGpsDeviceNotifier;
 
-        private readonly mn mActivityProfileListener;
+        private readonly ActivityProfileListener mActivityProfileListener;
 
         private readonly AppDatabaseHandle mAutoSaveDatabase;
 

@@ -1,0 +1,58 @@
+using System.Windows.Forms;
+
+namespace bc
+{
+	/// <summary>
+	/// Asks before selected data (eData) or a folder with its data (eFolder) is deleted. The
+	/// check box turns the question off for that mode; the warnings about BirdsEye (jnx) overlays
+	/// and device (sonar) data still bring it up.
+	/// </summary>
+	internal class DeleteConfirmationDialog_t : DontShowThisMessageAgainDialog_t
+	{
+		public enum Mode_t
+		{
+			eData,
+			eFolder
+		}
+
+		public DeleteConfirmationDialog_t(Form aOwner, bool aShowJnxWarning, bool aShowSonarWarning, Mode_t aMode) : base(aOwner)
+		{
+			mMode = aMode;
+			DisplayMode(System.Drawing.SystemIcons.Question, MessageBoxButtons.OKCancel);
+			Text = Module1.asep().GetString(aMode == Mode_t.eFolder ? "Delete Folder" : "Delete");
+			string vMessage = Module1.asep().GetString(aMode == Mode_t.eFolder ? "Delete folder confirmation message" : "Delete data confirmation message");
+			if (aShowJnxWarning)
+			{
+				vMessage += "\n\n" + Module1.asep().GetString("Delete jnx overlay warning message");
+			}
+			if (aShowSonarWarning)
+			{
+				vMessage += "\n\n" + Module1.asep().GetString("Delete device data warning message");
+			}
+			mMessageLabel.Text = vMessage;
+		}
+
+		public static bool ShouldDisplay(Mode_t aMode)
+		{
+			ApplicationOptions_t vOptions = Module1.GetUserSettings().ApplicationOptions;
+			return aMode == Mode_t.eFolder ? vOptions.ShowDeleteFolderConfirmation : vOptions.ShowDeleteUserDataConfirmation;
+		}
+
+		/// <summary>
+		/// Each setting holds the inverse of DoNotShowAgain, so ticking the box turns the question off.
+		/// </summary>
+		protected override void SaveSettings()
+		{
+			if (mMode == Mode_t.eFolder)
+			{
+				Module1.GetUserSettings().ApplicationOptions.ShowDeleteFolderConfirmation = !DoNotShowAgain;
+			}
+			else
+			{
+				Module1.GetUserSettings().ApplicationOptions.ShowDeleteUserDataConfirmation = !DoNotShowAgain;
+			}
+		}
+
+		private readonly Mode_t mMode;
+	}
+}
