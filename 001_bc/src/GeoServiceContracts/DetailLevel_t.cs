@@ -4,7 +4,7 @@ namespace gcs
 	/// Imagery resolution that a provider offers; the values come from the provider's
 	/// resolution options and are handed back to the overlay factory as they are.
 	/// </summary>
-	internal enum DetailLevel_t
+	public enum DetailLevel_t
 	{
 	}
 }

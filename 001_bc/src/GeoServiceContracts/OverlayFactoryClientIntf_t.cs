@@ -9,15 +9,15 @@ namespace gcs
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
 	[NativeCppClass]
-	internal partial struct OverlayFactoryClientIntf_t
+	public partial struct OverlayFactoryClientIntf_t
 	{
-		internal enum CreditConsumptionStatus_t
+		public enum CreditConsumptionStatus_t
 		{
 			SUCCEEDED = 0,
 			FAILED = 1
 		}
 
-		internal enum SubscriptionActivationStatus_t
+		public enum SubscriptionActivationStatus_t
 		{
 			FAILED = 1
 		}

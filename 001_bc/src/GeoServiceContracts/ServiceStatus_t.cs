@@ -4,7 +4,7 @@ namespace gcs
 	/// Outcome of a request to the imagery service, handed to the overlay factory client's
 	/// completion events.
 	/// </summary>
-	internal enum ServiceStatus_t
+	public enum ServiceStatus_t
 	{
 		cSUCCESS = 0,
 		cREQUEST_FAILED = 1,

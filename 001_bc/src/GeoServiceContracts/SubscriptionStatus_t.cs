@@ -3,7 +3,7 @@ namespace gcs
 	/// <summary>
 	/// State of the account's imagery subscription.
 	/// </summary>
-	internal enum SubscriptionStatus_t
+	public enum SubscriptionStatus_t
 	{
 		INACTIVE = 0,
 		ACTIVE = 1

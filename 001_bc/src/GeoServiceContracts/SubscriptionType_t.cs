@@ -4,7 +4,7 @@ namespace gcs
 	/// Kind of imagery subscription of the signed-in account. The code names the subscription by
 	/// area (square kilometres) and by credit (a la carte) in two spellings; each pair is one value.
 	/// </summary>
-	internal enum SubscriptionType_t
+	public enum SubscriptionType_t
 	{
 		NONE = 0,
 		ELITE = 1,

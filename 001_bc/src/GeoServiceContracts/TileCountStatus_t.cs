@@ -3,7 +3,7 @@ namespace gcs
 	/// <summary>
 	/// Whether the tiles of a requested imagery area stay within the download limits.
 	/// </summary>
-	internal enum TileCountStatus_t
+	public enum TileCountStatus_t
 	{
 		WITHIN_LIMITS = 0,
 		eWithinAllLimits = WITHIN_LIMITS,

@@ -1,3 +1,6 @@
+// The main window's auto-save worker names the adventure item asl.
+global using asl = NativeInterop.AdventureItem;
+
 namespace NativeInterop
 {
 	/// <summary>

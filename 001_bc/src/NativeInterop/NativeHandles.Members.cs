@@ -28,6 +28,7 @@ namespace NativeInterop
 		private void ReleaseOnDispose() { Reset(null); }
 		private void ReleaseOnFinalize() { Reset((global::gfi.AppDatabase_t*)mcFinalizedPtr); }
 		public global::gfi.AppDatabase_t* op_MemberSelection() { return mPtr; }
+		public global::gfi.AppDatabase_t* op_Implicit() { return mPtr; }
 		public void Reset(global::gfi.AppDatabase_t* aPtr) { global::gfi.AppDatabase_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
 	}
 	unsafe partial class BaseStationClientHandle
@@ -369,6 +370,7 @@ namespace NativeInterop
 		public global::bc.MapDisplay_t* Get() { return mPtr; }
 		private void ReleasePointer() { Reset(null); }
 		public global::bc.MapDisplay_t* op_MemberSelection() { return mPtr; }
+		public static global::bc.MapDisplay_t* op_PointerDereference(NativeDisplayHandle aHandle) { return aHandle.mPtr; }
 		public void Reset(global::bc.MapDisplay_t* aPtr) { global::bc.MapDisplay_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
 	}
 	unsafe partial class NativeHandle
@@ -468,8 +470,8 @@ namespace NativeInterop
 	unsafe partial class NativePointerHolder2
 	{
 		private void Cleanup() { Reset(null); }
-		private void CleanupAtFinalize() { Reset((global::Database.RoutePreferencesIntf_t*)mcFinalizedPtr); }
-		public void Reset(global::Database.RoutePreferencesIntf_t* aPtr) { global::Database.RoutePreferencesIntf_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
+		private void CleanupAtFinalize() { Reset((global::gdb.RoutePreferencesIntf_t*)mcFinalizedPtr); }
+		public void Reset(global::gdb.RoutePreferencesIntf_t* aPtr) { global::gdb.RoutePreferencesIntf_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
 	}
 	unsafe partial class NativePolyline
 	{
@@ -493,8 +495,8 @@ namespace NativeInterop
 	unsafe partial class NativeResource
 	{
 		private void Destruct() { Reset(null); }
-		private void FinalizeNative() { Reset((global::Database.TrackFilter_t*)mcFinalizedPtr); }
-		public void Reset(global::Database.TrackFilter_t* aPtr) { global::Database.TrackFilter_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
+		private void FinalizeNative() { Reset((global::gdb.TrackFilter_t*)mcFinalizedPtr); }
+		public void Reset(global::gdb.TrackFilter_t* aPtr) { global::gdb.TrackFilter_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
 	}
 	unsafe partial class NativeResultHandle
 	{
@@ -640,6 +642,7 @@ namespace NativeInterop
 	{
 		private void Destruct() { Reset(null); }
 		private void FinalizeNative() { Reset((global::geo.Position_t*)mcFinalizedPtr); }
+		public static global::geo.Position_t* op_PointerDereference(PositionHandle aHandle) { return aHandle.mPtr; }
 		public void Reset(global::geo.Position_t* aPtr) { global::geo.Position_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
 	}
 	unsafe partial class PostalCodeComponentHandle

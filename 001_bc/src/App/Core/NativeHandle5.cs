@@ -1,4 +1,5 @@
 using System.Runtime.InteropServices;
+using NativeGlobals = Module1;
 
 namespace App.Core
 {
