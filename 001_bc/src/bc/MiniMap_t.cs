@@ -16,6 +16,34 @@ namespace bc
         {
         }
 
+
+        /// <summary>
+        /// The mini map draws the application's products and follows the reference scale (the
+        /// main map's) it is given.
+        /// </summary>
+        public unsafe void CreateDisplay(tdb.ProductSelection_t* aProductSelection, MapDisplay.GeoScaleIntf_t* aReferenceScale)
+        {
+            mReferenceScale = aReferenceScale;
+            CreateDisplay(aProductSelection, MapDisplayCollection_t.Instance.MapFactory(), (map.MapCache_t*)MapDisplayCollection_t.Instance.MapCache(), default(map.Orientation_t));
+        }
+
+        public void ProductChanged()
+        {
+            InvalidateView();
+        }
+
+        /// <summary>
+        /// The reference scale moved: the mini map's own scale follows it.
+        /// </summary>
+        public unsafe void ScaleUpdated()
+        {
+            if (mReferenceScale != null && Display() != null)
+            {
+                Module1.FollowReferenceScale(Module1.DisplayScale(Display()), mReferenceScale);
+                InvalidateView();
+            }
+        }
+
         #endregion
 
         #region -= MapView2dBase_t =-
