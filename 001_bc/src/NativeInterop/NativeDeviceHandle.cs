@@ -50,7 +50,6 @@ namespace NativeInterop
             GC.SuppressFinalize(this);
         }
 
-        [HandleProcessCorruptedStateExceptions]
         public NativeDeviceHandle(gdx.DorlerenMtpDevice_t* p)
         {
             // A null pointer is accepted and takes no reference.
