@@ -346,6 +346,12 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ZoomLevel", (IntPtr)aScale, aZoomLevel);
 	}
 
+	/// <summary>The scale takes the reference scale's zoom level (the mini map follows the main view's).</summary>
+	internal static unsafe void FollowReferenceScale(map.ScaleIntf_t* aScale, MapDisplay.GeoScaleIntf_t* aReference)
+	{
+		SetScaleZoomLevel(aScale, EngineStandIn_t.Answer<uint>("ZoomLevel", (IntPtr)aReference));
+	}
+
 	/// <summary>One zoom level in or out; level 0 is the widest.</summary>
 	internal static unsafe void ZoomScale(map.ScaleIntf_t* aScale, bool aZoomIn)
 	{
@@ -453,7 +459,7 @@ internal partial class Module1
 		return null;
 	}
 
-	// ---- Tags over the database's routes, tracks and KML overlays.
+	// ---- Tags over the database's routes, tracks, KML and BirdsEye (JNX) overlays.
 
 	internal static unsafe gdb.RouteId_t* FindRouteId(gdb.Database_t* aDatabase, string aKey) { return (gdb.RouteId_t*)EngineStandIn_t.Answer<IntPtr>("RouteId:" + aKey, (IntPtr)aDatabase); }
 	internal static unsafe gdb.TrackId_t* FindTrackId(gdb.Database_t* aDatabase, string aKey) { return (gdb.TrackId_t*)EngineStandIn_t.Answer<IntPtr>("TrackId:" + aKey, (IntPtr)aDatabase); }
@@ -464,6 +470,27 @@ internal partial class Module1
 	internal static unsafe void SaveTrackTag(TrackTag_t aTag, gdb.TrackId_t* aId) { EngineStandIn_t.Keep("TrackTag", (IntPtr)aId, aTag); }
 	internal static unsafe void LoadKmlOverlayTag(KmlOverlayTag_t aTag, gdb.KmlOverlayDataId_t* aId, gdb.KmlOverlayData_t* aOverlay) { EngineStandIn_t.Keep("KmlOverlayTag", (IntPtr)aId, aTag); }
 	internal static unsafe void SaveKmlOverlayTag(KmlOverlayTag_t aTag, gdb.KmlOverlayDataId_t* aId) { EngineStandIn_t.Keep("KmlOverlayTag", (IntPtr)aId, aTag); }
+	internal static unsafe gdb.JnxOverlayDataId_t* FindJnxOverlayDataId(gdb.Database_t* aDatabase, string aKey) { return (gdb.JnxOverlayDataId_t*)EngineStandIn_t.Answer<IntPtr>("JnxOverlayId:" + aKey, (IntPtr)aDatabase); }
+
+	/// <summary>The tag is kept for its id and for the overlay it was loaded from: the overlay's draw order is the tag's.</summary>
+	internal static unsafe void LoadJnxOverlayTag(JnxOverlayTag_t aTag, gdb.JnxOverlayDataId_t* aId, gdb.JnxOverlayData_t* aOverlay)
+	{
+		EngineStandIn_t.Keep("JnxOverlayTag", (IntPtr)aId, aTag);
+		EngineStandIn_t.Keep("JnxOverlayTag", (IntPtr)aOverlay, aTag);
+	}
+
+	internal static unsafe void SaveJnxOverlayTag(JnxOverlayTag_t aTag, gdb.JnxOverlayDataId_t* aId) { EngineStandIn_t.Keep("JnxOverlayTag", (IntPtr)aId, aTag); }
+
+	internal static unsafe int GetJnxOverlayDrawOrder(gdb.JnxOverlayData_t* aOverlay)
+	{
+		JnxOverlayTag_t vTag = EngineStandIn_t.Answer<JnxOverlayTag_t>("JnxOverlayTag", (IntPtr)aOverlay);
+		return vTag == null ? 0 : vTag.DrawOrder;
+	}
+
+	// The overlay's provider, area and download status are the engine's: what was kept for the overlay, else empty.
+	internal static unsafe string GetJnxOverlayProviderName(gdb.JnxOverlayData_t* aOverlay) { return EngineStandIn_t.Answer<string>("JnxOverlayProviderName", (IntPtr)aOverlay); }
+	internal static unsafe double GetJnxOverlayArea(gdb.JnxOverlayData_t* aOverlay) { return EngineStandIn_t.Answer<double>("JnxOverlayArea", (IntPtr)aOverlay); }
+	internal static unsafe string GetJnxOverlayDownloadStatusString(gdb.JnxOverlayData_t* aOverlay) { return EngineStandIn_t.Answer<string>("JnxOverlayDownloadStatus", (IntPtr)aOverlay); }
 }
 
 internal unsafe delegate void IndexRouteVisitor_t(gdb.RouteId_t* aId, gdb.Route_t* aRoute);
