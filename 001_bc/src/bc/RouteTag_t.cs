@@ -109,6 +109,18 @@ namespace bc
 			return id == null ? null : Route(id);
 		}
 
+		/// <summary>
+		/// A route changed in the database: its tag, when one was made, reloads from it.
+		/// </summary>
+		public static unsafe void HandleRouteUpdate(gdb.RouteId_t* aId, gdb.Route_t* aRoute)
+		{
+			RouteTag_t tag;
+			if (mTagMap.TryGetValue(Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28)), out tag))
+			{
+				tag.Load(aId, aRoute);
+			}
+		}
+
 		private unsafe RouteTag_t(gdb.RouteId_t* aId, gdb.Route_t* aRoute)
 		{
 			mId = new NativeInterop.NativeRouteIdHandle(aId);
