@@ -256,6 +256,7 @@ namespace bc
             // The data is adjusted for this device and prepared before the base merge sees it.
             Module1.AdjustMergeDataForDevice(this, aData);
             Module1.PrepareMergeData(aData);
+            QueueIncompleteOverlays(aData);
             base.Merge(aData);
         }
 
@@ -263,6 +264,7 @@ namespace bc
         {
             Module1.AdjustMergeDataForDevice(this, aData);
             Module1.PrepareMergeData(aData);
+            QueueIncompleteOverlays(aData);
             base.Merge(aSource, aData);
         }
 
