@@ -576,6 +576,41 @@ namespace bc
 {
 	internal class BaseStationContactListItem_t : ListViewItem, IDisposable
 	{
+		/// <summary>
+		/// A row for one contact: the item keeps the contact's snapshot pointer (it does not own
+		/// it), names the row after the contact's waypoint and fills one cell per header column.
+		/// </summary>
+		public unsafe BaseStationContactListItem_t(bsm.ContactSnapshot_t* aContact)
+		{
+			mContactSnap = new ContactSnapshotHandle();
+			mContactSnap.Reset(aContact);
+			mName = Module1.ToManagedString(&aContact->sgeWaypointName);
+			mBarsImageList = Module1.GetSignalBarsImageList();
+			mBatteryImageList = Module1.GetBatteryImageList();
+			Text = mName;
+			for (int i = 1; i < BaseStationContactsHeader_t.scLastContact; ++i)
+			{
+				SubItems.Add(string.Empty);
+			}
+			Update();
+		}
+
+		/// <summary>
+		/// Refreshes every cell from the contact, in the current units; the battery and signal
+		/// cells show the image for their level.
+		/// </summary>
+		public unsafe void Update()
+		{
+			bsm.ContactSnapshot_t* contact = ContactSnapShot;
+			SubItems[BaseStationContactsHeader_t.scStatusIndex].Text = Module1.GetContactStatusString(contact);
+			SubItems[BaseStationContactsHeader_t.scDistanceIndex].Text = Module1.FormatDistance(Module1.GetContactDistance(contact));
+			SubItems[BaseStationContactsHeader_t.scTraveledIndex].Text = Module1.FormatDistance(Module1.GetContactDistanceTraveled(contact));
+			SubItems[BaseStationContactsHeader_t.scSpeedIndex].Text = Module1.FormatSpeed(Module1.GetContactSpeed(contact));
+			SubItems[BaseStationContactsHeader_t.scBatteryIndex].Tag = new ImageSubItem_t(Module1.GetImageListImage(mBatteryImageList, Module1.GetContactBatteryLevel(contact)));
+			SubItems[BaseStationContactsHeader_t.scGpsSignalIndex].Tag = new ImageSubItem_t(Module1.GetImageListImage(mBarsImageList, Module1.GetContactGpsSignalLevel(contact)));
+			SubItems[BaseStationContactsHeader_t.scCommSignalIndex].Tag = new ImageSubItem_t(Module1.GetImageListImage(mBarsImageList, Module1.GetContactCommSignalLevel(contact)));
+		}
+
 		public string ContactName
 		{
 			get { return mName; }
