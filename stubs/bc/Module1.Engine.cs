@@ -38,10 +38,17 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bc.FindExtentsEvents_t>("adat", (IntPtr)aImpl);
 	}
 
-	internal static unsafe adv.Adventure_t AddAdventure(bc.AdventureManagerImpl_t* aImpl, App.Core.NativeHandle5* aAdventure)
+	/// <summary>The adventure's display group, kept by the adventure's id for oln to find.</summary>
+	internal static unsafe bc.Adventure_t AddAdventure(bc.AdventureManagerImpl_t* aImpl, App.Core.NativeHandle5* aAdventure)
 	{
-		EngineStandIn_t.Keep("AddAdventure", (IntPtr)aImpl, new object[] { (IntPtr)aAdventure });
-		return default(adv.Adventure_t);
+		adv.Adventure_t* vAdventure = (adv.Adventure_t*)*(int*)aAdventure;
+		if (vAdventure == null)
+		{
+			return null;
+		}
+		bc.Adventure_t vGroup = new bc.Adventure_t(vAdventure);
+		EngineStandIn_t.Keep("Adventure:" + ToManagedString((Standard.NativeOverlayId*)((byte*)vAdventure + 960)), (IntPtr)aImpl, vGroup);
+		return vGroup;
 	}
 
 	internal static void AddHandleReference(int aValue)
@@ -62,6 +69,11 @@ internal partial class Module1
 	internal static unsafe void AddReference(App.Core.ThreadSafeRefCounter_t* aArg1)
 	{
 		EngineStandIn_t.Keep("AddReference", (IntPtr)aArg1, null);
+	}
+
+	internal static unsafe void AddReference(int aCounter)
+	{
+		AddReference((App.Core.ThreadSafeRefCounter_t*)aCounter);
 	}
 
 	internal static unsafe void AddRubberBandVia(bc.RubberBandImpl_t* aRubberBandImpl, geo.Position_t* aViaPos)
@@ -126,22 +138,22 @@ internal partial class Module1
 		return (cxr*)EngineStandIn_t.Answer<IntPtr>("agep", (IntPtr)aLog);
 	}
 
-	internal static unsafe void* ageq(gdb.GeocacheData_t.Log_t* aLog)
+	internal static unsafe std.gh* ageq(gdb.GeocacheData_t.Log_t* aLog)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("ageq", (IntPtr)aLog);
+		return (std.gh*)EngineStandIn_t.Answer<IntPtr>("ageq", (IntPtr)aLog);
 	}
 
-	internal static unsafe void* ager(gdb.GeocacheData_t.Log_t* aLog)
+	internal static unsafe std.gh* ager(gdb.GeocacheData_t.Log_t* aLog)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("ager", (IntPtr)aLog);
+		return (std.gh*)EngineStandIn_t.Answer<IntPtr>("ager", (IntPtr)aLog);
 	}
 
-	internal static unsafe void* ages(gdb.GeocacheData_t.Log_t* aLog)
+	internal static unsafe std.gh* ages(gdb.GeocacheData_t.Log_t* aLog)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("ages", (IntPtr)aLog);
+		return (std.gh*)EngineStandIn_t.Answer<IntPtr>("ages", (IntPtr)aLog);
 	}
 
-	internal static void ahnj(clr.ResizableTextBox_t aName)
+	internal static void ahnj(NativeInterop.ResizableTextBox_t aName)
 	{
 		EngineStandIn_t.Keep("ahnj", aName, null);
 	}
@@ -396,9 +408,9 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("atyc", (IntPtr)aProvider);
 	}
 
-	internal static unsafe void* atye(void* aArg1)
+	internal static unsafe std.gh* atye(void* aArg1)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("atye", (IntPtr)aArg1);
+		return (std.gh*)EngineStandIn_t.Answer<IntPtr>("atye", (IntPtr)aArg1);
 	}
 
 	internal static unsafe void* atyh()
@@ -563,16 +575,16 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ComputeProfileElevation", (IntPtr)aTrack, null);
 	}
 
-	internal static unsafe object ConstructCityFinder(Native.AddressFindCityFinder_t* aAddressFindCityFinder_t, Native.AddressFindComponentDataProvider_t* aProvider)
+	internal static unsafe Native.AddressFindCityFinder_t* ConstructCityFinder(Native.AddressFindCityFinder_t* aAddressFindCityFinder_t, Native.AddressFindComponentDataProvider_t* aProvider)
 	{
 		EngineStandIn_t.Keep("ConstructCityFinder", (IntPtr)aAddressFindCityFinder_t, new object[] { (IntPtr)aProvider });
-		return default(object);
+		return aAddressFindCityFinder_t;
 	}
 
-	internal static unsafe object ConstructCountryFinder(Native.AddressFindCountryFinder_t* aAddressFindCountryFinder_t, Native.AddressFindComponentDataProvider_t* aProvider)
+	internal static unsafe Native.AddressFindCountryFinder_t* ConstructCountryFinder(Native.AddressFindCountryFinder_t* aAddressFindCountryFinder_t, Native.AddressFindComponentDataProvider_t* aProvider)
 	{
 		EngineStandIn_t.Keep("ConstructCountryFinder", (IntPtr)aAddressFindCountryFinder_t, new object[] { (IntPtr)aProvider });
-		return default(object);
+		return aAddressFindCountryFinder_t;
 	}
 
 	internal static unsafe gfi.Database_t* ConstructDatabase(gfi.Database_t* aRawDatabase)
@@ -616,10 +628,10 @@ internal partial class Module1
 		return default(bc.NonsyncTransfer_t*);
 	}
 
-	internal static unsafe object ConstructPostalCodeFinder(Native.AddressFindPostalCodeFinder_t* aAddressFindPostalCodeFinder_t, Native.AddressFindComponentDataProvider_t* aProvider)
+	internal static unsafe Native.AddressFindPostalCodeFinder_t* ConstructPostalCodeFinder(Native.AddressFindPostalCodeFinder_t* aAddressFindPostalCodeFinder_t, Native.AddressFindComponentDataProvider_t* aProvider)
 	{
 		EngineStandIn_t.Keep("ConstructPostalCodeFinder", (IntPtr)aAddressFindPostalCodeFinder_t, new object[] { (IntPtr)aProvider });
-		return default(object);
+		return aAddressFindPostalCodeFinder_t;
 	}
 
 	internal static unsafe void ConstructRouteIterator(gdb.rte_iterator* aInsertSlot, gdb.rte_iterator* aSource)
@@ -627,16 +639,16 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ConstructRouteIterator", (IntPtr)aInsertSlot, new object[] { (IntPtr)aSource });
 	}
 
-	internal static unsafe object ConstructStateFinder(Native.AddressFindStateFinder_t* aAddressFindStateFinder_t, Native.AddressFindComponentDataProvider_t* aProvider)
+	internal static unsafe Native.AddressFindStateFinder_t* ConstructStateFinder(Native.AddressFindStateFinder_t* aAddressFindStateFinder_t, Native.AddressFindComponentDataProvider_t* aProvider)
 	{
 		EngineStandIn_t.Keep("ConstructStateFinder", (IntPtr)aAddressFindStateFinder_t, new object[] { (IntPtr)aProvider });
-		return default(object);
+		return aAddressFindStateFinder_t;
 	}
 
-	internal static unsafe object ConstructStreetFinder(Native.AddressFindStreetFinder_t* aAddressFindStreetFinder_t, Native.AddressFindComponentDataProvider_t* aProvider)
+	internal static unsafe Native.AddressFindStreetFinder_t* ConstructStreetFinder(Native.AddressFindStreetFinder_t* aAddressFindStreetFinder_t, Native.AddressFindComponentDataProvider_t* aProvider)
 	{
 		EngineStandIn_t.Keep("ConstructStreetFinder", (IntPtr)aAddressFindStreetFinder_t, new object[] { (IntPtr)aProvider });
-		return default(object);
+		return aAddressFindStreetFinder_t;
 	}
 
 	internal static unsafe bc.SyncTransfer_t* ConstructSyncTransfer(bc.SyncTransfer_t* aSyncTransfer_t, bc.DataDevice_t aArg2)
@@ -769,6 +781,11 @@ internal partial class Module1
 		EngineStandIn_t.Keep("DeleteLinearScaleParam", aArg1, new object[] { aArg2 });
 	}
 
+	internal static unsafe void DeleteLinearScaleParam(plt.LinearScaleParam_t* aParam, uint aArg2)
+	{
+		DeleteLinearScaleParam((uint)aParam, (int)aArg2);
+	}
+
 	internal static void DeleteObject(IntPtr aHfont)
 	{
 		EngineStandIn_t.Keep("DeleteObject", aHfont, null);
@@ -800,6 +817,11 @@ internal partial class Module1
 	}
 
 	internal static unsafe void DestroyNativeValue(App.Core.NativeValue* aValue)
+	{
+		EngineStandIn_t.Keep("DestroyNativeValue", (IntPtr)aValue, null);
+	}
+
+	internal static unsafe void DestroyNativeValue(Standard.NativeValue* aValue)
 	{
 		EngineStandIn_t.Keep("DestroyNativeValue", (IntPtr)aValue, null);
 	}
@@ -980,9 +1002,10 @@ internal partial class Module1
 		return default(object);
 	}
 
-	internal static System.Windows.Forms.IWin32Window FindParentForm(System.Windows.Forms.Control aArg1)
+	/// <summary>The form the control sits on.</summary>
+	internal static System.Windows.Forms.Form FindParentForm(System.Windows.Forms.Control aControl)
 	{
-		return EngineStandIn_t.Answer<System.Windows.Forms.IWin32Window>("FindParentForm", aArg1);
+		return aControl == null ? null : aControl.FindForm();
 	}
 
 	internal static unsafe void FixGfiDatabase(void* aArg1)
@@ -1120,14 +1143,15 @@ internal partial class Module1
 		return (bc.DataStore_t*)EngineStandIn_t.Answer<IntPtr>("DataStore", null);
 	}
 
-	internal static unsafe void* GetDefaultActivityProfileId(win.ActivityProfileStore_t* aArg1)
+	internal static unsafe int* GetDefaultActivityProfileId(win.ActivityProfileStore_t* aArg1)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("DefaultActivityProfileId", (IntPtr)aArg1);
+		return (int*)EmptyBlock("DefaultActivityProfileId", (IntPtr)aArg1, 4u);
 	}
 
-	internal static object GetDefaultSendGroup()
+	/// <summary>The group sent from when a group is not sendable: the transfer manager's own.</summary>
+	internal static bc.DisplayGroup_t GetDefaultSendGroup()
 	{
-		return EngineStandIn_t.Answer<object>("DefaultSendGroup", null);
+		return GetTransferManager().Group;
 	}
 
 	internal static unsafe string GetDepthText(Database.Trackpoint_t* aTrackpoint)
@@ -1285,9 +1309,19 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<int>("ListFolderImageIndex", aLListTag);
 	}
 
+	internal static int GetListFolderImageIndex(bc.ListFolderTag_t aListFolderTag, System.Windows.Forms.ImageList aFolderImages, bool aArg3, bool aArg4)
+	{
+		return EngineStandIn_t.Answer<int>("ListFolderImageIndex", aListFolderTag);
+	}
+
 	internal static int GetListImageIndex(bc.ListTag_t aVal2, System.Windows.Forms.ImageList aFolderImages, bool aArg3, bool aArg4)
 	{
 		return EngineStandIn_t.Answer<int>("ListImageIndex", aVal2);
+	}
+
+	internal static int GetListImageIndex(bc.ListFolderTag_t aVal3, System.Windows.Forms.ImageList aFolderImages, bool aArg3, bool aArg4)
+	{
+		return EngineStandIn_t.Answer<int>("ListImageIndex", aVal3);
 	}
 
 	internal static unsafe void* GetMapDataManager()
@@ -1380,9 +1414,9 @@ internal partial class Module1
 		return (byte*)EngineStandIn_t.Answer<IntPtr>("RouteId", (IntPtr)aArg1);
 	}
 
-	internal static unsafe object GetScore(fnd.ScoredResult_t* aA)
+	internal static unsafe int GetScore(fnd.ScoredResult_t* aA)
 	{
-		return EngineStandIn_t.Answer<object>("Score", (IntPtr)aA);
+		return EngineStandIn_t.Answer<int>("Score", (IntPtr)aA);
 	}
 
 	internal static string GetSearchTypeName(bc.SearchType_t aArg1)
@@ -1695,9 +1729,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("ProductSupported", (IntPtr)aArg1);
 	}
 
-	internal static unsafe void* IsPurgeRunning(win.ProfileStatus* aArg1)
+	internal static unsafe int* IsPurgeRunning(win.ProfileStatus* aArg1)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("PurgeRunning", (IntPtr)aArg1);
+		return (int*)EmptyBlock("PurgeRunning", (IntPtr)aArg1, 4u);
 	}
 
 	internal static unsafe bool IsReceiveQueueBusy(bc.SyncTransfer_t* aTransfer)
@@ -1820,16 +1854,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("mfl", (IntPtr)aTarget, new object[] { aArg2, aArg3 });
 	}
 
-	internal static unsafe void* mfz(std.ha* aArg1)
-	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("mfz", (IntPtr)aArg1);
-	}
-
-	internal static unsafe string mgq(Standard.NativeString* aArg1)
-	{
-		return EngineStandIn_t.Answer<string>("mgq", (IntPtr)aArg1);
-	}
-
 	internal static unsafe Standard.NativeString* mjf(App.Core.kp* aArg1)
 	{
 		return (Standard.NativeString*)EngineStandIn_t.Answer<IntPtr>("mjf", (IntPtr)aArg1);
@@ -1855,14 +1879,20 @@ internal partial class Module1
 		return (byte*)EngineStandIn_t.Answer<IntPtr>("mnd", (IntPtr)aArg1);
 	}
 
-	internal static unsafe void* mne(win.ProfileStatus* aArg1)
+	internal static unsafe int* mne(win.ProfileStatus* aArg1)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("mne", (IntPtr)aArg1);
+		return (int*)EmptyBlock("mne", (IntPtr)aArg1, 4u);
 	}
 
-	internal static unsafe void* mni(App.Core.qc* aArg1)
+	internal static unsafe int* mne(win.ps* aArg1)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("mni", (IntPtr)aArg1);
+		return mne((win.ProfileStatus*)aArg1);
+	}
+
+	/// <summary>The optional's value, which it holds first (its flag byte follows at 4).</summary>
+	internal static unsafe int* mni(App.Core.qc* aArg1)
+	{
+		return (int*)aArg1;
 	}
 
 	internal static unsafe void mnq(App.Core.NativeRefHandle* aTarget)
@@ -1941,12 +1971,17 @@ internal partial class Module1
 		EngineStandIn_t.Keep("muz", aServiceComboBox, new object[] { aArg2 });
 	}
 
+	internal static void muz(System.Windows.Forms.ColumnHeader aColumn, System.Windows.Forms.AutoSizeMode aArg2)
+	{
+		EngineStandIn_t.Keep("muz", aColumn, new object[] { aArg2 });
+	}
+
 	internal static unsafe int mwu(Standard.wy* aA)
 	{
 		return EngineStandIn_t.Answer<int>("mwu", (IntPtr)aA);
 	}
 
-	internal static unsafe int mxo(Standard.NativeOverlayId* aLeft, int aArg2, uint aArg3, sbyte* aP, uint aRightSize)
+	internal static unsafe int mxo(Standard.NativeOverlayId* aLeft, uint aArg2, uint aArg3, sbyte* aP, uint aRightSize)
 	{
 		EngineStandIn_t.Keep("mxo", (IntPtr)aLeft, new object[] { aArg2, aArg3, (IntPtr)aP, aRightSize });
 		return default(int);
@@ -1978,6 +2013,11 @@ internal partial class Module1
 	}
 
 	internal static unsafe void nem(App.Core.NativeValue* aA)
+	{
+		EngineStandIn_t.Keep("nem", (IntPtr)aA, null);
+	}
+
+	internal static unsafe void nem(Standard.NativeValue* aA)
 	{
 		EngineStandIn_t.Keep("nem", (IntPtr)aA, null);
 	}
@@ -2115,6 +2155,11 @@ internal partial class Module1
 	internal static void npk(uint aArg1)
 	{
 		EngineStandIn_t.Keep("npk", aArg1, null);
+	}
+
+	internal static unsafe void npk(void* aBlock)
+	{
+		npk((uint)aBlock);
 	}
 
 	internal static unsafe bool nqd(App.Core.yx* aArg1)
@@ -2271,10 +2316,10 @@ internal partial class Module1
 		return default(boost.multi_index.detail.abn*);
 	}
 
-	internal static unsafe bc.DisplayGroup_t oln(bc.AdventureManagerImpl_t* aManager, Standard.NativeOverlayId* aArg2)
+	/// <summary>The display group AddAdventure made for the adventure with this id.</summary>
+	internal static unsafe bc.Adventure_t oln(bc.AdventureManagerImpl_t* aManager, Standard.NativeOverlayId* aId)
 	{
-		EngineStandIn_t.Keep("oln", (IntPtr)aManager, new object[] { (IntPtr)aArg2 });
-		return default(bc.DisplayGroup_t);
+		return EngineStandIn_t.Answer<bc.Adventure_t>("Adventure:" + ToManagedString(aId), (IntPtr)aManager);
 	}
 
 	internal static unsafe void omc(Standard.ate* aArg1, Standard.NativeOverlayId* aId)
@@ -3081,9 +3126,14 @@ internal partial class Module1
 		EngineStandIn_t.Keep("SelectPrevious", (IntPtr)aImpl, null);
 	}
 
-	internal static unsafe void SendMessageW(WindowHandle* aArg1, int aArg2, uint aArg3, int aLParam)
+	internal static unsafe void SendMessageW(WindowHandle* aArg1, uint aArg2, uint aArg3, int aLParam)
 	{
 		EngineStandIn_t.Keep("SendMessageW", (IntPtr)aArg1, new object[] { aArg2, aArg3, aLParam });
+	}
+
+	internal static unsafe void SendMessageW(WindowHandle* aArg1, uint aArg2, uint aArg3, char* aLParam)
+	{
+		EngineStandIn_t.Keep("SendMessageW", (IntPtr)aArg1, new object[] { aArg2, aArg3, new string(aLParam) });
 	}
 
 	internal static unsafe void SetActiveDevice(gdb.Database_t* aDatabase, bc.DataDevice_t aCurrentDevice)
@@ -3346,6 +3396,11 @@ internal partial class Module1
 		EngineStandIn_t.Keep("tdw", (IntPtr)aArg1, new object[] { (IntPtr)aPosition, (IntPtr)aText, (IntPtr)aDescription });
 	}
 
+	internal static unsafe void tdw(bc.PrintLayerFindResults_t* aArg1, geo.Region_t* aRegion, Standard.NativeString* aText, Standard.NativeString* aDescription)
+	{
+		EngineStandIn_t.Keep("tdw", (IntPtr)aArg1, new object[] { (IntPtr)aRegion, (IntPtr)aText, (IntPtr)aDescription });
+	}
+
 	internal static unsafe void* TheAppController()
 	{
 		return (void*)EngineStandIn_t.Answer<IntPtr>("TheAppController", null);
@@ -3409,11 +3464,6 @@ internal partial class Module1
 	internal static unsafe void TransferWaypointToItinerary(object aArg1, object aArg2, int aLNewDayListId, int aLWptIndex, gdb.Database_t* aLDatabase)
 	{
 		EngineStandIn_t.Keep("TransferWaypointToItinerary", aArg1, new object[] { aArg2, aLNewDayListId, aLWptIndex, (IntPtr)aLDatabase });
-	}
-
-	internal static unsafe string tst(std.gh* aText)
-	{
-		return EngineStandIn_t.Answer<string>("tst", (IntPtr)aText);
 	}
 
 	internal static object ttx()
@@ -3483,10 +3533,16 @@ internal partial class Module1
 		EngineStandIn_t.Keep("uye", (IntPtr)aArg1, new object[] { (IntPtr)aPosition });
 	}
 
-	internal static unsafe bc.SyncTransfer_t* uzu(bc.SyncTransfer_t* aPtr, bc.MarineRemovableMedia_t aArg2)
+	internal static unsafe bc.SyncTransfer_t* uzu(bc.SyncTransfer_t* aPtr, bc.RemovableMedia_t aMedia)
 	{
-		EngineStandIn_t.Keep("uzu", (IntPtr)aPtr, new object[] { aArg2 });
-		return default(bc.SyncTransfer_t*);
+		EngineStandIn_t.Keep("uzu", (IntPtr)aPtr, new object[] { aMedia });
+		return aPtr;
+	}
+
+	internal static unsafe bc.SyncTransfer_t* uzu(bc.SyncTransfer_t* aPtr, bc.MarineRemovableMedia_t aMedia)
+	{
+		EngineStandIn_t.Keep("uzu", (IntPtr)aPtr, new object[] { aMedia });
+		return aPtr;
 	}
 
 	internal static void uzx(object aArg1, object aArg2, object aArg3, bool aArg4)
@@ -3668,9 +3724,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("wjv", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void* wkl(tdb.Product_t* aProduct)
+	internal static unsafe std.gh* wkl(tdb.Product_t* aProduct)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("wkl", (IntPtr)aProduct);
+		return (std.gh*)EngineStandIn_t.Answer<IntPtr>("wkl", (IntPtr)aProduct);
 	}
 
 	internal static unsafe bc.DisplayGroup_t wls(bc.FolderDatabaseImpl_t* aSelf, int* aListId)
@@ -3730,14 +3786,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("wtr", (IntPtr)aArg1, null);
 	}
 
-	internal static void wtr(ref clr.bhc aNameFont, bc.PhotoUploadList_t aArg2)
+	internal static unsafe void wts(bc.SelectionImpl_t* aImpl, gdb.RouteId_t* aKey)
 	{
-		EngineStandIn_t.Keep("wtr", null, new object[] { aArg2 });
-	}
-
-	internal static unsafe void wts(clr.bhc aArg1, gdb.RouteId_t* aKey)
-	{
-		EngineStandIn_t.Keep("wts", aArg1, new object[] { (IntPtr)aKey });
+		EngineStandIn_t.Keep("wts", (IntPtr)aImpl, new object[] { (IntPtr)aKey });
 	}
 
 	internal static void wtt(System.Windows.Forms.ImageList aSmallImageList)
@@ -3820,6 +3871,16 @@ internal partial class Module1
 		EngineStandIn_t.Keep("xcu", (IntPtr)aArg1, null);
 	}
 
+	internal static unsafe void xcu(int aCounter)
+	{
+		xcu((App.Core.ThreadSafeRefCounter_t*)aCounter);
+	}
+
+	internal static unsafe void xcu(uint aCounter)
+	{
+		xcu((App.Core.ThreadSafeRefCounter_t*)aCounter);
+	}
+
 	internal static unsafe void xcv(App.Core.ThreadSafeRefCounter_t* aX)
 	{
 		EngineStandIn_t.Keep("xcv", (IntPtr)aX, null);
@@ -3867,6 +3928,11 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("xgn", (IntPtr)aArg1);
 	}
 
+	internal static unsafe bool xgn(int aType)
+	{
+		return xgn((gdb.WaypointType_t*)aType);
+	}
+
 	internal static unsafe MapDisplay.DisplaySettings_t* xgo()
 	{
 		return (MapDisplay.DisplaySettings_t*)EngineStandIn_t.Answer<IntPtr>("xgo", null);
@@ -3907,9 +3973,11 @@ internal partial class Module1
 		EngineStandIn_t.Keep("xiz", (IntPtr)aArg1, new object[] { (IntPtr)aArg2, aArg3, (IntPtr)aValue2, aArg5 });
 	}
 
-	internal static unsafe object xja(Standard.DeviceEntry* aEntries)
+	/// <summary>Constructs the device entry list in the memory handed in (empty) and answers it.</summary>
+	internal static unsafe Standard.DeviceEntry* xja(Standard.DeviceEntry* aEntries)
 	{
-		return EngineStandIn_t.Answer<object>("xja", (IntPtr)aEntries);
+		EngineStandIn_t.Keep("xja", (IntPtr)aEntries, null);
+		return aEntries;
 	}
 
 	internal static unsafe void* xjx()
@@ -3922,9 +3990,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("xkb", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void* xky(adv.Adventure_t* aAdventure)
+	internal static unsafe Standard.NativeString* xky(adv.Adventure_t* aAdventure)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("xky", (IntPtr)aAdventure);
+		return (Standard.NativeString*)EngineStandIn_t.Answer<IntPtr>("xky", (IntPtr)aAdventure);
 	}
 
 	internal static unsafe void* xlb()
@@ -4118,9 +4186,9 @@ internal partial class Module1
 		return (GeoProjectorIntf_t*)EngineStandIn_t.Answer<IntPtr>("xpr", (IntPtr)aArg1);
 	}
 
-	internal static unsafe void* xpu()
+	internal static unsafe Standard.NativeString* xpu()
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("xpu", null);
+		return (Standard.NativeString*)EngineStandIn_t.Answer<IntPtr>("xpu", null);
 	}
 
 	internal static unsafe bool xpx(gdb.Thumbnail_t* aArg1)
@@ -4260,8 +4328,13 @@ internal partial class Module1
 
 	internal static unsafe int ynp(std.fu* aCity, std.fu* aArg2, @base.system.Locale_t* aArg3)
 	{
-		EngineStandIn_t.Keep("ynp", (IntPtr)aCity, new object[] { (IntPtr)aArg2, (IntPtr)aArg3 });
-		return default(int);
+		return ynp((std.basic_string*)aCity, (std.basic_string*)aArg2, aArg3);
+	}
+
+	/// <summary>Compares the two names as the culture orders text.</summary>
+	internal static unsafe int ynp(std.basic_string* aLeft, std.basic_string* aRight, @base.system.Locale_t* aLocale)
+	{
+		return string.Compare(ToManagedString((Standard.NativeString*)aLeft), ToManagedString((Standard.NativeString*)aRight), StringComparison.CurrentCulture);
 	}
 
 	internal static unsafe void yoz(int aArg1, Standard.bcd* aArg2, Standard.bcd* aArg3, mpl.Filter_t* aArg4, map.TileType_t aArg5)

@@ -12,9 +12,9 @@ internal partial class Module1
 		return Singleton_t<bc.FolderDatabase_t>.Instance;
 	}
 
-	internal static NativeInterop.GeoSettingsEvents_t agit()
+	internal static bc.GeoSettingsEvents_t agit()
 	{
-		return Singleton_t<NativeInterop.GeoSettingsEvents_t>.Instance;
+		return Singleton_t<bc.GeoSettingsEvents_t>.Instance;
 	}
 
 	internal static StringCatalog_t aqjs()
@@ -205,6 +205,12 @@ internal partial class Module1
 	internal static bc.ToolBelt_t GetToolSelectionController()
 	{
 		return Singleton_t<bc.ToolBelt_t>.Instance;
+	}
+
+	/// <summary>The folder database, as the trip planner looks its folders up in it.</summary>
+	internal static bc.FolderDatabase_t GetDatabase()
+	{
+		return Singleton_t<bc.FolderDatabase_t>.Instance;
 	}
 
 	internal static bc.FolderDatabase_t GetTransferManager()

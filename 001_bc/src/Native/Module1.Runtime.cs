@@ -180,6 +180,30 @@ internal partial class Module1
 		NativeHeap_t.Free(pointer);
 	}
 
+	// The runtime's container and handle helpers under the other names the code gives the same
+	// native objects (the decompiled code names one type several ways).
+	internal static unsafe void FreeStorage(uint storage) { NativeHeap_t.Free((void*)storage); }
+	internal static unsafe void ClearStringVector(Standard.ju* self) { ClearStringVector((Standard.StringVector*)self); }
+	internal static unsafe void ClearVector(Standard.ks* self) { ClearVector((Standard.NativeVector*)self); }
+	internal static unsafe void DestroyArk(Standard.NativeOwner* self) { DestroyArk((Standard.ark*)self); }
+	internal static unsafe void FreeContactInfos(Standard.ContactInfoList* list) { FreeContactInfos((Standard.bbt*)list); }
+	internal static unsafe void ReleaseSetStorage(Standard.SetStorage* list) { ReleaseSetStorage((Standard.aqj*)list); }
+	internal static unsafe bool IsSymbolEqualToOptional(gdb.Symbol_t* value, App.Core.OptionalSymbol* optional) { return IsSymbolEqualToOptional(value, (App.Core.aga*)optional); }
+	internal static unsafe bool IsOptionalEqualToOptional(App.Core.DoubleValue* value, App.Core.OptionalDouble* optional) { return IsOptionalEqualToOptional(value, (App.Core.bbs*)optional); }
+	internal static unsafe bool IsDisplayModeEqualToOptional(gdb.DisplayMode_t* value, App.Core.OptionalDisplayMode* optional) { return IsDisplayModeEqualToOptional(value, (App.Core.bby*)optional); }
+	internal static unsafe bool IsOptionalNotGreater(Standard.NativeString* value, App.Core.OptionalString* optional) { return IsOptionalNotGreater(value, (App.Core.kv*)optional); }
+	internal static unsafe void NotifyGeocacheVisitInsert(int selection, long* key, gdb.GeocacheVisit_t* value) { NotifyGeocacheVisitInsert((bc.SelectionImpl_t*)selection, key, value); }
+	internal static unsafe void NotifyGeocacheVisitUpdate(int selection, long* key, gdb.GeocacheVisit_t* value) { NotifyGeocacheVisitUpdate((bc.SelectionImpl_t*)selection, key, value); }
+
+	/// <summary>The managed proxy a delegate slot's GC handle holds.</summary>
+	internal static unsafe bc.GdbDisplayLayer_t.delegate_proxy_type GetGcHandleTarget(DelegateSlot* slot)
+	{
+		return (bc.GdbDisplayLayer_t.delegate_proxy_type)GCHandle.FromIntPtr(new IntPtr(*(int*)slot)).Target;
+	}
+
+	internal static unsafe bc.ActiveDataImplBase_t.delegate_proxy_type GetHandleTarget(DelegateProxyHandle* holder) { return GetHandleTarget((ans*)holder); }
+	internal static unsafe DelegateProxyHandle* SetHandleTarget(DelegateProxyHandle* holder, bc.ActiveDataImplBase_t.delegate_proxy_type target) { SetHandleTarget((ans*)holder, target); return holder; }
+
 	/// <summary>Degrees in a radian.</summary>
 	internal const double ipe = 180.0 / Math.PI;
 

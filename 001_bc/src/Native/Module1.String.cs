@@ -248,6 +248,19 @@ internal partial class Module1
 		return new string((char*)StringData(text, 8), 0, *(int*)((byte*)text + 16));
 	}
 
+	// The same conversion for the names the code gives the native wide string elsewhere (ids,
+	// the std:: string types); a null string gives null.
+	internal static unsafe string ToManagedString(Standard.NativeOverlayId* text) { return ToManagedString((Standard.NativeString*)text); }
+	internal static unsafe string ToManagedString(std.basic_string* text) { return ToManagedString((Standard.NativeString*)text); }
+	internal static unsafe string mgq(Standard.NativeString* text) { return text == null ? null : ToManagedString(text); }
+	internal static unsafe string mfz(std.ha* text) { return mgq((Standard.NativeString*)text); }
+	internal static unsafe string tst(std.gh* text) { return mgq((Standard.NativeString*)text); }
+
+	internal static unsafe Standard.NativeString* AssignCStringLength(Standard.NativeString* self, char* chars, uint length)
+	{
+		return AssignCharacters(self, chars, length);
+	}
+
 	internal static unsafe string ToSystemString(Standard.NativeString* text)
 	{
 		return ToManagedString(text);

@@ -318,6 +318,19 @@ internal partial class Module1
 		return true;
 	}
 
+	/// <summary>The photo upload list's row fonts: the photo's name in bold, its status in the list's font.</summary>
+	internal static void wtr(ref clr.bhc aNameFont, bc.PhotoUploadList_t aList)
+	{
+		aNameFont = new clr.bhc();
+		aNameFont.Reset(new System.Drawing.Font(aList.Font, System.Drawing.FontStyle.Bold));
+	}
+
+	internal static void wts(ref clr.bhc aStatusFont, bc.PhotoUploadList_t aList)
+	{
+		aStatusFont = new clr.bhc();
+		aStatusFont.Reset(new System.Drawing.Font(aList.Font, System.Drawing.FontStyle.Regular));
+	}
+
 	// The layout of the owner-drawn list rows, in pixels: the margin before an item's content, the
 	// width of one tree branch column (an odd width centres the dotted line on a whole pixel),
 	// the gap between a separator's text and its line, and the progress bar under an item's text.
