@@ -30,6 +30,22 @@ namespace bc
             }
         }
 
+        /// <summary>
+        /// The display group of the folder with the id, or null when the database has none.
+        /// </summary>
+        public unsafe ListFolderTag_t ListFolder(int aFolderId)
+        {
+            return Module1.wlu(mImpl, &aFolderId) as ListFolderTag_t;
+        }
+
+        /// <summary>
+        /// The display group of the list with the id, or null when the database has none.
+        /// </summary>
+        public unsafe DisplayGroup_t List(int aListId)
+        {
+            return Module1.wls(mImpl, &aListId);
+        }
+
         private unsafe FolderDatabaseImpl_t* mImpl;
         private DisplayGroup_t mGroup;
     }

@@ -258,6 +258,14 @@ namespace bc
             get { return mTripNameLabel.Text; }
         }
 
+        /// <summary>
+        /// Puts the trip name into edit mode, as a click on it would.
+        /// </summary>
+        public void StartRename()
+        {
+            mTripNameLabel.PerformClick();
+        }
+
         public void AddListItem(ControlListIntf aControlItem)
         {
             mTable.AddListItem(aControlItem);

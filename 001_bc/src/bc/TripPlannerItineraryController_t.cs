@@ -1,0 +1,114 @@
+using System;
+
+namespace bc
+{
+	/// <summary>
+	/// The controller of the whole trip itinerary: it owns the itinerary panel (View), names the
+	/// trip after its list folder, and passes on the panel's exit and add destination buttons.
+	/// The hubs and days below it register as its children.
+	/// </summary>
+	internal unsafe class TripPlannerItineraryController_t : TripPlannerItineraryItemControllerBase_t
+	{
+		public event EventHandler AddDestination;
+
+		public TripPlannerItineraryController_t()
+		{
+			mName = string.Empty;
+			mView = new TripPlannerListPanel_t(this);
+			mView.ExitButtonClicked += HandleExitButtonClicked;
+			mView.AddHubButton.Click += HandleAddDestinationClicked;
+			mView.RenameKeyPressed += HandleRenameKeyPressed;
+		}
+
+		public TripPlannerListPanel_t View
+		{
+			get { return mView; }
+		}
+
+		/// <summary>
+		/// The list folder of the trip shown.
+		/// </summary>
+		public int FolderId
+		{
+			get { return mFolderId; }
+			set { mFolderId = value; }
+		}
+
+		/// <summary>
+		/// The trip's name is its folder's name; a new name renames the folder.
+		/// </summary>
+		public string Name
+		{
+			get { return mName; }
+			set
+			{
+				ListFolderTag_t vFolder = Module1.GetFeatures().ListFolder(mFolderId);
+				if (vFolder == null)
+				{
+					return;
+				}
+				if (value != vFolder.Name)
+				{
+					Module1.GetDisplayGroupManager().RenameDisplayGroup(vFolder, value);
+				}
+				SetName(vFolder.Name);
+			}
+		}
+
+		/// <summary>
+		/// Shows the trip of FolderId again: its name, and the views of the hubs and days
+		/// registered below it.
+		/// </summary>
+		public override void Refresh()
+		{
+			ListFolderTag_t vFolder = Module1.GetFeatures().ListFolder(mFolderId);
+			SetName(vFolder != null ? vFolder.Name : string.Empty);
+			mView.Reset();
+			foreach (TripPlannerItineraryItemControllerBase_t vChild in Children)
+			{
+				vChild.Refresh();
+				vChild.AddViewToControlList(mView.ControlList);
+			}
+		}
+
+		/// <summary>
+		/// Starts editing the trip's name in the panel.
+		/// </summary>
+		public void Rename()
+		{
+			mView.StartRename();
+		}
+
+		private void SetName(string aName)
+		{
+			if (mName != aName)
+			{
+				mName = aName;
+				NotifyPropertyChanged("Name");
+			}
+		}
+
+		private void HandleExitButtonClicked(object aSender, EventArgs aArgs)
+		{
+			HandleExitTripPlanner(this, aArgs);
+		}
+
+		private void HandleAddDestinationClicked(object aSender, EventArgs aArgs)
+		{
+			EventHandler vHandler = AddDestination;
+			if (vHandler != null)
+			{
+				vHandler(this, aArgs);
+			}
+		}
+
+		private void HandleRenameKeyPressed(object aSender, EventArgs aArgs)
+		{
+			Rename();
+		}
+
+		private readonly TripPlannerListPanel_t mView;
+		private int mFolderId;
+		private string mName;
+	}
+}
