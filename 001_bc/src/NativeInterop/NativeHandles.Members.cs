@@ -80,6 +80,7 @@ namespace NativeInterop
 		public global::gfi.Database_t* Get() { return mPtr; }
 		public global::gfi.Database_t* op_MemberSelection() { return mPtr; }
 		public void Reset(global::gfi.Database_t* aPtr) { global::gfi.Database_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
+		public static global::gfi.Database_t* op_PointerDereference(DatabasePointer aHandle) { return aHandle.mPtr; }
 	}
 	unsafe partial class DataProviderHandle
 	{
@@ -100,6 +101,7 @@ namespace NativeInterop
 		private void DisposeUnmanaged() { Reset((global::bc.DataTransfer_t*)mcFinalizedPtr); }
 		public global::bc.DataTransfer_t* op_MemberSelection() { return mPtr; }
 		public void Reset(global::bc.DataTransfer_t* aPtr) { global::bc.DataTransfer_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
+		public static global::bc.DataTransfer_t* op_PointerDereference(DataTransferHandle aHandle) { return aHandle.mPtr; }
 	}
 	unsafe partial class DeviceFileHandle
 	{
@@ -229,6 +231,7 @@ namespace NativeInterop
 		private void ReleaseOnDispose() { Reset(null); }
 		private void ReleaseOnFinalize() { Reset((global::gdb.JnxOverlayDataId_t*)mcFinalizedPtr); }
 		public void Reset(global::gdb.JnxOverlayDataId_t* aPtr) { global::gdb.JnxOverlayDataId_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
+		public static global::gdb.JnxOverlayDataId_t* op_PointerDereference(JnxOverlayDataIdHandle aHandle) { return aHandle.mPtr; }
 	}
 	unsafe partial class JnxOverlayQueuePointer
 	{
@@ -314,6 +317,7 @@ namespace NativeInterop
 		private void Destruct() { Reset(null); }
 		private void FinalizePointer() { Reset((global::gdi.DibSection_t*)mcFinalizedPtr); }
 		public void Reset(global::gdi.DibSection_t* aPtr) { global::gdi.DibSection_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
+		public static global::gdi.DibSection_t* op_PointerDereference(MarkerStyle aHandle) { return aHandle.mPtr; }
 	}
 	unsafe partial class MassStorageHandle
 	{
@@ -435,6 +439,7 @@ namespace NativeInterop
 		private void DisposeManaged() { Reset(null); }
 		private void DisposeUnmanaged() { Reset((global::Standard.NativeVector*)mcFinalizedPtr); }
 		public void Reset(global::Standard.NativeVector* aPtr) { global::Standard.NativeVector* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.DeleteAaa(vOld, 1u); }
+		public static global::Standard.NativeVector* op_PointerDereference(NativeOwner aHandle) { return aHandle.mPtr; }
 	}
 	unsafe partial class NativePersistentMarquee
 	{
@@ -460,12 +465,14 @@ namespace NativeInterop
 		private void Destroy() { Reset(null); }
 		private void FinalizePointer() { Reset((global::NativeVersionList*)mcFinalizedPtr); }
 		public void Reset(global::NativeVersionList* aPtr) { global::NativeVersionList* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
+		public static global::NativeVersionList* op_PointerDereference(NativePointerHandle aHandle) { return aHandle.mPtr; }
 	}
 	unsafe partial class NativePointerHolder
 	{
 		private void DeleteLocal() { Reset(null); }
 		private void FinalizeLocal() { Reset((global::App.Core.AnchorHandle*)mcFinalizedPtr); }
 		public void Reset(global::App.Core.AnchorHandle* aPtr) { global::App.Core.AnchorHandle* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
+		public static global::App.Core.AnchorHandle* op_PointerDereference(NativePointerHolder aHandle) { return aHandle.mPtr; }
 	}
 	unsafe partial class NativePointerHolder2
 	{
@@ -580,6 +587,7 @@ namespace NativeInterop
 		private void ReleaseNative() { Reset((global::Standard.DeviceEntry*)mcFinalizedPtr); }
 		public global::Standard.DeviceEntry* op_MemberSelection() { return mPtr; }
 		public void Reset(global::Standard.DeviceEntry* aPtr) { global::Standard.DeviceEntry* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.DestroyDeviceRegistry(vOld, 1u); }
+		public static global::Standard.DeviceEntry* op_PointerDereference(NativeWrapper aHandle) { return aHandle.mPtr; }
 	}
 	unsafe partial class NativeWrapper2
 	{
@@ -637,6 +645,7 @@ namespace NativeInterop
 		private void FinalizePointer() { Reset((global::Standard.CapabilityList*)mcFinalizedPtr); }
 		private void ReleasePointer() { Reset(null); }
 		public void Reset(global::Standard.CapabilityList* aPtr) { global::Standard.CapabilityList* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
+		public static global::Standard.CapabilityList* op_PointerDereference(PointerHandle aHandle) { return aHandle.mPtr; }
 	}
 	unsafe partial class PositionHandle
 	{
@@ -755,6 +764,7 @@ namespace NativeInterop
 		private void FinalizePointer() { Reset((global::Standard.aih*)mcFinalizedPtr); }
 		public global::Standard.aih* op_MemberSelection() { return mPtr; }
 		public void Reset(global::Standard.aih* aPtr) { global::Standard.aih* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
+		public static global::Standard.aih* op_PointerDereference(SharedObjectHandle aHandle) { return aHandle.mPtr; }
 	}
 	unsafe partial class StreetHandle
 	{
@@ -780,6 +790,7 @@ namespace NativeInterop
 		private void FinalizePointer() { Reset((global::bc.SyncTransfer_t*)mcFinalizedPtr); }
 		public global::bc.SyncTransfer_t* op_MemberSelection() { return mPtr; }
 		public void Reset(global::bc.SyncTransfer_t* aPtr) { global::bc.SyncTransfer_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
+		public static global::bc.SyncTransfer_t* op_PointerDereference(SyncTransferHandle aHandle) { return aHandle.mPtr; }
 	}
 	unsafe partial class TimeHandle
 	{
@@ -800,6 +811,7 @@ namespace NativeInterop
 		private void FinalizePointer() { Reset(null); }
 		private void Init() { }
 		public void Reset(global::map.TooltipIntf_t* aPtr) { global::map.TooltipIntf_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null) Module1.delete(vOld); }
+		public static global::map.TooltipIntf_t* op_PointerDereference(TooltipHandle aHandle) { return aHandle.mPtr; }
 	}
 	unsafe partial class TrackListHandle
 	{
@@ -813,6 +825,7 @@ namespace NativeInterop
 		private void FinalizePointer() { Reset((global::win.UniqueDeviceId_t*)mcFinalizedPtr); }
 		private void ReleasePointer() { Reset(null); }
 		public void Reset(global::win.UniqueDeviceId_t* aPtr) { global::win.UniqueDeviceId_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.DestroyDeviceId(vOld, 1u); }
+		public static global::win.UniqueDeviceId_t* op_PointerDereference(UniqueDeviceIdHandle aHandle) { return aHandle.mPtr; }
 	}
 	unsafe partial class UnlockWindowHandle
 	{
@@ -832,6 +845,7 @@ namespace NativeInterop
 		private void FinalizePointer() { Reset((global::Standard.NativeBufferRange*)mcFinalizedPtr); }
 		public global::Standard.NativeBufferRange* op_MemberSelection() { return mPtr; }
 		public void Reset(global::Standard.NativeBufferRange* aPtr) { global::Standard.NativeBufferRange* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.DeleteAqvAndFree(vOld, 1u); }
+		public static global::Standard.NativeBufferRange* op_PointerDereference(UserDataBuffer aHandle) { return aHandle.mPtr; }
 	}
 	unsafe partial class WaypointHandle
 	{

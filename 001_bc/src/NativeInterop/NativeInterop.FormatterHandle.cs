@@ -34,6 +34,11 @@ namespace NativeInterop
             Reset(null);
         }
 
+        public DrivingDirectionsLineFormatter_t op_MemberSelection()
+        {
+            return mHandle;
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {

@@ -53,5 +53,10 @@ namespace NativeInterop
         {
             this.Reset(null);
         }
+
+        public PrintPagingManager_t op_MemberSelection()
+        {
+            return this.mHandle;
+        }
     }
 }

@@ -44,6 +44,11 @@ namespace NativeInterop
             return mHandle;
         }
 
+        public Graphics op_MemberSelection()
+        {
+            return mHandle;
+        }
+
         #endregion
 
         #region "IDisposable"

@@ -203,6 +203,15 @@ namespace bc
 		/// Picks one of four images: checked or unchecked, each plain or highlighted. Keyboard
 		/// focus shows the same highlighted image as mouse hover.
 		/// </summary>
+		private void ReleaseResources() {
+			mPictureBox.Image = null;
+			foreach (Image vImage in new Image[] { mUnselectedImage, mUnselectedHoverImage, mSelectedImage, mSelectedHoverImage }) {
+				if (vImage != null) {
+					vImage.Dispose();
+				}
+			}
+		}
+
 		private void UpdateIcon() {
 			if (Checked) {
 				if (!mMouseOver && !mHasTabFocus) {

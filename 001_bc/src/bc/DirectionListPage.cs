@@ -48,6 +48,14 @@ namespace bc
         }
 
         /// <summary>
+        /// The formatter the handle holds goes before the page.
+        /// </summary>
+        private void ReleaseResources()
+        {
+            mLineFormatter.Reset();
+        }
+
+        /// <summary>
         /// The formatter handle is released last, even if the earlier cleanup steps throw.
         /// </summary>
         [global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

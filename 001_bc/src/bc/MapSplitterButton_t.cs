@@ -17,6 +17,15 @@ namespace bc
             get { return mPicBox; }
         }
 
+        private void ReleaseResources()
+        {
+            if (mToolTip != null)
+            {
+                mToolTip.Dispose();
+                mToolTip = null;
+            }
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected override void Dispose(
             [MarshalAs(UnmanagedType.U1)] 

@@ -55,6 +55,21 @@ namespace bc
             mControl.Capture = false;
             mControl.MouseMove -= new MouseEventHandler(HandleMouseMove);
         }
+
+        /// <summary>
+        /// The captured drag repaints the control, so the box drawn last follows the pointer.
+        /// </summary>
+        private void HandleMouseMove(object aSender, MouseEventArgs aArgs) {
+            mControl.Invalidate();
+        }
+
+        /// <summary>
+        /// Lets the control go and repaints it without the box.
+        /// </summary>
+        private void ReleaseResources() {
+            DisableMouseMove();
+            mControl.Invalidate();
+        }
         #endregion
         private Control mControl;
         private readonly NativeMarqueeHandle mImpl;

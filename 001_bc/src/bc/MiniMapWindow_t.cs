@@ -126,6 +126,16 @@ namespace bc
         #endregion
 
         //-----------------------------------------------------------------------------
+        void ReleaseResources()
+        {
+            if (mMiniMap != null)
+            {
+                mMiniMap.Dispose();
+                mMiniMap = null;
+            }
+        }
+
+        //-----------------------------------------------------------------------------
         void AnchorToParent()
         {
             if (this.Parent != null)
