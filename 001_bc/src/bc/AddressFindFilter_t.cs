@@ -83,6 +83,22 @@ namespace bc
         #endregion
 
         #region Interface
+        /// <summary>
+        /// An address search of the given kind, with no street number and empty components.
+        /// </summary>
+        public AddressFindFilter_t(AddressFindType_t aType)
+            : base(SearchType_t.eAddress)
+        {
+            mType = aType;
+            mStreetNumber = string.Empty;
+            mStreet = new StreetHandle(global::Module1.ConstructStreetComponent((Native.AddressFindStreetComponent_t*)global::Module1.@new(49u)));
+            mStreet2 = new StreetHandle(global::Module1.ConstructStreetComponent((Native.AddressFindStreetComponent_t*)global::Module1.@new(49u)));
+            mCity = new ComponentHandle(global::Module1.ConstructComponent((Native.AddressFindComponentBase_t*)global::Module1.@new(48u)));
+            mState = new ComponentHandle(global::Module1.ConstructComponent((Native.AddressFindComponentBase_t*)global::Module1.@new(48u)));
+            mPostalCode = new PostalCodeComponentHandle(global::Module1.ConstructPostalCodeComponent((Native.AddressFindPostalCodeComponent_t*)global::Module1.@new(57u)));
+            mCountry = new ComponentHandle(global::Module1.ConstructComponent((Native.AddressFindComponentBase_t*)global::Module1.@new(48u)));
+        }
+
         public AddressFindType_t Type
         {
             get

@@ -31,6 +31,29 @@ namespace bc
         private readonly clr.jx mDifficultyHigh;
         private readonly clr.ka mAdventureType;
 
+        /// <summary>
+        /// An adventure search with no author and every bound unset.
+        /// </summary>
+        public AdventureFindFilter_t()
+            : this(string.Empty)
+        {
+        }
+
+        public AdventureFindFilter_t(String aAuthor)
+            : base(SearchType_t.eAdventure)
+        {
+            mAuthor = aAuthor;
+            mLengthLow = new clr.jx();
+            mLengthHigh = new clr.jx();
+            mDurationLow = new clr.jy();
+            mDurationHigh = new clr.jy();
+            mSearchOffset = new clr.jy();
+            mMinRating = new clr.jz();
+            mDifficultyLow = new clr.jx();
+            mDifficultyHigh = new clr.jx();
+            mAdventureType = new clr.ka();
+        }
+
         public String Author
         {
             get
