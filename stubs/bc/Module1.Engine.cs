@@ -314,16 +314,15 @@ internal partial class Module1
 		EngineStandIn_t.Keep("aqwt", aLength, null);
 	}
 
-	internal static unsafe bool AreJnxOverlayDataIdsEqual(gdb.JnxOverlayDataId_t* aArg1, gdb.JnxOverlayDataId_t* aNewKey)
+	/// <summary>Two overlay ids are equal when their key texts (at 28) are.</summary>
+	internal static unsafe bool AreJnxOverlayDataIdsEqual(gdb.JnxOverlayDataId_t* aLeft, gdb.JnxOverlayDataId_t* aRight)
 	{
-		EngineStandIn_t.Keep("AreJnxOverlayDataIdsEqual", (IntPtr)aArg1, new object[] { (IntPtr)aNewKey });
-		return default(bool);
+		return aLeft == aRight || (aLeft != null && aRight != null && ToManagedString((Standard.NativeString*)((byte*)aLeft + 28)) == ToManagedString((Standard.NativeString*)((byte*)aRight + 28)));
 	}
 
-	internal static unsafe bool AreJnxOverlayIdsEqual(Database.JnxOverlayDataId_t* aKey, object aArg2)
+	internal static unsafe bool AreJnxOverlayIdsEqual(Database.JnxOverlayDataId_t* aKey, gdb.JnxOverlayDataId_t* aOther)
 	{
-		EngineStandIn_t.Keep("AreJnxOverlayIdsEqual", (IntPtr)aKey, new object[] { aArg2 });
-		return default(bool);
+		return AreJnxOverlayDataIdsEqual(aKey, aOther);
 	}
 
 	internal static unsafe bool AreKmlOverlayDataIdsEqual(gdb.KmlOverlayDataId_t* aArg1, gdb.KmlOverlayDataId_t* aNewKey)
@@ -598,16 +597,16 @@ internal partial class Module1
 		return default(DatabaseEventsObserver_t*);
 	}
 
-	internal static unsafe JournaledDeviceDataStore_t* ConstructDeviceDataStore(JournaledDeviceDataStore_t* aPtr, object aArg2, bc.DataDevice_t aArg3)
+	internal static unsafe JournaledDeviceDataStore_t* ConstructDeviceDataStore(JournaledDeviceDataStore_t* aPtr, gfi.Database_t* aDatabase, bc.DataDevice_t aDevice)
 	{
-		EngineStandIn_t.Keep("ConstructDeviceDataStore", (IntPtr)aPtr, new object[] { aArg2, aArg3 });
-		return default(JournaledDeviceDataStore_t*);
+		EngineStandIn_t.Keep("ConstructDeviceDataStore", (IntPtr)aPtr, new object[] { (IntPtr)aDatabase, aDevice });
+		return aPtr;
 	}
 
-	internal static unsafe bc.FolderDatabaseImpl_t* ConstructFolderDatabase(bc.FolderDatabaseImpl_t* aPtr2, object aArg2, bc.DataDevice_t aArg3)
+	internal static unsafe bc.FolderDatabaseImpl_t* ConstructFolderDatabase(bc.FolderDatabaseImpl_t* aPtr, gfi.Database_t* aDatabase, bc.DataDevice_t aDevice)
 	{
-		EngineStandIn_t.Keep("ConstructFolderDatabase", (IntPtr)aPtr2, new object[] { aArg2, aArg3 });
-		return default(bc.FolderDatabaseImpl_t*);
+		EngineStandIn_t.Keep("ConstructFolderDatabase", (IntPtr)aPtr, new object[] { (IntPtr)aDatabase, aDevice });
+		return aPtr;
 	}
 
 	internal static unsafe bc.GpsDataObserver_t* ConstructGpsDataObserver(bc.GpsDataObserver_t* aRawObserver, gdb.Database_t* aArg2, bc.UsbGps_t aArg3)
@@ -2187,6 +2186,12 @@ internal partial class Module1
 		return (int*)EngineStandIn_t.Answer<IntPtr>("nqs", (IntPtr)aArg1);
 	}
 
+	/// <summary>The int stored at the address (a device entry's unit id).</summary>
+	internal static unsafe int* nqs(int aAddress)
+	{
+		return (int*)aAddress;
+	}
+
 	internal static unsafe void nxf(Standard.aeg* aArg1)
 	{
 		EngineStandIn_t.Keep("nxf", (IntPtr)aArg1, null);
@@ -3299,9 +3304,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("StartAnimation", (IntPtr)aArg1, null);
 	}
 
-	internal static void StartFileTransfer(object aArg1, object aArg2, object aArg3, bool aArg4)
+	internal static unsafe void StartFileTransfer(bc.SyncTransfer_t* aTransfer, Standard.NativeBufferRange* aUserData, gdx.XferDirection_t aDirection, bool aSending)
 	{
-		EngineStandIn_t.Keep("StartFileTransfer", aArg1, new object[] { aArg2, aArg3, aArg4 });
+		EngineStandIn_t.Keep("StartFileTransfer", (IntPtr)aTransfer, new object[] { (IntPtr)aUserData, aDirection, aSending });
 	}
 
 	internal static void StartProcess(string aArg1)
@@ -3309,9 +3314,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("StartProcess", aArg1, null);
 	}
 
-	internal static void StartSyncTransfer(object aArg1, object aArg2, object aArg3, bool aArg4)
+	internal static unsafe void StartSyncTransfer(bc.SyncTransfer_t* aTransfer, Standard.NativeBufferRange* aUserData, gdx.XferDirection_t aDirection, bool aSending)
 	{
-		EngineStandIn_t.Keep("StartSyncTransfer", aArg1, new object[] { aArg2, aArg3, aArg4 });
+		EngineStandIn_t.Keep("StartSyncTransfer", (IntPtr)aTransfer, new object[] { (IntPtr)aUserData, aDirection, aSending });
 	}
 
 	internal static unsafe void StartTransfer(bc.NonsyncTransfer_t* aArg1, gdb.Database_t* aP0, object aArg3, bool aArg4)
@@ -3545,9 +3550,15 @@ internal partial class Module1
 		return aPtr;
 	}
 
-	internal static void uzx(object aArg1, object aArg2, object aArg3, bool aArg4)
+	internal static unsafe void uzx(bc.SyncTransfer_t* aTransfer, Standard.NativeBufferRange* aUserData, gdx.XferDirection_t aDirection, bool aSending)
 	{
-		EngineStandIn_t.Keep("uzx", aArg1, new object[] { aArg2, aArg3, aArg4 });
+		EngineStandIn_t.Keep("uzx", (IntPtr)aTransfer, new object[] { (IntPtr)aUserData, aDirection, aSending });
+	}
+
+	/// <summary>A device transfer of the user data in the buffer, in the direction given: kept for the transfer.</summary>
+	internal static unsafe void StartDataTransfer(bc.DataTransfer_t* aTransfer, Standard.NativeBufferRange* aUserData, gdx.XferDirection_t aDirection, bool aSending)
+	{
+		EngineStandIn_t.Keep("StartDataTransfer", (IntPtr)aTransfer, new object[] { (IntPtr)aUserData, aDirection, aSending });
 	}
 
 	internal static bool ValidateConfiguration(ref string aMessage, ref string aCaption)

@@ -91,4 +91,53 @@ internal partial class Module1
 	{
 		return Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Application.CompanyName), Application.ProductName);
 	}
+
+	/// <summary>
+	/// Selects the item a list key names (its tag found by the key text, by the key's kind); true
+	/// when there is such an item.
+	/// </summary>
+	internal static unsafe bool SetSelectionFromTag(SelectionImpl_t* aImpl, UserDataKey_t aKey)
+	{
+		object vTag;
+		switch (aKey.Type)
+		{
+		case UserDataKey_t.Type_t.eWaypoint:
+		case UserDataKey_t.Type_t.eGeoCache:
+		case UserDataKey_t.Type_t.eGeotaggedPhoto:
+			vTag = WaypointTag_t.Waypoint(aKey.Name);
+			break;
+		case UserDataKey_t.Type_t.eRoute:
+			vTag = RouteTag_t.Route(aKey.Name);
+			break;
+		case UserDataKey_t.Type_t.eTrack:
+			vTag = TrackTag_t.Track(aKey.Name);
+			break;
+		case UserDataKey_t.Type_t.Kml:
+			vTag = KmlOverlayTag_t.Overlay(aKey.Name);
+			break;
+		case UserDataKey_t.Type_t.Jnx:
+			vTag = JnxOverlayTag_t.Overlay(aKey.Name);
+			break;
+		default:
+			vTag = null;
+			break;
+		}
+		if (vTag == null)
+		{
+			return false;
+		}
+		SetSelectionFromTag(aImpl, vTag);
+		return true;
+	}
+
+	/// <summary>Whether the data store holds an entry of that name.</summary>
+	internal static unsafe bool HasDataStoreEntry(DataStore_t* aDataStore, string aName)
+	{
+		return vpf(aDataStore, aName);
+	}
+
+	internal static unsafe void InsertWaypointWithDataStore(WaypointFactory_t* aFactory, ref NativeInterop.WaypointIdHandle2 aWaypoint, DataStore_t* aDataStore, FindResult_t aFindResult)
+	{
+		vqu(aFactory, ref aWaypoint, aDataStore, aFindResult);
+	}
 }

@@ -318,6 +318,15 @@ internal partial class Module1
 		return true;
 	}
 
+	/// <summary>
+	/// The device window over the main window, on the device given (none: on no device). Its
+	/// callers pass an empty text, which the window has no place for.
+	/// </summary>
+	internal static void ShowDeviceSelection(bc.Device_t aDevice, string aText)
+	{
+		Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<bc.DeviceInformation_t>().ShowDeviceInformation(GetApplication().MainWindowHandle, aDevice);
+	}
+
 	/// <summary>The photo upload list's row fonts: the photo's name in bold, its status in the list's font.</summary>
 	internal static void wtr(ref clr.bhc aNameFont, bc.PhotoUploadList_t aList)
 	{
