@@ -10,6 +10,16 @@ namespace bc
     {
         private MiniMap_t mMiniMap;
 
+        /// <summary>
+        /// The window holds the mini map over its whole client area.
+        /// </summary>
+        public MiniMapWindow_t()
+        {
+            mMiniMap = new MiniMap_t();
+            mMiniMap.Dock = DockStyle.Fill;
+            Controls.Add(mMiniMap);
+        }
+
         //-----------------------------------------------------------------------------
         public unsafe void Initialize()
         {

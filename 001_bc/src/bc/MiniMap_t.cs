@@ -10,6 +10,16 @@ namespace bc
         readonly NativeInterop.ObserverRef mObserver;
         MiniMapHandTool_t mHandTool;
 
+        /// <summary>
+        /// The mini map starts without a native observer: the reference scale and the product
+        /// selection reach it through ScaleUpdated and ProductChanged.
+        /// </summary>
+        public unsafe MiniMap_t()
+        {
+            InitializeComponent();
+            mObserver = new NativeInterop.ObserverRef(null);
+        }
+
         #region -= public methods =-
 
         public void ScreenSizeChanged()

@@ -25,5 +25,12 @@ namespace bc
 				base.Dispose(false);
 			}
 		}
+
+		/// <summary>
+		/// The dialog holds nothing beyond what the base message box releases.
+		/// </summary>
+		private void DisposeManaged()
+		{
+		}
 	}
 }
