@@ -10,14 +10,14 @@ internal partial class ActivityProfilesBulkRouteToolBar_t : ActivityProfilesTool
    /// Subscribes to the transaction-complete event on every call, so each Display needs a matching
    /// Hide or the handler runs more than once per transaction.
    /// </summary>
-   public void DisplayActivityProfile( IList<UserDataKey_t> aRoutes ){
+   public unsafe void DisplayActivityProfile( IList<UserDataKey_t> aRoutes ){
       mRoutes = aRoutes;
       Module1.GetSelection().DatabaseEvents().TransactionComplete += new DatabaseTransactionCompleteEventHandler_t( HandleTransactionComplete );
       FillProfileDropDown();
       SetSystemActivityProfileSelection( ProfileSelection() );
    }
 
-   public void HideActivityProfile(){
+   public unsafe void HideActivityProfile(){
       if ( mRoutes != null ) {
          mRoutes = null;
       }
@@ -64,13 +64,24 @@ internal partial class ActivityProfilesBulkRouteToolBar_t : ActivityProfilesTool
    /// The current selection is read before the membership check and re-applied only when activity
    /// profile memberships changed in this transaction.
    /// </summary>
-   private void HandleTransactionComplete( Standard.TableChanges aTableChanges ){
+   private unsafe void HandleTransactionComplete( Standard.TableChanges* aTableChanges ){
       if ( mRoutes != null ) {
          int sel = ProfileSelection();
-         if ( aTableChanges.mActivityProfileDatabaseObjectMembershipsTableChanged ) {
+         if ( aTableChanges->mActivityProfileDatabaseObjectMembershipsTableChanged ) {
             SetSystemActivityProfileSelection( sel );
          }
       }
+   }
+
+   /// <summary>
+   /// The profile the shown routes share, as the route store reports it for the list.
+   /// </summary>
+   private int ProfileSelection(){
+      return Module1.GetRoutesActivityProfile( mRoutes );
+   }
+
+   private void ReleaseToolBar(){
+      HideActivityProfile();
    }
 
    protected override void Dispose( Boolean aDisposing ) {

@@ -101,6 +101,48 @@ internal partial class ActivityProfilesEditDialog_t : BaseAppForm_t {
 
    }
 
+   /// <summary>
+   /// Opens the dialog for a new profile (id 0).
+   /// </summary>
+   public ActivityProfilesEditDialog_t( IWin32Window aOwner ) : this( aOwner, 0 ) {
+   }
+
+   /// <summary>
+   /// Opens the dialog on an existing profile; which fields may change depends on its id.
+   /// </summary>
+   public ActivityProfilesEditDialog_t( IWin32Window aOwner, int aProfileId ) : base() {
+      InitializeComponent();
+      Owner = aOwner as Form;
+      mEditProfile = aProfileId;
+      if ( mEditProfile != 0 ) {
+         mName.Text = Module1.GetActivityProfileName( mEditProfile );
+      }
+      mName.Enabled = EnableNameEdit();
+      mVehicleToolBar.Enabled = EnableVehicleTypeOption();
+      mBrowseButton.Enabled = EnableImageBrowse();
+      mOkButton.Enabled = (String.IsNullOrEmpty( mName.Text ) == false);
+   }
+
+   /// <summary>
+   /// Stores the profile: a new one takes the vehicle picked in the toolbar.
+   /// </summary>
+   private void HandleOkClicked( object sender, EventArgs e ) {
+      Module1.SaveActivityProfile( mEditProfile, mName.Text, mVehicleToolBar.SelectedActivityProfileId,
+                                   mCustomProfileImagePath, mHidden.Checked );
+      DialogResult = DialogResult.OK;
+      Close();
+   }
+
+   private void HandleImageBrowseClicked( object sender, EventArgs e ) {
+      using ( OpenFileDialog vDialog = new OpenFileDialog() ) {
+         vDialog.Filter = "Images|*.png;*.bmp;*.jpg;*.jpeg;*.gif;*.ico";
+         if ( vDialog.ShowDialog( this ) == DialogResult.OK ) {
+            mCustomProfileImagePath = vDialog.FileName;
+            mProfileImage.Image = System.Drawing.Image.FromFile( mCustomProfileImagePath );
+         }
+      }
+   }
+
    private void HandleTextChanged( object sender, EventArgs e ) {
       // OK is allowed only with a non-empty name.
       mOkButton.Enabled = (String.IsNullOrEmpty( mName.Text ) == false);

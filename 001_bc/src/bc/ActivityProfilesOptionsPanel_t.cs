@@ -22,13 +22,50 @@ internal partial class ActivityProfilesOptionsPanel_t : OptionPanel_t {
       }
    }
 
-   public ActivityProfilesOptionsPanel_t( UnitsOptionsBroadcastIntf_t aUnitsOptionsBroadcaster ) : base() {
+   public unsafe ActivityProfilesOptionsPanel_t( UnitsOptionsBroadcastIntf_t aUnitsOptionsBroadcaster ) : base() {
       try {
          // Uses the profile currently selected in the application.
          int selectedProfileId = Module1.SelectedProfileId( Module1.TheAppController() );
          InitializeComponent( aUnitsOptionsBroadcaster, selectedProfileId );
       } finally {
       }
+   }
+
+   /// <summary>
+   /// Builds the profile toolbar over two tabs: the profile's display settings and its routing
+   /// preferences, both opened on aProfileId.
+   /// </summary>
+   private unsafe void InitializeComponent( UnitsOptionsBroadcastIntf_t aUnitsOptionsBroadcaster, int aProfileId ) {
+      mActivityProfilesEditToolBar = new ActivityProfilesOptionsToolBar_t();
+      mTabControl = new TabControl();
+      mGeneralTabPage = new TabPage();
+      mDisplayFeatureSettingsPanel = new DisplayFeatureSettingsPanel_t();
+      mRouteTabPage = new TabPage();
+      mAutoRoutePanel = new AutoRouteOptionsPanel_t();
+      SuspendLayout();
+      mActivityProfilesEditToolBar.Dock = DockStyle.Top;
+      mActivityProfilesEditToolBar.Name = "mActivityProfilesEditToolBar";
+      mTabControl.Dock = DockStyle.Fill;
+      mTabControl.Name = "mTabControl";
+      mTabControl.TabPages.Add( mGeneralTabPage );
+      mTabControl.TabPages.Add( mRouteTabPage );
+      mGeneralTabPage.Name = "mGeneralTabPage";
+      mGeneralTabPage.Controls.Add( mDisplayFeatureSettingsPanel );
+      mDisplayFeatureSettingsPanel.Dock = DockStyle.Fill;
+      mDisplayFeatureSettingsPanel.ChangeCurrentProfile( aProfileId );
+      mDisplayFeatureSettingsPanel.ProfileReset += new DisplayFeatureSettingsPanel_t.DisplayFeatureSettingsHandler_t( HandleProfileReset );
+      mRouteTabPage.Name = "mRouteTabPage";
+      mRouteTabPage.Controls.Add( mAutoRoutePanel );
+      mAutoRoutePanel.Dock = DockStyle.Fill;
+      mAutoRoutePanel.ChangeRoutePreferences( Module1.GetProfileRouteCalculationData( Module1.TheAppController(), aProfileId ) );
+      mAutoRoutePanel.ShowAvoidancesToolStrip = Module1.GetUserSettings().AreaAvoidancesToolStripVisible;
+      mAutoRoutePanel.OptionsChanged += new AutoRouteOptionsPanel_t.OptionsChangedHandler_t( HandleRouteOptionsChanged );
+      mAutoRoutePanel.ProfileOptionsChanged += new EventHandler( HandleProfileOptionsChanged );
+      Controls.Add( mTabControl );
+      Controls.Add( mActivityProfilesEditToolBar );
+      Name = "ActivityProfilesOptionsPanel_t";
+      ResumeLayout( false );
+      PerformLayout();
    }
 
    public void SelectRoutingTab(){
@@ -59,14 +96,14 @@ internal partial class ActivityProfilesOptionsPanel_t : OptionPanel_t {
       mProfileOptionsChanged = true;
    }
 
-   private void HandleProfileReset()
+   private unsafe void HandleProfileReset()
    {
       // Reloads the routing panel from the stored route calculation data of the profile picked in
       // the toolbar, discarding unsaved edits in the panel.
       mAutoRoutePanel.ChangeRoutePreferences( Module1.GetProfileRouteCalculationData( Module1.TheAppController(), mActivityProfilesEditToolBar.SelectedActivityProfileId ) );
    }
 
-   private void UpdateProfileOptions( ref int aProfileId )
+   private unsafe void UpdateProfileOptions( ref int aProfileId )
    {
       // Toolstrip visibility is a user setting, not per profile, so it is saved regardless of the
       // layer check below.

@@ -150,6 +150,11 @@ namespace bc
             this.SetSystemActivityProfileSelection(this.mRoute.ProfileId);
         }
 
+        private void DisposeManaged()
+        {
+            this.HideActivityProfile();
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
         {

@@ -178,6 +178,32 @@ namespace bc
             SelectWorkingInDropDown();
         }
 
+        /// <summary>
+        /// Shows the working profile's item on the drop-down button (its name only when names are
+        /// shown); with no item for it, the undefined item stands in when there is one.
+        /// </summary>
+        protected void SelectWorkingInDropDown()
+        {
+            ToolStripItem vItem = mUndefinedItem;
+            foreach( ToolStripItem vCandidate in mToolStripDropDown.DropDownItems )
+            {
+                if( vCandidate.Tag is int && (int) vCandidate.Tag == mWorkingProfileId )
+                {
+                    vItem = vCandidate;
+                    break;
+                }
+            }
+
+            if( vItem != null )
+            {
+                mToolStripDropDown.SelectItem( vItem );
+                if( !mShowActivityText )
+                {
+                    mToolStripDropDown.Text = string.Empty;
+                }
+            }
+        }
+
         private void InitializeComponent()
         {
             var resources = new ComponentResourceManager( typeof( ActivityProfilesToolBar_t ) );
@@ -344,6 +370,15 @@ namespace bc
         }
 
         #endregion
+
+        private void DestroyComponents()
+        {
+            if( components != null )
+            {
+                components.Dispose();
+                components = null;
+            }
+        }
 
         #region "Operations"
 

@@ -5,9 +5,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using NativeInterop;
-using rc;
-using bc_control;
-using pb;
 
 namespace bc
 {
@@ -245,6 +242,67 @@ namespace bc
 
         private void HandleHazmatIndexChanged(object sender, EventArgs e)
         {
+            raise_OptionsChanged();
+        }
+
+        /// <summary>
+        /// Shows another set of route preferences: the handlers are detached while the panel
+        /// takes the new preferences, so the switch itself reports no change.
+        /// </summary>
+        public unsafe void ChangeRoutePreferences(void* aPreferences)
+        {
+            Unregister();
+            mRoutePreferences = aPreferences;
+            Register();
+        }
+
+        private unsafe void* mRoutePreferences;
+
+        private void HandleHeightValidating(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            ValidateDimension(mTruckRvHeight, mDefaultHeight, false);
+        }
+
+        private void HandleWeightValidating(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            ValidateDimension(mTruckRvWeight, mDefaultWeight, false);
+        }
+
+        private void HandleLengthValidating(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            ValidateDimension(mTruckRvLength, mDefaultLength, false);
+        }
+
+        private void HandleWidthValidating(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            ValidateDimension(mTruckRvWidth, mDefaultWidth, false);
+        }
+
+        private void HandleWeightPerAxleValidating(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            ValidateDimension(mTruckRvWeightPerAxle, mDefaultWeightPerAxle, false);
+        }
+
+        private void HandleNumberOfTrailersValidating(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            ValidateDimension(mTruckRvNumberOfTrailers, mDefaultNumberOfTrailers, true);
+        }
+
+        /// <summary>
+        /// A text that is no non-negative number (a whole one for counts) goes back to the field's
+        /// default; a valid edit reports the options changed.
+        /// </summary>
+        private void ValidateDimension(TextBox aTextBox, string aDefault, bool aWholeNumber)
+        {
+            double vValue;
+            int vCount;
+            bool vValid = aWholeNumber ? (int.TryParse(aTextBox.Text, out vCount) && vCount >= 0)
+                                       : (double.TryParse(aTextBox.Text, out vValue) && vValue >= 0.0);
+            if (!vValid)
+            {
+                aTextBox.Text = aDefault;
+                return;
+            }
             raise_OptionsChanged();
         }
 
