@@ -481,6 +481,17 @@ internal partial class Module1
 
 	internal static unsafe void SaveJnxOverlayTag(JnxOverlayTag_t aTag, gdb.JnxOverlayDataId_t* aId) { EngineStandIn_t.Keep("JnxOverlayTag", (IntPtr)aId, aTag); }
 
+	/// <summary>The selected group's database holds the overlay's new data under its id; its tag reloads from it.</summary>
+	internal static unsafe void UpdateJnxOverlay(gdb.JnxOverlayDataId_t* aId, gdb.JnxOverlayData_t* aOverlay)
+	{
+		Dictionary<IntPtr, IntPtr> vItems = EngineStandIn_t.Answer<Dictionary<IntPtr, IntPtr>>("JnxOverlays", (IntPtr)GetSelection().DisplayDatabase());
+		if (vItems != null && vItems.ContainsKey((IntPtr)aId))
+		{
+			vItems[(IntPtr)aId] = (IntPtr)aOverlay;
+		}
+		JnxOverlayTag_t.HandleJnxOverlayDataUpdate(aId, aOverlay);
+	}
+
 	internal static unsafe int GetJnxOverlayDrawOrder(gdb.JnxOverlayData_t* aOverlay)
 	{
 		JnxOverlayTag_t vTag = EngineStandIn_t.Answer<JnxOverlayTag_t>("JnxOverlayTag", (IntPtr)aOverlay);

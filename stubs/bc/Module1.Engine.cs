@@ -13,11 +13,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("abfz", aRouteLines, null);
 	}
 
-	internal static object abvt()
-	{
-		return EngineStandIn_t.Answer<object>("abvt", null);
-	}
-
 	internal static unsafe gdb.DirectionImages_t* abzd(void* aArg1)
 	{
 		return (gdb.DirectionImages_t*)EngineStandIn_t.Answer<IntPtr>("abzd", (IntPtr)aArg1);
@@ -156,11 +151,6 @@ internal partial class Module1
 	internal static void ahnj(NativeInterop.ResizableTextBox_t aName)
 	{
 		EngineStandIn_t.Keep("ahnj", aName, null);
-	}
-
-	internal static object aiqm()
-	{
-		return EngineStandIn_t.Answer<object>("aiqm", null);
 	}
 
 	internal static int akqs(object aArg1)
@@ -1794,9 +1784,9 @@ internal partial class Module1
 		return default(System.Drawing.Image);
 	}
 
-	internal static object LoginGuiController()
+	internal static LoginGuiController_t LoginGuiController()
 	{
-		return EngineStandIn_t.Answer<object>("LoginGuiController", null);
+		return LoginGuiController_t.Instance;
 	}
 
 	internal static unsafe bool MapLayerExists(void* aArg1, int aProfileId)
@@ -3181,16 +3171,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("RegistryValue", (IntPtr)aArg1, aArg5);
 	}
 
-	internal static object sfa()
-	{
-		return EngineStandIn_t.Answer<object>("sfa", null);
-	}
-
-	internal static object sgw()
-	{
-		return EngineStandIn_t.Answer<object>("sgw", null);
-	}
-
 	internal static unsafe void sgw(Standard.btu* aArg1, uint aNcont)
 	{
 		EngineStandIn_t.Keep("sgw", (IntPtr)aArg1, new object[] { aNcont });
@@ -3469,11 +3449,6 @@ internal partial class Module1
 	internal static unsafe void TransferWaypointToItinerary(object aArg1, object aArg2, int aLNewDayListId, int aLWptIndex, gdb.Database_t* aLDatabase)
 	{
 		EngineStandIn_t.Keep("TransferWaypointToItinerary", aArg1, new object[] { aArg2, aLNewDayListId, aLWptIndex, (IntPtr)aLDatabase });
-	}
-
-	internal static object ttx()
-	{
-		return EngineStandIn_t.Answer<object>("ttx", null);
 	}
 
 	internal static bool tuc(bc.PositionTag_t aPosition, object aArg2)
@@ -4403,11 +4378,6 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("zbp", (IntPtr)aProvider);
 	}
 
-	internal static object zbz()
-	{
-		return EngineStandIn_t.Answer<object>("zbz", null);
-	}
-
 	internal static unsafe void zcr(gdx.MultiFileDbObserver_t* aArg1, gdb.RouteId_t* aKey, gdb.Route_t* aValue)
 	{
 		EngineStandIn_t.Keep("zcr", (IntPtr)aArg1, new object[] { (IntPtr)aKey, (IntPtr)aValue });
@@ -4446,5 +4416,26 @@ internal partial class Module1
 	internal static unsafe ushort zit(gcs.Provider_t* aProvider)
 	{
 		return EngineStandIn_t.Answer<ushort>("zit", (IntPtr)aProvider);
+	}
+}
+
+/// <summary>
+/// Stand-in for the account sign-in service's window: there is no account service here, so
+/// signing in signs no one in and there is never anyone to sign out.
+/// </summary>
+internal class LoginGuiController_t
+{
+	internal static readonly LoginGuiController_t Instance = new LoginGuiController_t();
+
+	internal bool SignedIn { get; private set; }
+
+	internal void LogIn()
+	{
+		SignedIn = false;
+	}
+
+	internal void LogOut()
+	{
+		SignedIn = false;
 	}
 }

@@ -213,6 +213,39 @@ internal partial class Module1
 		return Singleton_t<bc.FolderDatabase_t>.Instance;
 	}
 
+	// The map's events (screen size, aspect, drawing, scale) come from the map display collection.
+	internal static bc.MapDisplayCollection_t aiqm()
+	{
+		return bc.MapDisplayCollection_t.Instance;
+	}
+
+	internal static bc.MapDisplayCollection_t sgw()
+	{
+		return bc.MapDisplayCollection_t.Instance;
+	}
+
+	// The active route's events come from the active data.
+	internal static bc.ActiveData_t sfa()
+	{
+		return Singleton_t<bc.ActiveData_t>.Instance;
+	}
+
+	internal static bc.ActiveData_t ttx()
+	{
+		return Singleton_t<bc.ActiveData_t>.Instance;
+	}
+
+	/// <summary>The delayed write-back that property pages register their name boxes with.</summary>
+	internal static bc.DelayedBinding_t abvt()
+	{
+		return Singleton_t<bc.DelayedBinding_t>.Instance;
+	}
+
+	internal static bc.BirdsEyeImageryDialogViewer_t zbz()
+	{
+		return Singleton_t<bc.BirdsEyeImageryDialogViewer_t>.Instance;
+	}
+
 	internal static bc.FolderDatabase_t GetTransferManager()
 	{
 		return Singleton_t<bc.FolderDatabase_t>.Instance;
