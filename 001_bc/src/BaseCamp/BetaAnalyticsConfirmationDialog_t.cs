@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using Globals = Module1;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 
@@ -50,6 +51,15 @@ namespace BaseCamp {
       }
     }
 // End method BetaAnalyticsConfirmationDialog_t::HandleLinkClicked
+
+// Begin method BetaAnalyticsConfirmationDialog_t::Release
+    private void Release()
+    {
+      if (components != null) {
+        components.Dispose();
+      }
+    }
+// End method BetaAnalyticsConfirmationDialog_t::Release
 
 // Begin method BetaAnalyticsConfirmationDialog_t::Dispose
     [HandleProcessCorruptedStateExceptions]

@@ -532,6 +532,16 @@ namespace BaseCamp {
     }
 // End method PhotoShareDialog_t::ConfigureButtons
 
+// Begin method PhotoShareDialog_t::Release
+    private void Release()
+    {
+      if (components != null) {
+        components.Dispose();
+      }
+      mPhotoShareManager.Dispose();
+    }
+// End method PhotoShareDialog_t::Release
+
 // Begin method PhotoShareDialog_t::Dispose
     [HandleProcessCorruptedStateExceptions]
     protected override void Dispose(bool aDisposing)

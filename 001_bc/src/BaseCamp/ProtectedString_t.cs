@@ -1,4 +1,5 @@
 using System;
+using Globals = Module1;
 
 namespace BaseCamp {
 // Begin class ProtectedString_t
@@ -53,6 +54,13 @@ namespace BaseCamp {
 
     }
 // End method ProtectedString_t::Write
+
+// Begin method ProtectedString_t::Release
+    private void Release()
+    {
+      mValue = null;
+    }
+// End method ProtectedString_t::Release
 
 // Begin method ProtectedString_t::Dispose
     protected virtual void Dispose(bool aDisposing)

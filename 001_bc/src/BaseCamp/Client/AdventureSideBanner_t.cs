@@ -34,6 +34,21 @@ namespace BaseCamp.Client
         
         private ImageButton_t mCloseButton;
         
+        /// <summary>
+        /// The banner stands for the adventure display group of aInfoTag; its close button removes
+        /// that group.
+        /// </summary>
+        public AdventureSideBanner_t(InfoTag_t aInfoTag)
+        {
+            this.mInfoTag = aInfoTag;
+            this.InitializeComponent();
+        }
+        
+        private void ReleaseResources()
+        {
+            this.mInfoTag = null;
+        }
+        
         // NOTE: The following procedure is required by the Windows Form Designer
         // It can be modified using the Windows Form Designer.
         // Do not modify it using the code editor.

@@ -13,6 +13,14 @@ namespace BaseCamp.Client
     {
         #region Member Variables
         private System.ComponentModel.IContainer components;
+        
+        private void ReleaseResources()
+        {
+            if (this.components != null)
+            {
+                this.components.Dispose();
+            }
+        }
         private PhotoAlbumList_t mAlbumsListView;
         private PhotoShareDialog_t mParentDialog;
 

@@ -1,4 +1,5 @@
 using System;
+using Globals = Module1;
 using System.IO;
 
 namespace BaseCamp.Recovery {
