@@ -1383,11 +1383,6 @@ internal partial class Module1
 		return (bc.ProfileSelection_t*)EngineStandIn_t.Answer<IntPtr>("ProfileSelection", null);
 	}
 
-	internal static unsafe System.IDisposable GetProgressDialog(ProgressHandle* aArg1)
-	{
-		return EngineStandIn_t.Answer<System.IDisposable>("ProgressDialog", (IntPtr)aArg1);
-	}
-
 	internal static System.Drawing.Image GetRatingImage(string aArg1)
 	{
 		return EngineStandIn_t.Answer<System.Drawing.Image>("RatingImage", aArg1);
@@ -1436,11 +1431,6 @@ internal partial class Module1
 	internal static unsafe map.SubselectionIntf_t* GetSubselection()
 	{
 		return (map.SubselectionIntf_t*)EngineStandIn_t.Answer<IntPtr>("Subselection", null);
-	}
-
-	internal static bc.SystemFacade_t GetSystemFacade()
-	{
-		return EngineStandIn_t.Answer<bc.SystemFacade_t>("SystemFacade", null);
 	}
 
 	internal static unsafe string GetTemperatureText(Database.Trackpoint_t* aTrackpoint)

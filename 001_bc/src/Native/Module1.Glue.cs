@@ -213,6 +213,12 @@ internal partial class Module1
 		return Singleton_t<bc.FolderDatabase_t>.Instance;
 	}
 
+	/// <summary>The map system's face: the products shown, the main view's scale and the map's events.</summary>
+	internal static bc.MapDisplayCollection_t GetSystemFacade()
+	{
+		return bc.MapDisplayCollection_t.Instance;
+	}
+
 	// The map's events (screen size, aspect, drawing, scale) come from the map display collection.
 	internal static bc.MapDisplayCollection_t aiqm()
 	{

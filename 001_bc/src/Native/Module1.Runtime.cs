@@ -201,6 +201,12 @@ internal partial class Module1
 		return (bc.GdbDisplayLayer_t.delegate_proxy_type)GCHandle.FromIntPtr(new IntPtr(*(int*)slot)).Target;
 	}
 
+	/// <summary>The progress dialog the handle's GC handle holds (SetGcHandleTarget set it).</summary>
+	internal static unsafe bc.ProgressDialog_t GetProgressDialog(ProgressHandle* handle)
+	{
+		return (bc.ProgressDialog_t)GCHandle.FromIntPtr(new IntPtr(*(int*)handle)).Target;
+	}
+
 	internal static unsafe bc.ActiveDataImplBase_t.delegate_proxy_type GetHandleTarget(DelegateProxyHandle* holder) { return GetHandleTarget((ans*)holder); }
 	internal static unsafe DelegateProxyHandle* SetHandleTarget(DelegateProxyHandle* holder, bc.ActiveDataImplBase_t.delegate_proxy_type target) { SetHandleTarget((ans*)holder, target); return holder; }
 
