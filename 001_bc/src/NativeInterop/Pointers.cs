@@ -14,6 +14,14 @@ namespace NativeInterop {
     }
 
     /// <summary>
+    /// A copy with its own storage, so the two never share the value.
+    /// </summary>
+    public unsafe NativeLongPointer(NativeLongPointer rhs) {
+      mValue = null;
+      Assign(rhs);
+    }
+
+    /// <summary>
     /// Assignment operator
     /// </summary>
     public NativeLongPointer op_Assign(NativeLongPointer rhs) {
@@ -84,6 +92,14 @@ namespace NativeInterop {
 
     public unsafe NativeRouteTrailPointer() {
       mValue = null;
+    }
+
+    /// <summary>
+    /// A copy with its own trail, so the two never share the value.
+    /// </summary>
+    public unsafe NativeRouteTrailPointer(NativeRouteTrailPointer rhs) {
+      mValue = null;
+      Assign(rhs);
     }
 
     /// <summary>
