@@ -1082,19 +1082,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bc.AnimatorInstance_t>("AnimatorInstance", null);
 	}
 
-	internal static unsafe bc.BackgroundWorker_t GetBackgroundWorker(BackgroundWorkerHandle* aArg1)
-	{
-		return EngineStandIn_t.Answer<bc.BackgroundWorker_t>("BackgroundWorker", (IntPtr)aArg1);
-	}
-
 	internal static unsafe string GetBarometricPressureText(Database.Trackpoint_t* aTrackpoint)
 	{
 		return EngineStandIn_t.Answer<string>("BarometricPressureText", (IntPtr)aTrackpoint);
-	}
-
-	internal static bc.BirdsEyeTag_t GetBirdsEyeTag()
-	{
-		return EngineStandIn_t.Answer<bc.BirdsEyeTag_t>("BirdsEyeTag", null);
 	}
 
 	internal static unsafe byte* GetBoolValue(win.BoolSettingView* aArg1)
@@ -1203,9 +1193,9 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("ErrorMessage", (IntPtr)aArg1);
 	}
 
-	internal static unsafe tdb.Product_t* GetFeatureProduct(object aArg1)
+	internal static unsafe tdb.Product_t* GetFeatureProduct(tdb.ProductSelection_t* aSelection)
 	{
-		return (tdb.Product_t*)EngineStandIn_t.Answer<IntPtr>("FeatureProduct", aArg1);
+		return (tdb.Product_t*)EngineStandIn_t.Answer<IntPtr>("FeatureProduct", (IntPtr)aSelection);
 	}
 
 	internal static unsafe void* GetFileName(glo.Exception_t* aException)
@@ -1248,9 +1238,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<System.Drawing.Size>("ImageSize", aGraphics);
 	}
 
-	internal static bc.InstalledMapProduct_t GetInstalledMapProduct()
+	internal static unsafe tdb.Product_t* GetInstalledMapProduct()
 	{
-		return EngineStandIn_t.Answer<bc.InstalledMapProduct_t>("InstalledMapProduct", null);
+		return (tdb.Product_t*)EngineStandIn_t.Answer<IntPtr>("InstalledMapProduct", null);
 	}
 
 	internal static string GetInstallMapsMenuText()
@@ -1316,11 +1306,6 @@ internal partial class Module1
 	internal static unsafe void* GetMapDataManager()
 	{
 		return (void*)EngineStandIn_t.Answer<IntPtr>("MapDataManager", null);
-	}
-
-	internal static THEMAPINTERFACE GetMapInterface()
-	{
-		return EngineStandIn_t.Answer<THEMAPINTERFACE>("MapInterface", null);
 	}
 
 	internal static bc.MapView_t GetMapView()
@@ -1460,7 +1445,7 @@ internal partial class Module1
 
 	internal static bc.TrialVersion_t GetTrialVersion()
 	{
-		return EngineStandIn_t.Answer<bc.TrialVersion_t>("TrialVersion", null);
+		return bc.TrialVersion_t.Instance;
 	}
 
 	internal static object GetTripEditor()
@@ -4427,5 +4412,22 @@ internal class LoginGuiController_t
 	internal void LogOut()
 	{
 		SignedIn = false;
+	}
+}
+
+namespace bc
+{
+	/// <summary>
+	/// Stand-in for the trial and licence state: no licence can be checked here, so the program
+	/// always runs as the trial version (IsOpen), never as a licensed one.
+	/// </summary>
+	internal class TrialVersion_t
+	{
+		internal static readonly TrialVersion_t Instance = new TrialVersion_t();
+
+		public bool IsOpen()
+		{
+			return true;
+		}
 	}
 }

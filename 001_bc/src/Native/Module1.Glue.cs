@@ -1,3 +1,4 @@
+global using THEMAPINTERFACE = bc.MapDisplayCollection_t;
 using bc;
 using NativeInterop;
 
@@ -211,6 +212,18 @@ internal partial class Module1
 	internal static bc.FolderDatabase_t GetDatabase()
 	{
 		return Singleton_t<bc.FolderDatabase_t>.Instance;
+	}
+
+	/// <summary>The map interface the product menus use: the map display collection (products, selection, their events).</summary>
+	internal static bc.MapDisplayCollection_t GetMapInterface()
+	{
+		return bc.MapDisplayCollection_t.Instance;
+	}
+
+	/// <summary>Draws BirdsEye imagery of a box through the imagery dialog.</summary>
+	internal static bc.BirdsEyeImageryDialogViewer_t GetBirdsEyeTag()
+	{
+		return Singleton_t<bc.BirdsEyeImageryDialogViewer_t>.Instance;
 	}
 
 	/// <summary>The map system's face: the products shown, the main view's scale and the map's events.</summary>

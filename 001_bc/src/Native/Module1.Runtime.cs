@@ -201,6 +201,12 @@ internal partial class Module1
 		return (bc.GdbDisplayLayer_t.delegate_proxy_type)GCHandle.FromIntPtr(new IntPtr(*(int*)slot)).Target;
 	}
 
+	/// <summary>The background worker the handle's GC handle holds (AssignBackgroundWorker set it).</summary>
+	internal static unsafe System.ComponentModel.BackgroundWorker GetBackgroundWorker(BackgroundWorkerHandle* handle)
+	{
+		return (System.ComponentModel.BackgroundWorker)GCHandle.FromIntPtr(new IntPtr(*(int*)handle)).Target;
+	}
+
 	/// <summary>The progress dialog the handle's GC handle holds (SetGcHandleTarget set it).</summary>
 	internal static unsafe bc.ProgressDialog_t GetProgressDialog(ProgressHandle* handle)
 	{
