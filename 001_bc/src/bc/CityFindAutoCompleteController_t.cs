@@ -6,8 +6,6 @@ using NativeInterop;
 using System.Windows.Forms;
 using Standard;
 using gcs;
-using ccf;
-using ww;
 
 namespace bc
 {
@@ -95,6 +93,16 @@ namespace bc
             {
                 aArgs.MatchText = mCityList[theItemId];
             }
+        }
+        
+        private void Destroy()
+        {
+            if (mCityAutoComplete != null)
+            {
+                mCityAutoComplete.SearchRequest -= this.HandleAutoCompleteCitySearchRequest;
+                mCityAutoComplete.ItemRequest -= this.HandleAutoCompleteCityItemRequest;
+            }
+            mCityFinder.Dispose();
         }
         
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

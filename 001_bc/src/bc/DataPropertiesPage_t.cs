@@ -568,6 +568,21 @@ namespace bc
         #region IDisposable Members
 
         /// <summary>
+        /// The tabs are made on first use and only the one on show is a child control: every tab
+        /// made goes with the page.
+        /// </summary>
+        private void ReleaseManagedResources()
+        {
+            foreach (Control vTab in new Control[] { mGeoCacheProperties, mGeotaggedPhotoProperties, mWaypointProperties, mVideoWaypointProperties, mAnnotationProperties, mRouteProperties, mTrackProperties, mOverlayProperties, mBirdsEyeProperties, mBulkWaypointProperties, mBulkTrackProperties, mBulkRouteProperties, mBaseStationProperties, mBulkOverlayDrawOrderTab })
+            {
+                if (vTab != null)
+                {
+                    vTab.Dispose();
+                }
+            }
+        }
+
+        /// <summary>
         /// Lets a corrupted-state exception thrown during cleanup still reach the finally block.
         /// </summary>
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

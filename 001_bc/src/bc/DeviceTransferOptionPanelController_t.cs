@@ -246,6 +246,25 @@ namespace bc
         }
 
         /// <summary>
+        /// The settings of the device at aIndex in the list built by Initialize (732-byte entries).
+        /// </summary>
+        private gdx.DeviceRegistry_t* GetDevice(int aIndex)
+        {
+            return (gdx.DeviceRegistry_t*)(*(int*)mDevices.op_MemberSelection() + aIndex * 732);
+        }
+
+        /// <summary>
+        /// Writes the options on show into every listed device, not only the selected one.
+        /// </summary>
+        public void SaveSettingsForAllDevices()
+        {
+            var devices = mDevices.op_MemberSelection();
+            var count = (*(int*)((byte*)devices + 4) - *(int*)devices) / 732;
+            for (var index = 0; index < count; ++index)
+                SaveSettings(GetDevice(index));
+        }
+
+        /// <summary>
         /// Rebuilds the device list and selects a unit. If aUnitId matches an entry, that entry is
         /// selected. Otherwise, or when no id is given, the first entry is selected if the list is
         /// not empty and nothing is selected yet.

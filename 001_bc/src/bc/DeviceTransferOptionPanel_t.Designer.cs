@@ -330,6 +330,37 @@ namespace bc
 			}
 		}
 
+		private void HandleSelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			mController.SelectedDeviceIndex = mDeviceCombo.SelectedIndex;
+		}
+
+		/// <summary>
+		/// The combo follows the controller's selection without handing it back.
+		/// </summary>
+		private void HandleSelectedDeviceChanged()
+		{
+			using (
+				NativeInterop.Detach_t theEventDetacher = new NativeInterop.Detach_t(mDeviceCombo, "SelectedIndexChanged",
+					 new System.EventHandler(HandleSelectedIndexChanged)))
+			{
+				if (mController.SelectedDeviceIndex < mDeviceCombo.Items.Count)
+				{
+					mDeviceCombo.SelectedIndex = mController.SelectedDeviceIndex;
+				}
+			}
+		}
+
+		private void DisposeManagedResources()
+		{
+			Unregister();
+			mController.Dispose();
+			if (components != null)
+			{
+				components.Dispose();
+			}
+		}
+
 		private void Register()
 		{
 			mDeviceCombo.SelectedIndexChanged += new System.EventHandler(HandleSelectedIndexChanged);

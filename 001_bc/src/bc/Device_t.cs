@@ -474,6 +474,29 @@ namespace bc
         }
         
         /// <summary>
+        /// Whether the device's capability list names aCapability; a device without a list can
+        /// do nothing.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        private unsafe bool CapabilityExists(gdx.Capability_t aCapability)
+        {
+            Standard.CapabilityList* vCapabilities = Capabilities;
+            return vCapabilities != null && Module1.HasCapability(vCapabilities, aCapability);
+        }
+
+        /// <summary>
+        /// The device's own progress control goes with it.
+        /// </summary>
+        private void ReleaseDeviceResources()
+        {
+            if (mProgressControl != null)
+            {
+                mProgressControl.Dispose();
+                mProgressControl = null;
+            }
+        }
+
+        /// <summary>
         /// Cleanup runs from the most derived level outward, and each finally block makes sure
         /// every later step still runs when an earlier one throws.
         /// </summary>

@@ -235,6 +235,23 @@ namespace bc
 			this.mOkButton.Enabled = enabled;
 		}
 
+		/// <summary>
+		/// The groups this dialog expanded to show its choices collapse again.
+		/// </summary>
+		private void DisposeManagedResources()
+		{
+			if (this.mController != null)
+			{
+				this.mController.Dispose();
+				this.mController = null;
+			}
+			foreach (DisplayGroup_t aDisplayGroup in this.mExpandedDisplayGroups)
+			{
+				Module1.GetDisplayGroupManager().CollapseDisplayGroup(aDisplayGroup);
+			}
+			this.mExpandedDisplayGroups.Clear();
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
 		{

@@ -209,6 +209,14 @@ namespace bc
             }
         }
 
+        private void DisposeManagedResources()
+        {
+            this.Unregister();
+            this.mReadyTimer.Stop();
+            this.mReadyTimer.Dispose();
+            this.mNotReadyGroup = null;
+        }
+
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
         {
             if (A_0)

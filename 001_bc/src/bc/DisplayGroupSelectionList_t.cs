@@ -250,7 +250,7 @@ namespace bc
 				return;
 			}
 			FolderListItem_t folderListItem_t = itemAt as FolderListItem_t;
-			if (folderListItem_t.Glyph == DropDownArrow_t.EState.ST_NoExpandoThere || !folderListItem_t.GlyphBounds.Contains(e.Location))
+			if (folderListItem_t.Glyph == RenderUtilItem_t.Glyph_t.eNone || !folderListItem_t.GlyphBounds.Contains(e.Location))
 			{
 				return;
 			}
@@ -287,7 +287,7 @@ namespace bc
 			bool flag = false;
 			ListViewItem itemAt = GetItemAt(e.X, e.Y);
 			FolderListItem_t folderListItem_t = itemAt as FolderListItem_t;
-			if (itemAt != null && folderListItem_t.Glyph != DropDownArrow_t.EState.ST_NoExpandoThere && folderListItem_t.GlyphBounds.Contains(e.Location))
+			if (itemAt != null && folderListItem_t.Glyph != RenderUtilItem_t.Glyph_t.eNone && folderListItem_t.GlyphBounds.Contains(e.Location))
 			{
 				flag = true;
 			}
@@ -831,6 +831,16 @@ namespace bc
 		{
 			mScrollTimer.Stop();
 			Module1.SendMessageW((WindowHandle*)Handle.ToPointer(), 277u, (uint)mScrollDirection, 0);
+		}
+
+		private void DisposeManagedResources()
+		{
+			mSizeChangedTimer.Stop();
+			mScrollTimer.Stop();
+			if (components != null)
+			{
+				components.Dispose();
+			}
 		}
 
 		/// <summary>

@@ -17,6 +17,25 @@ namespace bc
         private Dictionary<Guid, FolderListItem_t> mItemsDictionary;
 
         /// <summary>
+        /// One row of a folder list: shows aDisplayGroup (its Tag), finds the rows of its parent
+        /// and siblings in aItemsDictionary, the list's rows by group id, and redraws while the
+        /// group's progress changes.
+        /// </summary>
+        public FolderListItem_t(DisplayGroup_t aDisplayGroup, Dictionary<Guid, FolderListItem_t> aItemsDictionary)
+        {
+            this.mDisplayGroup = aDisplayGroup;
+            this.mItemsDictionary = aItemsDictionary;
+            this.Text = aDisplayGroup.Name;
+            this.Tag = aDisplayGroup;
+            this.mProgressControl = aDisplayGroup.ProgressControl;
+            if (aDisplayGroup.ProgressControl != null)
+            {
+                aDisplayGroup.ProgressControl.ProgressFinished += new EventHandler(this.HandleRedrawProgress);
+                aDisplayGroup.ProgressControl.ValueChanged += new EventHandler(this.HandleRedrawProgress);
+            }
+        }
+
+        /// <summary>
         /// Detaches the progress handlers that trigger redraws. Call this before dropping the item,
         /// or the progress control keeps it alive and keeps redrawing it.
         /// </summary>
@@ -61,10 +80,10 @@ namespace bc
                 }
                 if (!this.IsLastChild)
                 {
-                    return RenderUtilItem_t.BranchStyle_t.eMiddle;
+                    return RenderUtilItem_t.BranchStyle_t.eTopToBottom;
                 }
 
-                return RenderUtilItem_t.BranchStyle_t.eLast;
+                return RenderUtilItem_t.BranchStyle_t.eTopToMiddle;
             }
         }
 
