@@ -45,6 +45,16 @@ namespace bc {
             }
         }
 
+        /// <summary>
+        /// A marker search of any kind, with empty attribute sets.
+        /// </summary>
+        public ActiveCaptainFindFilter_t()
+            : base(SearchType_t.ePoint) {
+            mMarkerSearchType = MarkerSearchType_t.eAnyMarker;
+            mSelectedAttributes = new clr.bno();
+            mDesiredAttributes = new clr.bnp();
+        }
+
         public void Destroy() {
             return;
         }

@@ -138,6 +138,12 @@ namespace bc
             this.Close();
         }
 
+        private void HandleFormClosing(object aSender, FormClosingEventArgs aArgs)
+        {
+            // Mirrors HandleFormLoad: a closed dialog stops following code updates.
+            UnlockEvents_t.Instance.UnlockCodesUpdated -= new UnlockUpdateHandler_t(HandleUnlockCodesChanged);
+        }
+
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>

@@ -209,6 +209,48 @@ namespace bc
         #endregion Events
 
         private AddressFindFilterController_t mController;
+        private ToolTip mHintBalloon;
+
+        /// <summary>Enter in any address field starts the search.</summary>
+        private void HandleAddressComponentKeyUp(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                StartSearch?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>A street number was typed while searching an intersection: suggest the address search.</summary>
+        public void ShowAddressSuggestBalloon()
+        {
+            ShowHintBalloon(mAddressSearchTypeButton, "To find an address with a street number, search by address.");
+        }
+
+        /// <summary>A second street was typed: suggest the intersection search.</summary>
+        public void ShowInterSectionSuggestBalloon()
+        {
+            ShowHintBalloon(mIntersectionTypeButton, "To find where two streets meet, search by intersection.");
+        }
+
+        public void ShowStreetStateBalloon()
+        {
+            ShowHintBalloon(mState, "Enter a city or state to narrow the street suggestions.");
+        }
+
+        public void ShowStreetCountryBalloon()
+        {
+            ShowHintBalloon(mCountry, "Enter a city or country to narrow the street suggestions.");
+        }
+
+        private void ShowHintBalloon(Control aControl, string aText)
+        {
+            if (mHintBalloon == null)
+            {
+                mHintBalloon = new ToolTip();
+                mHintBalloon.IsBalloon = true;
+            }
+            mHintBalloon.Show(aText, aControl, aControl.Width / 2, aControl.Height / 2, 5000);
+        }
 
         /// <summary>
         /// The postal-code required marker is always the inverse of the extended fields: shown

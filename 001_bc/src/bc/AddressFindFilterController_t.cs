@@ -183,12 +183,12 @@ namespace bc
           // Setting Text raises TextChanged, so the street number reaches mFindFilter through
           // HandelStreetNumberChanged.
           mAddressFindFilterControl.StreetNumberTextBox.Text = addressFindFilter.StreetNumber;
-          mAddressFindFilterControl.StreetTextBox.Text = addressFindFilter.Street().Value();
-          mAddressFindFilterControl.Street2TextBox.Text = addressFindFilter.Street2().Value();
-          mAddressFindFilterControl.CityTextBox.Text = addressFindFilter.City().Value();
-          mAddressFindFilterControl.StateTextBox.Text = addressFindFilter.State().Value();
-          mAddressFindFilterControl.PostalCodeTextBox.Text = addressFindFilter.PostalCode().Value();
-          mAddressFindFilterControl.CountryTextBox.Text = addressFindFilter.Country().Value();
+          mAddressFindFilterControl.StreetTextBox.Text = addressFindFilter.Street()->Value();
+          mAddressFindFilterControl.Street2TextBox.Text = addressFindFilter.Street2()->Value();
+          mAddressFindFilterControl.CityTextBox.Text = addressFindFilter.City()->Value();
+          mAddressFindFilterControl.StateTextBox.Text = addressFindFilter.State()->Value();
+          mAddressFindFilterControl.PostalCodeTextBox.Text = addressFindFilter.PostalCode()->Value();
+          mAddressFindFilterControl.CountryTextBox.Text = addressFindFilter.Country()->Value();
         }
       }
     }
@@ -238,9 +238,9 @@ namespace bc
       if( ( mAddressFindFilterControl.StreetTextBox.Focused == true ) && ( mStreetStateCountrySuggestBalloonShown == false ) && ( mAddressFindFilterControl.AddressLayoutEnabled() == true ) &&
         ( mAddressComponentDataProvider.IncludesAddressSearchTypeIntersection() == true ) && ( mAddressFindFilterControl.Visible == true ) )
       {
-        bool isCityEmpty = mFindFilter.City().IsEmpty();
-        bool isStateEmpty = mFindFilter.State().IsEmpty();
-        bool isCountryEmpty = mFindFilter.Country().IsEmpty();
+        bool isCityEmpty = mFindFilter.City()->IsEmpty();
+        bool isStateEmpty = mFindFilter.State()->IsEmpty();
+        bool isCountryEmpty = mFindFilter.Country()->IsEmpty();
 
         if( ( mAddressComponentDataProvider.fnd_GetIsGeolytixDataProvider() == true ) && ( isCityEmpty == true ) && ( isStateEmpty == true ) )
         {
@@ -261,7 +261,7 @@ namespace bc
       {
         // The intersection hint shows once, after a second street is entered in the address
         // layout.
-        if( mFindFilter.Street2().IsEmpty() == false && mAddressFindFilterControl.AddressLayoutEnabled() == true && mAddressFindFilterControl.Visible == true )
+        if( mFindFilter.Street2()->IsEmpty() == false && mAddressFindFilterControl.AddressLayoutEnabled() == true && mAddressFindFilterControl.Visible == true )
         {
           mAddressFindFilterControl.ShowInterSectionSuggestBalloon();
           mIntersectionSuggestBalloonShown = true;
@@ -273,22 +273,56 @@ namespace bc
     {
       // A non-empty city is passed itself; an empty one is passed as its Key(). The same rule
       // holds for state and country below.
-      mAddressComponentDataProvider.HandleCityChanged( mFindFilter.City().IsEmpty() == false ? mFindFilter.City() : mFindFilter.City().Key() );
+      mAddressComponentDataProvider.HandleCityChanged( mFindFilter.City()->IsEmpty() == false ? mFindFilter.City() : mFindFilter.City()->Key() );
     }
 
     unsafe void HandleStateChanged( object sender, EventArgs e )
     {
-      mAddressComponentDataProvider.HandleStateChanged( mFindFilter.State().IsEmpty() == false ? mFindFilter.State() : mFindFilter.State().Key() );
+      mAddressComponentDataProvider.HandleStateChanged( mFindFilter.State()->IsEmpty() == false ? mFindFilter.State() : mFindFilter.State()->Key() );
     }
 
     unsafe void HandleCountryChanged( object sender, EventArgs e )
     {
-      mAddressComponentDataProvider.HandleCountryChanged( mFindFilter.Country().IsEmpty() == false ? mFindFilter.Country() : mFindFilter.Country().Key() );
+      mAddressComponentDataProvider.HandleCountryChanged( mFindFilter.Country()->IsEmpty() == false ? mFindFilter.Country() : mFindFilter.Country()->Key() );
+    }
+
+    unsafe void HandlePostalCodeChanged( object sender, EventArgs e )
+    {
+      OnComponentsDisplayNameChanged();
+    }
+
+    /// <summary>
+    /// Tells listeners the address as one line: the filled fields in reading order.
+    /// </summary>
+    unsafe void OnComponentsDisplayNameChanged()
+    {
+      AddressFreeFormTextChanged_t handler = AddressFreeFormTextChanged;
+      if( handler == null || mFindFilter == null )
+        return;
+      string street = ( mFindFilter.StreetNumber + " " + mFindFilter.Street()->Value() ).Trim();
+      string[] parts = { street, mFindFilter.Street2()->Value(), mFindFilter.City()->Value(), mFindFilter.State()->Value(),
+                         mFindFilter.PostalCode()->Value(), mFindFilter.Country()->Value() };
+      handler( string.Join( ", ", Array.FindAll( parts, part => !string.IsNullOrEmpty( part ) ) ) );
     }
     #endregion
     #endregion
 
     #region Constructors
+    /// <summary>
+    /// One native data provider feeds the six field finders: two streets, city, state, country and
+    /// postal code.
+    /// </summary>
+    public unsafe AddressFindFilterController_t()
+    {
+      Native.AddressFindComponentDataProvider_t* provider = Module1.CreateAddressFindComponentDataProvider();
+      mAddressComponentDataProvider = new DataProviderHandle( provider );
+      mAddresStreetFindController = new AddressFindAutoCompleteComponentController_t( new AddressFindStreetFinder_t( provider ) );
+      mAddresStreet2FindController = new AddressFindAutoCompleteComponentController_t( new AddressFindStreetFinder_t( provider ) );
+      mAddressCityFindController = new AddressFindAutoCompleteComponentController_t( new AddressFindCityFinder_t( provider ) );
+      mAddressStateFindController = new AddressFindAutoCompleteComponentController_t( new AddressFindStateFinder_t( provider ) );
+      mAddressCountryFindController = new AddressFindAutoCompleteComponentController_t( new AddressFindCountryFinder_t( provider ) );
+      mAddressPostalCodeFindController = new AddressFindAutoCompleteComponentController_t( new AddressFindPostalCodeFinder_t( provider ) );
+    }
     #endregion
 
     #region Destructors

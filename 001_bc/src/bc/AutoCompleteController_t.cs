@@ -237,6 +237,27 @@ namespace bc
 			mTimer.Enabled = false;
 			RequestItems();
 		}
+		/// <summary>
+		/// Undoes Attach: the timer stops, the text box is let go and the list window closes.
+		/// </summary>
+		void ReleaseResources()
+		{
+			mTimer.Enabled = false;
+			mTimer.Tick -= new EventHandler(HandleTimerTick);
+			mTimer.Dispose();
+			if (mTextBox != null)
+			{
+				mTextBox.KeyUp -= new KeyEventHandler(HandleTextKeyUp);
+				mTextBox.TextChanged -= new EventHandler(HandleTextBoxUpdate);
+				mTextBox = null;
+			}
+			if (mList != null)
+			{
+				mList.Dispose();
+				mList = null;
+			}
+		}
+
 		#region IDisposable Members
 
 		protected virtual void Dispose(bool aDisposing)

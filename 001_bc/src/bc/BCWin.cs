@@ -260,14 +260,14 @@ namespace bc
                         case ToolType_t.eTrackDivide:
                         case ToolType_t.eTrackErase:
                         case ToolType_t.eTrackMovePoint:
-                        case ToolType_t.eRouteInsert:
-                        case ToolType_t.eRouteDivide:
-                        case ToolType_t.eRouteErase:
-                        case ToolType_t.eChart_RouteInsert:
-                        case ToolType_t.eChart_RouteDivide:
-                        case ToolType_t.eChart_RouteErase:
-                        case ToolType_t.eChart_RouteMovePoint:
-                        case ToolType_t.eChart_WaypointMovePoint:
+                        case ToolType_t.eAutoRouteInsert:
+                        case ToolType_t.eAutoRouteDivide:
+                        case ToolType_t.eAutoRouteErase:
+                        case ToolType_t.eMarineRouteInsert:
+                        case ToolType_t.eMarineRouteDivide:
+                        case ToolType_t.eMarineRouteErase:
+                        case ToolType_t.eMarineRouteMovePoint:
+                        case ToolType_t.eWaypointMovePoint:
                             {
                                 // If the new feature type supports the current action, that action
                                 // moves to the new feature's tool. If it does not, the action is
@@ -461,48 +461,48 @@ namespace bc
                         this.mActionType = ActionType_t.eMovePoint;
                         break;
                     }
-                case ToolType_t.eRouteCreate:
-                case ToolType_t.eChart_RouteCreate:
+                case ToolType_t.eAutoRouteCreate:
+                case ToolType_t.eMarineRouteCreate:
                     {
                         this.mCreateFeatureType = FeatureType_t.eRoute;
                         this.mActionType = ActionType_t.eCreate;
                         break;
                     }
-                case ToolType_t.eRouteInsert:
-                case ToolType_t.eChart_RouteInsert:
+                case ToolType_t.eAutoRouteInsert:
+                case ToolType_t.eMarineRouteInsert:
                     {
                         this.mActionType = ActionType_t.eInsert;
                         break;
                     }
-                case ToolType_t.eRouteDivide:
-                case ToolType_t.eChart_RouteDivide:
+                case ToolType_t.eAutoRouteDivide:
+                case ToolType_t.eMarineRouteDivide:
                     {
                         this.mActionType = ActionType_t.eDivide;
                         break;
                     }
-                case ToolType_t.eRouteErase:
-                case ToolType_t.eChart_RouteErase:
+                case ToolType_t.eAutoRouteErase:
+                case ToolType_t.eMarineRouteErase:
                     {
                         this.mActionType = ActionType_t.eErase;
                         break;
                     }
-                case ToolType_t.eChart_RouteMovePoint:
+                case ToolType_t.eMarineRouteMovePoint:
                     {
                         this.mActionType = ActionType_t.eMovePoint;
                         break;
                     }
-                case ToolType_t.eChart_WaypointCreate:
+                case ToolType_t.eWaypointCreate:
                     {
                         this.mCreateFeatureType = FeatureType_t.eWaypoint;
                         this.mActionType = ActionType_t.eCreate;
                         break;
                     }
-                case ToolType_t.eChart_WaypointMovePoint:
+                case ToolType_t.eWaypointMovePoint:
                     {
                         this.mActionType = ActionType_t.eMovePoint;
                         break;
                     }
-                case ToolType_t.eBirdsEyeImagery_Create:
+                case ToolType_t.eBirdsEyeImageryCreate:
                     {
                         this.mCreateFeatureType = FeatureType_t.eBirdsEyeImagery;
                         this.mActionType = ActionType_t.eCreate;
@@ -534,6 +534,20 @@ namespace bc
         }
 
         /// <summary>
+        /// The edit tools work on the active data: insert, divide and erase need an active route or
+        /// track, moving a point also works on an active waypoint.
+        /// </summary>
+        private void HandleActiveDataChanged()
+        {
+            ActiveData_t activeData = Module1.nrq();
+            bool line = activeData.ActiveRouteIsKnown() || activeData.ActiveTrackIsKnown();
+            this.InsertToolEnabled = line;
+            this.DivideToolEnabled = line;
+            this.EraseToolEnabled = line;
+            this.MovePointToolEnabled = line || activeData.ActiveWaypointIsKnown();
+        }
+
+        /// <summary>
         /// Creation may have become impossible for the newly selected group. If a create tool is
         /// active while creation is off, the belt is forced back to its default tool. Only these
         /// four create tools are checked; the imagery create tool is not in the list.
@@ -544,9 +558,9 @@ namespace bc
             switch (Module1.vbv().SelectedType)
             {
                 case ToolType_t.eTrackCreate:
-                case ToolType_t.eRouteCreate:
-                case ToolType_t.eChart_RouteCreate:
-                case ToolType_t.eChart_WaypointCreate:
+                case ToolType_t.eAutoRouteCreate:
+                case ToolType_t.eMarineRouteCreate:
+                case ToolType_t.eWaypointCreate:
                     {
                         if (!this.mCreateToolEnabled)
                         {
@@ -569,9 +583,9 @@ namespace bc
                 switch (Module1.vbv().SelectedType)
                 {
                     case ToolType_t.eTrackCreate:
-                    case ToolType_t.eRouteCreate:
-                    case ToolType_t.eChart_RouteCreate:
-                    case ToolType_t.eChart_WaypointCreate:
+                    case ToolType_t.eAutoRouteCreate:
+                    case ToolType_t.eMarineRouteCreate:
+                    case ToolType_t.eWaypointCreate:
                         {
                             if (!this.mCreateToolEnabled)
                             {
@@ -655,6 +669,52 @@ namespace bc
             this.HandleEraseToolEnabledChanged();
             this.HandleInsertToolEnabledChanged();
             this.HandleMovePointToolEnabledChanged();
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new Container();
+            this.mInsertButton = new ToolStripButton();
+            this.mMovePointButton = new ToolStripButton();
+            this.mEraseButton = new ToolStripButton();
+            this.mDivideButton = new ToolStripButton();
+            this.SuspendLayout();
+            this.mInsertButton.Name = "mInsertButton";
+            this.mInsertButton.Text = "Insert";
+            this.mInsertButton.Click += new EventHandler(this.HandleToolButtonClick);
+            this.mMovePointButton.Name = "mMovePointButton";
+            this.mMovePointButton.Text = "Move Point";
+            this.mMovePointButton.Click += new EventHandler(this.HandleToolButtonClick);
+            this.mEraseButton.Name = "mEraseButton";
+            this.mEraseButton.Text = "Erase";
+            this.mEraseButton.Click += new EventHandler(this.HandleToolButtonClick);
+            this.mDivideButton.Name = "mDivideButton";
+            this.mDivideButton.Text = "Divide";
+            this.mDivideButton.Click += new EventHandler(this.HandleToolButtonClick);
+            this.Items.AddRange(new ToolStripItem[] { this.mInsertButton, this.mMovePointButton, this.mEraseButton, this.mDivideButton });
+            this.Name = "EditFeaturesToolbar_t";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        /// <summary>
+        /// Undoes Initialize: the buttons stop following the controller.
+        /// </summary>
+        private void ztc()
+        {
+            if (this.mController != null)
+            {
+                this.mController.ActionTypeChanged -= new DrawingToolsHandler_t(this.HandleActionTypeChanged);
+                this.mController.DivideToolEnabledChanged -= new DrawingToolsHandler_t(this.HandleDivideToolEnabledChanged);
+                this.mController.EraseToolEnabledChanged -= new DrawingToolsHandler_t(this.HandleEraseToolEnabledChanged);
+                this.mController.InsertToolEnabledChanged -= new DrawingToolsHandler_t(this.HandleInsertToolEnabledChanged);
+                this.mController.MovePointToolEnabledChanged -= new DrawingToolsHandler_t(this.HandleMovePointToolEnabledChanged);
+                this.mController = null;
+            }
+            if (this.components != null)
+            {
+                this.components.Dispose();
+            }
         }
 
         /// <summary>
