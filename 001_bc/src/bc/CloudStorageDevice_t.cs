@@ -3,7 +3,6 @@ namespace bc {
 
     using System;
     using System.Windows;
-    using System.Windows.Interop;
 
     #endregion
 

@@ -2,7 +2,6 @@ namespace bc {
     #region Using Directives
 
     using System.Windows;
-    using System.Windows.Interop;
 
     #endregion
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace bc
 {
-partial class CloudStorageManager_t
+unsafe partial class CloudStorageManager_t
    : IDisposable
 
 {

@@ -1,9 +1,7 @@
 using Standard;
 using NativeInterop;
 using App.Core;
-using rgi;
 using gdi;
-using grp;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;

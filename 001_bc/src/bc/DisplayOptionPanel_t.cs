@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace bc
 {
-    internal partial class DisplayOptionPanel_t : OptionPanel_t
+    internal unsafe partial class DisplayOptionPanel_t : OptionPanel_t
     {
         /// <summary>
         /// The tooltip choices are application options; the map display choices go to the map.

@@ -1,5 +1,4 @@
 using geo;
-using utility;
 
 using System.Windows.Forms;
 using bc;

@@ -6,7 +6,6 @@ namespace bc {
     using System.Runtime.ExceptionServices;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
-    using System.Windows.Interop;
 
     internal partial class FindAdvancedPanel_t : System.Windows.Forms.UserControl {
         /// <summary>

@@ -6,7 +6,6 @@ namespace bc {
     using System.Runtime.ExceptionServices;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
-    using System.Windows.Interop;
 
     internal partial class FindPOIFilterPanel_t : System.Windows.Forms.UserControl {
         private System.EventHandler mFilterChangedHandlers;

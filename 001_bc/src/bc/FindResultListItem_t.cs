@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using DayOne;
 using bc;
-using Dayone;
 using NativeInterop;
 
 namespace bc

@@ -1,4 +1,3 @@
-using gcns;
 using fnd;
 using occ;
 using gcs;

@@ -1,7 +1,5 @@
 namespace bc
 {
-	using gcl;
-	using rcf;
 	using System;
 	using System.ComponentModel;
 	using System.Drawing;

@@ -5,7 +5,7 @@ using Common;
 
 namespace bc
 {
-  internal partial class InitializeKmlDataModule_t : InitializerBase_t.Module_t
+  internal unsafe partial class InitializeKmlDataModule_t : InitializerBase_t.Module_t
   {
     /// <summary>
     /// Loads the stored KML overlays; there is nothing for Fix to repair.

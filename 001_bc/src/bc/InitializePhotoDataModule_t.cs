@@ -4,7 +4,7 @@ using bq;
 
 namespace bc
 {
-  internal partial class InitializePhotoDataModule_t : InitializerBase_t.Module_t
+  internal unsafe partial class InitializePhotoDataModule_t : InitializerBase_t.Module_t
   {
     /// <summary>
     /// Loads the stored photo data; there is nothing for Fix to repair.
