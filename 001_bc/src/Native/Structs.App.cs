@@ -85,6 +85,8 @@ namespace App.Core
 	internal partial struct MultipartHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:444
 	internal partial struct NativeBsp { }
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // the 4-byte Handle it copies, App/Core/Handle.cs:16
+	internal partial struct NativeBuffer { }
 	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:335
 	internal unsafe partial struct NativeCell
 	{

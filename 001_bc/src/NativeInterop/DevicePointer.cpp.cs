@@ -135,5 +135,32 @@ namespace NativeInterop
                 Module1.IncrementReference((App.Core.ThreadSafeRefCounter_t*)device);
             }
         }
+        public unsafe DevicePointer(MassStorageHandle rhs)
+        {
+            this.mPtr = (gdx.Device_t*)rhs.Get();
+            gdx.Device_t* device = this.mPtr;
+            if (device != null)
+            {
+                Module1.IncrementReference((App.Core.ThreadSafeRefCounter_t*)device);
+            }
+        }
+        public unsafe DevicePointer(UsbGpsHandle rhs)
+        {
+            this.mPtr = (gdx.Device_t*)rhs.Get();
+            gdx.Device_t* device = this.mPtr;
+            if (device != null)
+            {
+                Module1.IncrementReference((App.Core.ThreadSafeRefCounter_t*)device);
+            }
+        }
+        public unsafe DevicePointer(MtpRemovableMediaRef rhs)
+        {
+            this.mPtr = (gdx.Device_t*)rhs.Get();
+            gdx.Device_t* device = this.mPtr;
+            if (device != null)
+            {
+                Module1.IncrementReference((App.Core.ThreadSafeRefCounter_t*)device);
+            }
+        }
     }
 }

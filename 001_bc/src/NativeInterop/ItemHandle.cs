@@ -43,6 +43,10 @@ namespace NativeInterop {
       return mPtr;
     }
 
+    public static unsafe poi.GpiFileManagerItem_t* op_PointerDereference(ItemHandle aHandle) {
+      return aHandle.mPtr;
+    }
+
     /// <summary>
     /// Adds the new reference only after releasing the old one, and does nothing when the pointer
     /// is unchanged, so assigning the same item twice does not drop its count.

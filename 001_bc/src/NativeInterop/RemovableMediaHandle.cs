@@ -78,7 +78,7 @@ namespace NativeInterop {
         /// Shares the object held by rhs and adds a reference, keeping the counts balanced when
         /// each handle is disposed.
         /// </summary>
-        public unsafe RemovableMediaHandle(bxg rhs){
+        public unsafe RemovableMediaHandle(MtpRemovableMediaRef rhs){
             this.mPtr = (gdx.RemovableMedia_t*)rhs.Get();
             if (this.mPtr != null) {
                 Module1.xcu((App.Core.ThreadSafeRefCounter_t*)this.mPtr);
