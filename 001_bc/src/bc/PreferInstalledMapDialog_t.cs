@@ -5,6 +5,17 @@ namespace bc
 {
     class PreferInstalledMapDialog_t : DontShowThisMessageAgainDialog_t
     {
+        /// <summary>
+        /// Asks whether the installed map should be preferred over aProductName; Yes or No
+        /// answers, and the check box turns the question off.
+        /// </summary>
+        public PreferInstalledMapDialog_t(Form aOwner, string aProductName) : base(aOwner)
+        {
+            DisplayMode(System.Drawing.SystemIcons.Question, MessageBoxButtons.YesNo);
+            this.Text = Module1.asep().GetString("Prefer Installed Map");
+            mMessageLabel.Text = string.Format(Module1.asep().GetString("Use the installed map instead of {0}?"), aProductName);
+        }
+
         [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public static bool ShouldDisplay()
         {
