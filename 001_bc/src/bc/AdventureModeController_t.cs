@@ -51,6 +51,62 @@ namespace bc
 		}
 
 		/// <summary>
+		/// Empty holders: the animator is made when an adventure is played.
+		/// </summary>
+		private AdventureModeController_t()
+		{
+			mAdventureModeAnimator = new NativeAnimatorHandle();
+			m2dAdventureModeViewController = new NativeViewController2d();
+			m3dAdventureModeViewController = new NativeViewController3d();
+		}
+
+		/// <summary>
+		/// The animator playing the adventure, or null outside adventure mode.
+		/// </summary>
+		public unsafe AdventureModeAnimator_t* AdventureModeAnimator
+		{
+			get { return mAdventureModeAnimator.Get(); }
+		}
+
+		/// <summary>
+		/// Plays the selected adventure: the main window makes room (AdventureModeStart), the
+		/// playback bar opens and the animation starts once the map has drawn.
+		/// </summary>
+		public unsafe void StartAdventureMode()
+		{
+			if (mInAdventureMode)
+			{
+				return;
+			}
+			mInAdventureMode = true;
+			mAdventureModeAnimator.Reset(Module1.CreateAdventureModeAnimator(Module1.GetSelection().SelectedDisplayGroup() as Adventure_t));
+			raise_AdventureModeStart();
+			ShowAdventureModePlaybackControl();
+			Module1.GetMapDisplayCollection().Events().MapFinishedDrawing += new MapDrawingStateHandler_t(HandleMapFinishedDrawing);
+		}
+
+		/// <summary>
+		/// Stops playing, closes the playback and media forms and gives the main window back.
+		/// </summary>
+		private unsafe void EndAdventureMode()
+		{
+			if (!mInAdventureMode)
+			{
+				return;
+			}
+			Module1.GetMapDisplayCollection().Events().MapFinishedDrawing -= new MapDrawingStateHandler_t(HandleMapFinishedDrawing);
+			if (mAdventureModeAnimator.Get() != null)
+			{
+				Module1.StopAnimation((adv.AdventureModeAnimator_t*)mAdventureModeAnimator.op_MemberSelection());
+			}
+			HideShowAdventureModeMediaControl();
+			HideShowAdventureModePlaybackControl();
+			mAdventureModeAnimator.Reset(null);
+			mInAdventureMode = false;
+			raise_AdventureModeEnd();
+		}
+
+		/// <summary>
 		/// Must run before any form is shown, because both forms are initialized with mOwner and
 		/// mParentControl.
 		/// </summary>
