@@ -11,6 +11,20 @@ namespace bc
 	{
 		protected ViewController_t mViewController;
 
+		private MapEvents_t mEvents;
+
+		/// <summary>
+		/// The size, scale and drawing events of this view's display, made on first use.
+		/// </summary>
+		public unsafe MapEvents_t Events()
+		{
+			if (mEvents == null)
+			{
+				mEvents = new aj.MapEventsImpl_t((MapDisplay.DisplayIntf_t*)Display());
+			}
+			return mEvents;
+		}
+
 		public ViewController_t ViewController()
 		{
 			return mViewController;

@@ -5,12 +5,9 @@ using System.Windows.Forms;
 namespace bc
 {
   using NativeInterop;
-  using gui;
-  using gp;
   using Standard;
   using gdb;
   using System.Drawing;
-  using gpx;
   using System.Xml.Serialization;
 
   internal partial class PageManager_t : NativeInterop.Singleton_t<PageManager_t>, System.IDisposable

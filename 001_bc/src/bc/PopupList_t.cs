@@ -1,9 +1,7 @@
 using Standard;
 using NativeInterop;
 using App.Core;
-using rgi;
 using gdi;
-using grp;
 using bc;
 using System;
 using System.Collections.Generic;
@@ -162,6 +160,17 @@ namespace bc {
             } else {
                 mShowHoverResult = true;
             }
+        }
+        private unsafe void ReleaseResources() {
+            HideList();
+            Module1.GetMapProductsController().SelectedMapProductChanged -= new EventHandler(HandleSelectedMapProductChanged);
+            mTarget.Control.MouseMove -= new MouseEventHandler(HandleMouseMove);
+            mTarget.Control.MouseClick -= new MouseEventHandler(HandleMouseClick);
+            mTarget.Control.DoubleClick -= new EventHandler(HandleDoubleClick);
+            Module1.GetSelection().DatabaseEvents().TransactionComplete -= new DatabaseTransactionCompleteEventHandler_t(HandleTransactionComplete);
+            mHoverTimer.HoverTimerTick -= new EventHandler(HandleTimerTick);
+            Module1.GetQuickSearchController().FindItemSelected -= new QuickSearchController_t.FindItemSelectedEventHandler(HandleFindResultSelected);
+            mHoverTimer.Dispose();
         }
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
             if (disposing) {

@@ -152,6 +152,15 @@ namespace bc
             }
         }
 
+        private void ReleaseResources()
+        {
+            mControl.SizeChanged -= HandleControlSizeChanged;
+            mControl.MouseEnter -= HandleMouseEnter;
+            mControl.MouseMove -= HandleMouseMove;
+            mControl.MouseDown -= HandleMouseDown;
+            mControl.MouseUp -= HandleMouseUp;
+        }
+
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)

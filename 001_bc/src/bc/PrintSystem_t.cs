@@ -44,6 +44,15 @@ namespace bc
 			get { return mPrintSetupController.PrintController; }
 		}
 
+		private void ReleaseResources()
+		{
+			IDisposable controller = mPrintSetupController as IDisposable;
+			if (controller != null)
+			{
+				controller.Dispose();
+			}
+		}
+
 		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)

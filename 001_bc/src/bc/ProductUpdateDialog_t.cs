@@ -6,20 +6,13 @@ using System.Windows.Forms;
 using Cli;
 using Cli.Infrastructure;
 using Standard;
-using MapsModule;
 using NativeInterop;
 using AppLifeCycle;
-using gui;
 using geo;
 using fnd;
 using map;
-using plat;
 using App.Core;
 using mpl;
-using fac;
-using com;
-using task;
-using FindModuleHelper;
 using Infrastructure;
 
 namespace bc

@@ -8,7 +8,7 @@ using System.Drawing.Drawing2D;
 
 namespace bc
 {
-    internal abstract partial class ProfileControl_t : Control
+    internal abstract unsafe partial class ProfileControl_t : Control
     {
         protected readonly ColorHandle mcBlack;
         protected readonly ColorHandle mcWhite;

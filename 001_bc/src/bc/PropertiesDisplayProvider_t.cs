@@ -6,16 +6,11 @@ using System.Collections.Generic;
 using fnd;
 using geo;
 using mpl;
-using mrc;
 using Cli;
 using Cli.Infrastructure;
-using Com;
 using NativeInterop;
-using com;
 using AppLifeCycle;
-using gui;
 using App.Core;
-using prt;
 using map;
 
 namespace bc

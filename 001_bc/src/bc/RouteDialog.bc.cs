@@ -11,7 +11,7 @@ using bc_t = bc.ActivityProfilesSimpleRouteToolBar_t ;
 
 namespace bc
    {
-   internal partial class RouteDialog_t : BaseAppForm_t
+   internal unsafe partial class RouteDialog_t : BaseAppForm_t
       {
       /// <summary>
       /// Escape has a meaning here only while one of the two search boxes has focus. Every other

@@ -509,6 +509,11 @@ namespace bc
             VirtualListSize = 0;
         }
 
+        private void ReleaseResources()
+        {
+            HideProperties();
+        }
+
         protected override void Dispose(bool aDisposing)
         {
             if (aDisposing)

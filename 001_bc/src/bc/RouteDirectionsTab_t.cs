@@ -280,6 +280,43 @@ namespace bc
             UpdateRouteStats();
         }
 
+        /// <summary>
+        /// The buttons and lists start from the saved settings; the settings events keep them in
+        /// step afterwards.
+        /// </summary>
+        private void Initialize()
+        {
+            HandleRoutesCenterMapChanged();
+            bool lAdvanced = Module1.GetUserSettings().RoutesAdvancedView;
+            mAdvancedViewButton.Checked = lAdvanced;
+            mRouteDirections.Visible = lAdvanced;
+            mSimpleRouteDirections.Visible = !lAdvanced;
+        }
+
+        /// <summary>
+        /// The shown route moves to the list that matches the new setting.
+        /// </summary>
+        private void HandleRoutesAdvancedViewChanged()
+        {
+            bool lAdvanced = Module1.GetUserSettings().RoutesAdvancedView;
+            mAdvancedViewButton.Checked = lAdvanced;
+            mRouteDirections.Visible = lAdvanced;
+            mSimpleRouteDirections.Visible = !lAdvanced;
+            if (mRoute != null)
+            {
+                RouteDirectionsList_t lShown = lAdvanced ? mRouteDirections : mSimpleRouteDirections;
+                RouteDirectionsList_t lHidden = lAdvanced ? mSimpleRouteDirections : mRouteDirections;
+                lHidden.HideProperties();
+                lShown.ShowProperties(mRoute);
+            }
+            HandleAdvancedViewChanged();
+        }
+
+        private void ReleaseResources()
+        {
+            ClearControl();
+        }
+
         private void HandleSummaryClicked(object sender, EventArgs e)
         {
             // Clicking the summary message returns to the whole route by clearing the

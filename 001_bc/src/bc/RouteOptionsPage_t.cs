@@ -71,6 +71,11 @@ namespace bc
             Controls.Add(mOptionsProfilePanel);
         }
 
+        private void ReleaseResources()
+        {
+            ClearControl();
+        }
+
         protected override void Dispose(bool aDisposing)
         {
             if (aDisposing)

@@ -11,7 +11,7 @@ using NativeInterop;
 
 namespace bc
 {
-    internal partial class RouteStopsListCtrl_t : SelectionListView_t
+    internal unsafe partial class RouteStopsListCtrl_t : SelectionListView_t
     {
         private EventHandler mRequiresSaveChangedHandler;
 

@@ -6,7 +6,7 @@ namespace bc
   /// <summary>
   /// Describes a collection of route tags
   /// </summary>
-  partial class RouteTagList_t : UserControl
+  unsafe partial class RouteTagList_t : UserControl
   {
     /// <summary>
     /// Tab control this list belongs to; it is never assigned in this constructor.
@@ -182,6 +182,11 @@ namespace bc
     /// <summary>
     /// Clean up any resources being used.
     /// </summary>
+    private void ReleaseResources()
+    {
+      ClearControl();
+    }
+
     protected override void Dispose(bool disposing)
     {
       // If disposing is true, dispose all managed resources.

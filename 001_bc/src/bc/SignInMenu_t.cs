@@ -5,7 +5,7 @@ namespace bc {
     using System.Drawing;
     using System.Windows.Forms;
 
-    internal partial class SignInMenu_t : ToolStripMenuItem {
+    internal unsafe partial class SignInMenu_t : ToolStripMenuItem {
         private ToolStripMenuItem mSignInMenuItem;
         private ToolStripMenuItem mCreateAccountMenuItem;
         private ToolStripMenuItem mSignOutMenuItem;

@@ -186,6 +186,14 @@ namespace bc
       mName.Font = new Font(mName.Font, FontStyle.Regular);
     }
 
+    private void ReleaseResources()
+    {
+      mNameSource.NameChanged -= new EventHandler(HandleNameChanged);
+      Module1.GetMapView().Events().ScreenSizeChanged -= new ScreenSizeHandler_t(HandleScreenSizeChanged);
+      Module1.GetMapView().Events().ScaleUpdated -= new ScaleUpdatedHandler_t(HandleScaleUpdated);
+      Module1.GetMapView().Events().MapFinishedDrawing -= new MapDrawingStateHandler_t(HandleMapFinishedDrawing);
+    }
+
     /// <summary>
     /// Clean up any resources being used.
     /// </summary>

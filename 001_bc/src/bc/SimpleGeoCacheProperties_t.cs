@@ -34,6 +34,13 @@ namespace bc
       }
     }
 
+    public SimpleGeoCacheProperties_t(WaypointTag_t aWaypoint)
+      : base(Module1.GetDefaultSymbolImageList().ImageList.Images[(int)FolderDataListImageList_t.ImageTypes_t.eGeocache], aWaypoint)
+    {
+      mWaypoint = aWaypoint;
+      mWaypoint.PositionChanged += new EventHandler(HandlePositionChanged);
+    }
+
     // Member Methods
 
     void HandlePositionChanged(
@@ -43,6 +50,11 @@ namespace bc
       // Forwards the event with the original sender, so subscribers see the underlying object
       // rather than this balloon.
       RaisePositionChanged(aSender, aArgs);
+    }
+
+    private void ReleaseResources()
+    {
+      mWaypoint.PositionChanged -= new EventHandler(HandlePositionChanged);
     }
 
     /// <summary>

@@ -18,6 +18,16 @@ namespace bc
       }
     }
 
+    public SimpleKmlOverlayProperties_t(KmlOverlayTag_t aOverlay)
+      : base(Module1.GetDefaultSymbolImageList().ImageList.Images[(int)FolderDataListImageList_t.ImageTypes_t.eKml], aOverlay)
+    {
+      mOverlay = aOverlay;
+    }
+
+    private void ReleaseResources()
+    {
+    }
+
     /// <summary>
     /// Clean up any resources being used.
     /// </summary>

@@ -11,6 +11,68 @@ namespace bc
     internal partial class SimpleLayeredForm_t : Form
     {
         /// <summary>
+        /// The form is owned by aOwner, starts opaque and follows the owner's moves.
+        /// </summary>
+        public SimpleLayeredForm_t(Form aOwner)
+        {
+            mBitmap = new NativeInterop.ImageHandle(null);
+            mAlpha = 255;
+            mFollowParentMove = true;
+            mUpdateOnVisibleChanged = true;
+            Owner = aOwner;
+            if (aOwner != null)
+            {
+                aOwner.LocationChanged += new EventHandler(HandleOwnerLocationChanged);
+            }
+            LocationChanged += new EventHandler(HandleThisLocationChanged);
+        }
+
+        /// <summary>
+        /// Keeps a snapshot of the form and its controls as they are drawn now.
+        /// </summary>
+        protected void Render()
+        {
+            if (Width > 0 && Height > 0)
+            {
+                Bitmap lBitmap = new Bitmap(Width, Height);
+                DrawToBitmap(lBitmap, new Rectangle(Point.Empty, Size));
+                mBitmap.Reset(lBitmap);
+            }
+        }
+
+        /// <summary>
+        /// Shows the form with its alpha (the whole window's opacity) and redraws it. A hidden
+        /// form has nothing to show yet: the update waits until it becomes visible.
+        /// </summary>
+        protected void UpdateBlending()
+        {
+            if (!Visible || !IsHandleCreated)
+            {
+                mUpdateOnVisibleChanged = true;
+                return;
+            }
+            Opacity = mAlpha / 255.0;
+            Invalidate(true);
+        }
+
+        /// <summary>
+        /// The form was moved: it is shown again at its new place.
+        /// </summary>
+        private void UpdatePosition()
+        {
+            UpdateBlending();
+        }
+
+        private void ReleaseResources()
+        {
+            if (Owner != null)
+            {
+                Owner.LocationChanged -= new EventHandler(HandleOwnerLocationChanged);
+            }
+            LocationChanged -= new EventHandler(HandleThisLocationChanged);
+        }
+
+        /// <summary>
         /// Method for updating the internal form without smooth
         /// animation.
         /// </summary>

@@ -11,6 +11,22 @@ namespace bc
 
     public RouteTag_t Route { get { return (mRoute); } }
 
+    public SimpleRouteProperties_t(RouteTag_t aRoute)
+      : base(Module1.GetProfileBadgeById(aRoute.ProfileId), aRoute)
+    {
+      mRoute = aRoute;
+      mPosition = CalculateBalloonPosition();
+      Module1.GetActiveGroup().Events().ActiveRouteUpdated += new ActiveDataEventHandler_t(HandleActiveRouteDataUpdated);
+    }
+
+    /// <summary>
+    /// The balloon stands at the centre of the route's bounding box.
+    /// </summary>
+    protected override unsafe PositionTag_t CalculateBalloonPosition()
+    {
+      return (new PositionTag_t(Module1.GetBoxCenter(mRoute.BoundingBox)));
+    }
+
     private void HandleActiveRouteDataUpdated()
     {
       // Clear the caching position so it gets recalculated
@@ -18,6 +34,11 @@ namespace bc
 
       // The balloon position may have changed; update it
       Position = CalculateBalloonPosition();
+    }
+
+    private void ReleaseResources()
+    {
+      Module1.GetActiveGroup().Events().ActiveRouteUpdated -= new ActiveDataEventHandler_t(HandleActiveRouteDataUpdated);
     }
 
     /// <summary>

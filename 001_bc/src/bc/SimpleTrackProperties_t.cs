@@ -11,6 +11,22 @@ namespace bc
 
     public TrackTag_t Track { get { return (mTrack); } }
 
+    public SimpleTrackProperties_t(TrackTag_t aTrack)
+      : base(Module1.GetDefaultSymbolImageList().ImageList.Images[(int)FolderDataListImageList_t.ImageTypes_t.eTrack], aTrack)
+    {
+      mTrack = aTrack;
+      mPosition = CalculateBalloonPosition();
+      Module1.GetActiveGroup().Events().ActiveTrackUpdated += new ActiveDataEventHandler_t(HandleActiveTrackUpdated);
+    }
+
+    /// <summary>
+    /// The balloon stands at the centre of the track's bounding box.
+    /// </summary>
+    protected override unsafe PositionTag_t CalculateBalloonPosition()
+    {
+      return (new PositionTag_t(Module1.GetBoxCenter(mTrack.BoundingBox)));
+    }
+
     private void HandleActiveTrackUpdated()
     {
       // Clear the caching position so it gets recalculated
@@ -18,6 +34,11 @@ namespace bc
 
       // The balloon position may have changed; update it
       Position = CalculateBalloonPosition();
+    }
+
+    private void ReleaseResources()
+    {
+      Module1.GetActiveGroup().Events().ActiveTrackUpdated -= new ActiveDataEventHandler_t(HandleActiveTrackUpdated);
     }
 
     /// <summary>

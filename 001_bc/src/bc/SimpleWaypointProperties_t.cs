@@ -29,6 +29,13 @@ namespace bc
       }
     }
 
+    public SimpleWaypointProperties_t(WaypointTag_t aWaypoint)
+      : base(Module1.GetDeviceMap().SymbolImage(aWaypoint.Symbol), aWaypoint)
+    {
+      mWaypoint = aWaypoint;
+      mWaypoint.PositionChanged += new EventHandler(HandlePositionChanged);
+    }
+
     // Member Methods
 
     protected override PositionTag_t CalculateBalloonPosition()
@@ -42,6 +49,11 @@ namespace bc
       EventArgs aArgs)
     {
       RaisePositionChanged(aSender, aArgs);
+    }
+
+    private void ReleaseResources()
+    {
+      mWaypoint.PositionChanged -= new EventHandler(HandlePositionChanged);
     }
 
     /// <summary>

@@ -18,6 +18,12 @@ namespace bc {
         /// Base disposal sits in finally so it still runs if ReleaseResources throws; the finalizer
         /// path skips ReleaseResources.
         /// </summary>
+        private void ReleaseResources() {
+            if (components != null) {
+                components.Dispose();
+            }
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected override void Dispose(bool disposing) {
             if (disposing) {

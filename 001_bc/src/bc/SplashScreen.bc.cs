@@ -23,6 +23,18 @@ namespace bc
             Close () ;
          }
 
+      public SplashScreen_t ( System.Windows.Forms.Form aOwner )
+         : base ( aOwner )
+         {
+         InitializeComponent () ;
+         }
+
+      private void abcg ()
+         {
+         if ( components != null )
+            components . Dispose () ;
+         }
+
       private void InitializeComponent ()
          {
          components                       = new System.ComponentModel.Container();

@@ -7,7 +7,7 @@ using System.Security.Permissions;
 using System.Windows.Forms;
 
 namespace bc {
-	internal partial class GeoTagResultsPage_t : WizardPage_t {
+	internal unsafe partial class GeoTagResultsPage_t : WizardPage_t {
 		/// <summary>
 		/// If InitializeComponent throws, the partly built page is disposed before the exception is
 		/// rethrown.

@@ -1,13 +1,9 @@
 using Standard;
 using NativeInterop;
 using App.Core;
-using rgi;
 using gdi;
-using grp;
-using gis;
 using map;
 using bc;
-using LocalTools;
 using Cli.Infrastructure;
 using System;
 using System.Collections.Generic;

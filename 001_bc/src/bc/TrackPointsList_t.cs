@@ -4,7 +4,7 @@ namespace bc
 	using System.ComponentModel;
 	using System.Windows.Forms;
 
-	internal partial class TrackPointsList_t : SelectionListView_t
+	internal unsafe partial class TrackPointsList_t : SelectionListView_t
 	{
 		public TrackPointsList_t()
 			: base()

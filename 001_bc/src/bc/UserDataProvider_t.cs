@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace bc
 {
-class UserDataProvider_t: NativeInterop.Singleton_t<UserDataProvider_t>, IDisposable
+unsafe class UserDataProvider_t: NativeInterop.Singleton_t<UserDataProvider_t>, IDisposable
 {
 	SimpleGeoCacheProperties_t mGeoCacheControl;
 	SimpleWaypointProperties_t mWaypointControl;
