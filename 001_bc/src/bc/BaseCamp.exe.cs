@@ -424,6 +424,18 @@ namespace bc
 {
 	internal class BaseStationContactsHeader_t : PersistentColumnHeader_t
 	{
+		/// <summary>The columns in index order, scNameIndex to scCommSignalIndex.</summary>
+		public unsafe BaseStationContactsHeader_t(void* aSuperKey, string aName)
+			: base((win.RegKey_t*)aSuperKey, aName, 7u)
+		{
+			StringCatalog_t vStrings = Module1.asep();
+			string[] vLabels = { "Name", "Status", "Distance", "Traveled", "Speed", "Battery", "GPS Signal", "Comm Signal" };
+			for (int vIndex = 0; vIndex < BaseStationContactsHeader_t.scLastContact; ++vIndex)
+			{
+				AddColumn((uint)vIndex, vStrings.GetString(vLabels[vIndex]), HorizontalAlignment.Left);
+			}
+		}
+
 		public void NameColumnVisible(bool aIsVisible)
 		{
 			SetVisible(BaseStationContactsHeader_t.scNameIndex, aIsVisible);

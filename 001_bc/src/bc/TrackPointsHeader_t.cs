@@ -32,6 +32,37 @@ namespace bc
         private int mBarometricPressureIndex;
 
         /// <summary>
+        /// The columns in the order the list's rows fill their cells; that order is each column's
+        /// index, and saved layouts rely on it.
+        /// </summary>
+        public unsafe TrackPointsHeader_t(void* aSuperKey, string aName)
+            : base((win.RegKey_t*)aSuperKey, aName, 7u)
+        {
+            StringCatalog_t vStrings = Module1.asep();
+            int vIndex = 0;
+            mIndexIndex = Column(vIndex++, vStrings.GetString("Index"));
+            mDepthIndex = Column(vIndex++, vStrings.GetString("Depth"));
+            mElevationIndex = Column(vIndex++, vStrings.GetString("Elevation"));
+            mLegLengthIndex = Column(vIndex++, vStrings.GetString("Leg Length"));
+            mLegTimeIndex = Column(vIndex++, vStrings.GetString("Leg Time"));
+            mLegSpeedIndex = Column(vIndex++, vStrings.GetString("Leg Speed"));
+            mLegCourseIndex = Column(vIndex++, vStrings.GetString("Leg Course"));
+            mTimeIndex = Column(vIndex++, vStrings.GetString("Time"));
+            mPositionIndex = Column(vIndex++, vStrings.GetString("Position"));
+            mTemperatureIndex = Column(vIndex++, vStrings.GetString("Temperature"));
+            mHeartRateIndex = Column(vIndex++, vStrings.GetString("Heart Rate"));
+            mCadenceIndex = Column(vIndex++, vStrings.GetString("Cadence"));
+            mAmbientPressureIndex = Column(vIndex++, vStrings.GetString("Ambient Pressure"));
+            mBarometricPressureIndex = Column(vIndex++, vStrings.GetString("Barometric Pressure"));
+        }
+
+        private int Column(int aIndex, string aLabel)
+        {
+            AddColumn((uint)aIndex, aLabel, HorizontalAlignment.Left);
+            return aIndex;
+        }
+
+        /// <summary>
         /// Method to set visibility of specified pt index column
         /// </summary>
         /// <param name="aIsVisible">True to show, false otherwise</param>

@@ -200,6 +200,13 @@ namespace bc
             mHeader.Save(this);
         }
 
+        /// <summary>Releases the header and the column timer's container.</summary>
+        private void awib()
+        {
+            mHeader.Dispose();
+            mComponents?.Dispose();
+        }
+
         protected override void Dispose(bool aDisposing)
         {
             if (aDisposing) // Release managed resources
