@@ -44,6 +44,9 @@ namespace clr
 	internal class TimeStamp_t : Embedded_t<App.Core.Time_t> { }
 	internal class RemovableMediaPtr_t : Owned_t<gdx.RemovableMedia_t> { }
 	internal class SelectionObserver_t : Owned_t<byte> { }
+	internal class apr : Embedded_t<App.Core.OptionalDouble> { }
+	internal class aae : Embedded_t<App.Core.Time_t> { }
+	internal class aaf : Embedded_t<App.Core.TimeSpan_t> { }
 
 	/// <summary>The possible adventures (or tracks) a device import offers the creation wizard; empty until filled.</summary>
 	internal unsafe class arz : NativeInterop.AdventureList
