@@ -242,6 +242,14 @@ namespace bc
          return lLineLayout;
          }
 
+
+      /// <summary>
+      /// The formatter holds nothing but its fonts, which Dispose releases itself.
+      /// </summary>
+      private void DisposeManagedResources()
+         {
+         }
+
       protected virtual void Dispose(bool aDisposing)
          {
          if (aDisposing)

@@ -352,6 +352,12 @@ namespace bc {
             mBackPictureBox.Image = mBackImage;
         }
 
+        private void aavd() {
+            if (components != null) {
+                components.Dispose();
+            }
+        }
+
         [HandleProcessCorruptedStateExceptions()]
         protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing) {
             if (disposing) {

@@ -161,6 +161,15 @@ namespace bc
 
     #region Component Designer generated code    
     
+
+    private void DestroyComponents()
+    {
+      if (components != null)
+      {
+        components.Dispose();
+      }
+    }
+
     /// <summary> 
     /// Clean up any resources being used.
     /// </summary>

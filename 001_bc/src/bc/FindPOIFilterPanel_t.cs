@@ -92,6 +92,15 @@ namespace bc {
             get {
                 return new MapFeatureFindFilter_t(Category, SubCategory);
             }
+            // A map feature filter shows its category and sub-category; other filters change
+            // nothing.
+            set {
+                var filter = value as MapFeatureFindFilter_t;
+                if (filter != null) {
+                    Category = (int)filter.Type;
+                    SubCategory = (int)filter.Subtype;
+                }
+            }
         }
         public event System.EventHandler FilterChanged {
             add { lock(this) { mFilterChangedHandlers = System.Delegate.Combine(mFilterChangedHandlers, value) as EventHandler; } }
@@ -232,6 +241,54 @@ namespace bc {
                         SubCategory = previousSubCategory.Item;
                         break;
                     }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Lists the categories the search parameters offer, without raising a selection change.
+        /// </summary>
+        unsafe private void PopulateCategoryCombo() {
+            using (new NativeInterop.Detach_t(mCategoryComboBox, "SelectedIndexChanged", new System.EventHandler(HandleCategoryComboSelectedIndexChanged))) {
+                mCategoryComboBox.Items.Clear();
+                int count = Module1.PoiCategoryCount(mSearchParameters);
+                for (int index = 0; index < count; ++index) {
+                    mCategoryComboBox.Items.Add(new ah.PoiFilterTag_t(Module1.PoiCategoryLabel(mSearchParameters, index)));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Lists the sub-categories of the current category, without raising a selection change.
+        /// </summary>
+        unsafe private void PopulateSubCategoryCombo() {
+            using (new NativeInterop.Detach_t(mSubCategoryComboBox, "SelectedIndexChanged", new System.EventHandler(HandleSubCategoryComboSelectedIndexChanged))) {
+                mSubCategoryComboBox.Items.Clear();
+                int count = Module1.PoiSubCategoryCount(mSearchParameters, mCategory);
+                for (int index = 0; index < count; ++index) {
+                    mSubCategoryComboBox.Items.Add(new ah.PoiFilterTag_t(Module1.PoiSubCategoryLabel(mSearchParameters, mCategory, index)));
+                }
+            }
+        }
+
+        private void SetCategoryComboSelection() {
+            using (new NativeInterop.Detach_t(mCategoryComboBox, "SelectedIndexChanged", new System.EventHandler(HandleCategoryComboSelectedIndexChanged))) {
+                SelectItem(mCategoryComboBox, mCategory);
+            }
+        }
+
+        private void SetSubCategoryComboSelection() {
+            using (new NativeInterop.Detach_t(mSubCategoryComboBox, "SelectedIndexChanged", new System.EventHandler(HandleSubCategoryComboSelectedIndexChanged))) {
+                SelectItem(mSubCategoryComboBox, mSubCategory);
+            }
+        }
+
+        private static void SelectItem(System.Windows.Forms.ComboBox aComboBox, int aItem) {
+            for (int index = 0; index < aComboBox.Items.Count; ++index) {
+                var tag = aComboBox.Items[index] as ah.PoiFilterTag_t;
+                if (tag != null && tag.Item == aItem) {
+                    aComboBox.SelectedIndex = index;
+                    return;
                 }
             }
         }

@@ -292,7 +292,7 @@ namespace bc
                 this.SuspendListLayout();
                 switch (this.mSearchType)
                 {
-                    case SearchType_t.ePOI:
+                    case SearchType_t.ePoint:
                         this.mPoiFilterPanel.Visible = true;
                         this.mPoiFilterPanel.Filter = value;
                         this.mAddressFilterPanel.Visible = false;
@@ -340,6 +340,12 @@ namespace bc
             if (handler != null)
             {
                 handler(sender, e);
+            }
+        }
+
+        private void aaww() {
+            if (components != null) {
+                components.Dispose();
             }
         }
 

@@ -629,6 +629,15 @@ namespace bc
         }
 
         // Cleanup.
+
+        private void DisposeManagedResources()
+        {
+            if (components != null)
+            {
+                components.Dispose();
+            }
+        }
+
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected override void Dispose(bool aDisposing)
         {

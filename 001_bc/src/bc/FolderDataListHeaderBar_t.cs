@@ -176,6 +176,25 @@ namespace bc
 			Module1.GetDisplayGroupManager().DisplayGroupReadyStateChanged += new DisplayGroupReadyStateChangedHandler_t(this.HandleDisplayGroupReadyStateChanged);
 		}
 
+		/// <summary>
+		/// The header names the selected group; the info button shows only for an adventure that
+		/// has a properties dialog or can be edited, the buttons' own condition.
+		/// </summary>
+		private void HandleSelectionChanged(DisplayGroup_t aNewSelectedGroup)
+		{
+			this.mLabel.Text = Module1.GetSelection().GroupName();
+			Adventure_t adventure = aNewSelectedGroup as Adventure_t;
+			this.mInfoButton.Visible = adventure != null && (adventure.HasPropertiesDialog || adventure.CanEditData);
+		}
+
+		private unsafe void ReleaseResources()
+		{
+			Module1.GetSelection().Events().DisplayGroupSelectionChanged -= new SelectedDisplayGroupChangedHandler_t(this.HandleSelectionChanged);
+			Module1.GetSelection().DatabaseEvents().TransactionComplete -= new DatabaseTransactionCompleteEventHandler_t(this.HandleSelectionDataUpdate);
+			Module1.GetDisplayGroupManager().DisplayGroupRenamed -= new DisplayGroupRenamedHandler_t(this.HandleTextRenamed);
+			Module1.GetDisplayGroupManager().DisplayGroupReadyStateChanged -= new DisplayGroupReadyStateChangedHandler_t(this.HandleDisplayGroupReadyStateChanged);
+		}
+
 		private void HandleDisplayGroupReadyStateChanged(DisplayGroup_t aGroup)
 		{
 			// Only the selected group matters; ready-state changes on other groups are ignored.

@@ -205,6 +205,19 @@ namespace bc
 			this.raise_PositionChanged(aSender, aArgs);
 		}
 
+
+		/// <summary>
+		/// The waypoint outlives the balloon: its position subscription goes with it.
+		/// </summary>
+		private void ReleaseResources()
+		{
+			mWaypoint.PositionChanged -= new EventHandler(HandlePositionChanged);
+			if (components != null)
+			{
+				components.Dispose();
+			}
+		}
+
 		protected override void Dispose(bool aDisposing)
 		{
 			if (aDisposing)

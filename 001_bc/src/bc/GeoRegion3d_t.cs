@@ -10,6 +10,15 @@ internal partial class GeoRegion3d_t : GeoRegionIntf_t
 {
     private readonly NativeRegionHandle mRegion;
 
+
+    /// <summary>
+    /// The region leaves the 3D view before the control goes.
+    /// </summary>
+    private void DisposeManaged()
+    {
+        mRegion.Reset();
+    }
+
     [HandleProcessCorruptedStateExceptions]
     protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {

@@ -5,6 +5,13 @@ namespace bc
         private readonly NativeInterop.NativeToolRegionHandle mRegionOverlay;
 
         /// <summary>
+        /// The region leaves the map before the control goes.
+        /// </summary>
+        private void ReleaseResources() {
+            mRegionOverlay.Reset();
+        }
+
+        /// <summary>
         /// Releases unmanaged, and optionally managed, resources used by this control.
         /// </summary>
         /// <param name="aDisposing"> Releases managed object references if set to true.</param>

@@ -19,6 +19,19 @@ internal partial class HoverTimer_t : IDisposable
 	public event EventHandler HoverTimerTick;
 
 	//dtor
+
+	/// <summary>
+	/// Stops the timer and leaves the user settings, which outlive the hover box.
+	/// </summary>
+	private void DisposeManagedResources()
+		{
+		mTimer.Stop();
+		mTimer.Tick -= new EventHandler( this.HandleTimerTick );
+		Module1.GetUserSettings().MapToolTipSettingChanged -= 
+						new UserSettingsEventHandler_t( HandleTooltipSettingChanged );
+		mTimer.Dispose();
+		} // DisposeManagedResources
+
 	protected virtual void Dispose( bool aDisposing )
 		{
 		if ( aDisposing )

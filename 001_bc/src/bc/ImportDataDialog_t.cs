@@ -121,6 +121,15 @@ namespace bc
       ResumeLayout(false);
     }
 
+
+    /// <summary>
+    /// The import worker is the dialog's only component.
+    /// </summary>
+    private void DisposeComponents()
+    {
+      mImportWorker.Dispose();
+    }
+
     [global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
     protected override void Dispose([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
     {

@@ -249,6 +249,15 @@ namespace bc
       mQuestionPanel.Visible = true;
     }
 
+
+    private void DisposeComponents()
+    {
+      if (components != null)
+      {
+        components.Dispose();
+      }
+    }
+
     [global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
     protected override void Dispose([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
     {

@@ -108,6 +108,20 @@ namespace bc
         private int mNumberOfStepsLeft;         // number of steps left
 
         /// <summary>
+        /// A fade still running stops; the form stays as it is.
+        /// </summary>
+        private void ReleaseResources()
+        {
+            if (mTimer != null)
+            {
+                mTimer.Stop();
+                mTimer.Elapsed -= HandleTimerTick;
+                mTimer.Dispose();
+                mTimer = null;
+            }
+        }
+
+        /// <summary>
         /// Resources are released only on the disposing path reached from Dispose(); the false path
         /// touches nothing.
         /// </summary>

@@ -127,6 +127,14 @@ namespace bc
                                       - this.mInterLineSpaceSize);
          }
 
+
+      /// <summary>
+      /// The formatter holds nothing but its fonts, which Dispose releases itself.
+      /// </summary>
+      private void DisposeManagedResources()
+         {
+         }
+
       protected virtual void Dispose(bool aDisposing)
          {
          if (aDisposing)

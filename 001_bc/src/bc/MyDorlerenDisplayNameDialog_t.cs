@@ -109,6 +109,13 @@ namespace bc {
         private void HandleTextChanged(object sender, EventArgs e) {
             mOkButton.Enabled = !string.IsNullOrEmpty(mDisplayNameTextBox.Text);
         }
+
+        private void _Dispose() {
+            if (components != null) {
+                components.Dispose();
+            }
+        }
+
         /// <summary>
         /// Disposing path releases components first; base disposal sits in finally so it runs even
         /// if that throws.

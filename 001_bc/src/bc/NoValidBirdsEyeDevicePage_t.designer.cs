@@ -55,6 +55,15 @@ namespace bc
 			if (!string.IsNullOrEmpty(Location)) Module1.LaunchURL(Location);
 		}
 
+
+		private void InternalDispose()
+		{
+			if (components != null)
+			{
+				components.Dispose();
+			}
+		}
+
 		#region Dispose
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] System.Boolean disposing)
 		{

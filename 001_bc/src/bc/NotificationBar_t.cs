@@ -89,6 +89,15 @@ namespace bc
         public event EventHandler Closing;
         #endregion
 
+
+        /// <summary>
+        /// The notification shown is handed back (removed, its Closing handler off).
+        /// </summary>
+        private void DisposeComponents()
+        {
+            Cleanup();
+        }
+
         #region Disposal
         protected override void Dispose(bool disposing)
         {
