@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using App.Core;
 using bc;
 using boost.multi_index.detail;
-using cp;
 using gdb;
 using geo;
 using NativeInterop;

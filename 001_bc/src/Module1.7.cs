@@ -12,14 +12,12 @@ using am;
 using App.Core;
 using bc;
 using boost.multi_index.detail;
-using doc;
 using fnd;
 using gcs;
 using gdb;
 using geo;
 using mpl;
 using NativeInterop;
-using plg;
 using Standard;
 
 internal partial class Module1

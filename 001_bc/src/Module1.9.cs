@@ -190,7 +190,7 @@ internal partial class Module1
         return true;
     }
 
-    internal static IServiceLocator GetServiceLocator()
+    internal static CommonServiceLocator.IServiceLocator GetServiceLocator()
     {
         return SimpleIoc.Default;
     }

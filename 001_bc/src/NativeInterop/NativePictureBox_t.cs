@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using NativeMethods = Module1;
 
 namespace NativeInterop {
 
@@ -9,6 +10,18 @@ namespace NativeInterop {
 
         private int mImageWidth;
         private int mImageHeight;
+
+        /// <summary>
+        /// Shows aImage (its own reference on it) at the image's size.
+        /// </summary>
+        public unsafe NativePictureBox_t(SharedImageHandle aImage) {
+            mImage = new SharedImageHandle(aImage);
+            mInternalPadding = System.Windows.Forms.Padding.Empty;
+            gdi.DibSection_t* image = this.Image;
+            mImageWidth = NativeMethods.GetDibSectionWidth(image);
+            mImageHeight = NativeMethods.GetDibSectionHeight(image);
+            this.AutoSizeControl();
+        }
 
         protected override void OnAutoSizeChanged(EventArgs aArgs) {
             base.OnAutoSizeChanged(aArgs);
