@@ -5,6 +5,8 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
+[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // 16 bytes compared, Module1.6.cs:718
+internal partial struct _GUID { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, module1.4.cs:366
 internal partial struct AdventureEventsHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
