@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using bc;
 using br;
 using clr;
-using m;
 
-using gcom;
 using gcs;
 
 namespace cj

@@ -47,6 +47,8 @@ namespace clr
 	internal class apr : Embedded_t<App.Core.OptionalDouble> { }
 	internal class aae : Embedded_t<App.Core.Time_t> { }
 	internal class aaf : Embedded_t<App.Core.TimeSpan_t> { }
+	internal class apa : Owned_t<byte> { }
+	internal class feo : Owned_t<ab.ThreadedBinaryDownloaderEventsObserver_t> { }
 
 	/// <summary>The possible adventures (or tracks) a device import offers the creation wizard; empty until filled.</summary>
 	internal unsafe class arz : NativeInterop.AdventureList

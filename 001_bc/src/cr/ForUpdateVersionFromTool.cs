@@ -3,14 +3,10 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
-using wx;
 using glo;
 using clr;
 using NativeInterop;
 using cr;
-using geos;
-using ien;
-using jp;
 using System.Text;
 using bc;
 namespace cr
