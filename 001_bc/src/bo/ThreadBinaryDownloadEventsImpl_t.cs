@@ -116,7 +116,7 @@ namespace bo {
             }
         }
         [System.Runtime.CompilerServices.SpecialName]
-         protected virtual unsafe void raise_CancelledDownloads(atb* value0)
+         protected virtual unsafe void raise_CancelledDownloads(Standard.DownloadVector* value0)
         {
              CancelledDownloads_t handler = null;
             handler = mCancelledDownloads;
@@ -139,7 +139,7 @@ namespace bo {
         {
              raise_StartedDownload(aDownload);
         }
-         public unsafe void OnCancelledDownloads(atb* aDownloads) {
+         public unsafe void OnCancelledDownloads(Standard.DownloadVector* aDownloads) {
              raise_CancelledDownloads(aDownloads);
         }
 
