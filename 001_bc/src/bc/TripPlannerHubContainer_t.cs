@@ -74,6 +74,23 @@ namespace bc
         private System.Windows.Forms.ToolStripMenuItem mDeleteMenuItem;
 		#endregion
 
+        #region construction
+        /// <summary>
+        /// The hub's name label edits its controller's Name (trimmed) and the day count shows its
+        /// NumDays.
+        /// </summary>
+        public TripPlannerHubContainer_t(bool aIsSelectable, TripPlannerHubController_t aController)
+            : base(aIsSelectable)
+        {
+            mController = aController;
+            InitializeComponent();
+            Binding lNameBinding = new Binding("Text", aController, "Name", false, DataSourceUpdateMode.OnPropertyChanged);
+            lNameBinding.Parse += new ConvertEventHandler(this.HandleParseHubName);
+            mHubName.DataBindings.Add(lNameBinding);
+            mNumDaysLabel.DataBindings.Add(new Binding("Text", aController, "NumDays", true));
+        }
+        #endregion
+
         #region IDispose
         void InternalDispose()
         {
