@@ -15,7 +15,7 @@ namespace bc
         /// Rebuilds the key list on every call. An empty list leaves mRoutes empty, so transaction
         /// updates will not redisplay.
         /// </summary>
-        public void ShowProperties(IList<RouteTag_t> aRoutes)
+        public unsafe void ShowProperties(IList<RouteTag_t> aRoutes)
         {
             mRoutes.Clear();
 
@@ -42,7 +42,7 @@ namespace bc
         /// <summary>
         /// Unregisters and clears mRoutes, so later transactions cause no redisplay.
         /// </summary>
-        public virtual void HideProperties()
+        public virtual unsafe void HideProperties()
         {
             Unregister();
             mActivityProfilesToolBar.HideActivityProfile();
@@ -166,6 +166,62 @@ namespace bc
             mStatsLayout.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
+        }
+
+        public BulkEditRoutePropertiesTab_t()
+        {
+            mRoutes = new List<UserDataKey_t>();
+            InitializeComponent();
+        }
+
+        /// <summary>The tags of the routes shown; keys whose route is gone are skipped.</summary>
+        private List<RouteTag_t> Routes()
+        {
+            List<RouteTag_t> routes = new List<RouteTag_t>();
+            foreach (UserDataKey_t key in mRoutes)
+            {
+                RouteTag_t route = RouteTag_t.Route(key.Name);
+                if (route != null)
+                {
+                    routes.Add(route);
+                }
+            }
+            return routes;
+        }
+
+        /// <summary>
+        /// Shows the names, and the colour and links only where all routes share them.
+        /// </summary>
+        private void PopulateRouteData()
+        {
+            List<RouteTag_t> routes = Routes();
+            mName.Text = string.Join(", ", routes.ConvertAll(route => route.Name).ToArray());
+            mColor.SelectedIndex = -1;
+            if (routes.Count > 0 && routes.TrueForAll(route => route.Color == routes[0].Color))
+            {
+                mColor.Color = routes[0].Color;
+            }
+            bool sameLinks = routes.Count > 0 && routes.TrueForAll(route => string.Join("\n", route.Links.ToArray()) == string.Join("\n", routes[0].Links.ToArray()));
+            mLinksControl.Links = sameLinks ? new List<string>(routes[0].Links) : new List<string>();
+        }
+
+        private void HandleLinksChanged(object sender, EventArgs e)
+        {
+            foreach (RouteTag_t route in Routes())
+            {
+                route.Links = new List<string>(mLinksControl.Links);
+            }
+        }
+
+        private void HandleColorSelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (mColor.SelectedIndex != -1)
+            {
+                foreach (RouteTag_t route in Routes())
+                {
+                    route.Color = mColor.Color;
+                }
+            }
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace bc
             InitializeComponent();
         }
 
-        public void ShowProperties(IList<TrackTag_t> aTracks)
+        public unsafe void ShowProperties(IList<TrackTag_t> aTracks)
         {
             mTracks.Clear();
             foreach (TrackTag_t Track in aTracks)
@@ -43,7 +43,7 @@ namespace bc
             Register();
         }
 
-        public virtual void HideProperties()
+        public virtual unsafe void HideProperties()
         {
             Unregister();
             Singleton_t<UnitsEvents_t>.Instance.UnitsUpdated -= HandleUnitsUpdated;
@@ -142,6 +142,65 @@ namespace bc
             theMainLayout.ResumeLayout(false);
             theMainLayout.PerformLayout();
             this.ResumeLayout(false);
+        }
+
+        /// <summary>The tags of the tracks shown; keys whose track is gone are skipped.</summary>
+        List<TrackTag_t> Tracks()
+        {
+            List<TrackTag_t> tracks = new List<TrackTag_t>();
+            foreach (UserDataKey_t key in mTracks)
+            {
+                TrackTag_t track = TrackTag_t.Track(key.Name);
+                if (track != null)
+                {
+                    tracks.Add(track);
+                }
+            }
+            return tracks;
+        }
+
+        /// <summary>
+        /// Shows the names, and the colour and links only where all tracks share them.
+        /// </summary>
+        void PopulateTrackData()
+        {
+            List<TrackTag_t> tracks = Tracks();
+            mName.Text = string.Join(", ", tracks.ConvertAll(track => track.Name).ToArray());
+            mColor.SelectedIndex = -1;
+            if (tracks.Count > 0 && tracks.TrueForAll(track => track.Color == tracks[0].Color))
+            {
+                mColor.Color = tracks[0].Color;
+            }
+            bool sameLinks = tracks.Count > 0 && tracks.TrueForAll(track => string.Join("\n", track.Links.ToArray()) == string.Join("\n", tracks[0].Links.ToArray()));
+            mLinksControl.Links = sameLinks ? new List<string>(tracks[0].Links) : new List<string>();
+        }
+
+        void HandleLinksChanged(object sender, EventArgs e)
+        {
+            foreach (TrackTag_t track in Tracks())
+            {
+                track.Links = new List<string>(mLinksControl.Links);
+            }
+        }
+
+        void HandleColorSelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (mColor.SelectedIndex != -1)
+            {
+                foreach (TrackTag_t track in Tracks())
+                {
+                    track.Color = mColor.Color;
+                }
+            }
+        }
+
+        void ReleaseManagedResources()
+        {
+            HideProperties();
+            if (components != null)
+            {
+                components.Dispose();
+            }
         }
 
         void Redisplay()

@@ -47,7 +47,7 @@ namespace bc
         private string mMultiValueStr;
         private System.Windows.Forms.Timer mTimer;
 
-        public virtual void HideProperties()
+        public virtual unsafe void HideProperties()
         {
             Unregister();
 
@@ -1002,10 +1002,10 @@ namespace bc
             }
         }
 
-        private void HandleTransactionComplete(ref Standard.TableChanges aTableChanges)
+        private unsafe void HandleTransactionComplete(Standard.TableChanges* aTableChanges)
         {
             const int TT_WAYPOINT = 1;
-            if (((int)aTableChanges & TT_WAYPOINT) != 0 && mWaypoints.Count > 0)
+            if (((int)*aTableChanges & TT_WAYPOINT) != 0 && mWaypoints.Count > 0)
             {
                 Redisplay();
             }

@@ -20,6 +20,25 @@ namespace bc
             mText = Module1.ToManagedString(aText);
         }
 
+        /// <summary>
+        /// The shared tag of a display mode, named by the engine; one tag per mode, so tags compare
+        /// by reference.
+        /// </summary>
+        public static unsafe DisplayModeTag_t DisplayMode(Database.DisplayMode_t aEnum)
+        {
+            if (mTagMap == null)
+            {
+                mTagMap = new Dictionary<int, DisplayModeTag_t>();
+            }
+            DisplayModeTag_t tag;
+            if (!mTagMap.TryGetValue((int)aEnum, out tag))
+            {
+                tag = new DisplayModeTag_t(aEnum, Module1.GetDisplayModeName(aEnum));
+                mTagMap[(int)aEnum] = tag;
+            }
+            return tag;
+        }
+
         public Database.DisplayMode_t Enum
         {
             get
