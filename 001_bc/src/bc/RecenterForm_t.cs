@@ -131,6 +131,23 @@ namespace bc
             }
         }
 
+        /// <summary>
+        /// Takes every handler off the position binding and the binding off the text box.
+        /// </summary>
+        private void ReleaseDataBindings()
+        {
+            if (mDataBinding != null)
+            {
+                mDataBinding.Parse -= Singleton_t<DataBindingConverter_t>.Instance.HandlePositionParse;
+                mDataBinding.Format -= Singleton_t<DataBindingConverter_t>.Instance.HandlePositionFormat;
+                mDataBinding.Parse -= Singleton_t<DataBindingConverter_t>.Instance.HandleLocalGridPositionParse;
+                mDataBinding.Format -= Singleton_t<DataBindingConverter_t>.Instance.HandleLocalGridPositionFormat;
+                mDataBinding.BindingComplete -= HandleBindingComplete;
+                mPositionText.DataBindings.Remove(mDataBinding);
+                mDataBinding = null;
+            }
+        }
+
         #region data bindings
         /// <summary>
         /// Swaps the text box binding to the standard position format handlers. The local grid

@@ -11,6 +11,15 @@ namespace bc
 	{
 		private Dictionary<string, Image> mImages = new Dictionary<string, Image>();
 
+		private void ReleaseImages()
+		{
+			foreach (Image image in mImages.Values)
+			{
+				image.Dispose();
+			}
+			mImages.Clear();
+		}
+
 		#region IDisposable Members
 
 		/// <summary>

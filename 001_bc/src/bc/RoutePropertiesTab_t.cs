@@ -45,6 +45,22 @@ namespace bc
         }
 
         /// <summary>
+        /// The check boxes start from the saved route settings; the activity profile toolbar shows
+        /// only where the feature is on.
+        /// </summary>
+        private void Initialize()
+        {
+            this.HandleRoutesCenterMapChanged();
+            this.HandleRoutesAdvancedViewChanged();
+            this.mActivityProfilesToolBar.Visible = Module1.GetApplicationFeatures().DisplayActivityProfiles();
+        }
+
+        private void ReleaseResources()
+        {
+            this.HideProperties();
+        }
+
+        /// <summary>
         /// Method to show properties for the specified route
         /// </summary>
         public void ShowProperties(RouteTag_t aRteTag)
@@ -206,7 +222,7 @@ namespace bc
             NativeInterop.OptionalInt lWaypointProfileId = new NativeInterop.OptionalInt();
             for (int idx = 0; idx < this.mRoute.ViaCount; ++idx)
             {
-                this.mRoute.get_ViaPoints(idx).get_RouteWaypointProfileId(ref lWaypointProfileId);
+                this.mRoute.ViaPoints[idx].get_RouteWaypointProfileId(ref lWaypointProfileId);
                 bool lIsKnown;
                 // The native optional value is disposed after each read, even if IsKnown throws.
                 try

@@ -131,11 +131,11 @@ namespace bc
     )
     {
       object                      lTag;
-      NativeInterop.TagBoxBase_t  lTagBox;
+      NativeInterop.TagPair  lTagBox;
 
       // Retrieve the tag box
-      lTagBox = (NativeInterop.TagBoxBase_t)sender;
-      // Only the first tag in the box is used; the sender must be a TagBoxBase_t whose first item
+      lTagBox = (NativeInterop.TagPair)sender;
+      // Only the first tag in the box is used; the sender must be a TagPair whose first item
       // is a RouteInfoTag_t, or these casts throw.
       lTag = lTagBox.First;
 

@@ -24,6 +24,11 @@ namespace bc
 			this.mToolStripDropDown.DropDownItems.Clear();
 		}
 
+		private void ReleaseResources()
+		{
+			this.HideTrailOptions();
+		}
+
 		protected virtual void HandleTrailClearClicked(object sender, EventArgs e)
 		{
 			NativeRouteTrailPointer t = new NativeRouteTrailPointer();

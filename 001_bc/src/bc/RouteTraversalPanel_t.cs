@@ -216,6 +216,18 @@ namespace bc
         public event EventHandler SearchAlongRouteChanged;
 
         /// <summary>
+        /// Raised while the panel is being disposed, before its child controls go.
+        /// </summary>
+        public event EventHandler Disposing;
+
+        protected void RaiseDisposing()
+        {
+            EventHandler lHandler = Disposing;
+            if (lHandler != null)
+                lHandler(this, EventArgs.Empty);
+        }
+
+        /// <summary>
         /// Raises the RouteTrackBarValueChanged event.
         /// </summary>
         protected void RaiseRouteTrackBarValueChanged(object aSender, EventArgs aArgs)

@@ -552,6 +552,30 @@ namespace bc
 				mToolTipTimer.Start();
 			}
 		}
+		/// <summary>
+		/// Lets go of the owner form, the text box and the tooltip and its timer.
+		/// </summary>
+		private void ReleaseResources()
+		{
+			Owner.LocationChanged -= new EventHandler(HandleOwnerLocationChanged);
+			Owner.Resize -= new EventHandler(HandleOwnerLocationChanged);
+			Owner.SizeChanged -= new EventHandler(HandleOwnerLocationChanged);
+			if (mControl != null)
+			{
+				mControl.SizeChanged -= new EventHandler(HandleControlSizedChanged);
+				mControl.KeyDown -= new KeyEventHandler(HandleControlKeyDown);
+				mControl.KeyUp -= new KeyEventHandler(HandleControlKeyUp);
+				mControl.PreviewKeyDown -= new PreviewKeyDownEventHandler(HandleControlPreviewKeyDown);
+				mControl.Leave -= new EventHandler(HandleControlLeave);
+				mControl.VisibleChanged -= new EventHandler(HandleControlVisibilityChanged);
+				mControl = null;
+			}
+			mToolTipTimer.Tick -= new EventHandler(HandleToolTipTimerTick);
+			mToolTipTimer.Dispose();
+			mToolTip.Popup -= new PopupEventHandler(HandleToolTipPopup);
+			mToolTip.Dispose();
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose(bool aDisposing)
 		{

@@ -65,6 +65,12 @@ internal partial class TimerDeviceFinder_t : IDisposable
         }
     }
 
+    private void DisposeManaged()
+    {
+        this.Shutdown();
+        this.mWorker.Dispose();
+    }
+
     public List<Device_t> AddedDevices
     {
         get

@@ -837,6 +837,15 @@ namespace bc
 			aArgs.Item = mCache.GetItem(aArgs.ItemIndex);
 		}
 
+		private void DestroyManagedResources()
+		{
+			HideProperties();
+			NativeInterop.Singleton_t<UnitsEvents_t>.Instance.UnitsUpdated -= HandleUnitsUpdated;
+			Module1.GetSettingsEventsInstance().GeoSettingsChanged -= HandleGeoSettingsChanged;
+			mCache.BeforeDisplayCacheChanged -= HandleBeforeDisplayCacheChanged;
+			mCache.DisplayCacheChanged -= HandleDisplayCacheChanged;
+		}
+
 		protected override void Dispose(bool aDisposing)
 		{
 			if (aDisposing)

@@ -39,6 +39,28 @@ namespace bc
         }
     
         /// <summary>
+        /// The centre-map box starts from the saved option, and the panel follows the tab page
+        /// that hosts it.
+        /// </summary>
+        private void Initialize()
+        {
+            mCenterMapButton.Checked = Module1.GetUserSettings().ApplicationOptions.AutoCenterMapForTracks;
+            mTrackPoints.AutoCenterMap = Module1.GetUserSettings().ApplicationOptions.AutoCenterMapForTracks;
+            ParentChanged += HandleParentChanged;
+        }
+
+        private void ReleaseResources()
+        {
+            HideProperties();
+            ParentChanged -= HandleParentChanged;
+            if (mTabPage != null)
+            {
+                mTabPage.VisibleChanged -= HandleParentVisibleChanged;
+                mTabPage = null;
+            }
+        }
+
+        /// <summary>
         /// Binds this panel to one track. Every subscription made here is removed in
         /// HideProperties, so a second call without a HideProperties in between attaches the
         /// handlers twice and each event then fires twice.

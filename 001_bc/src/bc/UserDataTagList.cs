@@ -189,6 +189,10 @@ namespace bc {
 
         }
 
+        private void ReleaseResources() {
+            ClearControl();
+        }
+
         /// <summary>
         /// Acts only while the selected display group lies under the user data group. The sender
         /// must be a NativeInterop.TagPair, or the cast throws InvalidCastException. Its First

@@ -56,6 +56,9 @@ internal partial class UserResult_t : FindResult_t
 		} // HandleMoreInfoClicked
 
 
+	private void DisposeManagedResources()
+		{ HideProperties(); } // DisposeManagedResources
+
 	/// <summary>
 	/// Managed cleanup runs in a try so the base dispose still happens if it throws.
 	/// </summary>

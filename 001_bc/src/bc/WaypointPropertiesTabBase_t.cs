@@ -106,6 +106,12 @@ namespace bc
          PositionPreview.Text = String.Empty;
       }
 
+      private void DisposeManagedResources()
+      {
+         HideProperties();
+         mPreviewPositionTimer.Dispose();
+      }
+
       public virtual void HideProperties()
       {
          Module1.GetDelayedBinding().Unregister(NameText);

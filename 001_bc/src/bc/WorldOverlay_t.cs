@@ -36,6 +36,38 @@ namespace bc
 			this.mPosition.Reset(myCopy);
 			this.UpdatePosition();
 		}
+		/// <summary>
+		/// Puts the overlay's image on the screen spot of its anchor, shifted by the image offset.
+		/// The projector the view hands out is this caller's to free.
+		/// </summary>
+		private unsafe void UpdatePosition()
+		{
+			Position_t* position = PositionHandle.op_PointerDereference(this.mPosition);
+			if (position == null || this.mMapView == null)
+			{
+				return;
+			}
+			var projector = this.mMapView.Projector();
+			try
+			{
+				Point point = Module1.ProjectPosition(projector, position);
+				Module1.SetOverlayPosition(this.mOverlay.op_MemberSelection(), point.X - this.mImageOffset.Width, point.Y - this.mImageOffset.Height);
+			}
+			finally
+			{
+				Module1.delete(projector);
+			}
+		}
+		private void DisposeManaged()
+		{
+			if (this.mMapView != null)
+			{
+				this.mMapView.Events().ScaleUpdated -= new ScaleUpdatedHandler_t(this.ScaleUpdated);
+				this.mMapView.Events().ScreenSizeChanged -= new ScreenSizeHandler_t(this.ScreenSizeChanged);
+				this.mMapView.Events().MapFinishedDrawing -= new MapDrawingStateHandler_t(this.MapFinishedDrawing);
+				this.mMapView = null;
+			}
+		}
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose(bool disposing)
 		{

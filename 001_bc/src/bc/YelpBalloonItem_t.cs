@@ -174,6 +174,11 @@ namespace bc {
             Module1.OpenUrl(aArgs.Url.ToString());
         }
         
+        private void DisposeManagedResources() {
+            this.mYelpHtmlDisplay.Navigating -= new System.Windows.Forms.WebBrowserNavigatingEventHandler(this.HandleNavigating);
+            this.mYelpHtmlDisplay.DocumentCompleted -= new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(this.HandleDocumentCompleted);
+        }
+
         /// <summary>
         /// Base disposal runs even if DisposeManagedResources throws.
         /// </summary>
