@@ -163,6 +163,42 @@ namespace bc
             }
         }
 
+        /// <summary>
+        /// Runs once after a toolbar's width changed: the toolbars that stood to its right on the
+        /// same row are put back where they were, so the row keeps its order instead of wrapping.
+        /// </summary>
+        private void HandleContainerLayout(object sender, LayoutEventArgs e)
+        {
+            base.TopToolStripPanel.Layout -= new LayoutEventHandler(this.HandleContainerLayout);
+            this.DisableTopPanelControlEvents();
+            try
+            {
+                foreach (KeyValuePair<Control, Point> pair in this.mControlLocations)
+                {
+                    pair.Key.Location = pair.Value;
+                }
+            }
+            finally
+            {
+                this.mControlLocations.Clear();
+                this.EnableTopPanelControlEvents();
+            }
+        }
+
+        /// <summary>
+        /// Leaves the panel and every tracked toolbar.
+        /// </summary>
+        private void Cleanup()
+        {
+            base.TopToolStripPanel.ControlAdded -= new ControlEventHandler(this.HandleTopPanelControlAdded);
+            base.TopToolStripPanel.ControlRemoved -= new ControlEventHandler(this.HandleTopPanelControlRemoved);
+            base.TopToolStripPanel.Layout -= new LayoutEventHandler(this.HandleContainerLayout);
+            this.DisableTopPanelControlEvents();
+            this.mTrackedControls.Clear();
+            this.mOldSizes.Clear();
+            this.mControlLocations.Clear();
+        }
+
         private void HandleTopPanelControlRemoved(object sender, ControlEventArgs e)
         {
             // Undoes everything done in HandleTopPanelControlAdded; removing an untracked control

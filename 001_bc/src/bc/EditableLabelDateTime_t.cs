@@ -272,6 +272,54 @@ namespace bc
             this.mTheDateTimePicker.Visible = false;
         }
 
+        /// <summary>
+        /// Return commits the picked date to the label; Escape drops it.
+        /// </summary>
+        protected void HandleSpecialKeyUp(object aSender, KeyEventArgs aArgs)
+        {
+            if (aArgs.KeyCode == Keys.Return)
+            {
+                aArgs.Handled = true;
+                this.DateTime = this.mTheDateTimePicker.Value;
+                this.SwapInLabel();
+            }
+            else if (aArgs.KeyCode == Keys.Escape)
+            {
+                aArgs.Handled = true;
+                this.RevertPicker();
+                this.SwapInLabel();
+            }
+        }
+
+        /// <summary>
+        /// Losing focus drops the edit, as in EditableLabel_t: only Return commits.
+        /// </summary>
+        protected void HandleDateTimePickerLostFocus(object aSender, EventArgs aArgs)
+        {
+            this.RevertPicker();
+            this.SwapInLabel();
+        }
+
+        /// <summary>
+        /// The picker goes back to the date the label shows (kept in its Tag).
+        /// </summary>
+        private void RevertPicker()
+        {
+            if (this.mTheLabel.Tag is DateTime)
+            {
+                this.mTheDateTimePicker.Value = (DateTime)this.mTheLabel.Tag;
+            }
+        }
+
+        private void FlushUnmanagedProxies()
+        {
+            this.mBorderPen.Dispose();
+            if (this.components != null)
+            {
+                this.components.Dispose();
+            }
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
         {

@@ -571,6 +571,15 @@ namespace bc
             this.raise_LeaveEditMode(this, EventArgs.Empty);
         }
 
+        private void FlushUnmanagedProxies()
+        {
+            this.mBorderPen.Dispose();
+            if (this.components != null)
+            {
+                this.components.Dispose();
+            }
+        }
+
         /// <summary>
         /// Corrupted-state exceptions from flushing the proxies are still caught, so the base
         /// Dispose in the finally block always runs.

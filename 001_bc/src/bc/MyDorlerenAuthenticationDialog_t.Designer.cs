@@ -177,6 +177,28 @@ namespace bc {
             return;
         }
 
+        /// <summary>
+        /// Hands the login to the sign-in controller; it closes the window (CloseWindow) once the
+        /// login is taken.
+        /// </summary>
+        private unsafe void HandleOkClicked(object sender, EventArgs e) {
+            Cursor = Cursors.WaitCursor;
+            Module1.SubmitLogin(mClient, mUsername.Text, mPassword.Text, mRememberMeCheckBox.Checked);
+        }
+
+        private void HandleLinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
+            string location = e.Link.LinkData as string;
+            if (!string.IsNullOrEmpty(location)) {
+                Module1.LaunchURL(location);
+            }
+        }
+
+        private void abyv() {
+            if (components != null) {
+                components.Dispose();
+            }
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool aDisposing) {
             if (aDisposing) {

@@ -110,6 +110,15 @@ namespace bc {
             mOkButton.Enabled = !string.IsNullOrEmpty(mDisplayNameTextBox.Text);
         }
 
+        /// <summary>
+        /// Hands the display name to the sign-in controller, which closes the window once it is
+        /// taken.
+        /// </summary>
+        private unsafe void HandleOkClicked(object sender, EventArgs e) {
+            Cursor = Cursors.WaitCursor;
+            Module1.SubmitDisplayName(mClient, mDisplayNameTextBox.Text);
+        }
+
         private void _Dispose() {
             if (components != null) {
                 components.Dispose();
