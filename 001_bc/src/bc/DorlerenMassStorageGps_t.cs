@@ -131,6 +131,15 @@ internal partial class DorlerenMassStorageGps_t : DorlerenMassStorage_t
         Module1.StartDataTransfer(this.mTransferAlgorithm.op_MemberSelection(), NativeInterop.UserDataBuffer.op_PointerDereference(this.mUserData), gdx.XferDirection_t.eReceive, false);
     }
 
+
+    /// <summary>
+    /// The transfer algorithm, made on this device, goes before the device does.
+    /// </summary>
+    private unsafe void DisposeManaged()
+    {
+        this.mTransferAlgorithm.Reset(null);
+    }
+
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
     protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool A_0)
     {

@@ -15,6 +15,24 @@ namespace bc
 		private readonly NativeInterop.UserDataBuffer mSendingUserData;
 		private List<string> mGpxReceiveLocations;
 
+
+		/// <summary>
+		/// The receive buffer of the finished transfer is freed, as the send buffer is when sending
+		/// ends.
+		/// </summary>
+		private unsafe void FinishedReceivingImpl()
+		{
+		    this.mReceivingUserData.Reset(null);
+		}
+
+		/// <summary>
+		/// The transfer algorithm, made on this device, goes before the device does.
+		/// </summary>
+		private unsafe void ReleaseResources()
+		{
+		    this.mTransferAlgorithm.Reset(null);
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
 		{

@@ -29,7 +29,7 @@ namespace bc
         public override void FinishedSending()
         {
             // The sending buffer is reset before the base class runs its completion handling.
-            this.mSendingUserData.Reset(0);
+            this.mSendingUserData.Reset(null);
             base.FinishedSending();
         }
 
@@ -38,8 +38,8 @@ namespace bc
         /// </summary>
         public override void FinishedSendingWithError()
         {
-            this.mSendingUserData.Reset(0);
-            this.mDeviceObserver.Reset(0);
+            this.mSendingUserData.Reset(null);
+            this.mDeviceObserver.Reset(null);
             base.FinishedSendingWithError();
         }
 
@@ -134,6 +134,24 @@ namespace bc
                 return;
             }
             Module1.StartSyncTransfer(this.mTransferAlgorithm.op_MemberSelection(), NativeInterop.UserDataBuffer.op_PointerDereference(this.mSendingUserData), gdx.XferDirection_t.SyncToHost, true);
+        }
+
+
+        /// <summary>
+        /// The receive buffer of the finished transfer is freed, as the send buffer is when sending
+        /// ends.
+        /// </summary>
+        private void FinishedReceivingImpl()
+        {
+            this.mReceivingUserData.Reset(null);
+        }
+
+        /// <summary>
+        /// The transfer algorithm, made on this device, goes before the device does.
+        /// </summary>
+        private void Destroy()
+        {
+            this.mTransferAlgorithm.Reset(null);
         }
 
         #region IDisposable

@@ -19,7 +19,7 @@ namespace bc
         public override void FinishedSending()
         {
             // The sending buffer is reset before the base completion.
-            this.mSendingUserData.Reset(0);
+            this.mSendingUserData.Reset(null);
             base.FinishedSending();
         }
 
@@ -29,7 +29,7 @@ namespace bc
         /// </summary>
         public override void FinishedSendingWithError()
         {
-            this.mSendingUserData.Reset(0);
+            this.mSendingUserData.Reset(null);
             base.FinishedSendingWithError();
         }
 
@@ -141,6 +141,24 @@ namespace bc
         }
         
         #region IDisposable
+
+
+        /// <summary>
+        /// The receive buffer of the finished transfer is freed, as the send buffer is when sending
+        /// ends.
+        /// </summary>
+        private void FinishedReceivingImpl()
+        {
+            this.mReceivingUserData.Reset(null);
+        }
+
+        /// <summary>
+        /// The transfer algorithm, made on this device, goes before the device does.
+        /// </summary>
+        private void Destroy()
+        {
+            this.mTransferAlgorithm.Reset(null);
+        }
 
         /// <summary>
         /// Corrupted-state exceptions from native code still reach the finally chain, so every

@@ -23,7 +23,7 @@ namespace bc
         public override void FinishedSending()
         {
             // The sending buffer is reset before the base completion.
-            this.mSendingUserData.Reset(0);
+            this.mSendingUserData.Reset(null);
             base.FinishedSending();
         }
 
@@ -32,8 +32,8 @@ namespace bc
         /// </summary>
         public override void FinishedSendingWithError()
         {
-            this.mSendingUserData.Reset(0);
-            this.mDeviceObserver.Reset(0);
+            this.mSendingUserData.Reset(null);
+            this.mDeviceObserver.Reset(null);
             base.FinishedSendingWithError();
         }
 
@@ -126,6 +126,24 @@ namespace bc
         }
         
         #region IDisposable
+
+
+        /// <summary>
+        /// The receive buffer of the finished transfer is freed, as the send buffer is when sending
+        /// ends.
+        /// </summary>
+        private void FinishedReceivingImpl()
+        {
+            this.mReceivingUserData.Reset(null);
+        }
+
+        /// <summary>
+        /// The transfer algorithm, made on this device, goes before the device does.
+        /// </summary>
+        private void Destroy()
+        {
+            this.mTransferAlgorithm.Reset(null);
+        }
 
         /// <summary>
         /// Corrupted-state exceptions from native calls still reach each finally, so later members
