@@ -200,10 +200,10 @@ namespace bc {
         /// cannot be converted or is outside the Int32 range.
         /// </summary>
         private void HandleTagListClick(object sender, EventArgs e) {
-            if (Module1.GetSelection().SelectedDisplayGroup().DescendsFrom(Module1.GetUserData().Group)) {
+            if (Module1.GetSelection().SelectedDisplayGroup().DescendsFrom(Module1.GetLibraryRoot().Group)) {
                 Guid key;
                 Int32 pos = Convert.ToInt32(((NativeInterop.TagPair)sender).First);
-                key = Module1.GetUserData().List(pos).Id;
+                key = Module1.GetLibraryRoot().List(pos).Id;
                 Module1.GetSelection().SelectDisplayGroup(key);
             }
         }
