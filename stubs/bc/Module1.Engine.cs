@@ -835,11 +835,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("DestroyOverlayId", (IntPtr)aArg1, new object[] { aArg2, aArg3 });
 	}
 
-	internal static unsafe void DestroyPostalCodeComponent(fnd.AddressFindPostalCodeComponent_t* aSelf)
-	{
-		EngineStandIn_t.Keep("DestroyPostalCodeComponent", (IntPtr)aSelf, null);
-	}
-
 	internal static unsafe void DestroyProvider(gcs.Provider_t* aArg1)
 	{
 		EngineStandIn_t.Keep("DestroyProvider", (IntPtr)aArg1, null);
@@ -868,11 +863,6 @@ internal partial class Module1
 	internal static unsafe void DestroySmartClip(gdi.SmartClip_t* aOld)
 	{
 		EngineStandIn_t.Keep("DestroySmartClip", (IntPtr)aOld, null);
-	}
-
-	internal static unsafe void DestroyStreetComponent(fnd.AddressFindStreetComponent_t* aSelf)
-	{
-		EngineStandIn_t.Keep("DestroyStreetComponent", (IntPtr)aSelf, null);
 	}
 
 	internal static unsafe void DestroyTrackIterator(gdb.trk_iterator* aCurrent)
