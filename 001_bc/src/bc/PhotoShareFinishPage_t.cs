@@ -133,6 +133,14 @@ namespace bc
         /// <summary> 
         /// Releases the unmanaged resources used by the Windows Form and optionally releases the managed resources.
         /// </summary>
+        private void abis()
+        {
+            if (components != null)
+            {
+                components.Dispose();
+            }
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected override void Dispose(Boolean A_0)
         {

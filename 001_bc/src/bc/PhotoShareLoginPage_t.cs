@@ -146,6 +146,14 @@ namespace bc
         /// <summary> 
         /// Releases the unmanaged resources used by the Windows Form and optionally releases the managed resources.
         /// </summary>
+        private void abit()
+        {
+            if (components != null)
+            {
+                components.Dispose();
+            }
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected override void Dispose(Boolean A_0)
         {

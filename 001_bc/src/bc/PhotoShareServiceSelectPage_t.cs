@@ -156,6 +156,14 @@ namespace bc
             mServiceComboBox.SelectedIndex = mParentDialog.SelectedPhotoShareModuleIndex();
         }
 
+        private void abiu()
+        {
+            if (components != null)
+            {
+                components.Dispose();
+            }
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected override void Dispose(Boolean A_0)
         {

@@ -154,6 +154,13 @@ namespace bc
         }
 
         /// <summary>
+        /// The tag holds nothing managed beyond the handles that Dispose releases.
+        /// </summary>
+        private void DisposeManaged()
+        {
+        }
+
+        /// <summary>
         /// Fields are disposed in reverse order of declaration. Each sits in its own finally, so
         /// one failing Dispose does not leak the rest.
         /// </summary>

@@ -190,6 +190,41 @@ namespace bc
 
         #region Private Members
         
+        /// <summary>
+        /// The width the widest item needs, so the list can be made wide enough for all of them.
+        /// </summary>
+        public int GetWidestItemWidth()
+        {
+            int widest = 0;
+            using (Graphics graphics = CreateGraphics())
+            {
+                foreach (object item in Items)
+                {
+                    widest = Math.Max(widest, CalculateWidth(item, graphics));
+                }
+            }
+            return widest;
+        }
+
+        /// <summary>
+        /// A search result is drawn as its name and type, then its distance in the secondary
+        /// colour.
+        /// </summary>
+        private void DrawTripScoredResult(ScoredResult_t aResult, DrawItemEventArgs aArgs, Brush aTextBrush, Brush aSecondaryTextBrush)
+        {
+            string name = aResult.ToStringNoDistance();
+            PointF location = aArgs.Bounds.Location;
+            aArgs.Graphics.DrawString(name, aArgs.Font, aTextBrush, location);
+            location.X += aArgs.Graphics.MeasureString(name + " ", aArgs.Font).Width;
+            aArgs.Graphics.DrawString(aResult.DistanceString(), aArgs.Font, aSecondaryTextBrush, location);
+        }
+
+        private int MeasureTripScoredResult(ScoredResult_t aResult, Graphics aGraphics)
+        {
+            SizeF size = aGraphics.MeasureString(aResult.ToStringNoDistance() + " " + aResult.DistanceString(), Font);
+            return (int)(size.Width + 0.5);
+        }
+
         private int CalculateWidth(object theItem, Graphics aGraphics)
         {
             SizeF itemImageDimensions = aGraphics.MeasureString(theItem.ToString(), Font);

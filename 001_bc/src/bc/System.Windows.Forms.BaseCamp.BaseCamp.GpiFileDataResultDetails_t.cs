@@ -82,6 +82,12 @@ namespace bc {
 			}
 		}
 
+		private void DestroyComponents() {
+			if (components != null) {
+				components.Dispose();
+			}
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose(bool disposing) {
 			if (disposing) {

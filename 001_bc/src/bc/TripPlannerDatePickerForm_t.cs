@@ -153,6 +153,14 @@ namespace bc
         #endregion	
         
         #region Dispose
+        private void DisposeManagedResources()
+        {
+            if (components != null)
+            {
+                components.Dispose();
+            }
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)

@@ -502,6 +502,12 @@ partial class TripPlannerFlightSearchControl_t : UserControl
 
     #region designtimeControlsAndFields
     
+    private void DisposeComponents() {
+        if (components != null) {
+            components.Dispose();
+        }
+    }
+
     protected override void Dispose(bool disposing) {
         // The components are only disposed when disposing is true, and the finally makes sure the
         // base class is disposed even if that throws.

@@ -157,6 +157,14 @@ namespace bc
 			if (device != null) mFreeSpace.Text = Module1.FormatFreeSpace(device);
 		}
 
+		private void InternalDispose()
+		{
+			if (components != null)
+			{
+				components.Dispose();
+			}
+		}
+
 		#region Dispose
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] System.Boolean disposing)
 		{
