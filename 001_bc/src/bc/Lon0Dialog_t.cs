@@ -154,6 +154,35 @@ namespace bc
         }
 
         /// <summary>
+        /// Reads the origin as shown ("W" or "E" before the degrees, or signed degrees, west
+        /// negative) into Lon0; anything else, or more than 180 degrees, is refused and leaves
+        /// Lon0 unchanged.
+        /// </summary>
+        private bool ValidateLon0()
+        {
+            string theText = mLonOriginText.Text.Trim().ToUpperInvariant();
+            double theSign = 1.0;
+            if (theText.StartsWith("W"))
+            {
+                theSign = -1.0;
+                theText = theText.Substring(1);
+            }
+            else if (theText.StartsWith("E"))
+            {
+                theText = theText.Substring(1);
+            }
+            double theLon0;
+            if (!double.TryParse(theText.Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out theLon0) || Math.Abs(theLon0) > 180.0)
+            {
+                mLonOriginText.Focus();
+                mLonOriginText.SelectAll();
+                return false;
+            }
+            mLon0 = theSign * theLon0;
+            return true;
+        }
+
+        /// <summary>
         /// Validation runs only when closing with OK. A failed check cancels the close and keeps
         /// the dialog open, while Cancel or the close box skip the check.
         /// </summary>

@@ -227,6 +227,60 @@ namespace bc
       base.OnValidating( aArgs );
     }
 
+    /// <summary>
+    /// Reads the typed text into the value without rewriting the text, so typing is not
+    /// disturbed; false when it is no number or lies outside Minimum..Maximum. Empty text is the
+    /// value 0 when empty is allowed.
+    /// </summary>
+    bool CustomValidation()
+    {
+      decimal newValue;
+      if ( Text.Length == 0 )
+      {
+        if ( mAllowEmpty == false )
+        {
+          return false;
+        }
+        newValue = 0.0m;
+      }
+      else if ( decimal.TryParse( Text, NumberStyles.Number, NumberFormatInfo.CurrentInfo, out newValue ) == false )
+      {
+        return false;
+      }
+      newValue = decimal.Round( newValue, DecimalPlaces );
+      if ( newValue < Minimum || newValue > Maximum )
+      {
+        return false;
+      }
+      if ( newValue != mValue )
+      {
+        mValue = newValue;
+        EventHandler handler = ValueChanged;
+        if ( handler != null )
+        {
+          handler( this, EventArgs.Empty );
+        }
+      }
+      return true;
+    }
+
+    void InvalidInputWarning()
+    {
+      if ( mToolTip != null )
+      {
+        mToolTip.Show( "Only numbers can be typed here.", this, 0, Height, 3000 );
+      }
+    }
+
+    void OutOfRangeWarning()
+    {
+      if ( mToolTip != null )
+      {
+        string format = string.Format( "F{0}", DecimalPlaces );
+        mToolTip.Show( string.Format( "Enter a number from {0} to {1}.", Minimum.ToString( format ), Maximum.ToString( format ) ), this, 0, Height );
+      }
+    }
+
     void UpdateText()
     {
       // Zero shows as blank when empty is allowed. Otherwise the value uses fixed-point format in

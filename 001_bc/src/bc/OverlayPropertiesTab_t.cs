@@ -346,6 +346,38 @@ namespace bc
 			this.RefreshList();
 		}
 
+		/// <summary>
+		/// Every listed ground overlay shows its current size, dimensions, resolution, draw order
+		/// and state.
+		/// </summary>
+		private void RefreshList()
+		{
+			this.mListView.BeginUpdate();
+			try
+			{
+				foreach (ListViewItem vItem in this.mItemMaps.Values)
+				{
+					this.UpdateItem(vItem);
+				}
+			}
+			finally
+			{
+				this.mListView.EndUpdate();
+			}
+		}
+
+		/// <summary>
+		/// The tab leaves the overlay it shows before it goes.
+		/// </summary>
+		private void ReleaseResources()
+		{
+			this.HideProperties();
+			if (this.components != null)
+			{
+				this.components.Dispose();
+			}
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected override unsafe void Dispose(bool A_0)
 		{
