@@ -26,6 +26,20 @@ namespace bc
         {
             InitializeChildren();
         }
+
+        /// <summary>
+        /// A row for one result: the row's Tag is the result, its label, image and rank show in
+        /// the row, and the rank label follows later rank changes.
+        /// </summary>
+        public FindResultListItem_t( FindResult_t aResult, bool aIsSelectable ) :
+            this(aIsSelectable)
+        {
+            this.Tag = aResult;
+            this.mDescriptionLabel.Text = aResult.ResultLabel;
+            this.mPictureBox.Image = aResult.Image;
+            HandleResultRankChanged( aResult, EventArgs.Empty );
+            aResult.ResultRankChanged += new EventHandler( HandleResultRankChanged );
+        }
         #endregion //Constructors
 
         #region Methods

@@ -11,6 +11,36 @@ namespace bc
     // Generic Class for Multi Line Text results.
     class FindResultMultiLineItem_t : ControlListItemBase_t
     {
+        /// <summary>
+        /// A multi-line row for one result (the row's Tag): a Yelp result fills the middle panel
+        /// with its own panel; the rank label follows later rank changes. Every child selects and
+        /// drags the row.
+        /// </summary>
+        public FindResultMultiLineItem_t( FindResult_t aResult, bool aIsSelectable ) :
+            base(aIsSelectable)
+        {
+            InitializeComponent();
+            this.Tag = aResult;
+            List<Control> lChildren = new List<Control> { mPaintTableLayout, mListItemNumberLabel, mDistanceLabel, mCustomPanel };
+            YelpResult_t lYelpResult = aResult as YelpResult_t;
+            if( lYelpResult != null )
+            {
+                YelpFindResultPanel_t lPanel = new YelpFindResultPanel_t( lYelpResult );
+                lPanel.Dock = DockStyle.Fill;
+                mCustomPanel.Controls.Add( lPanel );
+                lChildren.Add( lPanel );
+                lChildren.AddRange( lPanel.SelectableControls );
+            }
+            foreach( Control lChild in lChildren )
+            {
+                AddClickHandler( lChild );
+                AddDragHandler( lChild );
+            }
+            this.mPaintTableLayout.Paint += new PaintEventHandler( HandlePaintBorder );
+            HandleResultRankChanged( aResult, EventArgs.Empty );
+            aResult.ResultRankChanged += new EventHandler( HandleResultRankChanged );
+        }
+
         #region Methods
         
         public override void GetAllSelectable(List<ControlListIntf> aOutputList)

@@ -14,6 +14,7 @@ namespace bc
         eGpiTrk,
         eNamedTrail,
         eUserData,
-        eYelp
+        eYelp,
+        eAdventure
     }
 }

@@ -7,6 +7,7 @@ namespace bc
         eNamedTrail,
         eUserData,
         eYelp,
+        eAdventure,
         /// <summary>
         /// eUnknown is last, so inserting types before it changes its value.
         /// </summary>

@@ -12,6 +12,9 @@ using System.Runtime.CompilerServices;
 /// </summary>
 internal class YelpResult_t : FindResult_t
 	{
+	public unsafe YelpResult_t( fnd.YelpResult_t* aResult )
+		: base( (fnd.ResultIntf_t*)aResult, ResultType_t.eYelp )
+		{}
 	public override bool HasProperties
 		{get { return true;}}
 	public string RatingImageLink
