@@ -8,10 +8,7 @@ using geo;
 using NativeInterop;
 using Standard;
 using gcs;
-using ccf;
-using ww;
 using Common;
-using coordtranslator;
 using TaskUI;
 
 namespace bc
@@ -140,6 +137,13 @@ namespace bc
             }
         }
         
+        /// <summary>A page of aParentDialog's BirdsEye imagery wizard.</summary>
+        public BirdsEyeImageryActivatePage_t(BirdsEyeImageryDownloadDialog_t aParentDialog)
+        {
+            mParentDialog = aParentDialog;
+            InitializeComponent();
+        }
+
         private void InitializeComponent()
         {
             TableLayoutPanel theUserNameLayout;
@@ -213,6 +217,25 @@ namespace bc
             this.PerformLayout();
         }
         
+        /// <summary>
+        /// Activates the subscription picked in the list for the submitted user name; the page then
+        /// shows success or failure.
+        /// </summary>
+        private void RequestActivation()
+        {
+            WindowState = mParentDialog.ActivateSubscription(mSubscriptionComboBox.SelectedIndex)
+                ? ActivatePageState_t.eSuccess : ActivatePageState_t.eFailure;
+            mParentDialog.ConfigureButtons();
+        }
+
+        private void Destroy()
+        {
+            if (components != null)
+            {
+                components.Dispose();
+            }
+        }
+
         /// <summary>
         /// Pressing Enter in the username box runs the same state dispatch as the Next button, not
         /// only the username submission.

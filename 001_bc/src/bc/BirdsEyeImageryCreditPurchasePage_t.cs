@@ -331,6 +331,53 @@ namespace bc
 
     }
 
+    /// <summary>
+    /// New credits end the wait: with enough of them the download is reviewed. Without, the
+    /// status is asked again every 3 seconds for 30 seconds, then the check button returns.
+    /// </summary>
+    private void HandleSubscriptionStatusReceived()
+    {
+      if (!Visible)
+      {
+        return;
+      }
+      uint remaining = mParentDialog.RemainingALaCarteSqKm();
+      if (remaining > mPreviousCreditCount && remaining >= mParentDialog.AreaCreditCost())
+      {
+        StopWaiting();
+        mParentDialog.ShowPage(BirdsEyeImageryDownloadDialogPageManager_t.DialogPage_t.eReviewPage);
+      }
+      else if (mTotalTimeRan < 30000)
+      {
+        mTimer.Start();
+      }
+      else
+      {
+        StopWaiting();
+      }
+    }
+
+    private void StopWaiting()
+    {
+      mTimer.Stop();
+      mTotalTimeRan = 0;
+      mProgressbar.Visible = false;
+      mCheckCreditButton.Enabled = true;
+      mParentDialog.ConfigureButtons();
+    }
+
+    private void abqu()
+    {
+      mTimer.Stop();
+      mTimer.Tick -= new System.EventHandler(this.TimerTick);
+      mTimer.Dispose();
+      mParentDialog.Events().SubscriptionStatusRequestReceived -= new MesssageReceived_t(this.HandleSubscriptionStatusReceived);
+      if (components != null)
+      {
+        components.Dispose();
+      }
+    }
+
     private void TimerTick(object sender, System.EventArgs e)
     {
       // Kept in step with the 3000 ms interval; after ten ticks this reads 30000.

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using NativeInterop;
 using geo;
-using phm;
 
 namespace bc
 {
@@ -75,6 +74,20 @@ namespace bc
 
     #region Private members
   
+    /// <summary>
+    /// Picking the create tool opens the download dialog, once: while it is open the same dialog
+    /// serves every pick.
+    /// </summary>
+    private void HandleToolSelected(ToolType_t aType)
+    {
+      if (aType == ToolType_t.eBirdsEyeImageryCreate && mDialog == null)
+      {
+        mDialog = new BirdsEyeImageryDownloadDialog_t();
+        mDialog.Closed += new EventHandler(this.HandleDialogClosed);
+        mDialog.Show(Module1.GetApplication().MainWindowHandle);
+      }
+    }
+
     /// <summary>
     /// Unsubscribe before clearing the field so the closed dialog no longer holds a reference to
     /// this viewer; after this, DialogIsOpen reports false.

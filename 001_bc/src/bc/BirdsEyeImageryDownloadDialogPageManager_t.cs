@@ -28,6 +28,8 @@ namespace bc
             eCreditPurchasePage         = 8,
             eNotEnoughCreditsPage       = 9,
             eActivatePage               = 10,
+            /// <summary>No page of this wizard (nothing in view yet).</summary>
+            eUndefined                  = -1,
         }
 
         /// <summary>Initializes BirdsEyeImageryDownloadDialogPageManager_t.</summary>
@@ -36,6 +38,65 @@ namespace bc
             // The parent may be null, and Dispose also clears this reference, so code here must
             // tolerate a null parent.
             mParentDialog = aParentDialog;
+        }
+
+        /// <summary>
+        /// The page for aPage, made on first use.
+        /// </summary>
+        public WizardPage_t GetPage(DialogPage_t aPage)
+        {
+            switch (aPage)
+            {
+                case DialogPage_t.eInvalidDevicePage: return mInvalidBirdsEyeDevicesPage ?? (mInvalidBirdsEyeDevicesPage = new NoValidBirdsEyeDevicePage_t(mParentDialog!));
+                case DialogPage_t.eValidDevicePage: return mValidBirdsEyeDevicesPage ?? (mValidBirdsEyeDevicesPage = new ValidBirdsEyeDevicePage_t(mParentDialog!));
+                case DialogPage_t.eConfirmationPage: return mConfirmationPage ?? (mConfirmationPage = new ConfirmationBirdsEyeDownloadPage_t(mParentDialog!));
+                case DialogPage_t.eDownloadEditPage: return mDownloadEditPage ?? (mDownloadEditPage = new BirdsEyeImageryDownloadEditPage_t(mParentDialog!));
+                case DialogPage_t.eErrorPage: return mErrorPage ?? (mErrorPage = new BirdsEyeImageryDownloadErrorPage_t(mParentDialog!));
+                case DialogPage_t.eProviderPage: return mProviderPage ?? (mProviderPage = new BirdsEyeImageryProviderPage_t(mParentDialog!));
+                case DialogPage_t.eCommunicationPage: return mCommunicationPage ?? (mCommunicationPage = new BirdsEyeImageryServerCommunicationPage_t(mParentDialog!));
+                case DialogPage_t.eReviewPage: return mReviewPage ?? (mReviewPage = new BirdsEyeImageryDownloadReviewPage_t(mParentDialog!));
+                case DialogPage_t.eCreditPurchasePage: return mCreditPurchasePage ?? (mCreditPurchasePage = new BirdsEyeImageryCreditPurchasePage_t(mParentDialog!));
+                case DialogPage_t.eNotEnoughCreditsPage: return mNotEnoughCreditsPage ?? (mNotEnoughCreditsPage = new BirdsEyeImageryNotEnoughCreditsPage_t(mParentDialog!));
+                case DialogPage_t.eActivatePage: return mActivatePage ?? (mActivatePage = new BirdsEyeImageryActivatePage_t(mParentDialog!));
+                default: throw new ArgumentOutOfRangeException(nameof(aPage));
+            }
+        }
+
+        /// <summary>
+        /// Which page aPage is; eUndefined for null or a page this manager did not make.
+        /// </summary>
+        public DialogPage_t GetPageType(WizardPage_t? aPage)
+        {
+            if (aPage == null) return DialogPage_t.eUndefined;
+            if (aPage == mInvalidBirdsEyeDevicesPage) return DialogPage_t.eInvalidDevicePage;
+            if (aPage == mValidBirdsEyeDevicesPage) return DialogPage_t.eValidDevicePage;
+            if (aPage == mConfirmationPage) return DialogPage_t.eConfirmationPage;
+            if (aPage == mDownloadEditPage) return DialogPage_t.eDownloadEditPage;
+            if (aPage == mErrorPage) return DialogPage_t.eErrorPage;
+            if (aPage == mProviderPage) return DialogPage_t.eProviderPage;
+            if (aPage == mCommunicationPage) return DialogPage_t.eCommunicationPage;
+            if (aPage == mReviewPage) return DialogPage_t.eReviewPage;
+            if (aPage == mCreditPurchasePage) return DialogPage_t.eCreditPurchasePage;
+            if (aPage == mNotEnoughCreditsPage) return DialogPage_t.eNotEnoughCreditsPage;
+            if (aPage == mActivatePage) return DialogPage_t.eActivatePage;
+            return DialogPage_t.eUndefined;
+        }
+
+        /// <summary>The device choice lives on the valid-device page.</summary>
+        public void SelectDevice(DataDevice_t aDevice)
+        {
+            ((ValidBirdsEyeDevicePage_t)GetPage(DialogPage_t.eValidDevicePage)).SetSelectedDevice(aDevice);
+        }
+
+        public DataDevice_t? SelectedDevice()
+        {
+            return (mValidBirdsEyeDevicesPage as ValidBirdsEyeDevicePage_t)?.SelectedDevice();
+        }
+
+        public bool ContainsDevice(DataDevice_t? aDevice)
+        {
+            ValidBirdsEyeDevicePage_t? page = mValidBirdsEyeDevicesPage as ValidBirdsEyeDevicePage_t;
+            return aDevice != null && page != null && page.ContainsDevice(aDevice);
         }
 
         /// <summary>

@@ -158,7 +158,7 @@ namespace bc
 		// ----------------------------------------------------------------------
 		//	StartRequestTileMetadata()
 		// ----------------------------------------------------------------------
-		private unsafe void StartRequestTileMetadata(geo.Region_t* aRegion)
+		public unsafe void StartRequestTileMetadata(geo.Region_t* aRegion)
 		{
 			// A false result means the request was never sent. It is routed through the same
 			// completion handler as an asynchronous failure, so there is one error path.
@@ -393,6 +393,246 @@ namespace bc
 		public void ActivationComplete()
 		{
 			StartGetProviderStatus();
+		}
+
+		// ----------------------------------------------------------------------
+		//	BirdsEyeImageryDownloadDialog_t()
+		//
+		//		Empty native holders; the dialog opens on the device check.
+		// ----------------------------------------------------------------------
+		public unsafe BirdsEyeImageryDownloadDialog_t()
+		{
+			mOverlayFactory = new OverlayFactoryHandle(Module1.CreateOverlayFactory());
+			mFactoryClient = new OverlayFactoryClientHandle(Module1.CreateOverlayFactoryClient(this));
+			mEvents = new BirdsEyeImageryDialogEvents_t();
+			mOverlayData = new JnxOverlayDataHandle();
+			mOverlayDataId = new JnxOverlayDataIdHandle();
+			mOverlayDatabase = new DatabaseHandle();
+			mLastRegion = new RegionHandle(null);
+			mJnxFile = new JnxFileHandle();
+			mSubscriptionInfos = new SubscriptionInfoHandle();
+			mDefaultName = string.Empty;
+			mPageManager = new BirdsEyeImageryDownloadDialogPageManager_t(this);
+			InitializeComponent();
+			RestartDialog();
+		}
+
+		// ----------------------------------------------------------------------
+		//	ShowPage()
+		//
+		//		Puts the page in view and sets the buttons for it.
+		// ----------------------------------------------------------------------
+		public void ShowPage(BirdsEyeImageryDownloadDialogPageManager_t.DialogPage_t aPage)
+		{
+			WizardPage_t page = mPageManager.GetPage(aPage);
+			if (page != mControlInView)
+			{
+				mMainLayout.SuspendLayout();
+				mMainLayout.Controls.Clear();
+				page.Dock = DockStyle.Fill;
+				mMainLayout.Controls.Add(page);
+				mMainLayout.ResumeLayout(true);
+				mControlInView = page;
+			}
+			page.SetDefaultState();
+			ConfigureButtons();
+		}
+
+		// ----------------------------------------------------------------------
+		//	StartNewSession()
+		// ----------------------------------------------------------------------
+		public unsafe void StartNewSession()
+		{
+			DisableButtons();
+			ShowPage(BirdsEyeImageryDownloadDialogPageManager_t.DialogPage_t.eCommunicationPage);
+			if (!Module1.OverlayFactoryStartSession(mOverlayFactory.op_MemberSelection()))
+			{
+				HandleSessionStarted(GeoServiceContracts.ServiceStatus_t.cREQUEST_FAILED);
+			}
+		}
+
+		// ----------------------------------------------------------------------
+		//	StartRequestTileMetadata()
+		//
+		//		Asks for the tiles of the area selected on the map.
+		// ----------------------------------------------------------------------
+		public unsafe void StartRequestTileMetadata()
+		{
+			DisableButtons();
+			ShowPage(BirdsEyeImageryDownloadDialogPageManager_t.DialogPage_t.eCommunicationPage);
+			StartRequestTileMetadata(&mOverlayFactory.op_MemberSelection()->mSelectionRegion);
+		}
+
+		public unsafe void SetToolBoundingBox(geo.Box_t* aBoundingBox)
+		{
+			Module1.OverlayFactorySetBoundingBox(mOverlayFactory.op_MemberSelection(), aBoundingBox);
+			UpdateEstimates();
+		}
+
+		public void SelectBirdsEyeImageryCreateTool()
+		{
+			Module1.GetToolManager().ForceSelect(ToolType_t.eBirdsEyeImageryCreate);
+		}
+
+		public unsafe void ShowDownloadAreaOnMap()
+		{
+			Module1.ZoomToRegion(&mOverlayFactory.op_MemberSelection()->mSelectionRegion);
+		}
+
+		// ----------------------------------------------------------------------
+		//	BeginSubscriptionActivation() / ActivationUsernameSubmitted()
+		// ----------------------------------------------------------------------
+		public void BeginSubscriptionActivation()
+		{
+			ShowPage(BirdsEyeImageryDownloadDialogPageManager_t.DialogPage_t.eActivatePage);
+		}
+
+		public void ActivationUsernameSubmitted(string aUsername)
+		{
+			mProductActivationUsername = aUsername;
+			((BirdsEyeImageryActivatePage_t)mPageManager.GetPage(BirdsEyeImageryDownloadDialogPageManager_t.DialogPage_t.eActivatePage)).WindowState = ActivatePageState_t.eSelectProduct;
+			ConfigureButtons();
+		}
+
+		/// <summary>
+		/// Activates the aIndex-th subscription offered to the submitted user name; after a success
+		/// the next status check goes straight to the provider page.
+		/// </summary>
+		public unsafe bool ActivateSubscription(int aIndex)
+		{
+			mSuccessfulActivation = aIndex >= 0 && Module1.OverlayFactoryActivateSubscription(mOverlayFactory.op_MemberSelection(), mProductActivationUsername, (uint)aIndex);
+			return mSuccessfulActivation;
+		}
+
+		public unsafe string ExpiringALaCarteSqKmString()
+		{
+			return Module1.FormatArea(Module1.OverlayFactoryExpiringALaCarteSqKm(mOverlayFactory.op_MemberSelection()) * 1000000.0);
+		}
+
+		// ----------------------------------------------------------------------
+		//	Estimates of the selected area.
+		// ----------------------------------------------------------------------
+		public unsafe string EstimateOverlayFileSize()
+		{
+			return Module1.FormatFileSize(Module1.OverlayFactoryEstimatedFileSize(mOverlayFactory.op_MemberSelection()));
+		}
+
+		public unsafe string EstimateOverlayAreaSize()
+		{
+			return Module1.FormatArea(Module1.OverlayFactoryEstimatedArea(mOverlayFactory.op_MemberSelection()));
+		}
+
+		public unsafe GeoServiceContracts.TileCountStatus_t OverlayTileCountWithinLimits()
+		{
+			return Module1.OverlayFactoryTileCountStatus(mOverlayFactory.op_MemberSelection());
+		}
+
+		private unsafe void StartRequestProviderMetadata()
+		{
+			if (!Module1.OverlayFactoryRequestProviderMetadata(mOverlayFactory.op_MemberSelection()))
+			{
+				HandleProviderMetadataRequestComplete(GeoServiceContracts.ServiceStatus_t.cREQUEST_FAILED);
+			}
+		}
+
+		private unsafe void NotifyProviderBoundingBox()
+		{
+			Module1.OverlayFactorySetBoundingBox(mOverlayFactory.op_MemberSelection(), Module1.OverlayFactoryProviderBoundingBox(mOverlayFactory.op_MemberSelection()));
+		}
+
+		// ----------------------------------------------------------------------
+		//	The selected area is final: it is kept and the estimates follow it.
+		// ----------------------------------------------------------------------
+		private unsafe void HandleSelectionAreaFinished(geo.Region_t* aRegion)
+		{
+			HandleSelectionAreaChanged(aRegion);
+		}
+
+		private void ValidateDownload()
+		{
+			StartValidationAndAddToDatabase();
+		}
+
+		// ----------------------------------------------------------------------
+		//	CreateNewOverlay()
+		//
+		//		Makes the overlay and its file from the selected area, named as the user named it.
+		// ----------------------------------------------------------------------
+		private unsafe bool CreateNewOverlay()
+		{
+			mOverlayDataId.Reset(Module1.OverlayFactoryCreateOverlayId(mOverlayFactory.op_MemberSelection()));
+			mOverlayData.Reset(Module1.OverlayFactoryCreateOverlay(mOverlayFactory.op_MemberSelection(), mDefaultName));
+			mJnxFile.Reset(Module1.OverlayFactoryCreateJnxFile(mOverlayFactory.op_MemberSelection()));
+			return mOverlayData.Get() != null;
+		}
+
+		private unsafe void HandleValidationComplete(bool aValid, GeoServiceContracts.ServiceStatus_t aServiceStatus)
+		{
+			if (aValid && aServiceStatus == GeoServiceContracts.ServiceStatus_t.cSUCCESS)
+			{
+				// Adding the overlay raises DownloadStarted, which shows the confirmation page.
+				ValidationSuccess();
+			}
+			else
+			{
+				ShowPage(BirdsEyeImageryDownloadDialogPageManager_t.DialogPage_t.eErrorPage);
+				mEvents.OnErrorOccurred(ErrorMessage(ErrorStatus_t.eBirdsEyeValidateError));
+			}
+		}
+
+		// ----------------------------------------------------------------------
+		//	AddToDatabase()
+		//
+		//		The overlay goes into a database of its own; from then on the database owns it.
+		// ----------------------------------------------------------------------
+		private unsafe void AddToDatabase()
+		{
+			mOverlayDatabase.Reset(Module1.CreateOverlayDatabase(JnxOverlayDataIdHandle.op_PointerDereference(mOverlayDataId), mOverlayData.op_MemberSelection()));
+			mJnxAddedToGfiDb = true;
+			mHasDownloadStarted = true;
+			mEvents.OnDownloadStarted();
+		}
+
+		// ----------------------------------------------------------------------
+		//	TransferOverlayToDevice()
+		//
+		//		The finished overlay is also sent to the device chosen on the first page.
+		// ----------------------------------------------------------------------
+		private unsafe void TransferOverlayToDevice()
+		{
+			DataDevice_t device = mPageManager.SelectedDevice();
+			if (device != null && mJnxAddedToGfiDb)
+			{
+				Module1.GetUserDataEditor().SendDataToGroup(Module1.GetDataLibrary().AllData,
+					DatabaseHandle.op_PointerDereference(mOverlayDatabase), device);
+			}
+		}
+
+		private static string ErrorMessage(ErrorStatus_t aStatus)
+		{
+			switch (aStatus)
+			{
+				case ErrorStatus_t.eServerTimeout: return "The server did not answer in time. Please try again later.";
+				case ErrorStatus_t.eBirdsEyeValidateError: return "The imagery could not be validated.";
+				case ErrorStatus_t.eSubscriptionUnknown: return "The subscription type is not known.";
+				case ErrorStatus_t.eProviderStatusError: return "The subscription status could not be read.";
+				case ErrorStatus_t.eTileMetaDataError: return "The imagery of the selected area could not be found.";
+				case ErrorStatus_t.eCreditConsumeError: return "The credits for the imagery could not be used.";
+				default: return "The imagery service could not be reached.";
+			}
+		}
+
+		private void ReleaseResources()
+		{
+			if (components != null)
+			{
+				components.Dispose();
+			}
+			if (mPageManager != null)
+			{
+				mPageManager.Dispose();
+				mPageManager = null;
+			}
 		}
 
 		// ==========================================================================

@@ -123,6 +123,15 @@ protected override void OnCreateControl()
 #region Windows Form Designer generated code
 #region Component Designer generated code
 
+/// <summary>A page of aParentDialog's BirdsEye imagery wizard.</summary>
+public BirdsEyeImageryDownloadEditPage_t(BirdsEyeImageryDownloadDialog_t aParentDialog)
+{
+mParentDialog = aParentDialog;
+InitializeComponent();
+mParentDialog.Events().EstimateOverlaySizeChanged += new EstimateOverlaySizeChanged_t(HandleEstimateOverlaySizeChanged);
+mParentDialog.Events().DownloadLimitsChanged += new DownloadLimitsChanged_t(HandleDownloadLimitsChanged);
+}
+
 private void InitializeComponent()
 {
 this.components = new System.ComponentModel.Container();
@@ -458,6 +467,61 @@ switch (aTool)
     }
 }
 
+/// <summary>
+/// Lists the detail levels (resolution options) of the chosen provider, by name.
+/// </summary>
+private unsafe void AddDetailOptions()
+{
+mDetailComboBox.BeginUpdate();
+mDetailComboBox.Items.Clear();
+foreach (string name in Module1.GetProviderResolutionOptionNames(mParentDialog.ProviderResolutionOptions()))
+{
+    mDetailComboBox.Items.Add(name);
+}
+if (mDetailComboBox.Items.Count > 0 && mDetailComboBox.SelectedIndex < 0)
+{
+    mDetailComboBox.SelectedIndex = 0;
+}
+mDetailComboBox.EndUpdate();
+}
+
+private unsafe void HandleDetailLevelChanged(object sender, EventArgs e)
+{
+if (mDetailComboBox.SelectedIndex >= 0)
+{
+    mParentDialog.ProviderResolutionOption(Module1.GetProviderResolutionOption(mParentDialog.ProviderResolutionOptions(), (uint)mDetailComboBox.SelectedIndex));
+    mParentDialog.UpdateEstimates();
+}
+}
+
+private void HandleEstimateOverlaySizeChanged(string aEstimateOverlayFileSize, string aEstimateOverlayAreaSize)
+{
+mFileSizeLabel.Text = aEstimateOverlayFileSize;
+mAreaSize.Text = aEstimateOverlayAreaSize;
+}
+
+/// <summary>
+/// An area over the limits shows the warning; within them, the warning goes.
+/// </summary>
+private void HandleDownloadLimitsChanged(GeoServiceContracts.TileCountStatus_t aBoundingBoxStatus)
+{
+mPreviousTileCountStatus = aBoundingBoxStatus;
+bool withinLimits = aBoundingBoxStatus == GeoServiceContracts.TileCountStatus_t.eWithinAllLimits;
+mStatusImage.Image = mStatusImageList.Images.Count > 1 ? mStatusImageList.Images[withinLimits ? 1 : 0] : null;
+mStatusLabel.Text = withinLimits ? string.Empty : "The selected area is larger than a download may be. Select a smaller area.";
+mWarningLayout.Visible = !withinLimits;
+}
+
+private void dispose()
+{
+mParentDialog.Events().EstimateOverlaySizeChanged -= new EstimateOverlaySizeChanged_t(HandleEstimateOverlaySizeChanged);
+mParentDialog.Events().DownloadLimitsChanged -= new DownloadLimitsChanged_t(HandleDownloadLimitsChanged);
+if (components != null)
+{
+    components.Dispose();
+}
+}
+
 #region CODE BEHIND
 
 private Label mZoomLabel;
@@ -476,7 +540,7 @@ this.mNameBinding = new Binding("Text", tag, "Name", true, DataSourceUpdateMode.
 this.mNameBinding.Parse += new ConvertEventHandler(NativeInterop.Singleton_t<UserDataNamingConverter_t>.Instance.HandleJovlNameParse);
 this.mImageryNameTextBox.DataBindings.Add(this.mNameBinding);
 }
-private bool HasValidName()
+private unsafe bool HasValidName()
 {
 return Module1.HasDataStoreEntry(Module1.CurrentWorkspace().AllData.DataStore, mImageryNameTextBox.Text) && !Module1.IsValidFileNameStrict(mImageryNameTextBox.Text);
 }

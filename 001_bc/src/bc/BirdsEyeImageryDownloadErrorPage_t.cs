@@ -94,6 +94,16 @@ private void HandleErrorOccurred(String aErrorMessage)
 
 #endregion
 
+/// <summary>Stops following the dialog's errors and frees the controls' container.</summary>
+private void dispose()
+{
+mParentDialog.Events().ErrorOccurred -= (ErrorOccurred_t)this.HandleErrorOccurred;
+if (components != null)
+{
+components.Dispose();
+}
+}
+
 protected override void Dispose(bool disposing)
 {
   if (disposing)

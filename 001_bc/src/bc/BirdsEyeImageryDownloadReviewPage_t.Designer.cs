@@ -36,6 +36,14 @@ namespace bc
 			mParentDialog.Events().LoginFailed += new MesssageReceived_t(HandleLoginFailed);
 		}
 
+		/// <summary>The sign-in was refused: the password is asked again.</summary>
+		private void HandleLoginFailed()
+		{
+			mPassword.Clear();
+			mToolTip.Show("The user name or password is not correct.", mPassword, 0, mPassword.Height, 5000);
+			mPassword.Focus();
+		}
+
 		public override bool EnableBack()
 		{
 			return true;

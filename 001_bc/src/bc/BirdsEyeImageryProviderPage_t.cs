@@ -84,6 +84,13 @@ namespace bc
         {
         }
 
+        /// <summary>A page of aParentDialog's BirdsEye imagery wizard.</summary>
+        public BirdsEyeImageryProviderPage_t(BirdsEyeImageryDownloadDialog_t aParentDialog)
+        {
+            mParentDialog = aParentDialog;
+            InitializeComponent();
+        }
+
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
@@ -332,6 +339,68 @@ namespace bc
             this.PerformLayout();
 
         }
+        /// <summary>A provider in the list: shown by its name, kept by its native pointer.</summary>
+        private sealed unsafe class ProviderItem_t
+        {
+            public ProviderItem_t(gcs.Provider_t* aProvider) { Provider = aProvider; mName = Module1.GetProviderName(aProvider); }
+            public readonly gcs.Provider_t* Provider;
+            private readonly string mName;
+            public override string ToString() { return mName; }
+        }
+
+        /// <summary>
+        /// Lists the factory's providers (only those covering the map in view when the check box
+        /// says so) and keeps the earlier choice when it is still listed.
+        /// </summary>
+        private unsafe void AddBirdsEyeProviders()
+        {
+            ProviderItem_t previous = mSelectedProvider as ProviderItem_t;
+            mProvidersComboBox.BeginUpdate();
+            mProvidersComboBox.Items.Clear();
+            Standard.ProviderVector* providers = mParentDialog.Providers();
+            for (gcs.Provider_t* provider = providers->_Myfirst; provider < providers->_Mylast; provider++)
+            {
+                if (!mListOnlyVisibleProductsCheckbox.Checked || Module1.IsProviderVisibleOnMap(provider))
+                {
+                    ProviderItem_t item = new ProviderItem_t(provider);
+                    mProvidersComboBox.Items.Add(item);
+                    if (previous != null && previous.Provider == provider)
+                    {
+                        mProvidersComboBox.SelectedItem = item;
+                    }
+                }
+            }
+            if (mProvidersComboBox.SelectedItem == null && mProvidersComboBox.Items.Count > 0)
+            {
+                mProvidersComboBox.SelectedIndex = 0;
+            }
+            mProvidersComboBox.EndUpdate();
+        }
+
+        private unsafe void HandleProviderIndexChanged(object aSender, EventArgs aArgs)
+        {
+            ProviderItem_t item = mProvidersComboBox.SelectedItem as ProviderItem_t;
+            mSelectedProvider = item;
+            if (item != null)
+            {
+                mParentDialog.Provider((Standard.ProviderHandle*)item.Provider);
+            }
+            UpdateSubscriptionInformation();
+            mParentDialog.ConfigureButtons();
+        }
+
+        private void UpdateSubscriptionInformation()
+        {
+            SubscriptionStatus_t status = mParentDialog.SubscriptionStatus();
+            mSubscription.Text = status.ToString();
+            mOKIcon.Visible = status == SubscriptionStatus_t.ACTIVE;
+        }
+
+        void HandleShopOnlineClicked(object aSender, EventArgs aArgs)
+        {
+            Module1.ShowHelp(BirdsEyeHelpUrls_t.ShopOnline);
+        }
+
         private void UpdateCreditInformation()
         {
             mCreditLabel.Text = mParentDialog.ExpiringALaCarteSqKmString();

@@ -116,6 +116,12 @@ namespace bc
             }
         }
         
+        /// <summary>The credits are paid: the overlay is validated next.</summary>
+        private void HandleConsumeCreditComplete(OverlayFactoryClientIntf_t.CreditConsumptionStatus_t aCreditStatus)
+        {
+            mParentDialog.StartValidation();
+        }
+
         private void HandleDownloadStarted()
         {
             mParentDialog.ShowPage(BirdsEyeImageryDownloadDialogPageManager_t.DialogPage_t.eConfirmationPage);

@@ -65,6 +65,13 @@ namespace bc
             }
         }
 
+        /// <summary>A page of aParentDialog's BirdsEye imagery wizard.</summary>
+        public ConfirmationBirdsEyeDownloadPage_t(BirdsEyeImageryDownloadDialog_t aParentDialog)
+        {
+            mParentDialog = aParentDialog;
+            InitializeComponent();
+        }
+
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ConfirmationBirdsEyeDownloadPage_t));

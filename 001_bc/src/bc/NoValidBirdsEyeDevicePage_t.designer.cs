@@ -15,6 +15,13 @@ namespace bc
 		private System.Windows.Forms.LinkLabel mLabel;
 		private BirdsEyeImageryDownloadDialog_t mParentDialog;
 
+		/// <summary>A page of aParentDialog's BirdsEye imagery wizard.</summary>
+		public NoValidBirdsEyeDevicePage_t(BirdsEyeImageryDownloadDialog_t aParentDialog)
+		{
+			mParentDialog = aParentDialog;
+			InitializeComponent();
+		}
+
 		private void InitializeComponent()
 		{
 			ComponentResourceManager resources = new ComponentResourceManager(typeof(NoValidBirdsEyeDevicePage_t));

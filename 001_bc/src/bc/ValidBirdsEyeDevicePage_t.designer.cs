@@ -44,6 +44,13 @@ namespace bc
             return mDeviceComboBox.ContainsDevice(aDevice); 
         }
 
+		/// <summary>A page of aParentDialog's BirdsEye imagery wizard.</summary>
+		public ValidBirdsEyeDevicePage_t(BirdsEyeImageryDownloadDialog_t aParentDialog)
+		{
+			mParentDialog = aParentDialog;
+			InitializeComponent();
+		}
+
 		#region InitializeComponent
 		private void InitializeComponent()
 		{
