@@ -52,6 +52,16 @@ namespace bc
 			mProgressBar.ErrorState = true;
 		}
 
+		/// <summary>
+		/// The work is done: the button now closes the dialog with OK instead of cancelling.
+		/// </summary>
+		public void SetComplete()
+		{
+			mIsComplete = true;
+			mAbortButton.DialogResult = DialogResult.OK;
+			mAbortButton.Enabled = true;
+		}
+
 		public void SetItemText(string aText)
 		{
 			mLabelLine.Text = aText;
@@ -133,6 +143,11 @@ namespace bc
 			Closing += new CancelEventHandler(HandleFormClosing);
 			ResumeLayout(false);
 			PerformLayout();
+		}
+
+		private void HandleFormLoad(object sender, EventArgs e)
+		{
+			CenterToParent();
 		}
 
 		private void HandleFormClosing(object sender, CancelEventArgs e)

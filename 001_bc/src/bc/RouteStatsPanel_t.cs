@@ -57,6 +57,18 @@ namespace bc
 			}
 		}
 
+		/// <summary>
+		/// The value labels start empty until a route's figures are shown.
+		/// </summary>
+		private void Initialize()
+		{
+			foreach( Label value in new Label[] { mPoints, mViaPoints, mLength, mCourse, mMovingTime, mTotalTime,
+				mMinElevation, mMaxElevation, mAvgElevation, mAscent, mDescent } )
+			{
+				value.Text = String.Empty;
+			}
+		}
+
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( RouteStatsPanel_t ) );

@@ -45,6 +45,31 @@ namespace bc {
       }
     }
 
+    /// <summary>
+    /// The whole route's time and length, as the first row shows them.
+    /// </summary>
+    private string GetTotalsText() {
+      if (mRoute == null) {
+        return string.Empty;
+      }
+      TimeSpan lTime = mRoute.Time;
+      return JoinTimeAndDistance(string.Format("{0}:{1:00}", (int)lTime.TotalHours, lTime.Minutes), Module1.FormatDistance(mRoute.Length));
+    }
+
+    private string GetLegTimeAndDistanceText(RouteDirectionIntf_t aDirection) {
+      return JoinTimeAndDistance(aDirection.LegTimeString, aDirection.LegLengthString);
+    }
+
+    private static string JoinTimeAndDistance(string aTime, string aDistance) {
+      if (string.IsNullOrEmpty(aTime)) {
+        return aDistance ?? string.Empty;
+      }
+      if (string.IsNullOrEmpty(aDistance)) {
+        return aTime;
+      }
+      return aTime + ", " + aDistance;
+    }
+
     private void ReleaseRoute() {
       mRoute = null;
     }

@@ -102,6 +102,14 @@ namespace bc
 			}
 		}
 
+		/// <summary>
+		/// Shows the image file at the current index; the picture box waits until it is loaded.
+		/// </summary>
+		private void SetCurrent()
+		{
+			mPictureBox.Load(mBitmaps[mCurrentBitmap]);
+		}
+
 		private void HandleMouseClick(object aSender, MouseEventArgs aArgs)
 		{
 			// A click ends the show early only when mAboutBox is set. Otherwise the show runs

@@ -15,6 +15,37 @@ namespace bc {
         }
 
         /// <summary>
+        /// One button a view tool (pointer, hand, zoom, ruler), each selecting its tool on the
+        /// tool belt; the image list is the toolbar's.
+        /// </summary>
+        private void InitializeComponent() {
+            components = new Container();
+            mImageList = new ImageList(components);
+            mPointerToolButton = new ToolStripButton();
+            mHandToolButton = new ToolStripButton();
+            mZoomToolButton = new ToolStripButton();
+            mRulerToolButton = new ToolStripButton();
+            SuspendLayout();
+            mPointerToolButton.Name = "mPointerToolButton";
+            mPointerToolButton.Text = "Pointer";
+            mPointerToolButton.Click += new EventHandler(HandlePointerToolClick);
+            mHandToolButton.Name = "mHandToolButton";
+            mHandToolButton.Text = "Hand";
+            mHandToolButton.Click += new EventHandler(HandleHandToolClick);
+            mZoomToolButton.Name = "mZoomToolButton";
+            mZoomToolButton.Text = "Zoom";
+            mZoomToolButton.Click += new EventHandler(HandleZoomToolClick);
+            mRulerToolButton.Name = "mRulerToolButton";
+            mRulerToolButton.Text = "Ruler";
+            mRulerToolButton.Click += new EventHandler(HandleRulerToolClick);
+            ImageList = mImageList;
+            Items.AddRange(new ToolStripItem[] { mPointerToolButton, mHandToolButton, mZoomToolButton, mRulerToolButton });
+            Name = "ViewToolsToolbar_t";
+            ResumeLayout(false);
+            PerformLayout();
+        }
+
+        /// <summary>
         /// Must be called after construction so the toolbar follows tool changes made anywhere,
         /// then syncs once to the tool already selected. Calling it twice subscribes twice.
         /// </summary>
