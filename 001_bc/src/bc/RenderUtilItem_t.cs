@@ -37,6 +37,26 @@ namespace bc {
     protected BranchStyle_t                       mBranchStyle;
     protected Size                                mGlyphSize;
 
+    /// <summary>Rows start left-aligned, with no branch, and unselected.</summary>
+    protected RenderUtilItem_t() {
+      mTextAlign = HorizontalAlignment.Left;
+      mBranchStyle = BranchStyle_t.eNone;
+    }
+
+    public RenderUtilItem_t(string aText) : this() {
+      Text = aText;
+    }
+
+    /// <summary>
+    /// A stand-alone copy of a list's row for drawing: its text, image, tag and selection.
+    /// </summary>
+    public RenderUtilItem_t(ListViewItem aItem) : this() {
+      Text = aItem.Text;
+      ImageIndex = aItem.ImageIndex;
+      Tag = aItem.Tag;
+      mIsSelected = aItem.Selected;
+    }
+
     /// <summary>
     /// The glyph size is cached on first draw, so GlyphBounds returns an empty rectangle until this
     /// method has run once.
