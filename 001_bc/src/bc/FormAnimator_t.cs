@@ -346,6 +346,53 @@ namespace bc
 			}
 		}
 
+		/// <summary>
+		/// Draws the snapshot on the overlay at the overlay's current size; the snapshot is scaled
+		/// again only when that size changed.
+		/// </summary>
+		private void UpdateBlending()
+		{
+			Size size = this.mOverlayForm.Size;
+			if (size.Width <= 0 || size.Height <= 0)
+			{
+				return;
+			}
+			if (this.mScaledBitmap == null || this.mScaledSize != size)
+			{
+				if (this.mScaledBitmap != null)
+				{
+					this.mScaledBitmap.Dispose();
+				}
+				this.mScaledBitmap = new Bitmap(this.mBitmap, size);
+				this.mScaledSize = size;
+			}
+			using (GraphicsScope graphics = new GraphicsScope(this.mOverlayForm.CreateGraphics()))
+			{
+				graphics.op_MemberSelection().DrawImage(this.mScaledBitmap, new Rectangle(Point.Empty, size));
+			}
+		}
+
+		private void DestroyManaged()
+		{
+			foreach (System.Windows.Forms.Timer timer in new System.Windows.Forms.Timer[] { this.mFadeTimer, this.mAnimationTimer })
+			{
+				if (timer != null)
+				{
+					timer.Enabled = false;
+					timer.Dispose();
+				}
+			}
+			if (this.mOverlayForm != null)
+			{
+				this.mOverlayForm.Dispose();
+			}
+			if (this.mScaledBitmap != null)
+			{
+				this.mScaledBitmap.Dispose();
+			}
+			this.mBitmap.Dispose();
+		}
+
 		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)

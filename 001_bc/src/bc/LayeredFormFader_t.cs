@@ -51,6 +51,22 @@ namespace bc
         }
 
         /// <summary>
+        /// Fades aLayeredForm from its alpha now to the end alpha in equal steps, one a tick;
+        /// FadeComplete follows the last step.
+        /// </summary>
+        public void Start(SimpleLayeredForm_t aLayeredForm)
+        {
+            mLayeredForm = aLayeredForm;
+            mStartAlpha = aLayeredForm.Alpha;
+            mNumberOfStepsLeft = Math.Max(1, mTimeInMs / mTimerInterval);
+            mStep = ((double) mEndAlpha - mStartAlpha) / mNumberOfStepsLeft;
+            mStepSum = 0.0;
+            mTimer.Interval = mTimerInterval;
+            mTimer.Elapsed += HandleTimerTick;
+            mTimer.Start();
+        }
+
+        /// <summary>
         /// Handler method for the fading.
         /// </summary>
         /// <param name="sender">who sends the message</param>

@@ -255,6 +255,75 @@ namespace bc
         }
 
         /// <summary>
+        /// Runs the current state: fade in, move in steps, wait, fade out, then tell of the end.
+        /// A missing fade or wait passes straight on to the next state.
+        /// </summary>
+        private void RunState()
+        {
+            switch (mCurrentState)
+            {
+                case TransitionStates_t.eFadeIn:
+                    if (mFadeIn != null)
+                    {
+                        mFadeIn.FadeComplete += HandleFadeInComplete;
+                        mFadeIn.Start(mLayeredForm);
+                        return;
+                    }
+                    mCurrentState = TransitionStates_t.eTransition;
+                    RunState();
+                    break;
+                case TransitionStates_t.eTransition:
+                    mNumSteps = Math.Max(1, mTransitionTimeInMs / mTimerInterval);
+                    mNumberOfStepsLeft = mNumSteps;
+                    OnStart();
+                    mTimer.Interval = mTimerInterval;
+                    mTimer.Elapsed += HandleTimerTick;
+                    mTimer.Start();
+                    break;
+                case TransitionStates_t.eWait:
+                    if (mWaitTimeInMs > 0)
+                    {
+                        mTimer.Interval = mWaitTimeInMs;
+                        mTimer.Elapsed += HandleWaitTimerTick;
+                        mTimer.Start();
+                        return;
+                    }
+                    mCurrentState = TransitionStates_t.eFadeOut;
+                    RunState();
+                    break;
+                case TransitionStates_t.eFadeOut:
+                    if (mFadeOut != null)
+                    {
+                        mFadeOut.FadeComplete += HandleFadeOutComplete;
+                        mFadeOut.Start(mLayeredForm);
+                        return;
+                    }
+                    mCurrentState = TransitionStates_t.eFinished;
+                    RunState();
+                    break;
+                case TransitionStates_t.eFinished:
+                    raise_TransitionComplete(this, EventArgs.Empty);
+                    break;
+            }
+        }
+
+        private void ReleaseResources()
+        {
+            mTimer.Stop();
+            mTimer.Elapsed -= HandleTimerTick;
+            mTimer.Elapsed -= HandleWaitTimerTick;
+            mTimer.Dispose();
+            if (mFadeIn != null)
+            {
+                mFadeIn.FadeComplete -= HandleFadeInComplete;
+            }
+            if (mFadeOut != null)
+            {
+                mFadeOut.FadeComplete -= HandleFadeOutComplete;
+            }
+        }
+
+        /// <summary>
         /// Continues the state machine with the wait state.
         /// </summary>
         private void OnTransitionComplete()

@@ -30,6 +30,54 @@ namespace bc
             private readonly ImageHandle mScaledBitmap;
 
             /// <summary>
+            /// The window behind aForeground that shows aBackgroundBitmap (taken over) blended
+            /// with the foreground's alpha, at the foreground's place and size.
+            /// </summary>
+            public Background_t(LayeredForm_t aForeground, ImageHandle aBackgroundBitmap)
+            {
+                mForeground = aForeground;
+                mBitmap = new ImageHandle(aBackgroundBitmap.Release());
+                mScaledBitmap = new ImageHandle(null);
+                FormBorderStyle = FormBorderStyle.None;
+                ShowInTaskbar = false;
+                StartPosition = FormStartPosition.Manual;
+                Location = aForeground.Location;
+                Size = aForeground.Size;
+                aForeground.Load += new EventHandler(HandleForegroundLoad);
+                aForeground.FormClosing += new FormClosingEventHandler(HandleForegroundClosing);
+                aForeground.AlphaChanged += new EventHandler(HandleForegroundAlphaChanged);
+                aForeground.SizeChanged += new EventHandler(HandleForegroundSizeChanged);
+            }
+
+            /// <summary>
+            /// Shows the background bitmap stretched to the window, with the foreground's alpha.
+            /// </summary>
+            private void UpdateBlending()
+            {
+                Image theBitmap = mBitmap.Get();
+                if (theBitmap != null && Width > 0 && Height > 0)
+                {
+                    Bitmap theScaled = new Bitmap(Width, Height);
+                    using (Graphics theGraphics = Graphics.FromImage(theScaled))
+                    {
+                        theGraphics.DrawImage(theBitmap, new Rectangle(Point.Empty, Size));
+                    }
+                    BackgroundImage = theScaled;
+                    mScaledBitmap.Reset(theScaled);
+                }
+                Opacity = mForeground.Alpha / 255.0;
+            }
+
+            private void ReleaseBackground()
+            {
+                mForeground.Load -= new EventHandler(HandleForegroundLoad);
+                mForeground.FormClosing -= new FormClosingEventHandler(HandleForegroundClosing);
+                mForeground.AlphaChanged -= new EventHandler(HandleForegroundAlphaChanged);
+                mForeground.SizeChanged -= new EventHandler(HandleForegroundSizeChanged);
+                BackgroundImage = null;
+            }
+
+            /// <summary>
             /// Takes over the foreground's owner and becomes the foreground's owner, so the
             /// foreground is stacked above this window and both follow the original owner.
             /// </summary>
@@ -182,6 +230,11 @@ namespace bc
                 if (!theConstructed)
                     base.Dispose(true);
             }
+        }
+
+        private void ReleaseResources()
+        {
+            mBackground.Dispose();
         }
 
         /// <summary>

@@ -225,6 +225,52 @@ namespace bc
     }
 
     //-----------------------------------------------------------------------------
+    //! Sizes the tray to its buttons and keeps it on the bottom left corner of the parent control
+    private void RepositionForm()
+    {
+      if (mParentControl == null)
+        return;
+
+      Size panelSize = mFlowLayoutPanel.GetPreferredSize (Size.Empty);
+      Size = new Size (Math.Max (panelSize.Width, 45), Math.Max (panelSize.Height, 45));
+      Location = mParentControl.PointToScreen (new Point (0, mParentControl.Height - Height));
+    }
+
+    //-----------------------------------------------------------------------------
+    //! Shows aMessage in a balloon over the button, on the main window (where it is hidden again)
+    private void DisplayMessage(MinimizedFormTrayButton_t aButton, string aMessage)
+    {
+      if (string.IsNullOrEmpty (aMessage))
+        return;
+
+      Form mainWindow = Module1.GetApplication().MainWindowHandle;
+      Point buttonCenter = aButton.PointToScreen (new Point (aButton.Width / 2, aButton.Height / 2));
+      Point balloonPoint = mainWindow.PointToClient (buttonCenter);
+      mMessageBalloonToolTip.Show (aMessage, mainWindow, balloonPoint, 5000);
+    }
+
+    //-----------------------------------------------------------------------------
+    private void ReleaseResources()
+    {
+      if (mParentControl != null)
+      {
+        mParentControl.LocationChanged -= HandleParentMoved;
+        mParentControl.SizeChanged -= HandleParentMoved;
+      }
+      if (Owner != null)
+      {
+        Owner.LocationChanged -= HandleParentMoved;
+        Owner.SizeChanged -= HandleParentMoved;
+      }
+      TrayChanged -= HandleTrayChanged;
+      if (mAnimator != null)
+        ((IDisposable)mAnimator).Dispose ();
+      if (mMinimizingAnimator != null)
+        ((IDisposable)mMinimizingAnimator).Dispose ();
+      mMessageBalloonToolTip.Dispose ();
+    }
+
+    //-----------------------------------------------------------------------------
     private MinimizedFormTrayButton_t GetWindowButton(Form aForm)
     {
       foreach (Control control in mFlowLayoutPanel.Controls)
