@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using System.Windows.Forms;
 
-using gps;
 using adv;
 using App.Core;
 

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 namespace bc {
 	partial class AdventurePublishingWizardConfirmationControl_t : WizardControl_t {
 		private WizardDialogIntf_t mWizard;
+		private System.ComponentModel.IContainer components = null;
 		private TableLayoutPanel mInnerLayout;
         private PictureBox mIcon;
 		private  Label mDescription;

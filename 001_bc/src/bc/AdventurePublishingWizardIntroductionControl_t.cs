@@ -3,6 +3,7 @@ using System.Windows.Forms;
 namespace bc {
 	partial class AdventurePublishingWizardIntroductionControl_t : WizardControl_t {
 		private WizardDialogIntf_t mWizard;
+		private System.ComponentModel.IContainer components = null;
 		private Label mPublishWarnLabel;
 		private Label mConvertRoute;
 		private Label mResamplePhotos;

@@ -5,6 +5,7 @@ namespace bc {
         private WizardDialogIntf_t mWizard;
         Adventure_t mAdventure;
 		private Label mDescription1;
+		private System.ComponentModel.IContainer components = null;
 		private ProgressBar mProgressBar;
 
 		/// <summary>

@@ -30,6 +30,14 @@ namespace bc
          }
       }
 
+      /// <summary>The display modes an annotation offers.</summary>
+      private void Initialize()
+      {
+         mDisplayMode.Items.Add(DisplayModeTag_t.DisplayMode(gdb.DisplayMode_t.SymbolAndName));
+         mDisplayMode.Items.Add(DisplayModeTag_t.DisplayMode(gdb.DisplayMode_t.SymbolOnly));
+         mDisplayMode.Items.Add(DisplayModeTag_t.DisplayMode(gdb.DisplayMode_t.SymbolAndDescription));
+      }
+
       public override void ShowProperties(WaypointTag_t aWptTag)
       {
          // Base first, so mWaypoint is set before the notes binding uses it.

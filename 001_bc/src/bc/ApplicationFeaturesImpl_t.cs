@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using NativeInterop;
 using geo;
-using gps;
 
 using AppLifeCycle;
 using Cli.Infrastructure;

@@ -142,6 +142,20 @@ namespace bc
         #region "Helper Methods"
 
         /// <summary>
+        /// Runs on the main form's thread after Exit: options asked to be reset are reset, then the
+        /// main form closes, which ends the program (RestartPending tells whether to start again).
+        /// </summary>
+        private void HandleExit()
+        {
+            if( mResetOptions && ResetApplicationOptionsEvent != null )
+            {
+                ResetApplicationOptionsEvent();
+            }
+
+            mMainFormHandle.Close();
+        }
+
+        /// <summary>
         /// This only grows MaximumBuffer, never shrinks it. For example, a 225x96 maximum and a
         /// 300x80 control give 300x96.
         /// </summary>

@@ -7,6 +7,12 @@ namespace bc
 	{
 		private readonly NativeArea mArea;
 
+		/// <summary>The native area goes first; the holder stays for Dispose.</summary>
+		private unsafe void DestroyArea()
+		{
+			mArea.Reset(null);
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose(bool disposing)
 		{

@@ -108,6 +108,14 @@ namespace bc
         #endregion
 
         #region "Constructor & Destructor"
+
+        /// <summary>
+        /// The profile strip names the profiles, as the avoidances of a profile are listed by it.
+        /// </summary>
+        private void Initilize()
+        {
+            mActivityProfilesToolStrip.NameVisibility( true );
+        }
         
         protected override void Dispose( bool disposing )
         {

@@ -7,6 +7,12 @@ namespace bc
 	{
 		private readonly NativeAreaOverlay mAreaOverlay;
 
+		/// <summary>The native overlay goes first; the holder stays for Dispose.</summary>
+		private unsafe void DestroyArea()
+		{
+			mAreaOverlay.Reset(null);
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose(bool disposing)
 		{

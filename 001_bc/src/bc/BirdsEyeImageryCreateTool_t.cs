@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using action;
 using NativeInterop;
 using geo;
-using utility;
 
 namespace bc
 {

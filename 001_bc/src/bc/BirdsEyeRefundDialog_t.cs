@@ -145,6 +145,43 @@ namespace bc
       }
 
       /// <summary>
+      /// Offers the refund of the overlay aOverlayDataId names; the dialog keeps a copy of the id.
+      /// </summary>
+      public unsafe BirdsEyeRefundDialog_t(Form aOwner, JnxOverlayDataId_t* aOverlayDataId)
+         : base(aOwner)
+      {
+         mOverlayFactory = new OverlayFactoryHandle(Module1.CreateOverlayFactory());
+         mFactoryClient = new OverlayFactoryClientHandle(null);
+         mJnxOverlayId = new JnxOverlayDataIdHandle(Module1.CopyJnxOverlayDataId(aOverlayDataId));
+         InitializeComponent();
+      }
+
+      /// <summary>
+      /// Starts a fresh session and asks for the refund while the wait panel shows; a request that
+      /// cannot be sent shows the failure and the OK button.
+      /// </summary>
+      private unsafe void RestartSession()
+      {
+         ShowProgressLayout();
+         EndSession();
+         if (!Module1.OverlayFactoryRequestRefund(mOverlayFactory.op_MemberSelection(), JnxOverlayDataIdHandle.op_PointerDereference(mJnxOverlayId)))
+         {
+            mPleaseWaitLayout.Visible = false;
+            mStatusLabel.Text = "The refund could not be requested. Please try again later.";
+            mStatusLabel.Visible = true;
+            mOK.Visible = true;
+         }
+      }
+
+      private void DisposeManagedResources()
+      {
+         if (components != null)
+         {
+            components.Dispose();
+         }
+      }
+
+      /// <summary>
       /// Ends the session on the factory held by this dialog.
       /// </summary>
       private unsafe void EndSession()

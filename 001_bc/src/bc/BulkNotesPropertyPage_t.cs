@@ -95,6 +95,25 @@ namespace bc
         }
 
         /// <summary>
+        /// An edited description (not the shown one, nor the multiple-values text) goes to every
+        /// waypoint and becomes the shown one.
+        /// </summary>
+        void HandleDescriptionChanged()
+        {
+            string text = mDescription.Text;
+            if (mWaypoints == null || text == mDefaultDescription || text == mMultiValueStr)
+            {
+                return;
+            }
+            foreach (WaypointTag_t waypoint in mWaypoints)
+            {
+                waypoint.Description = text;
+            }
+            mDefaultDescription = text;
+            mHasMultiDescription = false;
+        }
+
+        /// <summary>
         /// A selection change can come without Validating, so the pending edit is passed on first.
         /// </summary>
         void HandleBeforeSelectionChanged()
