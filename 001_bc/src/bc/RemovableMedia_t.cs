@@ -147,6 +147,12 @@ namespace bc {
             Module1.uzx(this.mTransferAlgorithm.op_MemberSelection(), NativeInterop.UserDataBuffer.op_PointerDereference(this.mSendingUserData), gdx.XferDirection_t.xferDirection_Send_k, true);
         }
 
+        /// <summary>
+        /// The device holds nothing managed beyond the handles that Dispose releases.
+        /// </summary>
+        private void DisposeManaged() {
+        }
+
         #region IDisposable Members
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]

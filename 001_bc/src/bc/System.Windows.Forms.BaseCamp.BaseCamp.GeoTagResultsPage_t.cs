@@ -81,6 +81,12 @@ namespace bc {
 			this.PerformLayout();
 		}
 
+		private void DestroyComponents() {
+			if (components != null) {
+				components.Dispose();
+			}
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose(bool disposing) {
 			// The finally makes sure base disposal still runs when DestroyComponents throws.

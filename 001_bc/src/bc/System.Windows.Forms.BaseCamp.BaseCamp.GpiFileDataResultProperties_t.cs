@@ -140,6 +140,12 @@ namespace bc {
 			this.mMainLayout.Controls.Add(item);
 		}
 
+		private void DestroyComponents() {
+			if (components != null) {
+				components.Dispose();
+			}
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose(bool disposing) {
 			if (disposing) {

@@ -317,6 +317,22 @@ namespace bc
         }
         #endregion
 
+        /// <summary>
+        /// Lets go of the drawing tool controller's events.
+        /// </summary>
+        private void DisposeComponents()
+        {
+            if (mController != null)
+            {
+                mController.CreateToolEnabledChanged -= new DrawingToolsHandler_t(HandleCreateToolEnabledChanged);
+                mController.DivideToolEnabledChanged -= new DrawingToolsHandler_t(HandleDivideToolEnabledChanged);
+                mController.EraseToolEnabledChanged -= new DrawingToolsHandler_t(HandleEraseToolEnabledChanged);
+                mController.InsertToolEnabledChanged -= new DrawingToolsHandler_t(HandleInsertToolEnabledChanged);
+                mController.MovePointToolEnabledChanged -= new DrawingToolsHandler_t(HandleMovePointToolEnabledChanged);
+                mController = null;
+            }
+        }
+
         #region Disposal
         protected override void Dispose(bool disposing)
         {

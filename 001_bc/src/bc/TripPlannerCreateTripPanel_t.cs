@@ -318,6 +318,14 @@ namespace bc
          }
       }
       #endregion
+      private void ReleaseComponents()
+      {
+         if (components != null)
+         {
+            components.Dispose();
+         }
+      }
+
       #region Dispose
       [HandleProcessCorruptedStateExceptions]
       protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

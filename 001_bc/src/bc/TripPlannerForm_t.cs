@@ -368,6 +368,12 @@ namespace bc {
 
     #endregion
 
+    private void DisposeOfManagedResources() {
+      if (components != null) {
+        components.Dispose();
+      }
+    }
+
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
     protected override void Dispose(bool aDisposing) {
       // When disposing, DisposeOfManagedResources runs first. The return then skips the final

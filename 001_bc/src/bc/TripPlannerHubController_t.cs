@@ -145,6 +145,26 @@ namespace bc
             }
         }
 
+        /// <summary>
+        /// The hub's delete menu item and add-day button pass their command up to the parent
+        /// with this hub's folder id.
+        /// </summary>
+        private unsafe
+        void
+        HandleDeleteClicked ( object aSender, EventArgs aArgs )
+        {
+            Int32 hubFolderId = mHubFolderId;
+            HandleDeleteHub ( &hubFolderId );
+        }
+
+        private unsafe
+        void
+        HandleAddDayClicked ( object aSender, EventArgs aArgs )
+        {
+            Int32 hubFolderId = mHubFolderId;
+            HandleAddDayToHub ( &hubFolderId );
+        }
+
         private
         void
         HandleSelectionChanged ( [MarshalAs ( UnmanagedType.U1 )] Boolean isSelected )

@@ -478,6 +478,22 @@ namespace bc
 		}
 
 		/// <summary>
+		/// Leaves the parent and lets go of the children, so neither side keeps the other's
+		/// handlers.
+		/// </summary>
+		private void DisposeManaged()
+		{
+			if (mParent != null)
+			{
+				UnRegisterParent(mParent);
+			}
+			foreach (TripPlannerItineraryItemControllerBase_t child in mChildren.ToArray())
+			{
+				UnRegisterChild(child);
+			}
+		}
+
+		/// <summary>
 		/// Managed cleanup runs only when aDisposing is true, which means Dispose() was called. A
 		/// call with false does nothing here.
 		/// </summary>
