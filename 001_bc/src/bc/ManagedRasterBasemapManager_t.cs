@@ -18,6 +18,25 @@ namespace bc
         new ScreenSizeHandler_t(this.HandleScreenSizeChanged);
     }
 
+    /// <summary>
+    /// While updates are observed, a new scale or screen size refreshes the raster basemap of
+    /// the region on show.
+    /// </summary>
+    private unsafe void
+    HandleScaleUpdated()
+    {
+      if (this.mObserveUpdates)
+      {
+        Module1.UpdateRasterBasemap(this.mNativeManager.Get(), this.mProvider.Get(), this.mRegion.Get());
+      }
+    }
+
+    private void
+    HandleScreenSizeChanged()
+    {
+      this.HandleScaleUpdated();
+    }
+
     public void
     ObserveUpdates()
     {

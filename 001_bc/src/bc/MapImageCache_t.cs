@@ -46,6 +46,24 @@ namespace bc
       Flush();
     }
 
+    /// <summary>
+    /// Empties the cache; the cached images are disposed.
+    /// </summary>
+    public void Flush()
+    {
+      foreach (Image image in mImages.Values)
+      {
+        image.Dispose();
+      }
+      mImages.Clear();
+    }
+
+    private void DisposeImages()
+    {
+      NativeGlobals.GetMapDisplayCollection().SelectedMapProductChanged -= this.HandleSelectedMapProductChanged;
+      Flush();
+    }
+
     protected virtual void Dispose(Boolean aDisposing)
     {
       // Images are disposed only on an explicit Dispose; this class defines no finalizer path that

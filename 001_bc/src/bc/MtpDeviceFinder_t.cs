@@ -163,6 +163,29 @@ internal partial class MtpDeviceFinder_t : IDisposable
         }
     }
 
+    /// <summary>
+    /// On the worker thread: the engine lists the MTP storages now attached against the ids
+    /// already known, makes the devices of new ones, names the ids gone and the storages that
+    /// could not be read, and keeps the known ids up to date.
+    /// </summary>
+    private void HandleWorkerStart(object aSender, DoWorkEventArgs aArgs)
+    {
+        Module1.FindMtpDevices(this.mPnpStorageIds, this.mAddedDevices, this.mRemovedPnpStorageIds, this.mErrorMessages);
+        if (this.mWorker.CancellationPending)
+        {
+            aArgs.Cancel = true;
+        }
+    }
+
+    private void DisposeManaged()
+    {
+        if (this.mDeviceAdditionalDriveTimer != null)
+        {
+            this.Shutdown();
+        }
+        this.mWorker.Dispose();
+    }
+
     private void HandleDeviceInternalDriveTimerTick(object aSender, EventArgs aArgs)
     {
         // One-shot: the tick stops the timer, so only StartSearch arms it again.
