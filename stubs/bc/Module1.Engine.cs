@@ -549,11 +549,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("ClipboardHasData", null);
 	}
 
-	internal static unsafe void CloseRegistryKey(win.RegKey_t* aKey)
-	{
-		EngineStandIn_t.Keep("CloseRegistryKey", (IntPtr)aKey, null);
-	}
-
 	internal static unsafe void CompleteTransfer(bc.GpsDataTransfer_t* aArg1)
 	{
 		EngineStandIn_t.Keep("CompleteTransfer", (IntPtr)aArg1, null);
@@ -1243,11 +1238,6 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("JournalManager", null);
 	}
 
-	internal static object GetLayoverTimeString(System.TimeSpan aLayover)
-	{
-		return EngineStandIn_t.Answer<object>("LayoverTimeString", aLayover);
-	}
-
 	internal static unsafe void* GetLcidMap()
 	{
 		return (void*)EngineStandIn_t.Answer<IntPtr>("LcidMap", null);
@@ -1713,9 +1703,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("SendQueueBusy", (IntPtr)aTransfer);
 	}
 
-	internal static bool IsTruckOrRVVehicle(object aArg1)
+	internal static unsafe bool IsTruckOrRVVehicle(gdb.RoutePreferencesIntf_t* aPreferences)
 	{
-		return EngineStandIn_t.Answer<bool>("TruckOrRVVehicle", aArg1);
+		return EngineStandIn_t.Answer<bool>("TruckOrRVVehicle", (IntPtr)aPreferences);
 	}
 
 	internal static unsafe bool IsUndoStackEmpty(void* aArg1)
@@ -2399,14 +2389,15 @@ internal partial class Module1
 		EngineStandIn_t.Keep("OverlayFactorySetProviderResolutionOption", (IntPtr)aArg1, new object[] { (IntPtr)aProviderResolutionInfo });
 	}
 
+	/// <summary>No subscription service here: the account never has an active subscription.</summary>
 	internal static unsafe gcs.SubscriptionStatus_t OverlayFactorySubscriptionStatus(gcs.OverlayFactory_t* aArg1)
 	{
-		return EngineStandIn_t.Answer<gcs.SubscriptionStatus_t>("OverlayFactorySubscriptionStatus", (IntPtr)aArg1);
+		return gcs.SubscriptionStatus_t.INACTIVE;
 	}
 
 	internal static unsafe gcs.SubscriptionType_t OverlayFactorySubscriptionType(gcs.OverlayFactory_t* aArg1)
 	{
-		return EngineStandIn_t.Answer<gcs.SubscriptionType_t>("OverlayFactorySubscriptionType", (IntPtr)aArg1);
+		return gcs.SubscriptionType_t.NONE;
 	}
 
 	internal static bool OverlayFactoryValidateOverlay(object aArg1, object aArg2)

@@ -301,4 +301,182 @@ internal unsafe partial class Module1
 	{
 		EngineStandIn_t.Keep("InstallDorlerenExpress", null, true);
 	}
+
+	// ---- Map product searches: the POI categories kept for the search parameters
+	// ("PoiCategories", parameters): each category's label and its subcategories' labels.
+
+	private static List<KeyValuePair<IntPtr, List<IntPtr>>> PoiCategories(mpl.SearchParameters_t* aParameters)
+	{
+		return EngineStandIn_t.Answer<List<KeyValuePair<IntPtr, List<IntPtr>>>>("PoiCategories", (IntPtr)aParameters) ?? new List<KeyValuePair<IntPtr, List<IntPtr>>>();
+	}
+
+	internal static int PoiCategoryCount(mpl.SearchParameters_t* aParameters) { return PoiCategories(aParameters).Count; }
+	internal static MapFeatures.ItemLabel_t* PoiCategoryLabel(mpl.SearchParameters_t* aParameters, int aCategory) { return (MapFeatures.ItemLabel_t*)PoiCategories(aParameters)[aCategory].Key; }
+	internal static int PoiSubCategoryCount(mpl.SearchParameters_t* aParameters, int aCategory) { return PoiCategories(aParameters)[aCategory].Value.Count; }
+	internal static MapFeatures.ItemLabel_t* PoiSubCategoryLabel(mpl.SearchParameters_t* aParameters, int aCategory, int aIndex) { return (MapFeatures.ItemLabel_t*)PoiCategories(aParameters)[aCategory].Value[aIndex]; }
+
+	// ---- Adventures: the metadata's tags and cover photo as kept for it.
+
+	internal static IEnumerable<string> GetMetadataTags(adv.Adventure_t.Metadata_t* aMetadata)
+	{
+		return EngineStandIn_t.Answer<IEnumerable<string>>("MetadataTags", (IntPtr)aMetadata) ?? new string[0];
+	}
+
+	internal static string GetMetadataCoverPhoto(adv.Adventure_t.Metadata_t* aMetadata)
+	{
+		return EngineStandIn_t.Answer<string>("MetadataCoverPhoto", (IntPtr)aMetadata) ?? string.Empty;
+	}
+
+	/// <summary>An animator for the adventure (a native block of its own, freed with delete); none without an adventure.</summary>
+	internal static bc.AdventureModeAnimator_t* CreateAdventureModeAnimator(bc.Adventure_t aAdventure)
+	{
+		if (aAdventure == null)
+		{
+			return null;
+		}
+		bc.AdventureModeAnimator_t* vAnimator = (bc.AdventureModeAnimator_t*)@new(4u);
+		*(int*)vAnimator = 0;
+		EngineStandIn_t.Keep("AnimatorAdventure", (IntPtr)vAnimator, aAdventure);
+		return vAnimator;
+	}
+
+	// ---- The BirdsEye imagery service: no service here. Sessions, metadata requests and
+	// subscription activations are refused; the factory keeps the area it is given.
+
+	internal static gcs.OverlayFactory_t* CreateOverlayFactory()
+	{
+		gcs.OverlayFactory_t* vFactory = (gcs.OverlayFactory_t*)@new(8u);
+		*(long*)vFactory = 0;
+		return vFactory;
+	}
+
+	internal static bc.OverlayFactoryClient_t* CreateOverlayFactoryClient(bc.BirdsEyeImageryDownloadDialog_t aDialog)
+	{
+		bc.OverlayFactoryClient_t* vClient = (bc.OverlayFactoryClient_t*)@new(4u);
+		*(int*)vClient = 0;
+		EngineStandIn_t.Keep("OverlayFactoryClient", (IntPtr)vClient, aDialog);
+		return vClient;
+	}
+
+	internal static bool OverlayFactoryStartSession(gcs.OverlayFactory_t* aFactory) { return false; }
+	internal static bool OverlayFactoryRequestProviderMetadata(gcs.OverlayFactory_t* aFactory) { return false; }
+
+	/// <summary>No subscription service: an activation never succeeds.</summary>
+	internal static bool OverlayFactoryActivateSubscription(gcs.OverlayFactory_t* aFactory, string aUsername) { return false; }
+	internal static bool OverlayFactoryActivateSubscription(gcs.OverlayFactory_t* aFactory, string aUsername, uint aSubscription) { return false; }
+
+	internal static void OverlayFactorySetBoundingBox(gcs.OverlayFactory_t* aFactory, geo.Box_t* aBox)
+	{
+		geo.Box_t* vBox = (geo.Box_t*)EmptyBlock("OverlayFactoryBox", (IntPtr)aFactory, 20u);
+		if (aBox != null && aBox != vBox)
+		{
+			*vBox = *aBox;
+		}
+	}
+
+	/// <summary>The area the factory was last given (an empty box before).</summary>
+	internal static geo.Box_t* OverlayFactoryProviderBoundingBox(gcs.OverlayFactory_t* aFactory)
+	{
+		geo.Box_t* vBox = (geo.Box_t*)EngineStandIn_t.Answer<IntPtr>("OverlayFactoryBox", (IntPtr)aFactory);
+		return vBox != null ? vBox : InitializeBox((geo.Box_t*)EmptyBlock("OverlayFactoryBox", (IntPtr)aFactory, 20u));
+	}
+
+	internal static ulong OverlayFactoryEstimatedFileSize(gcs.OverlayFactory_t* aFactory) { return EngineStandIn_t.Answer<ulong>("EstimatedFileSize", (IntPtr)aFactory); }
+	internal static double OverlayFactoryEstimatedArea(gcs.OverlayFactory_t* aFactory) { return EngineStandIn_t.Answer<double>("EstimatedArea", (IntPtr)aFactory); }
+	internal static double OverlayFactoryExpiringALaCarteSqKm(gcs.OverlayFactory_t* aFactory) { return EngineStandIn_t.Answer<double>("ExpiringALaCarteSqKm", (IntPtr)aFactory); }
+	internal static gcs.TileCountStatus_t OverlayFactoryTileCountStatus(gcs.OverlayFactory_t* aFactory) { return EngineStandIn_t.Answer<gcs.TileCountStatus_t>("TileCountStatus", (IntPtr)aFactory); }
+
+	// The overlay, its id and file exist only once the service has made them (kept for the factory).
+	internal static gdb.JnxOverlayDataId_t* OverlayFactoryCreateOverlayId(gcs.OverlayFactory_t* aFactory) { return (gdb.JnxOverlayDataId_t*)EngineStandIn_t.Answer<IntPtr>("OverlayId", (IntPtr)aFactory); }
+	internal static gdb.JnxOverlayData_t* OverlayFactoryCreateOverlay(gcs.OverlayFactory_t* aFactory, string aName) { return (gdb.JnxOverlayData_t*)EngineStandIn_t.Answer<IntPtr>("Overlay", (IntPtr)aFactory); }
+	internal static jnx.File_t* OverlayFactoryCreateJnxFile(gcs.OverlayFactory_t* aFactory) { return (jnx.File_t*)EngineStandIn_t.Answer<IntPtr>("JnxFile", (IntPtr)aFactory); }
+
+	/// <summary>A database holding the overlay under its id (a zeroed database block; the overlay is kept for it).</summary>
+	internal static gdb.Database_t* CreateOverlayDatabase(gdb.JnxOverlayDataId_t* aId, gdb.JnxOverlayData_t* aOverlay)
+	{
+		gdb.Database_t* vDatabase = ConstructDatabase((gdb.Database_t*)@new(SizeOfDatabase()));
+		EngineStandIn_t.Keep("DatabaseOverlay", (IntPtr)vDatabase, new object[] { (IntPtr)aId, (IntPtr)aOverlay });
+		return vDatabase;
+	}
+
+	internal static void ZoomToRegion(geo.Region_t* aRegion)
+	{
+		EngineStandIn_t.Keep("ZoomedRegion", null, (IntPtr)aRegion);
+	}
+
+	// ---- The account service: not here. A login or display name is handed in and no one is signed in.
+
+	internal static void SubmitLogin(gcs.LoginGuiControllerCallbackIntf_t* aClient, string aUsername, string aPassword, bool aRememberMe)
+	{
+		EngineStandIn_t.Keep("LoginUsername", (IntPtr)aClient, aUsername);
+	}
+
+	internal static void SubmitDisplayName(gcs.LoginGuiControllerCallbackIntf_t* aClient, string aDisplayName)
+	{
+		EngineStandIn_t.Keep("DisplayName", (IntPtr)aClient, aDisplayName);
+	}
+
+	// ---- Names and projection.
+
+	/// <summary>The display mode's name: the one kept for it, else the mode's own name.</summary>
+	internal static Standard.NativeString* GetDisplayModeName(gdb.DisplayMode_t aMode)
+	{
+		IntPtr vName = EngineStandIn_t.Answer<IntPtr>("DisplayModeName", aMode);
+		if (vName == IntPtr.Zero)
+		{
+			vName = (IntPtr)NewNativeString(aMode.ToString());
+			EngineStandIn_t.Keep("DisplayModeName", aMode, vName);
+		}
+		return (Standard.NativeString*)vName;
+	}
+
+	/// <summary>A label of the program's string table: the one kept for the id, else empty.</summary>
+	internal static string LoadResourceString(uint aId)
+	{
+		return EngineStandIn_t.Answer<string>("ResourceString", aId) ?? string.Empty;
+	}
+
+	/// <summary>The screen point of the position through the projector's kept projection; none kept gives the origin.</summary>
+	internal static Point ProjectPosition(GeoProjectorIntf_t* aProjector, geo.Position_t* aPosition)
+	{
+		Func<int, int, Point> vProject = EngineStandIn_t.Answer<Func<int, int, Point>>("Projection", (IntPtr)aProjector);
+		return vProject == null ? Point.Empty : vProject(*(int*)aPosition, *(int*)((byte*)aPosition + 4));
+	}
+
+	// ---- Imagery providers and finder results: what was kept for each.
+
+	internal static string GetProviderName(gcs.Provider_t* aProvider) { return EngineStandIn_t.Answer<string>("ProviderName", (IntPtr)aProvider) ?? string.Empty; }
+	internal static bool IsProviderVisibleOnMap(gcs.Provider_t* aProvider) { return EngineStandIn_t.Answer<bool>("ProviderVisibleOnMap", (IntPtr)aProvider); }
+
+	/// <summary>The resolution options kept for the vector: each option's handle and name.</summary>
+	private static List<KeyValuePair<IntPtr, string>> ResolutionOptions(Standard.ProviderResolutionOptionVector* aOptions)
+	{
+		return EngineStandIn_t.Answer<List<KeyValuePair<IntPtr, string>>>("ResolutionOptions", (IntPtr)aOptions) ?? new List<KeyValuePair<IntPtr, string>>();
+	}
+
+	internal static IEnumerable<string> GetProviderResolutionOptionNames(Standard.ProviderResolutionOptionVector* aOptions)
+	{
+		List<string> vNames = new List<string>();
+		foreach (KeyValuePair<IntPtr, string> vOption in ResolutionOptions(aOptions))
+		{
+			vNames.Add(vOption.Value);
+		}
+		return vNames;
+	}
+
+	internal static Standard.ProviderResolutionOptionHandle* GetProviderResolutionOption(Standard.ProviderResolutionOptionVector* aOptions, uint aIndex)
+	{
+		List<KeyValuePair<IntPtr, string>> vOptions = ResolutionOptions(aOptions);
+		return aIndex < (uint)vOptions.Count ? (Standard.ProviderResolutionOptionHandle*)vOptions[(int)aIndex].Key : null;
+	}
+
+	internal static string GetResultName(fnd.ResultIntf_t* aResult) { return EngineStandIn_t.Answer<string>("ResultName", (IntPtr)aResult) ?? string.Empty; }
+	internal static string GetResultLabel(fnd.ResultIntf_t* aResult) { return EngineStandIn_t.Answer<string>("ResultLabel", (IntPtr)aResult) ?? string.Empty; }
+	internal static int GetResultSymbolIndex(fnd.ResultIntf_t* aResult) { return EngineStandIn_t.Answer<int>("ResultSymbolIndex", (IntPtr)aResult); }
+
+	/// <summary>The logo image files the installed map products name (kept with the products); none installed, none.</summary>
+	internal static IList<string> GetLogoImageFiles()
+	{
+		return EngineStandIn_t.Answer<IList<string>>("LogoImageFiles", null) ?? new List<string>();
+	}
 }

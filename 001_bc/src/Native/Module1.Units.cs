@@ -60,6 +60,26 @@ internal partial class Module1
 		return Math.Abs(aSquareMetres) < vSquareMile / 10.0 ? Measure(aSquareMetres / (cMetresPerFoot * cMetresPerFoot), "0", "ft²") : Measure(aSquareMetres / vSquareMile, "0.00", "mi²");
 	}
 
+	/// <summary>A byte count in bytes, KB, MB or GB (steps of 1024).</summary>
+	internal static string FormatFileSize(ulong aBytes)
+	{
+		string[] vUnits = { "bytes", "KB", "MB", "GB" };
+		double vSize = aBytes;
+		int vUnit = 0;
+		while (vSize >= 1024.0 && vUnit < vUnits.Length - 1)
+		{
+			vSize /= 1024.0;
+			vUnit++;
+		}
+		return Measure(vSize, vUnit == 0 ? "0" : "0.0", vUnits[vUnit]);
+	}
+
+	/// <summary>A layover as hours and minutes, e.g. 1:05.</summary>
+	internal static string GetLayoverTimeString(TimeSpan aLayover)
+	{
+		return string.Format(CultureInfo.CurrentCulture, "{0}:{1:00}", (int)aLayover.TotalHours, aLayover.Minutes);
+	}
+
 	internal static string FormatSpeed(double aMetresPerSecond)
 	{
 		return UnitsAreMetric ? Measure(aMetresPerSecond * 3.6, "0.0", "km/h") : Measure(aMetresPerSecond * 3600.0 / cMetresPerMile, "0.0", "mph");
