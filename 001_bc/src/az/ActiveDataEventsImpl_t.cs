@@ -71,10 +71,15 @@ internal class ActiveDataEventsImpl_t : ActiveDataEvents_t, IDisposable
 	private ActiveDataEventHandler_t activeJnxOverlayDataDeleted;
 
 	/// <summary>
-	/// Readonly and assigned nowhere in this class, so Dispose relies on it being set before
-	/// Dispose runs; a null value would throw at the cast's Dispose call.
+	/// The native observer of the active data, which calls the On* methods; Dispose frees it.
 	/// </summary>
 	private readonly apa mObserver;
+
+	public unsafe ActiveDataEventsImpl_t(gdb.ActiveData_t* aActiveData)
+	{
+		mObserver = new apa();
+		mObserver.Reset((byte*)Module1.ConstructActiveDataObserver(this, aActiveData));
+	}
 
 	public virtual event ActiveDataEventHandler_t ActiveDataChanged
 	{

@@ -16,6 +16,18 @@ namespace bc
         private string mStatus;
         private readonly clr.alu mImage;
 
+        /// <summary>
+        /// The upload takes the thumbnail over; aImage is left empty (or may be null: no image).
+        /// </summary>
+        public PhotoUpload_t(string aName, string aFilePath, string aStatus, NativeInterop.IconData aImage)
+        {
+            mName = aName;
+            mFilePath = aFilePath;
+            mStatus = aStatus;
+            mImage = new clr.alu();
+            mImage.Reset(aImage != null ? aImage.Release() : null);
+        }
+
         public string Name { get { return mName; } }
 
         public string FilePath { get { return mFilePath; } }
