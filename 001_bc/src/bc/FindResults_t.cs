@@ -188,6 +188,14 @@ namespace bc
       }
     }
 
+    /// <summary>
+    /// The results are owned by the set: they are released with it (Collections.Erase, as Clear).
+    /// </summary>
+    private void ReleaseResults()
+    {
+      Collections.Erase( mResults );
+    }
+
     protected virtual void Dispose( bool disposing )
     {
       if( disposing )

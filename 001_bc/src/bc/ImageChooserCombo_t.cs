@@ -31,6 +31,14 @@ namespace bc {
 
         #region IDisposable Members
 
+
+        /// <summary>
+        /// The combo's own listeners are let go with it.
+        /// </summary>
+        private void ReleaseResources() {
+            ImageIndexChangedEvent = null;
+        }
+
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected override void Dispose(bool disposing) {
             if( disposing ) {

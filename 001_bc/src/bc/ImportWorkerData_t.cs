@@ -9,6 +9,16 @@ namespace bc
 
 		public Guid? mDisplayGroupId;
 
+
+		/// <summary>
+		/// Only the native import data is held, and Dispose frees it: the target group is
+		/// forgotten.
+		/// </summary>
+		private void DisposeManaged()
+		{
+			mDisplayGroupId = null;
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose(bool A_0)
 		{

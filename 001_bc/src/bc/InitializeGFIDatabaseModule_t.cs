@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace bc
 {
-  internal partial class InitializeGFIDatabaseModule_t : InitializerBase_t.Module_t
+  internal unsafe partial class InitializeGFIDatabaseModule_t : InitializerBase_t.Module_t
   {
     /// <summary>
     /// A database that fails the check is a fixable problem: Fix repairs it.

@@ -247,6 +247,19 @@ namespace bc
 			return CreateList(true, aSource.Name);
 		}
 
+		/// <summary>
+		/// The folder database outlives this group: the pointer to it is dropped.
+		/// </summary>
+		private unsafe void RemoveListeningDatabase()
+		{
+			mFolderDatabase = null;
+		}
+
+		private void ReleaseManagedResources()
+		{
+			RemoveListeningDatabase();
+		}
+
 		protected override void Dispose(bool aDisposing)
 		{
 			if (aDisposing)

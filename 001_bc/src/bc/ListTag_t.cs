@@ -264,6 +264,19 @@ namespace bc
 			raise_SendFinishedWithError(this);
 		}
 
+		/// <summary>
+		/// The folder database outlives this group: the pointer to it is dropped.
+		/// </summary>
+		private unsafe void RemoveListeningDatabase()
+		{
+			mFolderDatabase = null;
+		}
+
+		private void ReleaseManagedResources()
+		{
+			RemoveListeningDatabase();
+		}
+
 		protected override void Dispose(bool aDisposing)
 		{
 			if (aDisposing)
