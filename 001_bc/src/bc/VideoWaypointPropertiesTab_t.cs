@@ -293,6 +293,20 @@ namespace bc
             SetYoutubeEmbedHtml();
         }
 
+        /// <summary>
+        /// The pane plays the shown waypoint's video in an embedded frame.
+        /// </summary>
+        private void SetYoutubeEmbedHtml()
+        {
+            if (mWaypoint == null)
+            {
+                return;
+            }
+            mVideoPane.DocumentText = "<html><body style=\"margin:0;overflow:hidden\">"
+                + "<iframe width=\"100%\" height=\"100%\" frameborder=\"0\" allowfullscreen src=\""
+                + System.Net.WebUtility.HtmlEncode(mWaypoint.VideoUrl) + "\"></iframe></body></html>";
+        }
+
         private void HandleVideoPaneDocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
             // These settings are applied only after the blank page finishes loading, not after the

@@ -241,6 +241,26 @@ namespace bc
          mPreviewPosition = null;
       }
 
+      /// <summary>
+      /// While the position box has focus, the typed text is read on each tick: a text that
+      /// parses becomes the preview position, shown beside the box in the user's format, and is
+      /// written to the waypoint when the box loses focus; a text that does not parse clears the
+      /// preview.
+      /// </summary>
+      private void HandlePositionTimerTick(object aSender, EventArgs aArgs)
+      {
+         try
+         {
+            mPreviewPosition = Module1.ParsePosition(Position.Text);
+            PositionPreview.Text = Module1.FormatPositionWithGeoSettings(mPreviewPosition);
+         }
+         catch (FormatException)
+         {
+            mPreviewPosition = null;
+            PositionPreview.Text = String.Empty;
+         }
+      }
+
       private void HandlePositionKeyDown(object aSender, KeyEventArgs aArgs)
       {
          if (aArgs.KeyCode == Keys.Escape)

@@ -213,6 +213,18 @@ namespace bc
             Module1.GetDelayedBinding().Register(mPhone);
         }
 
+        /// <summary>
+        /// Each unit field's tooltip shows a value in the units it is entered in, so it follows
+        /// the user's units.
+        /// </summary>
+        private void SetToolTipText()
+        {
+            mToolTip.SetToolTip(mElevation, Module1.FormatElevation(0.0));
+            mToolTip.SetToolTip(mDepth, Module1.FormatDepth(0.0));
+            mToolTip.SetToolTip(mProximity, Module1.FormatDistance(0.0));
+            mToolTip.SetToolTip(mTemperature, Module1.FormatTemperature(0.0));
+        }
+
         public override void HideProperties()
         {
             base.HideProperties();
