@@ -3439,9 +3439,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string>("UpdateDeviceActionString", null);
 	}
 
-	internal static void UpdateMapOverlays(object aArg1, object aArg2)
+	internal static unsafe void UpdateMapOverlays(bc.MapDisplayCollection_t aMaps, Standard.aih* aChangedTiles)
 	{
-		EngineStandIn_t.Keep("UpdateMapOverlays", aArg1, new object[] { aArg2 });
+		EngineStandIn_t.Keep("UpdateMapOverlays", aMaps, (IntPtr)aChangedTiles);
 	}
 
 	internal static unsafe void UpdateSelectionPosition(bc.ProfileSelection_t* aSelection, double* aSelectorXValue, geo.Position_t* aArg3)

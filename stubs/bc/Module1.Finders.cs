@@ -479,4 +479,101 @@ internal unsafe partial class Module1
 	{
 		return EngineStandIn_t.Answer<IList<string>>("LogoImageFiles", null) ?? new List<string>();
 	}
+
+	// ---- Track id lists: a 12-byte block each, with the ids kept for it.
+
+	private static Standard.TrackList* NewTrackList(List<IntPtr> aIds)
+	{
+		Standard.TrackList* vList = (Standard.TrackList*)@new(12u);
+		for (int vIndex = 0; vIndex < 12; vIndex++)
+		{
+			((byte*)vList)[vIndex] = 0;
+		}
+		EngineStandIn_t.Keep("TrackListIds", (IntPtr)vList, aIds);
+		return vList;
+	}
+
+	internal static Standard.TrackList* CopyTrackList(Standard.TrackList* aTracks)
+	{
+		return NewTrackList(new List<IntPtr>(EngineStandIn_t.Answer<List<IntPtr>>("TrackListIds", (IntPtr)aTracks) ?? new List<IntPtr>()));
+	}
+
+	internal static Standard.TrackList* CreateTrackList(Database.TrackId_t* aTrackId)
+	{
+		return NewTrackList(new List<IntPtr> { (IntPtr)aTrackId });
+	}
+
+	/// <summary>A copy of the overlay id: its own block with the key text (at 28) copied.</summary>
+	internal static gdb.JnxOverlayDataId_t* CopyJnxOverlayDataId(gdb.JnxOverlayDataId_t* aId)
+	{
+		byte* vCopy = (byte*)@new(52u);
+		for (int vIndex = 0; vIndex < 52; vIndex++)
+		{
+			vCopy[vIndex] = 0;
+		}
+		Standard.NativeString* vKey = ClearString((Standard.NativeString*)(vCopy + 28));
+		string vText = aId == null ? string.Empty : ToManagedString((Standard.NativeString*)((byte*)aId + 28));
+		fixed (char* vChars = vText)
+		{
+			AssignCharacters(vKey, vChars, (uint)vText.Length);
+		}
+		return (gdb.JnxOverlayDataId_t*)vCopy;
+	}
+
+	/// <summary>No imagery service: a refund request is never sent.</summary>
+	internal static bool OverlayFactoryRequestRefund(gcs.OverlayFactory_t* aFactory, gdb.JnxOverlayDataId_t* aId) { return false; }
+
+	/// <summary>An observer of the active data for the events object (its own block, freed with delete).</summary>
+	internal static void* ConstructActiveDataObserver(bv.ActiveDataEventsImpl_t aEvents, gdb.ActiveData_t* aActiveData)
+	{
+		void* vObserver = @new(8u);
+		*(long*)vObserver = 0;
+		EngineStandIn_t.Keep("ActiveDataObserver", (IntPtr)vObserver, new object[] { aEvents, (IntPtr)aActiveData });
+		return vObserver;
+	}
+
+	// ---- Printing: the canvases are blocks of their own; the map engine draws no image here.
+
+	internal static bc.PrintCanvasMapImage_t* CreatePrintMapImage()
+	{
+		bc.PrintCanvasMapImage_t* vCanvas = (bc.PrintCanvasMapImage_t*)@new(4u);
+		*(int*)vCanvas = 0;
+		return vCanvas;
+	}
+
+	internal static PrintCanvasMinimapImage_t* CreatePrintMinimapImage()
+	{
+		PrintCanvasMinimapImage_t* vCanvas = (PrintCanvasMinimapImage_t*)@new(4u);
+		*(int*)vCanvas = 0;
+		return vCanvas;
+	}
+
+	internal static Gdiplus.Bitmap* RenderMinimapImage(PrintCanvasMinimapImage_t* aCanvas, geo.Position_t* aCenter, gdi.Rect_t* aExtents, uint aZoomLevel)
+	{
+		EngineStandIn_t.Keep("MinimapRender", (IntPtr)aCanvas, new object[] { *(long*)aCenter, aZoomLevel });
+		return (Gdiplus.Bitmap*)EngineStandIn_t.Answer<IntPtr>("MinimapImage", (IntPtr)aCanvas);
+	}
+
+	/// <summary>
+	/// Compares the MTP storages attached (the ids kept as "MtpStorages") with the known ids: the
+	/// known ones no longer attached are named removed, and the known ids become the attached ones.
+	/// New storages get no device here (the device engine is not part of this build).
+	/// </summary>
+	internal static void FindMtpDevices(HashSet<string> aKnownIds, List<Device_t> aAddedDevices, HashSet<string> aRemovedIds, List<string> aErrorMessages)
+	{
+		HashSet<string> vAttached = new HashSet<string>(EngineStandIn_t.Answer<IEnumerable<string>>("MtpStorages", null) ?? new string[0]);
+		foreach (string vId in aKnownIds)
+		{
+			if (!vAttached.Contains(vId))
+			{
+				aRemovedIds.Add(vId);
+			}
+		}
+		aKnownIds.IntersectWith(vAttached);
+	}
+
+	internal static void UpdateRasterBasemap(byte* aManager, byte* aProvider, geo.Region_t* aRegion)
+	{
+		EngineStandIn_t.Keep("RasterBasemap", (IntPtr)aManager, new object[] { (IntPtr)aProvider, (IntPtr)aRegion });
+	}
 }
