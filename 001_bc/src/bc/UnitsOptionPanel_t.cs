@@ -390,13 +390,13 @@ namespace bc
                 false, DataSourceUpdateMode.OnPropertyChanged);
 
             // Combo boxes' minimum sizes
-            GlobalFunctions.SetComboBoxAutoSize(this.mMeasurementSystemCombo, AutoSizeMode.GrowOnly);
-            GlobalFunctions.SetComboBoxAutoSize(this.mAreaCombo, AutoSizeMode.GrowOnly);
-            GlobalFunctions.SetComboBoxAutoSize(this.mDepthCombo, AutoSizeMode.GrowOnly);
-            GlobalFunctions.SetComboBoxAutoSize(this.mDistanceCombo, AutoSizeMode.GrowOnly);
-            GlobalFunctions.SetComboBoxAutoSize(this.mElevationCombo, AutoSizeMode.GrowOnly);
-            GlobalFunctions.SetComboBoxAutoSize(this.mTempCombo, AutoSizeMode.GrowOnly);
-            GlobalFunctions.SetComboBoxAutoSize(this.mPresCombo, AutoSizeMode.GrowOnly);
+            Module1.ResizeComboBox(this.mMeasurementSystemCombo, AutoSizeMode.GrowOnly);
+            Module1.ResizeComboBox(this.mAreaCombo, AutoSizeMode.GrowOnly);
+            Module1.ResizeComboBox(this.mDepthCombo, AutoSizeMode.GrowOnly);
+            Module1.ResizeComboBox(this.mDistanceCombo, AutoSizeMode.GrowOnly);
+            Module1.ResizeComboBox(this.mElevationCombo, AutoSizeMode.GrowOnly);
+            Module1.ResizeComboBox(this.mTempCombo, AutoSizeMode.GrowOnly);
+            Module1.ResizeComboBox(this.mPresCombo, AutoSizeMode.GrowOnly);
         }
 
         /// <summary>
@@ -491,6 +491,34 @@ namespace bc
             // The properties button appears only when the chosen datum type matches the datum type
             // currently held in the global native settings.
             mDatumProperties.Visible = (theType == theSettings->Position.Datum.Type);
+        }
+
+        /// <summary>
+        /// Only the user-entered heading choice (index 3) takes a typed magnetic variation; the box
+        /// is editable only then.
+        /// </summary>
+        private void HandleHeadingSelectedIndexChanged(object sender, EventArgs e) {
+            mHeadingBox.Enabled = (mHeadingCombo.SelectedIndex == 3);
+            if (!mHeadingBox.Enabled) {
+                mToolTip.Hide(mHeadingBox);
+            }
+        }
+
+        // The warnings appear as a tooltip under the heading box until the next accepted key.
+        private void InvalidFormatWarning() {
+            ShowHeadingWarning("Enter E or W, then the variation in degrees, for example E7.5.");
+        }
+
+        private void InvalidInputWarning() {
+            ShowHeadingWarning("Only digits and one decimal point may follow the direction letter.");
+        }
+
+        private void OutOfRangeWarning() {
+            ShowHeadingWarning("The variation must lie between 0 and 180 degrees.");
+        }
+
+        private void ShowHeadingWarning(string aText) {
+            mToolTip.Show(aText, mHeadingBox, 0, mHeadingBox.Height, 3000);
         }
 
         private string MagneticVariationString(double aMagVar) {
