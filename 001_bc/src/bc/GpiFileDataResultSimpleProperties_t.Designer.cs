@@ -14,6 +14,13 @@ namespace bc {
 	}   
     }
 
+    private void LClearEventHandlers() {
+      this.mBrowser.DocumentCompleted -= new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(this.HandleDocumentCompleted);
+      if (this.components != null) {
+        this.components.Dispose();
+      }
+    }
+
     private void InitializeComponent() {
       this.components = new System.ComponentModel.Container();
       System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(global::bc.GpiFileDataResultSimpleProperties_t));

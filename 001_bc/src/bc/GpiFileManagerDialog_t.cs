@@ -29,6 +29,26 @@ namespace bc {
     }
 
     /// <summary>
+    /// The check box selects every listed file, or none.
+    /// </summary>
+    private void SelectAll(object sender, EventArgs e) {
+      foreach (System.Windows.Forms.ListViewItem item in mGpiFileList.Items) {
+        item.Selected = mSelectAll.Checked;
+      }
+    }
+
+    /// <summary>
+    /// Unhooks the device manager subscriptions made in the constructor.
+    /// </summary>
+    private void LClearEventHandlers() {
+      Module1.GetDeviceManager ().DeviceArrived -= new EventHandler (HandleDeviceArrivedOrRemoved);
+      Module1.GetDeviceManager ().DeviceRemoved -= new EventHandler (HandleDeviceArrivedOrRemoved);
+      if (components != null) {
+        components.Dispose ();
+      }
+    }
+
+    /// <summary>
     /// Any device arriving or being removed closes the dialog, so the file list never shows a stale
     /// device.
     /// </summary>

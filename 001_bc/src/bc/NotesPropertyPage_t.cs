@@ -289,6 +289,15 @@ namespace bc
         }
 
         /// <summary>
+        /// A list bound to a waypoint tells of an added file only through this event: the list
+        /// has changed all the same.
+        /// </summary>
+        private void HandleLinkListFileLinkAdded( Object aSender, EventArgs aArgs )
+        {
+            HandleLinkListChanged( aSender, aArgs );
+        }
+
+        /// <summary>
         /// Open is shown only while the list has entries, for example after the last link is
         /// removed.
         /// </summary>
