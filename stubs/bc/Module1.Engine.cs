@@ -2945,9 +2945,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ResizeColumnForAutoSizeMode", aArg1, new object[] { aArg2 });
 	}
 
-	internal static void ReverseTrack(object aArg1)
+	internal static unsafe void ReverseTrack(gdb.Track_t* aTrack)
 	{
-		EngineStandIn_t.Keep("ReverseTrack", aArg1, null);
+		EngineStandIn_t.Keep("ReversedTrack", (IntPtr)aTrack, !EngineStandIn_t.Answer<bool>("ReversedTrack", (IntPtr)aTrack));
 	}
 
 	internal static bool riq(string aArg1)
@@ -3235,9 +3235,10 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ssz", (IntPtr)aDownloads, new object[] { aArg2 });
 	}
 
-	internal static unsafe void StartAnimation(adv.AdventureModeAnimator_t* aArg1)
+	/// <summary>The animator runs (its state bits at 0).</summary>
+	internal static unsafe void StartAnimation(adv.AdventureModeAnimator_t* aAnimator)
 	{
-		EngineStandIn_t.Keep("StartAnimation", (IntPtr)aArg1, null);
+		aAnimator->state = bc.AnimatorStateBits_t.Running;
 	}
 
 	internal static unsafe void StartFileTransfer(bc.SyncTransfer_t* aTransfer, Standard.NativeBufferRange* aUserData, gdx.XferDirection_t aDirection, bool aSending)
@@ -3270,9 +3271,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string>("StlWstringToManaged", (IntPtr)aContactName);
 	}
 
-	internal static unsafe void StopAnimation(adv.AdventureModeAnimator_t* aArg1)
+	internal static unsafe void StopAnimation(adv.AdventureModeAnimator_t* aAnimator)
 	{
-		EngineStandIn_t.Keep("StopAnimation", (IntPtr)aArg1, null);
+		aAnimator->state = 0;
 	}
 
 	internal static unsafe gdb.KmlGroundOverlay_t.Icon_t* sts(gdb.KmlGroundOverlay_t.Icon_t* aMemory, gdb.KmlGroundOverlay_t.Icon_t* aArg2)
@@ -4108,14 +4109,16 @@ internal partial class Module1
 		EngineStandIn_t.Keep("xpa", (IntPtr)aArg1, null);
 	}
 
-	internal static void xpj(object aArg1)
+	/// <summary>Pauses the playback.</summary>
+	internal static unsafe void xpj(bc.AdventureModeAnimator_t* aAnimator)
 	{
-		EngineStandIn_t.Keep("xpj", aArg1, null);
+		StopAnimation((adv.AdventureModeAnimator_t*)aAnimator);
 	}
 
-	internal static void xpl(object aArg1)
+	/// <summary>Plays (or resumes) the playback.</summary>
+	internal static unsafe void xpl(bc.AdventureModeAnimator_t* aAnimator)
 	{
-		EngineStandIn_t.Keep("xpl", aArg1, null);
+		StartAnimation((adv.AdventureModeAnimator_t*)aAnimator);
 	}
 
 	internal static unsafe void xpp(gdb.Track_t* aTrack)
@@ -4138,19 +4141,28 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("xpx", (IntPtr)aArg1);
 	}
 
-	internal static void xpy(object aArg1, bool aArg2)
+	/// <summary>Whether the playback stops at each photo or video.</summary>
+	internal static unsafe void xpy(bc.AdventureModeAnimator_t* aAnimator, bool aPauseForMedia)
 	{
-		EngineStandIn_t.Keep("xpy", aArg1, new object[] { aArg2 });
+		EngineStandIn_t.Keep("PauseForMedia", (IntPtr)aAnimator, aPauseForMedia);
 	}
 
-	internal static void xqa(object aArg1)
+	/// <summary>Playback twice as fast.</summary>
+	internal static unsafe void xqa(bc.AdventureModeAnimator_t* aAnimator)
 	{
-		EngineStandIn_t.Keep("xqa", aArg1, null);
+		EngineStandIn_t.Keep("PlaybackSpeed", (IntPtr)aAnimator, PlaybackSpeed(aAnimator) * 2.0);
 	}
 
-	internal static void xqb(object aArg1)
+	private static unsafe double PlaybackSpeed(bc.AdventureModeAnimator_t* aAnimator)
 	{
-		EngineStandIn_t.Keep("xqb", aArg1, null);
+		double vSpeed = EngineStandIn_t.Answer<double>("PlaybackSpeed", (IntPtr)aAnimator);
+		return vSpeed == 0.0 ? 1.0 : vSpeed;
+	}
+
+	/// <summary>Playback half as fast.</summary>
+	internal static unsafe void xqb(bc.AdventureModeAnimator_t* aAnimator)
+	{
+		EngineStandIn_t.Keep("PlaybackSpeed", (IntPtr)aAnimator, PlaybackSpeed(aAnimator) / 2.0);
 	}
 
 	internal static unsafe bool xqt(gdb.Waypoint_t* aWaypoint)

@@ -334,8 +334,11 @@ internal unsafe partial class Module1
 		{
 			return null;
 		}
-		bc.AdventureModeAnimator_t* vAnimator = (bc.AdventureModeAnimator_t*)@new(4u);
-		*(int*)vAnimator = 0;
+		bc.AdventureModeAnimator_t* vAnimator = (bc.AdventureModeAnimator_t*)@new((uint)sizeof(bc.AdventureModeAnimator_t));
+		for (int vIndex = 0; vIndex < sizeof(bc.AdventureModeAnimator_t); vIndex++)
+		{
+			((byte*)vAnimator)[vIndex] = 0;
+		}
 		EngineStandIn_t.Keep("AnimatorAdventure", (IntPtr)vAnimator, aAdventure);
 		return vAnimator;
 	}
