@@ -201,6 +201,19 @@ namespace bc
 		{
 		}
 
+		private void HandleHelpFileClicked( object sender, EventArgs e )
+		{
+			Module1.OpenUrl( Module1.GetApplicationFeatures().HelpUrl() );
+		}
+
+		/// <summary>
+		/// Feedback is a mail to the application's feedback address.
+		/// </summary>
+		private void HandleSendFeedbackMenuItemClicked( object sender, EventArgs e )
+		{
+			Module1.OpenUrl( "mailto:" + Module1.GetApplicationFeatures().ApplicationFeedBackEmail() );
+		}
+
 		private void HandleWelcomeMenuItemClicked(object sender, EventArgs e)
 		{
 			RaiseWelcomeToClicked(sender, e);
