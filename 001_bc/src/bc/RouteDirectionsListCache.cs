@@ -119,6 +119,30 @@ namespace bc {
     }
 
     /// <summary>
+    /// One slot per direction of the active route; the rows themselves are built when first
+    /// asked for. Listeners hear before the old rows go and after the new slots stand.
+    /// </summary>
+    public unsafe void Fill() {
+      raise_BeforeDisplayCacheChanged();
+      mRouteDirectionsCache.Clear();
+      if (Module1.GetActiveGroup().ActiveRouteIsKnown()) {
+        int lCount = RouteTag_t.Route(Module1.GetActiveGroup().ActiveRouteId()).DirectionCount;
+        for (int lIndex = 0; lIndex < lCount; lIndex++) {
+          mRouteDirectionsCache.Add(new CacheElement_t((uint)lIndex));
+        }
+      }
+      raise_DisplayCacheChanged();
+    }
+
+    public unsafe ListViewItem GetItem(int aIndex) {
+      CacheElement_t lElement = mRouteDirectionsCache[aIndex];
+      if (lElement.Item == null) {
+        lElement.Item = CreateListViewItem(Module1.GetActiveGroup().ActiveRouteId(), lElement.Index);
+      }
+      return lElement.Item;
+    }
+
+    /// <summary>
     /// The first sub-item always holds the image. After it comes either the nine advanced columns,
     /// in a fixed order that the column headers rely on, or a single owner-drawn simple column.
     /// </summary>

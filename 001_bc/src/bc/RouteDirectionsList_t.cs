@@ -388,6 +388,104 @@ namespace bc
             }
         }
 
+        /// <summary>
+        /// The image column, then either the detailed columns in the order the cache fills them
+        /// (instruction, leg length, leg time, total distance, total time, heading, position,
+        /// elevation, ascent, descent) or the one owner-drawn column of the simple view.
+        /// </summary>
+        private void InitializeColumns()
+        {
+            Columns.Clear();
+            Columns.Add(string.Empty, 24);
+            if (mCache.Advanced == true)
+            {
+                foreach (string lHeading in new string[] { "Directions", "Distance", "Time", "Total Distance", "Total Time", "Heading", "Position", "Elevation", "Ascent", "Descent" })
+                {
+                    Columns.Add(lHeading);
+                }
+            }
+            else
+            {
+                Columns.Add(string.Empty, Math.Max(ClientSize.Width - 24, 100));
+            }
+            UpdateColumns();
+        }
+
+        private void OnCopy()
+        {
+            string lText = GetSelectedText();
+            if (lText.Length != 0)
+            {
+                Clipboard.SetText(lText);
+            }
+        }
+
+        private List<PositionTag_t> GetSelectedPositions()
+        {
+            List<PositionTag_t> lPositions = new List<PositionTag_t>();
+            foreach (ListViewItem lItem in GetSelectedItems())
+            {
+                PositionTag_t lPosition = ((RouteDirectionIntf_t)lItem.Tag).Position;
+                if (lPosition != null)
+                {
+                    lPositions.Add(lPosition);
+                }
+            }
+            return lPositions;
+        }
+
+        /// <summary>
+        /// The map shows all the selected steps.
+        /// </summary>
+        private void ZoomToSelection()
+        {
+            List<PositionTag_t> lPositions = GetSelectedPositions();
+            if (lPositions.Count != 0)
+            {
+                Module1.ZoomToPositions(lPositions);
+            }
+        }
+
+        /// <summary>
+        /// The map is moved, at its scale, to the first selected step.
+        /// </summary>
+        private void CenterOnSelection()
+        {
+            List<PositionTag_t> lPositions = GetSelectedPositions();
+            if (lPositions.Count != 0)
+            {
+                Module1.PanToPosition(lPositions[0]);
+            }
+        }
+
+        /// <summary>
+        /// A route without a sub-selection shows no selected step; the map follows the selection
+        /// when auto-centring is on.
+        /// </summary>
+        private void HandleActiveRouteSubSelectionChanged()
+        {
+            if (mUpdatingSelection == true)
+            {
+                return;
+            }
+            try
+            {
+                mUpdatingSelection = true;
+                if (Module1.GetActiveGroup().RouteHasSubSelection() == false)
+                {
+                    SelectedIndices.Clear();
+                }
+                else if (mAutoCenterMap == true)
+                {
+                    CenterOnSelection();
+                }
+            }
+            finally
+            {
+                mUpdatingSelection = false;
+            }
+        }
+
         private void FillList()
         {
             // Headers are clickable only in the detailed view. The simple view has no headers.
