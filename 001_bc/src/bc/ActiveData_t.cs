@@ -70,6 +70,14 @@ internal class ActiveData_t : ActiveDataBase_t<ActiveData_t>, IDisposable
 		{
 		Module1.ClearRouteSubSelection( this.mImpl );
 		} // ClearRouteSubSelection
+	public unsafe bool TrackHasSubSelection()
+		{
+		return Module1.TrackHasSubSelection( this.mImpl );
+		} // TrackHasSubSelection
+	public unsafe void ClearTrackSubSelection()
+		{
+		Module1.ClearTrackSubSelection( this.mImpl );
+		} // ClearTrackSubSelection
 	/// <summary>
 	/// Nothing to release here; Dispose exists to meet IDisposable.
 	/// </summary>
