@@ -57,4 +57,34 @@ namespace NativeInterop
 	{
 		public bc.MarineLineFormatter_t op_MemberSelection() { return mHandle; }
 	}
+
+	unsafe partial class StreetHandle
+	{
+		public static Native.AddressFindStreetComponent_t* op_PointerDereference(StreetHandle aHandle) { return aHandle.mPtr; }
+	}
+
+	unsafe partial class ComponentHandle
+	{
+		public static Native.AddressFindComponentBase_t* op_PointerDereference(ComponentHandle aHandle) { return aHandle.mPtr; }
+	}
+
+	unsafe partial class PostalCodeComponentHandle
+	{
+		public static Native.AddressFindPostalCodeComponent_t* op_PointerDereference(PostalCodeComponentHandle aHandle) { return aHandle.mPtr; }
+	}
+
+	unsafe partial class JnxFileHandle
+	{
+		public static jnx.File_t* op_PointerDereference(JnxFileHandle aHandle) { return aHandle.mPtr; }
+	}
+
+	unsafe partial class DatabaseHandle
+	{
+		public static gdb.Database_t* op_PointerDereference(DatabaseHandle aHandle) { return aHandle.mPtr; }
+	}
+
+	unsafe partial class SubscriptionInfoHandle
+	{
+		public static Standard.SubscriptionInfoList* op_PointerDereference(SubscriptionInfoHandle aHandle) { return aHandle.mPtr; }
+	}
 }

@@ -141,6 +141,17 @@ namespace bc
       mWizard.NextBtn.Enabled = enabled;
     }
 
+    /// <summary>
+    /// A help tip still up goes with the page.
+    /// </summary>
+    private void ReleaseManagedResources()
+    {
+      if ( mWizard != null )
+      {
+        mWizard.ToolTip.Hide( this );
+      }
+    }
+
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
     protected override void Dispose( bool A_0 )
     {

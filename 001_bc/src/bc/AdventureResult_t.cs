@@ -5,6 +5,22 @@ namespace bc
 
         private BalloonPopupIntf_t mPropertiesBalloon = null;
 
+        /// <summary>
+        /// The native adventure result this result was made from.
+        /// </summary>
+        private unsafe fnd.AdventureResult_t* aaqa()
+        {
+            return (fnd.AdventureResult_t*)NativeResult;
+        }
+
+        /// <summary>
+        /// Managed release: the properties balloon goes with the result.
+        /// </summary>
+        private void aaqb()
+        {
+            HideProperties();
+        }
+
    
         /// <summary>
         /// Reads a native string at byte offset 44 of the underlying result; the offset must match

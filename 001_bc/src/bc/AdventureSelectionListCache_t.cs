@@ -221,6 +221,22 @@ namespace bc
     }
 
     /// <summary>
+    /// A build still running is asked to stop; the worker and the rows go.
+    /// </summary>
+    private void ReleaseManagedResources()
+    {
+      if ( mWorker != null )
+      {
+        mWorker.CancelAsync();
+        mWorker.Dispose();
+      }
+      if ( mCache != null )
+      {
+        mCache.Clear();
+      }
+    }
+
+    /// <summary>
     /// Nothing runs here for finalization. On explicit disposal the adventure list is disposed even
     /// if the managed release throws.
     /// </summary>

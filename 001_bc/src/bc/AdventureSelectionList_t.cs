@@ -21,6 +21,38 @@ namespace bc
       Font mFontForScore;
       Font mFontForSynopsis;
 
+      /// <summary>
+      /// The list shows the rows of aCache and follows its rebuilds.
+      /// </summary>
+      public void Initialize(AdventureSelectionListCache_t aCache)
+      {
+         mCache = aCache;
+         mCache.BeforeDisplayCacheChange += HandleBeforeDisplayCacheChange;
+         mCache.DisplayCacheChanged += HandleDisplayCacheChanged;
+         this.VirtualListSize = mCache.Count;
+      }
+
+      /// <summary>
+      /// The recipe of the selected row, or null when no row is selected.
+      /// </summary>
+      public unsafe adv.AdventureRecipe_t* SelectedAdventureRecipe
+      {
+         get
+         {
+            if (this.SelectedIndices.Count == 0)
+            {
+               return null;
+            }
+            return ((AdventureSelectionListItem_t)mCache.GetItem(this.SelectedIndices[0])).AdventureRecipe;
+         }
+      }
+
+      protected override void OnRetrieveVirtualItem(RetrieveVirtualItemEventArgs aArgs)
+      {
+         aArgs.Item = mCache.GetItem(aArgs.ItemIndex);
+         base.OnRetrieveVirtualItem(aArgs);
+      }
+
       protected override void OnDrawItem(DrawListViewItemEventArgs aArgs)
       {
          ((AdventureSelectionListItem_t)aArgs.Item).Draw(aArgs);

@@ -83,6 +83,17 @@ namespace bc
             return this.mResult.Get() != null;
         }
 
+        /// <summary>
+        /// The native result, for the derived results that read their own fields from it.
+        /// </summary>
+        protected unsafe fnd.ResultIntf_t* NativeResult
+        {
+            get
+            {
+                return this.mResult.Get();
+            }
+        }
+
         public ResultType_t ResultType
         {
             get

@@ -262,6 +262,24 @@ namespace bc
             this.NumPages = myNumPages;
         }
 
+        /// <summary>
+        /// The panel stops following its paging controls' page counts.
+        /// </summary>
+        private void Destruct()
+        {
+            if (this.mPagingControls != null)
+            {
+                foreach (PagingControlIntf_t mPagingControl in this.mPagingControls)
+                {
+                    mPagingControl.NumberOfPagesChanged -= new EventHandler(this.HandleNumPagesChanged);
+                }
+            }
+            if (this.components != null)
+            {
+                this.components.Dispose();
+            }
+        }
+
         private void InitializeComponent()
         {
             ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(PageBalloonPanel_t));
@@ -562,6 +580,25 @@ namespace bc
             get
             {
                 return this.mCurrentPage;
+            }
+        }
+
+        /// <summary>
+        /// The photos were loaded for this box alone: they go with it.
+        /// </summary>
+        private void Destruct()
+        {
+            base.Image = null;
+            if (this.mPhotoList != null)
+            {
+                foreach (Image photo in this.mPhotoList)
+                {
+                    if (photo != null)
+                    {
+                        photo.Dispose();
+                    }
+                }
+                this.mPhotoList.Clear();
             }
         }
 

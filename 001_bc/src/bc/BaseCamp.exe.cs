@@ -155,6 +155,14 @@ namespace bc
 			}
 		}
 
+		private void InternalDispose()
+		{
+			if (components != null)
+			{
+				components.Dispose();
+			}
+		}
+
 		private Button mCreateWaypointButton;
 
 		private Button mCreateRouteFromNamedTrailButton;
@@ -249,6 +257,15 @@ namespace bc
 					base.Dispose(true);
 				}
 			}
+		}
+
+		/// <summary>
+		/// The notice names the contact the alert came from, then the device's message.
+		/// </summary>
+		private unsafe string GetAlertString(Standard.NativeString* aMessage)
+		{
+			string vMessage = Module1.StlWstringToManaged(aMessage);
+			return string.IsNullOrEmpty(vMessage) ? mContactName : string.Format("{0}: {1}", mContactName, vMessage);
 		}
 
 		public string ContactName
@@ -548,6 +565,14 @@ namespace NativeInterop
 		{
 			Dispose(true);
 			GC.SuppressFinalize(this);
+		}
+
+		/// <summary>
+		/// The held snapshot (the C++ `*handle`); the handle keeps it.
+		/// </summary>
+		public static unsafe bsm.ContactSnapshot_t* op_PointerDereference(ContactSnapshotHandle aHandle)
+		{
+			return aHandle.mPtr;
 		}
 
 		private static unsafe void* mcFinalizedPtr;

@@ -38,7 +38,7 @@ namespace bc {
         /// <summary>
         /// basic constructor
         /// </summary>
-        public BaseStationContactsList_t() {
+        public unsafe BaseStationContactsList_t() {
             // assign the persistent header...
             mHeader = new BaseStationContactsHeader_t( Module1.GetSettings(), "BaseStationContactsList" );
 
@@ -557,6 +557,63 @@ namespace bc {
             }
         }
         #endregion
+
+        /// <summary>
+        /// The list's context menu only stands in for the header menu: opened over the header it
+        /// gives way to the reset item.
+        /// </summary>
+        private void Initialize() {
+            mResetHeadersMenuItem.Text = Module1.asep().GetString( "Reset Columns" );
+            ContextMenuStrip = new ContextMenuStrip( this.components );
+            ContextMenuStrip.Opening += new CancelEventHandler( HandleMenuOpening );
+        }
+
+        /// <summary>
+        /// The selected contacts become the selection of the base station's data (each contact is
+        /// the waypoint it names).
+        /// </summary>
+        private unsafe void AddContactsToSelection() {
+            Selection_t lSelection = Module1.GetSelection();
+            foreach ( int lIndex in SelectedIndices ) {
+                gdb.WaypointId_t* lId = Module1.FindWaypointId( lSelection.DisplayDatabase(), mCache.GetItem( lIndex ).ContactName );
+                if ( lId != null ) {
+                    lSelection.Set( lId );
+                }
+            }
+        }
+
+        /// <summary>
+        /// Pans the map to the selected contacts; with none selected nothing moves.
+        /// </summary>
+        public void CenterOnSelection() {
+            if ( SelectedIndices.Count > 0 ) {
+                Module1.GetUserDataEditor().PanToSelection();
+            }
+        }
+
+        /// <summary>
+        /// Keeps what the follow mode asks for on the map: the selected contacts, the base
+        /// station's whole data, or both.
+        /// </summary>
+        private unsafe void CheckForFollowChanges() {
+            if ( ( mCurrentFollowMode == FollowMode_t.eFollowSelected ) || ( mCurrentFollowMode == FollowMode_t.eFollowBoth ) ) {
+                CenterOnSelection();
+            }
+            if ( ( ( mCurrentFollowMode == FollowMode_t.eFollowBaseStation ) || ( mCurrentFollowMode == FollowMode_t.eFollowBoth ) )
+                && ( Module1.GetSelectedGpsGroup() != null ) ) {
+                Module1.PanToDatabase( Module1.GetSelection().DisplayDatabase() );
+            }
+        }
+
+        private void ReleaseResources() {
+            NativeInterop.Singleton_t<UnitsEvents_t>.Instance.UnitsUpdated -= new UnitsUpdatedHandler_t( HandleUnitsUpdated );
+            Module1.GetSelection().Events().DisplayGroupSelectionChanged -= new SelectedDisplayGroupChangedHandler_t( HandleSelectedDisplayGroupChanged );
+            mCache.DisplayCacheChanged -= new BaseStationContactsCacheChangedHandler( HandleDisplayCacheChanged );
+            mCache.Dispose();
+            if ( components != null ) {
+                components.Dispose();
+            }
+        }
 
         #region fields
 

@@ -32,7 +32,7 @@ namespace bc
 		/// This tab literally refers to presenting the contacts of the currently selected
 		/// BaseStationGps_t in a list-esque display.
 		/// </summary>
-		public BaseStationPropertiesTab_t()
+		public unsafe BaseStationPropertiesTab_t()
 		{
 			// Initialize the controls
 			try
@@ -148,6 +148,37 @@ namespace bc
 			buttonLayout.PerformLayout();
 			this.ResumeLayout(false);
 			this.PerformLayout();
+		}
+
+		/// <summary>
+		/// The follow modes, in FollowMode_t's order (the combo's index is the mode).
+		/// </summary>
+		private void Initialize()
+		{
+			StringCatalog_t vStrings = Module1.asep();
+			mFollowModeComboBox.Items.AddRange(new object[] {
+				vStrings.GetString("Follow None"),
+				vStrings.GetString("Follow Selected"),
+				vStrings.GetString("Follow Both"),
+				vStrings.GetString("Follow Base Station") });
+			mFollowModeComboBox.SelectedIndex = (int)FollowMode_t.eFollowNone;
+		}
+
+		/// <summary>
+		/// The tab stops following the base station's contacts and lets its components go.
+		/// </summary>
+		private unsafe void ReleaseManagedResources()
+		{
+			Module1.GetSelection().Events().DisplayGroupSelectionChanged -= HandleSelectedDisplayGroupChanged;
+			if (mCurrentBaseStationGps != null)
+			{
+				mCurrentBaseStationGps.ContactsUpdated -= HandleContactsUpdated;
+				mCurrentBaseStationGps = null;
+			}
+			if (components != null)
+			{
+				components.Dispose();
+			}
 		}
 
 		private unsafe void HandleContactsUpdated(Standard.NativeContactList* aAddedContacts, Standard.NativeContactList* aRemovedContacts)
