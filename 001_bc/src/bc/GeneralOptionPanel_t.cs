@@ -344,6 +344,54 @@ namespace bc
 		}
 
 		/// <summary>
+		/// Any library can be edited; only one that is not the current library can be deleted or
+		/// switched to.
+		/// </summary>
+		private void HandleSelectedDatabaseIndexChanged(object sender, EventArgs e)
+		{
+			string myDBName = mDatabaseDropDown.SelectedItem as string;
+			bool isOther = myDBName != null && myDBName != Module1.GetUserSettings().ApplicationOptions.CurrentDatabaseName;
+			mEditLibrarytoolStripButton.Enabled = myDBName != null;
+			mDeleteLibrarytoolStripButton.Enabled = isOther;
+			mSwitchToLibraryToolstripButton.Enabled = isOther;
+		}
+
+		/// <summary>
+		/// The selected library leaves the list and the user settings; the current library
+		/// cannot be deleted.
+		/// </summary>
+		private void HandleDeleteLibraryClick(object sender, EventArgs e)
+		{
+			string myDBName = mDatabaseDropDown.SelectedItem as string;
+			ApplicationOptions_t myOptions = Module1.GetUserSettings().ApplicationOptions;
+			if (myDBName == null || myDBName == myOptions.CurrentDatabaseName)
+			{
+				return;
+			}
+			if (myOptions.UserDatabaseNames != null)
+			{
+				myOptions.UserDatabaseNames.Remove(myDBName);
+			}
+			mDatabaseDropDown.Items.Remove(myDBName);
+			mDatabaseDropDown.SelectedItem = myOptions.CurrentDatabaseName;
+			HandleSelectedDatabaseIndexChanged(sender, e);
+		}
+
+		/// <summary>
+		/// The selected library becomes the current one at once.
+		/// </summary>
+		private void HandleSwitchToLibraryClick(object sender, EventArgs e)
+		{
+			string myDBName = mDatabaseDropDown.SelectedItem as string;
+			if (myDBName != null)
+			{
+				Module1.GetUserSettings().ApplicationOptions.CurrentDatabaseName = myDBName;
+				mCurrentDBChanged = false;
+				HandleSelectedDatabaseIndexChanged(sender, e);
+			}
+		}
+
+		/// <summary>
 		/// Each toggle writes straight to the user settings. The designer sets Checked before it
 		/// attaches this handler, so building the panel does not write the setting.
 		/// </summary>

@@ -201,6 +201,32 @@ namespace bc
 		{
 			this.mDebounceDoubleClick = true;
 		}
+		/// <summary>
+		/// Dragging on the ring turns the map by the angle swept since the last move.
+		/// </summary>
+		private void HandleBearingMouseMove(object sender, MouseEventArgs e)
+		{
+			if (this.mLButtonDown)
+			{
+				Point pt = this.PointToClient(this.mBearingRing.PointToScreen(e.Location));
+				float angle = Module1.srq(this.mBearingRing.Bounds, pt);
+				float delta = angle - this.mBearingStartAngle;
+				this.mBearingStartAngle = angle;
+				this.mBearingAngleDelta += delta;
+				this.mViewController.Rotate(delta, 0f);
+				base.Invalidate();
+			}
+		}
+		private void HandleBearingMouseUp(object sender, MouseEventArgs e)
+		{
+			if (e.Button == MouseButtons.Left)
+			{
+				this.mLButtonDown = false;
+				this.mDebounceDoubleClick = false;
+				this.mBearingAngleDelta = 0f;
+				base.Invalidate();
+			}
+		}
 		private void HandleBearingMouseLeave(object sender, EventArgs e)
 		{
 			this.mMouseHasLeft = true;
@@ -350,6 +376,20 @@ namespace bc
 						this.mRegion = region2;
 					}
 				}
+			}
+		}
+		/// <summary>
+		/// A control not yet shut down leaves its view first (Shutdown runs once).
+		/// </summary>
+		private void DisposeManaged()
+		{
+			if (this.mViewController != null)
+			{
+				this.Shutdown();
+			}
+			if (this.components != null)
+			{
+				this.components.Dispose();
 			}
 		}
 		/// <summary>
