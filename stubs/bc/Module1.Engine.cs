@@ -357,11 +357,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("AssignOptionalSymbol", (IntPtr)aArg1, new object[] { (IntPtr)aNextValue });
 	}
 
-	internal static unsafe void AssignOverlayIdRange(Standard.NativeOverlayId* aArg1, Standard.NativeOverlayId* aArg2, uint aArg3, uint aArg4)
-	{
-		EngineStandIn_t.Keep("AssignOverlayIdRange", (IntPtr)aArg1, new object[] { (IntPtr)aArg2, aArg3, aArg4 });
-	}
-
 	internal static unsafe void AssignPlotCore(plt.PlotCore* aArg1, plt.PlotCore* aArg2)
 	{
 		EngineStandIn_t.Keep("AssignPlotCore", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
@@ -823,11 +818,6 @@ internal partial class Module1
 	internal static unsafe void DestroyOverlayDataMembers(gdb.JnxOverlayData_t* aSelf)
 	{
 		EngineStandIn_t.Keep("DestroyOverlayDataMembers", (IntPtr)aSelf, null);
-	}
-
-	internal static unsafe void DestroyOverlayId(Standard.NativeOverlayId* aArg1, bool aArg2, uint aArg3)
-	{
-		EngineStandIn_t.Keep("DestroyOverlayId", (IntPtr)aArg1, new object[] { aArg2, aArg3 });
 	}
 
 	internal static unsafe void DestroyProvider(gcs.Provider_t* aArg1)
@@ -1767,37 +1757,6 @@ internal partial class Module1
 		return default(bool);
 	}
 
-	internal static unsafe string mcx(std.hg* aArg1)
-	{
-		return EngineStandIn_t.Answer<string>("mcx", (IntPtr)aArg1);
-	}
-
-	internal static int MeasureString(System.Drawing.Graphics aGraphics, string aArg2, System.Drawing.Font aArg3, int aArg4)
-	{
-		EngineStandIn_t.Keep("MeasureString", aGraphics, new object[] { aArg2, aArg3, aArg4 });
-		return default(int);
-	}
-
-	internal static unsafe void mei(Standard.NativeOverlayId* aA, Standard.NativeOverlayId* aRight, uint aArg3, uint aArg4)
-	{
-		EngineStandIn_t.Keep("mei", (IntPtr)aA, new object[] { (IntPtr)aRight, aArg3, aArg4 });
-	}
-
-	internal static unsafe void mel(Standard.NativeOverlayId* aFirst, bool aArg2, uint aArg3)
-	{
-		EngineStandIn_t.Keep("mel", (IntPtr)aFirst, new object[] { aArg2, aArg3 });
-	}
-
-	internal static unsafe void mfh(Standard.NativeString* aPtr, Standard.NativeString* aSource, uint aArg3, uint aArg4)
-	{
-		EngineStandIn_t.Keep("mfh", (IntPtr)aPtr, new object[] { (IntPtr)aSource, aArg3, aArg4 });
-	}
-
-	internal static unsafe void mfl(Standard.NativeString* aTarget, bool aArg2, uint aArg3)
-	{
-		EngineStandIn_t.Keep("mfl", (IntPtr)aTarget, new object[] { aArg2, aArg3 });
-	}
-
 	internal static unsafe Standard.NativeString* mjf(App.Core.kp* aArg1)
 	{
 		return (Standard.NativeString*)EngineStandIn_t.Answer<IntPtr>("mjf", (IntPtr)aArg1);
@@ -1811,11 +1770,6 @@ internal partial class Module1
 	internal static unsafe void mlr(gdb.WaypointId_t* aArg1)
 	{
 		EngineStandIn_t.Keep("mlr", (IntPtr)aArg1, null);
-	}
-
-	internal static unsafe string mmw(std.hc* aName)
-	{
-		return EngineStandIn_t.Answer<string>("mmw", (IntPtr)aName);
 	}
 
 	internal static unsafe byte* mnd(win.BoolSettingView* aArg1)
@@ -1925,12 +1879,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<int>("mwu", (IntPtr)aA);
 	}
 
-	internal static unsafe int mxo(Standard.NativeOverlayId* aLeft, uint aArg2, uint aArg3, sbyte* aP, uint aRightSize)
-	{
-		EngineStandIn_t.Keep("mxo", (IntPtr)aLeft, new object[] { aArg2, aArg3, (IntPtr)aP, aRightSize });
-		return default(int);
-	}
-
 	internal static unsafe void myk(gdx.DeviceRegistry_t* aSPtr)
 	{
 		EngineStandIn_t.Keep("myk", (IntPtr)aSPtr, null);
@@ -1949,11 +1897,6 @@ internal partial class Module1
 	internal static int mzm(System.Windows.Forms.ComboBox aComboBox)
 	{
 		return EngineStandIn_t.Answer<int>("mzm", aComboBox);
-	}
-
-	internal static unsafe string NativeToManaged(std.hc* aName)
-	{
-		return EngineStandIn_t.Answer<string>("NativeToManaged", (IntPtr)aName);
 	}
 
 	internal static unsafe void nem(App.Core.NativeValue* aA)
@@ -2232,12 +2175,6 @@ internal partial class Module1
 	internal static unsafe void ofl(Standard.arl* aPtr2, uint aArg2)
 	{
 		EngineStandIn_t.Keep("ofl", (IntPtr)aPtr2, new object[] { aArg2 });
-	}
-
-	internal static unsafe Standard.NativeString* ofp(Standard.NativeString* aFirst, Standard.NativeString* aLast, Standard.NativeString* aDest, Standard.kj* aAl, object aArg5, Standard._Nonscalar_ptr_iterator_tag aScalar)
-	{
-		EngineStandIn_t.Keep("ofp", (IntPtr)aFirst, new object[] { (IntPtr)aLast, (IntPtr)aDest, (IntPtr)aAl, aArg5, aScalar });
-		return default(Standard.NativeString*);
 	}
 
 	internal static unsafe void ofs(Standard.ju* aA, uint aArg2)
@@ -2528,11 +2465,6 @@ internal partial class Module1
 	{
 		EngineStandIn_t.Keep("pui", aArg1, new object[] { aArg2, aArg3 });
 		return default(string);
-	}
-
-	internal static unsafe void pul(Standard.NativeString* aA, Standard.NativeString* aRight)
-	{
-		EngineStandIn_t.Keep("pul", (IntPtr)aA, new object[] { (IntPtr)aRight });
 	}
 
 	internal static unsafe bool pup(void* aArg1, uint aArg2)
@@ -3264,11 +3196,6 @@ internal partial class Module1
 	internal static unsafe void stf(App.Core.DegreesBoxPtr* aArg1, App.Core.DegreesBoxPtr* aArg2)
 	{
 		EngineStandIn_t.Keep("stf", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
-	}
-
-	internal static unsafe string StlWstringToManaged(Standard.NativeString* aContactName)
-	{
-		return EngineStandIn_t.Answer<string>("StlWstringToManaged", (IntPtr)aContactName);
 	}
 
 	internal static unsafe void StopAnimation(adv.AdventureModeAnimator_t* aAnimator)

@@ -579,4 +579,12 @@ internal unsafe partial class Module1
 	{
 		EngineStandIn_t.Keep("RasterBasemap", (IntPtr)aManager, new object[] { (IntPtr)aProvider, (IntPtr)aRegion });
 	}
+
+	/// <summary>An empty photo list (a zeroed 12-byte vector: no first, last or end of storage).</summary>
+	internal static NativePhotoCollection* CreatePhotoCollection()
+	{
+		int* vList = (int*)@new(12u);
+		vList[0] = vList[1] = vList[2] = 0;
+		return (NativePhotoCollection*)vList;
+	}
 }

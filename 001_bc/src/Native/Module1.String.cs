@@ -265,4 +265,58 @@ internal partial class Module1
 	{
 		return ToManagedString(text);
 	}
+
+	// The same assignment, tidy and conversion under the other names the code gives them.
+	internal static unsafe void AssignOverlayIdRange(Standard.NativeOverlayId* self, Standard.NativeOverlayId* right, uint position, uint count) { AssignNarrowSubstring(self, right, position, count); }
+	internal static unsafe void mei(Standard.NativeOverlayId* self, Standard.NativeOverlayId* right, uint position, uint count) { AssignNarrowSubstring(self, right, position, count); }
+	internal static unsafe void mfh(Standard.NativeString* self, Standard.NativeString* right, uint position, uint count) { AssignSubstring(self, right, position, count); }
+	internal static unsafe void DestroyOverlayId(Standard.NativeOverlayId* self, bool built, uint newSize) { TidyNarrowString(self, built, newSize); }
+	internal static unsafe void mel(Standard.NativeOverlayId* self, bool built, uint newSize) { TidyNarrowString(self, built, newSize); }
+	internal static unsafe void mfl(Standard.NativeString* self, bool built, uint newSize) { TidyString(self, built, newSize); }
+	internal static unsafe string mcx(std.hg* text) { return mgq((Standard.NativeString*)text); }
+	internal static unsafe string mmw(std.hc* text) { return mgq((Standard.NativeString*)text); }
+	internal static unsafe string NativeToManaged(std.hc* text) { return mgq((Standard.NativeString*)text); }
+	internal static unsafe string StlWstringToManaged(Standard.NativeString* text) { return mgq(text); }
+
+	/// <summary>Compares count0 characters of the narrow string from offset with rightSize characters at chars: negative, zero or positive.</summary>
+	internal static unsafe int mxo(Standard.NativeOverlayId* self, uint offset, uint count0, sbyte* chars, uint rightSize)
+	{
+		uint vLength = *(uint*)((byte*)self + 16);
+		if (vLength < offset)
+		{
+			throw new ArgumentOutOfRangeException(nameof(offset), "invalid string position");
+		}
+		uint vCount0 = vLength - offset < count0 ? vLength - offset : count0;
+		byte* vLeft = StringData(self, 16) + offset;
+		uint vCount = vCount0 < rightSize ? vCount0 : rightSize;
+		for (uint vIndex = 0; vIndex < vCount; vIndex++)
+		{
+			if (vLeft[vIndex] != (byte)chars[vIndex])
+			{
+				return vLeft[vIndex] < (byte)chars[vIndex] ? -1 : 1;
+			}
+		}
+		return vCount0 < rightSize ? -1 : vCount0 == rightSize ? 0 : 1;
+	}
+
+	/// <summary>Copy-constructs the strings [first, last) into the raw storage at dest; answers the end of the copies.</summary>
+	internal static unsafe Standard.NativeString* ofp(Standard.NativeString* first, Standard.NativeString* last, Standard.NativeString* dest, Standard.kj* allocator, object unused, Standard._Nonscalar_ptr_iterator_tag tag)
+	{
+		for (; first != last; first = (Standard.NativeString*)((byte*)first + 24), dest = (Standard.NativeString*)((byte*)dest + 24))
+		{
+			AssignSubstring(ClearString(dest), first, 0u, uint.MaxValue);
+		}
+		return dest;
+	}
+
+	/// <summary>Swaps the first 16 bytes (the inline characters or buffer pointer) of the two strings.</summary>
+	internal static unsafe void pul(Standard.NativeString* left, Standard.NativeString* right)
+	{
+		for (int vIndex = 0; vIndex < 16; vIndex++)
+		{
+			byte vByte = ((byte*)left)[vIndex];
+			((byte*)left)[vIndex] = ((byte*)right)[vIndex];
+			((byte*)right)[vIndex] = vByte;
+		}
+	}
 }
