@@ -55,6 +55,16 @@ namespace bc {
       return lModuleNames;
     }
 
+    /// <summary>
+    /// A running request is asked to stop, and the worker goes.
+    /// </summary>
+    private void acsu() {
+      if (mWorker.IsBusy && !mWorker.CancellationPending) {
+        mWorker.CancelAsync();
+      }
+      mWorker.Dispose();
+    }
+
     #region Disposable implementation
 
     /// <summary>

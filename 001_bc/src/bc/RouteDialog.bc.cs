@@ -511,6 +511,17 @@ namespace bc
          }
 
       /// <summary>
+      /// The search boxes leave the quick search, and the dialog's components go.
+      /// </summary>
+      private void abcd ()
+         {
+         urd() . DetachControl ( mSearchStartTextBox ) ;
+         urd() . DetachControl ( mSearchEndTextBox ) ;
+         if ( components != null )
+            components . Dispose () ;
+         }
+
+      /// <summary>
       /// base.Dispose(true) still runs if abcd() throws. The finalizer path skips abcd().
       /// </summary>
       protected override void Dispose ( bool aDisposing )

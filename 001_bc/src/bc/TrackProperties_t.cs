@@ -253,6 +253,26 @@ namespace bc
             PositionTag_t thePosition = this.CalculateBalloonPosition();
             Position = thePosition;
         }
+        /// <summary>
+        /// The balloon stands at the centre of the bounding box of the data it shows.
+        /// </summary>
+        protected virtual unsafe PositionTag_t CalculateBalloonPosition()
+        {
+            return new PositionTag_t(Module1.GetBoxCenter(this.mTrack.BoundingBox));
+        }
+
+        /// <summary>
+        /// Lets go of the units, active data and map events the constructor subscribed to.
+        /// </summary>
+        private unsafe void baep()
+        {
+            NativeInterop.Singleton_t<UnitsEvents_t>.Instance.UnitsUpdated -= new UnitsUpdatedHandler_t(this.HandleUnitsUpdated);
+            Module1.sfa().Events().ActiveTrackUpdated -= new ActiveDataEventHandler_t(this.HandleActiveTrackUpdated);
+            Module1.aiqm().Events().ScreenSizeChanged -= new ScreenSizeHandler_t(this.HandleScreenSizeChanged);
+            Module1.aiqm().Events().UpdateAspect -= new UpdateAspectHandler_t(this.HandleUpdateAspect);
+            Module1.aiqm().Events().MapFinishedDrawing -= new MapDrawingStateHandler_t(this.HandleMapFinishedDrawing);
+        }
+
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool aDisposing)
         {
             // The base disposal runs even if the cleanup throws.
