@@ -2337,12 +2337,6 @@ internal partial class Module1
 		return gcs.SubscriptionType_t.NONE;
 	}
 
-	internal static bool OverlayFactoryValidateOverlay(object aArg1, object aArg2)
-	{
-		EngineStandIn_t.Keep("OverlayFactoryValidateOverlay", aArg1, new object[] { aArg2 });
-		return default(bool);
-	}
-
 	internal static System.Uri ParseLinkUri(string aURLData)
 	{
 		return EngineStandIn_t.Answer<System.Uri>("ParseLinkUri", aURLData);

@@ -587,4 +587,46 @@ internal unsafe partial class Module1
 		vList[0] = vList[1] = vList[2] = 0;
 		return (NativePhotoCollection*)vList;
 	}
+
+	/// <summary>No imagery service: a validation request is never sent.</summary>
+	internal static bool OverlayFactoryValidateOverlay(gcs.OverlayFactory_t* aFactory, jnx.File_t* aFile) { return false; }
+
+	internal static void ClearTrackSubSelection(ActiveDataImplBase_t* aImpl)
+	{
+		EngineStandIn_t.Keep("TrackSubSelection", (IntPtr)GetSelectionImpl(), false);
+	}
+
+	/// <summary>The default image of a data list image type: the one kept for it, else a blank 24x24 image (the symbol set is the engine's).</summary>
+	internal static Image GetDefaultSymbolImage(FolderDataListImageList_t.ImageTypes_t aType)
+	{
+		Image vImage = EngineStandIn_t.Answer<Image>("DefaultSymbolImage", aType);
+		if (vImage == null)
+		{
+			vImage = new Bitmap(24, 24);
+			EngineStandIn_t.Keep("DefaultSymbolImage", aType, vImage);
+		}
+		return vImage;
+	}
+
+	/// <summary>The symbol's image as kept for it; none kept, none.</summary>
+	internal static Image GetSymbolImage(gdb.Symbol_t aSymbol)
+	{
+		return EngineStandIn_t.Answer<Image>("SymbolImage", aSymbol);
+	}
+
+	/// <summary>The map view keeps the positions it is asked to show (latitude and longitude in semicircles).</summary>
+	internal static void ZoomToPositions(List<PositionTag_t> aPositions)
+	{
+		List<long> vPositions = new List<long>();
+		foreach (PositionTag_t vPosition in aPositions)
+		{
+			vPositions.Add(*(long*)vPosition.NativePosition);
+		}
+		EngineStandIn_t.Keep("ViewPositions", null, vPositions);
+	}
+
+	internal static void PanToPosition(PositionTag_t aPosition)
+	{
+		EngineStandIn_t.Keep("ViewPositions", null, new List<long> { *(long*)aPosition.NativePosition });
+	}
 }
