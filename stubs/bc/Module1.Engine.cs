@@ -1148,11 +1148,6 @@ internal partial class Module1
 		return (MapDisplay.DisplaySettings_t*)EngineStandIn_t.Answer<IntPtr>("DisplaySettings", null);
 	}
 
-	internal static unsafe bc.DownloadEventSink_t GetDownloadEventSink(DownloadEventSink* aArg1)
-	{
-		return EngineStandIn_t.Answer<bc.DownloadEventSink_t>("DownloadEventSink", (IntPtr)aArg1);
-	}
-
 	internal static bc.DisplayGroup_t GetDownloadingOverlaysFolder()
 	{
 		return EngineStandIn_t.Answer<bc.DisplayGroup_t>("DownloadingOverlaysFolder", null);

@@ -207,6 +207,12 @@ internal partial class Module1
 		return (System.ComponentModel.BackgroundWorker)GCHandle.FromIntPtr(new IntPtr(*(int*)handle)).Target;
 	}
 
+	/// <summary>The download events object the sink's GC handle holds.</summary>
+	internal static unsafe bo.ThreadBinaryDownloadEventsImpl_t GetDownloadEventSink(DownloadEventSink* sink)
+	{
+		return (bo.ThreadBinaryDownloadEventsImpl_t)GCHandle.FromIntPtr(new IntPtr(*(int*)sink)).Target;
+	}
+
 	/// <summary>The progress dialog the handle's GC handle holds (SetGcHandleTarget set it).</summary>
 	internal static unsafe bc.ProgressDialog_t GetProgressDialog(ProgressHandle* handle)
 	{
