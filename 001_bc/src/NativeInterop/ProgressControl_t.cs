@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace NativeInterop
 {
-    public class ProgressControl_t : ProgressInfoIntf_t, IDisposable
+    public partial class ProgressControl_t : ProgressInfoIntf_t, IDisposable
     {
         private ProgressMessageHandler_t mDialogMessageChangedHandler;
 
