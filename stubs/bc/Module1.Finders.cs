@@ -629,4 +629,29 @@ internal unsafe partial class Module1
 	{
 		EngineStandIn_t.Keep("ViewPositions", null, new List<long> { *(long*)aPosition.NativePosition });
 	}
+
+	/// <summary>The map's zoom levels: the names kept for them ("ZoomLevelNames"); none kept, none.</summary>
+	internal static uint GetZoomLevelCount()
+	{
+		List<string> vNames = EngineStandIn_t.Answer<List<string>>("ZoomLevelNames", null);
+		return vNames == null ? 0u : (uint)vNames.Count;
+	}
+
+	internal static Standard.NativeString* GetZoomLevelName(uint aLevel)
+	{
+		IntPtr vName = EngineStandIn_t.Answer<IntPtr>("ZoomLevelName", aLevel);
+		if (vName == IntPtr.Zero)
+		{
+			List<string> vNames = EngineStandIn_t.Answer<List<string>>("ZoomLevelNames", null);
+			vName = (IntPtr)NewNativeString(vNames != null && aLevel < (uint)vNames.Count ? vNames[(int)aLevel] : string.Empty);
+			EngineStandIn_t.Keep("ZoomLevelName", aLevel, vName);
+		}
+		return (Standard.NativeString*)vName;
+	}
+
+	/// <summary>The warning kept for the overlay under the product selection; none, none.</summary>
+	internal static string JnxOverlayWarning(gdb.JnxOverlayDataId_t* aId, tdb.ProductSelection_t* aSelection)
+	{
+		return EngineStandIn_t.Answer<string>("JnxOverlayWarning", new KeyValuePair<IntPtr, IntPtr>((IntPtr)aId, (IntPtr)aSelection)) ?? string.Empty;
+	}
 }

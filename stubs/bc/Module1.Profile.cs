@@ -56,4 +56,15 @@ internal partial class Module1
 	{
 		EngineStandIn_t.Keep("ProfilePlotCursor", (IntPtr)aPlot, new System.Drawing.Point(aX, aY));
 	}
+
+	/// <summary>The animator's distance along the plot (metres), kept until cleared.</summary>
+	internal static unsafe void SetProfileAnimatorDistance(bc.ProfilePlotBase_t* aPlot, double aDistance)
+	{
+		EngineStandIn_t.Keep("ProfilePlotAnimatorDistance", (IntPtr)aPlot, aDistance);
+	}
+
+	internal static unsafe void ClearProfileAnimatorDistance(bc.ProfilePlotBase_t* aPlot)
+	{
+		EngineStandIn_t.Keep("ProfilePlotAnimatorDistance", (IntPtr)aPlot, null);
+	}
 }
