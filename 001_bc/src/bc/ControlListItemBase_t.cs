@@ -567,7 +567,7 @@ namespace bc
             }
         }
 
-        public ValueType NonSelectedColor
+        public Color NonSelectedColor
         {
             get
             {
@@ -575,9 +575,9 @@ namespace bc
                 // Unset colours fall back to White for unselected and LightBlue for selected.
                 if (null == mNonSelectedColor)
                 {
-                    return (Color.White as ValueType);
+                    return Color.White;
                 }
-                return mNonSelectedColor;
+                return (Color)mNonSelectedColor;
             }
             set
             {
@@ -585,16 +585,16 @@ namespace bc
             }
         }
 
-        public ValueType SelectedColor
+        public Color SelectedColor
         {
             get
             {
                 ValueType mSelectedColor = this.mSelectedColor;
                 if (null == mSelectedColor)
                 {
-                    return (Color.LightBlue as ValueType);
+                    return Color.LightBlue;
                 }
-                return mSelectedColor;
+                return (Color)mSelectedColor;
             }
             set
             {

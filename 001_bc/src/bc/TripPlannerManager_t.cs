@@ -359,6 +359,22 @@ namespace bc
     }
 
     /// <summary>
+    /// The menu's delete of the selected stop: deletes the selected item as Delete does.
+    /// </summary>
+    public void DeleteSelectedHub()
+    {
+      Delete();
+    }
+
+    /// <summary>
+    /// Recent trips are the signed-in user's; the sign-in stand-in signs no one in.
+    /// </summary>
+    public Boolean GetIsLoggedIn()
+    {
+      return LoginGuiController_t.Instance.SignedIn;
+    }
+
+    /// <summary>
     /// Rename the selected hub.
     /// </summary>
     public void Rename()

@@ -17,6 +17,11 @@ namespace bc {
         private ToolStripMenuItem mExitTripPlannerMenuItem;
         private System.ComponentModel.Container components = null;
 
+        /// <summary> The trip planner the entries act on </summary>
+        private static TripPlannerManager_t TripPlannerWindow {
+            get { return TripPlannerManager_t.Instance; }
+        }
+
 
         public TripPlannerMenu_t() {
             InitializeComponent();
