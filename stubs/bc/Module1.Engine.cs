@@ -483,12 +483,6 @@ internal partial class Module1
 		return default(ushort*);
 	}
 
-	internal static unsafe bool BoxContainsLongitude(geo.Box_t* aBox, geo.Semicircle_t* aArg2)
-	{
-		EngineStandIn_t.Keep("BoxContainsLongitude", (IntPtr)aBox, new object[] { (IntPtr)aArg2 });
-		return default(bool);
-	}
-
 	internal static unsafe void BuildSelectionDatabase(bc.SelectionImpl_t* aImpl, gdb.Database_t* aDatabase)
 	{
 		EngineStandIn_t.Keep("BuildSelectionDatabase", (IntPtr)aImpl, new object[] { (IntPtr)aDatabase });
@@ -2388,12 +2382,6 @@ internal partial class Module1
 		return default(bool);
 	}
 
-	internal static bool PositionsEqual(bc.PositionTag_t aValue, bc.PositionTag_t aArg2)
-	{
-		EngineStandIn_t.Keep("PositionsEqual", aValue, new object[] { aArg2 });
-		return default(bool);
-	}
-
 	internal static unsafe gdb.ContactInfo_t* pph(gdb.ContactInfo_t* aFirst, gdb.ContactInfo_t* aLast, gdb.ContactInfo_t* aDest, Standard.bbv* aAl, Standard._Nonscalar_ptr_iterator_tag aTag)
 	{
 		EngineStandIn_t.Keep("pph", (IntPtr)aFirst, new object[] { (IntPtr)aLast, (IntPtr)aDest, (IntPtr)aAl, aTag });
@@ -2541,18 +2529,6 @@ internal partial class Module1
 	internal static string[] qfn(string[] aFileDropValues)
 	{
 		return EngineStandIn_t.Answer<string[]>("qfn", aFileDropValues);
-	}
-
-	internal static bc.ToolType_t qfr(bc.DrawingToolController_t.FeatureType_t aAt, bc.DrawingToolController_t.ActionType_t aActionType)
-	{
-		EngineStandIn_t.Keep("qfr", aAt, new object[] { aActionType });
-		return default(bc.ToolType_t);
-	}
-
-	internal static bool qft(bc.DrawingToolController_t.FeatureType_t aEditFeatureType, bc.DrawingToolController_t.ActionType_t aActionType)
-	{
-		EngineStandIn_t.Keep("qft", aEditFeatureType, new object[] { aActionType });
-		return default(bool);
 	}
 
 	internal static void qfx()
@@ -3124,18 +3100,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("sqe", (IntPtr)aFirsta, null);
 	}
 
-	internal static float srq(System.Drawing.Rectangle aBounds, System.Drawing.Point aPt)
-	{
-		EngineStandIn_t.Keep("srq", aBounds, new object[] { aPt });
-		return default(float);
-	}
-
-	internal static bool sru(System.Drawing.Point aArg1, System.Collections.Generic.IList<System.Windows.Forms.Control> aList)
-	{
-		EngineStandIn_t.Keep("sru", aArg1, new object[] { aList });
-		return default(bool);
-	}
-
 	internal static unsafe void srx(net.Download_t* aSlot, net.Download_t* aSource)
 	{
 		EngineStandIn_t.Keep("srx", (IntPtr)aSlot, new object[] { (IntPtr)aSource });
@@ -3324,18 +3288,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("TransferWaypointToItinerary", aArg1, new object[] { aArg2, aLNewDayListId, aLWptIndex, (IntPtr)aLDatabase });
 	}
 
-	internal static bool tuc(bc.PositionTag_t aPosition, object aArg2)
-	{
-		EngineStandIn_t.Keep("tuc", aPosition, new object[] { aArg2 });
-		return default(bool);
-	}
-
-	internal static bool tud(bc.PositionTag_t aValue, bc.PositionTag_t aPosition)
-	{
-		EngineStandIn_t.Keep("tud", aValue, new object[] { aPosition });
-		return default(bool);
-	}
-
 	internal static unsafe void UndoLastAction(void* aArg1)
 	{
 		EngineStandIn_t.Keep("UndoLastAction", (IntPtr)aArg1, null);
@@ -3407,18 +3359,6 @@ internal partial class Module1
 	internal static unsafe void StartDataTransfer(bc.DataTransfer_t* aTransfer, Standard.NativeBufferRange* aUserData, gdx.XferDirection_t aDirection, bool aSending)
 	{
 		EngineStandIn_t.Keep("StartDataTransfer", (IntPtr)aTransfer, new object[] { (IntPtr)aUserData, aDirection, aSending });
-	}
-
-	internal static bool ValidateConfiguration(ref string aMessage, ref string aCaption)
-	{
-		EngineStandIn_t.Keep("ValidateConfiguration", null, null);
-		return default(bool);
-	}
-
-	internal static bool ValidatePrerequisites(ref string aMessage, ref string aCaption)
-	{
-		EngineStandIn_t.Keep("ValidatePrerequisites", null, null);
-		return default(bool);
 	}
 
 	internal static System.Uri ValidateURL(string aValue)
@@ -3765,21 +3705,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("xej", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
 	}
 
-	internal static unsafe bool xfg(gdb.wpt_iterator* aLhs, gdb.wpt_iterator* aRhs)
-	{
-		EngineStandIn_t.Keep("xfg", (IntPtr)aLhs, new object[] { (IntPtr)aRhs });
-		return default(bool);
-	}
-
 	internal static unsafe void xfm(gdb.wpt_iterator* aArg1)
 	{
 		EngineStandIn_t.Keep("xfm", (IntPtr)aArg1, null);
-	}
-
-	internal static unsafe bool xfq(gdb.rte_iterator* aLhs, gdb.rte_iterator* aRhs)
-	{
-		EngineStandIn_t.Keep("xfq", (IntPtr)aLhs, new object[] { (IntPtr)aRhs });
-		return default(bool);
 	}
 
 	internal static unsafe bool xgn(gdb.WaypointType_t* aArg1)
@@ -3984,12 +3912,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("xmn", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aOverlay });
 	}
 
-	internal static unsafe bool xms(gdb.trk_iterator* aLhs, gdb.trk_iterator* aRhs)
-	{
-		EngineStandIn_t.Keep("xms", (IntPtr)aLhs, new object[] { (IntPtr)aRhs });
-		return default(bool);
-	}
-
 	internal static unsafe void xmx(adv.Adventure_t* aPtr, gdb.Observer_t* aObserver)
 	{
 		EngineStandIn_t.Keep("xmx", (IntPtr)aPtr, new object[] { (IntPtr)aObserver });
@@ -4104,12 +4026,6 @@ internal partial class Module1
 	internal static unsafe void xus(gfi.AppDatabase_t* aArg1)
 	{
 		EngineStandIn_t.Keep("xus", (IntPtr)aArg1, null);
-	}
-
-	internal static unsafe bool xwf(App.Core.Time_t* aLhs, App.Core.Time_t* aRhs)
-	{
-		EngineStandIn_t.Keep("xwf", (IntPtr)aLhs, new object[] { (IntPtr)aRhs });
-		return default(bool);
 	}
 
 	internal static unsafe void xxk(gdx.Card.Install_t* aArg1)

@@ -353,24 +353,9 @@ internal partial class Module1
 	internal const int ProgressTopSpacing = 2;
 	internal const int ProgressBarHeight = 8;
 
-	/// <summary>
-	/// Draws aText from aStart in the room left on the page (the clip below the current origin, as
-	/// wide as the clip), wrapping at words, and moves the origin below it. Answers the character
-	/// the next page starts from, or -1 when all of the text fitted.
-	/// </summary>
+	/// <summary>The print pages' text drawing under the name the geocache printout gives it (DrawWrappedTextPage).</summary>
 	internal static int MeasureString(Graphics aGraphics, string aText, Font aFont, int aStart)
 	{
-		string vRest = aText.Substring(Math.Min(Math.Max(aStart, 0), aText.Length));
-		RectangleF vClip = aGraphics.ClipBounds;
-		SizeF vRoom = new SizeF(Math.Max(vClip.Right, 1f), Math.Max(vClip.Bottom, 0f));
-		using (StringFormat vFormat = new StringFormat(StringFormatFlags.LineLimit))
-		{
-			int vFitted;
-			int vLines;
-			SizeF vSize = aGraphics.MeasureString(vRest, aFont, vRoom, vFormat, out vFitted, out vLines);
-			aGraphics.DrawString(vRest.Substring(0, vFitted), aFont, Brushes.Black, new RectangleF(PointF.Empty, vRoom), vFormat);
-			aGraphics.TranslateTransform(0f, vSize.Height);
-			return vFitted < vRest.Length ? aStart + vFitted : -1;
-		}
+		return DrawWrappedTextPage(aGraphics, aText, aFont, aStart);
 	}
 }
