@@ -311,6 +311,19 @@ namespace bc
 		return;
 	}
 
+	/// <summary>
+	/// The view lets go of its dialog's events and closes the dialog for good.
+	/// </summary>
+	private void Destroy()
+	{ // bc::AreaAvoidancesView_t
+		if (mDialog != null)
+		{
+			UnSubscribe();
+			mDialog.Dispose();
+			mDialog = null;
+		}
+	}
+
 	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{ // bc::AreaAvoidancesView_t
 		// Native and dialog teardown happen only on an explicit Dispose; the false path does
@@ -598,6 +611,20 @@ namespace bc
 		raise_DisplaySettingsChanged(this, EventArgs.Empty);
 	}
 
+	/// <summary>
+	/// The native observer leaves its display and its memory is freed.
+	/// </summary>
+	private unsafe void Destroy()
+	{ // bc::MapEvents_t
+		MapEventsObserver_t* observer = this.mObserver;
+		this.mObserver = null;
+		if (observer != null)
+		{
+			Module1.DestroyMapEventsObserver(observer);
+			Module1.delete((void*)observer);
+		}
+	}
+
 	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{ // bc::MapEvents_t
 		if (disposing)
@@ -708,7 +735,7 @@ namespace bc
 		handler = mMasterChanged;
 		if (handler != null)
 		{
-			handler(value0);
+			handler((map.DisplayIntf_t*)value0);
 		}
 	}
 
@@ -926,6 +953,20 @@ namespace bc
 		SelectProduct(aProductId, false);
 	}
 
+	/// <summary>
+	/// Listeners hear of the coming change first; one of them may stop it when aCanBeCanceled.
+	/// The native collection then selects the product and reports the change when done.
+	/// </summary>
+	public unsafe void SelectProduct(uint aProductId, [MarshalAs(UnmanagedType.U1)] bool aCanBeCanceled)
+	{ // bc::MapDisplayCollection_t
+		BeforeSelectedMapProductChangedEventArgs_t args = new BeforeSelectedMapProductChangedEventArgs_t(aProductId, aCanBeCanceled);
+		raise_BeforeSelectedMapProductChanged(this, args);
+		if (!args.Cancel)
+		{
+			Module1.SelectProduct(mImpl, aProductId);
+		}
+	}
+
 	public unsafe void UnregisterDisplay(MapDisplay.DisplayIntf_t* aDisplay)
 	{ // bc::MapDisplayCollection_t
 		Module1.UnregisterDisplay((MapDisplay.DisplayCollection_t*)mImpl, aDisplay);
@@ -968,7 +1009,7 @@ namespace bc
 		handler = mMasterChanged;
 		if (handler != null)
 		{
-			handler(aDisplay);
+			handler((map.DisplayIntf_t*)aDisplay);
 		}
 	}
 
@@ -1025,6 +1066,31 @@ namespace bc
 		// RequestProductChange for the next request.
 		mDenyProductChangeTimer.Stop();
 		return;
+	}
+
+	/// <summary>
+	/// The product change timer, the map events and the native collection go.
+	/// </summary>
+	private unsafe void Destroy()
+	{ // bc::MapDisplayCollection_t
+		if (mDenyProductChangeTimer != null)
+		{
+			mDenyProductChangeTimer.Stop();
+			mDenyProductChangeTimer.Tick -= new EventHandler(HandleDenyProductChangeTimerTick);
+			mDenyProductChangeTimer.Dispose();
+			mDenyProductChangeTimer = null;
+		}
+		if (mEvents != null)
+		{
+			mEvents.Dispose();
+			mEvents = null;
+		}
+		if (mImpl != null)
+		{
+			Module1.DestroyMapDisplayCollection(mImpl);
+			Module1.delete((void*)mImpl);
+			mImpl = null;
+		}
 	}
 
 	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
