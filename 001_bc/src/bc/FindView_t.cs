@@ -879,7 +879,7 @@ namespace bc
             SearchFiltersChangedEventArgs_t args;
             // The search button's Tag decides the mode. Tag must hold an AdvancedSearchType_t, or
             // the unboxing cast throws. In top-results mode only TopResultsRequested is raised.
-            if ((FindAdvancedPanel_t.AdvancedSearchType_t)this.mAdvancedPanel.SearchButton.Tag == FindAdvancedPanel_t.AdvancedSearchType_t.UsingTopResults)
+            if ((FindAdvancedPanel_t.AdvancedSearchType_t)this.mAdvancedPanel.SearchButton.Tag == FindAdvancedPanel_t.AdvancedSearchType_t.eTop)
             {
                 EventArgs empty = System.EventArgs.Empty;
                 handler = this.mTopResultsRequested;
