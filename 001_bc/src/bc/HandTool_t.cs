@@ -299,10 +299,10 @@ namespace bc
             gdi.DibSection_t* vImage = null;
             switch (mEditAction) {
                 case EditAction_t.eTrackpointMove:
-                    vImage = mTrackMovePoint.DragImage(mLastPosition, aTarget);
+                    vImage = mTrackMovePoint.DragImage(PositionHandle.op_PointerDereference(mLastPosition), aTarget);
                     break;
                 case EditAction_t.eWaypointMove:
-                    vImage = mWaypointMovePoint.DragImage(mLastPosition, aTarget);
+                    vImage = mWaypointMovePoint.DragImage(PositionHandle.op_PointerDereference(mLastPosition), aTarget);
                     break;
             }
             if (vImage != null) {

@@ -550,9 +550,9 @@ namespace bc
     }
 
     /// <summary>
-    /// Open the trip corresponding to the supplied folder.
+    /// Open the trip corresponding to the supplied folder (the folder list opens trips with it).
     /// </summary>
-    private void OpenTrip(ListFolderTag_t aFolder)
+    public void OpenTrip(ListFolderTag_t aFolder)
     {
       if (NativeGlobals.OkayToOpenTripPlanner())
       {

@@ -1210,6 +1210,41 @@ namespace bc
 		}
 
 		/// <summary>
+		/// Asks for a group that takes the selected data and sends the data there.
+		/// </summary>
+		public unsafe void SendDataToGroup()
+		{
+			DisplayGroup_t displayGroup_t = this.SelectDisplayGroup("Send To", new ShowDisplayGroup_t(this.ShowDisplayGroupForSendDataToGroup));
+			if (displayGroup_t != null)
+			{
+				gdb.Database_t* database_t = (gdb.Database_t*)Module1.@new(Module1.SizeOfDatabase());
+				try
+				{
+					Module1.ConstructDatabase(database_t);
+					Module1.GetSelection().BuildSelectionDatabase(database_t);
+					this.SendDataToGroup(Module1.GetSelection().SelectedDisplayGroup(), database_t, displayGroup_t);
+				}
+				finally
+				{
+					Module1.DestroyDatabase(database_t);
+					Module1.delete(database_t);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Asks for a group that takes the selected group and sends the group there.
+		/// </summary>
+		public void SendGroupToGroup()
+		{
+			DisplayGroup_t displayGroup_t = this.SelectDisplayGroup("Send To", new ShowDisplayGroup_t(this.ShowDisplayGroupForSendGroupToGroup));
+			if (displayGroup_t != null)
+			{
+				this.SendGroupToGroup(Module1.GetSelection().SelectedDisplayGroup(), displayGroup_t);
+			}
+		}
+
+		/// <summary>
 		/// The chosen device's data lands in the selected group, as when that group is sent to.
 		/// </summary>
 		public void ReceiveFromDevice()
