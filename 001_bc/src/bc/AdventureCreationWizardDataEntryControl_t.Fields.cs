@@ -62,5 +62,89 @@ namespace bc
             old.Dispose();
          }
       }
+         /// <summary>
+      /// The name is written to the adventure as it is typed; the save follows when typing
+      /// pauses.
+      /// </summary>
+      unsafe void HandleNameChanged(object sender, System.EventArgs e)
+      {
+         mErrorToolTip.Hide(this);
+         using (new NativeInterop.Detach_t(Module1.GetAdventureManager().AdventureEvents, "AdventureMetadataUpdated", new AdventureMetadataEventHandler_t(HandleMetadataUpdated)))
+         {
+            Module1.SetAdventureName(mAdventure.Adventure, mNameTextBox.Text);
+            RestartSaveTimer();
+         }
+      }
+
+      /// <summary>
+      /// As the name; the text box's line breaks are stored as plain "\n", as SetDescription reads
+      /// them.
+      /// </summary>
+      unsafe void HandleDescriptionChanged(object sender, System.EventArgs e)
+      {
+         mErrorToolTip.Hide(this);
+         using (new NativeInterop.Detach_t(Module1.GetAdventureManager().AdventureEvents, "AdventureMetadataUpdated", new AdventureMetadataEventHandler_t(HandleMetadataUpdated)))
+         {
+            Module1.SetAdventureDescription(mAdventure.Adventure, mDescriptionTextbox.Text.Replace("\r\n", "\n"));
+            RestartSaveTimer();
+         }
+      }
+
+      /// <summary>
+      /// The typed tag joins the tags (once) and the box empties; the tags are saved at once.
+      /// </summary>
+      void HandleAddTagClick(object sender, System.EventArgs e)
+      {
+         mErrorToolTip.Hide(this);
+         string tag = mNewTagTextBox.Text.Trim();
+         if (tag.Length > 0 && !mTagBox.Contains(tag))
+         {
+            mTagBox.Add(new NativeInterop.TagPair(tag, tag));
+            this.SaveTags();
+         }
+         mNewTagTextBox.Text = string.Empty;
+      }
+
+      /// <summary>
+      /// The tag box's tags become the adventure's.
+      /// </summary>
+      unsafe void SaveTags()
+      {
+         var tags = new List<string>();
+         foreach (NativeInterop.TagPair pair in mTagBox.Tags)
+         {
+            tags.Add(pair.Second);
+         }
+         using (new NativeInterop.Detach_t(Module1.GetAdventureManager().AdventureEvents, "AdventureMetadataUpdated", new AdventureMetadataEventHandler_t(HandleMetadataUpdated)))
+         {
+            Module1.SetAdventureTags(mAdventure.Adventure, tags);
+         }
+      }
+
+      /// <summary>
+      /// An adventure needs a tag, as it needs a name, description and activity: with none the
+      /// error shows at the new-tag box and true is returned.
+      /// </summary>
+      bool SetTagErrors()
+      {
+         if (mTagBox.Tags.Count == 0)
+         {
+            this.ErrorToolTip(Module1.asep().GetString("Please add a tag for the adventure."), mNewTagTextBox);
+            return true;
+         }
+         return false;
+      }
+
+      /// <summary>
+      /// Stop then Start restarts the full interval, so a burst of edits ends in one save.
+      /// </summary>
+      void RestartSaveTimer()
+      {
+         if (mSaveTimer != null)
+         {
+            mSaveTimer.Stop();
+            mSaveTimer.Start();
+         }
+      }
    }
 }
