@@ -654,4 +654,99 @@ internal unsafe partial class Module1
 	{
 		return EngineStandIn_t.Answer<string>("JnxOverlayWarning", new KeyValuePair<IntPtr, IntPtr>((IntPtr)aId, (IntPtr)aSelection)) ?? string.Empty;
 	}
+
+	// ---- Trip planner data: airports and airlines kept ("Airports", "Airlines"), matched by text.
+
+	internal static IEnumerable<AirportInfo_t> FindAirports(string aText)
+	{
+		List<AirportInfo_t> vFound = new List<AirportInfo_t>();
+		foreach (AirportInfo_t vAirport in EngineStandIn_t.Answer<IEnumerable<AirportInfo_t>>("Airports", null) ?? new AirportInfo_t[0])
+		{
+			if (TextMatches(vAirport.Name, aText) || TextMatches(vAirport.City, aText) || TextMatches(vAirport.Code, aText))
+			{
+				vFound.Add(vAirport);
+			}
+		}
+		return vFound;
+	}
+
+	internal static IEnumerable<string> FindAirlines(string aText)
+	{
+		List<string> vFound = new List<string>();
+		foreach (string vAirline in EngineStandIn_t.Answer<IEnumerable<string>>("Airlines", null) ?? new string[0])
+		{
+			if (TextMatches(vAirline, aText))
+			{
+				vFound.Add(vAirline);
+			}
+		}
+		return vFound;
+	}
+
+	private static bool TextMatches(string aValue, string aText)
+	{
+		return aValue != null && aValue.IndexOf(aText, StringComparison.CurrentCultureIgnoreCase) >= 0;
+	}
+
+	// ---- The folder database's lists and list folders: each new one gets the next id and keeps
+	// its parent folder and name; trips' hubs and days are ordered by the index kept for them.
+
+	private static int NewFolderEntry(bc.FolderDatabaseImpl_t* aDatabase, int aParentId, string aName, bool aIsFolder)
+	{
+		int vId = EngineStandIn_t.Answer<int>("FolderDatabaseNextId", (IntPtr)aDatabase) + 1;
+		EngineStandIn_t.Keep("FolderDatabaseNextId", (IntPtr)aDatabase, vId);
+		EngineStandIn_t.Keep("FolderEntry", new KeyValuePair<IntPtr, int>((IntPtr)aDatabase, vId), new object[] { aParentId, aName, aIsFolder });
+		return vId;
+	}
+
+	internal static int CreateFolderList(bc.FolderDatabaseImpl_t* aDatabase, int aParentId, string aName) { return NewFolderEntry(aDatabase, aParentId, aName, false); }
+	internal static int CreateFolderListFolder(bc.FolderDatabaseImpl_t* aDatabase, int aParentId, string aName) { return NewFolderEntry(aDatabase, aParentId, aName, true); }
+
+	internal static int GetTripHubIndex(gfi.Database_t* aDatabase, int aListFolderId) { return EngineStandIn_t.Answer<int>("TripHubIndex", new KeyValuePair<IntPtr, int>((IntPtr)aDatabase, aListFolderId)); }
+	internal static int GetTripDayIndex(gfi.Database_t* aDatabase, int aListId) { return EngineStandIn_t.Answer<int>("TripDayIndex", new KeyValuePair<IntPtr, int>((IntPtr)aDatabase, aListId)); }
+
+	// The list record's kind as kept for it.
+	internal static bool IsSmartList(NativeInterop.ListHandle aList) { return EngineStandIn_t.Answer<bool>("SmartList", (IntPtr)(gfi.List_t*)aList); }
+	internal static bool IsUnlistedList(NativeInterop.ListHandle aList) { return EngineStandIn_t.Answer<bool>("UnlistedList", (IntPtr)(gfi.List_t*)aList); }
+
+	/// <summary>Keeps the vias to paste into the route at the index (the clipboard's route points are the engine's).</summary>
+	internal static void PasteSomeVias(int aIndex, RouteTag_t aRoute)
+	{
+		EngineStandIn_t.Keep("PastedVias", aRoute, aIndex);
+	}
+
+	/// <summary>Writes the trip's itinerary page: the itinerary text kept for the trip folder, as HTML.</summary>
+	internal static void WriteTripItinerary(int aTripFolderId, string aPath)
+	{
+		string vText = EngineStandIn_t.Answer<string>("TripItinerary", aTripFolderId) ?? string.Empty;
+		System.IO.File.WriteAllText(aPath, "<html><body><pre>" + System.Net.WebUtility.HtmlEncode(vText) + "</pre></body></html>");
+	}
+
+	internal static gdb.RoutePreferencesIntf_t* GetRoutePreferences(gdb.RouteId_t* aRouteId)
+	{
+		return (gdb.RoutePreferencesIntf_t*)EngineStandIn_t.Answer<IntPtr>("RoutePreferences", (IntPtr)aRouteId);
+	}
+
+	// ---- The map display collection.
+
+	internal static void DestroyMapDisplayCollection(bc.MapDisplayCollectionImpl_t* aImpl)
+	{
+		EngineStandIn_t.Keep("MapDisplayCollectionDestroyed", (IntPtr)aImpl, true);
+	}
+
+	internal static void DestroyMapEventsObserver(bc.MapEventsObserver_t* aObserver)
+	{
+		EngineStandIn_t.Keep("ConstructMapEventsObserver", (IntPtr)aObserver, null);
+	}
+
+	internal static void SelectProduct(bc.MapDisplayCollectionImpl_t* aImpl, uint aProductId)
+	{
+		EngineStandIn_t.Keep("SelectedProduct", (IntPtr)aImpl, aProductId);
+	}
+
+	/// <summary>The collection's master scale: a zeroed block of its own, kept for the collection.</summary>
+	internal static MapDisplay.GeoScaleIntf_t* MasterScale(MapDisplay.DisplayCollection_t* aCollection)
+	{
+		return (MapDisplay.GeoScaleIntf_t*)EmptyBlock("MasterScale", (IntPtr)aCollection, 16u);
+	}
 }
