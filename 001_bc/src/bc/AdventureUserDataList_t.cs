@@ -188,6 +188,30 @@ namespace bc{
     }
 
 
+    /// <summary>
+    /// The list stops following its adventure; the image worker is asked to stop, the requests
+    /// still waiting and the menu items (not always in the menu) go.
+    /// </summary>
+    private void ReleaseResources(){
+      ClearContent();
+      if(mImageCreator != null){
+        mImageCreator.CancelAsync();
+        mImageCreator.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(HandleImageCreateCompleted);
+        mImageCreator.Dispose();
+      }
+      if(mPendingImageRequests != null){
+        foreach(ImageRequest_t request in mPendingImageRequests){
+          request.Dispose();
+        }
+        mPendingImageRequests.Clear();
+      }
+      foreach(ToolStripMenuItem item in new ToolStripMenuItem[]{ mOpenMenu, mSetAsMainTrackItem, mDeleteMenu, mPasteMenu }){
+        if(item != null){
+          item.Dispose();
+        }
+      }
+    }
+
     private BackgroundWorker mImageCreator;
     /// <summary>
     /// Requests waiting for the worker, taken from the front.
@@ -251,6 +275,16 @@ namespace bc{
         }
         set {
           mImage = value;
+        }
+      }
+
+      /// <summary>
+      /// The image made for the row is the request's own (the list keeps a copy).
+      /// </summary>
+      private void ReleaseResources(){
+        if(mImage != null){
+          mImage.Dispose();
+          mImage = null;
         }
       }
 
