@@ -336,15 +336,15 @@ namespace bc
 			Module1.AddTrailingSeparator(this);
 		}
 
-		private void AddRouteAndTrackAdvancedMenuItems()
+		private unsafe void AddRouteAndTrackAdvancedMenuItems()
 		{
 			bs.RightClickData_t rightClickData_t;
 			if ((rightClickData_t = (mRightClickData as bs.RightClickData_t)) != null)
 			{
 				if (!Module1.GetSelection().Empty())
 				{
-					TrackIndex trks = Module1.GetSelection().Trks();
-					if (Module1.GetSelection().size() == trks.size())
+					boost.multi_index.detail.TrackIndex* trks = Module1.GetSelection().Trks();
+					if (Module1.GetSelection().size() == trks->Count)
 					{
 						ToolDomain_t toolDomain = rightClickData_t.mToolDomain;
 						if (toolDomain == ToolDomain_t.kMapTools || ToolDomain_t.kTrackManageTools == toolDomain)
@@ -367,8 +367,8 @@ namespace bc
 							}
 						}
 					}
-					RouteIndex rtes = Module1.GetSelection().Rtes();
-					if (Module1.GetSelection().size() == rtes.size())
+					boost.multi_index.detail.RouteIndex* rtes = Module1.GetSelection().Rtes();
+					if (Module1.GetSelection().size() == rtes->Count)
 					{
 						ToolDomain_t toolDomain = rightClickData_t.mToolDomain;
 						if (toolDomain == ToolDomain_t.kMapTools || ToolDomain_t.kRouteManageTools == toolDomain)
@@ -437,6 +437,116 @@ namespace bc
 				}
 				Module1.AddTrailingSeparator(this);
 			}
+		}
+
+		/// <summary>
+		/// Point edits of the active data at the click: move the active waypoint or a point of the
+		/// active track, split the active track or route, insert or delete a track point, and open
+		/// the active route's trip. The move and insert items carry the tool that does the work.
+		/// </summary>
+		private void AddRouteAndTrackInteractMenuItems()
+		{
+			bs.RightClickData_t rightClickData_t;
+			if ((rightClickData_t = (mRightClickData as bs.RightClickData_t)) == null || !Module1.GetUserDataEditor().CanModifyData())
+			{
+				return;
+			}
+			ActiveData_t activeData = Module1.GetActiveData();
+			ToolDomain_t toolDomain = rightClickData_t.mToolDomain;
+			if (activeData.ActiveWaypointIsKnown())
+			{
+				mMovePointItem.Tag = ToolType_t.eWaypointMovePoint;
+				Items.Add(mMovePointItem);
+			}
+			else if (activeData.ActiveTrackIsKnown() && (toolDomain == ToolDomain_t.kMapTools || toolDomain == ToolDomain_t.kTrackManageTools))
+			{
+				mMovePointItem.Tag = ToolType_t.eTrackMovePoint;
+				Items.Add(mMovePointItem);
+				mInsertPointItem.Tag = ToolType_t.eTrackInsert;
+				Items.Add(mInsertPointItem);
+				Items.Add(mDeleteTrackPointItem);
+				Items.Add(mSplitTrackItem);
+				Items.Add(mSplitTrackSegmentItem);
+			}
+			else if (activeData.ActiveRouteIsKnown() && (toolDomain == ToolDomain_t.kMapTools || toolDomain == ToolDomain_t.kRouteManageTools))
+			{
+				Items.Add(mSplitRouteItem);
+				if (Module1.GetNavigationRouteProxy().ActiveRouteIsKnown())
+				{
+					Items.Add(mModifyInTripPlannerMenuItem);
+				}
+			}
+			Module1.AddTrailingSeparator(this);
+		}
+
+		/// <summary>
+		/// What acts on the selected data: open its properties, play it back, send it to a group,
+		/// delete it or remove it from its list.
+		/// </summary>
+		private void AddEditSelectedFeaturesMenuItems()
+		{
+			if (Module1.GetSelection().Empty())
+			{
+				return;
+			}
+			UserDataEditor_t editor = Module1.GetUserDataEditor();
+			if (editor.PropertiesEnabled())
+			{
+				Items.Add(mOpen);
+			}
+			if (editor.PlaybackEnabled())
+			{
+				Items.Add(mAnimate);
+			}
+			if (editor.CanSendData())
+			{
+				Items.Add(mSendToItem);
+			}
+			if (editor.DeleteEnabled())
+			{
+				Items.Add(mDeleteMenuItem);
+			}
+			if (editor.RemoveEnabled())
+			{
+				Items.Add(mRemoveMenuItem);
+			}
+			Module1.AddTrailingSeparator(this);
+		}
+
+		/// <summary>
+		/// What starts from the clicked place: nearest places (all, or the last category searched),
+		/// a trip from or to here, an adventure from the active track, BirdsEye imagery over the
+		/// selection, and a map error report.
+		/// </summary>
+		private void AddExtendedFeaturesMenuItems()
+		{
+			bs.RightClickData_t rightClickData_t;
+			if ((rightClickData_t = (mRightClickData as bs.RightClickData_t)) == null)
+			{
+				return;
+			}
+			Items.Add(mFindNearestPlacesItem);
+			if (Module1.GetUserSettings().ApplicationOptions.MostRecentSearchCategory != (int)mpl.Items_t.kAllCategories)
+			{
+				Items.Add(mFindNearestRecentSearchItem);
+			}
+			Module1.AddTrailingSeparator(this);
+			if (Module1.GetUserDataEditor().CanCreateData())
+			{
+				Items.Add(mStartTripFromHereItem);
+				Items.Add(mStartTripToHereItem);
+				Module1.AddTrailingSeparator(this);
+			}
+			if (Module1.GetAdventureEditor().CreateAdventureFromActiveTrackVisible())
+			{
+				Items.Add(mCreateAdventureMenuItem);
+			}
+			if (Module1.GetUserDataEditor().CreateBirdsEyeImageryEnabled())
+			{
+				Items.Add(mCreateBirdsEyeImageryMenuItem);
+			}
+			Items.Add(mSendMapErrorMenuItem);
+			Module1.AddTrailingSeparator(this);
 		}
 
 		private void AddSonarWaypointCreateMenuItem()
@@ -559,7 +669,7 @@ namespace bc
 			}
 		}
 
-		private void HandleModifyInTripPlannerClicked(object sender, EventArgs e)
+		private unsafe void HandleModifyInTripPlannerClicked(object sender, EventArgs e)
 		{
 			if (Module1.GetNavigationRouteProxy().ActiveRouteIsKnown())
 			{
@@ -579,7 +689,7 @@ namespace bc
 			}
 		}
 
-		private void HandleJoinSelectedTracksClicked(object sender, EventArgs e)
+		private unsafe void HandleJoinSelectedTracksClicked(object sender, EventArgs e)
 		{
 			var trks = Module1.GetSelection().Trks();
 			Module1.GetUserDataEditor().JoinTracks(trks);
@@ -603,7 +713,7 @@ namespace bc
 			}
 		}
 
-		private void HandleJoinSelectedRoutesClicked(object sender, EventArgs e)
+		private unsafe void HandleJoinSelectedRoutesClicked(object sender, EventArgs e)
 		{
 			var rtes = Module1.GetSelection().Rtes();
 			Module1.GetUserDataEditor().JoinRoutes(rtes);
