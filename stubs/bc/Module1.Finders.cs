@@ -749,4 +749,49 @@ internal unsafe partial class Module1
 	{
 		return (MapDisplay.GeoScaleIntf_t*)EmptyBlock("MasterScale", (IntPtr)aCollection, 16u);
 	}
+
+	// ---- Adventures' metadata set by the creation wizard, kept by the metadata's address where
+	// GetMetadataName, GetMetadataDescription and GetMetadataTags read it.
+
+	private static void SetMetadataText(string aName, adv.Adventure_t* aAdventure, string aText)
+	{
+		IntPtr vMetadata = (IntPtr)(&aAdventure->Metadata);
+		Standard.NativeString* vString = (Standard.NativeString*)EngineStandIn_t.Answer<IntPtr>(aName, vMetadata);
+		if (vString == null)
+		{
+			EngineStandIn_t.Keep(aName, vMetadata, (IntPtr)NewNativeString(aText));
+			return;
+		}
+		fixed (char* vChars = aText ?? string.Empty)
+		{
+			AssignCharacters(vString, vChars, (uint)(aText ?? string.Empty).Length);
+		}
+	}
+
+	internal static void SetAdventureName(adv.Adventure_t* aAdventure, string aName) { SetMetadataText("MetadataName", aAdventure, aName); }
+	internal static void SetAdventureDescription(adv.Adventure_t* aAdventure, string aDescription) { SetMetadataText("MetadataDescription", aAdventure, aDescription); }
+
+	internal static void SetAdventureTags(adv.Adventure_t* aAdventure, List<string> aTags)
+	{
+		EngineStandIn_t.Keep("MetadataTags", (IntPtr)(&aAdventure->Metadata), new List<string>(aTags));
+	}
+
+	// ---- Routes' directions, stops and via points: the items kept for the route id.
+
+	internal static void CreateRouteDisplayItems(gdb.RouteId_t* aRouteId, List<RouteDirectionItem_t> aDirections, List<RouteStopItem_t> aStops)
+	{
+		aDirections.AddRange(EngineStandIn_t.Answer<IEnumerable<RouteDirectionItem_t>>("RouteDirections", (IntPtr)aRouteId) ?? new RouteDirectionItem_t[0]);
+		aStops.AddRange(EngineStandIn_t.Answer<IEnumerable<RouteStopItem_t>>("RouteStops", (IntPtr)aRouteId) ?? new RouteStopItem_t[0]);
+	}
+
+	internal static void CreateRouteViaPointTags(gdb.RouteId_t* aRouteId, List<RouteWaypointTag_t> aViaPoints)
+	{
+		aViaPoints.AddRange(EngineStandIn_t.Answer<IEnumerable<RouteWaypointTag_t>>("RouteViaPoints", (IntPtr)aRouteId) ?? new RouteWaypointTag_t[0]);
+	}
+
+	/// <summary>The device is asked to eject (the device engine is not part of this build; the request is kept).</summary>
+	internal static void EjectDevice(Device_t aDevice)
+	{
+		EngineStandIn_t.Keep("EjectRequested", aDevice, true);
+	}
 }
