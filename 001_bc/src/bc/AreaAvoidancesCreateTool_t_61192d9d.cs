@@ -113,6 +113,46 @@ namespace bc
             }
         }
 
+        /// <summary>
+        /// The panel's marquee is replaced by one spanning the two corners, drawn in the highlight
+        /// colour, its legs lit in the hot-track colour when the mouse is over them.
+        /// </summary>
+        private unsafe void CreateNewMarquee(geo.Position_t* aStartPoint, geo.Position_t* aEndPoint, System.Windows.Forms.Panel aControl)
+        {
+            this.DestroyMarquee(aControl);
+            gdi.Color_t outline;
+            outline.Value = System.Drawing.SystemColors.Highlight.ToArgb();
+            gdi.Color_t highlight;
+            highlight.Value = System.Drawing.SystemColors.HotTrack.ToArgb();
+            this.mMarquees[aControl] = this.mTargets[aControl].Overlay.CreatePersistentMarquee(aStartPoint, aEndPoint, &outline, &highlight);
+        }
+
+        /// <summary>
+        /// The tool's own part of disposal: its marquees and popup lists go.
+        /// </summary>
+        private void DestroyTool()
+        {
+            if (this.mMarquees != null)
+            {
+                foreach (System.Windows.Forms.Panel aControl in new System.Collections.Generic.List<System.Windows.Forms.Panel>(this.mMarquees.Keys))
+                {
+                    this.DestroyMarquee(aControl);
+                }
+            }
+            if (this.mPopupLists != null)
+            {
+                foreach (PopupList_t popupList_t in this.mPopupLists.Values)
+                {
+                    System.IDisposable disposable = popupList_t;
+                    if (disposable != null)
+                    {
+                        disposable.Dispose();
+                    }
+                }
+                this.mPopupLists.Clear();
+            }
+        }
+
         private unsafe void SetBoundingBox(geo.Position_t* aStartPoint, geo.Position_t* aEndPoint)
         {
             // Draws the same box on every target view; null keys are skipped.

@@ -195,6 +195,54 @@ namespace bc
       }
     }
 
+    /// <summary>
+    /// The panel's marquee is replaced by one spanning the two corners, drawn in the highlight
+    /// colour, its legs lit in the hot-track colour when the mouse is over them.
+    /// </summary>
+    private unsafe void CreateNewMarquee(Position_t* aStartPoint, Position_t* aEndPoint, Panel aControl)
+    {
+      this.DestroyMarquee(aControl);
+      gdi.Color_t outline;
+      outline.Value = System.Drawing.SystemColors.Highlight.ToArgb();
+      gdi.Color_t highlight;
+      highlight.Value = System.Drawing.SystemColors.HotTrack.ToArgb();
+      mMarquees[aControl] = mTargets[aControl].Overlay.CreatePersistentMarquee(aStartPoint, aEndPoint, &outline, &highlight);
+    }
+
+    /// <summary>
+    /// Takes the marquee off every view.
+    /// </summary>
+    public void DestroyMarquees()
+    {
+      foreach(Panel control in new List<Panel>(mMarquees.Keys))
+      {
+        this.DestroyMarquee(control);
+      }
+    }
+
+    /// <summary>
+    /// The tool's own part of disposal: its marquees and popup lists go.
+    /// </summary>
+    private void DeleteLocal()
+    {
+      if(mMarquees != null)
+      {
+        this.DestroyMarquees();
+      }
+      if(mPopupLists != null)
+      {
+        foreach(PopupList_t popupList in mPopupLists.Values)
+        {
+          IDisposable disposable = popupList;
+          if(disposable != null)
+          {
+            disposable.Dispose();
+          }
+        }
+        mPopupLists.Clear();
+      }
+    }
+
     private void UpdateCursor(Control aControl, Cursor aCursor)
     {
       aControl.Cursor = aCursor;
