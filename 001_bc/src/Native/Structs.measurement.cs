@@ -7,14 +7,14 @@ using System.Runtime.InteropServices;
 
 namespace measurement
 {
-	internal enum AreaUnits_t {  }
-	internal enum DepthUnits_t {  }
-	internal enum DistUnitsTypes_t {  }
-	internal enum ElevationUnits_t {  }
+	internal enum AreaUnits_t { eStatute, eMetric } // the units panel's choices; the units code knows statute and metric
+	internal enum DepthUnits_t { eStatute, eMetric } // the units panel's choices; the units code knows statute and metric
+	internal enum DistUnitsTypes_t { eStatute, eMetric } // the units panel's choices; the units code knows statute and metric
+	internal enum ElevationUnits_t { eStatute, eMetric } // the units panel's choices; the units code knows statute and metric
 	internal enum LiquidVolumeUnits_t {  }
-	internal enum PressureUnits_t {  }
-	internal enum SystemType_t {  }
-	internal enum TemperatureUnits_t {  }
+	internal enum PressureUnits_t { eStatute, eMetric } // the units panel's choices; the units code knows statute and metric
+	internal enum SystemType_t { eStatute, eMetric, eCustom } // the units panel: one system for all units, or each unit its own
+	internal enum TemperatureUnits_t { eStatute, eMetric } // the units panel's choices; the units code knows statute and metric
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct UnitConverterIntf_t { }
 	internal enum WeightUnitsTypes_t {  }

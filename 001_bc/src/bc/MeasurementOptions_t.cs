@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using measurement;
+
+namespace bc
+{
+	/// <summary>
+	/// The units options panel's bindable state: the measurement system and each unit, the lists
+	/// their combos show (items whose Self is the value), and whether each unit may be picked on its
+	/// own (only under the custom system). A statute or metric system sets every unit to it. Every
+	/// change is applied to the program's units as it is made (a distance in metres or miles
+	/// decides how lengths are shown and read).
+	/// </summary>
+	internal class MeasurementOptions_t : INotifyPropertyChanged
+	{
+		/// <summary>
+		/// A combo item: the value (Self) and the name the combo shows.
+		/// </summary>
+		internal class Item_t<T>
+		{
+			private readonly T mSelf;
+			private readonly string mName;
+
+			public Item_t(T aSelf, string aName)
+			{
+				mSelf = aSelf;
+				mName = aName;
+			}
+
+			public T Self
+			{
+				get { return mSelf; }
+			}
+
+			public override string ToString()
+			{
+				return mName;
+			}
+		}
+
+		private SystemType_t mMeasurementSystem;
+		private AreaUnits_t mArea;
+		private DepthUnits_t mDepth;
+		private DistUnitsTypes_t mDistance;
+		private ElevationUnits_t mElevation;
+		private TemperatureUnits_t mTemperature;
+		private PressureUnits_t mPressure;
+
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		public MeasurementOptions_t()
+		{
+			MeasurementSystemSource = new List<Item_t<SystemType_t>> {
+				new Item_t<SystemType_t>(SystemType_t.eStatute, "Statute"),
+				new Item_t<SystemType_t>(SystemType_t.eMetric, "Metric"),
+				new Item_t<SystemType_t>(SystemType_t.eCustom, "Custom") };
+			AreaSource = Source(AreaUnits_t.eStatute, "Acres", AreaUnits_t.eMetric, "Hectares");
+			DepthSource = Source(DepthUnits_t.eStatute, "Feet", DepthUnits_t.eMetric, "Meters");
+			DistanceSource = Source(DistUnitsTypes_t.eStatute, "Miles", DistUnitsTypes_t.eMetric, "Kilometers");
+			ElevationSource = Source(ElevationUnits_t.eStatute, "Feet", ElevationUnits_t.eMetric, "Meters");
+			TemperatureSource = Source(TemperatureUnits_t.eStatute, "Fahrenheit", TemperatureUnits_t.eMetric, "Celsius");
+			PressureSource = Source(PressureUnits_t.eStatute, "Inches of mercury", PressureUnits_t.eMetric, "Millibars");
+			SetAll(Module1.UnitsAreMetric ? SystemType_t.eMetric : SystemType_t.eStatute);
+		}
+
+		private static List<Item_t<T>> Source<T>(T aStatute, string aStatuteName, T aMetric, string aMetricName)
+		{
+			return new List<Item_t<T>> { new Item_t<T>(aStatute, aStatuteName), new Item_t<T>(aMetric, aMetricName) };
+		}
+
+		public List<Item_t<SystemType_t>> MeasurementSystemSource { get; private set; }
+		public List<Item_t<AreaUnits_t>> AreaSource { get; private set; }
+		public List<Item_t<DepthUnits_t>> DepthSource { get; private set; }
+		public List<Item_t<DistUnitsTypes_t>> DistanceSource { get; private set; }
+		public List<Item_t<ElevationUnits_t>> ElevationSource { get; private set; }
+		public List<Item_t<TemperatureUnits_t>> TemperatureSource { get; private set; }
+		public List<Item_t<PressureUnits_t>> PressureSource { get; private set; }
+
+		public SystemType_t MeasurementSystem
+		{
+			get { return mMeasurementSystem; }
+			set
+			{
+				if (value == mMeasurementSystem)
+				{
+					return;
+				}
+				if (value == SystemType_t.eCustom)
+				{
+					mMeasurementSystem = value;
+					Changed("MeasurementSystem");
+					ChangedEnabled();
+				}
+				else
+				{
+					SetAll(value);
+				}
+			}
+		}
+
+		public AreaUnits_t Area
+		{
+			get { return mArea; }
+			set { Set(ref mArea, value, "Area"); }
+		}
+
+		public DepthUnits_t Depth
+		{
+			get { return mDepth; }
+			set { Set(ref mDepth, value, "Depth"); }
+		}
+
+		public DistUnitsTypes_t Distance
+		{
+			get { return mDistance; }
+			set { Set(ref mDistance, value, "Distance"); }
+		}
+
+		public ElevationUnits_t Elevation
+		{
+			get { return mElevation; }
+			set { Set(ref mElevation, value, "Elevation"); }
+		}
+
+		public TemperatureUnits_t Temperature
+		{
+			get { return mTemperature; }
+			set { Set(ref mTemperature, value, "Temperature"); }
+		}
+
+		public PressureUnits_t Pressure
+		{
+			get { return mPressure; }
+			set { Set(ref mPressure, value, "Pressure"); }
+		}
+
+		public bool AreaEnabled { get { return IsCustom; } }
+		public bool DepthEnabled { get { return IsCustom; } }
+		public bool DistanceEnabled { get { return IsCustom; } }
+		public bool ElevationEnabled { get { return IsCustom; } }
+		public bool TemperatureEnabled { get { return IsCustom; } }
+		public bool PressureEnabled { get { return IsCustom; } }
+
+		private bool IsCustom
+		{
+			get { return mMeasurementSystem == SystemType_t.eCustom; }
+		}
+
+		/// <summary>
+		/// Every unit takes the system's (statute or metric) value.
+		/// </summary>
+		private void SetAll(SystemType_t aSystem)
+		{
+			bool vMetric = aSystem == SystemType_t.eMetric;
+			mMeasurementSystem = aSystem;
+			Changed("MeasurementSystem");
+			ChangedEnabled();
+			Area = vMetric ? AreaUnits_t.eMetric : AreaUnits_t.eStatute;
+			Depth = vMetric ? DepthUnits_t.eMetric : DepthUnits_t.eStatute;
+			Distance = vMetric ? DistUnitsTypes_t.eMetric : DistUnitsTypes_t.eStatute;
+			Elevation = vMetric ? ElevationUnits_t.eMetric : ElevationUnits_t.eStatute;
+			Temperature = vMetric ? TemperatureUnits_t.eMetric : TemperatureUnits_t.eStatute;
+			Pressure = vMetric ? PressureUnits_t.eMetric : PressureUnits_t.eStatute;
+			Apply();
+		}
+
+		private void Set<T>(ref T aField, T aValue, string aName)
+		{
+			if (!EqualityComparer<T>.Default.Equals(aField, aValue))
+			{
+				aField = aValue;
+				Changed(aName);
+				Apply();
+			}
+		}
+
+		/// <summary>
+		/// The program's units follow the distance unit.
+		/// </summary>
+		private void Apply()
+		{
+			Module1.UnitsAreMetric = mDistance == DistUnitsTypes_t.eMetric;
+		}
+
+		private void ChangedEnabled()
+		{
+			Changed("AreaEnabled");
+			Changed("DepthEnabled");
+			Changed("DistanceEnabled");
+			Changed("ElevationEnabled");
+			Changed("TemperatureEnabled");
+			Changed("PressureEnabled");
+		}
+
+		private void Changed(string aName)
+		{
+			PropertyChangedEventHandler handler = PropertyChanged;
+			if (handler != null)
+			{
+				handler(this, new PropertyChangedEventArgs(aName));
+			}
+		}
+	}
+}
