@@ -794,4 +794,115 @@ internal unsafe partial class Module1
 	{
 		EngineStandIn_t.Keep("EjectRequested", aDevice, true);
 	}
+
+	// ---- The find engine: it keeps the search asked for; no map product answers it here.
+
+	internal static void StartFind(FindFilter_t aFilter, string aText) { EngineStandIn_t.Keep("Find", null, new object[] { aFilter, aText }); }
+	internal static void StartTopResultsFind(string aText) { EngineStandIn_t.Keep("Find", null, new object[] { null, aText }); }
+	internal static void CancelFind() { EngineStandIn_t.Keep("Find", null, null); }
+	internal static void SetFindCenter(geo.Position_t* aPosition) { EngineStandIn_t.Keep("FindCenter", null, *(long*)aPosition); }
+	internal static void ShowFindResultMarkers(bool aShow) { EngineStandIn_t.Keep("FindResultMarkers", null, aShow); }
+
+	/// <summary>Whether the selected products hold items of the type (the types kept for the selection).</summary>
+	internal static bool IsFindItemTypeSupported(tdb.ProductSelection_t* aSelection, mpl.Items_t aItem)
+	{
+		ICollection<mpl.Items_t> vTypes = EngineStandIn_t.Answer<ICollection<mpl.Items_t>>("FindItemTypes", (IntPtr)aSelection);
+		return vTypes != null && vTypes.Contains(aItem);
+	}
+
+	// ---- A route's stops as the stops list edits them: each stop is what it was made from (a
+	// waypoint id, a find result or a user data key), kept in order for the route.
+
+	private static List<object> RouteStopList(RouteTag_t aRoute)
+	{
+		List<object> vStops = EngineStandIn_t.Answer<List<object>>("RouteStopList", aRoute);
+		if (vStops == null)
+		{
+			vStops = new List<object>();
+			EngineStandIn_t.Keep("RouteStopList", aRoute, vStops);
+		}
+		return vStops;
+	}
+
+	private static int InsertPosition(List<object> aStops, int aInsertAfter)
+	{
+		return Math.Max(0, Math.Min(aInsertAfter + 1, aStops.Count));
+	}
+
+	internal static void InsertRouteStop(RouteTag_t aRoute, int aInsertAfter, gdb.WaypointId_t* aWaypoint)
+	{
+		List<object> vStops = RouteStopList(aRoute);
+		vStops.Insert(InsertPosition(vStops, aInsertAfter), (IntPtr)aWaypoint);
+	}
+
+	internal static void InsertRouteStopFromResult(RouteTag_t aRoute, int aInsertAfter, FindResult_t aResult)
+	{
+		List<object> vStops = RouteStopList(aRoute);
+		vStops.Insert(InsertPosition(vStops, aInsertAfter), aResult);
+	}
+
+	internal static void InsertRouteStopsFromData(RouteTag_t aRoute, int aInsertAfter, IList<UserDataKey_t> aData)
+	{
+		List<object> vStops = RouteStopList(aRoute);
+		int vAt = InsertPosition(vStops, aInsertAfter);
+		foreach (UserDataKey_t vKey in aData)
+		{
+			vStops.Insert(vAt++, vKey);
+		}
+	}
+
+	internal static void DeleteRouteStops(RouteTag_t aRoute, int[] aIndices)
+	{
+		List<object> vStops = RouteStopList(aRoute);
+		List<int> vIndices = new List<int>(aIndices);
+		vIndices.Sort();
+		for (int vIndex = vIndices.Count - 1; vIndex >= 0; vIndex--)
+		{
+			if (vIndices[vIndex] >= 0 && vIndices[vIndex] < vStops.Count)
+			{
+				vStops.RemoveAt(vIndices[vIndex]);
+			}
+		}
+	}
+
+	/// <summary>Moves the stops at the indices (in their order) to follow the stop at aInsertAfter (-1: to the front).</summary>
+	internal static void MoveRouteStops(RouteTag_t aRoute, int[] aIndices, int aInsertAfter)
+	{
+		List<object> vStops = RouteStopList(aRoute);
+		List<object> vMoved = new List<object>();
+		object vAnchor = aInsertAfter >= 0 && aInsertAfter < vStops.Count ? vStops[aInsertAfter] : null;
+		foreach (int vIndex in aIndices)
+		{
+			if (vIndex >= 0 && vIndex < vStops.Count)
+			{
+				vMoved.Add(vStops[vIndex]);
+			}
+		}
+		foreach (object vStop in vMoved)
+		{
+			vStops.Remove(vStop);
+		}
+		int vAt = vAnchor == null ? (aInsertAfter < 0 ? 0 : vStops.Count) : (vMoved.Contains(vAnchor) ? Math.Min(aInsertAfter, vStops.Count) : vStops.IndexOf(vAnchor) + 1);
+		vStops.InsertRange(vAt, vMoved);
+	}
+
+	internal static void SetRouteStopsShaping(RouteTag_t aRoute, int[] aIndices, bool aShaping)
+	{
+		List<object> vStops = RouteStopList(aRoute);
+		foreach (int vIndex in aIndices)
+		{
+			if (vIndex >= 0 && vIndex < vStops.Count)
+			{
+				EngineStandIn_t.Keep("RouteStopShaping", vStops[vIndex], aShaping);
+			}
+		}
+	}
+
+	internal static void DivideRouteAtStop(RouteTag_t aRoute, int aIndex)
+	{
+		EngineStandIn_t.Keep("RouteDividedAt", aRoute, aIndex);
+	}
+
+	/// <summary>The arrival time editor is the engine's: no time is edited here (false).</summary>
+	internal static bool EditRouteStopArrivalTime(RouteTag_t aRoute, int aViaIndex) { return false; }
 }
