@@ -568,7 +568,7 @@ internal partial class Module1
 	internal static unsafe DatabaseEventsObserver_t* ConstructDatabaseEventsObserver(DatabaseEventsObserver_t* aArg1, bc.DatabaseEventsImpl_t aEvts, bc.DataStore_t* aDataStore)
 	{
 		EngineStandIn_t.Keep("ConstructDatabaseEventsObserver", (IntPtr)aArg1, new object[] { aEvts, (IntPtr)aDataStore });
-		return default(DatabaseEventsObserver_t*);
+		return aArg1;
 	}
 
 	internal static unsafe JournaledDeviceDataStore_t* ConstructDeviceDataStore(JournaledDeviceDataStore_t* aPtr, gfi.Database_t* aDatabase, bc.DataDevice_t aDevice)
@@ -586,19 +586,19 @@ internal partial class Module1
 	internal static unsafe bc.GpsDataObserver_t* ConstructGpsDataObserver(bc.GpsDataObserver_t* aRawObserver, gdb.Database_t* aArg2, bc.UsbGps_t aArg3)
 	{
 		EngineStandIn_t.Keep("ConstructGpsDataObserver", (IntPtr)aRawObserver, new object[] { (IntPtr)aArg2, aArg3 });
-		return default(bc.GpsDataObserver_t*);
+		return aRawObserver;
 	}
 
 	internal static unsafe bc.MapEventsObserver_t* ConstructMapEventsObserver(bc.MapEventsObserver_t* aMemory, bc.MapEvents_t aArg2, MapDisplay.DisplayIntf_t* aDisplay)
 	{
 		EngineStandIn_t.Keep("ConstructMapEventsObserver", (IntPtr)aMemory, new object[] { aArg2, (IntPtr)aDisplay });
-		return default(bc.MapEventsObserver_t*);
+		return aMemory;
 	}
 
 	internal static unsafe bc.NonsyncTransfer_t* ConstructNonsyncTransfer(bc.NonsyncTransfer_t* aRawTransfer, bc.UsbGps_t aArg2)
 	{
 		EngineStandIn_t.Keep("ConstructNonsyncTransfer", (IntPtr)aRawTransfer, new object[] { aArg2 });
-		return default(bc.NonsyncTransfer_t*);
+		return aRawTransfer;
 	}
 
 	internal static unsafe Native.AddressFindPostalCodeFinder_t* ConstructPostalCodeFinder(Native.AddressFindPostalCodeFinder_t* aAddressFindPostalCodeFinder_t, Native.AddressFindComponentDataProvider_t* aProvider)
@@ -627,7 +627,7 @@ internal partial class Module1
 	internal static unsafe bc.SyncTransfer_t* ConstructSyncTransfer(bc.SyncTransfer_t* aSyncTransfer_t, bc.DataDevice_t aArg2)
 	{
 		EngineStandIn_t.Keep("ConstructSyncTransfer", (IntPtr)aSyncTransfer_t, new object[] { aArg2 });
-		return default(bc.SyncTransfer_t*);
+		return aSyncTransfer_t;
 	}
 
 	internal static unsafe void ConstructTrackId(gdb.TrackId_t* aId)
@@ -643,7 +643,7 @@ internal partial class Module1
 	internal static unsafe UnitsEventsObserver_t* ConstructUnitsEventsObserver(UnitsEventsObserver_t* aMemory, bc.UnitsEvents_t aArg2)
 	{
 		EngineStandIn_t.Keep("ConstructUnitsEventsObserver", (IntPtr)aMemory, new object[] { aArg2 });
-		return default(UnitsEventsObserver_t*);
+		return aMemory;
 	}
 
 	internal static unsafe void ConstructWaypoint(gdb.RouteWaypoint_t* aTarget, gdb.RouteWaypoint_t* aSource)
@@ -665,7 +665,7 @@ internal partial class Module1
 	internal static unsafe geo.Region_t* CopyRegion(geo.Region_t* aRegionMemory, geo.Region_t* aNewRegion)
 	{
 		EngineStandIn_t.Keep("CopyRegion", (IntPtr)aRegionMemory, new object[] { (IntPtr)aNewRegion });
-		return default(geo.Region_t*);
+		return aRegionMemory;
 	}
 
 	internal static bool CopyRouteStopsToClipboard(int[] aArg1, bc.RouteTag_t aRoute)
@@ -677,7 +677,7 @@ internal partial class Module1
 	internal static unsafe gdb.RouteTrail_t* CopyRouteTrail(gdb.RouteTrail_t* aLValue, gdb.RouteTrail_t* aValue)
 	{
 		EngineStandIn_t.Keep("CopyRouteTrail", (IntPtr)aLValue, new object[] { (IntPtr)aValue });
-		return default(gdb.RouteTrail_t*);
+		return aLValue;
 	}
 
 	internal static unsafe void CopyRouteWaypoint(gdb.RouteWaypoint_t* aSlot, gdb.RouteWaypoint_t* aSource)
@@ -693,13 +693,13 @@ internal partial class Module1
 	internal static unsafe win.UniqueDeviceId_t* CopyUniqueDeviceId(win.UniqueDeviceId_t* aArg1, win.UniqueDeviceId_t* aValue)
 	{
 		EngineStandIn_t.Keep("CopyUniqueDeviceId", (IntPtr)aArg1, new object[] { (IntPtr)aValue });
-		return default(win.UniqueDeviceId_t*);
+		return aArg1;
 	}
 
 	internal static unsafe UnlockEventsObserver_t* Create_UnlockEventsObserver(UnlockEventsObserver_t* aObserver, bc.UnlockEvents_t aArg2)
 	{
 		EngineStandIn_t.Keep("Create_UnlockEventsObserver", (IntPtr)aObserver, new object[] { aArg2 });
-		return default(UnlockEventsObserver_t*);
+		return aObserver;
 	}
 
 	internal static unsafe void CreateAccount(void* aArg1)
@@ -710,7 +710,7 @@ internal partial class Module1
 	internal static unsafe bc.GeoSettingsEventsObserver_t* CreateGeoSettingsEventsObserver(bc.GeoSettingsEventsObserver_t* aObserverMemory, bc.GeoSettingsEvents_t aArg2)
 	{
 		EngineStandIn_t.Keep("CreateGeoSettingsEventsObserver", (IntPtr)aObserverMemory, new object[] { aArg2 });
-		return default(bc.GeoSettingsEventsObserver_t*);
+		return aObserverMemory;
 	}
 
 	internal static void CreateHeaderFont(ref clr.AutoFont aHeaderFont, BaseCamp.Client.PhotoAlbumList_t aArg2)
@@ -1805,7 +1805,7 @@ internal partial class Module1
 	internal static unsafe gdb.JnxDeviceUnlock_t* mpf(gdb.JnxDeviceUnlock_t* aMemory, gdb.JnxDeviceUnlock_t* aValue)
 	{
 		EngineStandIn_t.Keep("mpf", (IntPtr)aMemory, new object[] { (IntPtr)aValue });
-		return default(gdb.JnxDeviceUnlock_t*);
+		return aMemory;
 	}
 
 	internal static unsafe void mra(App.Core.tk* aArg1)
@@ -2108,7 +2108,7 @@ internal partial class Module1
 	internal static unsafe gdb.RoutePreferences_t* nzo(gdb.RoutePreferences_t* aPtr, gdb.RoutePreferences_t* aValue)
 	{
 		EngineStandIn_t.Keep("nzo", (IntPtr)aPtr, new object[] { (IntPtr)aValue });
-		return default(gdb.RoutePreferences_t*);
+		return aPtr;
 	}
 
 	internal static System.Drawing.Image nzx(int aProfileId)
@@ -2382,20 +2382,9 @@ internal partial class Module1
 		return default(bool);
 	}
 
-	internal static unsafe gdb.ContactInfo_t* pph(gdb.ContactInfo_t* aFirst, gdb.ContactInfo_t* aLast, gdb.ContactInfo_t* aDest, Standard.bbv* aAl, Standard._Nonscalar_ptr_iterator_tag aTag)
-	{
-		EngineStandIn_t.Keep("pph", (IntPtr)aFirst, new object[] { (IntPtr)aLast, (IntPtr)aDest, (IntPtr)aAl, aTag });
-		return default(gdb.ContactInfo_t*);
-	}
-
 	internal static unsafe void ppm(Standard.bbt* aArg1, Standard.bbt* aContactInfos)
 	{
 		EngineStandIn_t.Keep("ppm", (IntPtr)aArg1, new object[] { (IntPtr)aContactInfos });
-	}
-
-	internal static unsafe void ppo(gdb.ContactInfo_t* aB)
-	{
-		EngineStandIn_t.Keep("ppo", (IntPtr)aB, null);
 	}
 
 	internal static unsafe int* ppz(App.Core.bbz* aArg1)
@@ -2513,7 +2502,7 @@ internal partial class Module1
 	internal static unsafe bc.DataTransfer_t* qau(bc.DataTransfer_t* aPtr, bc.DorlerenMassStorageGps_t aArg2)
 	{
 		EngineStandIn_t.Keep("qau", (IntPtr)aPtr, new object[] { aArg2 });
-		return default(bc.DataTransfer_t*);
+		return aPtr;
 	}
 
 	internal static bool qcw(bc.DorlerenMassStorage_t aArg1)
@@ -2860,7 +2849,7 @@ internal partial class Module1
 	internal static unsafe bc.GpsDataObserver_t* rlq(bc.GpsDataObserver_t* aPtr, gdb.Database_t* aArg2, bc.DorlerenMassStorageGps_t aArg3)
 	{
 		EngineStandIn_t.Keep("rlq", (IntPtr)aPtr, new object[] { (IntPtr)aArg2, aArg3 });
-		return default(bc.GpsDataObserver_t*);
+		return aPtr;
 	}
 
 	internal static unsafe void rmo(bc.GpsDataTransfer_t* aArg1)
@@ -3159,13 +3148,13 @@ internal partial class Module1
 	internal static unsafe gdb.KmlGroundOverlay_t.Icon_t* sts(gdb.KmlGroundOverlay_t.Icon_t* aMemory, gdb.KmlGroundOverlay_t.Icon_t* aArg2)
 	{
 		EngineStandIn_t.Keep("sts", (IntPtr)aMemory, new object[] { (IntPtr)aArg2 });
-		return default(gdb.KmlGroundOverlay_t.Icon_t*);
+		return aMemory;
 	}
 
 	internal static unsafe gdb.KmlGroundOverlay_t.DegreesBox_t* stt(gdb.KmlGroundOverlay_t.DegreesBox_t* aMemory, gdb.KmlGroundOverlay_t.DegreesBox_t* aArg2)
 	{
 		EngineStandIn_t.Keep("stt", (IntPtr)aMemory, new object[] { (IntPtr)aArg2 });
-		return default(gdb.KmlGroundOverlay_t.DegreesBox_t*);
+		return aMemory;
 	}
 
 	internal static unsafe int suc(Standard.bxy* aArg1)

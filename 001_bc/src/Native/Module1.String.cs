@@ -319,4 +319,30 @@ internal partial class Module1
 			((byte*)right)[vIndex] = vByte;
 		}
 	}
+
+	// Contact infos (0x34 bytes): a name string at 0 and an optional string at 0x18 whose
+	// has-value flag is at 0x30.
+
+	/// <summary>Copy-constructs the contact infos [first, last) into the raw storage at dest; answers the end of the copies.</summary>
+	internal static unsafe gdb.ContactInfo_t* pph(gdb.ContactInfo_t* first, gdb.ContactInfo_t* last, gdb.ContactInfo_t* dest, Standard.bbv* allocator, Standard._Nonscalar_ptr_iterator_tag tag)
+	{
+		for (; first != last; first = (gdb.ContactInfo_t*)((byte*)first + 0x34), dest = (gdb.ContactInfo_t*)((byte*)dest + 0x34))
+		{
+			AssignSubstring(ClearString((Standard.NativeString*)dest), (Standard.NativeString*)first, 0u, uint.MaxValue);
+			Standard.NativeString* vOptional = ClearString((Standard.NativeString*)((byte*)dest + 0x18));
+			*((byte*)dest + 0x30) = *((byte*)first + 0x30);
+			if (*((byte*)first + 0x30) != 0)
+			{
+				AssignSubstring(vOptional, (Standard.NativeString*)((byte*)first + 0x18), 0u, uint.MaxValue);
+			}
+		}
+		return dest;
+	}
+
+	/// <summary>Destroys one contact info: frees its strings' buffers.</summary>
+	internal static unsafe void ppo(gdb.ContactInfo_t* info)
+	{
+		TidyString((Standard.NativeString*)info, true, 0u);
+		TidyString((Standard.NativeString*)((byte*)info + 0x18), true, 0u);
+	}
 }
