@@ -715,6 +715,38 @@ namespace bc
 	private System.Windows.Forms.Timer mDenyProductChangeTimer;
 	private MapView_t mMapView;
 
+	/// <summary>
+	/// The native collection is built in place in its own memory and told of this object, so that
+	/// its master, map view and product notifications reach the On* methods below; the map events
+	/// observe the collection as a display. The timer is the one-shot that RequestProductChange
+	/// starts.
+	/// </summary>
+	private unsafe MapDisplayCollection_t()
+	{ // bc::MapDisplayCollection_t
+		MapDisplayCollectionImpl_t* memory;
+		MapDisplayCollectionImpl_t* impl;
+		bool constructed;
+		memory = (MapDisplayCollectionImpl_t*)Module1.@new(148u);
+		constructed = false;
+		try
+		{
+			impl = memory != null ? Module1.ConstructMapDisplayCollection(memory, this) : null;
+			constructed = true;
+		}
+		finally
+		{
+			if (!constructed)
+			{
+				Module1.delete((void*)memory);
+			}
+		}
+		mImpl = impl;
+		mEvents = new aj.MapEventsImpl_t((MapDisplay.DisplayIntf_t*)mImpl);
+		mDenyProductChangeTimer = new System.Windows.Forms.Timer();
+		mDenyProductChangeTimer.Interval = 1000;
+		mDenyProductChangeTimer.Tick += new EventHandler(HandleDenyProductChangeTimerTick);
+	}
+
 	public event MasterChangedHandler_t MasterChanged
 	{ // bc::MapDisplayCollection_t
 		[MethodImpl(MethodImplOptions.Synchronized)]
