@@ -288,12 +288,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("aqnq", aItem);
 	}
 
-	internal static System.Drawing.Image aqnr(System.Windows.Forms.ImageList aArg1, int aArg2)
-	{
-		EngineStandIn_t.Keep("aqnr", aArg1, new object[] { aArg2 });
-		return default(System.Drawing.Image);
-	}
-
 	internal static object aqou()
 	{
 		return EngineStandIn_t.Answer<object>("aqou", null);
@@ -656,12 +650,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ConstructWaypointId", (IntPtr)aId, null);
 	}
 
-	internal static unsafe bool ContainsActivityProfile(win.ActivityProfileStore_t* aArg1, int aProfileId)
-	{
-		EngineStandIn_t.Keep("ContainsActivityProfile", (IntPtr)aArg1, new object[] { aProfileId });
-		return default(bool);
-	}
-
 	internal static unsafe geo.Region_t* CopyRegion(geo.Region_t* aRegionMemory, geo.Region_t* aNewRegion)
 	{
 		EngineStandIn_t.Keep("CopyRegion", (IntPtr)aRegionMemory, new object[] { (IntPtr)aNewRegion });
@@ -952,12 +940,6 @@ internal partial class Module1
 	internal static void FillSortByMenu(bc.FolderDataList_t aFolderDataList, System.Windows.Forms.ToolStripMenuItem aSortByToolStripMenuItem, System.EventHandler aArg3, System.EventHandler aArg4)
 	{
 		EngineStandIn_t.Keep("FillSortByMenu", aFolderDataList, new object[] { aSortByToolStripMenuItem, aArg3, aArg4 });
-	}
-
-	internal static object FindItemAtPoint(System.Drawing.Point aClientPt, bc.DoubleBufferedTableLayout_t aDataPanel)
-	{
-		EngineStandIn_t.Keep("FindItemAtPoint", aClientPt, new object[] { aDataPanel });
-		return default(object);
 	}
 
 	/// <summary>The form the control sits on.</summary>
@@ -2427,12 +2409,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("puc", (IntPtr)aA, new object[] { (IntPtr)aB, aWhere, aArg4, (IntPtr)aVal });
 	}
 
-	internal static string pui(object aArg1, object aArg2, object aArg3)
-	{
-		EngineStandIn_t.Keep("pui", aArg1, new object[] { aArg2, aArg3 });
-		return default(string);
-	}
-
 	internal static unsafe bool pup(void* aArg1, uint aArg2)
 	{
 		EngineStandIn_t.Keep("pup", (IntPtr)aArg1, new object[] { aArg2 });
@@ -2442,11 +2418,6 @@ internal partial class Module1
 	internal static unsafe void* pve(glo.hx* aArg1)
 	{
 		return (void*)EngineStandIn_t.Answer<IntPtr>("pve", (IntPtr)aArg1);
-	}
-
-	internal static unsafe string pvg(std.fu* aArg1)
-	{
-		return EngineStandIn_t.Answer<string>("pvg", (IntPtr)aArg1);
 	}
 
 	internal static unsafe void pvj(App.Core.NativeIntHandle* aA_0)
@@ -4093,12 +4064,6 @@ internal partial class Module1
 	{
 		EngineStandIn_t.Keep("ynj", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
 		return default(MapDisplay.DisplayIntf_t*);
-	}
-
-	internal static string yno(object aArg1, object aArg2, object aArg3)
-	{
-		EngineStandIn_t.Keep("yno", aArg1, new object[] { aArg2, aArg3 });
-		return default(string);
 	}
 
 	internal static unsafe int ynp(std.fu* aCity, std.fu* aArg2, @base.system.Locale_t* aArg3)

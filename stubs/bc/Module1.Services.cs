@@ -50,6 +50,11 @@ internal unsafe partial class Module1
 		}
 	}
 
+	internal static bool ContainsActivityProfile(win.ActivityProfileStore_t* aStore, int aProfileId)
+	{
+		return ActivityProfiles().ContainsKey(aProfileId);
+	}
+
 	internal static void SetRoutesActivityProfile(IList<UserDataKey_t> aRoutes, int aProfileId)
 	{
 		foreach (UserDataKey_t vRoute in aRoutes)

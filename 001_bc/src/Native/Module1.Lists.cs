@@ -86,6 +86,22 @@ internal partial class Module1
 		return string.Join(", ", vParts.ToArray());
 	}
 
+	// The same city name under the other names the city results give it.
+	internal static string pui(string aCity, string aState, string aCountry) { return FormatCityName(aCity, aState, aCountry); }
+	internal static string yno(string aCity, string aState, string aCountry) { return FormatCityName(aCity, aState, aCountry); }
+
+	/// <summary>The list's image at aIndex; none there (or no list) gives null.</summary>
+	internal static System.Drawing.Image aqnr(System.Windows.Forms.ImageList aList, int aIndex)
+	{
+		return aList != null && aIndex >= 0 && aIndex < aList.Images.Count ? aList.Images[aIndex] : null;
+	}
+
+	/// <summary>The panel's row control under the client point, or null.</summary>
+	internal static object FindItemAtPoint(System.Drawing.Point aClientPt, bc.DoubleBufferedTableLayout_t aDataPanel)
+	{
+		return aDataPanel.GetChildAtPoint(aClientPt);
+	}
+
 	/// <summary>The user's data folder of the program, by the company and product it names.</summary>
 	internal static string GetAppDataPath()
 	{

@@ -273,6 +273,7 @@ internal partial class Module1
 	internal static unsafe void DestroyOverlayId(Standard.NativeOverlayId* self, bool built, uint newSize) { TidyNarrowString(self, built, newSize); }
 	internal static unsafe void mel(Standard.NativeOverlayId* self, bool built, uint newSize) { TidyNarrowString(self, built, newSize); }
 	internal static unsafe void mfl(Standard.NativeString* self, bool built, uint newSize) { TidyString(self, built, newSize); }
+	internal static unsafe string pvg(std.fu* text) { return mgq((Standard.NativeString*)text); }
 	internal static unsafe string mcx(std.hg* text) { return mgq((Standard.NativeString*)text); }
 	internal static unsafe string mmw(std.hc* text) { return mgq((Standard.NativeString*)text); }
 	internal static unsafe string NativeToManaged(std.hc* text) { return mgq((Standard.NativeString*)text); }
