@@ -905,4 +905,15 @@ internal unsafe partial class Module1
 
 	/// <summary>The arrival time editor is the engine's: no time is edited here (false).</summary>
 	internal static bool EditRouteStopArrivalTime(RouteTag_t aRoute, int aViaIndex) { return false; }
+
+	/// <summary>Builds the collection's native part in the memory given (zeroed; the managed collection is kept for it) and answers it.</summary>
+	internal static bc.MapDisplayCollectionImpl_t* ConstructMapDisplayCollection(bc.MapDisplayCollectionImpl_t* aMemory, bc.MapDisplayCollection_t aCollection)
+	{
+		for (int vIndex = 0; vIndex < sizeof(bc.MapDisplayCollectionImpl_t); vIndex++)
+		{
+			((byte*)aMemory)[vIndex] = 0;
+		}
+		EngineStandIn_t.Keep("MapDisplayCollection", (IntPtr)aMemory, aCollection);
+		return aMemory;
+	}
 }
