@@ -312,6 +312,20 @@ namespace bc
             HandleAdvancedViewChanged();
         }
 
+        /// <summary>
+        /// The stats panel shows the route's figures; the message that leads back to the whole route
+        /// shows while part of it is selected.
+        /// </summary>
+        private void UpdateRouteStats()
+        {
+            if (mRoute == null)
+            {
+                return;
+            }
+            mStatsPanel.ShowRoute(mRoute);
+            mMessageGroupBox.Visible = Module1.GetActiveGroup().RouteHasSubSelection();
+        }
+
         private void ReleaseResources()
         {
             ClearControl();

@@ -55,6 +55,32 @@ namespace bc
             this.mActivityProfilesToolBar.Visible = Module1.GetApplicationFeatures().DisplayActivityProfiles();
         }
 
+        /// <summary>
+        /// The stats panel shows the route's figures; the message that leads back to the whole route
+        /// shows while part of it is selected.
+        /// </summary>
+        /// <summary>
+        /// The trail options follow the selected map product: they are shown again for the route.
+        /// </summary>
+        private void MapProductChanged()
+        {
+            this.mTrailToolBar.HideTrailOptions();
+            if (this.mRoute != null)
+            {
+                this.mTrailToolBar.ShowTrailOptions(this.mRoute);
+            }
+        }
+
+        private void UpdateRouteStats()
+        {
+            if (mRoute == null)
+            {
+                return;
+            }
+            mStatsPanel.ShowRoute(mRoute);
+            mMessageGroupBox.Visible = Module1.GetActiveDataManager().RouteHasSubSelection();
+        }
+
         private void ReleaseResources()
         {
             this.HideProperties();

@@ -288,6 +288,24 @@ namespace bc
 			this.PerformLayout();
 		}
 
+		/// <summary>
+		/// Shows the route's figures: its via points, length in the user's units, total time and
+		/// heading. The route holds no point or elevation figures, so those labels stay empty.
+		/// </summary>
+		public void ShowRoute( RouteIntf_t aRoute )
+		{
+			Initialize();
+			if( aRoute == null )
+			{
+				return;
+			}
+			mViaPoints.Text = aRoute.ViaCount.ToString();
+			mLength.Text = Module1.FormatDistance( aRoute.Length );
+			TimeSpan time = aRoute.Time;
+			mTotalTime.Text = String.Format( "{0}:{1:00}:{2:00}", (int)time.TotalHours, time.Minutes, time.Seconds );
+			mCourse.Text = aRoute.Heading;
+		}
+
 		#region Dispose
 		/// <summary>
 		/// Child label and layout controls are disposed by the base Panel through its Controls

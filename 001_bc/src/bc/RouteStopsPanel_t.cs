@@ -165,6 +165,29 @@ namespace bc
             this.ResumeLayout(false);
         }
 
+        /// <summary>
+        /// The buttons start disabled until a route is shown.
+        /// </summary>
+        private void Initialize()
+        {
+            SetButtonStates();
+        }
+
+        /// <summary>
+        /// Editing buttons follow the list: up and down need a selection that can still move that
+        /// way, insert needs an editable route, the arrival time one stop.
+        /// </summary>
+        private void SetButtonStates()
+        {
+            bool lEditable = !mReadOnly && mRouteStopsList.Route != null;
+            ListView.SelectedIndexCollection lSelected = mRouteStopsList.SelectedIndices;
+            int lCount = mRouteStopsList.VirtualListSize;
+            mUpButton.Enabled = lEditable && lSelected.Count != 0 && lSelected[0] > 0;
+            mDownButton.Enabled = lEditable && lSelected.Count != 0 && lSelected[lSelected.Count - 1] < lCount - 1;
+            mInsertWaypointButton.Enabled = lEditable;
+            mEditArrivalButton.Enabled = lEditable && lSelected.Count == 1;
+        }
+
         private void HandleActiveRouteDataUpdated()
         {
             SetButtonStates();

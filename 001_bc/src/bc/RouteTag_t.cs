@@ -193,6 +193,53 @@ namespace bc
 			}
 		}
 		
+		/// <summary>
+		/// The direction and stop rows of the list views, built from the native route on first use
+		/// and dropped by ClearDisplayItems.
+		/// </summary>
+		private unsafe void CreateDisplayItems()
+		{
+			if (ReferenceEquals(mDirectionsDisplayList, null) || ReferenceEquals(mStopsDisplayList, null))
+			{
+				ClearDisplayItems();
+				mDirectionsDisplayList = new List<RouteDirectionItem_t>();
+				mStopsDisplayList = new List<RouteStopItem_t>();
+				Module1.CreateRouteDisplayItems(Id, mDirectionsDisplayList, mStopsDisplayList);
+			}
+		}
+
+		/// <summary>
+		/// One tag per via point of the native route, in route order.
+		/// </summary>
+		private unsafe void CreateViaPointTags()
+		{
+			mViaPointTags = new List<RouteWaypointTag_t>();
+			Module1.CreateRouteViaPointTags(Id, mViaPointTags);
+		}
+
+		/// <summary>
+		/// Lets go of what was built from the native route.
+		/// </summary>
+		private void DestroyRoute()
+		{
+			ClearDisplayItems();
+			ClearViaPointTags();
+		}
+
+		/// <summary>
+		/// Writes the edited route back and has it calculated again along the map's roads.
+		/// </summary>
+		public unsafe void SaveAsAutoRoute()
+		{
+			mHasChanged = true;
+			SaveInternal();
+			gdb.Route_t* route = Module1.FindRoute(Module1.GetSelection().DisplayDatabase(), Id);
+			if (route != null)
+			{
+				Module1.RecalculateRoute(route);
+			}
+		}
+
 		public void Suspend()
 		{
 			mReceivingUpdate = true;

@@ -11,6 +11,43 @@ namespace bc
 
 	internal partial class RouteTrailToolBar_t : ClickThroughToolStrip_t
 	{
+		public RouteTrailToolBar_t()
+		{
+			this.InitializeComponent();
+			this.mToolStripDropDown.Click += new EventHandler(this.HandleToolStripClicked);
+			this.mToolStripDropDown.DropDownOpening += new EventHandler(this.HandleDropDownOpening);
+		}
+
+		/// <summary>
+		/// The drop-down lists the route's trail (index 0), a separator, the clear entry and the
+		/// find entry (index 3), as HandleTrailChanged reads them, and follows the route's trail.
+		/// </summary>
+		public void ShowTrailOptions(RouteTag_t aRouteTag)
+		{
+			this.HideTrailOptions();
+			this.mRouteTag = aRouteTag;
+			this.mToolStripDropDown.DropDownItems.Add(new ToolStripMenuItem(string.Empty));
+			this.mToolStripDropDown.DropDownItems.Add(new ToolStripSeparator());
+			this.mToolStripDropDown.DropDownItems.Add(new ToolStripMenuItem(Module1.asep().GetString("Clear trail"), null, new EventHandler(this.HandleTrailClearClicked)));
+			this.mToolStripDropDown.DropDownItems.Add(new ToolStripMenuItem(Module1.asep().GetString("Find trail"), null, new EventHandler(this.HandleTrailFindClicked)));
+			this.mRouteTag.TrailChanged += new EventHandler(this.HandleTrailChanged);
+			this.HandleTrailChanged(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// DropDownOpening cannot be cancelled; the drop-down is closed again when a click is to
+		/// launch the trail search instead.
+		/// </summary>
+		private void HandleDropDownOpening(object sender, EventArgs e)
+		{
+			CancelEventArgs args = new CancelEventArgs();
+			this.HandleToolStripOpening(sender, args);
+			if (args.Cancel)
+			{
+				this.mToolStripDropDown.HideDropDown();
+			}
+		}
+
 
 		public void HideTrailOptions()
 		{
