@@ -916,4 +916,11 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("MapDisplayCollection", (IntPtr)aMemory, aCollection);
 		return aMemory;
 	}
+
+	/// <summary>The map position under the screen point through the search's kept inverse projection; none kept gives latitude and longitude 0.</summary>
+	internal static void ScreenToPosition(MapDisplay.NearestSearchIntf_t* aSearch, int aX, int aY, geo.Position_t* aResult)
+	{
+		Func<int, int, long> vUnproject = EngineStandIn_t.Answer<Func<int, int, long>>("Unprojection", (IntPtr)aSearch);
+		*(long*)aResult = vUnproject == null ? 0L : vUnproject(aX, aY);
+	}
 }
