@@ -15,6 +15,16 @@ namespace bc
 
         private readonly NativeInterop.PositionHandle mPreviousPoint;
 
+        public AreaAvoidancesCreateTool_t()
+        {
+            this.mEnabled = true;
+            this.mLButtonDown = false;
+            this.mMarquees = new System.Collections.Generic.Dictionary<System.Windows.Forms.Panel, NativeInterop.PersistentMarqueeIntf_t>();
+            this.mPopupLists = new System.Collections.Generic.Dictionary<System.Windows.Forms.Panel, PopupList_t>();
+            this.mToolCursor = Module1.GetCursorFactory().AvoidancesCreateTool();
+            this.mPreviousPoint = new NativeInterop.PositionHandle();
+        }
+
         public event AvoidanceAreaChangedHandler_t AvoidanceAreaFinished
         {
             // Synchronized on this instance, so adds and removes from several threads do not lose
@@ -151,6 +161,66 @@ namespace bc
                 }
                 this.mPopupLists.Clear();
             }
+        }
+
+        /// <summary>
+        /// The map position under the mouse, as the panel's nearest search finds it.
+        /// </summary>
+        private unsafe void PositionAt(System.Windows.Forms.Panel aControl, System.Windows.Forms.MouseEventArgs aArgs, geo.Position_t* aPosition)
+        {
+            Module1.ScreenToPosition(this.mTargets[aControl].NearestSearch, aArgs.X, aArgs.Y, aPosition);
+        }
+
+        /// <summary>
+        /// A left press on an enabled view starts a new box at the point under the mouse.
+        /// </summary>
+        private unsafe void HandleMouseDown(object aSender, System.Windows.Forms.MouseEventArgs aArgs)
+        {
+            System.Windows.Forms.Panel control = (System.Windows.Forms.Panel)aSender;
+            if (!this.IsSelected() || this.IsInhibited(control) || aArgs.Button != System.Windows.Forms.MouseButtons.Left)
+            {
+                return;
+            }
+            control.Focus();
+            geo.Position_t* start = (geo.Position_t*)Module1.@new(8u);
+            this.PositionAt(control, aArgs, start);
+            this.mPreviousPoint.Reset(start);
+            this.mLButtonDown = true;
+            this.SetBoundingBox(start, start, control);
+        }
+
+        /// <summary>
+        /// While the button is down the box follows the mouse on the view being drawn on.
+        /// </summary>
+        private unsafe void HandleMouseMove(object aSender, System.Windows.Forms.MouseEventArgs aArgs)
+        {
+            System.Windows.Forms.Panel control = (System.Windows.Forms.Panel)aSender;
+            if (!this.mLButtonDown || !this.mTargets.ContainsKey(control))
+            {
+                return;
+            }
+            geo.Position_t end;
+            this.PositionAt(control, aArgs, &end);
+            this.SetBoundingBox(NativeInterop.PositionHandle.op_PointerDereference(this.mPreviousPoint), &end, control);
+        }
+
+        /// <summary>
+        /// The release closes the box: every view shows it and the listeners get it as the new
+        /// avoidance area.
+        /// </summary>
+        private unsafe void HandleMouseUp(object aSender, System.Windows.Forms.MouseEventArgs aArgs)
+        {
+            System.Windows.Forms.Panel control = (System.Windows.Forms.Panel)aSender;
+            if (!this.mLButtonDown || aArgs.Button != System.Windows.Forms.MouseButtons.Left || !this.mTargets.ContainsKey(control))
+            {
+                return;
+            }
+            this.mLButtonDown = false;
+            geo.Position_t end;
+            this.PositionAt(control, aArgs, &end);
+            this.SetBoundingBox(NativeInterop.PositionHandle.op_PointerDereference(this.mPreviousPoint), &end);
+            geo.Box_t box;
+            this.raise_AvoidanceAreaFinished(this.mMarquees[control].Box(&box));
         }
 
         private unsafe void SetBoundingBox(geo.Position_t* aStartPoint, geo.Position_t* aEndPoint)

@@ -9,6 +9,19 @@ namespace bc
 {
   partial class BirdsEyeImageryCreateTool_t : PanningTool_t, BirdsEyeImageryToolIntf_t
   {
+    public BirdsEyeImageryCreateTool_t()
+    {
+      mEnabled = true;
+      mAllowDraggingHorizontal = true;
+      mAllowDraggingVertical = true;
+      mLButtonDown = false;
+      mMoving = false;
+      mMarquees = new Dictionary<Panel, PersistentMarqueeIntf_t>();
+      mPopupLists = new Dictionary<Panel, PopupList_t>();
+      mToolCursor = Module1.GetCursorFactory().BirdsEyeImageryToolCreate();
+      mPreviousPoint = new PositionHandle();
+    }
+
     #region Public members
 
     public virtual event AreaChangedHandler_t SelectionAreaChanged;
@@ -165,6 +178,85 @@ namespace bc
     protected override void SetCursor(Panel aControl)
     {
       aControl.Cursor = mToolCursor;
+    }
+
+    /// <summary>
+    /// The map position under the mouse, as the panel's nearest search finds it.
+    /// </summary>
+    private unsafe void PositionAt(Panel aControl, MouseEventArgs aArgs, Position_t* aPosition)
+    {
+      Module1.ScreenToPosition(mTargets[aControl].NearestSearch, aArgs.X, aArgs.Y, aPosition);
+    }
+
+    /// <summary>
+    /// The marquee's box on the panel as a region, handed to the area listeners for the call only.
+    /// </summary>
+    private unsafe void RaiseArea(Panel aControl, bool aFinished)
+    {
+      Box_t box;
+      Region_t* region = Module1.CreateBoxRegion(mMarquees[aControl].Box(&box));
+      try
+      {
+        if(aFinished)
+          raise_SelectionAreaFinished(region);
+        else
+          raise_SelectionAreaChanged(region);
+      }
+      finally
+      {
+        Module1.DestroyBoxRegion(region);
+      }
+    }
+
+    /// <summary>
+    /// A left press on an enabled view starts a new area at the point under the mouse.
+    /// </summary>
+    private unsafe void HandleMouseDown(object aSender, MouseEventArgs aArgs)
+    {
+      Panel control = (Panel)aSender;
+      if(!IsSelected() || IsInhibited(control) || aArgs.Button != MouseButtons.Left)
+        return;
+      control.Focus();
+      Position_t* start = (Position_t*)Module1.@new(8u);
+      this.PositionAt(control, aArgs, start);
+      mPreviousPoint.Reset(start);
+      mLButtonDown = true;
+      mMoving = false;
+      raise_SelectionAreaStarted(null);
+      this.SetBoundingBox(start, start, control);
+    }
+
+    /// <summary>
+    /// While the button is down the area follows the mouse and the listeners see each change.
+    /// </summary>
+    private unsafe void HandleMouseMove(object aSender, MouseEventArgs aArgs)
+    {
+      Panel control = (Panel)aSender;
+      if(!mLButtonDown || !mTargets.ContainsKey(control))
+        return;
+      if(!mAllowDraggingHorizontal && !mAllowDraggingVertical)
+        return;
+      mMoving = true;
+      Position_t end;
+      this.PositionAt(control, aArgs, &end);
+      this.SetBoundingBox(PositionHandle.op_PointerDereference(mPreviousPoint), &end, control);
+      this.RaiseArea(control, false);
+    }
+
+    /// <summary>
+    /// The release closes the area: every view shows it and the listeners get the finished one.
+    /// </summary>
+    private unsafe void HandleMouseUp(object aSender, MouseEventArgs aArgs)
+    {
+      Panel control = (Panel)aSender;
+      if(!mLButtonDown || aArgs.Button != MouseButtons.Left || !mTargets.ContainsKey(control))
+        return;
+      mLButtonDown = false;
+      mMoving = false;
+      Position_t end;
+      this.PositionAt(control, aArgs, &end);
+      this.SetBoundingBox(PositionHandle.op_PointerDereference(mPreviousPoint), &end);
+      this.RaiseArea(control, true);
     }
 
     private void HandleMouseLeave(object aSender, EventArgs aArgs)

@@ -64,6 +64,12 @@ namespace bc {
         public Cursor ZoomTool() {
             return Load(ref mZoomTool, "ZoomTool");
         }
+        public Cursor BirdsEyeImageryToolCreate() {
+            return Load(ref mBirdsEyeImageryToolCreate, "BirdsEyeImageryToolCreate");
+        }
+        public Cursor AvoidancesCreateTool() {
+            return Load(ref mAvoidanceslCreateTool, "AvoidancesCreateTool");
+        }
         /// <summary>
         /// Each cursor is read from this type's resources the first time it is asked for and kept.
         /// </summary>
