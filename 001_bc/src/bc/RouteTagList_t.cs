@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using System.Windows.Forms;
 
@@ -123,6 +124,19 @@ namespace bc
             HandleTransactionComplete
         );
       }
+    }
+
+    /// <summary>
+    /// One tag per route through the bound waypoint: its route info and its name.
+    /// </summary>
+    private void Reinitialize()
+    {
+      List<NativeInterop.TagPair> lTags = new List<NativeInterop.TagPair>();
+      if(mWaypoint != null)
+      {
+        Module1.GetRoutesThroughWaypoint(mWaypoint, lTags);
+      }
+      mRouteTagBox.Set(lTags);
     }
 
     private void HandleRouteTagClick(

@@ -269,6 +269,19 @@ protected void raise_DisplayCacheChanged()
         /// hidden columns, so the subitem index of each column never depends on which columns are
         /// shown.
         /// </summary>
+        /// <summary>
+        /// The row of the active track's point, built when first asked for.
+        /// </summary>
+        public unsafe ListViewItem GetItem(int aIndex)
+        {
+            CacheElement_t element = mPointCache[aIndex];
+            if (element.Item == null)
+            {
+                element.Item = CreateListViewItem((Module1.nrq()).ActiveTrack(), element.Index);
+            }
+            return element.Item;
+        }
+
         unsafe private ListViewItem CreateListViewItem(global::gdb.Track_t* aTrack, uint aIndex )
         {
             //

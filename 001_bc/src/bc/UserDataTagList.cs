@@ -194,6 +194,41 @@ namespace bc {
         }
 
         /// <summary>
+        /// The bound item, whichever kind it is.
+        /// </summary>
+        private object BoundItem {
+            get {
+                if (mWaypoint != null) return mWaypoint;
+                if (mTrack != null) return mTrack;
+                if (mRoute != null) return mRoute;
+                if (mKml != null) return mKml;
+                return mJnx;
+            }
+        }
+
+        /// <summary>
+        /// One tag per library list that holds the bound item: its position in the library and
+        /// its name.
+        /// </summary>
+        private void Reinitialize() {
+            List<NativeInterop.TagPair> lTags = new List<NativeInterop.TagPair>();
+            if (BoundItem != null) {
+                Module1.GetListsHoldingItem(BoundItem, lTags);
+            }
+            mTagListBox.Set(lTags);
+        }
+
+        /// <summary>
+        /// The item leaves the list whose tag was removed; the list is rebuilt when the database
+        /// transaction completes.
+        /// </summary>
+        private void HandleTagListRemoveClick(object sender, EventArgs e) {
+            if (BoundItem != null) {
+                Module1.RemoveItemFromList(BoundItem, Convert.ToInt32(((NativeInterop.TagPair)sender).First));
+            }
+        }
+
+        /// <summary>
         /// Acts only while the selected display group lies under the user data group. The sender
         /// must be a NativeInterop.TagPair, or the cast throws InvalidCastException. Its First
         /// value is used as a position in the user data list, and Convert.ToInt32 throws if it
