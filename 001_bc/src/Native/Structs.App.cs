@@ -33,12 +33,27 @@ namespace App.Core
 	internal partial struct DegreesBoxPtr { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // gdx.Device_t* at 0, DevicePointer.cpp.cs:122
 	internal partial struct DeviceRef { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct DivisionLineResult { }
+	// What the engine finds under the mouse for a divide: whether a point was found, the point on
+	// the feature, and the line drawn there (read by FeatureDivideTool_t).
+	[StructLayout(LayoutKind.Explicit, Size = 24), NativeCppClass]
+	internal partial struct DivisionLineResult
+	{
+		[FieldOffset(0)] public byte mFound;
+		[FieldOffset(4)] public geo.Position_t mPosition;
+		[FieldOffset(12)] public geo.Polyline_t mLine;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:1006
 	internal partial struct ElevationSelectorHolder { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct EraseSegmentResult { }
+	// What the engine finds between two mouse positions for an erase: whether a segment was
+	// found, its two ends on the feature and the segment (read by FeatureEraseTool_t).
+	[StructLayout(LayoutKind.Explicit, Size = 32), NativeCppClass]
+	internal partial struct EraseSegmentResult
+	{
+		[FieldOffset(0)] public byte mFound;
+		[FieldOffset(4)] public geo.Position_t mStart;
+		[FieldOffset(12)] public geo.Position_t mStop;
+		[FieldOffset(20)] public geo.Polyline_t mSegment;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // gdx.DorlerenDeviceFileIntf_t* at 0, DeviceFileHandle.cs:19
 	internal partial struct FileIntfPointer { }
 	[StructLayout(LayoutKind.Sequential, Size = 2), NativeCppClass] // byte at 1, Module1.5.cs:883
@@ -79,8 +94,15 @@ namespace App.Core
 	internal partial struct LookAtPtr { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // bc.MoveLine_t* at 0, Module1.8.cs:758
 	internal partial struct MoveLineHolder { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-	internal partial struct MoveLineResult { }
+	// What the engine finds under the mouse for a move: whether a point was found, the point and
+	// the line through its neighbours (read by FeatureMovePointTool_t).
+	[StructLayout(LayoutKind.Explicit, Size = 24), NativeCppClass]
+	internal partial struct MoveLineResult
+	{
+		[FieldOffset(0)] public byte mFound;
+		[FieldOffset(4)] public geo.Position_t mPosition;
+		[FieldOffset(12)] public geo.Polyline_t mLine;
+	}
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:450
 	internal partial struct MultipartHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:444

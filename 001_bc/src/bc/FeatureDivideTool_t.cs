@@ -79,6 +79,58 @@ namespace bc
             }
         }
 
+        /// <summary>
+        /// Asks the worker for the division line under the mouse: where one is found, its point is
+        /// kept for the click and the line is shown; elsewhere the preview goes away.
+        /// </summary>
+        private unsafe void HandleMouseMove(object sender, MouseEventArgs e)
+        {
+            Panel control = (Panel)sender;
+            if (IsInhibited(control))
+            {
+                StopRubberBanding();
+                return;
+            }
+            Tool_t.ToolTarget_t target = mTargets[control];
+            geo.Position_t vSearch;
+            Module1.ScreenToPosition(target.NearestSearch, e.X, e.Y, &vSearch);
+            App.Core.DivisionLineResult vResult = default(App.Core.DivisionLineResult);
+            App.Core.DivisionLineResult* result = mFeatureDivide.DivisionLine(&vResult, &vSearch, target);
+            if (result->mFound != 0)
+            {
+                geo.Position_t* vPosition = (geo.Position_t*)Module1.@new(8);
+                *vPosition = result->mPosition;
+                mLastPosition.Reset(vPosition);
+                StartRubberBanding(&result->mLine, control);
+            }
+            else
+            {
+                StopRubberBanding();
+            }
+        }
+
+        /// <summary>
+        /// Divides the feature at the division point nearest the mouse, as a click on the tool
+        /// would (the map menu's split).
+        /// </summary>
+        public unsafe void DivideAt(Panel aControl, MouseEventArgs aArgs)
+        {
+            Tool_t.ToolTarget_t target = mTargets[aControl];
+            geo.Position_t vSearch;
+            Module1.ScreenToPosition(target.NearestSearch, aArgs.X, aArgs.Y, &vSearch);
+            App.Core.DivisionLineResult vResult = default(App.Core.DivisionLineResult);
+            App.Core.DivisionLineResult* result = mFeatureDivide.DivisionLine(&vResult, &vSearch, target);
+            if (result->mFound != 0)
+            {
+                Divide(aControl, result->mPosition);
+            }
+        }
+
+        private unsafe void Divide(Panel aControl, geo.Position_t aPosition)
+        {
+            mFeatureDivide.Divide(&aPosition, mTargets[aControl]);
+        }
+
         private unsafe void StartRubberBanding(geo.Polyline_t* aPolyline, Panel aControl)
         {
             // Any earlier band is removed first so only one preview exists at a time.

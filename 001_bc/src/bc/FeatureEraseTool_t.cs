@@ -105,6 +105,86 @@ private void HandleKeyUp(object         sender,
 }
 
 /// <summary>
+/// A left press starts an erase drag at the map position under the mouse.
+/// </summary>
+unsafe private void HandleMouseDown(object         sender,
+                                    MouseEventArgs e)
+{
+    Panel panel = (Panel)sender;
+    if ((IsSelected() == true) &&
+        (IsInhibited(panel) == false) &&
+        (e.Button == MouseButtons.Left))
+    {
+        StopDragFeedback();
+        geo.Position_t* start = (geo.Position_t*)Module1.@new(8);
+        Module1.ScreenToPosition(mTargets[panel].NearestSearch, e.X, e.Y, start);
+        mLastStartPosition.Reset(start);
+        mLastMousePosition = e.Location;
+        mDragging = true;
+    }
+}
+
+/// <summary>
+/// While dragging, asks the worker for the segment between the press and the mouse: its two ends
+/// are kept for the release and marked on the panel.
+/// </summary>
+unsafe private void HandleMouseMove(object         sender,
+                                    MouseEventArgs e)
+{
+    Panel panel = (Panel)sender;
+    if ((mDragging == false) || (IsInhibited(panel) == true))
+    {
+        return;
+    }
+    ToolTarget_t target = mTargets[panel];
+    geo.Position_t vStop;
+    Module1.ScreenToPosition(target.NearestSearch, e.X, e.Y, &vStop);
+    App.Core.EraseSegmentResult vResult = default(App.Core.EraseSegmentResult);
+    App.Core.EraseSegmentResult* result = mFeatureErase.EraseSegment(&vResult, PositionHandle.op_PointerDereference(mLastStartPosition), &vStop, target);
+    RemoveOverlayMarker();
+    if (result->mFound == 0)
+    {
+        mLastStopPosition.Reset(null);
+        return;
+    }
+    geo.Position_t* start = (geo.Position_t*)Module1.@new(8);
+    *start = result->mStart;
+    mLastStartPosition.Reset(start);
+    geo.Position_t* stop = (geo.Position_t*)Module1.@new(8);
+    *stop = result->mStop;
+    mLastStopPosition.Reset(stop);
+    geo.Polyline_t* segment = (geo.Polyline_t*)Module1.@new(12);
+    *segment = result->mSegment;
+    mEraseSegment.Reset(segment);
+    mOverlays.Add(target.Overlay.CreateOverlay(mLastMousePosition, MarkerStyle.op_PointerDereference(mRemoveMarker)));
+    mOverlays.Add(target.Overlay.CreateOverlay(e.Location, MarkerStyle.op_PointerDereference(mRemoveMarker)));
+}
+
+/// <summary>
+/// A left release erases the segment found during the drag, if any, and clears the feedback.
+/// </summary>
+unsafe private void HandleMouseUp(object         sender,
+                                  MouseEventArgs e)
+{
+    Panel panel = (Panel)sender;
+    if ((mDragging == true) && (e.Button == MouseButtons.Left))
+    {
+        mDragging = false;
+        geo.Position_t* stop = PositionHandle.op_PointerDereference(mLastStopPosition);
+        if ((stop != null) && (IsInhibited(panel) == false))
+        {
+            Erase(PositionHandle.op_PointerDereference(mLastStartPosition), stop, panel);
+        }
+        StopDragFeedback();
+    }
+}
+
+private void ReleaseResources()
+{
+    RemoveOverlayMarker();
+}
+
+/// <summary>
 /// Private methods
 /// </summary>
 

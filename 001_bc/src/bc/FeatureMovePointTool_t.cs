@@ -213,6 +213,99 @@ private void HandleKeyUp(object        sender,
     }
 
 /// <summary>
+/// Starts a move handed on from the map's context menu: the tool takes the panel over and the
+/// move ends with the next click (left drops the point, right cancels).
+/// </summary>
+public void MovePointFromExternalTool(Panel aControl, MouseEventArgs aArgs)
+{
+    SetUpTool(aControl);
+    mExternalMoveOperation = true;
+    MoveSelection(aControl, aArgs);
+    // With nothing under the mouse to move, the external operation ends at once.
+    if (mDragging == false)
+    {
+        TearDownTool(aControl);
+    }
+}
+
+/// <summary>
+/// While dragging the shadow follows the mouse; otherwise the move line of the point under the
+/// mouse, if any, is shown.
+/// </summary>
+unsafe private void HandleMouseMove(object         sender,
+                                    MouseEventArgs e)
+{
+    Panel panel = (Panel)sender;
+    if (mDragging == true)
+    {
+        OverlayIntf_t dragShadow = mDragShadow;
+        if (dragShadow != null) dragShadow.Position(e.Location);
+        return;
+    }
+    if ((IsSelected() == false) || (IsInhibited(panel) == true))
+    {
+        return;
+    }
+    ToolTarget_t target = mTargets[panel];
+    geo.Position_t vSearch;
+    Module1.ScreenToPosition(target.NearestSearch, e.X, e.Y, &vSearch);
+    App.Core.MoveLineResult vResult = default(App.Core.MoveLineResult);
+    App.Core.MoveLineResult* result = mFeatureMovePoint.MoveLine(&vResult, &vSearch, target);
+    if (result->mFound != 0)
+    {
+        ShowMoveLine(&result->mLine, panel);
+    }
+    else
+    {
+        HideMoveLine();
+    }
+}
+
+/// <summary>
+/// Picks up the point under the mouse: it is kept as the drag start, its shadow is shown and a
+/// rubber band runs from its neighbours to the mouse.
+/// </summary>
+unsafe private void MoveSelection(Panel aControl, MouseEventArgs aArgs)
+{
+    ToolTarget_t target = mTargets[aControl];
+    geo.Position_t vSearch;
+    Module1.ScreenToPosition(target.NearestSearch, aArgs.X, aArgs.Y, &vSearch);
+    App.Core.MoveLineResult vResult = default(App.Core.MoveLineResult);
+    App.Core.MoveLineResult* result = mFeatureMovePoint.MoveLine(&vResult, &vSearch, target);
+    if (result->mFound == 0)
+    {
+        return;
+    }
+    geo.Position_t* position = (geo.Position_t*)Module1.@new(8);
+    *position = result->mPosition;
+    mLastPosition.Reset(position);
+    mDragging = true;
+    HideMoveLine();
+    ShowShadow(aArgs.Location, target);
+    StopRubberBanding();
+    mRubberBand = target.Overlay.CreateRubberBand(position, 2);
+    mRubberBand.AddVias(&result->mLine);
+    mRubberBand.TrackMouseMovement(true);
+}
+
+/// <summary>
+/// Drops the picked point at the map position under the mouse.
+/// </summary>
+unsafe private void MovePoint(Panel aControl, MouseEventArgs aArgs)
+{
+    geo.Position_t* oldPosition = PositionHandle.op_PointerDereference(mLastPosition);
+    if (oldPosition == null)
+    {
+        return;
+    }
+    ToolTarget_t target = mTargets[aControl];
+    geo.Position_t vNew;
+    Module1.ScreenToPosition(target.NearestSearch, aArgs.X, aArgs.Y, &vNew);
+    mFeatureMovePoint.MovePoint(oldPosition, &vNew, target);
+    mLastPosition.Reset(null);
+}
+
+/// <summary>
 /// The rubber band is disposed and nulled, so later calls are no-ops until a new one is made.
 /// </summary>
 private void StopRubberBanding()

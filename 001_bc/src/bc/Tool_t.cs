@@ -69,6 +69,14 @@ namespace bc
 		}
 
 		/// <summary>
+		/// The target registered for the panel (the map menu's actions work at its positions).
+		/// </summary>
+		public ToolTarget_t TargetOf(Panel aControl)
+		{
+			return mTargets[aControl];
+		}
+
+		/// <summary>
 		/// Hooks the handlers on every target and sets each one's cursor. Selecting a selected
 		/// tool does nothing, so handlers are never hooked twice.
 		/// </summary>
