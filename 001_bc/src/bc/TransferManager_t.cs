@@ -10,7 +10,7 @@ namespace bc
 	/// A single shared tracker of file transfers, keyed by destination path, each with its own
 	/// progress control.
 	/// </summary>
-	class TransferManager_t : ProgressControl_t.Listener_t, IDisposable
+	partial class TransferManager_t : ProgressControl_t.Listener_t, IDisposable
 	{
 		static readonly object mSyncLock = new object();
 
