@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using AppLifeCycle;
+using NativeInterop;
+
+namespace bc
+{
+    internal partial class MainForm_t
+    {
+        /// <summary>
+        /// The splash screen shows while the window is built. The options are the user settings'
+        /// (reset to their defaults with /ResetOptions); the native device notifiers, the
+        /// auto-save database and the unlock window start empty and are released in Dispose.
+        /// </summary>
+        public MainForm_t(CommandLineInfo_t aCommandLineInfo)
+        {
+            mSplashScreen = new SplashScreen_t(null);
+            mSplashScreen.Show();
+            mSplashScreen.Update();
+
+            mCommandLineInfo = aCommandLineInfo;
+            mOptions = Module1.GetUserSettings().ApplicationOptions;
+            if (aCommandLineInfo.ResetOptions)
+            {
+                mOptions.Reset();
+            }
+
+            mMtpDeviceNotifier = new NotifierHandle();
+            mUsbGpsDeviceNotifier = new NotifierHandle();
+            mActivityProfileListener = new ActivityProfileListener();
+            mAutoSaveDatabase = new AppDatabaseHandle();
+            mUnlockWindowPtr = new UnlockWindowHandle();
+
+            InitializeComponent();
+
+            // The folder filters sit in a panel that a display group with its own UI takes over.
+            mDisplayGroupContentPanel = new Panel();
+            mDisplayGroupContentPanel.Dock = DockStyle.Fill;
+            mFolderSplitter.Panel2.Controls.Remove(mFolderFilterLayout);
+            mDisplayGroupContentPanel.Controls.Add(mFolderFilterLayout);
+            mDisplayGroupContent = mFolderFilterLayout;
+            mFolderSplitter.Panel2.Controls.Add(mDisplayGroupContentPanel);
+
+            // The splitter buttons bring back the hidden side of the folder and map splitter.
+            mLeftSplitterButton = new MapSplitterButton_t();
+            mLeftSplitterButton.Dock = DockStyle.Right;
+            mFolderMapSplitter.Panel1.Controls.Add(mLeftSplitterButton);
+            mRightSplitterButton = new MapSplitterButton_t();
+            mRightSplitterButton.Dock = DockStyle.Left;
+            mFolderMapSplitter.Panel2.Controls.Add(mRightSplitterButton);
+
+            mRecenterForm = new RecenterForm_t();
+            mRecenterForm.Owner = this;
+
+            mMapView2d.AllowDrop = true;
+            mMapView2d.DragEnter += HandleMapViewDragEnter;
+            mFolderMapSplitter.SplitterMoved += HandleFolderSplitterMoved;
+            mTripPlannerMenu.DropDownOpening += HandleTripPlannerOpening;
+            mFindMenu.LocateCoordinatesClicked += HandleLocateCoordinatesClicked;
+            mHelpMenu.InstallSoftwareUpdateClicked += HandleInstallSoftwareUpdateClicked;
+            mHelpMenu.WelcomeToClicked += HandleWelcomeToClicked;
+            Module1.GetMapInterface().InstalledProductsChanged += HandleInstalledProductsChanged;
+            Module1.GetMapInterface().MapViewsRequested += HandleMapViewsRequested;
+            Module1.GetSelection().Events().DisplayGroupSelectionChanged += HandleDisplayGroupSelectionChanged;
+            Module1.vbv().ToolSelected += HandleToolSelected;
+            Module1.GetUserSettings().AreaAvoidancesVisibleChanged += HandleAreaAvoidancesVisibleChanged;
+            Updates.Model().PropertyChanged += HandleSoftwareUpdateStatusChange;
+            Updates.Model().PromptForSoftwareUpdate += HandleTimeToPromptForSoftwareUpdate;
+            Application.Idle += HandleApplicationIdle;
+
+            // The task dialog is WPF: where its assemblies can't be loaded, the launcher stays
+            // null and the task dialog is not offered (the callers check for null).
+            try
+            {
+                mTaskUILauncher = new TaskUILauncher_t(this, this);
+            }
+            catch (Exception vException) when (vException is FileNotFoundException || vException is TypeLoadException)
+            {
+                Errors.LogError(vException);
+            }
+
+            InitializeLayout();
+            HandleMapViewsRequested();
+            Shown += HandleShown;
+        }
+
+        /// <summary>
+        /// Once the window shows, the splash fades, the files named on the command line are
+        /// imported and the start-up prompts and auto-save begin.
+        /// </summary>
+        private void HandleShown(object aSender, EventArgs aArgs)
+        {
+            Shown -= HandleShown;
+            mSplashScreen.CustomClose();
+            mInitialized = true;
+            Process(mCommandLineInfo);
+            mStartupPromptTimer.Enabled = true;
+            mAutoSaveTimer.Enabled = true;
+        }
+    }
+}

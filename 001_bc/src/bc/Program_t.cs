@@ -1,0 +1,41 @@
+using System;
+using System.Windows.Forms;
+using DeviceInfoUI.Controller;
+using GalaSoft.MvvmLight.Ioc;
+using Microsoft.Practices.ServiceLocation;
+
+namespace bc
+{
+    /// <summary>
+    /// The program's start: error handling first, then the service locator that the device
+    /// information window is taken from, then the main window with the command line's switches.
+    /// </summary>
+    internal static class Program_t
+    {
+        [STAThread]
+        private static int Main(string[] aArgs)
+        {
+            Module1.ConfigureErrorHandling();
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            ServiceLocator.SetLocatorProvider(Module1.GetServiceLocator);
+            SimpleIoc.Default.Register<DeviceInfoUIController_t>();
+            SimpleIoc.Default.Register<DeviceInformation_t>();
+
+            CommandLineInfo_t vCommandLineInfo = new CommandLineInfo_t(aArgs);
+            using (MainForm_t vMainForm = new MainForm_t(vCommandLineInfo))
+            {
+                Application.Run(vMainForm);
+            }
+
+            // Application_t.Restart and ResetOptionsAndRestart close the main window and ask for
+            // a new start.
+            if (Module1.GetApplication().RestartPending)
+            {
+                Application.Restart();
+            }
+            return 0;
+        }
+    }
+}
