@@ -258,8 +258,9 @@ internal unsafe partial class Module1
 	/// <summary>The number of track points in the selection's sub-selection; none without one.</summary>
 	internal static int GetTrackSubSelectionSize()
 	{
-		SelectionImpl_t* vImpl = GetSelectionImpl();
-		return EngineStandIn_t.Answer<bool>("TrackSubSelection", (IntPtr)vImpl) ? EngineStandIn_t.Answer<int>("TrackSubSelectionSize", (IntPtr)vImpl) : 0;
+		int vFirst;
+		int vLast;
+		return GetActiveTrackSubSelection(out vFirst, out vLast) ? vLast - vFirst + 1 : 0;
 	}
 
 	// ---- Activity profiles (kept with the others in ActivityProfiles()).
@@ -922,5 +923,62 @@ internal unsafe partial class Module1
 	{
 		Func<int, int, long> vUnproject = EngineStandIn_t.Answer<Func<int, int, long>>("Unprojection", (IntPtr)aSearch);
 		*(long*)aResult = vUnproject == null ? 0L : vUnproject(aX, aY);
+	}
+
+	// ---- The active track's sub-selection: a range of point indices kept with the selection.
+
+	internal static void SetActiveTrackSubSelection(int aFirst, int aLast)
+	{
+		SelectionImpl_t* vImpl = GetSelectionImpl();
+		EngineStandIn_t.Keep("TrackSubSelection", (IntPtr)vImpl, true);
+		EngineStandIn_t.Keep("TrackSubSelectionRange", (IntPtr)vImpl, new[] { Math.Min(aFirst, aLast), Math.Max(aFirst, aLast) });
+	}
+
+	internal static bool GetActiveTrackSubSelection(out int aFirst, out int aLast)
+	{
+		SelectionImpl_t* vImpl = GetSelectionImpl();
+		int[] vRange = EngineStandIn_t.Answer<int[]>("TrackSubSelectionRange", (IntPtr)vImpl);
+		bool vKnown = EngineStandIn_t.Answer<bool>("TrackSubSelection", (IntPtr)vImpl) && vRange != null;
+		aFirst = vKnown ? vRange[0] : -1;
+		aLast = vKnown ? vRange[1] : -1;
+		return vKnown;
+	}
+
+	internal static void ZoomToActiveTrackSubSelection(bool aKeepScale)
+	{
+		int vFirst;
+		int vLast;
+		if (GetActiveTrackSubSelection(out vFirst, out vLast))
+		{
+			EngineStandIn_t.Keep("ViewTrackRange", null, new object[] { vFirst, vLast, aKeepScale });
+		}
+	}
+
+	// ---- Track edits from the lists and the map menu: kept for the track.
+
+	internal static void DivideTrackAt(gdb.Track_t* aTrack, int aIndex) { EngineStandIn_t.Keep("TrackDividedAt", (IntPtr)aTrack, aIndex); }
+	internal static void DeleteTrackPoint(gdb.Track_t* aTrack, geo.Position_t* aPosition, MapDisplay.NearestSearchIntf_t* aSearch) { EngineStandIn_t.Keep("TrackPointDeletedAt", (IntPtr)aTrack, *(long*)aPosition); }
+	internal static void SplitTrackSegment(gdb.Track_t* aTrack, geo.Position_t* aPosition, MapDisplay.NearestSearchIntf_t* aSearch) { EngineStandIn_t.Keep("TrackSplitAt", (IntPtr)aTrack, *(long*)aPosition); }
+
+	/// <summary>The waypoint kept for the position (latitude and longitude as one value); none, null.</summary>
+	internal static Database.WaypointId_t* WaypointAtPosition(geo.Position_t* aPosition, MapDisplay.NearestSearchIntf_t* aSearch)
+	{
+		return (Database.WaypointId_t*)EngineStandIn_t.Answer<IntPtr>("WaypointAt", *(long*)aPosition);
+	}
+
+	/// <summary>No map error report service here: the report is kept, nothing is sent.</summary>
+	internal static void SendMapErrorReport(geo.Position_t* aPosition) { EngineStandIn_t.Keep("MapErrorReport", null, *(long*)aPosition); }
+
+	/// <summary>A region made of the box: its own block with the box's 20 bytes (freed by DestroyBoxRegion).</summary>
+	internal static geo.Region_t* CreateBoxRegion(geo.Box_t* aBox)
+	{
+		geo.Box_t* vRegion = (geo.Box_t*)@new(20u);
+		*vRegion = *aBox;
+		return (geo.Region_t*)vRegion;
+	}
+
+	internal static void DestroyBoxRegion(geo.Region_t* aRegion)
+	{
+		delete(aRegion);
 	}
 }
