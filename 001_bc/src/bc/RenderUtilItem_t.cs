@@ -309,12 +309,12 @@ namespace bc {
       if (mDropDownArrow != null) {
         if (Collapsed) {
           return mDropDownArrow.Image(IsMouseHover
-            ? DropDownArrow_t.Type_t.eCollapsedHover
-            : DropDownArrow_t.Type_t.eCollapsed);
+            ? DropDownArrow_t.Type_t.eCollapsedHot
+            : DropDownArrow_t.Type_t.eCollapsedNormal);
         }
         return mDropDownArrow.Image(IsMouseHover
-          ? DropDownArrow_t.Type_t.eExpandedHover
-          : DropDownArrow_t.Type_t.eExpanded);
+          ? DropDownArrow_t.Type_t.eExpandedHot
+          : DropDownArrow_t.Type_t.eExpandedNormal);
       }
       return null;
     }

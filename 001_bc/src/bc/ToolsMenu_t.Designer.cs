@@ -149,7 +149,7 @@ namespace bc
 
         private void HandleWaypointToolMenuItemClick(object sender, EventArgs e)
         {
-            if (mController.CreateFeatureType != DrawingToolController_t.FeatureType_t.eWaypoint || mController.ActionType != DrawingToolController_t.ActionType_t.eNone)
+            if (mController.CreateFeatureType != DrawingToolController_t.FeatureType_t.eWaypoint || mController.ActionType != DrawingToolController_t.ActionType_t.eUnknown)
                 mController.CreateFeatureType = DrawingToolController_t.FeatureType_t.eWaypoint;
         }
 
@@ -160,13 +160,13 @@ namespace bc
 
         private void HandleTrackToolMenuItemClick(object sender, EventArgs e)
         {
-            if (mController.CreateFeatureType != DrawingToolController_t.FeatureType_t.eTrack || mController.ActionType != DrawingToolController_t.ActionType_t.eNone)
+            if (mController.CreateFeatureType != DrawingToolController_t.FeatureType_t.eTrack || mController.ActionType != DrawingToolController_t.ActionType_t.eUnknown)
                 mController.CreateFeatureType = DrawingToolController_t.FeatureType_t.eTrack;
         }
 
         private void HandleBirdsToolMenuItemClick(object sender, EventArgs e)
         {
-            if (mController.CreateFeatureType != DrawingToolController_t.FeatureType_t.eBirdsEyeImagery || mController.ActionType != DrawingToolController_t.ActionType_t.eNone)
+            if (mController.CreateFeatureType != DrawingToolController_t.FeatureType_t.eBirdsEyeImagery || mController.ActionType != DrawingToolController_t.ActionType_t.eUnknown)
                 mController.CreateFeatureType = DrawingToolController_t.FeatureType_t.eBirdsEyeImagery;
         }
 
