@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using action;
 using App.Core;
 using NativeInterop;
 using geo;
-using utility;
 
 namespace bc
 {
@@ -115,7 +113,7 @@ namespace bc
         Finish();
       }
 
-      UC.DeleteUser(mEndPosition);
+      utility.UC.DeleteUser(mEndPosition);
       
       // A deselect that was put off while drawing is applied now that drawing has ended.
       if(mPendingDeselect)
@@ -305,7 +303,7 @@ namespace bc
         }
 
         // A nonzero end position means the band is anchored at both ends, not only at the mouse.
-        if(0 != NativeInterop.NativePointerHolder.op_PointerDereference(mEndPosition))
+        if(null != NativeInterop.NativePointerHolder.op_PointerDereference(mEndPosition))
         {
           Position_t* temp = utility.UC.operator_Position(mEndPosition);
           rb.AnchorEnd(temp);
@@ -336,7 +334,7 @@ namespace bc
 
       mRubberPolyline = target.Overlay.CreateRubberPolyline(aPosition, 2);
 
-      if(0 != NativeInterop.NativePointerHolder.op_PointerDereference(mEndPosition))
+      if(null != NativeInterop.NativePointerHolder.op_PointerDereference(mEndPosition))
       {
         Position_t* temp = utility.UC.operator_Position(mEndPosition);
         mRubberPolyline.AnchorEnd(temp);
@@ -526,6 +524,232 @@ namespace bc
       }
     }
 
+
+    #region Mouse and drawing
+
+    /// <summary>
+    /// Starts one insert handed on from the map's context menu: the tool takes the panel over,
+    /// the click inserts at its position and the insert completes with the first feature.
+    /// </summary>
+    public void InsertFromExternalTool(Panel aControl, MouseEventArgs aArgs)
+    {
+      SetUpTool(aControl);
+      mExternalInsertOperation = true;
+      mActiveControl = aControl;
+      this.HandleMouseMove(aControl, aArgs);
+      this.PerformInsertMouseDownLogic(aControl, aArgs);
+      this.PerformInsertMouseUpLogic(aControl, aArgs);
+      if(!mStarted)
+      {
+        TearDownTool(aControl);
+      }
+    }
+
+    /// <summary>
+    /// Before drawing starts, shows the insert line where the feature can take points under the
+    /// mouse; while drawing, keeps the length to the mouse. The hover box restarts either way.
+    /// </summary>
+    private unsafe void HandleMouseMove(object sender, MouseEventArgs e)
+    {
+      Panel control = (Panel)sender;
+      if(!(mExternalInsertOperation || IsSelected()) || IsInhibited(control) || mContextMenuIsOpen)
+      {
+        return;
+      }
+      mActiveControl = control;
+      mLastMousePosition = e.Location;
+      Tool_t.ToolTarget_t target = mTargets[control];
+      Position_t vSearch;
+      Module1.ScreenToPosition(target.NearestSearch, e.X, e.Y, &vSearch);
+      if(mStarted)
+      {
+        if(mRubberBands.ContainsKey(control))
+        {
+          UpdateLength(&vSearch, mRubberBands[control]);
+        }
+      }
+      else
+      {
+        DestroyInsertLine();
+        Polyline_t vInsertLine = default(Polyline_t);
+        mCanInsert = mFeatureInsert.CanInsert(&vSearch, &vInsertLine, target);
+        Standard.NativePositionVector* vertices = (Standard.NativePositionVector*)((byte*)&vInsertLine + 4);
+        if(mCanInsert && (uint)((*((int*)vertices + 1) - *(int*)vertices) >> 3) >= 2)
+        {
+          mInsertLine = target.Overlay.CreateRubberBand((Position_t*)(*(int*)vertices), 2);
+          mInsertLine.TrackMouseMovement(false);
+          mInsertLine.AddVias(&vInsertLine);
+        }
+      }
+      RemoveToolTip(control);
+      mHoverTimer.CreateHoverBox(e.X, e.Y);
+    }
+
+    private void HandleMouseDown(object sender, MouseEventArgs e)
+    {
+      Panel control = (Panel)sender;
+      if((mExternalInsertOperation || IsSelected()) && !IsInhibited(control) && (e.Button == MouseButtons.Left))
+      {
+        this.PerformInsertMouseDownLogic(control, e);
+      }
+    }
+
+    /// <summary>
+    /// Keeps the map position of the press; the release inserts there.
+    /// </summary>
+    private unsafe void PerformInsertMouseDownLogic(Panel aControl, MouseEventArgs aArgs)
+    {
+      mActiveControl = aControl;
+      mHaveMouseDown = true;
+      Position_t* vPosition = (Position_t*)Module1.@new(8);
+      Module1.ScreenToPosition(mTargets[aControl].NearestSearch, aArgs.X, aArgs.Y, vPosition);
+      mStartPosition.Reset((App.Core.AnchorHandle*)vPosition);
+    }
+
+    /// <summary>
+    /// The first click starts the feature where it can take points; later clicks add the point
+    /// under the mouse. The rubber band then starts again from the new point.
+    /// </summary>
+    private unsafe void PerformInsertMouseUpLogic(Panel aControl, MouseEventArgs aArgs)
+    {
+      if(!mHaveMouseDown)
+      {
+        return;
+      }
+      mHaveMouseDown = false;
+      Position_t* vPosition = utility.UC.operator_Position(mStartPosition);
+      if(null == vPosition)
+      {
+        return;
+      }
+      Tool_t.ToolTarget_t target = mTargets[aControl];
+      Polyline_t vPoints = default(Polyline_t);
+      Module1.AppendPolylinePosition(&vPoints, vPosition);
+      if(!mStarted)
+      {
+        if(!mCanInsert)
+        {
+          return;
+        }
+        mStarted = mFeatureInsert.Start(&vPoints, target, null);
+        if(!mStarted)
+        {
+          return;
+        }
+        DestroyInsertLine();
+        DestroyPopupLists();
+      }
+      else if(!mFeatureInsert.AddPoints(&vPoints, target, null) || !mFeatureInsert.CanContinueAdding())
+      {
+        Finish();
+        AbortDrawing();
+        return;
+      }
+      CreateOverlayMarker(vPosition, target);
+      DestroyRubberBand();
+      if(mFeatureInsert.SupportsDragging() && !mFeatureInsert.DisplayAnnotatedRubberBand())
+      {
+        CreateRubberPolyline(vPosition, aControl);
+      }
+      else
+      {
+        CreateRubberBand(vPosition);
+      }
+    }
+
+    /// <summary>
+    /// Shows the feature's tooltip for the map position under the mouse in the panel.
+    /// </summary>
+    private unsafe void DisplayNearestResultsTooltip(Panel aControl)
+    {
+      if(null == aControl || !mTargets.ContainsKey(aControl))
+      {
+        return;
+      }
+      RemoveToolTip(aControl);
+      Position_t vPosition;
+      Module1.ScreenToPosition(mTargets[aControl].NearestSearch, mLastMousePosition.X, mLastMousePosition.Y, &vPosition);
+      mTooltips[aControl] = mFeatureInsert.CreateTooltip(&vPosition, mTargets[aControl]);
+    }
+
+    /// <summary>
+    /// The panel's popup list of map items under the mouse; an earlier list of the panel is
+    /// disposed first.
+    /// </summary>
+    private void CreatePopupList(Tool_t.ToolTarget_t aTarget)
+    {
+      PopupList_t popupList = new PopupList_t(aTarget);
+      popupList.Initialize();
+      if(mPopupLists.ContainsKey(aTarget.Control) && null != mPopupLists[aTarget.Control])
+      {
+        mPopupLists[aTarget.Control].Dispose();
+      }
+      mPopupLists[aTarget.Control] = popupList;
+    }
+
+    private void DestroyPopupLists()
+    {
+      foreach(PopupList_t popupList in mPopupLists.Values)
+      {
+        if(null != popupList)
+        {
+          popupList.Dispose();
+        }
+      }
+      mPopupLists.Clear();
+    }
+
+    private void DestroyRubberBand()
+    {
+      foreach(RubberBandIntf_t rubberBand in mRubberBands.Values)
+      {
+        IDisposable disposable = rubberBand as IDisposable;
+        if(disposable != null)
+        {
+          disposable.Dispose();
+        }
+      }
+      mRubberBands.Clear();
+    }
+
+    /// <summary>
+    /// While a feature is being drawn the deselect is put off (the bands go inactive) until the
+    /// drawing ends; otherwise the feature is deselected and the tool's visuals go.
+    /// </summary>
+    private void SetDeselectionBehavior()
+    {
+      if(mStarted)
+      {
+        foreach(RubberBandIntf_t input in mRubberBands.Values)
+        {
+          input.Active(false);
+        }
+        mPendingDeselect = true;
+      }
+      else
+      {
+        mFeatureInsert.Deselect();
+      }
+      DestroyInsertLine();
+      DestroyPopupLists();
+      foreach(Panel control in new List<Panel>(mTooltips.Keys))
+      {
+        RemoveToolTip(control);
+      }
+      mHoverTimer.GoDormant();
+    }
+
+    private void DeleteLocal()
+    {
+      DestroyRubberPolyline();
+      DestroyRubberBand();
+      DestroyInsertLine();
+      DestroyPopupLists();
+      RemoveOverlayMarker();
+      mHoverTimer.Dispose();
+    }
+
+    #endregion
 
     #region Private Data
 
