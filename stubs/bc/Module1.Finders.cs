@@ -981,4 +981,45 @@ internal unsafe partial class Module1
 	{
 		delete(aRegion);
 	}
+
+	// ---- Library list memberships: the lists kept as holding an item (list index to name).
+
+	private static Dictionary<int, string> ListsHolding(object aItem)
+	{
+		Dictionary<int, string> vLists = EngineStandIn_t.Answer<Dictionary<int, string>>("ListsHolding", aItem);
+		if (vLists == null)
+		{
+			vLists = new Dictionary<int, string>();
+			EngineStandIn_t.Keep("ListsHolding", aItem, vLists);
+		}
+		return vLists;
+	}
+
+	internal static void GetListsHoldingItem(object aItem, List<NativeInterop.TagPair> aTags)
+	{
+		foreach (KeyValuePair<int, string> vList in ListsHolding(aItem))
+		{
+			aTags.Add(new NativeInterop.TagPair(vList.Key, vList.Value));
+		}
+	}
+
+	internal static void RemoveItemFromList(object aItem, int aListIndex)
+	{
+		ListsHolding(aItem).Remove(aListIndex);
+	}
+
+	/// <summary>One tag per route kept as passing through the waypoint (the route's info and name).</summary>
+	internal static void GetRoutesThroughWaypoint(WaypointTag_t aWaypoint, List<NativeInterop.TagPair> aTags)
+	{
+		foreach (KeyValuePair<object, string> vRoute in EngineStandIn_t.Answer<IEnumerable<KeyValuePair<object, string>>>("RoutesThrough", aWaypoint) ?? new KeyValuePair<object, string>[0])
+		{
+			aTags.Add(new NativeInterop.TagPair(vRoute.Key, vRoute.Value));
+		}
+	}
+
+	/// <summary>A waypoint is asked for at the position (the user data database is the engine's: the request is kept).</summary>
+	internal static void CreateWaypointAtPosition(geo.Position_t* aPosition)
+	{
+		EngineStandIn_t.Keep("WaypointRequestedAt", null, *(long*)aPosition);
+	}
 }
