@@ -1711,10 +1711,11 @@ internal partial class Module1
 		return default(bool);
 	}
 
-	internal static unsafe ushort MapLcid(void* aArg1, ushort aLCID)
+	/// <summary>The LCID the map gives for aLCID (kept as "LcidMap"); one the map does not name stays as it is.</summary>
+	internal static unsafe ushort MapLcid(void* aMap, ushort aLCID)
 	{
-		EngineStandIn_t.Keep("MapLcid", (IntPtr)aArg1, new object[] { aLCID });
-		return default(ushort);
+		ushort vMapped = EngineStandIn_t.Answer<ushort>("LcidMap", aLCID);
+		return vMapped != 0 ? vMapped : aLCID;
 	}
 
 	internal static unsafe void MapReadError(bc.MapDisplayCollectionImpl_t* aImpl)
@@ -2999,10 +3000,10 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ShowAreaAvoidancesLayer", (IntPtr)aArg1, new object[] { aProfileId });
 	}
 
-	internal static unsafe bool ShowBirdsEyeUnlockDialog(bc.DataDevice_t aArg1, gdb.Database_t* aDatabase, bool aArg3)
+	/// <summary>The BirdsEye unlock (a purchase) is not available here: nothing is unlocked (false).</summary>
+	internal static unsafe bool ShowBirdsEyeUnlockDialog(bc.DataDevice_t aDevice, gdb.Database_t* aDatabase, bool aArg3)
 	{
-		EngineStandIn_t.Keep("ShowBirdsEyeUnlockDialog", aArg1, new object[] { (IntPtr)aDatabase, aArg3 });
-		return default(bool);
+		return false;
 	}
 
 	internal static void ShowHelp(object aArg1)
@@ -4014,10 +4015,10 @@ internal partial class Module1
 		EngineStandIn_t.Keep("yeh", aArg1, new object[] { (IntPtr)aArg2 });
 	}
 
-	internal static unsafe bool yes(gdb.JnxOverlayData_t* aOverlay, uint aArg2)
+	/// <summary>Whether the overlay is unlocked for the device unit: no unlock service here, so never (the overlay stays locked).</summary>
+	internal static unsafe bool yes(gdb.JnxOverlayData_t* aOverlay, uint aUnitId)
 	{
-		EngineStandIn_t.Keep("yes", (IntPtr)aOverlay, new object[] { aArg2 });
-		return default(bool);
+		return false;
 	}
 
 	internal static unsafe void yff(App.Core.CommunicationsError_t* aArg1)
