@@ -74,6 +74,78 @@ namespace bc
 			Module1.nmf((Standard.ajc*)mJnxDownloadsRemaining.op_MemberSelection());
 		}
 
+		/// <summary>
+		/// The downloader starts with its download thread and empty destination and
+		/// remaining-download collections.
+		/// </summary>
+		public unsafe OverlayDataDownloader_t()
+		{
+			mThreadedBinaryDownloader = new ThreadedBinaryDownloader_t();
+			mSubmittedKovl = new NativeInterop.KmlOverlayDataIdHandle();
+			mSubmittedJovl = new NativeInterop.JnxOverlayDataIdHandle();
+			mKmlDestinations = new NativeInterop.KmlDestinationsHandle((Standard.aid*)NewEmptyContainer());
+			mJnxDestinations = new NativeInterop.JnxDestinationsHandle((Standard.aie*)NewEmptyContainer());
+			mKmlDownloadsRemaining = new NativeInterop.KmlDownloadsRemainingHandle((Standard.aif*)NewEmptyContainer());
+			mJnxDownloadsRemaining = new NativeInterop.JnxDownloadsRemainingHandle((Standard.aig*)NewEmptyContainer());
+		}
+
+		/// <summary>
+		/// A zeroed container header (first, last, end) for the native collections.
+		/// </summary>
+		private static unsafe void* NewEmptyContainer()
+		{
+			int* vContainer = (int*)Module1.@new(12);
+			vContainer[0] = 0;
+			vContainer[1] = 0;
+			vContainer[2] = 0;
+			return vContainer;
+		}
+
+		/// <summary>
+		/// Queues the custom overlay's missing ground overlays for download.
+		/// </summary>
+		public unsafe void QueueDownload(gdb.KmlOverlayDataId_t* aId)
+		{
+			Module1.QueueKmlOverlayDownload(mKmlDestinations.op_MemberSelection(), mKmlDownloadsRemaining.op_MemberSelection(), aId);
+		}
+
+		/// <summary>
+		/// Queues the BirdsEye overlay's missing tiles for download.
+		/// </summary>
+		public unsafe void QueueDownload(gdb.JnxOverlayDataId_t* aId)
+		{
+			Module1.QueueJnxOverlayDownload(mJnxDestinations.op_MemberSelection(), mJnxDownloadsRemaining.op_MemberSelection(), aId);
+		}
+
+		public unsafe void CancelDownload(gdb.KmlOverlayDataId_t* aId)
+		{
+			Module1.CancelKmlOverlayDownload(mKmlDestinations.op_MemberSelection(), mKmlDownloadsRemaining.op_MemberSelection(), aId);
+		}
+
+		public unsafe void CancelDownload(gdb.JnxOverlayDataId_t* aId)
+		{
+			Module1.CancelJnxOverlayDownload(mJnxDestinations.op_MemberSelection(), mJnxDownloadsRemaining.op_MemberSelection(), aId);
+		}
+
+		/// <summary>
+		/// The overlays to download become those of the database the map shows: downloads of
+		/// overlays no longer shown are dropped, incomplete ones shown are queued.
+		/// </summary>
+		public unsafe void ReplaceOverlays(gdb.Database_t* aDatabase)
+		{
+			Module1.ReplaceOverlayDownloads(mKmlDestinations.op_MemberSelection(), mKmlDownloadsRemaining.op_MemberSelection(), mJnxDestinations.op_MemberSelection(), mJnxDownloadsRemaining.op_MemberSelection(), aDatabase);
+		}
+
+		/// <summary>
+		/// Stops the downloads and the download thread before the handles are released.
+		/// </summary>
+		private void Destroy()
+		{
+			Abort();
+			Shutdown();
+			mThreadedBinaryDownloader.Dispose();
+		}
+
 		public void Shutdown()
 		{
 			mThreadedBinaryDownloader.Shutdown();

@@ -41,7 +41,7 @@ namespace bc
         /// resumes downloads and draws the overlays once. The timer starts disabled, so nothing
         /// refreshes on a timer until download progress arrives.
         /// </summary>
-        public void Initialize()
+        public unsafe void Initialize()
         {
             mRefreshTimer = new System.Windows.Forms.Timer();
             mRefreshTimer.Enabled = false;
@@ -89,6 +89,33 @@ namespace bc
          void Cleanup()
          {
          }
+
+        /// <summary>
+        /// The singleton starts with its downloader, an empty set of changed tiles and no download
+        /// overlay; Initialize connects it.
+        /// </summary>
+        private unsafe OverlayManager_t()
+        {
+            mOverlayDataDownloader = new OverlayDataDownloader_t();
+            mDownloadOverlay = new NativeInterop.RegionShapeOverlayHandle();
+            mChangedJnxTiles = new NativeInterop.SharedObjectHandle();
+            Standard.aih* changedTiles = (Standard.aih*)Module1.@new(12);
+            *changedTiles = default(Standard.aih);
+            mChangedJnxTiles.Reset(changedTiles);
+            mServiceFailureReporter = new NativeInterop.ServiceFailureReporterHandle(null);
+            mQueuedJovlTransfers = new NativeInterop.ResourceHandle(null);
+        }
+
+        public unsafe void AddOverlayDownloads(gdb.JnxOverlayDataId_t* aId)
+        {
+            mOverlayDataDownloader.QueueDownload(aId);
+        }
+
+        public unsafe void RemoveOverlayDownloads(gdb.KmlOverlayDataId_t* aId)
+        {
+            mOverlayDataDownloader.CancelDownload(aId);
+        }
+
 
         public unsafe void AddOverlayDownloads(gdb.KmlOverlayDataId_t* aId)
         {
@@ -202,6 +229,25 @@ namespace bc
             raise_KmlOverlayCompleted(aOverlayDataId);
         }
 
+        /// <summary>
+        /// Each changed tile is kept, so the next refresh hands the map only what changed.
+        /// </summary>
+        private unsafe void HandleOverlayProgressChanged(gdb.JnxOverlayDataId_t* aOverlayDataId, map.OverlayChangeInfo_t* aChange, Standard.NativeString* aUrl, jnx.DownloadState_t aState)
+        {
+            if (aChange != null)
+            {
+                Module1.AppendOverlayChange(mChangedJnxTiles.op_MemberSelection(), aChange);
+            }
+            StartRefreshTimer();
+        }
+
+        private unsafe void HandleOverlayCompleted(gdb.JnxOverlayDataId_t* aOverlayDataId, bool aHasFailedDownloads)
+        {
+            RefreshMapOverlays();
+
+            raise_JnxOverlayCompleted(aOverlayDataId, aHasFailedDownloads);
+        }
+
         private void HandleCanceledDownloads(Object aSender, EventArgs aArgs)
         {
             // Canceled downloads send no further progress, so the pending tick is dropped and the
@@ -234,6 +280,27 @@ namespace bc
             RefreshMapOverlays();
         }
       
+        /// <summary>
+        /// A new custom overlay is downloaded before it shows on the map.
+        /// </summary>
+        private unsafe void HandleKmlOverlayDataInsert(gdb.KmlOverlayDataId_t* aId, gdb.KmlOverlayData_t* aOverlay, Standard.KmlOverlayDataList* aGroundOverlays)
+        {
+            AddOverlayDownloads(aId);
+        }
+
+        private unsafe void HandleKmlOverlayDataUpdate(gdb.KmlOverlayDataId_t* aId, gdb.KmlOverlayData_t* aOverlay)
+        {
+            mRefreshAllOverlays = true;
+            RefreshMapOverlays();
+        }
+
+        private unsafe void HandleJnxOverlayDataUpdate(gdb.JnxOverlayDataId_t* aId, gdb.JnxOverlayData_t* aOverlay)
+        {
+            UpdateOverlay(aId, aOverlay);
+            mRefreshAllOverlays = true;
+            RefreshMapOverlays();
+        }
+
         private unsafe void HandleJnxOverlayDataChangeKey(gdb.JnxOverlayDataId_t* aOldKey, gdb.JnxOverlayDataId_t* aNewKey)
         {
         }
@@ -395,7 +462,7 @@ namespace bc
                 // Clear our set of changed tiles, something probably changed now, and the
                 // map is aware of it.
                 //
-                Standard.OverlayChangeInfoList* changedTiles = mChangedJnxTiles.op_MemberSelection();
+                Standard.OverlayChangeInfoList* changedTiles = (Standard.OverlayChangeInfoList*)mChangedJnxTiles.op_MemberSelection();
 
                 Module1.ReleaseContainerBase((Standard._Container_base0*)changedTiles);
                 // Destroys the elements and moves the end back to the start, which leaves the list
@@ -403,6 +470,14 @@ namespace bc
                 Module1.DestroyOverlayChangeRange(changedTiles, changedTiles->_Myfirst, changedTiles->_Mylast);
                 changedTiles->_Mylast = changedTiles->_Myfirst;
             }
+        }
+
+        /// <summary>
+        /// The download overlay is drawn again over the area of the selected overlays.
+        /// </summary>
+        private unsafe void UpdateSelectedArea(void* aArea)
+        {
+            Module1.SetOverlayArea(mDownloadOverlay.op_MemberSelection(), aArea);
         }
 
         private void HandleTick(Object sender, EventArgs e)

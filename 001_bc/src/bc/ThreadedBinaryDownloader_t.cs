@@ -54,6 +54,31 @@ namespace bc
 		}
 
 		/// <summary>
+		/// The download thread is the engine's; no progress reporter is attached.
+		/// </summary>
+		public unsafe ThreadedBinaryDownloader_t()
+		{
+			mThreadedBinaryDownloader = new NativeInterop.DownloaderHandle(Module1.CreateThreadedBinaryDownloader());
+			mProgressReporter = new NativeInterop.ProgressHandle(null);
+		}
+
+		/// <summary>
+		/// Stops the queued and running downloads; the downloader stays usable.
+		/// </summary>
+		public unsafe void Cancel()
+		{
+			Module1.CancelDownloads(mThreadedBinaryDownloader.op_MemberSelection());
+		}
+
+		/// <summary>
+		/// Stops the downloads and the download thread for good.
+		/// </summary>
+		public unsafe void Shutdown()
+		{
+			Module1.ShutdownDownloader(mThreadedBinaryDownloader.op_MemberSelection());
+		}
+
+		/// <summary>
 		/// May return null if no events object has been assigned.
 		/// </summary>
 		public ThreadBinaryDownloaderEvents_t Events()
