@@ -1,9 +1,6 @@
 namespace bc
 {
     using BaseCamp;
-    using BaseCamp.Core;
-    using BaseCamp.Rendering.Overlays;
-    using BaseCamp.Widgets.DataBoundItems;
     using System;
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
@@ -234,6 +231,58 @@ namespace bc
         }
 
         /// <summary>
+        /// Takes the overlay's row out and stops following its draw order.
+        /// </summary>
+        private void RemoveKovl(KmlOverlayTag_t aKml)
+        {
+            KeyTag_t key;
+            if (this.mKmlKeys.TryGetValue(aKml, out key))
+            {
+                aKml.DrawOrderChanged -= new EventHandler(this.HandleDrawOrderChanged);
+                this.mCache.Remove(key);
+                this.mKmlKeys.Remove(aKml);
+            }
+        }
+
+        private void RemoveJovl(JnxOverlayTag_t aJnx)
+        {
+            KeyTag_t key;
+            if (this.mJnxKeys.TryGetValue(aJnx, out key))
+            {
+                aJnx.DrawOrderChanged -= new EventHandler(this.HandleDrawOrderChanged);
+                this.mCache.Remove(key);
+                this.mJnxKeys.Remove(aJnx);
+            }
+        }
+
+        /// <summary>
+        /// A key copies the draw order when it is built, so an overlay whose draw order changed
+        /// gets a new key at its new sorted place.
+        /// </summary>
+        private void HandleDrawOrderChanged(object aSender, EventArgs aArgs)
+        {
+            raise_BeforeDisplayCacheChange();
+            KmlOverlayTag_t kml = aSender as KmlOverlayTag_t;
+            if (kml != null)
+            {
+                this.RemoveKovl(kml);
+                this.AddKovl(kml);
+            }
+            JnxOverlayTag_t jnx = aSender as JnxOverlayTag_t;
+            if (jnx != null)
+            {
+                this.RemoveJovl(jnx);
+                this.AddJovl(jnx);
+            }
+            raise_DisplayCacheChanged();
+        }
+
+        private void ReleaseManaged()
+        {
+            this.ClearCache();
+        }
+
+        /// <summary>
         /// Only the disposing path releases anything; the finalizer path does nothing.
         /// </summary>
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
@@ -293,7 +342,7 @@ namespace bc
                 this.mDrawOrder = aJnxTag.DrawOrder;
             }
 
-            public virtual System.Windows.Forms.ListViewItem CreateListViewItem(BaseCamp.Widgets.DataBoundItems.FolderDataListImageList_t aFolderDataListImageList)
+            public virtual System.Windows.Forms.ListViewItem CreateListViewItem(FolderDataListImageList_t aFolderDataListImageList)
             {
                 int imageIndex;
                 if (this.mType == OverlayDrawOrderListCache_t.KeyType_t.KmlOverlay)
@@ -304,8 +353,8 @@ namespace bc
                 {
                     imageIndex = 10;
                 }
-                BaseCamp.Widgets.DataBoundItems.FolderDataListImageList_t.ImageTypes_t eType = (BaseCamp.Widgets.DataBoundItems.FolderDataListImageList_t.ImageTypes_t)imageIndex;
-                BaseCamp.Widgets.DataBoundItems.ImageSubItem_t imageSubItem = aFolderDataListImageList.GetImageSubItem(eType);
+                FolderDataListImageList_t.ImageTypes_t eType = (FolderDataListImageList_t.ImageTypes_t)imageIndex;
+                ImageSubItem_t imageSubItem = aFolderDataListImageList.GetImageSubItem(eType);
                 // Column 0 has empty text and carries the image sub-item in Tag. Column 1 holds
                 // the name, and column 2 holds the draw order as text.
                 ListViewItem.ListViewSubItem[] subItems = new ListViewItem.ListViewSubItem[] { new ListViewItem.ListViewSubItem(), new ListViewItem.ListViewSubItem(), new ListViewItem.ListViewSubItem() };
