@@ -1022,4 +1022,62 @@ internal unsafe partial class Module1
 	{
 		EngineStandIn_t.Keep("WaypointRequestedAt", null, *(long*)aPosition);
 	}
+
+	// ---- Overlay downloads: the download service is not here. Each queue keeps the ids queued
+	// on it and cancelled ones leave it; the downloader answers nothing.
+
+	private static List<IntPtr> DownloadQueue(void* aDestinations)
+	{
+		List<IntPtr> vQueue = EngineStandIn_t.Answer<List<IntPtr>>("OverlayDownloads", (IntPtr)aDestinations);
+		if (vQueue == null)
+		{
+			vQueue = new List<IntPtr>();
+			EngineStandIn_t.Keep("OverlayDownloads", (IntPtr)aDestinations, vQueue);
+		}
+		return vQueue;
+	}
+
+	internal static void QueueKmlOverlayDownload(Standard.aid* aDestinations, Standard.aif* aRemaining, gdb.KmlOverlayDataId_t* aId) { DownloadQueue(aDestinations).Add((IntPtr)aId); }
+	internal static void QueueJnxOverlayDownload(Standard.aie* aDestinations, Standard.aig* aRemaining, gdb.JnxOverlayDataId_t* aId) { DownloadQueue(aDestinations).Add((IntPtr)aId); }
+	internal static void CancelKmlOverlayDownload(Standard.aid* aDestinations, Standard.aif* aRemaining, gdb.KmlOverlayDataId_t* aId) { DownloadQueue(aDestinations).Remove((IntPtr)aId); }
+	internal static void CancelJnxOverlayDownload(Standard.aie* aDestinations, Standard.aig* aRemaining, gdb.JnxOverlayDataId_t* aId) { DownloadQueue(aDestinations).Remove((IntPtr)aId); }
+
+	/// <summary>The queues start again from the database's downloads (the ids kept for it).</summary>
+	internal static void ReplaceOverlayDownloads(Standard.aid* aKmlDestinations, Standard.aif* aKmlRemaining, Standard.aie* aJnxDestinations, Standard.aig* aJnxRemaining, gdb.Database_t* aDatabase)
+	{
+		DownloadQueue(aKmlDestinations).Clear();
+		DownloadQueue(aJnxDestinations).Clear();
+		DownloadQueue(aKmlDestinations).AddRange(EngineStandIn_t.Answer<IEnumerable<IntPtr>>("KmlOverlayDownloads", (IntPtr)aDatabase) ?? new IntPtr[0]);
+		DownloadQueue(aJnxDestinations).AddRange(EngineStandIn_t.Answer<IEnumerable<IntPtr>>("JnxOverlayDownloads", (IntPtr)aDatabase) ?? new IntPtr[0]);
+	}
+
+	/// <summary>A downloader of its own (a block freed with delete).</summary>
+	internal static net.ThreadedBinaryDownloader_t* CreateThreadedBinaryDownloader()
+	{
+		net.ThreadedBinaryDownloader_t* vDownloader = (net.ThreadedBinaryDownloader_t*)@new(4u);
+		*(int*)vDownloader = 0;
+		return vDownloader;
+	}
+
+	internal static void CancelDownloads(net.ThreadedBinaryDownloader_t* aDownloader) { EngineStandIn_t.Keep("DownloadsCancelled", (IntPtr)aDownloader, true); }
+	internal static void ShutdownDownloader(net.ThreadedBinaryDownloader_t* aDownloader) { EngineStandIn_t.Keep("DownloaderShutDown", (IntPtr)aDownloader, true); }
+
+	/// <summary>Keeps a copy of the changed tile's record (33 bytes) with the changes of the list.</summary>
+	internal static void AppendOverlayChange(Standard.aih* aChanges, map.OverlayChangeInfo_t* aChange)
+	{
+		List<byte[]> vChanges = EngineStandIn_t.Answer<List<byte[]>>("OverlayChanges", (IntPtr)aChanges);
+		if (vChanges == null)
+		{
+			vChanges = new List<byte[]>();
+			EngineStandIn_t.Keep("OverlayChanges", (IntPtr)aChanges, vChanges);
+		}
+		byte[] vCopy = new byte[sizeof(map.OverlayChangeInfo_t)];
+		System.Runtime.InteropServices.Marshal.Copy((IntPtr)aChange, vCopy, 0, vCopy.Length);
+		vChanges.Add(vCopy);
+	}
+
+	internal static void SetOverlayArea(map.RegionShapeOverlay_t* aOverlay, void* aArea)
+	{
+		EngineStandIn_t.Keep("OverlayArea", (IntPtr)aOverlay, (IntPtr)aArea);
+	}
 }

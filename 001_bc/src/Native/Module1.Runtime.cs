@@ -138,6 +138,16 @@ internal partial class Module1
 		NativeHeap_t.Free((void*)pointer);
 	}
 
+	/// <summary>Sets count bytes at destination to the low byte of value.</summary>
+	internal static unsafe void* memset(void* destination, int value, int count)
+	{
+		for (int vIndex = 0; vIndex < count; vIndex++)
+		{
+			((byte*)destination)[vIndex] = (byte)value;
+		}
+		return destination;
+	}
+
 	/// <summary>Copies count bytes; the ranges may overlap.</summary>
 	internal static unsafe void* memmove(void* destination, void* source, uint count)
 	{
