@@ -1080,4 +1080,25 @@ internal unsafe partial class Module1
 	{
 		EngineStandIn_t.Keep("OverlayArea", (IntPtr)aOverlay, (IntPtr)aArea);
 	}
+
+	/// <summary>Keeps the time zone id where GetTimeZoneId reads it.</summary>
+	internal static void SetTimeZoneId(win.NativeTimeZoneKey* aKey, string aId)
+	{
+		Standard.NativeString* vId = (Standard.NativeString*)EngineStandIn_t.Answer<IntPtr>("TimeZoneId", (IntPtr)aKey);
+		if (vId == null)
+		{
+			EngineStandIn_t.Keep("TimeZoneId", (IntPtr)aKey, (IntPtr)NewNativeString(aId));
+			return;
+		}
+		fixed (char* vChars = aId ?? string.Empty)
+		{
+			AssignCharacters(vId, vChars, (uint)(aId ?? string.Empty).Length);
+		}
+	}
+
+	/// <summary>An annotation is asked for at the position with its name and description (the user data database is the engine's: the request is kept).</summary>
+	internal static void CreateAnnotation(PositionTag_t aPosition, string aName, string aDescription)
+	{
+		EngineStandIn_t.Keep("AnnotationRequested", null, new object[] { *(long*)aPosition.NativePosition, aName, aDescription });
+	}
 }
