@@ -17,6 +17,15 @@ namespace bc
     #endregion
 
     /// <summary>
+    /// Starts drawing at the clicked position, as a click of the selected tool would (the map
+    /// menu's start route).
+    /// </summary>
+    public void StartDraw(Panel aControl, MouseEventArgs aArgs)
+    {
+      BeginTrackFromExternalTool(aControl, aArgs);
+    }
+
+    /// <summary>
     /// Only the cursor differs; all insert behaviour comes from FeatureInsertTool_t.
     /// </summary>
     protected override void SetCursor(Panel aControl)
