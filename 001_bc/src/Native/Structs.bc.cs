@@ -35,7 +35,7 @@ namespace bc
 	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.AnimatorListenerHandle at 4, Module1.3.cs:1121
 	internal partial struct AdventureModeAnimatorListener_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 224), NativeCppClass] // _global_.ns at 220, module1.4.cs:501
-	internal partial struct AdventureModeAnimator_t { }
+	internal partial struct AdventureModeAnimator_t { public PlayerState_t State; } // the state word at 0, as adv.AdventureModeAnimator_t.state
 	[StructLayout(LayoutKind.Sequential, Size = 128), NativeCppClass] // msclr.delegate_map.internal.avi at 124, module1.4.cs:804
 	internal unsafe partial struct AdventureSelectionDisplayLayer3d_t
 	{

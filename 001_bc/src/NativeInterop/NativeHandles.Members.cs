@@ -412,6 +412,7 @@ namespace NativeInterop
 	{
 		private void ReleaseManaged() { Reset(null); }
 		private void ReleaseNative() { Reset((global::Standard.WaypointIdList*)mcFinalizedPtr); }
+		public static global::Standard.WaypointIdList* op_PointerDereference(NativeObject aHandle) { return aHandle.mPtr; }
 		public void Reset(global::Standard.WaypointIdList* aPtr) { global::Standard.WaypointIdList* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.DeleteAdventureNodeBuffer(vOld, 1u); }
 	}
 	unsafe partial class NativeObserver

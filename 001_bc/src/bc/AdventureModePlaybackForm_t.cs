@@ -489,9 +489,18 @@ namespace bc
         private class MediaPointTag_t : IDisposable
         {
             private double mDistance = 0;
-            private readonly NativeInterop.NativeObject mWaypointIds
-                = new NativeInterop.NativeObject(new Standard.WaypointIdList());
+            private readonly NativeInterop.NativeObject mWaypointIds;
             private Rectangle mBounds;
+
+            /// <summary>
+            /// The tag keeps its own copy of the media point's waypoint ids.
+            /// </summary>
+            unsafe public MediaPointTag_t(double aDistance, Standard.WaypointIdList* aWaypointIds, Rectangle aBounds)
+            {
+                mDistance = aDistance;
+                mWaypointIds = new NativeInterop.NativeObject(Module1.CopyWaypointIdList(aWaypointIds));
+                mBounds = aBounds;
+            }
 
             public double Distance() { return mDistance; }
             unsafe public Standard.WaypointIdList* WaypointIds()
