@@ -1101,4 +1101,13 @@ internal unsafe partial class Module1
 	{
 		EngineStandIn_t.Keep("AnnotationRequested", null, new object[] { *(long*)aPosition.NativePosition, aName, aDescription });
 	}
+
+	/// <summary>A copy of the waypoint id list: a 12-byte block of its own with the ids kept for the source.</summary>
+	internal static Standard.WaypointIdList* CopyWaypointIdList(Standard.WaypointIdList* aIds)
+	{
+		int* vList = (int*)@new(12u);
+		vList[0] = vList[1] = vList[2] = 0;
+		EngineStandIn_t.Keep("WaypointIdListIds", (IntPtr)vList, new List<IntPtr>(EngineStandIn_t.Answer<List<IntPtr>>("WaypointIdListIds", (IntPtr)aIds) ?? new List<IntPtr>()));
+		return (Standard.WaypointIdList*)vList;
+	}
 }
