@@ -1110,4 +1110,36 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("WaypointIdListIds", (IntPtr)vList, new List<IntPtr>(EngineStandIn_t.Answer<List<IntPtr>>("WaypointIdListIds", (IntPtr)aIds) ?? new List<IntPtr>()));
 		return (Standard.WaypointIdList*)vList;
 	}
+
+	internal static void SeekAnimation(bc.AdventureModeAnimator_t* aAnimator, double aDistance)
+	{
+		EngineStandIn_t.Keep("PlaybackDistance", (IntPtr)aAnimator, aDistance);
+	}
+
+	/// <summary>The media image kept for the media point's waypoints; none, null.</summary>
+	internal static Image CreateMediaPointImage(Standard.WaypointIdList* aWaypointIds)
+	{
+		return EngineStandIn_t.Answer<Image>("MediaPointImage", (IntPtr)aWaypointIds);
+	}
+
+	/// <summary>The recenter form's marker: a DIB section of its own (freed with delete); the engine draws no image into it here.</summary>
+	internal static gdi.DibSection_t* CreateScreenCenterMarker()
+	{
+		return CreateInsertMarker();
+	}
+
+	/// <summary>The position grids offered (name to grid id), as kept ("GridTypes").</summary>
+	internal static void GetGridTypes(Dictionary<string, int> aGrids)
+	{
+		foreach (KeyValuePair<string, int> vGrid in EngineStandIn_t.Answer<IEnumerable<KeyValuePair<string, int>>>("GridTypes", null) ?? new KeyValuePair<string, int>[0])
+		{
+			aGrids[vGrid.Key] = vGrid.Value;
+		}
+	}
+
+	/// <summary>The map's centre as the map view keeps it (latitude and longitude 0 before).</summary>
+	internal static void GetMapCenter(geo.Position_t* aCenter)
+	{
+		*(long*)aCenter = EngineStandIn_t.Answer<long>("MapCenter", null);
+	}
 }
