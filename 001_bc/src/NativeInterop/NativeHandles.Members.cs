@@ -459,6 +459,7 @@ namespace NativeInterop
 	{
 		private void DestroyManaged() { Reset(null); }
 		private void DestroyUnmanaged() { Reset((global::Standard.MediaPointList*)mcFinalizedPtr); }
+		public global::Standard.MediaPointList* Get() { return mPtr; }
 		public void Reset(global::Standard.MediaPointList* aPtr) { global::Standard.MediaPointList* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
 	}
 	unsafe partial class NativePointerHandle
