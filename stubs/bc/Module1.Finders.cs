@@ -626,9 +626,11 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("ViewPositions", null, vPositions);
 	}
 
+	/// <summary>The map centres on the position (GetMapCenter answers it from then on).</summary>
 	internal static void PanToPosition(PositionTag_t aPosition)
 	{
 		EngineStandIn_t.Keep("ViewPositions", null, new List<long> { *(long*)aPosition.NativePosition });
+		EngineStandIn_t.Keep("MapCenter", null, *(long*)aPosition.NativePosition);
 	}
 
 	/// <summary>The map's zoom levels: the names kept for them ("ZoomLevelNames"); none kept, none.</summary>
@@ -1142,4 +1144,23 @@ internal unsafe partial class Module1
 	{
 		*(long*)aCenter = EngineStandIn_t.Answer<long>("MapCenter", null);
 	}
+
+	/// <summary>The image files made for the media points: those kept for the list (the engine renders none here).</summary>
+	internal static IList<string> CreateMediaPointImageFiles(Standard.MediaPointList* aMediaPoints)
+	{
+		return EngineStandIn_t.Answer<IList<string>>("MediaPointImageFiles", (IntPtr)aMediaPoints) ?? new List<string>();
+	}
+
+	/// <summary>The datums offered (name to datum id), as kept ("DatumTypes").</summary>
+	internal static void GetDatumTypes(Dictionary<string, int> aDatums)
+	{
+		foreach (KeyValuePair<string, int> vDatum in EngineStandIn_t.Answer<IEnumerable<KeyValuePair<string, int>>>("DatumTypes", null) ?? new KeyValuePair<string, int>[0])
+		{
+			aDatums[vDatum.Key] = vDatum.Value;
+		}
+	}
+
+	// The grid and datum property sheets are the geodesy library's: the request is kept, nothing is shown.
+	internal static void ShowGridProperties(UnitsOptionPanel_t aOwner, int aGrid) { EngineStandIn_t.Keep("GridPropertiesShown", aOwner, aGrid); }
+	internal static void ShowDatumProperties(UnitsOptionPanel_t aOwner, int aDatum) { EngineStandIn_t.Keep("DatumPropertiesShown", aOwner, aDatum); }
 }
