@@ -1,0 +1,68 @@
+using System;
+using System.Windows.Forms;
+using win;
+
+namespace bc
+{
+	partial class ActivityProfilesToolBar_t
+	{
+		/// <summary>
+		/// The profile drop-down, as designed, and the toolbar's hold on the activity profile
+		/// store.
+		/// </summary>
+		protected ActivityProfilesToolBar_t()
+		{
+			InitializeComponent();
+			mActivityProfileListener = new ActivityProfileListener();
+		}
+
+		/// <summary>
+		/// The id of the application's current activity profile.
+		/// </summary>
+		protected static unsafe int CurrentActivityProfileId()
+		{
+			return *Module1.mne((ProfileStatus*)Module1.xdu());
+		}
+	}
+
+	partial class ActivityProfilesOptionsToolBar_t
+	{
+		/// <summary>
+		/// The profile drop-down starts on the application's current profile, with the add, remove
+		/// and edit buttons after it, enabled as that profile allows.
+		/// </summary>
+		public ActivityProfilesOptionsToolBar_t()
+		{
+			mAddButton = new ToolStripButton();
+			mRemoveButton = new ToolStripButton();
+			mEditButton = new ToolStripButton();
+			SuspendLayout();
+			mAddButton.Name = "mAddButton";
+			mAddButton.Text = "Add";
+			mAddButton.Click += new EventHandler(HandleActivityAddClicked);
+			mRemoveButton.Name = "mRemoveButton";
+			mRemoveButton.Text = "Remove";
+			mEditButton.Name = "mEditButton";
+			mEditButton.Text = "Edit";
+			mEditButton.Click += new EventHandler(HandleActivityEditClicked);
+			Items.AddRange(new ToolStripItem[] { mAddButton, mRemoveButton, mEditButton });
+			ShowImageAndName();
+			ResumeLayout(false);
+			FillProfileDropDown();
+			SetSystemActivityProfileSelection(CurrentActivityProfileId());
+			UpdateManagementButtons();
+		}
+	}
+
+	partial class ActivityProfilesSelectionToolBar_t
+	{
+		/// <summary>
+		/// The profile drop-down, filled and on the application's current profile.
+		/// </summary>
+		public ActivityProfilesSelectionToolBar_t()
+		{
+			FillProfileDropDown();
+			SetSystemActivityProfileSelection(CurrentActivityProfileId());
+		}
+	}
+}
