@@ -532,6 +532,15 @@ namespace bc
                 }
         }
 
+        /// <summary>
+        /// No device list and no selection until Initialize.
+        /// </summary>
+        public DeviceTransferOptionPanelController_t()
+        {
+            mDevices = new NativeInterop.NativeWrapper();
+            mSelectedDeviceIndex = -1;
+        }
+
         public void Dispose()
         {
             Dispose(true);

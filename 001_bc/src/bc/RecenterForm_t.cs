@@ -58,6 +58,11 @@ namespace bc
             {
                 return mPositionTag;
             }
+            // The text box binding writes each position that parses.
+            set
+            {
+                mPositionTag = value;
+            }
         }
 
 
@@ -279,9 +284,96 @@ namespace bc
             Module1.GetUserSettings().ApplicationOptions.ShowLocalGridOptions = mCollapsableControl.Checked;
         }
 
+        private unsafe void HandleVisibleChanged(object sender, EventArgs e)
+        {
+            // Each showing starts at the map's centre, marked on every view.
+            if (Visible)
+            {
+                geo.Position_t vCenter;
+                Module1.GetMapCenter(&vCenter);
+                mPositionTag = new PositionTag_t(&vCenter);
+                mDataBinding.ReadValue();
+                UpdateMarkers(mPositionTag.NativePosition);
+                SetAddWaypointButtonState();
+            }
+        }
+
+        /// <summary>
+        /// Writes the typed position; one that parses is marked and the map pans to it.
+        /// </summary>
+        private unsafe void HandleRecenterClick(object sender, EventArgs e)
+        {
+            mDataBinding.WriteValue();
+            if (mPositionParseSuccess)
+            {
+                UpdateMarkers(mPositionTag.NativePosition);
+                Module1.PanToPosition(mPositionTag);
+            }
+        }
+
+        private unsafe void HandleCreateWaypointClick(object sender, EventArgs e)
+        {
+            mDataBinding.WriteValue();
+            if (mPositionParseSuccess)
+            {
+                Module1.CreateWaypointAtPosition(mPositionTag.NativePosition);
+            }
+        }
+
         #endregion //event handlers
 
         #region constructor/destructor
+
+        /// <summary>
+        /// Builds the form with the grids to choose from and the saved grid choices; the text box
+        /// shows the map's centre until the form is shown.
+        /// </summary>
+        public unsafe RecenterForm_t()
+        {
+            mMarkerList = new List<OverlayMarker>();
+            mScreenCenter = new MarkerStyle(Module1.CreateScreenCenterMarker());
+            InitializeComponent();
+
+            ApplicationOptions_t vOptions = Module1.GetUserSettings().ApplicationOptions;
+            mGridTypes = new Dictionary<string, int>();
+            Module1.GetGridTypes(mGridTypes);
+            foreach (KeyValuePair<string, int> vGrid in mGridTypes)
+            {
+                mGridComboBox.Items.Add(vGrid.Key);
+                if (vGrid.Value == vOptions.LocalGridId)
+                {
+                    mGridComboBox.SelectedItem = vGrid.Key;
+                }
+            }
+            Singleton_t<DataBindingConverter_t>.Instance.Grid = (geo.Grids_t)vOptions.LocalGridId;
+            mGridComboBox.SelectedIndexChanged += new EventHandler(HandleGridSelectedIndexChanged);
+            mCollapsableControl.Checked = vOptions.ShowLocalGridOptions;
+            mGridGroupBox.Visible = vOptions.ShowLocalGridOptions;
+
+            geo.Position_t vCenter;
+            Module1.GetMapCenter(&vCenter);
+            mPositionTag = new PositionTag_t(&vCenter);
+            mDataBinding = new Binding("Text", this, "Position", true, DataSourceUpdateMode.Never);
+            mDataBinding.BindingComplete += HandleBindingComplete;
+            mUseLocalGrid = vOptions.UseLocalGrid;
+            mGlobalGridRadio.Checked = !mUseLocalGrid;
+            mLocalGridRadio.Checked = mUseLocalGrid;
+            if (mUseLocalGrid)
+            {
+                mDataBinding.Parse += Singleton_t<DataBindingConverter_t>.Instance.HandleLocalGridPositionParse;
+                mDataBinding.Format += Singleton_t<DataBindingConverter_t>.Instance.HandleLocalGridPositionFormat;
+            }
+            else
+            {
+                mDataBinding.Parse += Singleton_t<DataBindingConverter_t>.Instance.HandlePositionParse;
+                mDataBinding.Format += Singleton_t<DataBindingConverter_t>.Instance.HandlePositionFormat;
+            }
+            mPositionText.DataBindings.Add(mDataBinding);
+            mGridComboBox.Enabled = mUseLocalGrid;
+            mEditButton.Enabled = !mUseLocalGrid;
+
+            Module1.GetSelection().Events().DisplayGroupSelectionChanged += HandleDisplayGroupSelectionChanged;
+        }
 
         /// <summary>
         /// Releases the data bindings, the form's resources and the screen center marker style.

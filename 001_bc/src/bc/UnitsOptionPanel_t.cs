@@ -13,6 +13,50 @@ namespace bc
         MeasurementOptions_t mMeasurementOptions;
         public MeasurementOptions_t MeasurementOptions { get { return mMeasurementOptions; } }
 
+        /// <summary>
+        /// The unit combos are bound to a fresh set of measurement options; the grid and datum
+        /// combos list the engine's grids and datums with the ones in use selected.
+        /// </summary>
+        public UnitsOptionPanel_t() {
+            mMeasurementOptions = new MeasurementOptions_t();
+            InitializeComponent();
+            mToolTip = new ToolTip();
+            InitializeMeasurementGroup();
+
+            mHeadingCombo.Items.AddRange(new object[] { "Auto magnetic north", "True north", "Grid north", "User magnetic north" });
+            mHeadingCombo.SelectedIndex = 0;
+            mHeadingBox.Text = MagneticVariationString(mMagneticVariation);
+
+            mGridTypes = new Dictionary<string, int>();
+            Module1.GetGridTypes(mGridTypes);
+            foreach (KeyValuePair<string, int> theGrid in mGridTypes) {
+                mGridCombo.Items.Add(theGrid.Key);
+                if (theGrid.Value == (int)NativeInterop.Singleton_t<DataBindingConverter_t>.Instance.Grid) {
+                    mGridCombo.SelectedItem = theGrid.Key;
+                }
+            }
+            mDatumTypes = new Dictionary<string, int>();
+            Module1.GetDatumTypes(mDatumTypes);
+            foreach (KeyValuePair<string, int> theDatum in mDatumTypes) {
+                mDatumCombo.Items.Add(theDatum.Key);
+                if (theDatum.Value == geo.Global.Settings()->Position.Datum.Type) {
+                    mDatumCombo.SelectedItem = theDatum.Key;
+                }
+            }
+        }
+
+        private void HandleGridPropertiesClick(object sender, EventArgs e) {
+            if (mGridCombo.SelectedItem != null) {
+                Module1.ShowGridProperties(this, mGridTypes[mGridCombo.SelectedItem.ToString()]);
+            }
+        }
+
+        private void HandleDatumPropertiesClick(object sender, EventArgs e) {
+            if (mDatumCombo.SelectedItem != null) {
+                Module1.ShowDatumProperties(this, mDatumTypes[mDatumCombo.SelectedItem.ToString()]);
+            }
+        }
+
         #region Generated Code
         void DisposeComponents() {
             if (components != null) { components.Dispose(); }

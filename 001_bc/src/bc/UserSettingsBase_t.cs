@@ -229,6 +229,20 @@ namespace bc
     }
 
 
+    /// <summary>
+    /// Stores the zone's id as the custom zone; true only when it differed and was saved.
+    /// </summary>
+    protected unsafe bool CustomTimeZone(TimeZoneInfo aCustomTimeZone)
+    {
+      if(aCustomTimeZone == null || string.CompareOrdinal(CustomTimeZone().Id, aCustomTimeZone.Id) == 0)
+        return false;
+      win.Registry_t* registry = Module1.GetRegistry();
+      Module1.SetTimeZoneId((win.NativeTimeZoneKey*)((byte*)registry + 208), aCustomTimeZone.Id);
+      *((byte*)registry + 312) = 1;
+      Module1.SaveRegistry((win.BoolSettingSlot*)registry);
+      return true;
+    }
+
     public unsafe TimeZoneInfo CustomTimeZone()
     {
       // The local zone is used when no custom id is stored, or when the stored id is not found on

@@ -36,6 +36,35 @@ namespace bc {
       optionsForm.Dispose();
     }
 
+    public void ShowActivityProfilesPanel(int aProfileId) {
+      OptionsForm_t optionsForm = CreateOptionDialog(aProfileId, null);
+      optionsForm.ShowDialog(mActivityProfilesPanelKey);
+      optionsForm.Dispose();
+    }
+
+    public void ShowDeviceTransferPanel(uint? aUnitId) {
+      OptionsForm_t optionsForm = CreateOptionDialog(null, aUnitId);
+      optionsForm.ShowDialog(mDeviceTransferPanelKey);
+      optionsForm.Dispose();
+    }
+
+    /// <summary>
+    /// The dialog with every options panel; the activity profiles panel opens on the given
+    /// profile (else the selected one), the device transfer panel on the given device. The panel
+    /// keys are those the dialog hands back.
+    /// </summary>
+    private OptionsForm_t CreateOptionDialog(int? aProfileId = null, uint? aUnitId = null) {
+      OptionsForm_t optionsForm = new OptionsForm_t(mOptions);
+      optionsForm.AddPanel(new GeneralOptionPanel_t());
+      optionsForm.AddPanel(new DisplayOptionPanel_t());
+      mUnitsPanelKey = optionsForm.AddPanel(new UnitsOptionPanel_t());
+      mActivityProfilesPanelKey = optionsForm.AddPanel(aProfileId.HasValue
+        ? new ActivityProfilesOptionsPanel_t(NativeInterop.Singleton_t<UnitsEvents_t>.Instance, aProfileId.Value)
+        : new ActivityProfilesOptionsPanel_t(NativeInterop.Singleton_t<UnitsEvents_t>.Instance));
+      mDeviceTransferPanelKey = optionsForm.AddPanel(new DeviceTransferOptionPanel_t(aUnitId));
+      return optionsForm;
+    }
+
     public void ShowUnitsPanel() {
       OptionsForm_t optionsForm = CreateOptionDialog();
       optionsForm.ShowDialog(mUnitsPanelKey);
