@@ -10,7 +10,7 @@ namespace bc
     /// <summary>
     /// A customized picture box control that imitates the behavior of a splitter
     /// </summary>
-    class SplitterButton_t : System.Windows.Forms.UserControl
+    partial class SplitterButton_t : System.Windows.Forms.UserControl
     {
         /// <summary>
         /// Used to specify the orientation, or location, that the splitter button will have relative to the
