@@ -11,7 +11,7 @@ namespace bc
     /// <summary>
     /// Sort key for the cache. Higher scores come first, and equal scores are ordered by name.
     /// </summary>
-    public class KeyTag_t : System.IComparable< AdventureSelectionListCache_t.KeyTag_t >
+    public partial class KeyTag_t : System.IComparable< AdventureSelectionListCache_t.KeyTag_t >
     {
       protected unsafe adv.AdventureRecipe_t* mAdventureRecipe;
       protected int mScore;

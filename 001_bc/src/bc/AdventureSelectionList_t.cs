@@ -24,6 +24,32 @@ namespace bc
       /// <summary>
       /// The list shows the rows of aCache and follows its rebuilds.
       /// </summary>
+      /// <summary>
+      /// One owner-drawn column as wide as the list (the size timer keeps it so), a loading image
+      /// until the cache is built, and the score badge and fonts the rows are drawn with.
+      /// </summary>
+      public AdventureSelectionList_t()
+      {
+         InitializeComponent();
+         this.Columns.Add(string.Empty);
+         mSizeChangedTimer = new Timer(this.components);
+         mSizeChangedTimer.Interval = 100;
+         mSizeChangedTimer.Tick += HandleSizeChangedTimerTick;
+         mLoadingImage = new PictureBox();
+         mLoadingImage.Dock = DockStyle.Fill;
+         mLoadingImage.SizeMode = PictureBoxSizeMode.CenterImage;
+         mLoadingImage.Image = Resources.AdventureWizard.Loading.Get();
+         mLoadingImage.Visible = false;
+         this.Controls.Add(mLoadingImage);
+         mScoreBadge = Resources.AdventureWizard.ScoreBadge.Get();
+         mFontForScore = new Font(this.Font, FontStyle.Bold);
+         mFontForSynopsis = new Font(this.Font.FontFamily, this.Font.Size * 0.9f);
+         // Two lines (name and synopsis) beside the 32-pixel score badge.
+         ImageList rowHeight = new ImageList(this.components);
+         rowHeight.ImageSize = new Size(1, 40);
+         this.SmallImageList = rowHeight;
+      }
+
       public void Initialize(AdventureSelectionListCache_t aCache)
       {
          mCache = aCache;

@@ -9,7 +9,7 @@ namespace bc
 	/// </summary>
 	internal static class Resources
 	{
-		internal enum Glyph_t { ePlay, ePause, ePhotoStack, eVideo }
+		internal enum Glyph_t { ePlay, ePause, ePhotoStack, eVideo, eBadge, eLoading }
 
 		internal sealed class Image_t
 		{
@@ -48,10 +48,29 @@ namespace bc
 							vGraphics.FillRectangle(vBrush, 1, 5, 12, 10);
 							vGraphics.FillPolygon(vBrush, new Point[] { new Point(13, 10), new Point(19, 5), new Point(19, 15) });
 							break;
+						case Glyph_t.eBadge:
+							vGraphics.FillEllipse(vBrush, 0, 0, 19, 19);
+							break;
+						case Glyph_t.eLoading:
+							for (int vArc = 0; vArc < 8; vArc += 2)
+							{
+								vGraphics.DrawArc(vPen, 2, 2, 16, 16, vArc * 45, 45);
+							}
+							break;
 					}
 				}
 				return vImage;
 			}
+		}
+
+		/// <summary>
+		/// The adventure wizard's score badge (the score is written on it in white) and the
+		/// image shown while the possible adventures are found.
+		/// </summary>
+		internal static class AdventureWizard
+		{
+			public static readonly Image_t ScoreBadge = new Image_t(Glyph_t.eBadge, SystemColors.Highlight);
+			public static readonly Image_t Loading = new Image_t(Glyph_t.eLoading, SystemColors.ControlDark);
 		}
 
 		/// <summary>
