@@ -31,6 +31,15 @@ namespace bc
       IContainer components;
 
       /// <summary>
+      /// The page of the wizard where the user adds notes, photos and videos to the adventure.
+      /// </summary>
+      public AdventureCreationWizardAddUserDataControl_t(WizardDialogIntf_t aWizard)
+      {
+         mWizard = aWizard;
+         InitializeComponent();
+      }
+
+      /// <summary>
       /// Shows the user data of the adventure the wizard passes in.
       /// </summary>
       public override void DisplayContent(object aObject)

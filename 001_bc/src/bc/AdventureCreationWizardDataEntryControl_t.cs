@@ -39,6 +39,62 @@ namespace bc
       Button mAddTagButton;
 
       /// <summary>
+      /// The page of the wizard where the user names and describes the adventure. Edits are
+      /// written to the adventure as they are made and saved a moment after the last one; the
+      /// page follows metadata changes made elsewhere.
+      /// </summary>
+      public unsafe AdventureCreationWizardDataEntryControl_t(WizardDialogIntf_t aWizard)
+      {
+         mWizard = aWizard;
+         components = new Container();
+         InitializeComponent();
+         mErrorToolTip = new ToolTip(components);
+         mSaveTimer = new Timer(components);
+         mSaveTimer.Interval = 1000;
+         mSaveTimer.Tick += HandleSaveTimerTick;
+         mDescriptionTextboxHint = "Tell others what the adventure is about: where it goes and what there is to see.";
+         Module1.GetAdventureManager().AdventureEvents.AdventureMetadataUpdated += new AdventureMetadataEventHandler_t(HandleMetadataUpdated);
+      }
+
+      /// <summary>
+      /// The edits made since the last save are written.
+      /// </summary>
+      void HandleSaveTimerTick(object sender, EventArgs e)
+      {
+         mSaveTimer.Stop();
+         Module1.GetAdventureManager().WriteDirtyAdventures();
+      }
+
+      /// <summary>
+      /// A pending save is written, the page stops following the metadata and its timer and
+      /// tooltip go.
+      /// </summary>
+      protected override unsafe void Dispose(bool aDisposing)
+      {
+         if (aDisposing)
+         {
+            try
+            {
+               Module1.GetAdventureManager().AdventureEvents.AdventureMetadataUpdated -= new AdventureMetadataEventHandler_t(HandleMetadataUpdated);
+               if (mSaveTimer != null && mSaveTimer.Enabled)
+               {
+                  HandleSaveTimerTick(mSaveTimer, EventArgs.Empty);
+               }
+               if (components != null)
+               {
+                  components.Dispose();
+               }
+            }
+            finally
+            {
+               base.Dispose(true);
+            }
+            return;
+         }
+         base.Dispose(false);
+      }
+
+      /// <summary>
       /// Checks run in order: name, description, activity, tags. Only the first failure gets an
       /// error tooltip, and the method then returns false.
       /// </summary>

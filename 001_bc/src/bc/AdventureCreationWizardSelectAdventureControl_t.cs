@@ -15,6 +15,16 @@ namespace bc
     private System.Windows.Forms.Label mHelpLabel;
     private string mHelpToolTipText;
 
+    /// <summary>
+    /// The page of the wizard where the user picks one of the possible adventures.
+    /// </summary>
+    public AdventureCreationWizardSelectAdventureControl_t( WizardDialogIntf_t aWizard )
+    {
+      mWizard = aWizard;
+      InitializeComponent();
+      mHelpToolTipText = "Adventures are made from your tracks and the photos, videos and waypoints along them. The score tells how much of them an adventure takes in.";
+    }
+
     public void Initialize( AdventureSelectionListCache_t aCache )
     {
       mList.Initialize( aCache );
