@@ -169,6 +169,54 @@ namespace bc
             }
         }
 
+        /// <summary>
+        /// Adds the typed category to every bound waypoint, shows it on the panel and puts it at
+        /// the front of the category history; empty input and a category shown already do nothing.
+        /// </summary>
+        private void AddCategoryToWaypoint()
+        {
+            string categoryName = mTextBox.Text.Trim();
+            if (mWaypoints == null || categoryName.Length == 0)
+            {
+                return;
+            }
+            mTextBox.Text = string.Empty;
+            mCustomAutoCompleteController.CloseDropDown();
+            if (mCategoriesPanel.Contains(categoryName))
+            {
+                return;
+            }
+            mCategoriesPanel.Add(new NativeInterop.TagPair(categoryName, categoryName));
+            Module1.AddCategory(mWaypoints, categoryName);
+            List<string> history = Module1.GetUserSettings().ApplicationOptions.LastAddedWaypointCategories;
+            history.Remove(categoryName);
+            history.Insert(0, categoryName);
+        }
+
+        /// <summary>
+        /// Shows the categories of all bound waypoints, each name once.
+        /// </summary>
+        private void Reinitialize()
+        {
+            List<NativeInterop.TagPair> tags = new List<NativeInterop.TagPair>();
+            if (mWaypoints != null)
+            {
+                List<string> names = new List<string>();
+                foreach (WaypointTag_t waypoint in mWaypoints)
+                {
+                    foreach (string name in waypoint.UserCategories)
+                    {
+                        if (!names.Contains(name))
+                        {
+                            names.Add(name);
+                            tags.Add(new NativeInterop.TagPair(name, name));
+                        }
+                    }
+                }
+            }
+            mCategoriesPanel.Set(tags);
+        }
+
         void HandleCategoryRemoved(object aSender, EventArgs aArgs)
         {
             // Sender is the TagPair passed on by TagBox_t. The tag leaves the panel first, then

@@ -30,6 +30,26 @@ namespace bc {
             }
         }
 
+        /// <summary>
+        /// Takes its own reference on the native cloud device and reads the account name from it.
+        /// </summary>
+        public unsafe CloudStorageDevice_t(App.Core.NativeIntHandle* aDevice) {
+            this.mGdxDevice = new NativeInterop.LegacyCloudDeviceHandle(aDevice);
+            this.mUsername = Module1.GetCloudDeviceUsername(this.mGdxDevice.Get());
+        }
+
+        /// <summary>
+        /// Raised when the account signs in or out.
+        /// </summary>
+        public event CloudDeviceChangedHandler_t ConnectedStateChanged;
+
+        protected void raise_ConnectedStateChanged(CloudStorageDevice_t value0) {
+            CloudDeviceChangedHandler_t connectedStateChanged = this.ConnectedStateChanged;
+            if (connectedStateChanged != null) {
+                connectedStateChanged(value0);
+            }
+        }
+
         public string Username {
             get { return this.mUsername; }
         }

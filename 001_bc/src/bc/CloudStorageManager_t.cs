@@ -19,6 +19,27 @@ private bool mIsInitialized;
 
 
 
+private CloudStorageManager_t()
+{
+    mDevices = new Dictionary<string, List<CloudStorageDevice_t>>();
+}
+
+/// <summary>
+/// A device found by discovery is kept under its account name and shown as a display group.
+/// </summary>
+unsafe private void HandleDeviceCreated(App.Core.NativeIntHandle* aDevice)
+{
+    CloudStorageDevice_t device = new CloudStorageDevice_t(aDevice);
+    List<CloudStorageDevice_t> devices;
+    if (!mDevices.TryGetValue(device.Username, out devices))
+    {
+        devices = new List<CloudStorageDevice_t>();
+        mDevices.Add(device.Username, devices);
+    }
+    devices.Add(device);
+    Module1.GetDisplayGroupManager().AddDisplayGroup(device, false);
+}
+
 unsafe public void Initialize()
 {
     Module1.GetDisplayGroupManager().AddDisplayGroup(mGroup, false);

@@ -209,6 +209,21 @@ namespace bc {
             RefreshData();
         }
 
+        private void RefreshData() {
+            mName.Text = mDevice.Name;
+            mUserInfo.Text = mDevice.Username;
+        }
+
+        /// <summary>
+        /// Leaves the shown device and frees the designer components.
+        /// </summary>
+        private void aboc() {
+            HideProperties();
+            if (components != null) {
+                components.Dispose();
+            }
+        }
+
         private void HandleCloudDeviceChanged(CloudStorageDevice_t aDevice) {
             RefreshData();
         }

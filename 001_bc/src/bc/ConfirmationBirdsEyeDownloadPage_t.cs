@@ -176,7 +176,7 @@ namespace bc
 
         private unsafe void RegisterEvents()
         {
-            DatabaseEvent_t dbEvents = Module1.MainApplication().AllData.DatabaseEvents;
+            DatabaseEvents_t dbEvents = Module1.MainApplication().AllData.DatabaseEvents;
             dbEvents.JnxOverlayDataUpdate += HandleJnxOverlayDataChanged;
             dbEvents.JnxOverlayDataErase += HandleJnxOverlayDataErase;
             dbEvents.BulkErase += HandleBulkErase;
@@ -222,6 +222,49 @@ namespace bc
                 SetOverlayValues(aValue);
                 UpdateDisplay();
             }
+        }
+
+        /// <summary>
+        /// A bulk erase that takes the tracked overlay with it ends the download like a single
+        /// erase.
+        /// </summary>
+        private unsafe void HandleBulkErase(Standard.WaypointList2* aWpts, Standard.RouteList* aRtes, Standard.TrackList* aTrks, Standard.CustomOverlayList* aKovls, Standard.JnxOverlaysSet* aJovls, Standard.GroundOverlayList* aGovls)
+        {
+            if (aJovls != null && Module1.JnxOverlaysSetContains(aJovls, JnxOverlayDataIdHandle.op_PointerDereference(mKey)))
+                mParentDialog.DownloadingOverlayErased();
+        }
+
+        /// <summary>
+        /// A rename gives the tracked overlay a new key: the page follows it.
+        /// </summary>
+        private unsafe void HandleJnxOverlayDataKeyChanged(Database.JnxOverlayDataId_t* aOldKey, Database.JnxOverlayDataId_t* aNewKey)
+        {
+            if (Module1.AreJnxOverlayIdsEqual(aOldKey, JnxOverlayDataIdHandle.op_PointerDereference(mKey)))
+                mKey.Reset(Module1.CopyJnxOverlayDataId((JnxOverlayDataId_t*)aNewKey));
+        }
+
+        /// <summary>
+        /// Writes the typed name to the tracked overlay through its tag.
+        /// </summary>
+        private unsafe void SaveName()
+        {
+            JnxOverlayDataId_t* key = JnxOverlayDataIdHandle.op_PointerDereference(mKey);
+            if (key != null)
+            {
+                JnxOverlayTag_t tag = JnxOverlayTag_t.Overlay(key);
+                if (tag != null)
+                    tag.Name = mJnxName;
+            }
+        }
+
+        /// <summary>
+        /// Shows the tiles done (downloaded or failed) against all tiles of the overlay.
+        /// </summary>
+        private void UpdateDisplay()
+        {
+            mProgressBar.Maximum = Math.Max(mTileCount, 1);
+            mProgressBar.Value = Math.Min(mCompletedTileCount + mFailedTileCount, mProgressBar.Maximum);
+            mDownloadStatusLabel.Text = string.Format("{0} / {1}", mCompletedTileCount, mTileCount);
         }
 
         private unsafe void HandleJnxOverlayDataErase(JnxOverlayDataId_t* aKey)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace bc
 {
-    public abstract partial class DisplayGroup_t
+    internal abstract partial class DisplayGroup_t
     {
         /// <summary>
         /// Every group starts with its own id, an empty child list and an empty observer handle,

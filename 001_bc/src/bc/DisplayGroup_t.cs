@@ -7,7 +7,7 @@ using System.Runtime.ExceptionServices;
 
 namespace bc
 {
-    public abstract partial class DisplayGroup_t : IComparable<DisplayGroup_t>, IDisposable
+    internal abstract partial class DisplayGroup_t : IComparable<DisplayGroup_t>, IDisposable
     {
         /// <summary>
         /// Signature shared by every transfer event below; the argument is the display group the

@@ -96,7 +96,7 @@ namespace bc
 
 		public unsafe JnxOverlayDataId_t* Id
 		{
-			get { return mId.Get(); }
+			get { return JnxOverlayDataIdHandle.op_PointerDereference(mId); }
 		}
 
 		public override string Name
