@@ -82,6 +82,9 @@ namespace bc
 
             InitializeLayout();
             HandleMapViewsRequested();
+            // With the map views in place, the overlay manager follows the database and the
+            // display group, resumes the overlay downloads and draws the overlays.
+            Module1.GetOverlayManager().Initialize();
             Shown += HandleShown;
         }
 

@@ -8,7 +8,8 @@ namespace bc
 {
     /// <summary>
     /// The program's start: error handling first, then the service locator that the device
-    /// information window is taken from, then the main window with the command line's switches.
+    /// information window is taken from, then the start-up checks, then the main window with the
+    /// command line's switches.
     /// </summary>
     internal static class Program_t
     {
@@ -22,6 +23,16 @@ namespace bc
             ServiceLocator.SetLocatorProvider(Module1.GetServiceLocator);
             SimpleIoc.Default.Register<DeviceInfoUIController_t>();
             SimpleIoc.Default.Register<DeviceInformation_t>();
+
+            // The start-up checks (databases, KML, JNX and photo data) run first; the program
+            // starts only when they pass or were repaired.
+            using (InitializerForm_t vInitializerForm = new InitializerForm_t(new Initializer_t()))
+            {
+                if (vInitializerForm.ShowDialog() != DialogResult.OK)
+                {
+                    return 1;
+                }
+            }
 
             CommandLineInfo_t vCommandLineInfo = new CommandLineInfo_t(aArgs);
             using (MainForm_t vMainForm = new MainForm_t(vCommandLineInfo))
