@@ -23,6 +23,8 @@ namespace @base.except
 
 namespace @base.system
 {
+	[StructLayout(LayoutKind.Sequential, Size = 72), NativeCppClass] // as the AppLifeCycle part lays it out (internal there); GetSystemAppMetaData, Module1.3.cs:685
+	internal partial struct AppMetaData_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Locale_t { }
 	internal enum LogLevel {  }

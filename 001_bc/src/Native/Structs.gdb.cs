@@ -191,4 +191,26 @@ namespace gdb
 	internal partial struct ud { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct wpt_iterator { }
+	// The rest of the waypoint id (gdb/WaypointId_t.cs): its kind at 0, two strings at 4 and 28, its
+	// type at 52 and the last int at 56, as Release.Members.cs copies them.
+	public partial struct WaypointId_t
+	{
+		// The gaia id string the ids are matched on (Module1.18.cs:22, PageManager_t.cs:708).
+		[FieldOffset(28)] internal global::Standard.NativeString mGaiaId;
+		// The waypoint's type: 0 or 14 and above are listed, 1 to 13 are user waypoints (Module1.15.cs:515).
+		[FieldOffset(52)] internal int Type;
+		[FieldOffset(52)] internal int sourceType;
+		// The symbol the id keeps beside its type, the id's last field.
+		[FieldOffset(56)] internal int mSymbolId;
+
+		internal int getType()
+		{
+			return Type;
+		}
+
+		internal int Symbol_Id()
+		{
+			return mSymbolId;
+		}
+	}
 }

@@ -30,4 +30,16 @@ namespace gdi
 	internal partial struct RenderIntf_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SmartClip_t { }
+	// The fields of gdi/Point_t.cs and gdi/Size_t.cs: two floats at 0 and 4 (Point_t.CopyFrom,
+	// Module1.12.cs:639 ComputePointDistance, Module1.10.cs:247 ClearSize).
+	internal partial struct Point_t
+	{
+		public float X;
+		public float Y;
+	}
+	internal partial struct Size_t
+	{
+		public float Width;
+		public float Height;
+	}
 }

@@ -7,12 +7,12 @@ internal partial class GpiFileManager_t : System.IDisposable
     /// Returns native pointers into the manager's own storage; they stay valid only while mImpl
     /// holds the items.
     /// </summary>
-    public unsafe Standard.GpiFileItem* GpiFileItems()
+    public unsafe Standard.GpiFileItemMap* GpiFileItems()
     {
         return Module1.GetGpiFileItemsPtr(this.mImpl);
     }
 
-    public unsafe Standard.UniqueGpiFileItem* UniqueGpiFileItems()
+    public unsafe Standard.GpiFileIndexMap* UniqueGpiFileItems()
     {
         return Module1.GetGpiFileIndexPtr(this.mImpl);
     }

@@ -8,9 +8,9 @@ namespace gdb
 	/// code.
 	/// </summary>
 	[NativeCppClass]
-	[StructLayout(LayoutKind.Sequential, Size = 60)]
+	[StructLayout(LayoutKind.Explicit, Size = 60)]
 	[UnsafeValueType]
-	public struct WaypointId_t
+	public partial struct WaypointId_t
 	{
 		public static unsafe void InitializeWaypointId(WaypointId_t* aId)
 		{

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace gdi
 {
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct Point_t
+    internal partial struct Point_t
     {
         /// <summary>
         /// Copies the two 4-byte floats at offsets 0 and 4 that make up the 8-byte point.

@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 /// </summary>
 [NativeCppClass]
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct Size_t
+internal partial struct Size_t
 	{
 	[SpecialName]
 	public unsafe static void CopyFrom( Size_t* aTarget, Size_t* aSource )
