@@ -8,7 +8,7 @@ namespace bc
     /// A two-row status strip. Row 0 shows the searching label, the progress picture and stop. Row
     /// 1 shows the done label, more and refresh. Only one row is visible at a time.
     /// </summary>
-    internal class FindStatusTable_t : UserControl
+    internal partial class FindStatusTable_t : UserControl
     {
 
         private TableLayoutPanel mStatusTable;
