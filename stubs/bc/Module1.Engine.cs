@@ -2663,11 +2663,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ReleaseYSeriesInfoList", (IntPtr)aList, null);
 	}
 
-	internal static void RemoveCategory(System.Collections.Generic.List<bc.WaypointTag_t> aWaypoints, string aCategoryName)
-	{
-		EngineStandIn_t.Keep("RemoveCategory", aWaypoints, new object[] { aCategoryName });
-	}
-
 	internal static void RemoveMixedTypeMenuItem(NativeInterop.ToolStripDropDownButton_t aToolStripDropDown)
 	{
 		EngineStandIn_t.Keep("RemoveMixedTypeMenuItem", aToolStripDropDown, null);
@@ -2898,11 +2893,6 @@ internal partial class Module1
 	internal static unsafe void SaveRegistry(win.BoolSettingSlot* aArg1)
 	{
 		EngineStandIn_t.Keep("SaveRegistry", (IntPtr)aArg1, null);
-	}
-
-	internal static System.Drawing.Rectangle sbi(System.Drawing.Rectangle aArg1)
-	{
-		return EngineStandIn_t.Answer<System.Drawing.Rectangle>("sbi", aArg1);
 	}
 
 	internal static unsafe void sdr(bc.MapDisplay_t* aArg1)

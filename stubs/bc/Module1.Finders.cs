@@ -362,6 +362,48 @@ internal unsafe partial class Module1
 		return vClient;
 	}
 
+	// A JNX file's overlay infos: a vector (begin, end) of 56-byte entries, each queued by its address.
+
+	private static string OverlayInfoKey(Standard.NativeVector2* aInfos, uint aIndex)
+	{
+		return "OverlayInfo:" + (*(int*)aInfos + (int)aIndex * 56).ToString("X8");
+	}
+
+	/// <summary>No unlock service: the overlay info at aIndex is not unlocked for the device and joins the locked queue.</summary>
+	internal static void ProcessJnxOverlayUnlock(gcs.OverlayFactory_t* aFactory, Standard.NativeVector2* aInfos, uint aIndex, DataDevice_t aDevice, Standard.JnxOverlaysSet* aUnlocked, Standard.JnxOverlaysSet* aLocked)
+	{
+		QueueOverlays(aLocked, new string[] { OverlayInfoKey(aInfos, aIndex) });
+	}
+
+	/// <summary>Every overlay info of the JNX file joins the locked queue.</summary>
+	internal static void QueueLockedJnxOverlays(Standard.NativeVector2* aInfos, Standard.JnxOverlaysSet* aLocked)
+	{
+		List<string> vKeys = new List<string>();
+		for (uint vIndex = 0; vIndex < (uint)((*((int*)aInfos + 1) - *(int*)aInfos) / 56); vIndex++)
+		{
+			vKeys.Add(OverlayInfoKey(aInfos, vIndex));
+		}
+		QueueOverlays(aLocked, vKeys);
+	}
+
+	/// <summary>Whether every queued overlay was kept as bought a la carte ("ALaCarteOverlay", its key); an empty queue is not.</summary>
+	internal static bool AreALaCarteOverlays(Standard.JnxOverlaysSet* aOverlays)
+	{
+		HashSet<string> vQueued = EngineStandIn_t.Answer<HashSet<string>>("QueuedOverlays", (IntPtr)aOverlays);
+		if (vQueued == null || vQueued.Count == 0)
+		{
+			return false;
+		}
+		foreach (string vKey in vQueued)
+		{
+			if (!EngineStandIn_t.Answer<bool>("ALaCarteOverlay", vKey))
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+
 	internal static bool OverlayFactoryStartSession(gcs.OverlayFactory_t* aFactory) { return false; }
 	internal static bool OverlayFactoryRequestProviderMetadata(gcs.OverlayFactory_t* aFactory) { return false; }
 

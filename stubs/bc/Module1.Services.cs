@@ -131,11 +131,6 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static void SaveApplicationOptions()
-	{
-		EngineStandIn_t.Keep("ApplicationOptionsSaved", null, DateTime.Now);
-	}
-
 	internal static void SetMapDisplayOptions(int aQuality, int aLabelQuantity, int aIconSize, int aRouteWidth, int aTrackWidth, IntPtr aFont, double aElevationExaggeration)
 	{
 		EngineStandIn_t.Keep("MapDisplayOptions", null, new object[] { aQuality, aLabelQuantity, aIconSize, aRouteWidth, aTrackWidth, aFont, aElevationExaggeration });

@@ -156,4 +156,32 @@ internal partial class Module1
 	{
 		vqu(aFactory, ref aWaypoint, aDataStore, aFindResult);
 	}
+
+	/// <summary>Gives each waypoint the category (once); the tag saves itself when its categories change.</summary>
+	internal static void AddCategory(List<WaypointTag_t> aWaypoints, string aCategoryName)
+	{
+		foreach (WaypointTag_t vWaypoint in aWaypoints)
+		{
+			if (!vWaypoint.UserCategories.Contains(aCategoryName))
+			{
+				List<string> vCategories = new List<string>(vWaypoint.UserCategories);
+				vCategories.Add(aCategoryName);
+				vWaypoint.UserCategories = vCategories;
+			}
+		}
+	}
+
+	/// <summary>Takes the category (by name) from each waypoint that has it.</summary>
+	internal static void RemoveCategory(List<WaypointTag_t> aWaypoints, string aCategoryName)
+	{
+		foreach (WaypointTag_t vWaypoint in aWaypoints)
+		{
+			if (vWaypoint.UserCategories.Contains(aCategoryName))
+			{
+				List<string> vCategories = new List<string>(vWaypoint.UserCategories);
+				vCategories.RemoveAll(delegate(string aName) { return aName == aCategoryName; });
+				vWaypoint.UserCategories = vCategories;
+			}
+		}
+	}
 }

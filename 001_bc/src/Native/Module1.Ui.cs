@@ -358,4 +358,27 @@ internal partial class Module1
 	{
 		return DrawWrappedTextPage(aGraphics, aText, aFont, aStart);
 	}
+
+	/// <summary>
+	/// The saved window bounds as they fit the screens: no larger than the working area of the
+	/// screen they lie most on, and moved inside it; bounds on no screen go to the primary one.
+	/// </summary>
+	internal static Rectangle sbi(Rectangle aBounds)
+	{
+		Rectangle vArea = Screen.FromRectangle(aBounds).WorkingArea;
+		Rectangle vBounds = aBounds;
+		vBounds.Width = Math.Min(Math.Max(vBounds.Width, 1), vArea.Width);
+		vBounds.Height = Math.Min(Math.Max(vBounds.Height, 1), vArea.Height);
+		vBounds.X = Math.Max(vArea.Left, Math.Min(vBounds.X, vArea.Right - vBounds.Width));
+		vBounds.Y = Math.Max(vArea.Top, Math.Min(vBounds.Y, vArea.Bottom - vBounds.Height));
+		return vBounds;
+	}
+
+	/// <summary>The options asked to be reset go back to their defaults, saved for the restart.</summary>
+	internal static void SaveApplicationOptions()
+	{
+		bc.ApplicationOptions_t vOptions = GetUserSettings().ApplicationOptions;
+		vOptions.Reset();
+		vOptions.Save();
+	}
 }
