@@ -63,7 +63,7 @@ namespace bc
     /// <summary>
     /// Container cass for the Profile Width Height and Colors.
     /// </summary>
-    internal class ProfileContainer_t : SplitContainer
+    internal partial class ProfileContainer_t : SplitContainer
     {
         #region Public
 
