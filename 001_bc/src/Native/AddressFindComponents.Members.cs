@@ -1,6 +1,6 @@
 // Reading the address search components: each holds its shown value (a native string at 0) and
 // the key the finder matched it to (a native string at 24).
-namespace Native
+namespace fnd
 {
 	internal unsafe partial struct AddressFindComponentBase_t
 	{

@@ -95,17 +95,6 @@ internal unsafe partial class Module1
 		return (Native.AddressFindPostalCodeComponent_t*)ConstructComponentBlock(aComponent, 57u);
 	}
 
-	// The same copies for the components under the names bc gives them.
-	internal static Native.AddressFindStreetComponent_t* CopyStreetComponent(Native.AddressFindStreetComponent_t* aSelf, Native.AddressFindStreetComponent_t* aSource)
-	{
-		return (Native.AddressFindStreetComponent_t*)CopyStreetComponent((fnd.AddressFindStreetComponent_t*)aSelf, (fnd.AddressFindStreetComponent_t*)aSource);
-	}
-
-	internal static Native.AddressFindPostalCodeComponent_t* CopyPostalCodeComponent(Native.AddressFindPostalCodeComponent_t* aSelf, Native.AddressFindPostalCodeComponent_t* aSource)
-	{
-		return (Native.AddressFindPostalCodeComponent_t*)CopyPostalCodeComponent((fnd.AddressFindPostalCodeComponent_t*)aSelf, (fnd.AddressFindPostalCodeComponent_t*)aSource);
-	}
-
 	/// <summary>Frees the two strings' buffers.</summary>
 	private static void DestroyComponentBlock(void* aComponent)
 	{

@@ -2,6 +2,10 @@
 // Size rule: the largest offset the code reads or writes through a pointer to the type plus that
 // field's size, the element stride the code steps by, or the byte count of an @new(N) cast to it;
 // where the code shows none of these, Size = 1. The comment beside each type says what was seen.
+// The code names the address finder's native types both fnd and Native, and hands the Native ones to
+// functions that take the fnd ones (AddressFindFilter_t.Street to Module1.CopyStreetComponent): one
+// namespace, fnd, under both names.
+global using Native = fnd;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
@@ -11,9 +15,9 @@ namespace fnd
 	internal partial struct AddressFindComponentBase_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct AddressFindComponentDataProvider_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 57), NativeCppClass] // App.Core.CreditBalance at 56, Module1.cs:729
+	[StructLayout(LayoutKind.Sequential, Size = 61), NativeCppClass] // App.Core.CreditBalance at 56 with its flag at 60, Module1.cs:729
 	internal partial struct AddressFindPostalCodeComponent_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 49), NativeCppClass] // App.Core.CreditBalance at 48, Module1.cs:685
+	[StructLayout(LayoutKind.Sequential, Size = 53), NativeCppClass] // App.Core.CreditBalance at 48 with its flag at 52, Module1.cs:685
 	internal partial struct AddressFindStreetComponent_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct AdventureResult_t { }
@@ -37,4 +41,24 @@ namespace fnd
 	internal partial struct TripScoredResult_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct YelpResult_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct AddressFindCityFinder_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct AddressFindComponentFinderIntf_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct AddressFindCountryFinder_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct AddressFindPostalCodeFinder_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct AddressFindStateFinder_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct AddressFindStreetFinder_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct UserDataResult_t { }
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	internal partial struct YelpResultLocator_t
+	{
+		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+		internal partial struct RequesterIntf_t { }
+	}
 }

@@ -58,8 +58,8 @@ namespace NativeInterop
 	unsafe partial class ComponentHandle
 	{
 		private void Release() { Reset(null); }
-		private void ReleaseFinalized() { Reset((global::Native.AddressFindComponentBase_t*)mcFinalizedPtr); }
-		public void Reset(global::Native.AddressFindComponentBase_t* aPtr) { global::Native.AddressFindComponentBase_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
+		private void ReleaseFinalized() { Reset((global::fnd.AddressFindComponentBase_t*)mcFinalizedPtr); }
+		public void Reset(global::fnd.AddressFindComponentBase_t* aPtr) { global::fnd.AddressFindComponentBase_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
 	}
 	unsafe partial class ContactSnapshotHandle
 	{
@@ -85,8 +85,8 @@ namespace NativeInterop
 	unsafe partial class DataProviderHandle
 	{
 		private void Release() { Reset(null); }
-		private void ReleaseFinalized() { Reset((global::Native.AddressFindComponentDataProvider_t*)mcFinalizedPtr); }
-		public void Reset(global::Native.AddressFindComponentDataProvider_t* aPtr) { global::Native.AddressFindComponentDataProvider_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.DisposeDataProvider((fnd.AddressFindComponentDataProvider_t*)vOld, 1u); }
+		private void ReleaseFinalized() { Reset((global::fnd.AddressFindComponentDataProvider_t*)mcFinalizedPtr); }
+		public void Reset(global::fnd.AddressFindComponentDataProvider_t* aPtr) { global::fnd.AddressFindComponentDataProvider_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.DisposeDataProvider((fnd.AddressFindComponentDataProvider_t*)vOld, 1u); }
 	}
 	unsafe partial class DataStorePointer
 	{
@@ -141,8 +141,8 @@ namespace NativeInterop
 	unsafe partial class FinderHandle
 	{
 		private void Release() { Reset(null); }
-		private void ReleaseFinalized() { Reset((global::Native.AddressFindComponentFinderIntf_t*)mcFinalizedPtr); }
-		public void Reset(global::Native.AddressFindComponentFinderIntf_t* aPtr) { global::Native.AddressFindComponentFinderIntf_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
+		private void ReleaseFinalized() { Reset((global::fnd.AddressFindComponentFinderIntf_t*)mcFinalizedPtr); }
+		public void Reset(global::fnd.AddressFindComponentFinderIntf_t* aPtr) { global::fnd.AddressFindComponentFinderIntf_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
 	}
 	unsafe partial class FindManagerHandle
 	{
@@ -289,8 +289,8 @@ namespace NativeInterop
 	unsafe partial class LocatorHandle
 	{
 		private void ReleaseOnDispose() { Reset(null); }
-		private void ReleaseOnFinalize() { Reset((global::Native.YelpResultLocator_t*)mcFinalizedPtr); }
-		public void Reset(global::Native.YelpResultLocator_t* aPtr) { global::Native.YelpResultLocator_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
+		private void ReleaseOnFinalize() { Reset((global::fnd.YelpResultLocator_t*)mcFinalizedPtr); }
+		public void Reset(global::fnd.YelpResultLocator_t* aPtr) { global::fnd.YelpResultLocator_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
 	}
 	unsafe partial class LoranTDHandle
 	{
@@ -659,8 +659,8 @@ namespace NativeInterop
 	unsafe partial class PostalCodeComponentHandle
 	{
 		private void Release() { Reset(null); }
-		private void ReleaseFinalized() { Reset((global::Native.AddressFindPostalCodeComponent_t*)mcFinalizedPtr); }
-		public void Reset(global::Native.AddressFindPostalCodeComponent_t* aPtr) { global::Native.AddressFindPostalCodeComponent_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.DisposePostalCodeComponent((fnd.AddressFindPostalCodeComponent_t*)vOld, 1u); }
+		private void ReleaseFinalized() { Reset((global::fnd.AddressFindPostalCodeComponent_t*)mcFinalizedPtr); }
+		public void Reset(global::fnd.AddressFindPostalCodeComponent_t* aPtr) { global::fnd.AddressFindPostalCodeComponent_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.DisposePostalCodeComponent((fnd.AddressFindPostalCodeComponent_t*)vOld, 1u); }
 	}
 	unsafe partial class ProfileObserverHandle
 	{
@@ -708,8 +708,8 @@ namespace NativeInterop
 	unsafe partial class RequesterHandle
 	{
 		private void ReleaseOnDispose() { Reset(null); }
-		private void ReleaseOnFinalize() { Reset((global::Native.YelpResultLocator_t.RequesterIntf_t*)mcFinalizedPtr); }
-		public void Reset(global::Native.YelpResultLocator_t.RequesterIntf_t* aPtr) { global::Native.YelpResultLocator_t.RequesterIntf_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
+		private void ReleaseOnFinalize() { Reset((global::fnd.YelpResultLocator_t.RequesterIntf_t*)mcFinalizedPtr); }
+		public void Reset(global::fnd.YelpResultLocator_t.RequesterIntf_t* aPtr) { global::fnd.YelpResultLocator_t.RequesterIntf_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
 	}
 	unsafe partial class ResourceHandle
 	{
@@ -771,8 +771,8 @@ namespace NativeInterop
 	unsafe partial class StreetHandle
 	{
 		private void Release() { Reset(null); }
-		private void ReleaseFinalized() { Reset((global::Native.AddressFindStreetComponent_t*)mcFinalizedPtr); }
-		public void Reset(global::Native.AddressFindStreetComponent_t* aPtr) { global::Native.AddressFindStreetComponent_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.DisposeStreetComponent((fnd.AddressFindStreetComponent_t*)vOld, 1u); }
+		private void ReleaseFinalized() { Reset((global::fnd.AddressFindStreetComponent_t*)mcFinalizedPtr); }
+		public void Reset(global::fnd.AddressFindStreetComponent_t* aPtr) { global::fnd.AddressFindStreetComponent_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.DisposeStreetComponent((fnd.AddressFindStreetComponent_t*)vOld, 1u); }
 	}
 	unsafe partial class SubscriptionInfoHandle
 	{
