@@ -161,6 +161,7 @@ namespace NativeInterop
 		private void DisposeManagedResources() { Reset(null); }
 		private void ReleaseNativeResources() { Reset((global::gcs.FlightNode_t*)mcFinalizedPtr); }
 		public void Reset(global::gcs.FlightNode_t* aPtr) { global::gcs.FlightNode_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.ReleaseFlightNode(vOld, 1u); }
+		public static global::gcs.FlightNode_t* op_PointerDereference(FlightNodeHandle aHandle) { return aHandle.mPtr; }
 	}
 	unsafe partial class FlightStatusRequestHandle
 	{
@@ -266,6 +267,7 @@ namespace NativeInterop
 		private void DestroyPointer() { Reset(null); }
 		private void FinalizePointer() { Reset((global::gdb.KmlOverlayDataId_t*)mcFinalizedPtr); }
 		public void Reset(global::gdb.KmlOverlayDataId_t* aPtr) { global::gdb.KmlOverlayDataId_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
+		public static global::gdb.KmlOverlayDataId_t* op_PointerDereference(KmlOverlayDataIdHandle aHandle) { return aHandle.mPtr; }
 	}
 	unsafe partial class KmlOverlayQueuePointer
 	{

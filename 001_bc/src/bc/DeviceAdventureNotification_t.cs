@@ -33,6 +33,14 @@ namespace bc {
             return;
         }
 
+        /// <summary>
+        /// Releases the notification's own menu items; the base disposes the rest.
+        /// </summary>
+        private void absz() {
+            if ( mLaunchWizard != null ) mLaunchWizard.Dispose();
+            if ( mDontShowMeAgain != null ) mDontShowMeAgain.Dispose();
+        }
+
         //  Virtual functions
         [HandleProcessCorruptedStateExceptions()]
         protected override void Dispose( [MarshalAs( UnmanagedType.U1 )] bool aDisposing ) {

@@ -185,6 +185,24 @@ namespace bc
             }
         }
 
+        private void HandleResetProfileClick(object sender, EventArgs e)
+        {
+            this.raise_ProfileReset();
+        }
+
+        /// <summary>
+        /// The kept form is really closed here: its handler that only hides it is taken off first.
+        /// </summary>
+        private void DisposeManaged()
+        {
+            if (this.mDisplayFeatureForm != null)
+            {
+                this.mDisplayFeatureForm.FormClosing -= new FormClosingEventHandler(this.HandleDisplayFeatureSettingsFormClosing);
+                this.mDisplayFeatureForm.Dispose();
+                this.mDisplayFeatureForm = null;
+            }
+        }
+
         /// <summary>
         /// The nested finally blocks make sure the base control and the native list are both
         /// disposed even if an earlier step throws.

@@ -313,6 +313,56 @@ namespace bc
 
         #endregion
 
+        /// <summary>
+        /// Set while the list takes the sub-selection from the active route, so the selection
+        /// change it makes is not pushed back.
+        /// </summary>
+        private bool mTakingSubSelection;
+
+        private List<int> SelectedLines()
+        {
+            List<int> lines = new List<int>(SelectedIndices.Count);
+            foreach (int index in SelectedIndices) lines.Add(index);
+            return lines;
+        }
+
+        /// <summary>
+        /// The map shows the part of the route that the selected direction lines cover.
+        /// </summary>
+        void ZoomToSelection()
+        {
+            if (mRoute != null && SelectedIndices.Count > 0) Module1.ZoomToRouteLines(mRoute, SelectedLines());
+        }
+
+        /// <summary>
+        /// The selected direction lines become the active route's sub-selection.
+        /// </summary>
+        void UpdateActiveRouteSubselection()
+        {
+            if (mRoute != null && !mTakingSubSelection) Module1.SetRouteLinesSubSelection(mRoute, SelectedLines());
+        }
+
+        /// <summary>
+        /// Selects the direction lines that the active route's sub-selection covers.
+        /// </summary>
+        void GetActiveRouteSubselection()
+        {
+            if (mRoute == null) return;
+            List<int> lines = Module1.GetRouteLinesSubSelection(mRoute);
+            mTakingSubSelection = true;
+            BeginUpdate();
+            try
+            {
+                for (int index = 0; index < Items.Count; ++index)
+                    SetSelected(index, lines.Contains(index));
+            }
+            finally
+            {
+                EndUpdate();
+                mTakingSubSelection = false;
+            }
+        }
+
         #region Disposeable Interface
 
         /// <summary>

@@ -222,6 +222,23 @@ namespace bc
         }
 
         /// <summary>
+        /// In copy mode Send copies the problem text for the user to mail; otherwise it ends the
+        /// dialog with OK so the caller sends the report.
+        /// </summary>
+        private void HandleSendClick(object sender, EventArgs e)
+        {
+            if (this.mCopyMode)
+            {
+                Clipboard.SetText(this.mProblemTextBox.Text);
+            }
+            else
+            {
+                this.DialogResult = DialogResult.OK;
+                this.Close();
+            }
+        }
+
+        /// <summary>
         /// Declining only closes the form; nothing is sent.
         /// </summary>
         private void HandleNoThanksClick(object sender, EventArgs e)

@@ -12,6 +12,17 @@ namespace bc
         }
 
         /// <summary>
+        /// Logs the fault with its code through the application's error manager, then shuts down
+        /// and lets the user report the log.
+        /// </summary>
+        private unsafe void Display(sbyte* aFileName, ushort aLineNumber, sbyte* aWhat, int aErrorCode, glo.hw* aOpenGLVersion, std.ahy* aFileList)
+        {
+            AppLifeCycle.Errors.ReportAdditionalData(string.Format("Error code: 0x{0:X8}", aErrorCode));
+            AppLifeCycle.Errors.LogError(aFileName, aLineNumber, aWhat);
+            AppLifeCycle.Errors.DisplayErrorAndReportLog();
+        }
+
+        /// <summary>
         /// Used for application exceptions, which carry their own file name and line number.
         /// </summary>
         public unsafe FatalError_t(glo.Exception_t* aException, glo.hw* aOpenGLVersion, std.ahy* aFileList)
