@@ -2,9 +2,10 @@
 // that are not part of it: the map products' city index and the address finder's component
 // lists, base station contacts, device capability lists, DIB sections and image lists, the
 // queued overlay transfers, trail overlays, track filtering, activity profile storage and the
-// companion program's installer. It keeps what the code hands it (EngineStandIn_t) and answers
-// from that: no city, address, contact, capability, image or queued overlay exists until the
-// code puts one there.
+// companion program's installer, the adventure builder's recipes, the stored JNX overlays and
+// cloud devices' accounts. It keeps what the code hands it (EngineStandIn_t) and answers from
+// that: no city, address, contact, capability, image, queued overlay, adventure recipe or
+// account exists until the code puts one there.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -326,6 +327,75 @@ internal unsafe partial class Module1
 	internal static string GetMetadataCoverPhoto(adv.Adventure_t.Metadata_t* aMetadata)
 	{
 		return EngineStandIn_t.Answer<string>("MetadataCoverPhoto", (IntPtr)aMetadata) ?? string.Empty;
+	}
+
+	// ---- The adventure builder: the recipes kept for a display group ("AdventureRecipes", group),
+	// each with its score, name and synopsis ("AdventureRecipe", recipe) and the adventure it
+	// makes ("RecipeAdventure", recipe). None exist until kept.
+
+	/// <summary>An empty list of possible adventures (a native block, freed with delete).</summary>
+	internal static void* CreateAdventureList()
+	{
+		void* vList = @new(12u);
+		*(long*)vList = 0;
+		*(int*)((byte*)vList + 8) = 0;
+		EngineStandIn_t.Keep("AdventureList", (IntPtr)vList, new List<IntPtr>());
+		return vList;
+	}
+
+	private static List<IntPtr> AdventureRecipes(void* aList)
+	{
+		return EngineStandIn_t.Answer<List<IntPtr>>("AdventureList", (IntPtr)aList) ?? new List<IntPtr>();
+	}
+
+	/// <summary>The list takes the recipes kept for the sources (the target tracks are kept with the list).</summary>
+	internal static void FindPossibleAdventures(void* aList, IList<DisplayGroup_t> aSources, Standard.TrackList* aTargetTracks)
+	{
+		List<IntPtr> vRecipes = new List<IntPtr>();
+		foreach (DisplayGroup_t vSource in aSources ?? new DisplayGroup_t[0])
+		{
+			vRecipes.AddRange(EngineStandIn_t.Answer<IEnumerable<IntPtr>>("AdventureRecipes", vSource) ?? new IntPtr[0]);
+		}
+		EngineStandIn_t.Keep("AdventureList", (IntPtr)aList, vRecipes);
+		EngineStandIn_t.Keep("AdventureListTargets", (IntPtr)aList, (IntPtr)aTargetTracks);
+	}
+
+	internal static int AdventureRecipeCount(void* aList) { return AdventureRecipes(aList).Count; }
+	internal static adv.AdventureRecipe_t* AdventureRecipeAt(void* aList, int aIndex) { return (adv.AdventureRecipe_t*)AdventureRecipes(aList)[aIndex]; }
+
+	private static object RecipeValue(adv.AdventureRecipe_t* aRecipe, int aIndex)
+	{
+		object[] vValues = EngineStandIn_t.Answer<object[]>("AdventureRecipe", (IntPtr)aRecipe);
+		return vValues != null && aIndex < vValues.Length ? vValues[aIndex] : null;
+	}
+
+	internal static int GetAdventureRecipeScore(adv.AdventureRecipe_t* aRecipe) { return RecipeValue(aRecipe, 0) is int ? (int)RecipeValue(aRecipe, 0) : 0; }
+	internal static string GetAdventureRecipeName(adv.AdventureRecipe_t* aRecipe) { return RecipeValue(aRecipe, 1) as string; }
+	internal static string GetAdventureRecipeSynopsis(adv.AdventureRecipe_t* aRecipe) { return RecipeValue(aRecipe, 2) as string; }
+
+	/// <summary>The adventure the recipe makes, as kept for it; none otherwise.</summary>
+	internal static bc.Adventure_t CreateAdventure(adv.AdventureRecipe_t* aRecipe)
+	{
+		return EngineStandIn_t.Answer<bc.Adventure_t>("RecipeAdventure", (IntPtr)aRecipe);
+	}
+
+	/// <summary>Whether the queued set holds the overlay (by its id's text at +28).</summary>
+	internal static bool JnxOverlaysSetContains(Standard.JnxOverlaysSet* aSet, gdb.JnxOverlayDataId_t* aId)
+	{
+		HashSet<string> vQueued = EngineStandIn_t.Answer<HashSet<string>>("QueuedOverlays", (IntPtr)aSet);
+		return vQueued != null && aId != null && vQueued.Contains(ToManagedString((Standard.NativeString*)((byte*)aId + 28)));
+	}
+
+	/// <summary>The stored JNX overlays are the engine's: the load is kept for the application controller.</summary>
+	internal static void LoadJnxData(void* aApplicationController)
+	{
+		EngineStandIn_t.Keep("JnxDataLoaded", (IntPtr)aApplicationController, true);
+	}
+
+	/// <summary>No account service: a cloud device's user name is the one kept for it, else empty.</summary>
+	internal static string GetCloudDeviceUsername(gdx.LegacyCloudDevice_t* aDevice)
+	{
+		return EngineStandIn_t.Answer<string>("CloudDeviceUsername", (IntPtr)aDevice) ?? string.Empty;
 	}
 
 	/// <summary>An animator for the adventure (a native block of its own, freed with delete); none without an adventure.</summary>

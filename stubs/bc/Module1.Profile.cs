@@ -67,4 +67,11 @@ internal partial class Module1
 	{
 		EngineStandIn_t.Keep("ProfilePlotAnimatorDistance", (IntPtr)aPlot, null);
 	}
+
+	/// <summary>Keeps the printed size asked for; no graph is drawn, so there is no image (null).</summary>
+	internal static unsafe System.Drawing.Image RenderProfilePlotImage(bc.ProfilePlotBase_t* aPlot, int aWidth, int aHeight)
+	{
+		EngineStandIn_t.Keep("ProfilePlotImageSize", (IntPtr)aPlot, new System.Drawing.Size(aWidth, aHeight));
+		return null;
+	}
 }

@@ -381,4 +381,13 @@ internal partial class Module1
 		vOptions.Reset();
 		vOptions.Save();
 	}
+
+	/// <summary>Sets the rectangle (x, y, width, height in floats) from its left, top, right and bottom.</summary>
+	internal static unsafe void SetRect(gdi.Rect_t* aRect, int aLeft, int aTop, int aRight, int aBottom)
+	{
+		*(float*)aRect = aLeft;
+		*(float*)((byte*)aRect + 4) = aTop;
+		*(float*)((byte*)aRect + 8) = aRight - aLeft;
+		*(float*)((byte*)aRect + 12) = aBottom - aTop;
+	}
 }
