@@ -80,6 +80,10 @@ namespace bc
 			}
 			mInAdventureMode = true;
 			mAdventureModeAnimator.Reset(Module1.CreateAdventureModeAnimator(Module1.GetSelection().SelectedDisplayGroup() as Adventure_t));
+			if (mAdventureModeAnimator.Get() != null)
+			{
+				Module1.AddAnimatorListener(mAdventureModeAnimator.Get(), AnimatorEvents);
+			}
 			raise_AdventureModeStart();
 			ShowAdventureModePlaybackControl();
 			Module1.GetMapDisplayCollection().Events().MapFinishedDrawing += new MapDrawingStateHandler_t(HandleMapFinishedDrawing);

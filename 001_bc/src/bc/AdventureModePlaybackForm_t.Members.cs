@@ -25,6 +25,35 @@ namespace bc
             mHoverTimer.Interval = gcHoverInterval;
             mAdventureModePlaybackBalloon = new AdventureModePlaybackBalloon_t();
             mBalloonVisibleTime = 0;
+            SubscribeToAnimator(true);
+        }
+
+        /// <summary>
+        /// The form follows the playing animator's events through the adventure mode controller.
+        /// </summary>
+        unsafe private void SubscribeToAnimator(bool aSubscribe)
+        {
+            AdventureModeAnimatorEvents_t events = Module1.GetAdventureModeController().AnimatorEvents;
+            if (aSubscribe)
+            {
+                events.AdventureModeAnimatorDistanceChanged += HandleAnimatorDistanceChanged;
+                events.AdventureModeAnimatorPositionUpdated += HandleAnimatorPositionChanged;
+                events.AdventureModeAnimatorPaused += HandleAnimatorPaused;
+                events.AdventureModeAnimatorStarted += HandleAnimatorStarted;
+                events.AdventureModeAnimatorStopped += HandleAnimatorStopped;
+                events.AdventureModeAnimatorAdventureModeTimeChanged += HandleAnimatorAdventureTimeChanged;
+                events.AdventureModeAnimatorSpeedMultiplierChanged += HandleAnimatorSpeedMultiplierChanged;
+            }
+            else
+            {
+                events.AdventureModeAnimatorDistanceChanged -= HandleAnimatorDistanceChanged;
+                events.AdventureModeAnimatorPositionUpdated -= HandleAnimatorPositionChanged;
+                events.AdventureModeAnimatorPaused -= HandleAnimatorPaused;
+                events.AdventureModeAnimatorStarted -= HandleAnimatorStarted;
+                events.AdventureModeAnimatorStopped -= HandleAnimatorStopped;
+                events.AdventureModeAnimatorAdventureModeTimeChanged -= HandleAnimatorAdventureTimeChanged;
+                events.AdventureModeAnimatorSpeedMultiplierChanged -= HandleAnimatorSpeedMultiplierChanged;
+            }
         }
 
         /// <summary>
@@ -115,6 +144,7 @@ namespace bc
         /// </summary>
         private void ReleaseResources()
         {
+            SubscribeToAnimator(false);
             if (mParentControl != null)
             {
                 mParentControl.LocationChanged -= HandleParentMoved;
