@@ -1171,7 +1171,7 @@ internal partial class Module1 {
 		GetAnimatorListener((AnimatorListenerHandle*)((byte*)a + 4)).OnAdventureModeAnimatorSpeedMultiplierChanged(aSpeedMultiplier);
 	}
 
-	internal unsafe static void NotifyAnimatorPauseForMedia(bc.AdventureModeAnimatorListener_t* a, Standard.arv* aMediaPoints)
+	internal unsafe static void NotifyAnimatorPauseForMedia(bc.AdventureModeAnimatorListener_t* a, Standard.MediaPointList* aMediaPoints)
 	{
 		GetAnimatorListener((AnimatorListenerHandle*)((byte*)a + 4)).OnAdventureModeAnimatorPauseForMedia(aMediaPoints);
 	}

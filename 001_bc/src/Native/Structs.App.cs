@@ -320,4 +320,10 @@ namespace App.Core
 	internal partial struct yx { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct yy { }
+	// The set flag of App/Core/App.Core_FlaggedBlock.cs: the byte at 8 that ClearFlag clears and
+	// FormatTimestamp tests (Module1.19.cs).
+	internal partial struct FlaggedBlock
+	{
+		[FieldOffset(8)] public byte mbIsSet;
+	}
 }

@@ -47,4 +47,10 @@ namespace Gdiplus
 	internal enum Status { Ok = 0 }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:71
 	internal partial struct StringFormat { }
+	// GDI+'s drawing settings, with the values its flat API takes (Module1.11.cs ApplyHighQualityGraphics).
+	internal enum SmoothingMode { SmoothingModeAntiAlias = 4 }
+	internal enum TextRenderingHint { TextRenderingHintAntiAlias = 4 }
+	internal enum CompositingQuality { CompositingQualityHighQuality = 2 }
+	internal enum InterpolationMode { InterpolationModeHighQuality = 2 }
+	internal enum Unit { UnitPoint = 3 }
 }

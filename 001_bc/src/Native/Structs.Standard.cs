@@ -266,7 +266,7 @@ namespace Standard
 	internal partial struct MapStorage { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct MapTree { }
-	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // @new(12u), AdventureModeMediaForm_t.cs:59; the vector the animator hands on as arv (Module1.3.cs NotifyAnimatorPauseForMedia)
 	public partial struct MediaPointList { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct MoveTag { }

@@ -2,6 +2,9 @@
 // Size rule: the largest offset the code reads or writes through a pointer to the type plus that
 // field's size, the element stride the code steps by, or the byte count of an @new(N) cast to it;
 // where the code shows none of these, Size = 1. The comment beside each type says what was seen.
+// ToolBelt_t.AddToolTarget names the map's nearest search without its namespace and hands it to
+// Tool_t.ToolTarget_t, which takes MapDisplay's: one type under both names.
+global using NearestSearchIntf_t = MapDisplay.NearestSearchIntf_t;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
@@ -84,8 +87,6 @@ internal partial struct NativeVersionList { }
 internal partial struct NearResultsQueue { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct NearestFilterFunctor_t { }
-[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-internal partial struct NearestSearchIntf_t { }
 [StructLayout(LayoutKind.Sequential, Size = 240), NativeCppClass] // gdb.Database_t at 8, Module1.6.cs:1079
 internal partial struct NullDataStore_t { }
 [StructLayout(LayoutKind.Sequential, Size = 20), NativeCppClass] // _global_.bju at 8, Module1.7.cs:720
@@ -133,9 +134,9 @@ internal partial struct ahz { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:528
 internal partial struct akw { }
 [StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them
-internal partial struct ans
+internal unsafe partial struct ans
 {
-	[FieldOffset(0)] public int m_h;
+	[FieldOffset(0)] public void* m_h; // the GCHandle that AllocHandle stores as a pointer (Module1.19.cs:75)
 }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct atb { }

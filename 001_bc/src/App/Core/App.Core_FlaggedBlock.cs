@@ -4,8 +4,8 @@ using System.Runtime.CompilerServices;
 namespace App.Core
 {
 	[NativeCppClass]
-	[StructLayout(LayoutKind.Sequential, Size = 16)]
-	internal struct FlaggedBlock
+	[StructLayout(LayoutKind.Explicit, Size = 16)]
+	internal partial struct FlaggedBlock
 	{
 		/// <summary>
 		/// Sets the byte at offset 8 of the 16-byte block to zero.
