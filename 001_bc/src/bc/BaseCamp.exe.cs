@@ -9,6 +9,15 @@ namespace bc
 {
 	internal partial class BalloonPropertyActions_t : FlowLayoutPanel
 	{
+		/// <summary>
+		/// The row of action buttons under a properties balloon; the balloon shows the ones that
+		/// apply to its item.
+		/// </summary>
+		public BalloonPropertyActions_t()
+		{
+			InitializeComponent();
+		}
+
 		public Button CreateWaypointButton
 		{
 			get { return mCreateWaypointButton; }
