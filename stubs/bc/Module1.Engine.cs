@@ -309,16 +309,15 @@ internal partial class Module1
 		return AreJnxOverlayDataIdsEqual(aKey, aOther);
 	}
 
+	/// <summary>Two overlay ids are equal when their key texts (at 28) are.</summary>
 	internal static unsafe bool AreKmlOverlayDataIdsEqual(gdb.KmlOverlayDataId_t* aArg1, gdb.KmlOverlayDataId_t* aNewKey)
 	{
-		EngineStandIn_t.Keep("AreKmlOverlayDataIdsEqual", (IntPtr)aArg1, new object[] { (IntPtr)aNewKey });
-		return default(bool);
+		return aArg1 == aNewKey || (aArg1 != null && aNewKey != null && ToManagedString((Standard.NativeString*)((byte*)aArg1 + 28)) == ToManagedString((Standard.NativeString*)((byte*)aNewKey + 28)));
 	}
 
-	internal static unsafe bool AreKmlOverlayIdsEqual(Database.KmlOverlayDataId_t* aKovlId, object aArg2)
+	internal static unsafe bool AreKmlOverlayIdsEqual(Database.KmlOverlayDataId_t* aKovlId, gdb.KmlOverlayDataId_t* aOther)
 	{
-		EngineStandIn_t.Keep("AreKmlOverlayIdsEqual", (IntPtr)aKovlId, new object[] { aArg2 });
-		return default(bool);
+		return AreKmlOverlayDataIdsEqual(aKovlId, aOther);
 	}
 
 	internal static unsafe void* asdd(gcs.Provider_t* aProvider)
@@ -1129,14 +1128,20 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bc.DisplayGroup_t>("DownloadingOverlaysFolder", null);
 	}
 
-	internal static unsafe void* GetErrorCode(glo.Exception_t* aArg1)
+	/// <summary>The exception's code, as kept for it; none (0) otherwise.</summary>
+	internal static unsafe int GetErrorCode(glo.Exception_t* aArg1)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("ErrorCode", (IntPtr)aArg1);
+		return EngineStandIn_t.Answer<int>("ErrorCode", (IntPtr)aArg1);
 	}
 
-	internal static unsafe void* GetErrorMessage(glo.Exception_t* aArg1)
+	/// <summary>The exception's reason as narrow text (a block of its own, ending in 0).</summary>
+	internal static unsafe sbyte* GetErrorMessage(glo.Exception_t* aArg1)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("ErrorMessage", (IntPtr)aArg1);
+		byte[] vText = System.Text.Encoding.UTF8.GetBytes(aArg1 == null ? string.Empty : aArg1->Reason());
+		sbyte* vMessage = (sbyte*)@new((uint)vText.Length + 1u);
+		System.Runtime.InteropServices.Marshal.Copy(vText, 0, (IntPtr)vMessage, vText.Length);
+		vMessage[vText.Length] = 0;
+		return vMessage;
 	}
 
 	internal static unsafe tdb.Product_t* GetFeatureProduct(tdb.ProductSelection_t* aSelection)
@@ -1144,9 +1149,9 @@ internal partial class Module1
 		return (tdb.Product_t*)EngineStandIn_t.Answer<IntPtr>("FeatureProduct", (IntPtr)aSelection);
 	}
 
-	internal static unsafe void* GetFileName(glo.Exception_t* aException)
+	internal static unsafe sbyte* GetFileName(glo.Exception_t* aException)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("FileName", (IntPtr)aException);
+		return (sbyte*)EngineStandIn_t.Answer<IntPtr>("FileName", (IntPtr)aException);
 	}
 
 	internal static System.Drawing.Image GetFileTypeImage(string aFileExtension)
@@ -1209,9 +1214,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("GetLegTexts", (IntPtr)aTrackpoint, new object[] { (IntPtr)aArg2 });
 	}
 
-	internal static unsafe void* GetLineNumber(glo.Exception_t* aException)
+	internal static unsafe ushort GetLineNumber(glo.Exception_t* aException)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("LineNumber", (IntPtr)aException);
+		return EngineStandIn_t.Answer<ushort>("LineNumber", (IntPtr)aException);
 	}
 
 	internal static uint GetLinkCount(System.Collections.Generic.List<string> aArg1)

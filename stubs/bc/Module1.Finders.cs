@@ -379,6 +379,46 @@ internal unsafe partial class Module1
 		return EngineStandIn_t.Answer<bc.Adventure_t>("RecipeAdventure", (IntPtr)aRecipe);
 	}
 
+	/// <summary>The adventure's own database as kept for it; else an empty one, made once and kept.</summary>
+	internal static gdb.Database_t* GetAdventureDatabase(adv.Adventure_t* aAdventure)
+	{
+		gdb.Database_t* vDatabase = (gdb.Database_t*)EngineStandIn_t.Answer<IntPtr>("AdventureDatabase", (IntPtr)aAdventure);
+		if (vDatabase == null)
+		{
+			vDatabase = ConstructDatabase((gdb.Database_t*)@new(SizeOfDatabase()));
+			EngineStandIn_t.Keep("AdventureDatabase", (IntPtr)aAdventure, (IntPtr)vDatabase);
+		}
+		return vDatabase;
+	}
+
+	internal static void SetAdventureMainTrack(adv.Adventure_t* aAdventure, gdb.TrackId_t* aTrack)
+	{
+		EngineStandIn_t.Keep("AdventureMainTrack", (IntPtr)aAdventure, (IntPtr)aTrack);
+	}
+
+	internal static bool IsAdventureMainTrack(adv.Adventure_t* aAdventure, gdb.TrackId_t* aTrack)
+	{
+		return aTrack != null && EngineStandIn_t.Answer<IntPtr>("AdventureMainTrack", (IntPtr)aAdventure) == (IntPtr)aTrack;
+	}
+
+	// ---- A route's driving direction lines: the lines sub-selected and zoomed to, kept for the route.
+
+	internal static void SetRouteLinesSubSelection(RouteTag_t aRoute, List<int> aLines)
+	{
+		EngineStandIn_t.Keep("RouteLinesSubSelection", aRoute, new List<int>(aLines));
+	}
+
+	internal static List<int> GetRouteLinesSubSelection(RouteTag_t aRoute)
+	{
+		List<int> vLines = EngineStandIn_t.Answer<List<int>>("RouteLinesSubSelection", aRoute);
+		return vLines != null ? new List<int>(vLines) : new List<int>();
+	}
+
+	internal static void ZoomToRouteLines(RouteTag_t aRoute, List<int> aLines)
+	{
+		EngineStandIn_t.Keep("ZoomedRouteLines", aRoute, new List<int>(aLines));
+	}
+
 	/// <summary>Whether the queued set holds the overlay (by its id's text at +28).</summary>
 	internal static bool JnxOverlaysSetContains(Standard.JnxOverlaysSet* aSet, gdb.JnxOverlayDataId_t* aId)
 	{

@@ -184,4 +184,15 @@ internal partial class Module1
 			}
 		}
 	}
+
+	/// <summary>
+	/// The adventure data list's observer (12 bytes): the forwarders of its database changes reach
+	/// the list's events through the handle it keeps 8 bytes in.
+	/// </summary>
+	internal static unsafe AdventureUserDataListObserver_t* ConstructAdventureUserDataListObserver(AdventureUserDataListObserver_t* aMemory, DatabaseEventsImpl_t aEvents)
+	{
+		*(long*)aMemory = 0;
+		*(int*)((byte*)aMemory + 8) = (int)System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(aEvents));
+		return aMemory;
+	}
 }
