@@ -7,9 +7,13 @@ using System.Runtime.InteropServices;
 
 namespace glo
 {
-	[StructLayout(LayoutKind.Explicit, Size = 76), NativeCppClass] // fields: as the code names and uses them
+	[StructLayout(LayoutKind.Explicit, Size = 101), NativeCppClass] // fields: as the code names and uses them
 	internal unsafe partial struct Exception_t
 	{
+		// The mini dump the native side wrote when it raised the exception, and whether it wrote one
+		// (read through ExceptionBase_t by clr.FatalNativeException_t).
+		[FieldOffset(76)] public global::Standard.NativeString mMiniDumpFile;
+		[FieldOffset(100)] public byte mHasMiniDump;
 		[FieldOffset(0)] public global::Standard.NativeString mReason;
 		[FieldOffset(24)] public global::Standard.NativeString mSubId;
 		[FieldOffset(48)] public global::Standard.NativeString mLocationStack;
@@ -18,6 +22,13 @@ namespace glo
 		public string SubId() { fixed (Exception_t* self = &this) return Module1.ToManagedString(&self->mSubId); }
 		public string LocationStack() { fixed (Exception_t* self = &this) return Module1.ToManagedString(&self->mLocationStack); }
 		public bool WasCreatedWithSubId() { return mHasSubId != 0; }
+	}
+	// The native exceptions' base: what it keeps of the mini dump (ForUpdateVersionFromTool.cs:567).
+	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass]
+	internal unsafe partial struct ExceptionBase_t
+	{
+		public static bool WasCreatedWithMiniDump(Exception_t* aException) { return aException->mHasMiniDump != 0; }
+		public static string MiniDumpFile(Exception_t* aException) { return Module1.ToManagedString(&aException->mMiniDumpFile); }
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct FileShareRequest_t { }
