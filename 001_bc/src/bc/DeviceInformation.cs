@@ -144,6 +144,19 @@ namespace bc
       }
     }
 
+    /// <summary>
+    /// Leaves the controller and the device manager and lets go of the listed devices.
+    /// </summary>
+    private void DisposeImplementation_t()
+    {
+      mController.EditDeviceTransferSettings -= HandleEditDeviceTransferSettings;
+      mController.UpdateDevice -= HandleUpdateDevice;
+      mController.DialogClosed -= HandleDialogClosed;
+      Module1.GetDeviceManager().DeviceArrived -= HandleDeviceArrived;
+      Module1.GetDeviceManager().DeviceRemoved -= HandleDeviceRemoved;
+      ReleaseDevices();
+    }
+
     protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool aDisposing)
     {
       if (aDisposing)
@@ -271,6 +284,147 @@ namespace bc
 
     private void DisposeImplementation_t()
     {
+    }
+
+    /// <summary>
+    /// Built once by Singleton_t: the device lists start empty, the devices hang under one
+    /// "Devices" group, and the finders run when Initialize hooks up the poll timer.
+    /// </summary>
+    private unsafe DeviceManager_t()
+    {
+      mGroups = new Dictionary<string, DisplayGroup_t>();
+      mDevices = new List<Device_t>();
+      mFileDevices = new List<Device_t>();
+      mUsbGpsDevices = new Dictionary<string, Device_t>();
+      mTimerDevices = new List<Device_t>();
+      mMtpDevices = new List<Device_t>();
+      mRequestedDevices = new Dictionary<uint, Device_t>();
+      mGroup = new GroupTag_t("Devices");
+      mTimer = new Timer();
+      mTimerDeviceFinder = new TimerDeviceFinder_t();
+      mMtpDeviceFinder = new MtpDeviceFinder_t();
+      mCardMapWorker = new NativeInterop.CardInstallHandle(null);
+      mGpiFileWorker = new NativeInterop.GpiFileTransferHandle();
+      mUnitInfoClient = new UnitInfoClient_t();
+    }
+
+    private void AbortPendingTask(Device_t aDevice)
+    {
+      aDevice.AbortPendingTasks();
+    }
+
+    /// <summary>
+    /// A group left with no devices under it is dropped from the device groups and the display.
+    /// </summary>
+    private void RemoveEmptyGroups(GroupTag_t aGroup)
+    {
+      if (aGroup == null || aGroup.Children.Count != 0)
+        return;
+      List<string> keys = new List<string>();
+      foreach (var entry in mGroups)
+      {
+        if (ReferenceEquals(entry.Value, aGroup))
+          keys.Add(entry.Key);
+      }
+      foreach (string key in keys)
+        mGroups.Remove(key);
+      Module1.GetDisplayGroupManager().RemoveDisplayGroup(aGroup);
+    }
+
+    /// <summary>
+    /// A found device goes under the group of its physical device (made on first sight), is
+    /// shown, checked for the express offer when it holds maps, and announced.
+    /// </summary>
+    private void AddFoundDevice(Device_t aDevice, List<Device_t> aSource)
+    {
+      aSource.Add(aDevice);
+      mDevices.Add(aDevice);
+      DataDevice_t dataDevice = aDevice as DataDevice_t;
+      string key = aDevice.DeviceId ?? string.Empty;
+      DisplayGroup_t group;
+      if (!mGroups.TryGetValue(key, out group) && dataDevice != null)
+      {
+        group = new GroupTag_t(dataDevice);
+        mGroups.Add(key, group);
+        Module1.GetDisplayGroupManager().AddDisplayGroup(group, false);
+      }
+      if (group != null)
+        aDevice.SetParent(group);
+      Module1.GetDisplayGroupManager().AddDisplayGroup(aDevice, false);
+      MapDevice_t mapDevice = aDevice as MapDevice_t;
+      if (mapDevice != null)
+        CheckDorlerenExpressEligibility(mapDevice);
+      raise_DeviceArrived(aDevice, EventArgs.Empty);
+    }
+
+    private static void ShowSearchErrors(List<string> aErrorMessages)
+    {
+      if (aErrorMessages != null && aErrorMessages.Count > 0)
+        MessageBox.Show(string.Join(Environment.NewLine, aErrorMessages), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+    }
+
+    /// <summary>
+    /// Drive scan done: devices on drives or ids that went away are removed, new ones added, and
+    /// the poll timer that the tick stopped runs again.
+    /// </summary>
+    private void HandleSearchComplete(object aSender, EventArgs aArgs)
+    {
+      HashSet<char> removedLetters = mTimerDeviceFinder.RemovedDriveLetters;
+      HashSet<string> removedIds = mTimerDeviceFinder.RemovedDeviceIds;
+      foreach (Device_t device in new List<Device_t>(mTimerDevices))
+      {
+        bool driveGone = removedLetters != null && device.HasVolumePrefix && device.VolumePrefix.Length > 0 && removedLetters.Contains(char.ToUpperInvariant(device.VolumePrefix[0]));
+        bool idGone = removedIds != null && removedIds.Contains(device.DeviceId ?? string.Empty);
+        if (driveGone || idGone)
+          RemoveDevice(device);
+      }
+      foreach (Device_t device in mTimerDeviceFinder.AddedDevices)
+        AddFoundDevice(device, mTimerDevices);
+      ShowSearchErrors(mTimerDeviceFinder.ErrorMessages);
+      mTimer.Start();
+    }
+
+    private void HandleMtpSearchComplete(object aSender, EventArgs aArgs)
+    {
+      HashSet<string> removedIds = mMtpDeviceFinder.RemovedPnpStorageIds;
+      foreach (Device_t device in new List<Device_t>(mMtpDevices))
+      {
+        if (removedIds != null && removedIds.Contains(device.DeviceId ?? string.Empty))
+          RemoveDevice(device);
+      }
+      foreach (Device_t device in mMtpDeviceFinder.AddedDevices)
+        AddFoundDevice(device, mMtpDevices);
+      ShowSearchErrors(mMtpDeviceFinder.ErrorMessages);
+    }
+
+    private unsafe void HandleMapReadError(Standard.NativeString* aMapFile, uint aErrorCode)
+    {
+      MessageBox.Show(string.Format("The map file {0} could not be read (error {1}).", Module1.ToManagedString(aMapFile), aErrorCode), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+    }
+
+    /// <summary>
+    /// The answer for a unit ends its request, so the unit may be asked about again later.
+    /// </summary>
+    private void HandleDevicePreloadedMapUpdateInfoFetched(uint aUnitId, bool aUpdateAvailable)
+    {
+      mRequestedDevices.Remove(aUnitId);
+    }
+
+    /// <summary>
+    /// A volume arriving or going away starts both searches; their results add or remove devices.
+    /// </summary>
+    private unsafe void HandleDeviceArrival(void* aBroadcastHeader)
+    {
+      mTimerDeviceFinder.StartSearch();
+      if (mMtpDeviceFinder is not null)
+        mMtpDeviceFinder.StartSearch();
+    }
+
+    private unsafe void HandleDeviceRemoval(void* aBroadcastHeader)
+    {
+      mTimerDeviceFinder.StartSearch();
+      if (mMtpDeviceFinder is not null)
+        mMtpDeviceFinder.StartSearch();
     }
 
     public void AbortPendingTasks()

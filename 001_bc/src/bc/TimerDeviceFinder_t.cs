@@ -53,6 +53,20 @@ internal partial class TimerDeviceFinder_t : IDisposable
     }
 
     /// <summary>
+    /// Starts a scan unless one is running; results of the last scan are cleared first, so they
+    /// must be read inside SearchComplete.
+    /// </summary>
+    public void StartSearch()
+    {
+        if (!this.mWorker.IsBusy)
+        {
+            this.mAddedDevices.Clear();
+            this.mErrorMessages.Clear();
+            this.mWorker.RunWorkerAsync();
+        }
+    }
+
+    /// <summary>
     /// Handlers are removed first so that a worker still finishing raises no SearchComplete.
     /// </summary>
     public void Shutdown()
