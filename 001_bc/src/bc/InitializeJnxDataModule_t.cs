@@ -8,6 +8,11 @@ namespace bc
 	/// </summary>
 	internal unsafe class InitializeJnxDataModule_t : InitializerBase_t.Module_t
 	{
+		public InitializeJnxDataModule_t()
+		{
+			SetDescriptors("JNX overlays", "Checking - JNX overlays", string.Empty);
+		}
+
 		public override void Run(BackgroundWorker aWorker)
 		{
 			Module1.LoadJnxData(Module1.TheApplicationController());
