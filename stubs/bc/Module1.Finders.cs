@@ -1265,6 +1265,27 @@ internal unsafe partial class Module1
 		return (Standard.WaypointIdList*)vList;
 	}
 
+	/// <summary>No unit info service: an update of the device's preloaded maps is known only when kept for the unit.</summary>
+	internal static bool FetchDevicePreloadedMapUpdateInfo(uint aUnitId)
+	{
+		return EngineStandIn_t.Answer<bool>("PreloadedMapUpdate", aUnitId);
+	}
+
+	/// <summary>The animator keeps its listeners ("AnimatorListeners"), each once.</summary>
+	internal static void AddAnimatorListener(bc.AdventureModeAnimator_t* aAnimator, AdventureModeAnimatorEvents_t aEvents)
+	{
+		List<AdventureModeAnimatorEvents_t> vListeners = EngineStandIn_t.Answer<List<AdventureModeAnimatorEvents_t>>("AnimatorListeners", (IntPtr)aAnimator);
+		if (vListeners == null)
+		{
+			vListeners = new List<AdventureModeAnimatorEvents_t>();
+			EngineStandIn_t.Keep("AnimatorListeners", (IntPtr)aAnimator, vListeners);
+		}
+		if (!vListeners.Contains(aEvents))
+		{
+			vListeners.Add(aEvents);
+		}
+	}
+
 	internal static void SeekAnimation(bc.AdventureModeAnimator_t* aAnimator, double aDistance)
 	{
 		EngineStandIn_t.Keep("PlaybackDistance", (IntPtr)aAnimator, aDistance);
