@@ -122,6 +122,43 @@ namespace bc
         }
 
         /// <summary>
+        /// Asks for the photo the next waypoints show; a cancelled choice leaves none chosen.
+        /// </summary>
+        private void PromptForPhoto()
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.Filter = "Photos (*.jpg;*.jpeg;*.png;*.bmp;*.gif;*.tif;*.tiff)|*.jpg;*.jpeg;*.png;*.bmp;*.gif;*.tif;*.tiff|All files (*.*)|*.*";
+                dialog.CheckFileExists = true;
+                mPhotoPath = (dialog.ShowDialog() == DialogResult.OK) ? dialog.FileName : string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// A left click makes a waypoint showing the chosen photo at the map position under the
+        /// mouse; with no photo chosen, the photo is asked for first.
+        /// </summary>
+        private unsafe void HandleMouseClick(object aSender, MouseEventArgs aArgs)
+        {
+            Panel control = (Panel)aSender;
+            if (aArgs.Button != MouseButtons.Left || !IsSelected() || IsInhibited(control) || !mTargets.ContainsKey(control))
+            {
+                return;
+            }
+            if (string.IsNullOrEmpty(mPhotoPath))
+            {
+                PromptForPhoto();
+                if (string.IsNullOrEmpty(mPhotoPath))
+                {
+                    return;
+                }
+            }
+            geo.Position_t position;
+            Module1.ScreenToPosition(mTargets[control].NearestSearch, aArgs.X, aArgs.Y, &position);
+            Module1.CreatePhotoWaypointAtPosition(&position, mPhotoPath);
+        }
+
+        /// <summary>
         /// Nothing of its own to release; base disposal runs in the finally.
         /// </summary>
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

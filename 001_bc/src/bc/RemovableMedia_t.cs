@@ -55,6 +55,13 @@ namespace bc {
         }
 
         /// <summary>
+        /// The incoming buffer is let go, as the outgoing one is when sending finishes.
+        /// </summary>
+        private unsafe void FinishedReceivingImpl() {
+            this.mReceivingUserData.Reset(null);
+        }
+
+        /// <summary>
         /// The outgoing buffer is cleared before the base notification on both success and error,
         /// so stale data is never resent.
         /// </summary>

@@ -364,6 +364,36 @@ namespace bc
             }
         }
 
+        /// <summary>
+        /// Shows the track's figures once they are stale; the message under them tells that points
+        /// are sub-selected.
+        /// </summary>
+        private void UpdateTrackStats()
+        {
+            if (!mHasPendingStatsChanges || mTrack == null)
+            {
+                return;
+            }
+            mMessageGroupBox.Visible = Module1.GetActiveData().TrackHasSubSelection();
+            mStatsPanel.ShowStats(mTrack);
+            mHasPendingStatsChanges = false;
+        }
+
+        /// <summary>
+        /// Updates the figures while the tab is shown (a hidden tab catches up when it is shown)
+        /// and lays the panel out once for them.
+        /// </summary>
+        private void UpdateTrackStatsAndLayout()
+        {
+            if (mTabPage != null && !mTabPage.Visible)
+            {
+                return;
+            }
+            SuspendLayout();
+            UpdateTrackStats();
+            ResumeLayout(true);
+        }
+
         private void HandleUpdateTrackStats(object aSender, EventArgs aArgs)
         {
             mHasPendingStatsChanges = true;

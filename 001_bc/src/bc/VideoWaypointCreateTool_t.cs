@@ -98,6 +98,22 @@ namespace bc
 #endregion
 
         /// <summary>
+        /// A left click makes a video waypoint at the map position under the mouse (its video is
+        /// set in its properties).
+        /// </summary>
+        private unsafe void HandleMouseClick(object aSender, MouseEventArgs aArgs)
+        {
+            Panel control = (Panel)aSender;
+            if (aArgs.Button != MouseButtons.Left || !IsSelected() || IsInhibited(control) || !mTargets.ContainsKey(control))
+            {
+                return;
+            }
+            geo.Position_t position;
+            Module1.ScreenToPosition(mTargets[control].NearestSearch, aArgs.X, aArgs.Y, &position);
+            Module1.CreateVideoWaypointAtPosition(&position);
+        }
+
+        /// <summary>
         /// Nothing of its own to release; base disposal runs in the finally.
         /// </summary>
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

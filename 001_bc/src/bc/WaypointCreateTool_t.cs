@@ -75,6 +75,37 @@ namespace bc
 
 		
 		/// <summary>
+		/// A left click makes a waypoint at the map position under the mouse; a right click opens
+		/// the map's context menu, and the left click that closes that menu makes none.
+		/// </summary>
+		private unsafe void HandleMouseDown (object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			System.Windows.Forms.Panel aControl = (System.Windows.Forms.Panel)sender;
+			if (e.Button == System.Windows.Forms.MouseButtons.Right)
+			{
+				mContextMenuIsOpen = true;
+				return;
+			}
+			if (e.Button != System.Windows.Forms.MouseButtons.Left)
+			{
+				return;
+			}
+			if (mContextMenuIsOpen)
+			{
+				mContextMenuIsOpen = false;
+				return;
+			}
+			if (!IsSelected() || IsInhibited(aControl) || !mTargets.ContainsKey(aControl))
+			{
+				return;
+			}
+			geo.Position_t position;
+			Module1.ScreenToPosition(mTargets[aControl].NearestSearch, e.X, e.Y, &position);
+			Module1.CreateWaypointAtPosition(&position);
+		}
+
+		
+		/// <summary>
 		/// One cursor is created per tool and shared by every panel it registers.
 		/// </summary>
 		public WaypointCreateTool_t ()
