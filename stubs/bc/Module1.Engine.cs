@@ -1394,11 +1394,6 @@ internal partial class Module1
 		return bc.TrialVersion_t.Instance;
 	}
 
-	internal static object GetTripEditor()
-	{
-		return EngineStandIn_t.Answer<object>("TripEditor", null);
-	}
-
 	internal static unsafe void* GetUndoManager()
 	{
 		return (void*)EngineStandIn_t.Answer<IntPtr>("UndoManager", null);
@@ -3509,11 +3504,6 @@ internal partial class Module1
 	internal static unsafe Standard.cvc* wnf(Standard.cvd* aSelf)
 	{
 		return (Standard.cvc*)EngineStandIn_t.Answer<IntPtr>("wnf", (IntPtr)aSelf);
-	}
-
-	internal static object wnu()
-	{
-		return EngineStandIn_t.Answer<object>("wnu", null);
 	}
 
 	internal static unsafe string wnz(void* aArg1)

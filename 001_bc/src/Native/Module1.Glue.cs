@@ -377,6 +377,24 @@ internal partial class Module1
 		return bc.TripPlannerManager_t.Instance;
 	}
 
+	/// <summary>The trip editor the map menu opens a route's trip day in: the trip planner.</summary>
+	internal static bc.TripPlannerManager_t GetTripEditor()
+	{
+		return bc.TripPlannerManager_t.Instance;
+	}
+
+	private static bc.AnimatorInstance_t mAnimatorInstance;
+
+	/// <summary>The one map animator the lists' "show on map" command plays (made on first use).</summary>
+	internal static bc.AnimatorInstance_t wnu()
+	{
+		if (mAnimatorInstance == null)
+		{
+			mAnimatorInstance = new bc.AnimatorInstance_t();
+		}
+		return mAnimatorInstance;
+	}
+
 	/// <summary>The active data: the active route, track, waypoint and overlays and their events.</summary>
 	internal static bc.ActiveData_t GetActiveData()
 	{
