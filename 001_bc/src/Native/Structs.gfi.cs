@@ -17,6 +17,6 @@ namespace gfi
 	internal partial struct List_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 152), NativeCppClass] // _global_.SortedOrderHandle at 148, Module1.20.cs:158
 	internal partial struct Selection_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 25), NativeCppClass] // App.Core.FlaggedBlock at 24, Module1.5.cs:757
+	[StructLayout(LayoutKind.Sequential, Size = 40), NativeCppClass] // App.Core.FlaggedBlock (16 bytes, its flag at +8 written) at 24, Module1.5.cs:757
 	internal partial struct TripData_t { }
 }

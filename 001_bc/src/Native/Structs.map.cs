@@ -35,7 +35,7 @@ namespace map
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct MapCache_t { }
 	internal enum Orientation_t {  }
-	[StructLayout(LayoutKind.Sequential, Size = 33), NativeCppClass] // App.Core.CreditBalance at 32, Module1.11.cs:514
+	[StructLayout(LayoutKind.Sequential, Size = 40), NativeCppClass] // App.Core.CreditBalance (8 bytes, its flag at +4 written) at 32, Module1.11.cs:514
 	internal partial struct OverlayChangeInfo_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Point_t { }
