@@ -1037,11 +1037,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string>("BarometricPressureText", (IntPtr)aTrackpoint);
 	}
 
-	internal static unsafe byte* GetBoolValue(win.BoolSettingView* aArg1)
-	{
-		return (byte*)EngineStandIn_t.Answer<IntPtr>("BoolValue", (IntPtr)aArg1);
-	}
-
 	internal static unsafe string GetCadenceText(Database.Trackpoint_t* aTrackpoint)
 	{
 		return EngineStandIn_t.Answer<string>("CadenceText", (IntPtr)aTrackpoint);
@@ -1317,11 +1312,6 @@ internal partial class Module1
 	internal static System.Drawing.Image GetRatingImage(string aArg1)
 	{
 		return EngineStandIn_t.Answer<System.Drawing.Image>("RatingImage", aArg1);
-	}
-
-	internal static unsafe win.Registry_t* GetRegistry()
-	{
-		return (win.Registry_t*)EngineStandIn_t.Answer<IntPtr>("Registry", null);
 	}
 
 	internal static unsafe byte* GetRouteId(App.Core.RouteHandleBase* aArg1)

@@ -82,4 +82,32 @@ internal unsafe partial class Module1
 			}
 		}
 	}
+
+	private static win.Registry_t* mSettingsRegistry;
+
+	/// <summary>
+	/// The program's settings block (313 bytes, made once): the "use local time zone" setting's
+	/// value at 80 and its set flag at 81 (the local zone until the user picks another), the custom
+	/// time zone's key at 208 and its set flag at 312.
+	/// </summary>
+	internal static win.Registry_t* GetRegistry()
+	{
+		if (mSettingsRegistry == null)
+		{
+			byte* vBlock = (byte*)@new(313u);
+			for (int vIndex = 0; vIndex < 313; vIndex++)
+			{
+				vBlock[vIndex] = 0;
+			}
+			vBlock[80] = 1;
+			mSettingsRegistry = (win.Registry_t*)vBlock;
+		}
+		return mSettingsRegistry;
+	}
+
+	/// <summary>The value of the settings' bool setting (the "use local time zone" one, at 80).</summary>
+	internal static byte* GetBoolValue(win.BoolSettingView* aSettings)
+	{
+		return (byte*)aSettings + 80;
+	}
 }
