@@ -391,6 +391,113 @@ namespace bc
             return TempTag;
         }
 
+        /// <summary>
+        /// A link to a file that is not there: greyed, with its file-type icon and no thumbnail.
+        /// </summary>
+        private ItemImageTag_t CreateInvalidFileItem(FileInfo theInfo)
+        {
+            ListViewItem NewItem = new ListViewItem(theInfo.Name, -1);
+            NewItem.Tag = theInfo.FullName;
+            NewItem.ToolTipText = theInfo.FullName;
+            NewItem.ForeColor = SystemColors.GrayText;
+
+            ItemImageTag_t Tag = new ItemImageTag_t(NewItem);
+
+            Image Image = null;
+
+            NewItem.ImageIndex = GetIconImage(theInfo.Extension, out Image);
+            Tag.Image = Image;
+            Tag.IconExtension = theInfo.Extension;
+
+            return Tag;
+        }
+
+        /// <summary>
+        /// Lets the user pick a file, starting at aExistingName; null when cancelled.
+        /// </summary>
+        private ItemImageTag_t GetFileItem(string aExistingName)
+        {
+            using (OpenFileDialog Dialog = new OpenFileDialog())
+            {
+                Dialog.CheckFileExists = false;
+                Dialog.FileName = aExistingName;
+
+                if (Dialog.ShowDialog(FindForm()) != DialogResult.OK)
+                {
+                    return null;
+                }
+
+                FileInfo Info = new FileInfo(Dialog.FileName);
+
+                return Info.Exists ? CreateValidFileItem(Info) : CreateInvalidFileItem(Info);
+            }
+        }
+
+        /// <summary>
+        /// Asks for a web address, starting from aExistingText; null when cancelled or not a link.
+        /// </summary>
+        private Uri GetWebLinkUri(string aExistingText)
+        {
+            using (InputBox_t Input = new InputBox_t(FindForm()))
+            {
+                Input.Title = mAddUrlMenu.Text;
+                Input.Prompt = mAddUrlMenu.Text;
+                Input.DefaultResponse = aExistingText;
+
+                if (Input.ShowDialog() != DialogResult.OK || string.IsNullOrEmpty(Input.ReturnValue.Trim()))
+                {
+                    return null;
+                }
+
+                return Module1.ParseLinkUri(Input.ReturnValue.Trim());
+            }
+        }
+
+        /// <summary>
+        /// Puts the tag's image in the large image list: file-type icons once per extension (keyed
+        /// by it), thumbnails once per file (keyed by its location).
+        /// </summary>
+        private void ResolveTagImage(ItemImageTag_t aTag)
+        {
+            ListViewItem Item = aTag.ListViewItem;
+            string Key = aTag.IsIcon ? aTag.IconExtension : Convert.ToString(Item.Tag);
+
+            if (aTag.Image != null && !string.IsNullOrEmpty(Key))
+            {
+                if (!aTag.IsIcon && mLargeImageList.Images.ContainsKey(Key))
+                {
+                    mLargeImageList.Images.RemoveByKey(Key);
+                }
+                if (!mLargeImageList.Images.ContainsKey(Key))
+                {
+                    mLargeImageList.Images.Add(Key, aTag.Image);
+                }
+            }
+            if (!string.IsNullOrEmpty(Key) && mLargeImageList.Images.ContainsKey(Key))
+            {
+                Item.ImageKey = Key;
+            }
+        }
+
+        /// <summary>
+        /// Stops a running image load, then frees the row tags and the designer components.
+        /// </summary>
+        private void DisposeComponents()
+        {
+            if (mImageCreator != null && mImageCreator.IsBusy)
+            {
+                mImageCreator.CancelAsync();
+            }
+            if (mItemTags != null)
+            {
+                Cli.Infrastructure.Collections.Erase(mItemTags);
+            }
+            if (mComponents != null)
+            {
+                mComponents.Dispose();
+            }
+        }
+
         private ItemImageTag_t CreateWebLinkItem(Uri theWebLink)
         {
             ListViewItem NewItem = new ListViewItem(theWebLink.ToString(), -1);
