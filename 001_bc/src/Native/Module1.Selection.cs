@@ -1,0 +1,28 @@
+using System;
+using System.Runtime.InteropServices;
+using bc;
+
+/// <summary>
+/// The program's selection (bc.SelectionImpl_t, 152 bytes) as the selection functions of
+/// Module1.20.cs read it: the display-group-updated proxy's handle at 108, the selected display
+/// group's handle at 112, the selection, database and adventure events' handles at 116, 124 and
+/// 128, and the sorted order's handle at 148.
+/// </summary>
+internal unsafe partial class Module1
+{
+	/// <summary>Builds the selection in aMemory around its three events objects; nothing is selected yet.</summary>
+	internal static SelectionImpl_t* ConstructSelectionImpl(SelectionImpl_t* aMemory, SelectionEvents_t aEvents, DatabaseEventsImpl_t aDatabaseEvents, AdventureEventsImpl_t aAdventureEvents)
+	{
+		for (int vIndex = 0; vIndex < 152; vIndex++)
+		{
+			((byte*)aMemory)[vIndex] = 0;
+		}
+		AllocDelegateProxyHandle((DelegateProxyHandle*)((byte*)aMemory + 108));
+		AllocDisplayGroupHandle((DisplayGroupHandle*)((byte*)aMemory + 112));
+		*(int*)((byte*)aMemory + 116) = (int)GCHandle.ToIntPtr(GCHandle.Alloc(aEvents));
+		*(int*)((byte*)aMemory + 124) = (int)GCHandle.ToIntPtr(GCHandle.Alloc(aDatabaseEvents));
+		*(int*)((byte*)aMemory + 128) = (int)GCHandle.ToIntPtr(GCHandle.Alloc(aAdventureEvents));
+		AllocSortedOrderHandle((SortedOrderHandle*)((byte*)aMemory + 148));
+		return aMemory;
+	}
+}
