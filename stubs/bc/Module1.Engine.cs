@@ -570,8 +570,14 @@ internal partial class Module1
 		return aPtr;
 	}
 
+	/// <summary>The folder database block (32 bytes) with its all-data group's handle at 28 (no group yet); the database and device are kept.</summary>
 	internal static unsafe bc.FolderDatabaseImpl_t* ConstructFolderDatabase(bc.FolderDatabaseImpl_t* aPtr, gfi.Database_t* aDatabase, bc.DataDevice_t aDevice)
 	{
+		for (int vIndex = 0; vIndex < 32; vIndex++)
+		{
+			((byte*)aPtr)[vIndex] = 0;
+		}
+		AllocDisplayGroupHandle((DisplayGroupHandle*)((byte*)aPtr + 28));
 		EngineStandIn_t.Keep("ConstructFolderDatabase", (IntPtr)aPtr, new object[] { (IntPtr)aDatabase, aDevice });
 		return aPtr;
 	}
