@@ -913,6 +913,20 @@ namespace bc
     private PageManager_t()
     {
       this.mCurrentDataType = PageManager_t.DataType_t.eNone;
+      // The window belongs to the main window; each kind of item picks its pages from these.
+      this.mOwner = Module1.GetApplication().MainWindowHandle;
+      this.mTabControl = new TabControl();
+      this.mDataPropertiesPage = new DataPropertiesPage_t();
+      this.mRouteDirectionsPage = new RouteDirectionsTab_t();
+      this.mProfilePage = new ProfilePage_t();
+      this.mGeoCacheLogsPage = new GeoCacheLogsPage_t();
+      this.mNotesPage = new NotesPropertyPage_t();
+      this.mBulkNotesPage = new BulkNotesPropertyPage_t();
+      this.mTagPage = new TagPage_t();
+      this.mUserCategoriesPage = new CategoriesPropertyPage_t();
+      this.mRouteOptionsPage = new RouteOptionsPage_t();
+      this.mBirdsEyeSubscriptionPage = new BirdsEyeSubscriptionPage_t();
+      this.RegisterForEvents();
     }
 
     private Form mOwner;

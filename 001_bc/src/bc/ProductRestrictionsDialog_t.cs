@@ -54,6 +54,19 @@ namespace bc
             }
         }
 
+        /// <summary>
+        /// Lists what the product may not be used for, as the product states it.
+        /// </summary>
+        private unsafe void AddProductRestrictions(tdb.Product_t* aProduct)
+        {
+            System.Collections.Generic.List<string> restrictions = new System.Collections.Generic.List<string>();
+            Module1.GetProductRestrictions(aProduct, restrictions);
+            foreach (string restriction in restrictions)
+            {
+                mRestrictionsList.Items.Add(restriction);
+            }
+        }
+
 		/// <summary> 
 		/// Clean up any resources being used.
 		/// </summary>

@@ -7,5 +7,6 @@ namespace bc
         /// </summary>
         eDepth,
         eElevation,
+        eSpeed,
     }
 }

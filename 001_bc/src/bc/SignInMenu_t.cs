@@ -96,6 +96,13 @@ namespace bc {
 		}
 
         /// <summary>
+        /// Turns the signed-in user's cloud storage on or off.
+        /// </summary>
+        private void HandleCloudStorageToggleClicked(object sender, System.EventArgs e) {
+            Module1.ToggleCloudStorage();
+        }
+
+        /// <summary>
         /// Components go first; base disposal is in finally so it still runs if that throws.
         /// </summary>
         protected override void Dispose([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool aIsDisposing) {

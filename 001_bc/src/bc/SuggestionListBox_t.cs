@@ -225,6 +225,22 @@ namespace bc
             return (int)(size.Width + 0.5);
         }
 
+        /// <summary>
+        /// A Yelp item carries no business of its own here, so it is drawn and measured as its
+        /// text.
+        /// </summary>
+        private void DrawResultsFromYelp(ResultsFromYelpListItem_t aItem, DrawItemEventArgs aArgs, Brush aTextBrush)
+        {
+            PointF location = aArgs.Bounds.Location;
+            aArgs.Graphics.DrawString(aItem.ToString(), aArgs.Font, aTextBrush, location);
+        }
+
+        private int MeasureResultsFromYelp(ResultsFromYelpListItem_t aItem, Graphics aGraphics)
+        {
+            SizeF size = aGraphics.MeasureString(aItem.ToString(), Font);
+            return (int)(size.Width + 0.5);
+        }
+
         private int CalculateWidth(object theItem, Graphics aGraphics)
         {
             SizeF itemImageDimensions = aGraphics.MeasureString(theItem.ToString(), Font);

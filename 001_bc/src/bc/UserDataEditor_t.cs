@@ -896,23 +896,29 @@ namespace bc
 			}
 		}
 
-		public unsafe void RemoveSelectedData()
+		/// <summary>True when the selected data was removed (the folder list then selects nothing).</summary>
+		public unsafe bool RemoveSelectedData()
 		{
 			if (this.RemoveEnabled())
 			{
 				Module1.RemoveSelectedData(Module1.GetSelection().DataStore(), Module1.GetSelection().DisplayDatabase());
 				Module1.GetSelection().Clear();
+				return true;
 			}
+			return false;
 		}
 
-		public unsafe void DeleteSelectedData()
+		/// <summary>True when the selected data was deleted (not when the user declined).</summary>
+		public unsafe bool DeleteSelectedData()
 		{
 			// Overlays and device data ask with their own warnings.
 			if (this.DeleteEnabled() && Module1.ShowDeleteConfirmation(!Module1.GetSelection().Jovls()->Empty(), Module1.IsDeviceSelected(), DeleteConfirmationDialog_t.Mode_t.eData))
 			{
 				Module1.DeleteSelectedData(Module1.GetSelection().DataStore(), Module1.GetSelection().DisplayDatabase());
 				Module1.GetSelection().Clear();
+				return true;
 			}
+			return false;
 		}
 
 		public void RemoveSelectedFolderAndDeleteData()
