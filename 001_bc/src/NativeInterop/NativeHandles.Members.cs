@@ -192,6 +192,7 @@ namespace NativeInterop
 		private void DisposeManaged() { Reset(null); }
 		private void DisposeNative() { Reset((global::ImportData_t*)mcFinalizedPtr); }
 		public void Reset(global::ImportData_t* aPtr) { global::ImportData_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
+		public static global::ImportData_t* op_PointerDereference(ImportDataHandle aHandle) { return aHandle.mPtr; }
 	}
 	unsafe partial class InvalidMtpDeviceRef
 	{

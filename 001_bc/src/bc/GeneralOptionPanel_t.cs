@@ -47,6 +47,17 @@ namespace bc
 				base.Dispose(false);
 		}
 
+		/// <summary>
+		/// After the user confirms, the application restarts with its options reset.
+		/// </summary>
+		private void HandleResetOptionsClick(object aSender, EventArgs aArgs)
+		{
+			if (MessageBox.Show(this, "Reset all options to their defaults and restart now?", Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+			{
+				Module1.GetApplication().ResetOptionsAndRestart();
+			}
+		}
+
 		#region Component Designer generated code
 		/// <summary>
 		/// Required method for Designer support - do not modify

@@ -49,6 +49,29 @@ namespace bc
     }
 
     /// <summary>
+    /// One row per imported file that had problems: file, status and details. Files with only
+    /// warnings are left out while warnings are hidden; files without problems never show.
+    /// </summary>
+    private unsafe void RefreshProblemsList()
+    {
+      mProblemsList.Rows.Clear();
+      foreach (ImportWorkerData_t lResult in mResults)
+      {
+        ImportData_t* lData = NativeInterop.ImportDataHandle.op_PointerDereference(lResult.mImportData);
+        if (lData == null)
+        {
+          continue;
+        }
+        bool lHasErrors = Module1.ImportHasErrors(lData);
+        if (!lHasErrors && (!Module1.ImportHasWarnings(lData) || mHideWarningsCheckbox.Checked))
+        {
+          continue;
+        }
+        mProblemsList.Rows.Add(Module1.GetImportFileName(lData), Module1.GetImportStatus(lData), Module1.GetImportDetails(lData));
+      }
+    }
+
+    /// <summary>
     /// Skips disposal when no container was created.
     /// </summary>
     private void DisposeComponents()
