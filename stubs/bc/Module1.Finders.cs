@@ -1177,6 +1177,37 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("WaypointRequestedAt", null, *(long*)aPosition);
 	}
 
+	internal static void CreatePhotoWaypointAtPosition(geo.Position_t* aPosition, string aPhotoPath)
+	{
+		EngineStandIn_t.Keep("PhotoWaypointRequestedAt", null, new object[] { *(long*)aPosition, aPhotoPath });
+	}
+
+	internal static void CreateVideoWaypointAtPosition(geo.Position_t* aPosition)
+	{
+		EngineStandIn_t.Keep("VideoWaypointRequestedAt", null, *(long*)aPosition);
+	}
+
+	/// <summary>The product's use restrictions as kept for it ("ProductRestrictions"); none otherwise.</summary>
+	internal static void GetProductRestrictions(tdb.Product_t* aProduct, List<string> aRestrictions)
+	{
+		aRestrictions.AddRange(EngineStandIn_t.Answer<IEnumerable<string>>("ProductRestrictions", (IntPtr)aProduct) ?? new string[0]);
+	}
+
+	// ---- A file import's result (the importer is the engine's): file, status, details and
+	// whether it had errors or warnings, as kept for the import data.
+
+	internal static string GetImportFileName(ImportData_t* aData) { return EngineStandIn_t.Answer<string>("ImportFileName", (IntPtr)aData) ?? string.Empty; }
+	internal static string GetImportStatus(ImportData_t* aData) { return EngineStandIn_t.Answer<string>("ImportStatus", (IntPtr)aData) ?? string.Empty; }
+	internal static string GetImportDetails(ImportData_t* aData) { return EngineStandIn_t.Answer<string>("ImportDetails", (IntPtr)aData) ?? string.Empty; }
+	internal static bool ImportHasErrors(ImportData_t* aData) { return EngineStandIn_t.Answer<bool>("ImportHasErrors", (IntPtr)aData); }
+	internal static bool ImportHasWarnings(ImportData_t* aData) { return EngineStandIn_t.Answer<bool>("ImportHasWarnings", (IntPtr)aData); }
+
+	/// <summary>No account service: nobody is signed in, so cloud storage is not turned on; the request is kept.</summary>
+	internal static void ToggleCloudStorage()
+	{
+		EngineStandIn_t.Keep("CloudStorageToggleRequested", null, true);
+	}
+
 	// ---- Overlay downloads: the download service is not here. Each queue keeps the ids queued
 	// on it and cancelled ones leave it; the downloader answers nothing.
 
