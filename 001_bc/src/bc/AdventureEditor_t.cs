@@ -116,6 +116,16 @@ internal class AdventureEditor_t : IDisposable
 		return adventure != null && adventure.CanEditData;
 		} // EditSelectedAdventureVisible
 
+	/// <summary>
+	/// The active track becomes the main track of the selected adventure.
+	/// </summary>
+	public unsafe void SetActiveTrackAsMainTrack()
+		{
+		Adventure_t adventure = Module1.GetSelection().SelectedDisplayGroup() as Adventure_t;
+		if ( adventure != null && Module1.nrq().ActiveTrackIsKnown() )
+			{ Module1.SetAdventureMainTrack( adventure.Adventure, Module1.nrq().ActiveTrackId() ); }
+		} // SetActiveTrackAsMainTrack
+
 	public void EditAdventure( Adventure_t aAdventure )
 		{ Module1.GetAdventureManager().Edit( aAdventure ); }
 

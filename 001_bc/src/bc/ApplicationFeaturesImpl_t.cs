@@ -20,6 +20,38 @@ namespace bc
       {
       }
 
+      /// <summary>
+      /// The program's icon, as its executable carries it.
+      /// </summary>
+      public System.Drawing.Icon Icon()
+      {
+         return System.Drawing.Icon.ExtractAssociatedIcon(Application.ExecutablePath);
+      }
+
+      /// <summary>
+      /// The product's logo: the program's icon as an image.
+      /// </summary>
+      public System.Drawing.Image Logo()
+      {
+         using (System.Drawing.Icon icon = Icon())
+         {
+            return icon.ToBitmap();
+         }
+      }
+
+      /// <summary>
+      /// A rubber band that shows its length and bearing as it is drawn on the control's tool layer.
+      /// </summary>
+      public unsafe RubberBandIntf_t CreateAnnotatedRubberBand(Control aControl,
+                                                              MapDisplay.NearestSearchIntf_t* aNearestSearch,
+                                                              MapDisplay.GeoProjectorIntf_t* aProjector,
+                                                              MapDisplay.ToolDisplayLayer_t* aLayer,
+                                                              Position_t* aStartPos,
+                                                              int aLineWidth)
+      {
+         return new AnnotatedRubberBand_t(aControl, aNearestSearch, aProjector, aLayer, aStartPos, aLineWidth);
+      }
+
       public bool DisplayActivityProfiles()
       {
          return true;
