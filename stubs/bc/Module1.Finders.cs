@@ -1193,6 +1193,84 @@ internal unsafe partial class Module1
 		aRestrictions.AddRange(EngineStandIn_t.Answer<IEnumerable<string>>("ProductRestrictions", (IntPtr)aProduct) ?? new string[0]);
 	}
 
+	// ---- Map items shown in balloons (the map database's records): their positions, address
+	// parts and texts as kept for each record; none kept gives position 0 and empty texts.
+
+	internal static void GetPointPosition(mpl.Point_t* aPoint, geo.Position_t* aPosition)
+	{
+		*(long*)aPosition = EngineStandIn_t.Answer<long>("PointPosition", (IntPtr)aPoint);
+	}
+
+	internal static void GetYelpResultPosition(fnd.YelpResult_t* aResult, geo.Position_t* aPosition)
+	{
+		*(long*)aPosition = EngineStandIn_t.Answer<long>("YelpResultPosition", (IntPtr)aResult);
+	}
+
+	private static string RecordPart(string aName, void* aRecord, int aIndex)
+	{
+		string[] vParts = EngineStandIn_t.Answer<string[]>(aName, (IntPtr)aRecord);
+		return vParts != null && aIndex < vParts.Length && vParts[aIndex] != null ? vParts[aIndex] : string.Empty;
+	}
+
+	/// <summary>Street, city, state, postal code and country, in that order as kept for the record.</summary>
+	internal static void GetAddressParts(MDB_nrst_adr_tag_type* aAddress, mpl.Map_t* aMap, out string aStreet, out string aCity, out string aState, out string aPostalCode, out string aCountry)
+	{
+		aStreet = RecordPart("AddressParts", aAddress, 0);
+		aCity = RecordPart("AddressParts", aAddress, 1);
+		aState = RecordPart("AddressParts", aAddress, 2);
+		aPostalCode = RecordPart("AddressParts", aAddress, 3);
+		aCountry = RecordPart("AddressParts", aAddress, 4);
+	}
+
+	/// <summary>The address parts as GetAddressParts, then the phone number.</summary>
+	internal static void GetExtendedInfo(MDB_upinfo_tag_type* aInfo, mpl.Map_t* aMap, out string aStreet, out string aCity, out string aState, out string aPostalCode, out string aCountry, out string aPhoneNumber)
+	{
+		aStreet = RecordPart("ExtendedInfo", aInfo, 0);
+		aCity = RecordPart("ExtendedInfo", aInfo, 1);
+		aState = RecordPart("ExtendedInfo", aInfo, 2);
+		aPostalCode = RecordPart("ExtendedInfo", aInfo, 3);
+		aCountry = RecordPart("ExtendedInfo", aInfo, 4);
+		aPhoneNumber = RecordPart("ExtendedInfo", aInfo, 5);
+	}
+
+	internal static string GetAuxInfoText(MDB_aux_info_tag_type* aInfo) { return RecordPart("AuxInfoText", aInfo, 0); }
+	internal static string GetClearanceText(MDB_lcl_clear_info_tag_type* aInfo) { return RecordPart("ClearanceText", aInfo, 0); }
+
+	// ---- What the balloon's buttons ask of the engine for the item shown: kept, by kind.
+
+	internal static void CreateWaypointFromPoint(string aName, PositionTag_t aPosition, string aStreet, string aCity, string aState, string aPostalCode, string aCountry, string aPhoneNumber)
+	{
+		EngineStandIn_t.Keep("WaypointFromPoint", aPosition, new string[] { aName, aStreet, aCity, aState, aPostalCode, aCountry, aPhoneNumber });
+	}
+
+	internal static void AddPointToTrip(string aName, PositionTag_t aPosition) { EngineStandIn_t.Keep("PointAddedToTrip", aPosition, aName); }
+	internal static void CreateRouteToPoint(string aName, PositionTag_t aPosition) { EngineStandIn_t.Keep("RouteToPoint", aPosition, aName); }
+	internal static void AddPointToSelectedRoute(string aName, PositionTag_t aPosition) { EngineStandIn_t.Keep("PointAddedToRoute", aPosition, aName); }
+	internal static void PrintPoint(string aName, PositionTag_t aPosition, string aText) { EngineStandIn_t.Keep("PointPrinted", aPosition, new string[] { aName, aText }); }
+
+	// ---- The map's rubber bands: blocks of their own (freed with delete) that keep where they
+	// start; the map draws them.
+
+	/// <summary>The band (87 bytes: active at 84, draw-last-line at 86), kept with its search, projector and start.</summary>
+	internal static RubberBandImpl_t* CreateRubberBandImpl(MapDisplay.NearestSearchIntf_t* aSearch, MapDisplay.GeoProjectorIntf_t* aProjector, geo.Position_t* aStart)
+	{
+		byte* vBand = (byte*)@new(87u);
+		for (int vIndex = 0; vIndex < 87; vIndex++)
+		{
+			vBand[vIndex] = 0;
+		}
+		EngineStandIn_t.Keep("RubberBand", (IntPtr)vBand, new object[] { (IntPtr)aSearch, (IntPtr)aProjector, aStart == null ? 0L : *(long*)aStart });
+		return (RubberBandImpl_t*)vBand;
+	}
+
+	internal static map.AnnotatedRubberBand_t* CreateAnnotatedRubberBandImpl(RubberBandImpl_t* aBand, map.ToolDisplayLayer_t* aLayer, int aLineWidth)
+	{
+		map.AnnotatedRubberBand_t* vAnnotated = (map.AnnotatedRubberBand_t*)@new(4u);
+		*(int*)vAnnotated = 0;
+		EngineStandIn_t.Keep("AnnotatedRubberBand", (IntPtr)vAnnotated, new object[] { (IntPtr)aBand, (IntPtr)aLayer, aLineWidth });
+		return vAnnotated;
+	}
+
 	// ---- A file import's result (the importer is the engine's): file, status, details and
 	// whether it had errors or warnings, as kept for the import data.
 
