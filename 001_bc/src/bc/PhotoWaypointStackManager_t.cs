@@ -84,6 +84,33 @@ namespace bc
     {
 	    UpdatePhotoStacks();
     }
+    /// <summary>
+    /// Stacks are worked out again only when the map's scale has changed.
+    /// </summary>
+    private void HandleScaleUpdated()
+    {
+      double scaleFactor = Module1.GetMapScaleFactor();
+      if (scaleFactor != mLastScaleFactor)
+      {
+        mLastScaleFactor = scaleFactor;
+        UpdatePhotoStacks();
+      }
+    }
+
+    /// <summary>
+    /// The photo waypoints lying on one another at the current scale are stacked again; a stack
+    /// balloon still open belongs to the old stacks and goes.
+    /// </summary>
+    private void UpdatePhotoStacks()
+    {
+      if (mBalloon != null)
+      {
+        Module1.GetBalloonManager().RemoveBalloon(mBalloon);
+        mBalloon = null;
+      }
+      Module1.UpdatePhotoWaypointStacks(mLastScaleFactor);
+    }
+
     private void HandleSingletonBalloonRemoved()
     {
       mBalloon = null;
