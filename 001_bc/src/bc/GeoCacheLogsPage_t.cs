@@ -80,6 +80,76 @@ namespace bc
 		}
 		#endregion
 
+		/// <summary>
+		/// The first of the waypoint's links becomes the clickable target over its name; no links
+		/// leave plain text.
+		/// </summary>
+		private void InitLink()
+		{
+			this.mLink.Links.Clear();
+			if (this.mWaypoint == null)
+			{
+				this.mLink.Text = (this.mGeoCache != null) ? this.mGeoCache.Code : string.Empty;
+				return;
+			}
+			this.mLink.Text = this.mWaypoint.Name;
+			if (this.mWaypoint.Links.Count > 0)
+			{
+				string myLink = this.mWaypoint.Links[0];
+				this.mLink.Links.Add(0, this.mLink.Text.Length, myLink);
+				this.mToolTip.SetToolTip(this.mLink, myLink);
+			}
+		}
+
+		/// <summary>
+		/// The link heads the page, then one block per log: date, type and finders over the text.
+		/// </summary>
+		private void InitLogs()
+		{
+			this.mLogsLayout.SuspendLayout();
+			this.mLogsLayout.Controls.Clear();
+			this.mLogsLayout.Controls.Add(this.mLink);
+			if (this.mGeoCache != null && this.mGeoCache.HasLogs)
+			{
+				int myWidth = Math.Max(this.ClientSize.Width - 10, 100);
+				foreach (GeoCacheLogIntf_t myLog in this.mGeoCache.Logs)
+				{
+					Label myHeader = new Label();
+					myHeader.AutoSize = true;
+					myHeader.Font = new System.Drawing.Font(this.Font, System.Drawing.FontStyle.Bold);
+					myHeader.Text = myLog.Date + "  " + myLog.Type + "  " + myLog.FinderNames;
+					Label myText = new Label();
+					myText.AutoSize = true;
+					myText.MaximumSize = new System.Drawing.Size(myWidth, 0);
+					myText.Text = Module1.StripHtml(myLog.LogText);
+					this.mLogsLayout.Controls.Add(myHeader);
+					this.mLogsLayout.Controls.Add(myText);
+				}
+			}
+			this.mLogsLayout.ResumeLayout(true);
+		}
+
+		/// <summary>
+		/// Leaves the waypoint and geocache and frees the designer components.
+		/// </summary>
+		private void ReleaseResources()
+		{
+			if (this.mWaypoint != null)
+			{
+				this.mWaypoint.LinksChanged -= new EventHandler(HandleLinksChanged);
+				this.mWaypoint = null;
+			}
+			if (this.mGeoCache != null)
+			{
+				this.mGeoCache.DataChanged -= new EventHandler(HandleLogsChanged);
+				this.mGeoCache = null;
+			}
+			if (this.components != null)
+			{
+				this.components.Dispose();
+			}
+		}
+
 		private void HandleLinksChanged(object sender, EventArgs e)
 		{
 			this.InitLink();

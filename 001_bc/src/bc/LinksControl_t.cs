@@ -91,6 +91,73 @@ namespace bc
 		}
 		#endregion
 
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+			this.mLinks = new NativeInterop.ListEditingComboBox_t();
+			this.mOpenLink = new Button();
+			this.mToolTip = new ToolTip( this.components );
+			this.SuspendLayout();
+			// 
+			// mLinks
+			// 
+			this.mLinks.Dock = DockStyle.Fill;
+			this.mLinks.AddMessage = "<Add link>";
+			this.mLinks.OperationMessage = "<Browse...>";
+			this.mLinks.Name = "mLinks";
+			this.mLinks.TextChanged += new EventHandler( HandleTextChanged );
+			// 
+			// mOpenLink
+			// 
+			this.mOpenLink.AutoSize = true;
+			this.mOpenLink.Enabled = false;
+			this.mOpenLink.Name = "mOpenLink";
+			this.mOpenLink.Text = "Open";
+			this.mOpenLink.UseVisualStyleBackColor = true;
+			this.mOpenLink.Click += new EventHandler( HandleOpenLinkClicked );
+			this.mToolTip.SetToolTip( this.mOpenLink, "Open the link" );
+			// 
+			// LinksControl_t
+			// 
+			this.AllowDrop = true;
+			this.AutoSize = true;
+			this.ColumnCount = 2;
+			this.ColumnStyles.Add( new ColumnStyle( SizeType.Percent, 100F ) );
+			this.ColumnStyles.Add( new ColumnStyle( SizeType.AutoSize ) );
+			this.RowCount = 1;
+			this.RowStyles.Add( new RowStyle( SizeType.AutoSize ) );
+			this.Controls.Add( this.mLinks, 0, 0 );
+			this.Controls.Add( this.mOpenLink, 1, 0 );
+			this.Name = "LinksControl_t";
+			this.DragEnter += new DragEventHandler( HandleDragEnter );
+			this.DragDrop += new DragEventHandler( HandleDragDrop );
+			this.ResumeLayout( false );
+			this.PerformLayout();
+		}
+
+		/// <summary>
+		/// After the add entry is chosen, dropped links are added in front of the list instead of
+		/// replacing it.
+		/// </summary>
+		private void AddMode()
+		{
+			mMode = LinksMode_t.eAdd;
+		}
+
+		/// <summary>
+		/// The browse entry picks a file whose path becomes the edited link.
+		/// </summary>
+		private void HandleLinkBrowse()
+		{
+			using( OpenFileDialog Dialog = new OpenFileDialog() )
+			{
+				if( Dialog.ShowDialog( FindForm() ) == DialogResult.OK )
+				{
+					this.mLinks.EditText = Dialog.FileName;
+				}
+			}
+		}
+
 		protected void OnLinksChanged( EventArgs aArgs )
 		{
 			raise_LinksChanged( this, aArgs );
