@@ -1248,6 +1248,29 @@ internal unsafe partial class Module1
 	internal static void AddPointToSelectedRoute(string aName, PositionTag_t aPosition) { EngineStandIn_t.Keep("PointAddedToRoute", aPosition, aName); }
 	internal static void PrintPoint(string aName, PositionTag_t aPosition, string aText) { EngineStandIn_t.Keep("PointPrinted", aPosition, new string[] { aName, aText }); }
 
+	// ---- The map's nearest-item search: the items kept for the search ("NearestResults": first
+	// the item, second its name) and the tooltip kept for a position; none otherwise.
+
+	internal static void GetNearestResults(MapDisplay.NearestSearchIntf_t* aSearch, geo.Position_t* aPosition, List<NativeInterop.TagPair> aResults)
+	{
+		aResults.AddRange(EngineStandIn_t.Answer<IEnumerable<NativeInterop.TagPair>>("NearestResults", (IntPtr)aSearch) ?? new NativeInterop.TagPair[0]);
+	}
+
+	internal static NativeInterop.MapTooltipIntf_t CreateNearestTooltip(geo.Position_t* aPosition, Tool_t.ToolTarget_t aTarget)
+	{
+		return EngineStandIn_t.Answer<NativeInterop.MapTooltipIntf_t>("NearestTooltip", *(long*)aPosition);
+	}
+
+	internal static void DisplayNearestProperties(MapDisplay.NearestSearchIntf_t* aSearch, geo.Position_t* aPosition)
+	{
+		EngineStandIn_t.Keep("NearestPropertiesShown", (IntPtr)aSearch, *(long*)aPosition);
+	}
+
+	internal static void DisplayNearestResultProperties(object aItem)
+	{
+		EngineStandIn_t.Keep("NearestResultPropertiesShown", null, aItem);
+	}
+
 	// ---- The map's rubber bands: blocks of their own (freed with delete) that keep where they
 	// start; the map draws them.
 
