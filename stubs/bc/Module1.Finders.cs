@@ -1271,6 +1271,31 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("NearestResultPropertiesShown", null, aItem);
 	}
 
+	// ---- Photo waypoints on the map: the map's scale factor and the photo waypoints and their
+	// stacks as kept per display group ("PhotoWaypoints", "PhotoStack:" + stack id).
+
+	internal static double GetMapScaleFactor() { return EngineStandIn_t.Answer<double>("MapScaleFactor", null); }
+
+	internal static void UpdatePhotoWaypointStacks(double aScaleFactor)
+	{
+		EngineStandIn_t.Keep("PhotoStacksScaleFactor", null, aScaleFactor);
+	}
+
+	internal static void GetPhotoWaypoints(Guid aDisplayGroupId, List<NativeInterop.TagPair> aWaypoints)
+	{
+		aWaypoints.AddRange(EngineStandIn_t.Answer<IEnumerable<NativeInterop.TagPair>>("PhotoWaypoints", aDisplayGroupId) ?? new NativeInterop.TagPair[0]);
+	}
+
+	internal static void GetPhotoStackWaypoints(Guid aDisplayGroupId, uint aStackId, List<NativeInterop.TagPair> aWaypoints)
+	{
+		aWaypoints.AddRange(EngineStandIn_t.Answer<IEnumerable<NativeInterop.TagPair>>("PhotoStack:" + aStackId, aDisplayGroupId) ?? new NativeInterop.TagPair[0]);
+	}
+
+	internal static void SelectPhotoWaypoint(object aWaypoint)
+	{
+		EngineStandIn_t.Keep("SelectedPhotoWaypoint", null, aWaypoint);
+	}
+
 	// ---- The map's rubber bands: blocks of their own (freed with delete) that keep where they
 	// start; the map draws them.
 
