@@ -17,6 +17,18 @@ namespace bc
       private string mTypeName;
       private string mDisplayName;
 
+      /// <summary>
+      /// Shares the native result (its count is raised) and keeps its list texts, since the
+      /// finder hands the result in for the call only.
+      /// </summary>
+      public unsafe ScoredResult_t(fnd.ScoredResult_t* aResult)
+      {
+         mFindResult = new NativeInterop.ScoredResultHandle((App.Core.NativeBsp*)&aResult);
+         mDisplayName = NativeGlobals.GetResultName((fnd.ResultIntf_t*)aResult);
+         mTypeName = NativeGlobals.GetResultLabel((fnd.ResultIntf_t*)aResult);
+         mDistanceString = NativeGlobals.GetResultDistanceString((fnd.ResultIntf_t*)aResult);
+      }
+
       public unsafe fnd.ScoredResult_t * GetFindResult()
       {
          return NativeInterop.ScoredResultHandle.op_PointerDereference(mFindResult);
