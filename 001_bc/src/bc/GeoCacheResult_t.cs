@@ -58,6 +58,43 @@ namespace bc
         }
 
         /// <summary>
+        /// Managed release: the properties balloon goes with the result, and with it the handlers
+        /// that DisplayProperties attached to its buttons.
+        /// </summary>
+        private void DisposePhase2()
+        {
+            HideProperties();
+        }
+
+        private void HandleCreateWaypointClicked(object aSender, EventArgs aArgs)
+        {
+            Module1.CreateWaypointFromPoint(mGeoCacheTag.Name, mGeoCacheTag.Position, string.Empty, mGeoCacheTag.Location, string.Empty, string.Empty, string.Empty, string.Empty);
+            HideProperties();
+        }
+
+        private void HandleCreateRouteClicked(object aSender, EventArgs aArgs)
+        {
+            Module1.CreateRouteToPoint(mGeoCacheTag.Name, mGeoCacheTag.Position);
+            HideProperties();
+        }
+
+        private void HandleAddToRouteClicked(object aSender, EventArgs aArgs)
+        {
+            Module1.AddPointToSelectedRoute(mGeoCacheTag.Name, mGeoCacheTag.Position);
+            HideProperties();
+        }
+
+        /// <summary>
+        /// Prints the cache's code, type and short description under its name; the balloon stays
+        /// open.
+        /// </summary>
+        private void HandlePrintClicked(object aSender, EventArgs aArgs)
+        {
+            string lText = string.Join(Environment.NewLine, new string[] { mGeoCacheTag.Code, mGeoCacheTag.Type, mGeoCacheTag.ShortDescriptionString });
+            Module1.PrintPoint(mGeoCacheTag.Name, mGeoCacheTag.Position, lText);
+        }
+
+        /// <summary>
         /// Releases this class's resources before the base class, and the base still runs if that
         /// step throws.
         /// </summary>

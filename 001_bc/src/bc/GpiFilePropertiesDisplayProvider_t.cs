@@ -31,6 +31,61 @@ namespace bc {
     private GpiFileDataResultSimpleProperties_t mGpiSimplePropertiesControl;
 
     /// <summary>
+    /// Starts showing nothing, holding no GPI file item.
+    /// </summary>
+    public GpiFilePropertiesDisplayProvider_t() {
+      mType = Type_t.eNone;
+      mGpiFileManagerItem = new ItemHandle();
+    }
+
+    /// <summary>
+    /// A tour of a GPI file: its balloon stands at the given position and is titled with the
+    /// tour's track.
+    /// </summary>
+    public unsafe void TourProperties(gdb.TrackId_t* aTrackId, App.Core.GpiFileItem* aGpiFilePtr, geo.Position_t* aPosition) {
+      TrackTag_t track = TrackTag_t.Track(aTrackId);
+      Display(Type_t.eTour, aGpiFilePtr, track != null ? track.Name : String.Empty, new PositionTag_t(aPosition));
+    }
+
+    /// <summary>
+    /// A custom POI of a GPI file: its balloon stands at the POI's waypoint with its name.
+    /// </summary>
+    public unsafe void CustomPoiProperties(gdb.WaypointId_t* aWaypointId, App.Core.GpiFileItem* aGpiFilePtr) {
+      WaypointTag_t waypoint = WaypointTag_t.Waypoint(aWaypointId);
+      if (waypoint == null) {
+        HideProperties();
+        return;
+      }
+      Display(Type_t.eCustomPoi, aGpiFilePtr, waypoint.Name, waypoint.Position);
+    }
+
+    private unsafe void Display(Type_t aType, App.Core.GpiFileItem* aGpiFilePtr, String aName, PositionTag_t aPosition) {
+      HideProperties();
+      mType = aType;
+      mGpiFileManagerItem.op_Assign(aGpiFilePtr);
+      mName = aName;
+      mPosition = aPosition;
+      mGpiSimplePropertiesControl = new GpiFileDataResultSimpleProperties_t(mName, mPosition, new ImageHandle(null));
+      mGpiSimplePropertiesControl.SuspendButtonLayout();
+      BalloonPropertyActions_t buttons = mGpiSimplePropertiesControl.ActionButtons;
+      buttons.CreateWaypointButton.Visible = true;
+      buttons.CreateWaypointButton.Click += HandleCreateWaypointClicked;
+      buttons.CreateRouteFromResultButton.Visible = true;
+      buttons.CreateRouteFromResultButton.Click += HandleCreateRouteClicked;
+      buttons.AddToSelectedRouteButton.Visible = true;
+      buttons.AddToSelectedRouteButton.Click += HandleAddToRouteClicked;
+      buttons.MoreInfoButton.Visible = true;
+      buttons.MoreInfoButton.Click += HandleMoreInfoClicked;
+      buttons.PrintButton.Visible = true;
+      buttons.PrintButton.Click += HandlePrintClicked;
+      mGpiSimplePropertiesControl.ResumeButtonLayout();
+      mPropertiesBalloon = Module1.GetBalloonManager().AddControl(mGpiSimplePropertiesControl, mPosition, BalloonPopupIntf_t.BalloonPriority_t.eSingleton);
+      mPropertiesBalloon.ClientOwner = true;
+      mPropertiesBalloon.Closable = true;
+      mPropertiesBalloon.ShowPopup();
+    }
+
+    /// <summary>
     /// The click handlers are removed before the balloon goes, so the buttons no longer keep this
     /// provider alive or call into it afterwards.
     /// </summary>
@@ -49,6 +104,37 @@ namespace bc {
       }
     }
     public void Reset() {
+    }
+
+    private void HandleCreateWaypointClicked(object aSender, EventArgs aArgs) {
+      Module1.CreateWaypointFromPoint(mName, mPosition, String.Empty, String.Empty, String.Empty, String.Empty, String.Empty, String.Empty);
+      HideProperties();
+    }
+
+    private void HandleCreateRouteClicked(object aSender, EventArgs aArgs) {
+      Module1.CreateRouteToPoint(mName, mPosition);
+      HideProperties();
+    }
+
+    private void HandleAddToRouteClicked(object aSender, EventArgs aArgs) {
+      Module1.AddPointToSelectedRoute(mName, mPosition);
+      HideProperties();
+    }
+
+    /// <summary>
+    /// Swaps the simple balloon for the paged details of the same point.
+    /// </summary>
+    private void HandleMoreInfoClicked(object aSender, EventArgs aArgs) {
+      HideProperties();
+      GpiFileDataResultProperties_t details = new GpiFileDataResultProperties_t(mName, mPosition, String.Empty, String.Empty, String.Empty, String.Empty, String.Empty, String.Empty, String.Empty, String.Empty, String.Empty, String.Empty, String.Empty);
+      mPropertiesBalloon = Module1.GetBalloonManager().AddControl(details, mPosition, BalloonPopupIntf_t.BalloonPriority_t.eSingleton);
+      mPropertiesBalloon.ClientOwner = true;
+      mPropertiesBalloon.Closable = true;
+      mPropertiesBalloon.ShowPopup();
+    }
+
+    private void HandlePrintClicked(object aSender, EventArgs aArgs) {
+      Module1.PrintPoint(mName, mPosition, String.Empty);
     }
     /// <summary>
     /// The item handle is released in finally so its native reference is dropped even if Reset
