@@ -391,6 +391,73 @@ namespace bc
 			}
 		}
 
+		/// <summary>
+		/// Fills every field from the geocache; the display mode combo shows only for a waypoint
+		/// and then shows the waypoint's mode.
+		/// </summary>
+		private void Display()
+		{
+			InitTitle();
+			mPlaced.Text = JoinNonEmpty(", ", mGeoCache.PlacedBy, mGeoCache.PlacedOn);
+			mDifficulty.Text = FormatRating(mGeoCache.Difficulty);
+			mDifficultyImage.Rating = mGeoCache.Difficulty;
+			mTerrain.Text = FormatRating(mGeoCache.Terrain);
+			mTerrainImage.Rating = mGeoCache.Terrain;
+			mSize.Text = FormatRating(mGeoCache.Size);
+			mAwesomeness.Text = FormatRating(mGeoCache.Awesomeness);
+			mContainerImage.Container = mGeoCache.Container;
+			List<string> lTags = new List<string>();
+			if (mGeoCache.Tags != null)
+			{
+				lTags.AddRange(mGeoCache.Tags);
+			}
+			mTags.Text = string.Join(", ", lTags.ToArray());
+			mTagsLayout.Visible = lTags.Count > 0 || !string.IsNullOrEmpty(mGeoCache.FoundStatus);
+			mFoundStatus.Text = mGeoCache.FoundStatus;
+			mDisplayMode.Visible = mWaypoint != null;
+			HandleDisplayModeChanged(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// The title is the cache's name beside the icon of its type.
+		/// </summary>
+		private void InitTitle()
+		{
+			mName.Text = mGeoCache.Name;
+			mTypeImage.CacheType = mGeoCache.Type;
+		}
+
+		/// <summary>
+		/// Drops the bindings and subscriptions first, so no handler outlives the control, then the
+		/// designer's components.
+		/// </summary>
+		private void ReleaseComponents()
+		{
+			Unbind();
+			if (components != null)
+			{
+				components.Dispose();
+			}
+		}
+
+		private static string FormatRating(float aRating)
+		{
+			return aRating.ToString("0.#", System.Globalization.CultureInfo.CurrentCulture);
+		}
+
+		private static string JoinNonEmpty(string aSeparator, params string[] aParts)
+		{
+			List<string> lParts = new List<string>();
+			foreach (string lPart in aParts)
+			{
+				if (!string.IsNullOrEmpty(lPart))
+				{
+					lParts.Add(lPart);
+				}
+			}
+			return string.Join(aSeparator, lParts.ToArray());
+		}
+
 		private void HandleLinksChanged(object sender, EventArgs e)
 		{
 			InitLink();

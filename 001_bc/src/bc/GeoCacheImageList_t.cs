@@ -10,6 +10,14 @@ namespace bc
 		private ImageList mGeoCacheTypeImageList;
 
 		/// <summary>
+		/// Made once by Singleton_t, which needs a non-public constructor; the type image list
+		/// starts empty.
+		/// </summary>
+		private GeoCacheImageList_t()
+		{
+		}
+
+		/// <summary>
 		/// Matching ignores case. "other" and "virtual" share index 5, and any other size gives 0.
 		/// aSize must not be null.
 		/// </summary>
