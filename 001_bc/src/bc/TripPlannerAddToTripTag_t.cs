@@ -118,12 +118,24 @@ namespace bc
       Destination
       {
          get { return NativeInterop.WaypointHandle.op_PointerDereference(mDestination); }
+         // The tag keeps its own copy of the id.
+         set { mDestination.Reset(value != null ? Module1.CopyWaypointId(value) : null); }
       }
 
       public unsafe WaypointId_t *
       StartingLocation
       {
          get { return NativeInterop.WaypointHandle.op_PointerDereference(mStartingLocation); }
+         set { mStartingLocation.Reset(value != null ? Module1.CopyWaypointId(value) : null); }
+      }
+
+      /// <summary>
+      /// No start or destination until they are set.
+      /// </summary>
+      public TripPlannerAddToTripTag_t()
+      {
+         mDestination = new NativeInterop.WaypointHandle();
+         mStartingLocation = new NativeInterop.WaypointHandle();
       }
 
       public ValueType

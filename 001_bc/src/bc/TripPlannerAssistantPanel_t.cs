@@ -743,6 +743,7 @@ namespace bc
         public bool AddToExistingTrip
         {
             get { return this.mTripPlannerAddDestinationPanel.AddToExistingTrip; }
+            set { this.mTripPlannerAddDestinationPanel.AddToExistingTrip = value; }
         }
 
         public bool AddHubEnabled
@@ -787,14 +788,30 @@ namespace bc
             set { this.mTripPlannerAddDestinationPanel.StartingLocationText = value; }
         }
 
+        /// <summary>
+        /// A waypoint given as the trip's end (or start) is kept as a copy and shown by its name
+        /// in place of the search box.
+        /// </summary>
         public unsafe WaypointId_t* Destination
         {
             get { return (WaypointId_t*)this.mDestination; }
+            set
+            {
+                this.mDestination.Reset(value != null ? Module1.CopyWaypointId(value) : null);
+                if (value != null)
+                    this.mTripPlannerAddDestinationPanel.SetDestinationLabelText(WaypointTag_t.Waypoint(value).Name);
+            }
         }
 
         public unsafe WaypointId_t* StartingLocation
         {
             get { return (WaypointId_t*)this.mStartingLocation; }
+            set
+            {
+                this.mStartingLocation.Reset(value != null ? Module1.CopyWaypointId(value) : null);
+                if (value != null)
+                    this.mTripPlannerAddDestinationPanel.SetStartingLocationLabelText(WaypointTag_t.Waypoint(value).Name);
+            }
         }
 
         public ScoredResult_t DestinationTripScoredResult

@@ -1,0 +1,123 @@
+using System;
+using System.Windows.Forms;
+using NativeInterop;
+
+namespace bc
+{
+    /// <summary>
+    /// The trip wizard: the new or recent trip choice, the trip settings page, then the page where
+    /// the start and destination are picked; Continue moves from the settings to the destination
+    /// page, Add to trip hands the whole choice on.
+    /// </summary>
+    internal partial class TripPlannerAssistantPanel_t
+    {
+        public TripPlannerAssistantPanel_t()
+        {
+            mDestination = new WaypointHandle();
+            mStartingLocation = new WaypointHandle();
+            mOptions = new TripPlannerOptions_t();
+            InitializeComponent();
+            mErrorToolTip = new ToolTip();
+
+            mRecentTripsPanel = new RecentTripsPanel_t();
+            mTripPlannerCreateTripPanel = new TripPlannerCreateTripPanel_t();
+            mTripPlannerAddDestinationPanel = new TripPlannerAddDestinationPanel_t();
+            foreach (Control page in new Control[] { mRecentTripsPanel, mTripPlannerCreateTripPanel, mTripPlannerAddDestinationPanel })
+            {
+                page.Dock = DockStyle.Fill;
+                page.Visible = false;
+                mTableLayoutPanel.Controls.Add(page, 0, 3);
+            }
+            mRecentTripsPanel.ListBoxDoubleClicked += HandleRecentTripsListBoxDoubleClicked;
+            mTripPlannerAddDestinationPanel.LocationTextBoxChanged += HandleLocationTextBoxChanged;
+            mTripPlannerAddDestinationPanel.LocationTextBoxKeyUp += HandleLocationTextBoxKeyUp;
+            mTripPlannerAddDestinationPanel.QuickSearchItemClicked += HandleQuickSearchItemClicked;
+            mTripPlannerAddDestinationPanel.SearchSelectedIndexChanged += HandleSearchSelectedIndexChanged;
+            mOriginalControlHeight = Height;
+            Reset();
+        }
+
+        /// <summary>
+        /// Back to the first page with nothing picked: no start, destination or search results.
+        /// </summary>
+        public unsafe void Reset()
+        {
+            SuspendDrawing();
+            mErrorToolTip.Hide(this);
+            mDestination.Reset(null);
+            mStartingLocation.Reset(null);
+            ClearTripScoredResults();
+            mTripPlannerAddDestinationPanel.Reset();
+            mTripPlannerAddDestinationPanel.AddToExistingTrip = false;
+            mTripPlannerAddDestinationPanel.Visible = false;
+            mTripPlannerCreateTripPanel.Visible = true;
+            mRecentTripsPanel.Visible = false;
+            mAddToTripButton.Visible = false;
+            mBackButton.Visible = false;
+            mCancelButton.Visible = true;
+            mContinueButton.Visible = true;
+            Height = mOriginalControlHeight;
+            ResumeDrawing();
+        }
+
+        /// <summary>
+        /// Straight to the destination page, to add a destination to the trip that is open.
+        /// </summary>
+        public void AddDestination()
+        {
+            Reset();
+            mTripPlannerAddDestinationPanel.AddToExistingTrip = true;
+            ShowDestinationPage();
+            mBackButton.Visible = false;
+        }
+
+        protected void HandleContinueButtonClicked(object aSender, EventArgs aArgs)
+        {
+            mErrorToolTip.Hide(this);
+            ShowDestinationPage();
+        }
+
+        private void ShowDestinationPage()
+        {
+            SuspendDrawing();
+            mTripPlannerCreateTripPanel.Visible = false;
+            mRecentTripsPanel.Visible = false;
+            mNewOrRecentPanel.Visible = false;
+            mTripPlannerAddDestinationPanel.Visible = true;
+            mContinueButton.Visible = false;
+            mOpenRecentTripButton.Visible = false;
+            mAddToTripButton.Visible = true;
+            mBackButton.Visible = true;
+            mCancelButton.Visible = false;
+            RecalculateHeight();
+            ResumeDrawing();
+        }
+
+        /// <summary>
+        /// A trip needs a start and a destination, each a waypoint given or a search result
+        /// picked; a missing one is pointed out under the buttons.
+        /// </summary>
+        private unsafe bool ValidateTrip()
+        {
+            string problem = null;
+            if ((gdb.WaypointId_t*)mStartingLocation == null && mStartingLocationTripScoredResult == null)
+                problem = "Choose where the trip starts.";
+            else if ((gdb.WaypointId_t*)mDestination == null && mDestinationTripScoredResult == null)
+                problem = "Choose the trip's destination.";
+            if (problem == null)
+                return true;
+            mErrorToolTip.Show(problem, this, mAddToTripButton.Left, mWizardButtonPanel.Top, 5000);
+            return false;
+        }
+
+        private void ReleaseManagedResources()
+        {
+            mRecentTripsPanel.ListBoxDoubleClicked -= HandleRecentTripsListBoxDoubleClicked;
+            mTripPlannerAddDestinationPanel.LocationTextBoxChanged -= HandleLocationTextBoxChanged;
+            mTripPlannerAddDestinationPanel.LocationTextBoxKeyUp -= HandleLocationTextBoxKeyUp;
+            mTripPlannerAddDestinationPanel.QuickSearchItemClicked -= HandleQuickSearchItemClicked;
+            mTripPlannerAddDestinationPanel.SearchSelectedIndexChanged -= HandleSearchSelectedIndexChanged;
+            mErrorToolTip.Dispose();
+        }
+    }
+}
