@@ -231,6 +231,62 @@ namespace bc
         }
       }
 
+      /// <summary>
+      /// Shows the hints ROT13-encoded as the cache stores them, or decoded while the toggle is on;
+      /// the button names the next step. A cache without hints hides the hints row.
+      /// </summary>
+      private void InitHints()
+      {
+        string vHints = mGeoCache != null ? mGeoCache.EncodedHints : null;
+        mHintsLayout.Visible = !String.IsNullOrEmpty(vHints);
+        if (String.IsNullOrEmpty(vHints))
+        {
+          mHints.Text = String.Empty;
+          return;
+        }
+        mHints.Text = mToggleShowHints ? Rot13(vHints) : vHints;
+        mShowHints.Text = mToggleShowHints ? "Encrypt" : "Decrypt";
+      }
+
+      /// <summary>
+      /// The geocaching hint code: each Latin letter moves 13 places, everything else stays.
+      /// </summary>
+      private static string Rot13(string aText)
+      {
+        char[] vChars = aText.ToCharArray();
+        for (int i = 0; i < vChars.Length; i++)
+        {
+          char c = vChars[i];
+          if (c >= 'a' && c <= 'z') { vChars[i] = (char)('a' + (c - 'a' + 13) % 26); }
+          else if (c >= 'A' && c <= 'Z') { vChars[i] = (char)('A' + (c - 'A' + 13) % 26); }
+        }
+        return new string(vChars);
+      }
+
+      /// <summary>
+      /// Shows the found toggle, its tool tip naming what a click does for the cache's state.
+      /// </summary>
+      unsafe private void ActivateToggleButton()
+      {
+        bool vFound = Helpers.IsFound(mWaypoint.Id);
+        mToggleFoundButton.Visible = true;
+        mToggleFoundButton.Enabled = true;
+        mToggleFoundButton.Text = vFound ? "\u2713" : String.Empty;
+        mToolTip.SetToolTip(mToggleFoundButton, vFound ? "Mark as not found" : "Mark as found");
+      }
+
+      /// <summary>
+      /// Detaches from the waypoint and cache, then frees the designer's components.
+      /// </summary>
+      private void ReleaseManagedResources()
+      {
+        HideProperties();
+        if (components != null)
+        {
+          components.Dispose();
+        }
+      }
+
       private void HandleMouseEnter(object aSender, System.EventArgs aArgs)
       {
         mTableLayout.Focus();
