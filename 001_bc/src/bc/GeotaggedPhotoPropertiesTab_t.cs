@@ -282,6 +282,123 @@ namespace bc
 			}
 		}
 
+		/// <summary>
+		/// Loads the photo in the background. While a load runs, the request is kept and the
+		/// running load cancelled; its completion then starts the kept one.
+		/// </summary>
+		private void StartWorker()
+		{
+			if (mImageLoadWorker.IsBusy)
+			{
+				mHasPendingTask = true;
+				mImageLoadWorker.CancelAsync();
+				return;
+			}
+			mHasPendingTask = false;
+			mPictureBox.Image = null;
+			mPictureBox.Text = "Loading...";
+			mPictureBox.Invalidate();
+			mImageLoadWorker.RunWorkerAsync(mWaypoint != null ? GetPhotoLink() : string.Empty);
+		}
+
+		/// <summary>
+		/// Runs on the worker: reads the file into a bitmap of its own, so the file is not held
+		/// open; a missing file gives no image.
+		/// </summary>
+		private void HandleImageLoadStart(object sender, DoWorkEventArgs e)
+		{
+			string lPath = e.Argument as string;
+			if (string.IsNullOrEmpty(lPath) || !File.Exists(lPath))
+			{
+				e.Result = null;
+				return;
+			}
+			using (Image lImage = Image.FromFile(lPath))
+			{
+				e.Result = new Bitmap(lImage);
+			}
+			if (mImageLoadWorker.CancellationPending)
+			{
+				((Image)e.Result).Dispose();
+				e.Result = null;
+				e.Cancel = true;
+			}
+		}
+
+		private void HandleImageLoadComplete(object sender, RunWorkerCompletedEventArgs e)
+		{
+			if (mHasPendingTask)
+			{
+				StartWorker();
+				return;
+			}
+			Image lImage = null;
+			if (!e.Cancelled && e.Error == null)
+			{
+				lImage = e.Result as Image;
+			}
+			if (mWaypoint == null)
+			{
+				// The properties were hidden while the photo loaded.
+				if (lImage != null)
+				{
+					lImage.Dispose();
+				}
+				lImage = null;
+			}
+			mPictureBox.Image = lImage;
+			mPictureBox.Text = (lImage == null && mWaypoint != null) ? "No image" : string.Empty;
+			mPictureBox.Invalidate();
+		}
+
+		/// <summary>
+		/// Opens the photo file in the program the system has for it.
+		/// </summary>
+		private void ViewImage()
+		{
+			string lPath = GetPhotoLink();
+			if (!string.IsNullOrEmpty(lPath) && File.Exists(lPath))
+			{
+				Module1.OpenLink(lPath);
+			}
+		}
+
+		/// <summary>
+		/// Copies the photo file to where the user chooses, under its own name by default.
+		/// </summary>
+		private void HandleSaveAsClicked(object sender, EventArgs e)
+		{
+			string lPath = GetPhotoLink();
+			if (string.IsNullOrEmpty(lPath) || !File.Exists(lPath))
+			{
+				return;
+			}
+			using (SaveFileDialog lDialog = new SaveFileDialog())
+			{
+				string lExtension = Path.GetExtension(lPath);
+				lDialog.FileName = Path.GetFileName(lPath);
+				lDialog.DefaultExt = lExtension;
+				lDialog.Filter = "*" + lExtension + "|*" + lExtension;
+				if (lDialog.ShowDialog(this) == DialogResult.OK)
+				{
+					File.Copy(lPath, lDialog.FileName, true);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Undoes ShowProperties, then frees the loader and the designer's components.
+		/// </summary>
+		private void DestroyComponents()
+		{
+			HideProperties();
+			mImageLoadWorker.Dispose();
+			if (components != null)
+			{
+				components.Dispose();
+			}
+		}
+
 		private void HandleBackButtonClicked(object sender, EventArgs e)
 		{
 			PreviousPicture();
