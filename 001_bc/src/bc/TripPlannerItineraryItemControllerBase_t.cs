@@ -62,7 +62,7 @@ namespace bc
         public event SelectedDisplayGroupChangedHandler_t SelectedDisplayGroupChanged;
 
 		protected TripPlannerItineraryItemControllerBase_t mParent;
-		protected List<TripPlannerItineraryItemControllerBase_t> mChildren;
+		protected internal List<TripPlannerItineraryItemControllerBase_t> mChildren;
 
 
 		//---------------------------------------------------------------------
