@@ -19,6 +19,15 @@ namespace bc
             InitializeComponent();
             mSeekbar = new NativeInterop.SeekBar_t();
             mSeekbar.Enabled = false;
+            // The seek span is the played adventure's length.
+            unsafe
+            {
+                AdventureModeAnimator_t* animator = Module1.GetAdventureModeController().AdventureModeAnimator;
+                if (animator != null)
+                {
+                    mSeekbar.Maximum = Module1.GetAnimatorTotalDistance(animator);
+                }
+            }
             mSeekbar.ValueChanged += new EventHandler(HandleSeekChanged);
             mSeekToolStrip.Items.Add(mSeekbar);
             mHoverTimer = new Timer();
