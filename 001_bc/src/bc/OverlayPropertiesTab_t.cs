@@ -37,6 +37,54 @@ namespace bc
 		private DrawOrderControl_t mDrawOrderControl;
 		private Dictionary<string, ListViewItem> mItemMaps;
 
+		/// <summary>
+		/// Shows the overlay's name for editing, one row for each of its images, its download
+		/// state and its draw order, and follows its progress until HideProperties.
+		/// </summary>
+		public virtual unsafe void ShowProperties(KmlOverlayTag_t aOverlay)
+		{
+			this.mOverlay = aOverlay;
+			Binding vNameBinding = new Binding("Text", this.mOverlay, "Name", true, DataSourceUpdateMode.OnValidation);
+			vNameBinding.Parse += Singleton_t<UserDataNamingConverter_t>.Instance.HandleJovlNameParse;
+			this.mName.DataBindings.Add(vNameBinding);
+			Module1.GetDelayedBinding().Register(this.mName);
+			long vTotalSize = 0;
+			this.mListView.BeginUpdate();
+			try
+			{
+				foreach (GroundOverlayTag_t vTag in Module1.GetGroundOverlays(this.mOverlay))
+				{
+					// An image whose size is not known yet (UInt32.MaxValue) adds nothing.
+					if (vTag.FileSize != UInt32.MaxValue)
+					{
+						vTotalSize += vTag.FileSize;
+					}
+					ListViewItem vItem = new ListViewItem(vTag.ImageUrl);
+					// One cell for each column after the url, as UpdateItem fills them.
+					for (int i = 1; i < this.mListView.Columns.Count; i++)
+					{
+						vItem.SubItems.Add(string.Empty);
+					}
+					vItem.SubItems[this.mFormatColumn.DisplayIndex].Text = vTag.Format;
+					vItem.Tag = vTag;
+					this.mItemMaps[Module1.ToManagedString((NativeOverlayId*) vTag.GroundOverlayId)] = vItem;
+					this.UpdateItem(vItem);
+					this.mListView.Items.Add(vItem);
+				}
+			}
+			finally
+			{
+				this.mListView.EndUpdate();
+			}
+			this.mStatus.Text = this.mOverlay.DownloadDateString;
+			this.mImageTotalSize.Text = string.Format("{0} images, {1:N0} KB", this.mOverlay.ImageCount, (vTotalSize + 1023) / 1024);
+			this.mOverlay.ProgressChanged += new KmlOverlayTag_t.ProgressHandler_t(this.HandleProgressChanged);
+			this.mOverlay.DownloadChanged += new EventHandler(this.HandleDownloadStateChanged);
+			this.mOverlay.DrawOrderChanged += new EventHandler(this.HandleDrawOrderChanged);
+			this.mDrawOrderControl.ShowDrawOrder(this.mOverlay);
+			this.HandleDownloadStateChanged(this, EventArgs.Empty);
+		}
+
 		public virtual unsafe void HideProperties()
 		{
 			// Unregisters the name box from delayed binding before its data bindings are cleared
