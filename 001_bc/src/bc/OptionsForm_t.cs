@@ -1,11 +1,6 @@
 namespace bc
 {
     using BaseCamp;
-    using BaseCamp.Application;
-    using BaseCamp.Rendering;
-    using BaseCamp.UI.Controls;
-    using BaseCamp.UI.Render;
-    using BaseCamp.Widgets;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -18,7 +13,7 @@ namespace bc
 
     internal partial class OptionsForm_t : BaseAppForm_t
     {
-        private BaseCamp.Application.ApplicationOptions_t mOptions;
+        private ApplicationOptions_t mOptions;
         private Dictionary<string, Button> mOptionButtons;
         private Dictionary<string, OptionPanel_t> mOptionPanels;
         private string mSelectedKey;
