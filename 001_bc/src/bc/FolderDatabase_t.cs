@@ -3,7 +3,7 @@ namespace bc
     /// <summary>
     /// Process-wide folder database. Initialize must run before AllData is read.
     /// </summary>
-    internal class FolderDatabase_t : NativeInterop.Singleton_t<FolderDatabase_t>
+    internal partial class FolderDatabase_t : NativeInterop.Singleton_t<FolderDatabase_t>
     {
         /// <summary>
         /// The group is registered with the display group manager before the native database is
@@ -41,9 +41,9 @@ namespace bc
         /// <summary>
         /// The display group of the list with the id, or null when the database has none.
         /// </summary>
-        public unsafe DisplayGroup_t List(int aListId)
+        public unsafe ListTag_t List(int aListId)
         {
-            return Module1.wls(mImpl, &aListId);
+            return Module1.wls(mImpl, &aListId) as ListTag_t;
         }
 
         private unsafe FolderDatabaseImpl_t* mImpl;
