@@ -327,6 +327,15 @@ namespace bc
 				AddDayToHub(aHubFolderId);
 		}
 
+		/// <summary>
+		/// Asks the parents to paste at this item (the planner pastes after it).
+		/// </summary>
+		protected void raise_PasteWaypoint()
+		{
+			if (PasteWaypoint != null)
+				PasteWaypoint();
+		}
+
 		protected virtual void HandlePasteWaypoint()
 		{
 			if (PasteWaypoint != null)

@@ -1,0 +1,65 @@
+using System;
+
+namespace bc
+{
+    unsafe partial class TripPlannerWaypointItemController_t
+    {
+        /// <summary>
+        /// The clock change on arriving, e.g. 3600 gives "+1:00", -1800 gives "-0:30"; no change
+        /// gives no text.
+        /// </summary>
+        private static string CreateTimezoneStringFromOffset(int aOffsetInSeconds)
+        {
+            if (aOffsetInSeconds == 0)
+            {
+                return string.Empty;
+            }
+            TimeSpan lOffset = TimeSpan.FromSeconds(Math.Abs(aOffsetInSeconds));
+            return string.Format("{0}{1}:{2:D2}", aOffsetInSeconds < 0 ? "-" : "+", (int)lOffset.TotalHours, lOffset.Minutes);
+        }
+
+        /// <summary>
+        /// The activity picked in the stop's list becomes the activity of the leg from this stop.
+        /// </summary>
+        private void HandleActivityTypeChanged(object aSender, EventArgs aArgs)
+        {
+            object lValue = mView.ActivityComboBox.SelectedValue;
+            if (lValue is int && (int)lValue != mProfileId)
+            {
+                mProfileId = (int)lValue;
+                SetActivityProfile(mProfileId, true);
+            }
+        }
+
+        /// <summary>
+        /// Shows the profile in the stop's list; aApply also gives it to the leg in the route.
+        /// </summary>
+        private void SetActivityProfile(int aProfileId, bool aApply)
+        {
+            if (!Equals(mView.ActivityComboBox.SelectedValue, aProfileId))
+            {
+                mView.ActivityComboBox.SelectedValue = aProfileId;
+            }
+            if (aApply && mRouteId.Get() != null)
+            {
+                Module1.SetRouteViaActivityProfile(mRouteId.Get(), mRouteViaIndex, aProfileId);
+            }
+        }
+
+        /// <summary>
+        /// The stop leaves its day's route.
+        /// </summary>
+        private void DeleteWaypoint()
+        {
+            gdb.Database_t* lDatabase = *(gdb.Database_t**)((byte*)Module1.GetCurrentUser() + 76);
+            Module1.RemoveWaypointFromItinerary(mListId, mRouteViaIndex, lDatabase);
+        }
+
+        /// <summary>
+        /// Nothing of its own beyond the handles Dispose releases.
+        /// </summary>
+        private void ReleaseResources()
+        {
+        }
+    }
+}
