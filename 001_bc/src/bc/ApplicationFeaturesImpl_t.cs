@@ -205,6 +205,16 @@ namespace bc
          "https://developer.vendor.example/apps/BaseCamp/eula/{0}.htm", Module1.GetSelectedLanguage());
       }
 
+      public string SupportCenterUrl()
+      {
+         return "https://support.vendor.example/basecamp";
+      }
+
+      public string ForumsUrl()
+      {
+         return "https://forums.vendor.example/basecamp";
+      }
+
       public bool SupportDorlerenAdventures()
       {
          return true;

@@ -219,6 +219,16 @@ namespace bc
 			RaiseWelcomeToClicked(sender, e);
 		}
 
+		private void HandleDorlerenSupportCenterMenuItemClicked(object sender, EventArgs e)
+		{
+			Module1.OpenUrl( Module1.GetApplicationFeatures().SupportCenterUrl() );
+		}
+
+		private void HandleDorlerenForumsMenuItemClicked(object sender, EventArgs e)
+		{
+			Module1.OpenUrl( Module1.GetApplicationFeatures().ForumsUrl() );
+		}
+
 		private void HandleViewVideoTutorialsMenuItemClicked(object sender, EventArgs e)
 		{
 			Module1.OpenUrl( Module1.GetApplicationFeatures().TutorialVideosUrl() );

@@ -176,6 +176,16 @@ namespace bc
 		{
 		    return mImpl.EulaUrl();
 		}
+
+		public string SupportCenterUrl()
+		{
+		    return mImpl.SupportCenterUrl();
+		}
+
+		public string ForumsUrl()
+		{
+		    return mImpl.ForumsUrl();
+		}
 			
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool SupportDorlerenAdventures()
