@@ -14,6 +14,10 @@ namespace bc
 		{
 			InitializeComponent();
 			mActivityProfileListener = new ActivityProfileListener();
+			// Each toolbar keeps its drop-down in step with the store's profiles.
+			mActivityProfileListener.ActivityProfileAdded += HandleActivityProfileAdded;
+			mActivityProfileListener.ActivityProfileRemoved += HandleActivityProfileRemoved;
+			mActivityProfileListener.ActivityProfileUpdated += HandleActivityProfileUpdated;
 		}
 
 		/// <summary>
@@ -63,6 +67,8 @@ namespace bc
 		{
 			FillProfileDropDown();
 			SetSystemActivityProfileSelection(CurrentActivityProfileId());
+			// The selection follows the application's current profile when it changes elsewhere.
+			mActivityProfileListener.CurrentActivityProfileChanged += HandleCurrentActivityProfileChanged;
 		}
 	}
 }
