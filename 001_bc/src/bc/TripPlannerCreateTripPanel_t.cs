@@ -57,6 +57,16 @@ namespace bc
       /// Returns the panel to day-count mode, round trip, one day, both dates today; layout is
       /// suspended so the changes apply in one pass.
       /// </summary>
+      /// <summary>
+      /// A one-way trip has no return date to pick.
+      /// </summary>
+      private void
+      HandleRoundTripCheckBoxClicked(object aSender, EventArgs aArgs)
+      {
+         this.mReturnLabel.Enabled = this.mRoundTripCheckBox.Checked;
+         this.mReturnDatePicker.Enabled = this.mRoundTripCheckBox.Checked;
+      }
+
       public void
       Reset()
       {

@@ -330,6 +330,29 @@ namespace bc {
       this.PerformLayout();
     }
 
+    /// <summary>
+    /// OK keeps the times asked for: the arrival when its option is on, and the departure as a
+    /// time or as a layover after arriving, whichever is picked.
+    /// </summary>
+    private unsafe void HandleOkButtonClicked(object sender, EventArgs e) {
+      if (mArrivalOptionCheckBox.Checked) {
+        long theArrival;
+        Module1.ToNativeTime(mArrivalDatePicker.Value.Date + mArrivalTimePicker.Value.TimeOfDay, (App.Core.Time_t*)&theArrival);
+        mArrivalTime.Value((App.Core.Time_t*)&theArrival);
+      }
+      if (mDepartureOptionCheckBox.Checked) {
+        if (mDepartureTimeRadioButton.Checked) {
+          long theDeparture;
+          Module1.ToNativeTime(mDepartureDatePicker.Value.Date + mDepartureTimePicker.Value.TimeOfDay, (App.Core.Time_t*)&theDeparture);
+          mDepartureTime.Value((App.Core.Time_t*)&theDeparture);
+        } else if (mLayoverTimeRadioButton.Checked) {
+          // A time span is kept as its seconds.
+          double theLayoverSeconds = mLayoverTimePicker.Value.TimeOfDay.TotalSeconds;
+          mLayoverSpan.Value((App.Core.TimeSpan_t*)&theLayoverSeconds);
+        }
+      }
+    }
+
     private void HandleArrivalOptionCheckedChanged(object sender, EventArgs e) {
       // Disabling the layout disables both arrival pickers, so times cannot be edited while the
       // option is unchecked.

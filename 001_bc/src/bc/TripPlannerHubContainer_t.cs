@@ -675,6 +675,17 @@ namespace bc
         }
         #endregion
 
+        /// <summary>
+        /// The designer's components go; the settings panel goes with the form's controls.
+        /// </summary>
+        void InternalDispose()
+        {
+            if (components != null)
+            {
+                components.Dispose();
+            }
+        }
+
         #region Dispose
         /// <summary>
         /// InternalDispose runs only on explicit disposal, and base.Dispose still runs if it
