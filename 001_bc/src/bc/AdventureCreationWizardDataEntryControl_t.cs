@@ -53,6 +53,7 @@ namespace bc
          mSaveTimer.Interval = 1000;
          mSaveTimer.Tick += HandleSaveTimerTick;
          mDescriptionTextboxHint = "Tell others what the adventure is about: where it goes and what there is to see.";
+         mTagBox.RemoveClick += HandleRemoveTagClick;
          Module1.GetAdventureManager().AdventureEvents.AdventureMetadataUpdated += new AdventureMetadataEventHandler_t(HandleMetadataUpdated);
       }
 
