@@ -123,6 +123,84 @@ namespace bc
 
 
     /// <summary>
+    /// Runs on the worker: each file is read by the native importer, then merged on the dialog's
+    /// thread into a new list named after the file when the target takes children (a folder, the
+    /// library), else into the target itself.
+    /// </summary>
+    private unsafe void HandleImportFileStart(object sender, System.ComponentModel.DoWorkEventArgs e)
+    {
+      string[] lFiles = (string[])e.Argument;
+      List<ImportWorkerData_t> lResults = new List<ImportWorkerData_t>();
+      foreach (string lFile in lFiles)
+      {
+        ImportData_t* lData = Module1.ReadImportFile(lFile);
+        DisplayGroup_t lTarget = mTarget;
+        Database.Database_t* lDatabase = Module1.GetImportDatabase(lData);
+        if (lDatabase != null)
+        {
+          ListFolderTag_t lFolder = mTarget as ListFolderTag_t;
+          if (lFolder != null)
+          {
+            lTarget = (DisplayGroup_t)Invoke(new CreateListHandler(CreateList), lFolder, System.IO.Path.GetFileNameWithoutExtension(lFile)) ?? mTarget;
+          }
+          DisplayGroup_t lMergeTarget = lTarget;
+          Invoke(new MethodInvoker(delegate { lMergeTarget.Merge(lDatabase); }));
+        }
+        lResults.Add(new ImportWorkerData_t(lData, lTarget != null ? (Guid?)lTarget.Id : null));
+      }
+      e.Result = lResults;
+    }
+
+    private ListTag_t CreateList(DisplayGroup_t aParent, string aName)
+    {
+      ListTag_t lList = ((ListFolderTag_t)aParent).CreateList(true, aName) as ListTag_t;
+      if (lList != null)
+      {
+        mCreatedLists.Add(lList);
+      }
+      return lList;
+    }
+
+    /// <summary>
+    /// The last list the import made is the one to select. Files with errors, or with warnings
+    /// unless those are never to be shown, are listed in the problems dialog before this one
+    /// closes.
+    /// </summary>
+    private unsafe void HandleImportFileComplete(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+    {
+      List<ImportWorkerData_t> lResults = (e.Error == null && !e.Cancelled) ? e.Result as List<ImportWorkerData_t> : null;
+      if (mCreatedLists.Count > 0)
+      {
+        mDisplayGroupToSelect = mCreatedLists[mCreatedLists.Count - 1];
+      }
+      if (lResults != null)
+      {
+        bool lShowWarnings = !Module1.GetUserSettings().ApplicationOptions.DoNotShowWarningsOnlyImportDialog;
+        bool lHasProblems = false;
+        foreach (ImportWorkerData_t lResult in lResults)
+        {
+          ImportData_t* lData = NativeInterop.ImportDataHandle.op_PointerDereference(lResult.mImportData);
+          if (Module1.ImportHasErrors(lData) || (lShowWarnings && Module1.ImportHasWarnings(lData)))
+          {
+            lHasProblems = true;
+          }
+        }
+        if (lHasProblems)
+        {
+          using (ImportProblemsDialog_t lDialog = new ImportProblemsDialog_t(this, lResults))
+          {
+            lDialog.ShowDialog(this);
+          }
+        }
+        foreach (ImportWorkerData_t lResult in lResults)
+        {
+          lResult.Dispose();
+        }
+      }
+      Close();
+    }
+
+    /// <summary>
     /// The import worker is the dialog's only component.
     /// </summary>
     private void DisposeComponents()

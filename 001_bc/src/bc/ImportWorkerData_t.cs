@@ -9,6 +9,15 @@ namespace bc
 
 		public Guid? mDisplayGroupId;
 
+		/// <summary>
+		/// Holds one file's native import result, and the group its data went into.
+		/// </summary>
+		public unsafe ImportWorkerData_t(ImportData_t* aImportData, Guid? aDisplayGroupId)
+		{
+			mImportData = new ImportDataHandle(aImportData);
+			mDisplayGroupId = aDisplayGroupId;
+		}
+
 
 		/// <summary>
 		/// Only the native import data is held, and Dispose frees it: the target group is
