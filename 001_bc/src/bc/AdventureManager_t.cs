@@ -12,7 +12,7 @@ namespace bc
     /// Process-wide singleton that wraps the native trip manager in mImpl and the trip creation
     /// wizard.
     /// </summary>
-    class AdventureManager_t : IDisposable
+    partial class AdventureManager_t : IDisposable
     {
         #region public methods
         public unsafe Adventure_t Add(NativeHandle5* aAdventure)
