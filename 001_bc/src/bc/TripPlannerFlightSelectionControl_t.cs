@@ -30,7 +30,7 @@ namespace bc
 		private System.Windows.Forms.TextBox mFlightNumberText;
 		private System.Windows.Forms.TextBox mAirlineText;
 		private SuggestionList_t mSuggestionList;
-		private PendingRequestHandle mMyRequest;
+		private PendingRequestHandle mMyRequest = new PendingRequestHandle ();
 		private ComboBox mDepartureComboBox;
 		private ComboBox mArrivalComboBox;
 
@@ -290,6 +290,23 @@ namespace bc
 			}
 
 			mFlightNumberTimer.Start ();
+		}
+
+		/// <summary>
+		/// A pause after the flight number is typed looks the flight up for the airline picked;
+		/// its departures and arrivals fill the two lists when the request completes.
+		/// </summary>
+		protected unsafe void HandleTimerTick ( object aSender, System.EventArgs aArgs )
+		{
+			mFlightNumberTimer.Stop ();
+			string flight_number = mFlightNumberText.Text.Trim ();
+			if ( !mAirLineTextValid || flight_number.Length == 0 )
+				return;
+
+			mFlightNumberTextValid = true;
+			mDepartureComboBox.Items.Clear ();
+			mArrivalComboBox.Items.Clear ();
+			mMyRequest.Value ( Module1.RequestFlightStatus ( mAirlineLabel.Text, flight_number, mDepartureComboBox, mArrivalComboBox ) );
 		}
 
 		protected void HandleAirlineTextChange ( object aSender, System.EventArgs aArgs )
