@@ -210,6 +210,11 @@ namespace bc
          return "https://support.vendor.example/basecamp";
       }
 
+      public string BuyMapsUrl()
+      {
+         return "https://shop.vendor.example/maps";
+      }
+
       public string ForumsUrl()
       {
          return "https://forums.vendor.example/basecamp";

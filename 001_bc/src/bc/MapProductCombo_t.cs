@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Cartography;
+using MapDisplay;
 using Common;
 using TaskUI;
 
@@ -29,6 +29,17 @@ namespace bc
             }
         }
         #endregion
+
+        /// <summary>
+        /// A drop-down list (no typing) whose choice selects the map product.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.Name = "MapProductCombo_t";
+            this.SelectedIndexChanged += new EventHandler(HandleMapProductComboSelection);
+        }
 
         #region Initialization
         public void Initialize()

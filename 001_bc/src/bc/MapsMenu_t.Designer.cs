@@ -4,7 +4,7 @@ using Common;
 
 namespace bc
 {
-    using Cartography;
+    using MapDisplay;
     using TaskUI;
 
     partial class MapsMenu_t : ToolStripMenuItem
@@ -110,6 +110,11 @@ namespace bc
                     Module1.GetMapInterface().SelectProduct(tag.ProductId);
                 }
             }
+        }
+
+        private void HandleBuyMapsClicked(object sender, EventArgs e)
+        {
+            Module1.OpenUrl(Module1.GetApplicationFeatures().BuyMapsUrl());
         }
 
         private void HandleInstallMapsClicked(object sender, EventArgs e)

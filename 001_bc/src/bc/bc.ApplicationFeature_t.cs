@@ -182,6 +182,11 @@ namespace bc
 		    return mImpl.SupportCenterUrl();
 		}
 
+		public string BuyMapsUrl()
+		{
+		    return mImpl.BuyMapsUrl();
+		}
+
 		public string ForumsUrl()
 		{
 		    return mImpl.ForumsUrl();
