@@ -20,6 +20,28 @@ namespace bc {
         private readonly NativeInterop.DatabaseHandle mMapJnxData;
         private readonly NativeInterop.NativeAutoPointer mFilesToIgnore;
 
+        /// <summary>
+        /// The data device on the media found: its handles start empty, the device it stands for
+        /// is the media, under the device it was found on (if any).
+        /// </summary>
+        public unsafe RemovableMedia_t(NativeInterop.RemovableMediaHandle aPhysicalDevice, bool aInvalidDorlerenDeviceXML, string aParentDeviceId) : this() {
+            this.mInvalidDorlerenDeviceXML = aInvalidDorlerenDeviceXML;
+            this.mPhysicalDevice.Set((gdx.Device_t*)aPhysicalDevice.Get());
+            this.ParentDeviceId = aParentDeviceId;
+        }
+
+        /// <summary>
+        /// Empty handles; the kinds of media built on this one set their device themselves.
+        /// </summary>
+        protected RemovableMedia_t() {
+            this.mDeviceObserver = new NativeInterop.DeviceObserver();
+            this.mTransferAlgorithm = new NativeInterop.SyncTransferHandle();
+            this.mReceivingUserData = new NativeInterop.UserDataBuffer();
+            this.mSendingUserData = new NativeInterop.UserDataBuffer();
+            this.mMapJnxData = new NativeInterop.DatabaseHandle();
+            this.mFilesToIgnore = new NativeInterop.NativeAutoPointer();
+        }
+
         public bool InvalidDorlerenDeviceXML {
             get { return this.mInvalidDorlerenDeviceXML; }
         }

@@ -120,6 +120,41 @@ internal partial class TimerDeviceFinder_t : IDisposable
     public event EventHandler SearchComplete;
 
     /// <summary>
+    /// The background scan: drives come and gone (drives are told apart by letter here, so no
+    /// device id is named removed).
+    /// </summary>
+    private void HandleWorkerStart(object aSender, DoWorkEventArgs aArgs)
+    {
+        this.mRemovedDeviceIds = new HashSet<string>();
+        this.ProcessDriveChanges();
+        aArgs.Cancel = this.mWorker.CancellationPending;
+    }
+
+    /// <summary>
+    /// Each new drive's media gives its data and map devices; a drive that can't be opened is
+    /// reported.
+    /// </summary>
+    private unsafe void AddNewDrives(HashSet<char> aDriveLetters)
+    {
+        foreach (char letter in aDriveLetters)
+        {
+            string root = letter + ":\\";
+            using (NativeInterop.RemovableMediaHandle media = new NativeInterop.RemovableMediaHandle())
+            {
+                media.Set(Module1.OpenRemovableMedia(root));
+                if (media.Get() == null)
+                {
+                    this.mErrorMessages.Add(root);
+                    continue;
+                }
+                RemovableDeviceFactory_t factory = new RemovableDeviceFactory_t();
+                factory.DiscoverAllDevices(media, Module1.HasInvalidDeviceXml(media.Get()), null);
+                this.mAddedDevices.AddRange(factory.Devices());
+            }
+        }
+    }
+
+    /// <summary>
     /// Collects ready removable drives, skipping A and B in either case. A drive that is not ready
     /// is left out and counts as removed.
     /// </summary>
