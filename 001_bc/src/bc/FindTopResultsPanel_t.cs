@@ -156,6 +156,26 @@ namespace bc
             }
         }
 
+        /// <summary>
+        /// The listed types are searched and the others not: each known type is added or removed
+        /// as SearchTypeAdded and SearchTypeRemoved do.
+        /// </summary>
+        public void SetSearchTypes(IEnumerable<SearchType_t> aSearchTypes)
+        {
+            List<SearchType_t> searchTypes = new List<SearchType_t>(aSearchTypes);
+            foreach (SearchType_t searchType in new SearchType_t[] { SearchType_t.ePoint, SearchType_t.eAddress, SearchType_t.eNamedTrail, SearchType_t.eUserData, SearchType_t.eYelp })
+            {
+                if (searchTypes.Contains(searchType))
+                {
+                    SearchTypeAdded(searchType);
+                }
+                else
+                {
+                    SearchTypeRemoved(searchType);
+                }
+            }
+        }
+
         // Make the button for a search type available as an option.
         public void ShowSearchType(SearchType_t aSearchType)
         {

@@ -1312,6 +1312,47 @@ namespace bc
             }
         }
 
+        private void HandleTopResultsMenuOpening(object sender, CancelEventArgs e)
+        {
+            FindTopResultsPanel_t panel = this.mTopResultsPanel;
+            e.Cancel = !UpdateResultsMenu(SelectedResult(panel.ResultsList.SelectedItem), panel.CreateRouteFromTrailMenuItem, panel.AddTrailToRouteMenuItem, panel.CreateRouteFromResultMenuItem, panel.AddToRouteMenuItem, panel.MoreInfoMenuItem);
+        }
+
+        private void HandleDetailedResultsMenuOpening(object sender, CancelEventArgs e)
+        {
+            FindResultsPanel_t panel = this.mResultsPanel;
+            e.Cancel = !UpdateResultsMenu(SelectedResult(panel.FancyViewPanel.SelectedItem), panel.CreateRouteFromTrailMenuItem, panel.AddTrailToRouteMenuItem, panel.CreateRouteFromResultMenuItem, panel.AddToRouteMenuItem, panel.MoreInfoMenuItem);
+        }
+
+        /// <summary>
+        /// The result a list item stands for: the Tag of the selected control, as the More Info
+        /// handlers read it.
+        /// </summary>
+        private static FindResult_t SelectedResult(ControlListIntf aSelectedItem)
+        {
+            Control control = aSelectedItem as Control;
+            return control != null ? control.Tag as FindResult_t : null;
+        }
+
+        /// <summary>
+        /// A named trail offers its route items, any other result the result's own; More Info is
+        /// offered only for a result with properties. With no result the menu does not open.
+        /// </summary>
+        private static bool UpdateResultsMenu(FindResult_t aResult, ToolStripMenuItem aCreateRouteFromTrail, ToolStripMenuItem aAddTrailToRoute, ToolStripMenuItem aCreateRouteFromResult, ToolStripMenuItem aAddToRoute, ToolStripMenuItem aMoreInfo)
+        {
+            if (aResult == null)
+            {
+                return false;
+            }
+            bool isTrail = aResult.ResultType == ResultType_t.eNamedTrail;
+            aCreateRouteFromTrail.Visible = isTrail;
+            aAddTrailToRoute.Visible = isTrail;
+            aCreateRouteFromResult.Visible = !isTrail;
+            aAddToRoute.Visible = !isTrail;
+            aMoreInfo.Enabled = aResult.HasProperties;
+            return true;
+        }
+
         private void HandleCreateWaypointClicked(object sender, EventArgs e)
         {
             EventHandler handler;
