@@ -8,6 +8,15 @@ namespace bc
       private unsafe FindExtentsImpl_t * mImpl;
 
       /// <summary>
+      /// Made once by Singleton_t: the native find extents are made around the events object that
+      /// Events hands out.
+      /// </summary>
+      private unsafe FindExtents_t()
+      {
+         mImpl = Module1.CreateFindExtentsImpl(new FindExtentsEventsImpl_t());
+      }
+
+      /// <summary>
       /// Events come from the native implementation each time they are requested; nothing is cached
       /// on the managed side.
       /// </summary>
