@@ -84,9 +84,10 @@ namespace bc
         }
 
         /// <summary>
-        /// The native result, for the derived results that read their own fields from it.
+        /// The native result, for the derived results that read their own fields from it and for
+        /// the map outline of the selected result.
         /// </summary>
-        protected unsafe fnd.ResultIntf_t* NativeResult
+        protected internal unsafe fnd.ResultIntf_t* NativeResult
         {
             get
             {

@@ -40,6 +40,37 @@ namespace bc
 
     #region Member functions    
     
+    /// <summary>
+    /// An area result is outlined and filled, a named trail drawn, on every map view; other
+    /// results have no outline.
+    /// </summary>
+    private unsafe void ShowOutline( FindResult_t aResult )
+    {
+      HideOutline();
+      gdi.Color_t outline;
+      outline.Value = System.Drawing.SystemColors.Highlight.ToArgb();
+      gdi.Color_t fill;
+      fill.Value = System.Drawing.Color.FromArgb( 64, System.Drawing.SystemColors.Highlight ).ToArgb();
+      if( aResult.ResultType == ResultType_t.eArea )
+      {
+        geo.Region_t* region = Module1.GetResultRegion( aResult.NativeResult );
+        if( region != null )
+        {
+          foreach( ToolOverlayIntf_t mapView in mMapViews )
+            mAreaOutlines[mapView] = mapView.CreateGeoRegion( region, &outline, &fill );
+        }
+      }
+      else if( aResult.ResultType == ResultType_t.eNamedTrail )
+      {
+        Standard.NativeValue* segments = Module1.GetResultTrailSegments( aResult.NativeResult );
+        if( segments != null )
+        {
+          foreach( ToolOverlayIntf_t mapView in mMapViews )
+            mTrailOutlines[mapView] = mapView.CreateTrail( segments, &outline );
+        }
+      }
+    }
+
     private void HideOutline()
     {
       Collections.Erase( mAreaOutlines );
