@@ -19,9 +19,18 @@ private bool mIsInitialized;
 
 
 
+/// <summary>
+/// Made once by Instance: the cloud devices hang under one "Cloud Storage" group, which Initialize
+/// registers, and the native client (8 bytes) holds the manager's events in a GC handle at 4,
+/// where GetCloudStorageEvents reads them.
+/// </summary>
 private CloudStorageManager_t()
 {
     mDevices = new Dictionary<string, List<CloudStorageDevice_t>>();
+    mGroup = new GroupTag_t("Cloud Storage");
+    mClient = (CloudStorageManagerClient_t*)Module1.@new(8u);
+    Module1.memset(mClient, 0, 8);
+    *(int*)((byte*)mClient + 4) = (int)System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(new CloudStorageManagerEvents_t()));
 }
 
 /// <summary>
