@@ -29,6 +29,18 @@ namespace bc {
     }
 
     /// <summary>
+    /// Shows the copyright notice of the selected file (the list keys each row by its GPI file
+    /// item id), titled with the file's name.
+    /// </summary>
+    private void HandleCopyrightClicked(object sender, EventArgs e) {
+      if (mGpiFileList.SelectedItems.Count == 0) {
+        return;
+      }
+      System.Windows.Forms.ListViewItem item = mGpiFileList.SelectedItems[0];
+      System.Windows.Forms.MessageBox.Show(this, Module1.GetGpiFileCopyright(item.Name), item.SubItems[mNameColumn.Index].Text);
+    }
+
+    /// <summary>
     /// The check box selects every listed file, or none.
     /// </summary>
     private void SelectAll(object sender, EventArgs e) {
