@@ -606,11 +606,6 @@ internal partial class Module1
 		return aAddressFindPostalCodeFinder_t;
 	}
 
-	internal static unsafe void ConstructRouteIterator(gdb.rte_iterator* aInsertSlot, gdb.rte_iterator* aSource)
-	{
-		EngineStandIn_t.Keep("ConstructRouteIterator", (IntPtr)aInsertSlot, new object[] { (IntPtr)aSource });
-	}
-
 	internal static unsafe Native.AddressFindStateFinder_t* ConstructStateFinder(Native.AddressFindStateFinder_t* aAddressFindStateFinder_t, Native.AddressFindComponentDataProvider_t* aProvider)
 	{
 		EngineStandIn_t.Keep("ConstructStateFinder", (IntPtr)aAddressFindStateFinder_t, new object[] { (IntPtr)aProvider });
@@ -632,11 +627,6 @@ internal partial class Module1
 	internal static unsafe void ConstructTrackId(gdb.TrackId_t* aId)
 	{
 		EngineStandIn_t.Keep("ConstructTrackId", (IntPtr)aId, null);
-	}
-
-	internal static unsafe void ConstructTrackIterator(gdb.trk_iterator* aInsertSlot, gdb.trk_iterator* aSource)
-	{
-		EngineStandIn_t.Keep("ConstructTrackIterator", (IntPtr)aInsertSlot, new object[] { (IntPtr)aSource });
 	}
 
 	internal static unsafe UnitsEventsObserver_t* ConstructUnitsEventsObserver(UnitsEventsObserver_t* aMemory, bc.UnitsEvents_t aArg2)
@@ -1061,11 +1051,6 @@ internal partial class Module1
 	internal static unsafe byte* GetCurrentUser()
 	{
 		return (byte*)EngineStandIn_t.Answer<IntPtr>("CurrentUser", null);
-	}
-
-	internal static unsafe bc.DatabaseEvents_t GetDatabaseEventsFromHandle(DatabaseEventsHandle* aArg1)
-	{
-		return EngineStandIn_t.Answer<bc.DatabaseEvents_t>("DatabaseEventsFromHandle", (IntPtr)aArg1);
 	}
 
 	internal static unsafe bc.DataStore_t* GetDataStore()
@@ -2739,11 +2724,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ReservePointVector", (IntPtr)aSelf, new object[] { aArg2 });
 	}
 
-	internal static unsafe void ReserveRouteCapacity(Standard.RouteList2* aList, int aArg2)
-	{
-		EngineStandIn_t.Keep("ReserveRouteCapacity", (IntPtr)aList, new object[] { aArg2 });
-	}
-
 	internal static unsafe void ReserveRouteProfileSeriesVector(Standard.RouteProfileSeriesVector* aSelf, uint aArg2)
 	{
 		EngineStandIn_t.Keep("ReserveRouteProfileSeriesVector", (IntPtr)aSelf, new object[] { aArg2 });
@@ -2752,11 +2732,6 @@ internal partial class Module1
 	internal static unsafe void ReserveSeries(Standard.SeriesVector* aVector, int aArg2)
 	{
 		EngineStandIn_t.Keep("ReserveSeries", (IntPtr)aVector, new object[] { aArg2 });
-	}
-
-	internal static unsafe void ReserveTrackCapacity(Standard.TrackList2* aList, int aArg2)
-	{
-		EngineStandIn_t.Keep("ReserveTrackCapacity", (IntPtr)aList, new object[] { aArg2 });
 	}
 
 	internal static unsafe void ReserveWaypoints(Standard.WaypointList* aList, uint aArg2)

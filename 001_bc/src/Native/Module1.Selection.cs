@@ -25,4 +25,10 @@ internal unsafe partial class Module1
 		AllocSortedOrderHandle((SortedOrderHandle*)((byte*)aMemory + 148));
 		return aMemory;
 	}
+
+	/// <summary>The database events object whose GC handle stands at aHandle (null while the handle holds none).</summary>
+	internal static DatabaseEventsImpl_t GetDatabaseEventsFromHandle(DatabaseEventsHandle* aHandle)
+	{
+		return *(int*)aHandle == 0 ? null : (DatabaseEventsImpl_t)GCHandle.FromIntPtr((IntPtr)(*(int*)aHandle)).Target;
+	}
 }

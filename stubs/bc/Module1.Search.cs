@@ -1,0 +1,115 @@
+// Stand-in for the native engine's quick search managers and the routing engine's area
+// avoidances (see README). The managers keep their client and the searches they are asked for;
+// with no search database here they find nothing. The avoidance areas are kept per activity
+// profile, under their names, as the code adds, renames and deletes them.
+using System;
+using System.Collections.Generic;
+using bc;
+
+internal unsafe partial class Module1
+{
+	// ---- Quick search: a manager is a 4-byte block; its client is kept for it ("SearchClient").
+
+	private static fnd.Manager_t* CreateSearchManager(FinderClientIntf_t aClient, string aKind)
+	{
+		fnd.Manager_t* vManager = (fnd.Manager_t*)@new(4u);
+		*(int*)vManager = 0;
+		EngineStandIn_t.Keep("SearchClient", (IntPtr)vManager, aClient);
+		EngineStandIn_t.Keep("SearchKind", (IntPtr)vManager, aKind);
+		return vManager;
+	}
+
+	internal static fnd.Manager_t* CreateQuickSearchManager(FinderClientIntf_t aClient)
+	{
+		return CreateSearchManager(aClient, "Places");
+	}
+
+	internal static fnd.Manager_t* CreateCitySearchManager(FinderClientIntf_t aClient)
+	{
+		return CreateSearchManager(aClient, "Cities");
+	}
+
+	/// <summary>The search asked for is kept (text, centre, score type, Yelp, route); no result comes.</summary>
+	internal static void StartQuickSearch(fnd.Manager_t* aManager, string aText, geo.Position_t* aCenter, int aScoreType, bool aSearchYelp, gdb.RouteId_t* aRoute)
+	{
+		EngineStandIn_t.Keep("QuickSearch", (IntPtr)aManager, new object[] { aText, *(long*)aCenter, aScoreType, aSearchYelp, (IntPtr)aRoute });
+	}
+
+	/// <summary>The position kept for the result ("ResultPosition"); none kept, 0,0.</summary>
+	internal static void GetResultPosition(fnd.ResultIntf_t* aResult, geo.Position_t* aPosition)
+	{
+		*(long*)aPosition = EngineStandIn_t.Answer<long>("ResultPosition", (IntPtr)aResult);
+	}
+
+	// ---- Area avoidances: the areas (20-byte boxes) of each profile, by name, in the order added.
+
+	private static List<KeyValuePair<string, byte[]>> AreaAvoidances(int aProfileId)
+	{
+		List<KeyValuePair<string, byte[]>> vAreas = EngineStandIn_t.Answer<List<KeyValuePair<string, byte[]>>>("AreaAvoidances", aProfileId);
+		if (vAreas == null)
+		{
+			vAreas = new List<KeyValuePair<string, byte[]>>();
+			EngineStandIn_t.Keep("AreaAvoidances", aProfileId, vAreas);
+		}
+		return vAreas;
+	}
+
+	private static int FindAreaAvoidance(List<KeyValuePair<string, byte[]>> aAreas, string aName)
+	{
+		return aAreas.FindIndex(vArea => vArea.Key == aName);
+	}
+
+	internal static List<string> GetAreaAvoidanceNames(int aProfileId)
+	{
+		return AreaAvoidances(aProfileId).ConvertAll(vArea => vArea.Key);
+	}
+
+	/// <summary>The box becomes the profile's next area, named "Avoidance N" with the first N not taken.</summary>
+	internal static void AddAreaAvoidance(int aProfileId, geo.Box_t* aBox)
+	{
+		List<KeyValuePair<string, byte[]>> vAreas = AreaAvoidances(aProfileId);
+		byte[] vBox = new byte[20];
+		for (int vIndex = 0; vIndex < 20; vIndex++)
+		{
+			vBox[vIndex] = ((byte*)aBox)[vIndex];
+		}
+		int vNumber = vAreas.Count + 1;
+		while (FindAreaAvoidance(vAreas, "Avoidance " + vNumber) >= 0)
+		{
+			vNumber++;
+		}
+		vAreas.Add(new KeyValuePair<string, byte[]>("Avoidance " + vNumber, vBox));
+	}
+
+	internal static void DeleteAreaAvoidances(int aProfileId, List<string> aNames)
+	{
+		AreaAvoidances(aProfileId).RemoveAll(vArea => aNames.Contains(vArea.Key));
+	}
+
+	/// <summary>An empty name, or one another area of the profile has, is refused.</summary>
+	internal static bool RenameAreaAvoidance(int aProfileId, string aOldName, string aNewName)
+	{
+		List<KeyValuePair<string, byte[]>> vAreas = AreaAvoidances(aProfileId);
+		int vIndex = FindAreaAvoidance(vAreas, aOldName);
+		if (vIndex < 0 || aNewName.Trim().Length == 0 || (aNewName != aOldName && FindAreaAvoidance(vAreas, aNewName) >= 0))
+		{
+			return false;
+		}
+		vAreas[vIndex] = new KeyValuePair<string, byte[]>(aNewName, vAreas[vIndex].Value);
+		return true;
+	}
+
+	/// <summary>The map view keeps the boxes of the named areas it is asked to show ("ViewBoxes").</summary>
+	internal static void ZoomToAreaAvoidances(int aProfileId, List<string> aNames)
+	{
+		List<byte[]> vBoxes = new List<byte[]>();
+		foreach (KeyValuePair<string, byte[]> vArea in AreaAvoidances(aProfileId))
+		{
+			if (aNames.Contains(vArea.Key))
+			{
+				vBoxes.Add(vArea.Value);
+			}
+		}
+		EngineStandIn_t.Keep("ViewBoxes", null, vBoxes);
+	}
+}
