@@ -610,6 +610,11 @@ namespace bc
         private void ReleaseResources()
         {
             HideProperties();
+            mCache.BeforeDisplayCacheChanged -= HandleBeforeDisplayCacheChanged;
+            mCache.DisplayCacheChanged -= HandleDisplayCacheChanged;
+            mCache.Dispose();
+            mComponents.Dispose();
+            mBoldItemFont.Dispose();
         }
 
         protected override void Dispose(bool aDisposing)
