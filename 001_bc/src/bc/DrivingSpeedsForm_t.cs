@@ -204,6 +204,86 @@ namespace bc
 		}
 
 		/// <summary>
+		/// The speeds are kept in km/h and shown in the distance units chosen: km/h for metric, mph
+		/// for statute.
+		/// </summary>
+		private const double kKphPerMph = 1.609344;
+
+		private double ToDisplay(double aKph)
+		{
+			return mDistUnits == DistUnitsTypes_t.eMetric ? aKph : aKph / kKphPerMph;
+		}
+
+		private double ToKph(double aDisplayed)
+		{
+			return mDistUnits == DistUnitsTypes_t.eMetric ? aDisplayed : aDisplayed * kKphPerMph;
+		}
+
+		/// <summary>
+		/// Each spin box's value, in the shown units, back into its speed.
+		/// </summary>
+		private void GetControlValues()
+		{
+			for (int i = 0; i < mControlList.Count && i < mSpeedList.Count; i++)
+			{
+				mSpeedList[i] = ToKph((double)mControlList[i].Value);
+			}
+		}
+
+		/// <summary>
+		/// Each speed into its spin box in the shown units, rounded and kept within the box's range;
+		/// loading does not count as a user change.
+		/// </summary>
+		private void SetControlValues()
+		{
+			bool vModified = mModified;
+			for (int i = 0; i < mControlList.Count && i < mSpeedList.Count; i++)
+			{
+				NumericUpDown vControl = mControlList[i];
+				decimal vValue = (decimal)Math.Round(ToDisplay(mSpeedList[i]));
+				vControl.Value = Math.Max(vControl.Minimum, Math.Min(vControl.Maximum, vValue));
+			}
+			mModified = vModified;
+		}
+
+		private void UpdateUnitLabels()
+		{
+			string vUnits = mDistUnits == DistUnitsTypes_t.eMetric ? "km/h" : "mph";
+			mInterstateUnits.Text = vUnits;
+			mMajorUnits.Text = vUnits;
+			mOtherUnits.Text = vUnits;
+			mCollectorUnits.Text = vUnits;
+			mResidentialUnits.Text = vUnits;
+		}
+
+		/// <summary>
+		/// The routing engine's default speeds replace the shown ones; that counts as a change.
+		/// </summary>
+		private void HandleResetClicked(object sender, EventArgs e)
+		{
+			IList<double> vDefaults = Module1.GetDefaultDrivingSpeeds();
+			for (int i = 0; i < vDefaults.Count && i < mSpeedList.Count; i++)
+			{
+				mSpeedList[i] = vDefaults[i];
+			}
+			SetControlValues();
+			mModified = true;
+		}
+
+		private void ReleaseResources()
+		{
+			Unregister();
+			if (mUnitsOptionsBroadcaster != null)
+			{
+				mUnitsOptionsBroadcaster.UnitsOptionsChanged -= new UnitsOptionsChangedHandler_t(HandleUnitsOptionChanged);
+			}
+			if (components != null)
+			{
+				components.Dispose();
+			}
+		}
+
+		/// <summary>
 		/// ValueChanged handlers are wired separately so programmatic value loads can run without
 		/// marking the form modified.
 		/// </summary>
