@@ -235,6 +235,104 @@ namespace bc
         }
 
         /// <summary>
+        /// Fills the chains and shows the Loran TD being edited: its chain (int at 4), stations (8,
+        /// 12) and offsets (doubles at 16, 24). Showing it is not a change.
+        /// </summary>
+        private unsafe void HandleFormLoad(object aSender, EventArgs aEventArgs)
+        {
+            geo.LoranTD_t* theLoranTD = mLoranTD.op_MemberSelection();
+            mChainCombo.BeginUpdate();
+            mChainCombo.Items.Clear();
+            foreach (NamedChainItem theChain in Module1.GetLoranChains())
+            {
+                mChainCombo.Items.Add(theChain);
+                if (theLoranTD != null && (int)theChain.Second == *(int*)((byte*)theLoranTD + 4))
+                {
+                    mChainCombo.SelectedItem = theChain;
+                }
+            }
+            mChainCombo.EndUpdate();
+            if (mChainCombo.SelectedIndex < 0 && mChainCombo.Items.Count > 0)
+            {
+                mChainCombo.SelectedIndex = 0;
+            }
+            if (theLoranTD != null)
+            {
+                SelectStation(mStation1Combo, *(int*)((byte*)theLoranTD + 8));
+                SelectStation(mStation2Combo, *(int*)((byte*)theLoranTD + 12));
+                mOffset1Text.Text = (*(double*)((byte*)theLoranTD + 16)).ToString("0.0##");
+                mOffset2Text.Text = (*(double*)((byte*)theLoranTD + 24)).ToString("0.0##");
+            }
+            mModified = false;
+        }
+
+        private static void SelectStation(ComboBox aCombo, int aStation)
+        {
+            foreach (NamedStationItem theStation in aCombo.Items)
+            {
+                if ((int)theStation.Second == aStation)
+                {
+                    aCombo.SelectedItem = theStation;
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// A new chain lists its secondary stations in both station boxes, the first two chosen.
+        /// </summary>
+        private void HandleChainChanged(object aSender, EventArgs aEventArgs)
+        {
+            NamedChainItem theChain = mChainCombo.SelectedItem as NamedChainItem;
+            mStation1Combo.Items.Clear();
+            mStation2Combo.Items.Clear();
+            if (theChain != null)
+            {
+                foreach (NamedStationItem theStation in Module1.GetLoranStations(theChain.Second))
+                {
+                    mStation1Combo.Items.Add(theStation);
+                    mStation2Combo.Items.Add(new NamedStationItem(theStation.Name, theStation.Second));
+                }
+            }
+            if (mStation1Combo.Items.Count > 0)
+            {
+                mStation1Combo.SelectedIndex = 0;
+            }
+            if (mStation2Combo.Items.Count > 1)
+            {
+                mStation2Combo.SelectedIndex = 1;
+            }
+            mModified = true;
+        }
+
+        private bool ValidateStation1Offset()
+        {
+            return ValidateOffset(mOffset1Text, mOffset1Error, ref mOffsetOne);
+        }
+
+        private bool ValidateStation2Offset()
+        {
+            return ValidateOffset(mOffset2Text, mOffset2Error, ref mOffsetTwo);
+        }
+
+        /// <summary>
+        /// An offset is a number in microseconds; anything else is flagged beside its box and
+        /// keeps the previous value.
+        /// </summary>
+        private static bool ValidateOffset(TextBox aText, ErrorProvider aError, ref double aOffset)
+        {
+            double theOffset;
+            if (!double.TryParse(aText.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture, out theOffset))
+            {
+                aError.SetError(aText, "Enter a number");
+                return false;
+            }
+            aError.SetError(aText, string.Empty);
+            aOffset = theOffset;
+            return true;
+        }
+
+        /// <summary>
         /// A new station resets its offset to "0.0" and marks the dialog as modified.
         /// </summary>
         private void HandleStation1Changed(object aSender, EventArgs aEventArgs)
