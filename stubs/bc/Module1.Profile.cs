@@ -15,8 +15,19 @@ internal partial class Module1
 		return vPlot;
 	}
 
-	internal static unsafe bc.ProfilePlotBase_t* CreateProfilePlot(Standard.RouteList2* aRoutes) { return NewProfilePlot((IntPtr)aRoutes); }
-	internal static unsafe bc.ProfilePlotBase_t* CreateProfilePlot(Standard.TrackList2* aTracks) { return NewProfilePlot((IntPtr)aTracks); }
+	/// <summary>The items a route or track vector's iterators stand on (the vector itself goes when its maker is done).</summary>
+	private static unsafe object[] VectorItems(int* aVector)
+	{
+		object[] vItems = new object[(aVector[1] - aVector[0]) >> 2];
+		for (int vIndex = 0; vIndex < vItems.Length; vIndex++)
+		{
+			vItems[vIndex] = (IntPtr)((int*)aVector[0])[vIndex];
+		}
+		return vItems;
+	}
+
+	internal static unsafe bc.ProfilePlotBase_t* CreateProfilePlot(Standard.RouteList2* aRoutes) { return NewProfilePlot(VectorItems((int*)aRoutes)); }
+	internal static unsafe bc.ProfilePlotBase_t* CreateProfilePlot(Standard.TrackList2* aTracks) { return NewProfilePlot(VectorItems((int*)aTracks)); }
 	internal static unsafe bc.ProfilePlotBase_t* CreateProfilePlot(Standard.NativeString* aName, gdb.Track_t* aTrack) { return NewProfilePlot((IntPtr)aName, (IntPtr)aTrack); }
 	internal static unsafe bc.ProfilePlotBase_t* CreateProfilePlot(Standard.NativeString* aName, gdb.Route_t* aRoute) { return NewProfilePlot((IntPtr)aName, (IntPtr)aRoute); }
 
