@@ -6,6 +6,30 @@ namespace bc
     internal partial class TripPlannerAddDestinationPanel_t
     {
         /// <summary>
+        /// The page as designed, with the flight and airport searches in its travel panel (their
+        /// size changes grow this page), the trip types listed and the quick search's picks
+        /// followed.
+        /// </summary>
+        public TripPlannerAddDestinationPanel_t()
+        {
+            mActivityProfileListener = new ActivityProfileListener();
+            InitializeComponent();
+            mFlightSearchControl = new TripPlannerFlightSearchControl_t();
+            mAirportSearchControl = new TripPlannerAirportSearchControl_t();
+            mFlightSearchControl.Dock = System.Windows.Forms.DockStyle.Top;
+            mAirportSearchControl.Dock = System.Windows.Forms.DockStyle.Top;
+            mAirportSearchControl.Visible = false;
+            mFlightAndAirportPanel.Controls.Add(mAirportSearchControl);
+            mFlightAndAirportPanel.Controls.Add(mFlightSearchControl);
+            mFlightSearchControl.NewFlightAdded += HandleFlightAdded;
+            mFlightSearchControl.FlightRemoved += HandleFlightRemoved;
+            mFlightSearchControl.ReportDeltaSize += HandleFlightDeltaSizeChanged;
+            mFlightSearchControl.VisibleChanged += HandleFlightSearchVisibilityChanged;
+            ResetActivityComboBox();
+            Module1.GetQuickSearchController().FindItemSelected += HandleFindItemSelected;
+        }
+
+        /// <summary>
         /// The activity profile the trip's legs are driven with (its id), or null when the trip
         /// flies (the first entry of the trip type list).
         /// </summary>
@@ -58,6 +82,10 @@ namespace bc
         private void DisposeManagedResources()
         {
             Module1.GetQuickSearchController().FindItemSelected -= HandleFindItemSelected;
+            mFlightSearchControl.NewFlightAdded -= HandleFlightAdded;
+            mFlightSearchControl.FlightRemoved -= HandleFlightRemoved;
+            mFlightSearchControl.ReportDeltaSize -= HandleFlightDeltaSizeChanged;
+            mFlightSearchControl.VisibleChanged -= HandleFlightSearchVisibilityChanged;
         }
     }
 }

@@ -10,7 +10,7 @@ namespace bc
 	/// Two airport entries, departure and return, each switching between a search text box and a
 	/// label that shows the chosen airport with a revert button.
 	/// </summary>
-	class TripPlannerAirportSearchControl_t : System.Windows.Forms.UserControl
+	partial class TripPlannerAirportSearchControl_t : System.Windows.Forms.UserControl
 	{
 		/// <summary> 
 		/// Required designer variable.

@@ -34,7 +34,7 @@ namespace bc
             mTripPlannerAddDestinationPanel.QuickSearchItemClicked += HandleQuickSearchItemClicked;
             mTripPlannerAddDestinationPanel.SearchSelectedIndexChanged += HandleSearchSelectedIndexChanged;
             mOriginalControlHeight = Height;
-            Reset();
+            mTripPlannerCreateTripPanel.Visible = true;
         }
 
         /// <summary>
