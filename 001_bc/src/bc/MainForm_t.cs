@@ -3542,7 +3542,7 @@ namespace bc
         /// </summary>
         private unsafe void HandleAutoSaveComplete(object sender, RunWorkerCompletedEventArgs aArgs)
         {
-            mAutoSaveDatabase.Reset(0);
+            mAutoSaveDatabase.Reset(null);
             mAutoSaveTimer.Enabled = true;
         }
 
