@@ -964,6 +964,19 @@ namespace bc
 
 
         /// <summary>
+        /// The day's own parts go when it is disposed: the route progress indicator stops and the
+        /// designer's components (menu, tooltip) are let go.
+        /// </summary>
+        private void StopDrawReady()
+        {
+            mProgressPictureBox.Visible = false;
+            if (components != null)
+            {
+                components.Dispose();
+            }
+        }
+
+        /// <summary>
         /// Clean up any resources being used.
         /// </summary>
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
