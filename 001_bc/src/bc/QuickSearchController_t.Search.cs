@@ -37,7 +37,7 @@ namespace bc
             mScoredResults = new List<ScoredResult_t>();
             mMapViews = new List<ToolOverlayIntf_t>();
             mMarkers = new Dictionary<ToolOverlayIntf_t, WorldOverlayIntf_t>();
-            mMarkerImage = new MarkerStyle(Module1.CreateScreenCenterMarker());
+            mMarkerImage = new MarkerStyle(Module1.CreatePinMarker());
             mLastSearchStr = String.Empty;
             mScoreType = ScoreType_t.eDefault;
         }

@@ -14,7 +14,7 @@ namespace bc
     {
       mCurrentTripFolderId = new NativeIntPointer();
       mMarkers = new Dictionary<ToolOverlayIntf_t, WorldOverlayIntf_t>();
-      mMarkerImage = new MarkerStyle(Module1.CreateScreenCenterMarker());
+      mMarkerImage = new MarkerStyle(Module1.CreatePinMarker());
       mTripPlannerAssistantPanel = new TripPlannerAssistantPanel_t();
       mTripPlannerAssistantPanel.Visible = false;
       mTripPlannerAssistantPanel.AddToTrip += HandleAddToTrip;
