@@ -4,7 +4,7 @@ using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
-using ItemBase_t = bc.DBrowserItemBase_t;
+using ItemBase_t = bc.RenderUtilItem_t;
 using RenderUtilItem_t = bc.RenderUtilItem_t;
 
 internal partial class Module1
@@ -46,7 +46,7 @@ internal partial class Module1
         bounds.Width = bounds.Width - (float)ItemIndent;
         RenderUtilItem_RenderListIndent(aGraphics, ref bounds, aItem);
         ItemBase_t.BranchStyle_t style1 = aItem.BranchStyle;
-        if (style1 != ItemBase_t.BranchStyle_t.None)
+        if (style1 != ItemBase_t.BranchStyle_t.eNone)
         {
             RenderUtilItem_RenderListBranch(aGraphics, ref bounds, aItem);
         }

@@ -112,4 +112,10 @@ internal unsafe partial class Module1
 		}
 		EngineStandIn_t.Keep("ViewBoxes", null, vBoxes);
 	}
+
+	/// <summary>The 3D map's avoidance layer keeps the profile whose areas it shows (none while they are hidden).</summary>
+	internal static void HandleAreaAvoidancesDisplayChanged3d(AreaAvoidanceDisplayLayer3d_t* aLayer)
+	{
+		EngineStandIn_t.Keep("AreaAvoidanceLayer3dProfile", (IntPtr)aLayer, ShouldShowAvoidances3d(aLayer) ? (object)GetCurrentProfileId3d(aLayer) : null);
+	}
 }

@@ -97,6 +97,12 @@ namespace bc
 			{
 				this.m_p_native_target = pNativeTarget;
 			}
+			public unsafe void AreaAvoidancesDisplayChanged()
+			{
+				if (this.m_p_native_target == null)
+					throw new System.ArgumentNullException("Delegate call failed: the native sink was not attached or has already detached from the managed proxy (m_p_native_target == NULL).");
+				Module1.HandleAreaAvoidancesDisplayChanged3d(this.m_p_native_target);
+			}
 			public unsafe void detach()
 			{
 				this.m_p_native_target = null;
