@@ -244,6 +244,150 @@ namespace bc
 		}
 
 		/// <summary>
+		/// The page header: the logo at the top left and the page number at the right, with a rule
+		/// under them; drawing then continues below the rule.
+		/// </summary>
+		private void DrawPageHeader(Graphics aGraphics, Int32 aPageNumber)
+		{
+		    float headerHeight = mSmallFontHeight;
+		    Image logo = mDorlerenLogo.Get();
+		    if (logo != null)
+		    {
+		        SizeF logoSize = mDorlerenLogoSize.IsEmpty
+		            ? new SizeF(logo.Width / logo.HorizontalResolution, logo.Height / logo.VerticalResolution)
+		            : mDorlerenLogoSize;
+		        aGraphics.DrawImage(logo, new RectangleF(PointF.Empty, logoSize));
+		        headerHeight = Math.Max(headerHeight, logoSize.Height);
+		    }
+		    string pageNumber = aPageNumber.ToString();
+		    float pageNumberWidth = aGraphics.MeasureString(pageNumber, mSmallFont.Get()).Width;
+		    aGraphics.DrawString(pageNumber, mSmallFont.Get(), Brushes.Black, mPageRect.Width - pageNumberWidth, 0f);
+		    aGraphics.TranslateTransform(0f, headerHeight + mGapBetweenLogoAndLine);
+		    DrawLine(aGraphics);
+		}
+
+		/// <summary>
+		/// The cache's type icon and name in the large font, then its type and owner, code and
+		/// location, and a warning when it is archived or unavailable.
+		/// </summary>
+		private void DrawPreamble(Graphics aGraphics)
+		{
+		    float x = 0f;
+		    Image typeImage = TypeImage;
+		    if (typeImage != null)
+		    {
+		        SizeF typeImageSize = mTypeImageSize.IsEmpty ? new SizeF(mLargeFontHeight, mLargeFontHeight) : mTypeImageSize;
+		        aGraphics.DrawImage(typeImage, new RectangleF(PointF.Empty, typeImageSize));
+		        x = typeImageSize.Width + mLineGap;
+		    }
+		    aGraphics.DrawString(mGeoCacheTag.Name, mLargeFont.Get(), Brushes.Black, x, 0f);
+		    float y = mLargeFontHeight;
+		    string warning = GetWarningMessage();
+		    string[] lines = new string[] { string.Format("{0} by {1}", mGeoCacheTag.Type, mGeoCacheTag.PlacedBy), mGeoCacheTag.Code, mGeoCacheTag.Location, warning };
+		    foreach (string line in lines)
+		    {
+		        if (!string.IsNullOrEmpty(line))
+		        {
+		            aGraphics.DrawString(line, mSmallFont.Get(), line == warning ? Brushes.Red : Brushes.Black, x, y);
+		            y += mSmallFontHeight;
+		        }
+		    }
+		    aGraphics.TranslateTransform(0f, y + mLineGap);
+		}
+
+		private string GetWarningMessage()
+		{
+		    bool flag;
+		    if (bool.TryParse(mGeoCacheTag.Archived, out flag) && flag)
+		    {
+		        return "This cache has been archived.";
+		    }
+		    if (bool.TryParse(mGeoCacheTag.Available, out flag) && !flag)
+		    {
+		        return "This cache is temporarily unavailable.";
+		    }
+		    return string.Empty;
+		}
+
+		/// <summary>
+		/// One row of labelled ratings: difficulty, terrain and size, and for an open cache its
+		/// awesomeness, each value in its coloured field.
+		/// </summary>
+		private void DrawRatings(Graphics aGraphics)
+		{
+		    float x = 0f;
+		    Image ratingsImage = mRatingsImage.Get();
+		    if (ratingsImage != null)
+		    {
+		        SizeF ratingsImageSize = mRatingsImageSize.IsEmpty ? new SizeF(mSmallFontHeight, mSmallFontHeight) : mRatingsImageSize;
+		        aGraphics.DrawImage(ratingsImage, new RectangleF(PointF.Empty, ratingsImageSize));
+		        x = ratingsImageSize.Width + mLineGap;
+		    }
+		    x = DrawRating(aGraphics, x, "Difficulty", mGeoCacheTag.Difficulty, Color.FromArgb(92, 111, 143));
+		    x = DrawRating(aGraphics, x, "Terrain", mGeoCacheTag.Terrain, Color.FromArgb(226, 177, 107));
+		    x = DrawRating(aGraphics, x, "Size", mGeoCacheTag.Size, Color.FromArgb(150, 144, 80));
+		    if (mGeoCacheTag.IsOpenCache)
+		    {
+		        DrawRating(aGraphics, x, "Awesomeness", mGeoCacheTag.Awesomeness, Color.FromArgb(228, 142, 74));
+		    }
+		    aGraphics.TranslateTransform(0f, mSmallFontHeight + mLineGap);
+		}
+
+		/// <summary>
+		/// Draws "label: " and the rating's field at x, and gives the x after them.
+		/// </summary>
+		private float DrawRating(Graphics aGraphics, float aX, string aLabel, float aRating, Color aColor)
+		{
+		    string label = aLabel + ": ";
+		    float labelWidth = aGraphics.MeasureString(label, mSmallFont.Get()).Width;
+		    aGraphics.DrawString(label, mSmallFont.Get(), Brushes.Black, aX, 0f);
+		    float fieldWidth = aGraphics.MeasureString("0.0", mSmallFont.Get()).Width;
+		    DrawRatingsField(aGraphics, aRating, new RectangleF(aX + labelWidth, 0f, fieldWidth, mSmallFontHeight), aColor);
+		    return aX + labelWidth + fieldWidth + mLineGap;
+		}
+
+		/// <summary>
+		/// The details text: the short description, then the long one.
+		/// </summary>
+		private string GetDetailsString()
+		{
+		    return mGeoCacheTag.ShortDescriptionString + mGeoCacheTag.LongDescriptionString;
+		}
+
+		/// <summary>
+		/// "[", the log type's icon and name, "]", then the date and finders, on one line laid out by
+		/// GetLogHeadingLayout; drawing then continues below it.
+		/// </summary>
+		private void DrawLogHeading(Graphics aGraphics, GeoCacheLogIntf_t aLog)
+		{
+		    LogLayout_t layout = GetLogHeadingLayout(aGraphics, aLog);
+		    Font font = mSmallFont.Get();
+		    aGraphics.DrawString("[", font, Brushes.Black, layout.LeftBraceRect);
+		    NativeInterop.IconData icon = null;
+		    aLog.get_Icon(ref icon);
+		    using (icon)
+		    {
+		        if (icon != null && icon.Get() != null && !layout.LogIconRect.IsEmpty)
+		        {
+		            aGraphics.DrawImage(icon.Get(), layout.LogIconRect);
+		        }
+		    }
+		    aGraphics.DrawString(aLog.Type, font, Brushes.Black, layout.TypeRect);
+		    aGraphics.DrawString("]", font, Brushes.Black, layout.RightBraceRect);
+		    aGraphics.DrawString(aLog.Date + " " + aLog.FinderNames, font, Brushes.Black, layout.DateNameRect);
+		    aGraphics.TranslateTransform(0f, layout.RegionRect.Height);
+		}
+
+		/// <summary>
+		/// Managed release: the pages and the logs are let go before the fonts and images.
+		/// </summary>
+		private void Destruct()
+		{
+		    mPageDetailsStack.Clear();
+		    mLogs = null;
+		}
+
+		/// <summary>
 		/// Draws logs from StartingLog, first finishing any text carried over, and records in the
 		/// page details where the next page must resume.
 		/// </summary>
