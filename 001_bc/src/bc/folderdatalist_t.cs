@@ -1223,7 +1223,7 @@ namespace bc
             Globals.GetUserDataEditor().CreateRouteUsingSelectedWaypoints();
         }
 
-        private void HandleJoinSelectedRoutesClicked(object sender, EventArgs e)
+        private unsafe void HandleJoinSelectedRoutesClicked(object sender, EventArgs e)
         {
             Globals.GetUserDataEditor().JoinRoutes(Globals.GetSelection().Rtes());
         }
@@ -1248,7 +1248,7 @@ namespace bc
             Globals.GetUserDataEditor().RemoveShapingPointsFromRoutes();
         }
 
-        private void HandleJoinSelectedTracksClicked(object sender, EventArgs e)
+        private unsafe void HandleJoinSelectedTracksClicked(object sender, EventArgs e)
         {
             Globals.GetUserDataEditor().JoinTracks(Globals.GetSelection().Trks());
         }
