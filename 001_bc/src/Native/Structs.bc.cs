@@ -271,7 +271,7 @@ namespace bc
 	internal partial struct PrintLayerPageLegend_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ProfileObserver_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 224), NativeCppClass] // uint at 220, Module1.12.cs:1028
+	[StructLayout(LayoutKind.Sequential, Size = 292), NativeCppClass] // uint at 220, Module1.12.cs:1028; YSeriesInfoList at 268 and DataSeriesInfoList (12 bytes) at 280, bc/ProfileControl_t.cs:206,234
 	internal partial struct ProfilePlotBase_t
 	{
 		[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // stride 32, Module1.13.cs:106
