@@ -28,9 +28,17 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<int>("acgq", (IntPtr)aItem);
 	}
 
+	/// <summary>The find extents are a 4-byte block holding a GC handle to their events, which adat hands back.</summary>
+	internal static unsafe FindExtentsImpl_t* CreateFindExtentsImpl(bc.FindExtentsEventsImpl_t aEvents)
+	{
+		FindExtentsImpl_t* vImpl = (FindExtentsImpl_t*)@new(4u);
+		*(int*)vImpl = (int)System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(aEvents));
+		return vImpl;
+	}
+
 	internal static unsafe bc.FindExtentsEvents_t adat(FindExtentsImpl_t* aImpl)
 	{
-		return EngineStandIn_t.Answer<bc.FindExtentsEvents_t>("adat", (IntPtr)aImpl);
+		return (bc.FindExtentsEvents_t)System.Runtime.InteropServices.GCHandle.FromIntPtr((IntPtr)(*(int*)aImpl)).Target;
 	}
 
 	/// <summary>The adventure's display group, kept by the adventure's id for oln to find.</summary>
@@ -42,6 +50,7 @@ internal partial class Module1
 			return null;
 		}
 		bc.Adventure_t vGroup = new bc.Adventure_t(vAdventure);
+		vGroup.SetParent(GetAdventureManager().Group);
 		EngineStandIn_t.Keep("Adventure:" + ToManagedString((Standard.NativeOverlayId*)((byte*)vAdventure + 960)), (IntPtr)aImpl, vGroup);
 		return vGroup;
 	}
@@ -288,10 +297,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("aqnq", aItem);
 	}
 
-	internal static object aqou()
-	{
-		return EngineStandIn_t.Answer<object>("aqou", null);
-	}
 
 	internal static void aqwt(System.Windows.Forms.Label aLength)
 	{
@@ -501,9 +506,14 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("InstallMaps", null);
 	}
 
+	/// <summary>Keeps the profile type picked; a change of type changes the current profile, which its listeners hear.</summary>
 	internal static unsafe void ChangeActivityProfileType(win.ProfileStatus* aArg1, int aArg2)
 	{
-		EngineStandIn_t.Keep("ChangeActivityProfileType", (IntPtr)aArg1, new object[] { aArg2 });
+		if (EngineStandIn_t.Answer<int>("ActivityProfileType", (IntPtr)aArg1) != aArg2)
+		{
+			EngineStandIn_t.Keep("ActivityProfileType", (IntPtr)aArg1, aArg2);
+			bc.ActivityProfileListener.NotifyCurrentActivityProfileChanged();
+		}
 	}
 
 	internal static unsafe void CheckDatabaseLimits(gdb.Database_t* aArg1, bc.DeviceLimits_t aDeviceLimits_t, bool aCheckRouteLimitations, bool aCheckRouteViaLimitations, bool aCheckTrackLimitations, bool aCheckWaypointLimiations)
@@ -1023,10 +1033,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string>("AmbientPressureText", (IntPtr)aTrackpoint);
 	}
 
-	internal static bc.AnimatorInstance_t GetAnimatorInstance()
-	{
-		return EngineStandIn_t.Answer<bc.AnimatorInstance_t>("AnimatorInstance", null);
-	}
 
 	internal static unsafe string GetBarometricPressureText(Database.Trackpoint_t* aTrackpoint)
 	{
@@ -1074,10 +1080,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string>("DepthText", (IntPtr)aTrackpoint);
 	}
 
-	internal static bc.DeviceCharacteristics_t GetDeviceCharacteristics()
-	{
-		return EngineStandIn_t.Answer<bc.DeviceCharacteristics_t>("DeviceCharacteristics", null);
-	}
 
 	internal static int GetDeviceFolderImageIndex(bc.Device_t aLDevice, System.Windows.Forms.ImageList aFolderImages, bool aArg3, bool aArg4)
 	{
@@ -1089,10 +1091,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<int>("DeviceImageIndex", aVal);
 	}
 
-	internal static bc.DeviceMap_t GetDeviceMap()
-	{
-		return EngineStandIn_t.Answer<bc.DeviceMap_t>("DeviceMap", null);
-	}
 
 	internal static unsafe System.Collections.Generic.List<NativeInterop.AdventureItem> GetDirtyAdventures(bc.AdventureManagerImpl_t* aImpl)
 	{
@@ -1240,10 +1238,6 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("MapDataManager", null);
 	}
 
-	internal static bc.MapView_t GetMapView()
-	{
-		return EngineStandIn_t.Answer<bc.MapView_t>("MapView", null);
-	}
 
 	internal static unsafe Standard.NativeString* GetMetadataDescription(void* aArg1)
 	{
@@ -2330,9 +2324,58 @@ internal partial class Module1
 		return (App.Core.yy*)EngineStandIn_t.Answer<IntPtr>("poh", (IntPtr)aArg1);
 	}
 
+	/// <summary>
+	/// The library's root list (id -1, all data) is made and registered under the library's group;
+	/// its group is held at 28, where AllData reads it.
+	/// </summary>
 	internal static unsafe void PopulateFolderDatabase(bc.FolderDatabaseImpl_t* aImpl)
 	{
-		EngineStandIn_t.Keep("PopulateFolderDatabase", (IntPtr)aImpl, null);
+		bc.DisplayGroup_t vRoot = wls(aImpl, null);
+		vRoot.SetParent(qvp().Group);
+		SetDisplayGroupHandleTarget((DisplayGroupHandle*)((byte*)aImpl + 28), vRoot);
+		GetDisplayGroupManager().AddDisplayGroup(vRoot, false);
+	}
+
+	/// <summary>A list or folder record of the folder database: its name is the native string at 8.</summary>
+	private static unsafe byte* NewFolderRecord(string aName)
+	{
+		byte* vRecord = (byte*)@new(32u);
+		*(long*)vRecord = 0;
+		Standard.NativeString* vName = ClearString((Standard.NativeString*)(vRecord + 8));
+		fixed (char* vChars = aName ?? string.Empty)
+		{
+			AssignCharacters(vName, vChars, (uint)(aName ?? string.Empty).Length);
+		}
+		return vRecord;
+	}
+
+	/// <summary>
+	/// The tag of a list (or, for aFolder, a list folder) of the folder database, made once from the
+	/// entry CreateFolderList or CreateFolderListFolder kept (the root list, id -1, is "All Data");
+	/// an id with no entry has none.
+	/// </summary>
+	private static unsafe bc.DisplayGroup_t FolderDatabaseTag(bc.FolderDatabaseImpl_t* aSelf, int aId, bool aFolder)
+	{
+		System.Collections.Generic.KeyValuePair<IntPtr, int> vKey = new System.Collections.Generic.KeyValuePair<IntPtr, int>((IntPtr)aSelf, aId);
+		bc.DisplayGroup_t vTag = EngineStandIn_t.Answer<bc.DisplayGroup_t>(aFolder ? "FolderTag" : "ListTag", vKey);
+		object[] vEntry = EngineStandIn_t.Answer<object[]>("FolderEntry", vKey);
+		if (vTag != null || (aId != -1 && (vEntry == null || (bool)vEntry[2] != aFolder)) || (aId == -1 && aFolder))
+		{
+			return vTag;
+		}
+		int* vId = (int*)@new(4u);
+		*vId = aId;
+		byte* vRecord = NewFolderRecord(aId == -1 ? "All Data" : (string)vEntry[1]);
+		if (aFolder)
+		{
+			vTag = new bc.ListFolderTag_t(new NativeInterop.FolderDatabaseHandle(aSelf), new NativeInterop.IntHandle(vId), new NativeInterop.FolderHandle((gfi.Folder_t*)vRecord));
+		}
+		else
+		{
+			vTag = new bc.ListTag_t(new NativeInterop.FolderDatabaseHandle(aSelf), new NativeInterop.IntHandle(vId), new NativeInterop.ListHandle((gfi.List_t*)vRecord));
+		}
+		EngineStandIn_t.Keep(aFolder ? "FolderTag" : "ListTag", vKey, vTag);
+		return vTag;
 	}
 
 	internal static void PopulateHighLevelProfileDropDown(NativeInterop.ToolStripDropDownButton_t aToolStripDropDown, System.EventHandler aArg2)
@@ -3450,16 +3493,15 @@ internal partial class Module1
 		return (std.gh*)EngineStandIn_t.Answer<IntPtr>("wkl", (IntPtr)aProduct);
 	}
 
+	/// <summary>The list's tag (no id: the root list).</summary>
 	internal static unsafe bc.DisplayGroup_t wls(bc.FolderDatabaseImpl_t* aSelf, int* aListId)
 	{
-		EngineStandIn_t.Keep("wls", (IntPtr)aSelf, new object[] { (IntPtr)aListId });
-		return default(bc.DisplayGroup_t);
+		return FolderDatabaseTag(aSelf, aListId == null ? -1 : *aListId, false);
 	}
 
 	internal static unsafe bc.DisplayGroup_t wlu(bc.FolderDatabaseImpl_t* aSelf, int* aFolderId)
 	{
-		EngineStandIn_t.Keep("wlu", (IntPtr)aSelf, new object[] { (IntPtr)aFolderId });
-		return default(bc.DisplayGroup_t);
+		return FolderDatabaseTag(aSelf, *aFolderId, true);
 	}
 
 	internal static unsafe uint wmp(tdb.Product_t* aProduct)

@@ -270,7 +270,8 @@ internal unsafe partial class Module1
 	internal static void SaveActivityProfile(int aProfileId, string aName, int aVehicleProfileId, string aImagePath, bool aHidden)
 	{
 		Dictionary<int, string> vProfiles = ActivityProfiles();
-		if (aProfileId == 0)
+		bool vAdded = aProfileId == 0;
+		if (vAdded)
 		{
 			foreach (int vId in vProfiles.Keys)
 			{
@@ -280,6 +281,14 @@ internal unsafe partial class Module1
 		}
 		vProfiles[aProfileId] = aName;
 		EngineStandIn_t.Keep("ActivityProfileDetails", aProfileId, new object[] { aVehicleProfileId, aImagePath, aHidden });
+		if (vAdded)
+		{
+			ActivityProfileListener.NotifyActivityProfileAdded(aProfileId);
+		}
+		else
+		{
+			ActivityProfileListener.NotifyActivityProfileUpdated(aProfileId);
+		}
 	}
 
 	/// <summary>The profile the routes share (as SetRoutesActivityProfile kept it); 0 when they differ or have none.</summary>

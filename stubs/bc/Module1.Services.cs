@@ -68,9 +68,15 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("SavedRouteCalculationData", aProfileId, (IntPtr)aController);
 	}
 
+	/// <summary>The current profile's id is written where mne reads it; its listeners hear of a change.</summary>
 	internal static void SetCurrentActivityProfileId(win.ProfileStatus* aStatus, int aProfileId)
 	{
-		EngineStandIn_t.Keep("CurrentActivityProfileId", (IntPtr)aStatus, aProfileId);
+		int* vCurrent = mne(aStatus);
+		if (*vCurrent != aProfileId)
+		{
+			*vCurrent = aProfileId;
+			ActivityProfileListener.NotifyCurrentActivityProfileChanged();
+		}
 	}
 
 	// ---- Adventures.

@@ -395,6 +395,45 @@ internal partial class Module1
 		return mAnimatorInstance;
 	}
 
+	internal static bc.AnimatorInstance_t GetAnimatorInstance()
+	{
+		return wnu();
+	}
+
+	private static bc.DeviceMap_t mDeviceMap;
+	private static bc.DeviceCharacteristics_t mDeviceCharacteristics;
+
+	/// <summary>The one waypoint symbol image cache (made on first use).</summary>
+	internal static bc.DeviceMap_t GetDeviceMap()
+	{
+		if (mDeviceMap == null)
+		{
+			mDeviceMap = new bc.DeviceMap_t();
+		}
+		return mDeviceMap;
+	}
+
+	/// <summary>The one device view of the properties dialog (made on first use).</summary>
+	internal static bc.DeviceCharacteristics_t GetDeviceCharacteristics()
+	{
+		if (mDeviceCharacteristics == null)
+		{
+			mDeviceCharacteristics = new bc.DeviceCharacteristics_t();
+		}
+		return mDeviceCharacteristics;
+	}
+
+	internal static bc.MapView_t GetMapView()
+	{
+		return bc.MapDisplayCollection_t.Instance.GetMapView();
+	}
+
+	/// <summary>The program's shared images by name.</summary>
+	internal static bc.NamedImageList_t aqou()
+	{
+		return Singleton_t<bc.NamedImageList_t>.Instance;
+	}
+
 	/// <summary>The active data: the active route, track, waypoint and overlays and their events.</summary>
 	internal static bc.ActiveData_t GetActiveData()
 	{
