@@ -80,6 +80,13 @@ namespace bc
                 Errors.LogError(vException);
             }
 
+            // The library, adventures and cloud storage register their groups, which the folder
+            // list (made above) shows; the device adventure notifier gets its worker.
+            Module1.qvp().Initialize();
+            Module1.GetAdventureManager().Initialize(this, mFolderList);
+            CloudStorageManager_t.Instance.Initialize();
+            DeviceAdventureNotifier_t.Instance.Initialize();
+
             InitializeLayout();
             HandleMapViewsRequested();
             // With the map views in place, the overlay manager follows the database and the
