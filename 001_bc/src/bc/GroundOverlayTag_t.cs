@@ -8,7 +8,7 @@ namespace bc
     /// Holds the display details of one ground overlay and owns its native id handle, which Dispose
     /// releases. Fields start at sentinel values until an update fills them.
     /// </summary>
-    class GroundOverlayTag_t : IDisposable
+    partial class GroundOverlayTag_t : IDisposable
     {
         private readonly NativeInterop.KmlGroundOverlayIdHandle mId;
         private string mName = null;

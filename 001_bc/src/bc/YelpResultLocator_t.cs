@@ -10,7 +10,7 @@ namespace bc {
   /// Forwards a search result to subscribers and disposes the locator and requester handles it
   /// holds.
   /// </summary>
-  class YelpResultLocator_t: IDisposable {
+  partial class YelpResultLocator_t: IDisposable {
 
     public event YelpResultLocationSearchSucceededHandler_t YelpResultLocationSearchSucceeded {
       // Synchronized accessors lock on this instance, so concurrent adds and removes cannot lose a
