@@ -409,6 +409,15 @@ namespace bc
 		}
 
 		/// <summary>
+		/// The route's turn-by-turn directions as the driving directions list shows them, made by
+		/// the routing engine from the calculated route.
+		/// </summary>
+		public virtual unsafe System.Collections.Generic.IList<RouteLineItem_t> GetTurnDirections()
+		{
+			return Module1.GetRouteTurnDirections(Id);
+		}
+
+		/// <summary>
 		/// The name of the route's activity profile.
 		/// </summary>
 		public virtual string ProfileName
