@@ -68,4 +68,16 @@ internal unsafe partial class Module1
 		FindController_t.Instance.SearchText = aText;
 		FindController_t.Instance.FindTopResults();
 	}
+
+	/// <summary>A waypoint id of its own, copied from aId (ids are plain blocks here).</summary>
+	internal static gdb.WaypointId_t* CopyWaypointId(gdb.WaypointId_t* aId)
+	{
+		return (gdb.WaypointId_t*)memmove(@new((uint)sizeof(gdb.WaypointId_t)), aId, (uint)sizeof(gdb.WaypointId_t));
+	}
+
+	/// <summary>A local date and time as native time: whole seconds since 1989-12-31 00:00 UTC (the program's GPS zero).</summary>
+	internal static void ToNativeTime(System.DateTime aLocalTime, App.Core.Time_t* aTime)
+	{
+		*(long*)aTime = (long)(aLocalTime.ToUniversalTime() - new System.DateTime(1989, 12, 31, 0, 0, 0, System.DateTimeKind.Utc)).TotalSeconds;
+	}
 }

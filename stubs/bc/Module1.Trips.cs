@@ -1,0 +1,261 @@
+// Stand-in for the native engine's trip planner store, route stepping, flight status service,
+// import reader, removable media scan, geocache visits, Loran tables, adventure file intake,
+// result geometry and map unlock store (see README). It keeps what the code hands it
+// (EngineStandIn_t) and answers from that: no trip, flight, import database, Loran chain or result
+// shape exists until the code puts one there; removable media are the drive roots that exist. The
+// unlock store accepts no code, so no map is unlocked.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using bc;
+
+internal unsafe partial class Module1
+{
+	// ---- Trips: itineraries by day list id (the waypoint ids in order), destinations by trip folder.
+
+	private static List<T> KeptList<T>(string aName, object aOwner)
+	{
+		List<T> vList = EngineStandIn_t.Answer<List<T>>(aName, aOwner);
+		if (vList == null)
+		{
+			vList = new List<T>();
+			EngineStandIn_t.Keep(aName, aOwner, vList);
+		}
+		return vList;
+	}
+
+	/// <summary>No trip folder can be made without the trip store: the request is kept and no folder comes (-1).</summary>
+	internal static int CreateTrip(TripPlannerAddToTripTag_t aArgs)
+	{
+		KeptList<TripPlannerAddToTripTag_t>("TripRequests", null).Add(aArgs);
+		return -1;
+	}
+
+	internal static void AddDestinationToTrip(int aFolderId, TripPlannerAddToTripTag_t aArgs)
+	{
+		KeptList<IntPtr>("TripDestinations", aFolderId).Add((IntPtr)aArgs.Destination);
+	}
+
+	/// <summary>The trip folders kept as recent ("RecentTrips").</summary>
+	internal static void GetRecentTrips(List<ListFolderTag_t> aTrips)
+	{
+		aTrips.AddRange(KeptList<ListFolderTag_t>("RecentTrips", null));
+	}
+
+	/// <summary>The trip folder kept for the route's name ("TripFolderOfRoute"); none, -1.</summary>
+	internal static int GetTripFolderOfRoute(gdb.RouteId_t* aRouteId)
+	{
+		object vFolder = EngineStandIn_t.Answer<object>("TripFolderOfRoute", ToManagedString((Standard.NativeString*)((byte*)aRouteId + 28)));
+		return vFolder is int ? (int)vFolder : -1;
+	}
+
+	internal static void InsertWaypointInItinerary(int aDayListId, gdb.WaypointId_t* aWaypoint, int aIndex, gdb.Database_t* aDatabase)
+	{
+		List<IntPtr> vItinerary = KeptList<IntPtr>("Itinerary", aDayListId);
+		vItinerary.Insert(Math.Max(0, Math.Min(aIndex, vItinerary.Count)), (IntPtr)aWaypoint);
+	}
+
+	internal static void RemoveWaypointFromItinerary(int aDayListId, int aIndex, gdb.Database_t* aDatabase)
+	{
+		List<IntPtr> vItinerary = KeptList<IntPtr>("Itinerary", aDayListId);
+		if (aIndex >= 0 && aIndex < vItinerary.Count)
+		{
+			vItinerary.RemoveAt(aIndex);
+		}
+	}
+
+	internal static void SetRouteViaActivityProfile(gdb.RouteId_t* aRouteId, int aViaIndex, int aProfileId)
+	{
+		EngineStandIn_t.Keep("RouteViaActivityProfile", new KeyValuePair<IntPtr, int>((IntPtr)aRouteId, aViaIndex), aProfileId);
+	}
+
+	/// <summary>
+	/// The point aStep of aSteps along the route's kept points ("RoutePositions", semicircles);
+	/// with none kept, 0,0. The time, distance and nearby city are those kept for the point.
+	/// </summary>
+	internal static void GetRoutePositionAtStep(gdb.RouteId_t* aRouteId, int aStep, int aSteps, geo.Position_t* aPosition, out string aTimeAndDistance, out string aNearbyCity)
+	{
+		List<long> vPoints = KeptList<long>("RoutePositions", (IntPtr)aRouteId);
+		long vPoint = 0;
+		if (vPoints.Count > 0)
+		{
+			int vIndex = aSteps <= 0 ? 0 : (int)((long)Math.Max(0, Math.Min(aStep, aSteps)) * (vPoints.Count - 1) / aSteps);
+			vPoint = vPoints[vIndex];
+		}
+		*(long*)aPosition = vPoint;
+		aTimeAndDistance = EngineStandIn_t.Answer<string>("RoutePointTimeAndDistance", vPoint) ?? string.Empty;
+		aNearbyCity = EngineStandIn_t.Answer<string>("RoutePointNearbyCity", vPoint) ?? string.Empty;
+	}
+
+	/// <summary>The flight status service is not here: the request is kept and none is pending (null).</summary>
+	internal static gcs.FlightStatusSyncRequest_t* RequestFlightStatus(string aAirline, string aFlightNumber, ComboBox aDepartures, ComboBox aArrivals)
+	{
+		EngineStandIn_t.Keep("FlightStatusRequest", null, new object[] { aAirline, aFlightNumber });
+		return null;
+	}
+
+	// ---- Profiles, playback, driving speeds, map files.
+
+	internal static void GetActivityProfileIds(List<int> aProfileIds)
+	{
+		aProfileIds.AddRange(ActivityProfiles().Keys);
+	}
+
+	internal static double GetAnimatorTotalDistance(AdventureModeAnimator_t* aAnimator)
+	{
+		return EngineStandIn_t.Answer<double>("AnimatorTotalDistance", (IntPtr)aAnimator);
+	}
+
+	internal static IList<double> GetDefaultDrivingSpeeds()
+	{
+		return KeptList<double>("DefaultDrivingSpeeds", null);
+	}
+
+	internal static string GetGpiFileCopyright(string aFile)
+	{
+		return EngineStandIn_t.Answer<string>("GpiFileCopyright", aFile) ?? string.Empty;
+	}
+
+	internal static List<GroundOverlayTag_t> GetGroundOverlays(KmlOverlayTag_t aOverlay)
+	{
+		return KeptList<GroundOverlayTag_t>("GroundOverlays", aOverlay);
+	}
+
+	internal static List<NativeInterop.NamedChainItem> GetLoranChains()
+	{
+		return KeptList<NativeInterop.NamedChainItem>("LoranChains", null);
+	}
+
+	internal static List<NativeInterop.NamedStationItem> GetLoranStations(NativeInterop.LoranChainType_t aChain)
+	{
+		return KeptList<NativeInterop.NamedStationItem>("LoranStations", aChain);
+	}
+
+	// ---- Import: a file read is a 4-byte block keeping its path; its database is the one kept for the path.
+
+	internal static ImportData_t* ReadImportFile(string aFile)
+	{
+		ImportData_t* vData = (ImportData_t*)@new(4u);
+		*(int*)vData = 0;
+		EngineStandIn_t.Keep("ImportFile", (IntPtr)vData, aFile);
+		return vData;
+	}
+
+	internal static gdb.Database_t* GetImportDatabase(ImportData_t* aData)
+	{
+		return (gdb.Database_t*)EngineStandIn_t.Answer<IntPtr>("ImportDatabase", EngineStandIn_t.Answer<string>("ImportFile", (IntPtr)aData) ?? string.Empty);
+	}
+
+	// ---- Removable media: a drive root that exists, as a 4-byte block keeping its path.
+
+	internal static gdx.RemovableMedia_t* OpenRemovableMedia(string aRoot)
+	{
+		if (!Directory.Exists(aRoot))
+		{
+			return null;
+		}
+		gdx.RemovableMedia_t* vMedia = (gdx.RemovableMedia_t*)@new(4u);
+		*(int*)vMedia = 0;
+		EngineStandIn_t.Keep("RemovableMediaRoot", (IntPtr)vMedia, aRoot);
+		return vMedia;
+	}
+
+	internal static bool HasInvalidDeviceXml(gdx.RemovableMedia_t* aMedia)
+	{
+		return EngineStandIn_t.Answer<bool>("InvalidDeviceXml", (IntPtr)aMedia);
+	}
+
+	internal static bool HasUserDataFolder(gdx.RemovableMedia_t* aMedia)
+	{
+		return EngineStandIn_t.Answer<bool>("UserDataFolder", (IntPtr)aMedia);
+	}
+
+	internal static bool HasMapFiles(gdx.RemovableMedia_t* aMedia)
+	{
+		return EngineStandIn_t.Answer<bool>("MapFiles", (IntPtr)aMedia);
+	}
+
+	// ---- Geocaches: visits by the waypoint's name; tags and data handed over are kept.
+
+	internal static bool IsGeocacheFound(gdb.WaypointId_t* aWaypointId)
+	{
+		object vVisit = EngineStandIn_t.Answer<object>("GeocacheVisit", ToManagedString((Standard.NativeString*)((byte*)aWaypointId + 28)));
+		return vVisit is gdb.GeocacheVisit_t.VisitType_t && (gdb.GeocacheVisit_t.VisitType_t)vVisit == gdb.GeocacheVisit_t.VisitType_t.Found;
+	}
+
+	internal static void SetGeocacheVisit(gdb.WaypointId_t* aWaypointId, gdb.GeocacheVisit_t.VisitType_t aVisitType)
+	{
+		EngineStandIn_t.Keep("GeocacheVisit", ToManagedString((Standard.NativeString*)((byte*)aWaypointId + 28)), aVisitType);
+	}
+
+	internal static void LoadGeoCacheTag(GeoCacheTag_t aTag, gdb.WaypointId_t* aWaypointId)
+	{
+		EngineStandIn_t.Keep("GeoCacheTag", (IntPtr)aWaypointId, aTag);
+	}
+
+	internal static void LoadGeoCacheData(GeoCacheTag_t aTag, gdb.GeocacheData_t* aData, App.Core.FlaggedBlock* aTime)
+	{
+		EngineStandIn_t.Keep("GeoCacheTagData", aTag, new object[] { (IntPtr)aData, (IntPtr)aTime });
+	}
+
+	// ---- Adventures: an adventure takes the photos and videos given to it.
+
+	private static readonly string[] sAdventureMediaExtensions = { ".jpg", ".jpeg", ".png", ".bmp", ".gif", ".tif", ".tiff", ".mp4", ".avi", ".mov", ".wmv", ".mpg", ".mpeg" };
+
+	internal static bool ImportAdventureFile(adv.Adventure_t* aAdventure, string aFile)
+	{
+		if (Array.IndexOf(sAdventureMediaExtensions, Path.GetExtension(aFile).ToLowerInvariant()) < 0)
+		{
+			return false;
+		}
+		KeptList<string>("AdventureFiles", (IntPtr)aAdventure).Add(aFile);
+		return true;
+	}
+
+	// ---- Find results and routes made from them.
+
+	internal static gdi.DibSection_t* CreatePinMarker()
+	{
+		return CreateInsertMarker();
+	}
+
+	internal static geo.Region_t* GetResultRegion(fnd.ResultIntf_t* aResult)
+	{
+		return (geo.Region_t*)EngineStandIn_t.Answer<IntPtr>("ResultRegion", (IntPtr)aResult);
+	}
+
+	internal static Standard.NativeValue* GetResultTrailSegments(fnd.ResultIntf_t* aResult)
+	{
+		return (Standard.NativeValue*)EngineStandIn_t.Answer<IntPtr>("ResultTrailSegments", (IntPtr)aResult);
+	}
+
+	internal static string GetResultDistanceString(fnd.ResultIntf_t* aResult)
+	{
+		return EngineStandIn_t.Answer<string>("ResultDistanceString", (IntPtr)aResult) ?? string.Empty;
+	}
+
+	/// <summary>The waypoint kept for the result ("WaypointFromFindResult"); none, null.</summary>
+	internal static WaypointTag_t CreateWaypointFromFindResult(FindResult_t aResult)
+	{
+		return EngineStandIn_t.Answer<WaypointTag_t>("WaypointFromFindResult", aResult);
+	}
+
+	/// <summary>The route asked for is kept for the group (start, end, activity profile); routing is not here.</summary>
+	internal static void CreateRouteBetweenWaypoints(gdb.WaypointId_t* aStart, gdb.WaypointId_t* aEnd, int aProfileId, DisplayGroup_t aDest)
+	{
+		KeptList<object[]>("RoutesAsked", aDest).Add(new object[] { (IntPtr)aStart, (IntPtr)aEnd, aProfileId });
+	}
+
+	// ---- Map unlocks: the unlock service is not here; no code is accepted, so none is held.
+
+	internal static List<KeyValuePair<string, string>> GetMapUnlockCodes()
+	{
+		return new List<KeyValuePair<string, string>>();
+	}
+
+	internal static bool AddMapUnlockCode(string aCode, string aComment)
+	{
+		return false;
+	}
+}
