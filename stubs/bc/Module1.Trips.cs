@@ -241,6 +241,12 @@ internal unsafe partial class Module1
 		return EngineStandIn_t.Answer<WaypointTag_t>("WaypointFromFindResult", aResult);
 	}
 
+	/// <summary>The turn directions kept for the route ("RouteTurnDirections"); none, an empty list.</summary>
+	internal static IList<RouteLineItem_t> GetRouteTurnDirections(gdb.RouteId_t* aRouteId)
+	{
+		return KeptList<RouteLineItem_t>("RouteTurnDirections", (IntPtr)aRouteId);
+	}
+
 	/// <summary>The route asked for is kept for the group (start, end, activity profile); routing is not here.</summary>
 	internal static void CreateRouteBetweenWaypoints(gdb.WaypointId_t* aStart, gdb.WaypointId_t* aEnd, int aProfileId, DisplayGroup_t aDest)
 	{
