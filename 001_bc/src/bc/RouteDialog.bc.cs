@@ -7,7 +7,6 @@ using bc ;
 
 using static Module1 ;
 
-using bc_t = bc.ActivityProfilesSimpleRouteToolBar_t ;
 
 namespace bc
    {
@@ -546,7 +545,7 @@ namespace bc
       private System . Windows . Forms . Label                   mMapLabel ;
       private MapProductsToolBar_t                               mMapProductsToolBar ;
       private System . Windows . Forms . Label                   mActivityLabel ;
-      private bc_t                                               mActivityProfilesToolBar ;
+      private ActivityProfilesSimpleRouteToolBar_t               mActivityProfilesToolBar ;
 
       /// <summary>
       /// Each end of the route keeps its own SourceInfo_t. A null mWaypointId means the slot is
