@@ -312,26 +312,80 @@ internal partial class Module1
 		DownloadOverlaysAgain(aOverlays);
 	}
 
-	// ---- Map display and view: the position and scale the code sets, no drawing.
+	// ---- Map display and view: the position and scale the code sets, no drawing. The map events
+	// observing a display hear when its scale, bearing or size changes (its aspect).
+
+	/// <summary>The map events observing the display (ConstructMapEventsObserver adds them).</summary>
+	private static List<MapEvents_t> DisplayObservers(IntPtr aDisplay)
+	{
+		List<MapEvents_t> vObservers = new List<MapEvents_t>();
+		foreach (IntPtr vObserver in EngineStandIn_t.Answer<List<IntPtr>>("DisplayObservers", aDisplay) ?? new List<IntPtr>())
+		{
+			object[] vKept = EngineStandIn_t.Answer<object[]>("ConstructMapEventsObserver", vObserver);
+			if (vKept != null)
+			{
+				vObservers.Add((MapEvents_t)vKept[0]);
+			}
+		}
+		return vObservers;
+	}
+
+	/// <summary>The display's aspect changed: its observers hear it (and of a new scale or screen size).</summary>
+	private static unsafe void DisplayAspectChanged(IntPtr aDisplay, bool aScaleChanged, bool aSizeChanged)
+	{
+		map.Aspect_t* vAspect = (map.Aspect_t*)EmptyBlock("DisplayAspect", aDisplay, 4u);
+		foreach (MapEvents_t vEvents in DisplayObservers(aDisplay))
+		{
+			if (aScaleChanged)
+			{
+				vEvents.OnScaleUpdated();
+			}
+			if (aSizeChanged)
+			{
+				vEvents.OnScreenSizeChanged();
+			}
+			vEvents.OnUpdateAspect(vAspect);
+		}
+	}
+
+	/// <summary>The display a scale or projector belongs to.</summary>
+	private static unsafe IntPtr DisplayOfView(void* aView)
+	{
+		return EngineStandIn_t.Answer<IntPtr>("DisplayOfView", (IntPtr)aView);
+	}
 
 	internal static unsafe void CreateMapDisplay(NativeInterop.NativeDisplayHandle aDisplay, tdb.ProductSelection_t* aProductSelection, mpl.MapFactory_t* aMapFactory, map.MapCache_t* aMapCache, map.Orientation_t aOrientation)
 	{
-		EngineStandIn_t.Keep("MapDisplay", aDisplay, new object[] { (IntPtr)aProductSelection, (IntPtr)aMapFactory, (IntPtr)aMapCache, aOrientation });
+		// The display is a block of its own, so each view's scale, projector and observers are its own.
+		byte* vDisplay = (byte*)@new(16u);
+		*(long*)vDisplay = 0;
+		*(long*)(vDisplay + 8) = 0;
+		aDisplay.Reset((MapDisplay_t*)vDisplay);
+		EngineStandIn_t.Keep("MapDisplay", (IntPtr)vDisplay, new object[] { (IntPtr)aProductSelection, (IntPtr)aMapFactory, (IntPtr)aMapCache, aOrientation });
 	}
 
 	internal static unsafe map.ScaleIntf_t* DisplayScale(map.DisplayIntf_t* aDisplay)
 	{
-		return (map.ScaleIntf_t*)EmptyBlock("DisplayScale", (IntPtr)aDisplay, 16u);
+		map.ScaleIntf_t* vScale = (map.ScaleIntf_t*)EmptyBlock("DisplayScale", (IntPtr)aDisplay, 16u);
+		EngineStandIn_t.Keep("DisplayOfView", (IntPtr)vScale, (IntPtr)aDisplay);
+		return vScale;
 	}
 
 	internal static unsafe map.ProjectorIntf_t* DisplayProjector(map.DisplayIntf_t* aDisplay)
 	{
-		return (map.ProjectorIntf_t*)EmptyBlock("DisplayProjector", (IntPtr)aDisplay, 16u);
+		map.ProjectorIntf_t* vProjector = (map.ProjectorIntf_t*)EmptyBlock("DisplayProjector", (IntPtr)aDisplay, 16u);
+		EngineStandIn_t.Keep("DisplayOfView", (IntPtr)vProjector, (IntPtr)aDisplay);
+		return vProjector;
 	}
 
 	internal static unsafe void ResizeDisplay(MapDisplay_t* aDisplay, int aWidth, int aHeight)
 	{
-		EngineStandIn_t.Keep("DisplaySize", (IntPtr)aDisplay, new System.Drawing.Size(aWidth, aHeight));
+		System.Drawing.Size vSize = new System.Drawing.Size(aWidth, aHeight);
+		if (EngineStandIn_t.Answer<System.Drawing.Size>("DisplaySize", (IntPtr)aDisplay) != vSize)
+		{
+			EngineStandIn_t.Keep("DisplaySize", (IntPtr)aDisplay, vSize);
+			DisplayAspectChanged((IntPtr)aDisplay, false, true);
+		}
 	}
 
 	/// <summary>The pan offsets add up.</summary>
@@ -339,11 +393,13 @@ internal partial class Module1
 	{
 		System.Drawing.Point vOffset = EngineStandIn_t.Answer<System.Drawing.Point>("PanOffset", (IntPtr)aScale);
 		EngineStandIn_t.Keep("PanOffset", (IntPtr)aScale, new System.Drawing.Point(vOffset.X + aDx, vOffset.Y + aDy));
+		DisplayAspectChanged(DisplayOfView(aScale), false, false);
 	}
 
 	internal static unsafe void SetScaleZoomLevel(map.ScaleIntf_t* aScale, uint aZoomLevel)
 	{
 		EngineStandIn_t.Keep("ZoomLevel", (IntPtr)aScale, aZoomLevel);
+		DisplayAspectChanged(DisplayOfView(aScale), true, false);
 	}
 
 	/// <summary>The scale takes the reference scale's zoom level (the mini map follows the main view's).</summary>
@@ -365,11 +421,13 @@ internal partial class Module1
 		double vBearing = (EngineStandIn_t.Answer<double>("Bearing", (IntPtr)aProjector) + aBearingDelta) % 360.0;
 		EngineStandIn_t.Keep("Bearing", (IntPtr)aProjector, vBearing < 0 ? vBearing + 360.0 : vBearing);
 		EngineStandIn_t.Keep("Pitch", (IntPtr)aProjector, aPitch);
+		DisplayAspectChanged(DisplayOfView(aProjector), false, false);
 	}
 
 	internal static unsafe void AlignNorth(MapDisplay.DisplayIntf_t* aDisplay)
 	{
 		EngineStandIn_t.Keep("Bearing", (IntPtr)DisplayProjector((map.DisplayIntf_t*)aDisplay), 0.0);
+		DisplayAspectChanged((IntPtr)aDisplay, false, false);
 	}
 
 	/// <summary>A copy of the user data for the auto-save; the engine holds no user data here.</summary>

@@ -601,6 +601,13 @@ internal partial class Module1
 	internal static unsafe bc.MapEventsObserver_t* ConstructMapEventsObserver(bc.MapEventsObserver_t* aMemory, bc.MapEvents_t aArg2, MapDisplay.DisplayIntf_t* aDisplay)
 	{
 		EngineStandIn_t.Keep("ConstructMapEventsObserver", (IntPtr)aMemory, new object[] { aArg2, (IntPtr)aDisplay });
+		System.Collections.Generic.List<IntPtr> vObservers = EngineStandIn_t.Answer<System.Collections.Generic.List<IntPtr>>("DisplayObservers", (IntPtr)aDisplay);
+		if (vObservers == null)
+		{
+			vObservers = new System.Collections.Generic.List<IntPtr>();
+			EngineStandIn_t.Keep("DisplayObservers", (IntPtr)aDisplay, vObservers);
+		}
+		vObservers.Add((IntPtr)aMemory);
 		return aMemory;
 	}
 

@@ -898,8 +898,18 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("MapDisplayCollectionDestroyed", (IntPtr)aImpl, true);
 	}
 
+	/// <summary>The observer leaves its display's observers.</summary>
 	internal static void DestroyMapEventsObserver(bc.MapEventsObserver_t* aObserver)
 	{
+		object[] vKept = EngineStandIn_t.Answer<object[]>("ConstructMapEventsObserver", (IntPtr)aObserver);
+		if (vKept != null)
+		{
+			List<IntPtr> vObservers = EngineStandIn_t.Answer<List<IntPtr>>("DisplayObservers", vKept[1]);
+			if (vObservers != null)
+			{
+				vObservers.Remove((IntPtr)aObserver);
+			}
+		}
 		EngineStandIn_t.Keep("ConstructMapEventsObserver", (IntPtr)aObserver, null);
 	}
 
