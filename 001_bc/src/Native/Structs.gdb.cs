@@ -200,6 +200,9 @@ namespace gdb
 		// The waypoint's type: 0 or 14 and above are listed, 1 to 13 are user waypoints (Module1.15.cs:515).
 		[FieldOffset(52)] internal int Type;
 		[FieldOffset(52)] internal int sourceType;
+		// The same int read as the id's source (TripPlannerDayList_t.cs:511): the offset of the
+		// source type FolderDataListCache_t reads.
+		[FieldOffset(52)] internal bc_t.broadcam_source Source;
 		// The symbol the id keeps beside its type, the id's last field.
 		[FieldOffset(56)] internal int mSymbolId;
 

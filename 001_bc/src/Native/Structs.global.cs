@@ -79,8 +79,23 @@ internal partial struct MDB_upinfo_tag_type { }
 internal partial struct ManagedHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct NativeHandleData { }
-[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
-internal partial struct NativePhotoCollection { }
+// The geotagger's photo list: the photos at 0 (the 12-byte vector Module1.CreatePhotoCollection
+// zeroes) and the photos it skipped at 12 (GeoTagResultsPage_t.cs:30 counts them).
+[StructLayout(LayoutKind.Explicit, Size = 24), NativeCppClass]
+internal partial struct NativePhotoCollection
+{
+	[FieldOffset(12)] internal PhotoVector_t SkippedPhotos;
+}
+// A vector of photo pointers: first, last and end of storage.
+[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass]
+internal struct PhotoVector_t
+{
+	internal int mFirst;
+	internal int mLast;
+	internal int mEnd;
+
+	internal int Count { get { return (mLast - mFirst) / 4; } }
+}
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct NativeVersionList { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown

@@ -677,7 +677,11 @@ namespace bc
             eDELETE = 1,
             Cut = 2,
             eExpand = 3,
-            eCollapse = 4
+            eCollapse = 4,
+            eRevert = 5
         }
+
+        // The revert action as TripPlannerHubContainer_t.ProcessBroadcast compares it.
+        public const action ActionRevert = action.eRevert;
     }
 }

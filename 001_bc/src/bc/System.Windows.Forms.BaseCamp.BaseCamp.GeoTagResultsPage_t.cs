@@ -27,7 +27,7 @@ namespace bc {
 		/// Back is offered only when no photo was skipped. A single skipped photo disables it.
 		/// </summary>
 		public override bool EnableBack() {
-			return this.mParentDialog.PhotoMatches.SkippedPhotos.Count <= 0;
+			return this.mParentDialog.PhotoMatches->SkippedPhotos.Count <= 0;
 		}
 
 		public override bool EnableFinish() {

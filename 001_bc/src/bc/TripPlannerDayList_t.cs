@@ -474,7 +474,7 @@ namespace bc
         /// OnDragOver
         /// </summary>
         /// <param name="aArgs"></param>
-        protected override void OnDragOver(DragEventArgs aArgs)
+        protected override unsafe void OnDragOver(DragEventArgs aArgs)
         {
             base.OnDragOver(aArgs);
 
@@ -508,7 +508,7 @@ namespace bc
                             // eSourceMyPlaces is accepted as a move but clears the insertion
                             // marker, so a drop from here leaves DroppedIndex at -1.
                             if (container.Controller.ListId != dragged.Controller.ListId
-                                && dragged.Controller.WaypointId.Source == bc_t.broadcam_source.eSourceMyPlaces)
+                                && dragged.Controller.WaypointId->Source == bc_t.broadcam_source.eSourceMyPlaces)
                             {
                                 mInsertionMarkerIndex = -1;
                                 aArgs.Effect = DragDropEffects.Move;
