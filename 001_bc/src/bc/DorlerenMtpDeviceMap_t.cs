@@ -16,6 +16,16 @@ namespace bc
         uint mUnitId;
         ushort mSoftwareVersion;
 
+        /// <summary>
+        /// The map side of an MTP unit: the same identity as its data side, read from the media.
+        /// </summary>
+        public DorlerenMtpDeviceMap_t(NativeInterop.MtpRemovableMediaRef aPhysicalDevice, string aParentDeviceId)
+        {
+            string partNumber;
+            Module1.GetMtpDeviceIdentity(aPhysicalDevice.Get(), out this.mPnpId, out this.mStorageId, out this.mUnitId, out this.mSoftwareVersion, out partNumber);
+            this.ParentDeviceId = aParentDeviceId;
+        }
+
         public string PnpId
         {
             get

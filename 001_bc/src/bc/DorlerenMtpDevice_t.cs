@@ -19,6 +19,21 @@ namespace bc
         readonly NativeInterop.DeviceFileHandle mDeviceFile;
         readonly NativeInterop.GeocacheVisitLog mGeocacheVisitsPath;
 
+        /// <summary>
+        /// An MTP unit on the media found: its identity (plug-and-play id, storage id, unit id,
+        /// software version, part number), device file and geocache visit log come from the
+        /// media, and it is listed under the device it was found on.
+        /// </summary>
+        protected DorlerenMtpDevice_t(NativeInterop.MtpRemovableMediaRef aPhysicalDevice, string aParentDeviceId)
+        {
+            gdx.MtpRemovableMedia_t* media = aPhysicalDevice.Get();
+            this.mPhysicalDevice.Set((gdx.Device_t*)media);
+            Module1.GetMtpDeviceIdentity(media, out this.mPnpId, out this.mStorageId, out this.mUnitId, out this.mSoftwareVersion, out this.mPartNumber);
+            this.mDeviceFile = new NativeInterop.DeviceFileHandle(Module1.GetMtpDeviceFile(media));
+            this.mGeocacheVisitsPath = new NativeInterop.GeocacheVisitLog(Module1.GetMtpGeocacheVisitLog(media));
+            this.ParentDeviceId = aParentDeviceId;
+        }
+
         public void DeviceFile(ref NativeInterop.DeviceFileHandle deviceFile)
         {
             // The caller gets a new handle built from mDeviceFile instead of the member itself.
