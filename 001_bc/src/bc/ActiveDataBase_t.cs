@@ -44,6 +44,13 @@ internal abstract class ActiveDataBase_t<T> : Singleton_t<T>
 		return mEvents;
 		} // Events
 	/// <summary>
+	/// The native active data this wraps (the same pointer the events are built over).
+	/// </summary>
+	public unsafe gdb.ActiveData_t* NativeActiveData()
+		{
+		return (gdb.ActiveData_t*)mImpl;
+		} // NativeActiveData
+	/// <summary>
 	/// The events object is built over the same native pointer, cast to the active-data type.
 	/// </summary>
 	protected unsafe ActiveDataBase_t( ActiveDataImplBase_t* aImpl )
