@@ -1101,7 +1101,7 @@ internal partial class Module1
 
 	internal static unsafe System.Collections.Generic.List<NativeInterop.AdventureItem> GetDirtyAdventures(bc.AdventureManagerImpl_t* aImpl)
 	{
-		return EngineStandIn_t.Answer<System.Collections.Generic.List<NativeInterop.AdventureItem>>("DirtyAdventures", (IntPtr)aImpl);
+		return EngineStandIn_t.Answer<System.Collections.Generic.List<NativeInterop.AdventureItem>>("DirtyAdventures", (IntPtr)aImpl) ?? new System.Collections.Generic.List<NativeInterop.AdventureItem>();
 	}
 
 	internal static unsafe bool GetDisplayFlag(void* aArg1, uint aProductId)
@@ -1321,9 +1321,10 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string>("SearchTypeName", aArg1);
 	}
 
-	internal static object GetSelectedLanguage()
+	/// <summary>The language picked for the program (as kept); none picked, the user interface culture's.</summary>
+	internal static string GetSelectedLanguage()
 	{
-		return EngineStandIn_t.Answer<object>("SelectedLanguage", null);
+		return EngineStandIn_t.Answer<string>("SelectedLanguage", null) ?? System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
 	}
 
 	internal static unsafe void* GetSettings()
@@ -1333,7 +1334,7 @@ internal partial class Module1
 
 	internal static System.Collections.IEnumerable GetSortedActiveMapProductTagCollection()
 	{
-		return EngineStandIn_t.Answer<System.Collections.IEnumerable>("SortedActiveMapProductTagCollection", null);
+		return EngineStandIn_t.Answer<System.Collections.IEnumerable>("SortedActiveMapProductTagCollection", null) ?? new bc.MapProductTag_t[0];
 	}
 
 	internal static unsafe Standard.NativeString* GetStringPointer(App.Core.StringHolder* aArg1)
