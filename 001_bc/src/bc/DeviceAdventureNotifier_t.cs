@@ -27,37 +27,6 @@ namespace bc
             mWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(HandleWorkerComplete);
         }
 
-        /// <summary>
-        /// Runs on the worker: the device handed to it is searched for adventures that could be
-        /// made from its data; the device is the result when there are some.
-        /// </summary>
-        private void HandleWorkerStart(object aSender, DoWorkEventArgs aArgs)
-        {
-            DataDevice_t device = aArgs.Argument as DataDevice_t;
-            aArgs.Result = (device != null && Module1.HasPossibleAdventures(device)) ? device : null;
-            if (mWorker.CancellationPending)
-            {
-                aArgs.Cancel = true;
-            }
-        }
-
-        /// <summary>
-        /// A device with possible adventures is named in a notification, unless the user turned
-        /// those off.
-        /// </summary>
-        private void HandleWorkerComplete(object aSender, RunWorkerCompletedEventArgs aArgs)
-        {
-            if (aArgs.Cancelled || aArgs.Error != null)
-            {
-                return;
-            }
-            DataDevice_t device = aArgs.Result as DataDevice_t;
-            if (device != null && DeviceAdventureNotification_t.ShouldDisplay())
-            {
-                Module1.ShowDeviceAdventureNotification(device);
-            }
-        }
-
         public static DeviceAdventureNotifier_t Instance
         {
             get
