@@ -173,7 +173,7 @@ namespace bc
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool ShouldDisplay()
 		{
-			bool retVal = BaseView_t.ApplicationOptions.ShowIntroDialog;
+			bool retVal = Module1.GetUserSettings().ApplicationOptions.ShowIntroDialog;
 			return retVal;
 		}
 
@@ -194,7 +194,7 @@ namespace bc
 			// hidden never changes ShowIntroDialog. Checking the box stores false.
 			if (mDoNotShowAgainCheckBox.Visible)
 			{
-				BaseView_t.ApplicationOptions.ShowIntroDialog = !(mDoNotShowAgainCheckBox.Checked);
+				Module1.GetUserSettings().ApplicationOptions.ShowIntroDialog = !(mDoNotShowAgainCheckBox.Checked);
 			}
 		}
 
@@ -494,12 +494,20 @@ namespace bc
 
 		private void HandleViewTutorialClicked(Object sender, EventArgs e)
 		{
-			Txt.ShowHelpChm(Application.TutorialVideosUrl());
+			Module1.OpenUrl(Module1.GetApplicationFeatures().TutorialVideosUrl());
 		}
 
 		private void HandleViewHelpClicked(Object sender, EventArgs e)
 		{
-			Txt.ShowHelpChm(Application.HelpUrl());
+			Module1.OpenUrl(Module1.GetApplicationFeatures().HelpUrl());
+		}
+
+		private void DisposeManaged()
+		{
+			if (components != null)
+			{
+				components.Dispose();
+			}
 		}
 
 		private void HandlePlayVideoClicked(Object sender, EventArgs e)
@@ -508,7 +516,7 @@ namespace bc
 			web.Dock = DockStyle.Fill;
 			web.IsWebBrowserContextMenuEnabled = false;
 			web.ScriptErrorsSuppressed = true;
-			web.Navigate(Application.GettingStartedVideoUrl());
+			web.Navigate(Module1.GetApplicationFeatures().GettingStartedVideoUrl());
 			BaseAppForm_t videoDialog = new BaseAppForm_t();
 			videoDialog.Width = 700 + 3;
 			videoDialog.Height = 500 + 30;
@@ -595,10 +603,10 @@ namespace bc
     #region Construction/Destruction
 		public InitializeActivityProfileModule_t()
 		{
-			string settings = Localizer.GetString("Settings");
+			string settings = Module1.asep().GetString("Settings");
 			// Gives a description such as "Checking - Settings" built from the two localized
 			// strings.
-			SetDescriptors(settings, Localizer.GetString("Checking") + " - " + settings, string.Empty);
+			SetDescriptors(settings, Module1.asep().GetString("Checking") + " - " + settings, string.Empty);
 		}
     #endregion
 
@@ -726,7 +734,7 @@ namespace bc
 			Binding NameBinding = new Binding("Text", mOverlay, "Name", true, DataSourceUpdateMode.OnValidation);
 			NameBinding.Parse += new ConvertEventHandler(Singleton_t<UserDataNamingConverter_t>.Instance.HandleJovlNameParse);
 			mName.DataBindings.Add(NameBinding);
-			BaseView_t.Editor.Register(mName);
+			Module1.GetDelayedBinding().Register(mName);
 		}
 
 		private void OnPositionChanged(EventArgs aArgs)
@@ -739,9 +747,9 @@ namespace bc
 
 		private void HandleDownloadChanged(System.Object aSender, System.EventArgs aArgs)
 		{
-			// This is re-evaluated on every download change, so the box follows the overlay
-			// manager's current rename permission.
-			mName.ReadOnly = !(BaseView_t.OverlayManager.RenameEnabled());
+			// This is re-evaluated on every download change, so the box follows the user data
+			// editor's current rename permission, as the overlay properties tab's does.
+			mName.ReadOnly = !(Module1.GetUserDataEditor().RenameEnabled());
 		}
 
 		private void HandleScaleUpdated()
@@ -749,6 +757,22 @@ namespace bc
 			// Going through the Position setter means a redraw or rescale that leaves the balloon
 			// in place raises no event.
 			Position = CalculateBalloonPosition();
+		}
+
+		/// <summary>
+		/// The overlay's balloon stays where it was placed, as SimpleJnxOverlayProperties_t's does.
+		/// </summary>
+		private PositionTag_t CalculateBalloonPosition()
+		{
+			return Position;
+		}
+
+		private void DisposeManaged()
+		{
+			if (mComponents != null)
+			{
+				mComponents.Dispose();
+			}
 		}
 
 		private void HandleScreenSizeChanged()
