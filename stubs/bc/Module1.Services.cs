@@ -325,4 +325,37 @@ internal unsafe partial class Module1
 	internal static void AddRoutesToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { EngineStandIn_t.Keep("AddedToRoute", aRoute, aData.UserDataList); }
 	internal static void AddTracksToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { EngineStandIn_t.Keep("AddedToRoute", aRoute, aData.UserDataList); }
 	internal static void AddDataToTrack(TrackTag_t aTrack, DisplayGroupDataDragDrop_t aData) { EngineStandIn_t.Keep("AddedToTrack", aTrack, aData.UserDataList); }
+
+	// ---- MTP units: what is kept for the unit's media (its identity, device file, visit log, sync).
+
+	/// <summary>The identity kept for the media (plug-and-play id, storage id, unit id, software version, part number); none kept, empty.</summary>
+	internal static void GetMtpDeviceIdentity(gdx.MtpRemovableMedia_t* aMedia, out string aPnpId, out string aStorageId, out uint aUnitId, out ushort aSoftwareVersion, out string aPartNumber)
+	{
+		object[] vIdentity = EngineStandIn_t.Answer<object[]>("MtpDeviceIdentity", (IntPtr)aMedia) ?? new object[] { string.Empty, string.Empty, 0u, (ushort)0, string.Empty };
+		aPnpId = (string)vIdentity[0];
+		aStorageId = (string)vIdentity[1];
+		aUnitId = (uint)vIdentity[2];
+		aSoftwareVersion = (ushort)vIdentity[3];
+		aPartNumber = (string)vIdentity[4];
+	}
+
+	/// <summary>The media's device file pointer holder (4 bytes: the device file kept for it, or none).</summary>
+	internal static App.Core.FileIntfPointer* GetMtpDeviceFile(gdx.MtpRemovableMedia_t* aMedia)
+	{
+		int* vHolder = (int*)EmptyBlock("MtpDeviceFileHolder", (IntPtr)aMedia, 4u);
+		*vHolder = (int)EngineStandIn_t.Answer<IntPtr>("MtpDeviceFile", (IntPtr)aMedia);
+		return (App.Core.FileIntfPointer*)vHolder;
+	}
+
+	/// <summary>A copy of the geocache visit log's path kept for the media (the caller frees it); none kept, none.</summary>
+	internal static void* GetMtpGeocacheVisitLog(gdx.MtpRemovableMedia_t* aMedia)
+	{
+		string vPath = EngineStandIn_t.Answer<string>("MtpGeocacheVisitLog", (IntPtr)aMedia);
+		return vPath == null ? null : NewNativeString(vPath);
+	}
+
+	internal static bool MtpSupportsUserDataSync(gdx.MtpRemovableMedia_t* aMedia)
+	{
+		return EngineStandIn_t.Answer<bool>("MtpUserDataSync", (IntPtr)aMedia);
+	}
 }
