@@ -1224,22 +1224,19 @@ namespace bc
 		[global::System.Configuration.DefaultSettingValue("true")]
 		[global::System.Configuration.SettingsSerializeAs(global::System.Configuration.SettingsSerializeAs.String)]
 		public bool DisplayMapTooltip {
-			// The key string is "DisplayMapToolTip", spelled differently from the property name.
-			// Anything that reads or resets this setting by name must use the key string.
-			get { return Convert.ToBoolean(this["DisplayMapToolTip"]); }
-			set { this["DisplayMapToolTip"] = (bool)value; }
+			get { return Convert.ToBoolean(this["DisplayMapTooltip"]); }
+			set { this["DisplayMapTooltip"] = (bool)value; }
 		}
 
 		/// <summary>
-		/// The default is 3000. The key string is "MapToolTipDelay", spelled differently from the
-		/// property name.
+		/// The default is 3000.
 		/// </summary>
 		[global::System.Configuration.UserScopedSetting()]
 		[global::System.Configuration.DefaultSettingValue("3000")]
 		[global::System.Configuration.SettingsSerializeAs(global::System.Configuration.SettingsSerializeAs.String)]
 		public int MapTooltipDelay {
-			get { return Convert.ToInt32(this["MapToolTipDelay"]); }
-			set { this["MapToolTipDelay"] = (int)value; }
+			get { return Convert.ToInt32(this["MapTooltipDelay"]); }
+			set { this["MapTooltipDelay"] = (int)value; }
 		}
 	}
 }
