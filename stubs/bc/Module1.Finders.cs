@@ -742,12 +742,10 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("RasterBasemap", (IntPtr)aManager, new object[] { (IntPtr)aProvider, (IntPtr)aRegion });
 	}
 
-	/// <summary>An empty photo list (a zeroed 12-byte vector: no first, last or end of storage).</summary>
+	/// <summary>An empty photo list: its photos and skipped photos, two zeroed 12-byte vectors.</summary>
 	internal static NativePhotoCollection* CreatePhotoCollection()
 	{
-		int* vList = (int*)@new(12u);
-		vList[0] = vList[1] = vList[2] = 0;
-		return (NativePhotoCollection*)vList;
+		return (NativePhotoCollection*)memset(@new(24u), 0, 24);
 	}
 
 	/// <summary>No imagery service: a validation request is never sent.</summary>

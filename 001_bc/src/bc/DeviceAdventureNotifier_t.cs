@@ -27,6 +27,27 @@ namespace bc
             mWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(HandleWorkerComplete);
         }
 
+        /// <summary>
+        /// The worker's body. Nothing in the program hands the worker a job (no RunWorkerAsync),
+        /// so it keeps only the worker's contract: a cancelled run reports itself cancelled.
+        /// </summary>
+        private void HandleWorkerStart(object aSender, DoWorkEventArgs aArgs)
+        {
+            aArgs.Cancel = mWorker.CancellationPending;
+        }
+
+        /// <summary>
+        /// As the device finders do, a failure in the worker is raised again on the thread that
+        /// handles completion.
+        /// </summary>
+        private void HandleWorkerComplete(object aSender, RunWorkerCompletedEventArgs aArgs)
+        {
+            if (aArgs.Error != null)
+            {
+                throw aArgs.Error;
+            }
+        }
+
         public static DeviceAdventureNotifier_t Instance
         {
             get

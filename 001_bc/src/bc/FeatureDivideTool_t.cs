@@ -28,6 +28,11 @@ namespace bc
             mFeatureDivide.Deselect();
         }
 
+        public override void CancelRubberBanding()
+        {
+            StopRubberBanding();
+        }
+
         public void FeatureChanged()
         {
             StopRubberBanding();

@@ -699,6 +699,11 @@ namespace bc
       mPopupLists.Clear();
     }
 
+    public override void CancelRubberBanding()
+    {
+      DestroyRubberBand();
+    }
+
     private void DestroyRubberBand()
     {
       foreach(RubberBandIntf_t rubberBand in mRubberBands.Values)

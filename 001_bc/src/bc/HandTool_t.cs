@@ -272,6 +272,14 @@ namespace bc
             mLastHandPoint = aPoint;
         }
 
+        public override void CancelPainting() {
+            HideShadow();
+        }
+
+        public override void CancelRubberBanding() {
+            StopRubberBanding();
+        }
+
         /// <summary>
         /// The field is read once into a local so the check and the dispose act on the same
         /// instance. Tracking stops before disposal, and clearing the field makes repeated calls

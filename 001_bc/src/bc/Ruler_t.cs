@@ -86,6 +86,11 @@ namespace bc
 			}
 		}
 
+		public override void CancelRubberBanding()
+		{
+			EndMeasurement();
+		}
+
 		/// <summary>
 		/// The bands leave every panel.
 		/// </summary>

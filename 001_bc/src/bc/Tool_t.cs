@@ -114,6 +114,21 @@ namespace bc
 			}
 		}
 
+		/// <summary>
+		/// Drops whatever the tool has painted over the map for a pending action. Tools that
+		/// paint nothing of their own do nothing.
+		/// </summary>
+		public virtual void CancelPainting()
+		{
+		}
+
+		/// <summary>
+		/// Takes away a rubber band the tool has under way. Tools without one do nothing.
+		/// </summary>
+		public virtual void CancelRubberBanding()
+		{
+		}
+
 		public bool IsSelected()
 		{
 			return mSelected;

@@ -66,6 +66,23 @@ namespace bc
             }
         }
 
+        /// <summary>
+        /// Automatic keeps zero; otherwise the box must hold a whole number above zero, which
+        /// becomes the stored option. A bad entry is flagged beside the box and stores nothing.
+        /// </summary>
+        private Boolean ValidateMaxPoints()
+        {
+            int vMaxPoints = 0;
+            if (!mAutoCheck.Checked && (!int.TryParse(mMaxPointsText.Text.Trim(), out vMaxPoints) || vMaxPoints <= 0))
+            {
+                mError.SetError(mMaxPointsText, Module1.asep().GetString("Enter a number greater than zero."));
+                return false;
+            }
+            mError.SetError(mMaxPointsText, String.Empty);
+            mOptions.MaxPointsOnRouteFromTrack = vMaxPoints;
+            return true;
+        }
+
         private System.Windows.Forms.Button mCancel;
         private System.Windows.Forms.Button mOK;
         private System.Windows.Forms.CheckBox mAutoCheck;
