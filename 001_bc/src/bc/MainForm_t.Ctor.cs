@@ -69,13 +69,14 @@ namespace bc
             Updates.Model().PromptForSoftwareUpdate += HandleTimeToPromptForSoftwareUpdate;
             Application.Idle += HandleApplicationIdle;
 
-            // The task dialog is WPF: where its assemblies can't be loaded, the launcher stays
-            // null and the task dialog is not offered (the callers check for null).
+            // The task dialog is WPF: where its assemblies can't be loaded (Mono reports a missing
+            // WPF assembly as a bad image when it resolves the controller's window field), the
+            // launcher stays null and the task dialog is not offered (the callers check for null).
             try
             {
                 mTaskUILauncher = new TaskUILauncher_t(this, this);
             }
-            catch (Exception vException) when (vException is FileNotFoundException || vException is TypeLoadException)
+            catch (Exception vException) when (vException is FileNotFoundException || vException is TypeLoadException || vException is BadImageFormatException)
             {
                 Errors.LogError(vException);
             }
