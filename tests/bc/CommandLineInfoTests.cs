@@ -1,5 +1,6 @@
+extern alias bcapp;
 using System.IO;
-using bc;
+using bcapp::bc;
 using Xunit;
 
 namespace Tests.bc {
