@@ -20,6 +20,8 @@ namespace bc
             mSplashScreen.Update();
 
             mCommandLineInfo = aCommandLineInfo;
+            // Windows made while this one is built (the trip planner's suggestion lists) are owned by it.
+            Module1.GetApplication().InitMainFormHandle(this);
             mOptions = Module1.GetUserSettings().ApplicationOptions;
             if (aCommandLineInfo.ResetOptions)
             {
