@@ -9,13 +9,14 @@ namespace bc
     internal partial class MainForm_t
     {
         /// <summary>
-        /// The splash screen shows while the window is built. The options are the user settings'
+        /// The splash screen shows while the window is built; it is owned by the window (it
+        /// places itself from its owner's position). The options are the user settings'
         /// (reset to their defaults with /ResetOptions); the native device notifiers, the
         /// auto-save database and the unlock window start empty and are released in Dispose.
         /// </summary>
         public MainForm_t(CommandLineInfo_t aCommandLineInfo)
         {
-            mSplashScreen = new SplashScreen_t(null);
+            mSplashScreen = new SplashScreen_t(this);
             mSplashScreen.Show();
             mSplashScreen.Update();
 
