@@ -19,6 +19,12 @@ namespace bc
             mFlightSearchControl.Dock = System.Windows.Forms.DockStyle.Top;
             mAirportSearchControl.Dock = System.Windows.Forms.DockStyle.Top;
             mAirportSearchControl.Visible = false;
+            // The designer code names the panel that holds the two searches but never makes it.
+            mFlightAndAirportPanel = new System.Windows.Forms.Panel();
+            mFlightAndAirportPanel.Name = "mFlightAndAirportPanel";
+            mFlightAndAirportPanel.AutoSize = true;
+            mFlightAndAirportPanel.Dock = System.Windows.Forms.DockStyle.Top;
+            Controls.Add(mFlightAndAirportPanel);
             mFlightAndAirportPanel.Controls.Add(mAirportSearchControl);
             mFlightAndAirportPanel.Controls.Add(mFlightSearchControl);
             mFlightSearchControl.NewFlightAdded += HandleFlightAdded;
