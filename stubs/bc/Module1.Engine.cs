@@ -282,11 +282,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("AppendPolylinePosition", (IntPtr)aArg1, new object[] { (IntPtr)aViaPos });
 	}
 
-	internal static unsafe void ApplySelectedGroup(bc.SelectionImpl_t* aA, System.Guid aB)
-	{
-		EngineStandIn_t.Keep("ApplySelectedGroup", (IntPtr)aA, new object[] { aB });
-	}
-
 	internal static bool aqnp(System.Windows.Forms.ListViewItem aItem)
 	{
 		return EngineStandIn_t.Answer<bool>("aqnp", aItem);
@@ -2334,7 +2329,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// The library's root list (id -1, all data) is made and registered under the library's group;
-	/// its group is held at 28, where AllData reads it.
+	/// its group is held at 28, where AllData reads it. With no group selected yet, it is selected.
 	/// </summary>
 	internal static unsafe void PopulateFolderDatabase(bc.FolderDatabaseImpl_t* aImpl)
 	{
@@ -2342,6 +2337,10 @@ internal partial class Module1
 		vRoot.SetParent(qvp().Group);
 		SetDisplayGroupHandleTarget((DisplayGroupHandle*)((byte*)aImpl + 28), vRoot);
 		GetDisplayGroupManager().AddDisplayGroup(vRoot, false);
+		if (GetSelection().SelectedDisplayGroup() == null)
+		{
+			GetSelection().SelectDisplayGroup(vRoot.Id);
+		}
 	}
 
 	/// <summary>A list or folder record of the folder database: its name is the native string at 8.</summary>
@@ -2705,9 +2704,16 @@ internal partial class Module1
 		EngineStandIn_t.Keep("RemoveStoredDeviceGpiFiles", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
 	}
 
+	/// <summary>The maps menu is emptied and lists the installed map products, one item each (tagged with its product).</summary>
 	internal static void RemoveSubItems(bc.MapsMenu_t aArg1)
 	{
-		EngineStandIn_t.Keep("RemoveSubItems", aArg1, null);
+		aArg1.DropDownItems.Clear();
+		foreach (bc.MapProductTag_t vProduct in GetSortedActiveMapProductTagCollection())
+		{
+			System.Windows.Forms.ToolStripMenuItem vItem = new System.Windows.Forms.ToolStripMenuItem(vProduct.ToString());
+			vItem.Tag = vProduct;
+			aArg1.DropDownItems.Add(vItem);
+		}
 	}
 
 	internal static void RemoveTrailingSeparator(System.Windows.Forms.ContextMenuStrip aContextMenu)

@@ -31,4 +31,20 @@ internal unsafe partial class Module1
 	{
 		return *(int*)aHandle == 0 ? null : (DatabaseEventsImpl_t)GCHandle.FromIntPtr((IntPtr)(*(int*)aHandle)).Target;
 	}
+
+	/// <summary>
+	/// The registered group with the id becomes the selected one (at 112): the items selected in
+	/// the group before are let go first (listeners told before), and the selection's listeners
+	/// are told after. An id no group has changes nothing.
+	/// </summary>
+	internal static void ApplySelectedGroup(SelectionImpl_t* aImpl, Guid aId)
+	{
+		if (!GetDisplayGroupManager().Exists(aId))
+		{
+			return;
+		}
+		NotifyBeforeSelectionChanged(aImpl);
+		SetDisplayGroupHandleTarget((DisplayGroupHandle*)((byte*)aImpl + 112), GetDisplayGroupManager()[aId]);
+		NotifySelectionChanged(aImpl);
+	}
 }
