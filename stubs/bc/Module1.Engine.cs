@@ -2358,8 +2358,8 @@ internal partial class Module1
 
 	/// <summary>
 	/// The tag of a list (or, for aFolder, a list folder) of the folder database, made once from the
-	/// entry CreateFolderList or CreateFolderListFolder kept (the root list, id -1, is "All Data");
-	/// an id with no entry has none.
+	/// entry CreateFolderList or CreateFolderListFolder kept (the root list, id -1, is "All Data"; an
+	/// entry with no name is named "New List" or "New Folder"); an id with no entry has none.
 	/// </summary>
 	private static unsafe bc.DisplayGroup_t FolderDatabaseTag(bc.FolderDatabaseImpl_t* aSelf, int aId, bool aFolder)
 	{
@@ -2370,9 +2370,9 @@ internal partial class Module1
 		{
 			return vTag;
 		}
-		int* vId = (int*)@new(4u);
-		*vId = aId;
-		byte* vRecord = NewFolderRecord(aId == -1 ? "All Data" : (string)vEntry[1]);
+		int* vId = &aId;
+		string vName = aId == -1 ? "All Data" : (string)vEntry[1];
+		byte* vRecord = NewFolderRecord(string.IsNullOrEmpty(vName) ? (aFolder ? "New Folder" : "New List") : vName);
 		if (aFolder)
 		{
 			vTag = new bc.ListFolderTag_t(new NativeInterop.FolderDatabaseHandle(aSelf), new NativeInterop.IntHandle(vId), new NativeInterop.FolderHandle((gfi.Folder_t*)vRecord));
