@@ -46,5 +46,6 @@ internal unsafe partial class Module1
 		NotifyBeforeSelectionChanged(aImpl);
 		SetDisplayGroupHandleTarget((DisplayGroupHandle*)((byte*)aImpl + 112), GetDisplayGroupManager()[aId]);
 		NotifySelectionChanged(aImpl);
+		GetSelectionEventsImpl((SelectionEventsHandle*)((byte*)aImpl + 116)).OnDisplayGroupSelectionChanged(GetDisplayGroupManager()[aId]);
 	}
 }

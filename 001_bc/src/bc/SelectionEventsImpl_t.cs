@@ -20,6 +20,15 @@ namespace bc
 			}
 		}
 
+		public void OnDisplayGroupSelectionChanged(DisplayGroup_t aNewSelectedGroup)
+		{
+			SelectedDisplayGroupChangedHandler_t vHandler = DisplayGroupSelectionChanged;
+			if (vHandler != null)
+			{
+				vHandler(aNewSelectedGroup);
+			}
+		}
+
 		public void OnBeforeSelectionChanged()
 		{
 			SelectionEventHandler_t vHandler = BeforeSelectionChanged;
