@@ -171,10 +171,6 @@ namespace bc
             }
         }
         
-        /// <summary>
-        /// Never assigned in this class; the ProgressControl property returns whatever value it
-        /// holds.
-        /// </summary>
         private NativeInterop.ProgressControl_t mProgressControl;
         /// <summary>
         /// Raw native pointer that this class does not own: SetAbortObject and ClearAbortObject

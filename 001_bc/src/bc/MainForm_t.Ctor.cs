@@ -91,6 +91,14 @@ namespace bc
             CloudStorageManager_t.Instance.Initialize();
             DeviceAdventureNotifier_t.Instance.Initialize();
 
+            // With the groups registered (the library's all-data list selected), the folder list
+            // and the data list fill, import through this window and follow the display groups
+            // and the selection; the data list and the status label controller write to the
+            // status bar.
+            mFolderList.Initialize(this);
+            mFolderDataList.Initialize(this, mStatusLabel);
+            StatusLabelController_t.Instance.Initialize(mStatusLabel);
+
             InitializeLayout();
             HandleMapViewsRequested();
             // With the map views in place, the overlay manager follows the database and the
