@@ -1,0 +1,65 @@
+extern alias bcapp;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using bcapp::bc;
+using Xunit;
+
+namespace Tests.bc {
+	/// <summary>
+	/// The library's lists and list folders in the main window as the program starts it (run under
+	/// Xvfb): made as the folder list's menu makes them, renamed and removed, each change told by
+	/// the display group manager.
+	/// </summary>
+	[Collection("AppLifeCycle")]
+	public class LibraryListsTests {
+		internal static void WithMainWindow(string[] aArgs, Action<MainForm_t> aTest) {
+			MainForm_t vMainForm = new MainForm_t(new CommandLineInfo_t(aArgs));
+			try {
+				vMainForm.Show();
+				Application.DoEvents();
+				aTest(vMainForm);
+			}
+			finally {
+				vMainForm.Close();
+				foreach (Form vLeft in Application.OpenForms.Cast<Form>().Where(aForm => aForm.GetType().Assembly == typeof(MainForm_t).Assembly).ToArray()) {
+					vLeft.Dispose();
+				}
+			}
+		}
+
+		[Fact]
+		public void ListsAndFoldersAreMadeRenamedAndRemovedUnderTheLibraryAndTheManagerTellsEachChange() {
+			WithMainWindow(new string[0], aMainForm => {
+				DisplayGroupManager_t vManager = bcapp::Module1.GetDisplayGroupManager();
+				List<string> vHeard = new List<string>();
+				DisplayGroupAddedHandler_t vAdded = (aGroup, aUserAdded) => vHeard.Add("added " + aGroup.Name + " " + aUserAdded);
+				DisplayGroupRenamedHandler_t vRenamed = aGroup => vHeard.Add("renamed " + aGroup.Name);
+				DisplayGroupRemovedHandler_t vRemoved = aGroup => vHeard.Add("removed " + aGroup.Name);
+				vManager.DisplayGroupAdded += vAdded;
+				vManager.DisplayGroupRenamed += vRenamed;
+				vManager.DisplayGroupRemoved += vRemoved;
+				try {
+					ListTag_t vLibrary = (ListTag_t)bcapp::Module1.qvp().AllData;
+					ListFolderTag_t vFolder = vLibrary.CreateListFolder(true);
+					DisplayGroup_t vList = vFolder.CreateList(true, "Hikes");
+					Assert.Same(vLibrary, vFolder.Parent);
+					Assert.Same(vFolder, vList.Parent);
+					Assert.Contains(vList, vFolder.Children);
+
+					vManager.RenameDisplayGroup(vList, "Trails");
+					vManager.RemoveDisplayGroup(vFolder);
+					Assert.False(vManager.Exists(vList.Id));
+					Assert.DoesNotContain(vFolder, vLibrary.Children);
+					Assert.Equal(new[] { "added New Folder True", "added Hikes True", "renamed Trails", "removed New Folder" }, vHeard);
+				}
+				finally {
+					vManager.DisplayGroupAdded -= vAdded;
+					vManager.DisplayGroupRenamed -= vRenamed;
+					vManager.DisplayGroupRemoved -= vRemoved;
+				}
+			});
+		}
+	}
+}
