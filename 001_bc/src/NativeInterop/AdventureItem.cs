@@ -6,29 +6,10 @@ namespace NativeInterop
 	/// <summary>
 	/// Owner of one native adventure that has changes to write; disposing frees it.
 	/// </summary>
-	internal unsafe class AdventureItem : System.IDisposable
+	internal unsafe class AdventureItem : NativeObjectOwner
 	{
-		private void* mPtr;
-
-		public AdventureItem(void* aPtr)
+		public AdventureItem(void* aPtr) : base(aPtr)
 		{
-			mPtr = aPtr;
-		}
-
-		public void* Get()
-		{
-			return mPtr;
-		}
-
-		public void Dispose()
-		{
-			void* vPtr = mPtr;
-			mPtr = null;
-			if (vPtr != null)
-			{
-				Module1.delete(vPtr);
-			}
-			System.GC.SuppressFinalize(this);
 		}
 	}
 }

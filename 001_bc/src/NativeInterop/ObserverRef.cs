@@ -3,24 +3,10 @@ namespace NativeInterop
 	/// <summary>
 	/// Owner of a native observer that forwards native events to a managed control; disposing frees it.
 	/// </summary>
-	internal unsafe class ObserverRef : System.IDisposable
+	internal unsafe class ObserverRef : NativeObjectOwner
 	{
-		private void* mPtr;
-
-		public ObserverRef(void* aPtr)
+		public ObserverRef(void* aPtr) : base(aPtr)
 		{
-			mPtr = aPtr;
-		}
-
-		public void Dispose()
-		{
-			void* vPtr = mPtr;
-			mPtr = null;
-			if (vPtr != null)
-			{
-				Module1.delete(vPtr);
-			}
-			System.GC.SuppressFinalize(this);
 		}
 	}
 }
