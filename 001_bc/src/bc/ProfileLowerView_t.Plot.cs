@@ -10,34 +10,27 @@ namespace bc
     {
         public override unsafe void SetProfile(RouteList2* aRoutes)
         {
-            mProfilePlot.Reset(Module1.CreateProfilePlot(aRoutes));
-            Invalidate();
+            ShowPlot(Module1.CreateProfilePlot(aRoutes));
         }
 
         public override unsafe void SetProfile(TrackList2* aTracks)
         {
-            mProfilePlot.Reset(Module1.CreateProfilePlot(aTracks));
-            Invalidate();
+            ShowPlot(Module1.CreateProfilePlot(aTracks));
         }
 
         public override unsafe void SetProfile(NativeString* aTrackName, Database.Track_t* aTrack)
         {
-            mProfilePlot.Reset(Module1.CreateProfilePlot(aTrackName, aTrack));
-            Invalidate();
+            ShowPlot(Module1.CreateProfilePlot(aTrackName, aTrack));
         }
 
         public override unsafe void SetProfile(NativeString* aRouteName, Database.Route_t* aRoute)
         {
-            mProfilePlot.Reset(Module1.CreateProfilePlot(aRouteName, aRoute));
-            Invalidate();
+            ShowPlot(Module1.CreateProfilePlot(aRouteName, aRoute));
         }
 
         protected override unsafe void RenderProfile(gdi.Rect_t* aPlotRect, gdi.RenderIntf_t* aRender)
         {
-            if (mProfilePlot.Get() != null)
-            {
-                Module1.RenderProfilePlot(mProfilePlot.Get(), aPlotRect, aRender, false);
-            }
+            RenderPlot(aPlotRect, aRender, false);
         }
 
         protected override unsafe void RenderGraphBorder(gdi.RenderIntf_t* aRender, gdi.Rect_t* aDataRect, gdi.Color_t* aBorderColor)
