@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using AppLifeCycle;
@@ -53,8 +54,13 @@ namespace bc
             mRightSplitterButton.Dock = DockStyle.Left;
             mFolderMapSplitter.Panel2.Controls.Add(mRightSplitterButton);
 
+            // The map views' tool overlays: no class implements ToolOverlayIntf_t yet, so the list
+            // stays empty and the parts below draw no map markers.
+            List<ToolOverlayIntf_t> vMapViews = new List<ToolOverlayIntf_t>();
             mRecenterForm = new RecenterForm_t();
             mRecenterForm.Owner = this;
+            mPropertiesDisplayProvider = new PropertiesDisplayProvider_t();
+            mPropertiesDisplayProvider.Initialize(vMapViews);
 
             mMapView2d.AllowDrop = true;
             mMapView2d.DragEnter += HandleMapViewDragEnter;
@@ -101,6 +107,9 @@ namespace bc
 
             InitializeLayout();
             HandleMapViewsRequested();
+            // With a display group selected, the recenter form sets its waypoint button from it.
+            mRecenterForm.Initialize(vMapViews);
+            TripPlannerManager_t.Instance.Initialize(this, vMapViews);
             // With the map views in place, the overlay manager follows the database and the
             // display group, resumes the overlay downloads and draws the overlays.
             Module1.GetOverlayManager().Initialize();
