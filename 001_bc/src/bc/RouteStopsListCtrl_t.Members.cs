@@ -176,36 +176,14 @@ namespace bc
             }
         }
 
-        private List<PositionTag_t> GetSelectedPositions()
-        {
-            List<PositionTag_t> lPositions = new List<PositionTag_t>();
-            foreach (ListViewItem lItem in GetSelectedItems())
-            {
-                PositionTag_t lPosition = ((RouteStopIntf_t)lItem.Tag).Position;
-                if (lPosition != null)
-                {
-                    lPositions.Add(lPosition);
-                }
-            }
-            return lPositions;
-        }
-
         private void ZoomToSelection()
         {
-            List<PositionTag_t> lPositions = GetSelectedPositions();
-            if (lPositions.Count != 0)
-            {
-                Module1.ZoomToPositions(lPositions);
-            }
+            RouteDirectionSelection_t.ZoomTo(GetSelectedItems());
         }
 
         private void CenterOnSelection()
         {
-            List<PositionTag_t> lPositions = GetSelectedPositions();
-            if (lPositions.Count != 0)
-            {
-                Module1.PanToPosition(lPositions[0]);
-            }
+            RouteDirectionSelection_t.CenterOn(GetSelectedItems());
         }
 
         /// <summary>
