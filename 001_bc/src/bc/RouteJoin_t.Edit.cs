@@ -35,28 +35,21 @@ namespace bc
 		/// </summary>
 		public virtual Icon Icon()
 		{
-			Form vOwner = Form.ActiveForm;
-			return vOwner != null ? vOwner.Icon : null;
+			return FeatureJoinOrder_t.OwnerIcon();
 		}
 
 		public virtual void MoveFeatureUp(FeatureJoinIntf_t.FeatureIntf_t aFeature)
 		{
-			int vIndex = mRoutes.IndexOf(aFeature);
-			if (vIndex > 0)
+			if (FeatureJoinOrder_t.Move(mRoutes, aFeature, -1))
 			{
-				mRoutes.RemoveAt(vIndex);
-				mRoutes.Insert(vIndex - 1, aFeature);
 				UpdateJoinedRoute();
 			}
 		}
 
 		public virtual void MoveFeatureDown(FeatureJoinIntf_t.FeatureIntf_t aFeature)
 		{
-			int vIndex = mRoutes.IndexOf(aFeature);
-			if (vIndex >= 0 && vIndex < mRoutes.Count - 1)
+			if (FeatureJoinOrder_t.Move(mRoutes, aFeature, 1))
 			{
-				mRoutes.RemoveAt(vIndex);
-				mRoutes.Insert(vIndex + 1, aFeature);
 				UpdateJoinedRoute();
 			}
 		}

@@ -21,28 +21,21 @@ namespace bc
 		/// </summary>
 		public virtual Icon Icon()
 		{
-			Form vOwner = Form.ActiveForm;
-			return vOwner != null ? vOwner.Icon : null;
+			return FeatureJoinOrder_t.OwnerIcon();
 		}
 
 		public virtual void MoveFeatureUp(FeatureJoinIntf_t.FeatureIntf_t aFeature)
 		{
-			int vIndex = mTracks.IndexOf(aFeature);
-			if (vIndex > 0)
+			if (FeatureJoinOrder_t.Move(mTracks, aFeature, -1))
 			{
-				mTracks.RemoveAt(vIndex);
-				mTracks.Insert(vIndex - 1, aFeature);
 				UpdateJoinedTrack();
 			}
 		}
 
 		public virtual void MoveFeatureDown(FeatureJoinIntf_t.FeatureIntf_t aFeature)
 		{
-			int vIndex = mTracks.IndexOf(aFeature);
-			if (vIndex >= 0 && vIndex < mTracks.Count - 1)
+			if (FeatureJoinOrder_t.Move(mTracks, aFeature, 1))
 			{
-				mTracks.RemoveAt(vIndex);
-				mTracks.Insert(vIndex + 1, aFeature);
 				UpdateJoinedTrack();
 			}
 		}
