@@ -14,22 +14,7 @@ namespace bc
 			InitializeComponent();
 			mParent = aParent;
 			mDefaultName = string.Empty;
-			if (aParent.Children != null)
-			{
-				foreach (DisplayGroup_t vChild in aParent.Children)
-				{
-					mExistingListCombo.Items.Add(vChild);
-				}
-			}
-			bool vHasFiles = mExistingListCombo.Items.Count > 0;
-			if (vHasFiles)
-			{
-				mExistingListCombo.SelectedIndex = 0;
-			}
-			mExistingListButton.Enabled = vHasFiles;
-			mExistingListCombo.Enabled = vHasFiles;
-			mExistingListButton.Checked = vHasFiles;
-			mNewListButton.Checked = !vHasFiles;
+			GroupChoice_t.Offer(aParent.Children, mExistingListCombo, mExistingListButton, mNewListButton);
 		}
 
 		/// <summary>
@@ -38,14 +23,7 @@ namespace bc
 		/// </summary>
 		private void HandleOKButtonClick(object sender, EventArgs e)
 		{
-			if (mExistingListButton.Checked)
-			{
-				mDisplayGroup = mExistingListCombo.SelectedItem as DisplayGroup_t;
-			}
-			else if (mNewListTextBox.Text.Trim().Length > 0)
-			{
-				mDisplayGroup = mParent.CreateChild(mNewListTextBox.Text.Trim());
-			}
+			mDisplayGroup = GroupChoice_t.Pick(mExistingListButton, mExistingListCombo, mNewListTextBox, mParent.CreateChild);
 			if (mDisplayGroup != null)
 			{
 				DialogResult = DialogResult.OK;

@@ -12,25 +12,7 @@ namespace bc
 		{
 			InitializeComponent();
 			mDestinationFolder = aDestinationFolder;
-			if (aDestinationFolder.Children != null)
-			{
-				foreach (DisplayGroup_t vChild in aDestinationFolder.Children)
-				{
-					if (vChild is ListTag_t)
-					{
-						mExistingListCombo.Items.Add(vChild);
-					}
-				}
-			}
-			bool vHasLists = mExistingListCombo.Items.Count > 0;
-			if (vHasLists)
-			{
-				mExistingListCombo.SelectedIndex = 0;
-			}
-			mExistingListButton.Enabled = vHasLists;
-			mExistingListCombo.Enabled = vHasLists;
-			mExistingListButton.Checked = vHasLists;
-			mNewListButton.Checked = !vHasLists;
+			GroupChoice_t.Offer(aDestinationFolder.Children?.FindAll(vChild => vChild is ListTag_t), mExistingListCombo, mExistingListButton, mNewListButton);
 		}
 
 		/// <summary>
@@ -39,14 +21,7 @@ namespace bc
 		/// </summary>
 		private void HandleOKButtonClick(object sender, EventArgs e)
 		{
-			if (mExistingListButton.Checked)
-			{
-				mDisplayGroup = mExistingListCombo.SelectedItem as DisplayGroup_t;
-			}
-			else if (mNewListTextBox.Text.Trim().Length > 0)
-			{
-				mDisplayGroup = mDestinationFolder.CreateChild(mNewListTextBox.Text.Trim());
-			}
+			mDisplayGroup = GroupChoice_t.Pick(mExistingListButton, mExistingListCombo, mNewListTextBox, mDestinationFolder.CreateChild);
 			if (mDisplayGroup != null)
 			{
 				DialogResult = DialogResult.OK;
