@@ -68,16 +68,7 @@ namespace bc
 		/// </summary>
 		private void DestroyManaged()
 		{
-			if (mParentControl != null)
-			{
-				mParentControl.LocationChanged -= HandleParentMoved;
-				mParentControl.SizeChanged -= HandleParentMoved;
-			}
-			if (Owner != null)
-			{
-				Owner.LocationChanged -= HandleParentMoved;
-				Owner.SizeChanged -= HandleParentMoved;
-			}
+			ParentFollow_t.Stop(mParentControl, Owner, HandleParentMoved);
 			if (mFormAnimator != null)
 			{
 				mFormAnimator.Dispose();

@@ -154,16 +154,7 @@ namespace bc
         private void ReleaseResources()
         {
             SubscribeToAnimator(false);
-            if (mParentControl != null)
-            {
-                mParentControl.LocationChanged -= HandleParentMoved;
-                mParentControl.SizeChanged -= HandleParentMoved;
-            }
-            if (Owner != null)
-            {
-                Owner.LocationChanged -= HandleParentMoved;
-                Owner.SizeChanged -= HandleParentMoved;
-            }
+            ParentFollow_t.Stop(mParentControl, Owner, HandleParentMoved);
             if (mHoverTimer != null)
             {
                 mHoverTimer.Stop();

@@ -252,16 +252,7 @@ namespace bc
     //-----------------------------------------------------------------------------
     private void ReleaseResources()
     {
-      if (mParentControl != null)
-      {
-        mParentControl.LocationChanged -= HandleParentMoved;
-        mParentControl.SizeChanged -= HandleParentMoved;
-      }
-      if (Owner != null)
-      {
-        Owner.LocationChanged -= HandleParentMoved;
-        Owner.SizeChanged -= HandleParentMoved;
-      }
+      ParentFollow_t.Stop(mParentControl, Owner, HandleParentMoved);
       TrayChanged -= HandleTrayChanged;
       if (mAnimator != null)
         ((IDisposable)mAnimator).Dispose ();
