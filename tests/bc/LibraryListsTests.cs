@@ -61,5 +61,33 @@ namespace Tests.bc {
 				}
 			});
 		}
+
+		[Fact]
+		public void AListIsRenamedInTheFolderListsEditBoxAndAnEmptyNameIsRefused() {
+			WithMainWindow(new string[0], aMainForm => {
+				ListTag_t vLibrary = (ListTag_t)bcapp::Module1.qvp().AllData;
+				ListFolderTag_t vFolder = vLibrary.CreateListFolder(true);
+				try {
+					DisplayGroup_t vList = vFolder.CreateChild();
+					string vOldName = vList.Name;
+					FolderList_t vFolderList = (FolderList_t)aMainForm.Controls.Find("mFolderList", true).Single();
+					bcapp::Module1.GetDisplayGroupManager().PromptForRename(vList);
+					TextBox vBox = vFolderList.Controls.OfType<TextBox>().Single();
+					Action<string> vTypeAndEnter = aText => {
+						vBox.Text = aText;
+						typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(vBox, new object[] { new KeyPressEventArgs('\r') });
+					};
+					vTypeAndEnter("  ");
+					Assert.Equal(vOldName, vList.Name);
+					Assert.Contains(vBox, vFolderList.Controls.Cast<Control>());
+					vTypeAndEnter("Trails");
+					Assert.Equal("Trails", vList.Name);
+					Assert.DoesNotContain(vBox, vFolderList.Controls.Cast<Control>());
+				}
+				finally {
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vFolder);
+				}
+			});
+		}
 	}
 }

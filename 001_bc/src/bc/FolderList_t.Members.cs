@@ -124,6 +124,32 @@ namespace bc
 		}
 
 		/// <summary>
+		/// The list's own label editor gives way to mEditTextBox over the selected row; Enter or
+		/// leaving the box renames (HandleEditTextBoxKeyPress, HandleEditTextBoxValidating). A click
+		/// that only gave the list focus (suspend timer running) opens no editor. The first focus
+		/// closes the list's own editor where it is already open (Mono) before the box's handlers
+		/// are attached, so that closing does not rename with the old text.
+		/// </summary>
+		protected override void OnBeforeLabelEdit(LabelEditEventArgs aArgs)
+		{
+			base.OnBeforeLabelEdit(aArgs);
+			aArgs.CancelEdit = true;
+			if (mEditTextBox == null || mSelectedItem == null || mIsEditing || mSuspendLabelEditTimer.Enabled)
+			{
+				return;
+			}
+			mEditTextBox.Bounds = mSelectedItem.GetBounds(ItemBoundsPortion.Label);
+			mEditTextBox.Text = mSelectedItem.Text;
+			Controls.Add(mEditTextBox);
+			mEditTextBox.Focus();
+			mEditTextBox.KeyPress += new KeyPressEventHandler(HandleEditTextBoxKeyPress);
+			mEditTextBox.Validating += new System.ComponentModel.CancelEventHandler(HandleEditTextBoxValidating);
+			mIsEditing = true;
+			mEditTextBox.Focus();
+			mEditTextBox.SelectAll();
+		}
+
+		/// <summary>
 		/// Gives the selected group the name typed in the edit box. An empty name is refused and
 		/// keeps the box open.
 		/// </summary>

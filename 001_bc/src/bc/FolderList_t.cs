@@ -66,6 +66,8 @@ namespace bc
         public void Initialize(ImportControllerIntf_t aImportController)
         {
             mImportController = aImportController;
+            mEditTextBox = new TextBox();
+            mEditTextBox.BorderStyle = BorderStyle.FixedSingle;
             Register();
             Fill();
         }
@@ -906,6 +908,7 @@ namespace bc
             this.mFolderImages = new System.Windows.Forms.ImageList(this.components);
             this.mSizeChangedTimer = new System.Windows.Forms.Timer(this.components);
             this.mScrollTimer = new System.Windows.Forms.Timer(this.components);
+            this.mSuspendLabelEditTimer = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
             // 
             // mFolderName
@@ -1204,6 +1207,11 @@ namespace bc
             // 
             this.mScrollTimer.Interval = 400;
             this.mScrollTimer.Tick += new System.EventHandler(this.HandleScrollTimerTick);
+            // 
+            // mSuspendLabelEditTimer
+            // 
+            this.mSuspendLabelEditTimer.Interval = 500;
+            this.mSuspendLabelEditTimer.Tick += new System.EventHandler(this.HandleSuspendLabelEditTimerTick);
             // 
             // FolderList_t
             // 
