@@ -1165,10 +1165,10 @@ namespace bc
 
          Module1.ForEachWaypoint(database, delegate (Database.WaypointId_t* aId, Database.Waypoint_t* aWaypoint)
          {
-            int sourceType = (int)((gdb.WaypointId_t*)aId)->sourceType;
+            int sourceType = (int)(aId)->sourceType;
             if (sourceType == 0 || sourceType >= 14)
             {
-               KeyTag_t keyTag = CreateCorrectWptTag((gdb.WaypointId_t*)aId);
+               KeyTag_t keyTag = CreateCorrectWptTag(aId);
                mWaypointKeys[keyTag.Key] = keyTag;
                if (GetCache(keyTag).ContainsKey(keyTag) == false)
                {
@@ -1178,7 +1178,7 @@ namespace bc
          });
          Module1.ForEachRoute(database, delegate (Database.RouteId_t* aId, Database.Route_t* aRoute)
          {
-            KeyTag_t keyTag = new bp.RouteKey_t((gdb.RouteId_t*)aId, (gdb.Route_t*)aRoute, database);
+            KeyTag_t keyTag = new bp.RouteKey_t(aId, aRoute, database);
             if (mRouteCache.ContainsKey(keyTag) == false)
             {
                mRouteKeys[keyTag.Key] = keyTag;
@@ -1187,7 +1187,7 @@ namespace bc
          });
          Module1.ForEachTrack(database, delegate (Database.TrackId_t* aId, Database.Track_t* aTrack)
          {
-            KeyTag_t keyTag = new bp.TrackKey_t((gdb.TrackId_t*)aId, (gdb.Track_t*)aTrack);
+            KeyTag_t keyTag = new bp.TrackKey_t(aId, aTrack);
             if (mTrackCache.ContainsKey(keyTag) == false)
             {
                mTrackKeys[keyTag.Key] = keyTag;
@@ -1196,7 +1196,7 @@ namespace bc
          });
          Module1.ForEachKmlOverlayData(database, delegate (Database.KmlOverlayDataId_t* aId, Database.KmlOverlayData_t* aKovl)
          {
-            KeyTag_t keyTag = new bp.KovlKey_t((gdb.KmlOverlayDataId_t*)aId, (gdb.KmlOverlayData_t*)aKovl);
+            KeyTag_t keyTag = new bp.KovlKey_t(aId, aKovl);
             if (mKmlOverlayCache.ContainsKey(keyTag) == false)
             {
                mKovlKeys[keyTag.Key] = keyTag;
@@ -1205,7 +1205,7 @@ namespace bc
          });
          Module1.ForEachJnxOverlayData(database, delegate (Database.JnxOverlayDataId_t* aId, Database.JnxOverlayData_t* aJovl)
          {
-            KeyTag_t keyTag = new bp.JovlKey_t((gdb.JnxOverlayDataId_t*)aId, (gdb.JnxOverlayData_t*)aJovl);
+            KeyTag_t keyTag = new bp.JovlKey_t(aId, aJovl);
             if (mBirdsEyeCache.ContainsKey(keyTag) == false)
             {
                mJovlKeys[keyTag.Key] = keyTag;
@@ -1303,10 +1303,10 @@ namespace bc
       {
          RemoveKey(mRouteKeys, KeyOf(aOldKey));
          gdb.Database_t* database = Module1.GetSelection().DisplayDatabase();
-         gdb.Route_t* route = Module1.FindRoute(database, (gdb.RouteId_t*)aNewKey);
+         gdb.Route_t* route = Module1.FindRoute(database, aNewKey);
          if (route != null)
          {
-            AddRoute((gdb.RouteId_t*)aNewKey, route, database);
+            AddRoute(aNewKey, route, database);
          }
       }
 
@@ -1317,7 +1317,7 @@ namespace bc
 
       private unsafe void HandleRouteInsert(Database.RouteId_t* aRouteId, Database.Route_t* aRoute)
       {
-         AddRoute((gdb.RouteId_t*)aRouteId, (gdb.Route_t*)aRoute, Module1.GetSelection().DisplayDatabase());
+         AddRoute(aRouteId, aRoute, Module1.GetSelection().DisplayDatabase());
       }
 
       /// <summary>
@@ -1326,16 +1326,16 @@ namespace bc
       private unsafe void HandleRouteUpdate(Database.RouteId_t* aRouteId, Database.Route_t* aRoute)
       {
          RemoveKey(mRouteKeys, KeyOf(aRouteId));
-         AddRoute((gdb.RouteId_t*)aRouteId, (gdb.Route_t*)aRoute, Module1.GetSelection().DisplayDatabase());
+         AddRoute(aRouteId, aRoute, Module1.GetSelection().DisplayDatabase());
       }
 
       private unsafe void HandleTrackChangeKey(Database.TrackId_t* aOldKey, Database.TrackId_t* aNewKey)
       {
          RemoveKey(mTrackKeys, KeyOf(aOldKey));
-         gdb.Track_t* track = Module1.FindTrack(Module1.GetSelection().DisplayDatabase(), (gdb.TrackId_t*)aNewKey);
+         gdb.Track_t* track = Module1.FindTrack(Module1.GetSelection().DisplayDatabase(), aNewKey);
          if (track != null)
          {
-            AddTrack((gdb.TrackId_t*)aNewKey, track);
+            AddTrack(aNewKey, track);
          }
       }
 
@@ -1346,19 +1346,19 @@ namespace bc
 
       private unsafe void HandleTrackInsert(Database.TrackId_t* aTrackId, Database.Track_t* aTrack)
       {
-         AddTrack((gdb.TrackId_t*)aTrackId, (gdb.Track_t*)aTrack);
+         AddTrack(aTrackId, aTrack);
       }
 
       private unsafe void HandleTrackUpdate(Database.TrackId_t* aTrackId, Database.Track_t* aTrack)
       {
          RemoveKey(mTrackKeys, KeyOf(aTrackId));
-         AddTrack((gdb.TrackId_t*)aTrackId, (gdb.Track_t*)aTrack);
+         AddTrack(aTrackId, aTrack);
       }
 
       private unsafe void HandleWaypointChangeKey(Database.WaypointId_t* aOldKey, Database.WaypointId_t* aNewKey)
       {
          RemoveKey(mWaypointKeys, KeyOf(aOldKey));
-         AddWaypoint((gdb.WaypointId_t*)aNewKey);
+         AddWaypoint(aNewKey);
       }
 
       private unsafe void HandleWaypointErase(Database.WaypointId_t* aWaypointId)
@@ -1368,7 +1368,7 @@ namespace bc
 
       private unsafe void HandleWaypointInsert(Database.WaypointId_t* aWaypointId, Database.Waypoint_t* aWaypoint)
       {
-         AddWaypoint((gdb.WaypointId_t*)aWaypointId);
+         AddWaypoint(aWaypointId);
       }
 
       /// <summary>
@@ -1377,16 +1377,16 @@ namespace bc
       private unsafe void HandleWaypointUpdate(Database.WaypointId_t* aWaypointId, Database.Waypoint_t* aWaypoint)
       {
          RemoveKey(mWaypointKeys, KeyOf(aWaypointId));
-         AddWaypoint((gdb.WaypointId_t*)aWaypointId);
+         AddWaypoint(aWaypointId);
       }
 
       private unsafe void HandleKmlOverlayDataChangeKey(Database.KmlOverlayDataId_t* aOldKey, Database.KmlOverlayDataId_t* aNewKey)
       {
          RemoveKey(mKovlKeys, KeyOf(aOldKey));
-         gdb.KmlOverlayData_t* kovl = Module1.FindKmlOverlayData(Module1.GetSelection().DisplayDatabase(), (gdb.KmlOverlayDataId_t*)aNewKey);
+         gdb.KmlOverlayData_t* kovl = Module1.FindKmlOverlayData(Module1.GetSelection().DisplayDatabase(), aNewKey);
          if (kovl != null)
          {
-            AddKovl((gdb.KmlOverlayDataId_t*)aNewKey, kovl);
+            AddKovl(aNewKey, kovl);
          }
       }
 
@@ -1397,22 +1397,22 @@ namespace bc
 
       private unsafe void HandleKmlOverlayDataInsert(Database.KmlOverlayDataId_t* aOverlayId, Database.KmlOverlayData_t* aOverlay, Standard.KmlOverlayDataList* aGroundOverlays)
       {
-         AddKovl((gdb.KmlOverlayDataId_t*)aOverlayId, (gdb.KmlOverlayData_t*)aOverlay);
+         AddKovl(aOverlayId, aOverlay);
       }
 
       private unsafe void HandleKmlOverlayDataUpdate(Database.KmlOverlayDataId_t* aOverlayId, Database.KmlOverlayData_t* aOverlay)
       {
          RemoveKey(mKovlKeys, KeyOf(aOverlayId));
-         AddKovl((gdb.KmlOverlayDataId_t*)aOverlayId, (gdb.KmlOverlayData_t*)aOverlay);
+         AddKovl(aOverlayId, aOverlay);
       }
 
       private unsafe void HandleJnxOverlayDataChangeKey(Database.JnxOverlayDataId_t* aOldKey, Database.JnxOverlayDataId_t* aNewKey)
       {
          RemoveKey(mJovlKeys, KeyOf(aOldKey));
-         gdb.JnxOverlayData_t* jovl = Module1.FindJnxOverlayData(Module1.GetSelection().DisplayDatabase(), (gdb.JnxOverlayDataId_t*)aNewKey);
+         gdb.JnxOverlayData_t* jovl = Module1.FindJnxOverlayData(Module1.GetSelection().DisplayDatabase(), aNewKey);
          if (jovl != null)
          {
-            AddJovl((gdb.JnxOverlayDataId_t*)aNewKey, jovl);
+            AddJovl(aNewKey, jovl);
          }
       }
 
@@ -1423,7 +1423,7 @@ namespace bc
 
       private unsafe void HandleJnxOverlayDataInsert(Database.JnxOverlayDataId_t* aOverlayId, Database.JnxOverlayData_t* aOverlay)
       {
-         AddJovl((gdb.JnxOverlayDataId_t*)aOverlayId, (gdb.JnxOverlayData_t*)aOverlay);
+         AddJovl(aOverlayId, aOverlay);
       }
 
       /// <summary>
@@ -1432,7 +1432,7 @@ namespace bc
       private unsafe void HandleJnxOverlayDataUpdate(Database.JnxOverlayDataId_t* aOverlayId, Database.JnxOverlayData_t* aOverlay)
       {
          RemoveKey(mJovlKeys, KeyOf(aOverlayId));
-         AddJovl((gdb.JnxOverlayDataId_t*)aOverlayId, (gdb.JnxOverlayData_t*)aOverlay);
+         AddJovl(aOverlayId, aOverlay);
       }
 
       /// <summary>
