@@ -2297,11 +2297,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("PasteTrackpointsToActiveTrack_Enabled", null);
 	}
 
-	internal static string pdx()
-	{
-		return EngineStandIn_t.Answer<string>("pdx", null);
-	}
-
 	internal static unsafe void* pfl(App.Core.lz* aArg1)
 	{
 		return (void*)EngineStandIn_t.Answer<IntPtr>("pfl", (IntPtr)aArg1);
@@ -2521,16 +2516,6 @@ internal partial class Module1
 	internal static string[] qfn(string[] aFileDropValues)
 	{
 		return EngineStandIn_t.Answer<string[]>("qfn", aFileDropValues);
-	}
-
-	internal static void qfx()
-	{
-		EngineStandIn_t.Keep("qfx", null, null);
-	}
-
-	internal static void qfz()
-	{
-		EngineStandIn_t.Keep("qfz", null, null);
 	}
 
 	internal static unsafe void qgj(bhg* aA, uint aArg2)
@@ -2878,11 +2863,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<object>("rsp", (IntPtr)aArg1);
 	}
 
-	internal static void rtc(bc.MainForm_t aArg1, bc.MainForm_t aArg2)
-	{
-		EngineStandIn_t.Keep("rtc", aArg1, new object[] { aArg2 });
-	}
-
 	internal static unsafe geo.Polyline_t* RubberBandViaPoints(bc.RubberBandImpl_t* aRubberBandImpl)
 	{
 		return (geo.Polyline_t*)EngineStandIn_t.Answer<IntPtr>("RubberBandViaPoints", (IntPtr)aRubberBandImpl);
@@ -3215,11 +3195,6 @@ internal partial class Module1
 	internal static unsafe App.Core.TimeSpan_t* tig(App.Core.aaj* aArg1)
 	{
 		return (App.Core.TimeSpan_t*)EngineStandIn_t.Answer<IntPtr>("tig", (IntPtr)aArg1);
-	}
-
-	internal static bool tjf()
-	{
-		return EngineStandIn_t.Answer<bool>("tjf", null);
 	}
 
 	internal static void tku(System.Drawing.Graphics aArg1, System.Drawing.Rectangle aArg2, System.Drawing.Color aColor, string aArg4, System.Drawing.Color aForeColor, System.Drawing.Font aFont)

@@ -102,10 +102,10 @@ internal partial class Module1
 		return aDataPanel.GetChildAtPoint(aClientPt);
 	}
 
-	/// <summary>The user's data folder of the program, by the company and product it names.</summary>
+	/// <summary>The user's data folder of the program, by the company and product it names; made when missing.</summary>
 	internal static string GetAppDataPath()
 	{
-		return Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Application.CompanyName), Application.ProductName);
+		return Directory.CreateDirectory(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Application.CompanyName), Application.ProductName)).FullName;
 	}
 
 	/// <summary>

@@ -38,6 +38,17 @@ namespace bc
 
             InitializeComponent();
 
+            // The start switches: with /Disable3D the window has no 3D view (its views can't be
+            // chosen); the maps named with /MapFile and /BaseMap go to the device manager.
+            Module1.GetUserSettings().Disable3dView = aCommandLineInfo.Disable3dView;
+            if (Module1.GetUserSettings().Disable3dView)
+            {
+                mMapViewSplitter.Panel2.Controls.Remove(mMapView3d);
+                mMapView3d.Dispose();
+                mMapView3d = null;
+            }
+            Module1.GetDeviceManager().AddMapsFromFile(aCommandLineInfo.MapsFromFile, aCommandLineInfo.BaseMapsFromFile);
+
             // The folder filters sit in a panel that a display group with its own UI takes over.
             mDisplayGroupContentPanel = new Panel();
             mDisplayGroupContentPanel.Dock = DockStyle.Fill;

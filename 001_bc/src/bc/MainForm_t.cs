@@ -53,6 +53,7 @@ namespace bc
         private bool mInFullScreenMode;
 
         private bool m3dViewManualOnly;
+        private bool mRestartAfterRestore;
 
         private bool mSuspended;
 
@@ -3739,8 +3740,9 @@ namespace bc
                 return;
             }
 
-            Module1.GetDisplayGroupManager().CloseProperties();
-            Module1.GetApplication().Restart();
+            // The restart waits until the dialog has closed (see Restore): a window closed under
+            // the modal dialog would leave the message loop running.
+            mRestartAfterRestore = true;
         }
 
         private void HandleFilterClicked(object aSender, EventArgs aArgs)
@@ -4263,6 +4265,11 @@ namespace bc
                 vDialog.ShowDialog();
                 vDialog.PreProcess -= HandleRestorePreProcess;
                 vDialog.PostProcess -= HandleRestorePostProcess;
+            }
+            if (mRestartAfterRestore)
+            {
+                Module1.GetDisplayGroupManager().CloseProperties();
+                Module1.GetApplication().Restart();
             }
         }
 

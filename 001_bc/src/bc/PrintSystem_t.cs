@@ -10,10 +10,15 @@ namespace bc
 	internal partial class PrintSystem_t : IDisposable
 	{
 		/// <summary>
-		/// Creates the print setup controller up front; Print and PrintController share this one
-		/// instance.
+		/// The print setup controller reads the printer's settings, so it is made once the printer
+		/// has been checked; Print and PrintController share this one instance.
 		/// </summary>
-		private PrintSetupController_t mPrintSetupController = new PrintSetupController_t();
+		private PrintSetupController_t mPrintSetupController;
+
+		private PrintSetupController_t SetupController
+		{
+			get { return mPrintSetupController ?? (mPrintSetupController = new PrintSetupController_t()); }
+		}
 
 		public PrintSystem_t()
 		{
@@ -25,8 +30,8 @@ namespace bc
 			if (Module1.ValidateAndReport())
 			{
 				// Set before Open so print setup starts on this area.
-				mPrintSetupController.MapController.BoundingBox = aBoundingBox;
-				mPrintSetupController.Open();
+				SetupController.MapController.BoundingBox = aBoundingBox;
+				SetupController.Open();
 			}
 		}
 
@@ -35,13 +40,13 @@ namespace bc
 			if (Module1.ValidateAndReport())
 			{
 				// Keeps whatever bounding box an earlier call set.
-				mPrintSetupController.Open();
+				SetupController.Open();
 			}
 		}
 
 		public PrintController_t PrintController
 		{
-			get { return mPrintSetupController.PrintController; }
+			get { return SetupController.PrintController; }
 		}
 
 		private void ReleaseResources()

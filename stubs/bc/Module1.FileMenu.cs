@@ -1,0 +1,76 @@
+// Stand-in for the native engine's File menu dialogs (see README): the import file chooser (rtc),
+// the export of the library and of the selection to GPX (qfx, qfz) and the backup's file name
+// (pdx), and whether printing may go on (tjf). Each asks with the standard file dialog over the main window.
+using System.Windows.Forms;
+using bc;
+
+internal partial class Module1
+{
+	private const string cGpxFilter = "GPS Exchange Format (*.gpx)|*.gpx|All Files (*.*)|*.*";
+
+	/// <summary>The files chosen are imported into the selected group through aImportController.</summary>
+	internal static void rtc(MainForm_t aOwner, MainForm_t aImportController)
+	{
+		using (OpenFileDialog vDialog = new OpenFileDialog())
+		{
+			vDialog.Title = "Import";
+			vDialog.Filter = cGpxFilter;
+			vDialog.Multiselect = true;
+			if (vDialog.ShowDialog(aOwner) == DialogResult.OK)
+			{
+				((ImportControllerIntf_t)aImportController).ImportFiles(vDialog.FileNames, GetSelection().SelectedDisplayGroup());
+			}
+		}
+	}
+
+	/// <summary>The backup's file name, or null when the user cancels.</summary>
+	internal static string pdx()
+	{
+		using (SaveFileDialog vDialog = new SaveFileDialog())
+		{
+			vDialog.Title = "Backup";
+			vDialog.Filter = "Backup (*.zip)|*.zip";
+			vDialog.FileName = "Backup.zip";
+			return vDialog.ShowDialog(GetApplication().MainWindowHandle) == DialogResult.OK ? vDialog.FileName : null;
+		}
+	}
+
+	/// <summary>The file to export to, or null when the user cancels.</summary>
+	private static string AskExportFile(string aTitle)
+	{
+		using (SaveFileDialog vDialog = new SaveFileDialog())
+		{
+			vDialog.Title = aTitle;
+			vDialog.Filter = cGpxFilter;
+			vDialog.DefaultExt = "gpx";
+			return vDialog.ShowDialog(GetApplication().MainWindowHandle) == DialogResult.OK ? vDialog.FileName : null;
+		}
+	}
+
+	internal static void qfx()
+	{
+		string vFile = AskExportFile("Export Library");
+		if (vFile != null)
+		{
+			// TODO join to the store
+		}
+	}
+
+	internal static void qfz()
+	{
+		string vFile = AskExportFile("Export Selection");
+		if (vFile != null)
+		{
+		}
+	}
+
+	/// <summary>
+	/// Whether the map may be printed. Nothing in the code hands the engine anything for it, and
+	/// no licence, trial or purchase goes with it (the trial state is TrialVersion_t's), so
+	/// printing goes on; PrintSystem_t checks the printer itself.
+	/// </summary>
+	internal static bool tjf()
+	{
+		return true;
+	}
+}
