@@ -20,7 +20,19 @@ namespace Tests.bc {
 
 			ToolStripItem[] vMenus = vMainForm.MainMenuStrip.Items.Cast<ToolStripItem>().ToArray();
 			Assert.Equal(new[] { "&File", "&Edit", "&Device", "F&ind", "&View", "&Tools", "&Maps", "Trip &Planner", "&Adventures", "&BirdsEye", "&Help" }, vMenus.Select(aItem => aItem.Text));
-			ToolStripItem vExit = ((ToolStripMenuItem)vMenus[0]).DropDownItems.Cast<ToolStripItem>().Single(aItem => aItem.Text == "E&xit");
+			ToolStripItem[] vFileItems = ((ToolStripMenuItem)vMenus[0]).DropDownItems.Cast<ToolStripItem>().ToArray();
+			Assert.Equal(new[] { "&New", "&Import", "&Export", "&Backup", "&Restore", "Restore &Previous Version", "Prin&t", "E&xit" }, vFileItems.OfType<ToolStripMenuItem>().Select(aItem => aItem.Text));
+			ToolStripItem vExit = vFileItems.Single(aItem => aItem.Text == "E&xit");
+
+			// View > Full Screen hides the menus; its shortcut key brings them back.
+			bcapp::Module1.GetUserSettings().ApplicationOptions.ShowFullScreenTipDialog = false;
+			ToolStripMenuItem vFullScreen = (ToolStripMenuItem)((ToolStripMenuItem)vMenus[4]).DropDownItems.Cast<ToolStripItem>().Single(aItem => aItem.Name == "mFullScreenMenuItem");
+			Assert.Equal(Keys.F11, vFullScreen.ShortcutKeys);
+			vFullScreen.PerformClick();
+			Assert.False(vMainForm.MainMenuStrip.Visible);
+			Message vKey = Message.Create(vMainForm.Handle, 0x100, (System.IntPtr)(int)Keys.F11, System.IntPtr.Zero);
+			typeof(Form).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(vMainForm, new object[] { vKey, vFullScreen.ShortcutKeys });
+			Assert.True(vMainForm.MainMenuStrip.Visible, "F11 brings the menus back");
 
 			vExit.PerformClick();
 			Application.DoEvents();
