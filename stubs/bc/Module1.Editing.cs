@@ -12,44 +12,11 @@ internal partial class Module1
 {
 	// ---- Selection: one item, kept with its kind, per native selection.
 
-	private static unsafe void Select(SelectionImpl_t* aImpl, string aKind, void* aKey)
-	{
-		EngineStandIn_t.Keep("Selection", (IntPtr)aImpl, aKey == null ? null : (object)new KeyValuePair<string, IntPtr>(aKind, (IntPtr)aKey));
-		EngineStandIn_t.Keep("SelectionImpl", null, (IntPtr)aImpl);
-	}
-
-	private static unsafe IntPtr Selected(SelectionImpl_t* aImpl, string aKind)
-	{
-		object vItem = EngineStandIn_t.Answer<object>("Selection", (IntPtr)aImpl);
-		return vItem is KeyValuePair<string, IntPtr> && ((KeyValuePair<string, IntPtr>)vItem).Key == aKind ? ((KeyValuePair<string, IntPtr>)vItem).Value : IntPtr.Zero;
-	}
-
-	internal static unsafe void SetSelection(SelectionImpl_t* aImpl, gdb.WaypointId_t* aKey) { Select(aImpl, "Waypoint", aKey); }
-	internal static unsafe void SetSelection(SelectionImpl_t* aImpl, gdb.RouteId_t* aKey) { Select(aImpl, "Route", aKey); }
-	internal static unsafe void SetSelection(SelectionImpl_t* aImpl, gdb.TrackId_t* aKey) { Select(aImpl, "Track", aKey); }
-	internal static unsafe void SetSelection(SelectionImpl_t* aImpl, gdb.KmlOverlayDataId_t* aKey) { Select(aImpl, "KmlOverlay", aKey); }
-	internal static unsafe void SetSelection(SelectionImpl_t* aImpl, gdb.JnxOverlayDataId_t* aKey) { Select(aImpl, "JnxOverlay", aKey); }
-
 	internal static unsafe void SetSelectionFromTag(SelectionImpl_t* aImpl, gdb.WaypointId_t* aKey) { SetSelection(aImpl, aKey); }
 	internal static unsafe void SetSelectionFromTag(SelectionImpl_t* aImpl, gdb.RouteId_t* aKey) { SetSelection(aImpl, aKey); }
 	internal static unsafe void SetSelectionFromTag(SelectionImpl_t* aImpl, gdb.TrackId_t* aKey) { SetSelection(aImpl, aKey); }
 	internal static unsafe void SetSelectionFromTag(SelectionImpl_t* aImpl, gdb.KmlOverlayDataId_t* aKey) { SetSelection(aImpl, aKey); }
 	internal static unsafe void SetSelectionFromTag(SelectionImpl_t* aImpl, gdb.JnxOverlayDataId_t* aKey) { SetSelection(aImpl, aKey); }
-
-	internal static unsafe bool IsSelectionEmpty(SelectionImpl_t* aImpl)
-	{
-		return EngineStandIn_t.Answer<object>("Selection", (IntPtr)aImpl) == null;
-	}
-
-	internal static unsafe uint GetSelectionSize(SelectionImpl_t* aImpl)
-	{
-		return IsSelectionEmpty(aImpl) ? 0u : 1u;
-	}
-
-	internal static unsafe void ClearSelection(SelectionImpl_t* aImpl)
-	{
-		EngineStandIn_t.Keep("Selection", (IntPtr)aImpl, null);
-	}
 
 	/// <summary>The native block kept under aName for aOwner, made zeroed (an empty container) on first use.</summary>
 	private static unsafe void* EmptyBlock(string aName, object aOwner, uint aSize)
@@ -68,29 +35,9 @@ internal partial class Module1
 		return (void*)vBlock;
 	}
 
-	internal static unsafe gdb.Database_t* GetSelectionDisplayDatabase(SelectionImpl_t* aImpl)
-	{
-		return (gdb.Database_t*)EmptyBlock("SelectionDisplayDatabase", (IntPtr)aImpl, SizeOfDatabase());
-	}
-
 	internal static unsafe gdb.SelectionIntf_t* GetSelectionInterface(SelectionImpl_t* aImpl)
 	{
 		return (gdb.SelectionIntf_t*)aImpl;
-	}
-
-	internal static unsafe boost.multi_index.detail.WaypointIndex* GetSelectedWaypoints(SelectionImpl_t* aImpl)
-	{
-		return (boost.multi_index.detail.WaypointIndex*)EmptyBlock("SelectedWaypoints", (IntPtr)aImpl, (uint)sizeof(boost.multi_index.detail.WaypointIndex));
-	}
-
-	internal static unsafe boost.multi_index.detail.RouteIndex* GetSelectedRoutes(SelectionImpl_t* aImpl)
-	{
-		return (boost.multi_index.detail.RouteIndex*)EmptyBlock("SelectedRoutes", (IntPtr)aImpl, (uint)sizeof(boost.multi_index.detail.RouteIndex));
-	}
-
-	internal static unsafe boost.multi_index.detail.TrackIndex* GetSelectedTracks(SelectionImpl_t* aImpl)
-	{
-		return (boost.multi_index.detail.TrackIndex*)EmptyBlock("SelectedTracks", (IntPtr)aImpl, (uint)sizeof(boost.multi_index.detail.TrackIndex));
 	}
 
 	internal static unsafe boost.multi_index.KmlOverlayIndex* GetSelectedKmlOverlays(SelectionImpl_t* aImpl)
@@ -154,15 +101,15 @@ internal partial class Module1
 	internal static unsafe gdb.KmlOverlayDataId_t* GetActiveKmlOverlayDataId(ActiveDataImplBase_t* aImpl) { return (gdb.KmlOverlayDataId_t*)ActiveKey("KmlOverlay"); }
 	internal static unsafe gdb.JnxOverlayDataId_t* GetActiveJnxOverlayDataId(ActiveDataImplBase_t* aImpl) { return (gdb.JnxOverlayDataId_t*)ActiveKey("JnxOverlay"); }
 
-	/// <summary>The route's data lives in the engine's database, which holds none here.</summary>
+	/// <summary>The active route, found in the selected group's database.</summary>
 	internal static unsafe gdb.Route_t* GetActiveRoute(ActiveDataImplBase_t* aImpl)
 	{
-		return (gdb.Route_t*)EngineStandIn_t.Answer<IntPtr>("Route", ActiveKey("Route"));
+		return ActiveKey("Route") == IntPtr.Zero ? null : FindRoute(GetSelectionDisplayDatabase(GetSelectionImpl()), (gdb.RouteId_t*)ActiveKey("Route"));
 	}
 
 	internal static unsafe gdb.Track_t* GetActiveTrack(ActiveDataImplBase_t* aImpl)
 	{
-		return (gdb.Track_t*)EngineStandIn_t.Answer<IntPtr>("Track", ActiveKey("Track"));
+		return ActiveKey("Track") == IntPtr.Zero ? null : FindTrack(GetSelectionDisplayDatabase(GetSelectionImpl()), (gdb.TrackId_t*)ActiveKey("Track"));
 	}
 
 	internal static unsafe bool RouteHasSubSelection(ActiveDataImplBase_t* aImpl)
@@ -187,34 +134,13 @@ internal partial class Module1
 		return (uint)sizeof(gdb.Database_t);
 	}
 
-	internal static unsafe gdb.Database_t* ConstructDatabase(gdb.Database_t* aDatabase)
-	{
-		byte* vMemory = (byte*)aDatabase;
-		for (uint vIndex = 0; vIndex < SizeOfDatabase(); vIndex++)
-		{
-			vMemory[vIndex] = 0;
-		}
-		return aDatabase;
-	}
-
-	internal static unsafe void DestroyDatabase(gdb.Database_t* aDatabase)
-	{
-		EngineStandIn_t.Keep("DatabaseData", (IntPtr)aDatabase, null);
-	}
-
 	private static unsafe void Edit(string aEdit, void* aData, object aArgs)
 	{
 		EngineStandIn_t.Keep(aEdit, (IntPtr)aData, aArgs);
 	}
 
-	internal static unsafe void MergeDatabase(DataStore_t* aStore, gdb.Database_t* aData) { Edit("MergeDatabase", aStore, (IntPtr)aData); }
-	internal static unsafe void MergeDataStore(DataStore_t* aStore, DataStore_t* aSource) { Edit("MergeDataStore", aStore, (IntPtr)aSource); }
 	internal static unsafe void JoinRoutes(DataStore_t* aStore, boost.multi_index.detail.RouteIndex* aRoutes) { Edit("JoinRoutes", aStore, (IntPtr)aRoutes); }
 	internal static unsafe void JoinTracks(DataStore_t* aStore, boost.multi_index.detail.TrackIndex* aTracks) { Edit("JoinTracks", aStore, (IntPtr)aTracks); }
-	internal static unsafe void RemoveSelectedData(DataStore_t* aStore, gdb.Database_t* aData) { Edit("RemoveSelectedData", aStore, (IntPtr)aData); }
-	internal static unsafe void DeleteSelectedData(DataStore_t* aStore, gdb.Database_t* aData) { Edit("DeleteSelectedData", aStore, (IntPtr)aData); }
-	internal static unsafe void DuplicateSelectedData(DataStore_t* aStore, gdb.Database_t* aData) { Edit("DuplicateSelectedData", aStore, (IntPtr)aData); }
-	internal static unsafe void CreateRouteFromWaypoints(DataStore_t* aStore, boost.multi_index.detail.WaypointIndex* aWaypoints) { Edit("CreateRouteFromWaypoints", aStore, (IntPtr)aWaypoints); }
 	internal static unsafe void CreateRouteFromTrack(DataStore_t* aStore, gdb.Track_t* aTrack) { Edit("CreateRouteFromTrack", aStore, (IntPtr)aTrack); }
 	internal static unsafe void CreateTrackFromRoute(DataStore_t* aStore, gdb.Route_t* aRoute) { Edit("CreateTrackFromRoute", aStore, (IntPtr)aRoute); }
 	internal static unsafe void DeleteSelectedTrackPoints(gdb.Track_t* aTrack) { Edit("DeleteSelectedTrackPoints", aTrack, null); }
@@ -238,20 +164,6 @@ internal partial class Module1
 	internal static unsafe void ShowBirdsEyeImageryDialog(DataDevice_t aDevice, gdb.Database_t* aData, string aName)
 	{
 		Edit("ShowBirdsEyeImageryDialog", aData, new object[] { aDevice, aName });
-	}
-
-	/// <summary>The data copied last, with the text appended to it; the clipboard keeps one copy.</summary>
-	internal static unsafe bool CopyToClipboard(gdb.Database_t* aData, string aTextToAppend)
-	{
-		EngineStandIn_t.Keep("Clipboard", null, new object[] { (IntPtr)aData, aTextToAppend });
-		return true;
-	}
-
-	internal static unsafe bool PasteFromClipboard(gdb.Database_t* aData)
-	{
-		object vCopy = EngineStandIn_t.Answer<object>("Clipboard", null);
-		Edit("PasteFromClipboard", aData, vCopy);
-		return vCopy != null;
 	}
 
 	/// <summary>Any data fits a group, unless an incompatibility was kept for that group.</summary>
@@ -487,19 +399,6 @@ internal partial class Module1
 		return aRoute != null && aLeg != null;
 	}
 
-	/// <summary>A track is started from the drawn line once the active track is there to take it.</summary>
-	internal static unsafe bool StartTrack(Geometry.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
-	{
-		Edit("StartTrack", aPolyline, null);
-		return EngineStandIn_t.Answer<IntPtr>("Track", ActiveKey("Track")) != IntPtr.Zero;
-	}
-
-	internal static unsafe bool AppendTrackPoints(gdb.Track_t* aTrack, Geometry.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
-	{
-		Edit("AppendTrackPoints", aTrack, (IntPtr)aPolyline);
-		return aTrack != null;
-	}
-
 	/// <summary>-1: no point of the track lies under the search position.</summary>
 	internal static unsafe int FindTrackInsertIndex(gdb.Track_t* aTrack, Geometry.Position_t* aSearchPosition, Geometry.Polyline_t* aInsertLine, MapDisplay.NearestSearchIntf_t* aSearch)
 	{
@@ -519,13 +418,7 @@ internal partial class Module1
 
 	// ---- Tags over the database's routes, tracks, KML and BirdsEye (JNX) overlays.
 
-	internal static unsafe gdb.RouteId_t* FindRouteId(gdb.Database_t* aDatabase, string aKey) { return (gdb.RouteId_t*)EngineStandIn_t.Answer<IntPtr>("RouteId:" + aKey, (IntPtr)aDatabase); }
-	internal static unsafe gdb.TrackId_t* FindTrackId(gdb.Database_t* aDatabase, string aKey) { return (gdb.TrackId_t*)EngineStandIn_t.Answer<IntPtr>("TrackId:" + aKey, (IntPtr)aDatabase); }
 	internal static unsafe gdb.KmlOverlayDataId_t* FindKmlOverlayDataId(gdb.Database_t* aDatabase, string aKey) { return (gdb.KmlOverlayDataId_t*)EngineStandIn_t.Answer<IntPtr>("KmlOverlayId:" + aKey, (IntPtr)aDatabase); }
-	internal static unsafe void LoadRouteTag(RouteTag_t aTag, gdb.RouteId_t* aId, gdb.Route_t* aRoute) { EngineStandIn_t.Keep("RouteTag", (IntPtr)aId, aTag); }
-	internal static unsafe void SaveRouteTag(RouteTag_t aTag, gdb.RouteId_t* aId) { EngineStandIn_t.Keep("RouteTag", (IntPtr)aId, aTag); }
-	internal static unsafe void LoadTrackTag(TrackTag_t aTag, gdb.TrackId_t* aId, gdb.Track_t* aTrack) { EngineStandIn_t.Keep("TrackTag", (IntPtr)aId, aTag); }
-	internal static unsafe void SaveTrackTag(TrackTag_t aTag, gdb.TrackId_t* aId) { EngineStandIn_t.Keep("TrackTag", (IntPtr)aId, aTag); }
 	internal static unsafe void LoadKmlOverlayTag(KmlOverlayTag_t aTag, gdb.KmlOverlayDataId_t* aId, gdb.KmlOverlayData_t* aOverlay) { EngineStandIn_t.Keep("KmlOverlayTag", (IntPtr)aId, aTag); }
 	internal static unsafe void SaveKmlOverlayTag(KmlOverlayTag_t aTag, gdb.KmlOverlayDataId_t* aId) { EngineStandIn_t.Keep("KmlOverlayTag", (IntPtr)aId, aTag); }
 	internal static unsafe gdb.JnxOverlayDataId_t* FindJnxOverlayDataId(gdb.Database_t* aDatabase, string aKey) { return (gdb.JnxOverlayDataId_t*)EngineStandIn_t.Answer<IntPtr>("JnxOverlayId:" + aKey, (IntPtr)aDatabase); }

@@ -476,11 +476,6 @@ internal partial class Module1
 		return default(ushort*);
 	}
 
-	internal static unsafe void BuildSelectionDatabase(bc.SelectionImpl_t* aImpl, gdb.Database_t* aDatabase)
-	{
-		EngineStandIn_t.Keep("BuildSelectionDatabase", (IntPtr)aImpl, new object[] { (IntPtr)aDatabase });
-	}
-
 	internal static unsafe void CancelBaseGpsTransfer(gdx.GpsDataTransfer_t* aArg1)
 	{
 		EngineStandIn_t.Keep("CancelBaseGpsTransfer", (IntPtr)aArg1, null);
@@ -531,11 +526,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ClearRouteId", (IntPtr)aRouteId, null);
 	}
 
-	internal static bool ClipboardHasData()
-	{
-		return EngineStandIn_t.Answer<bool>("ClipboardHasData", null);
-	}
-
 	internal static unsafe void CompleteTransfer(bc.GpsDataTransfer_t* aArg1)
 	{
 		EngineStandIn_t.Keep("CompleteTransfer", (IntPtr)aArg1, null);
@@ -561,12 +551,6 @@ internal partial class Module1
 	internal static unsafe gfi.Database_t* ConstructDatabase(gfi.Database_t* aRawDatabase)
 	{
 		return (gfi.Database_t*)EngineStandIn_t.Answer<IntPtr>("ConstructDatabase", (IntPtr)aRawDatabase);
-	}
-
-	internal static unsafe DatabaseEventsObserver_t* ConstructDatabaseEventsObserver(DatabaseEventsObserver_t* aArg1, bc.DatabaseEventsImpl_t aEvts, bc.DataStore_t* aDataStore)
-	{
-		EngineStandIn_t.Keep("ConstructDatabaseEventsObserver", (IntPtr)aArg1, new object[] { aEvts, (IntPtr)aDataStore });
-		return aArg1;
 	}
 
 	internal static unsafe JournaledDeviceDataStore_t* ConstructDeviceDataStore(JournaledDeviceDataStore_t* aPtr, gfi.Database_t* aDatabase, bc.DataDevice_t aDevice)
@@ -1059,11 +1043,6 @@ internal partial class Module1
 	internal static unsafe byte* GetCurrentUser()
 	{
 		return (byte*)EngineStandIn_t.Answer<IntPtr>("CurrentUser", null);
-	}
-
-	internal static unsafe bc.DataStore_t* GetDataStore()
-	{
-		return (bc.DataStore_t*)EngineStandIn_t.Answer<IntPtr>("DataStore", null);
 	}
 
 	internal static unsafe int* GetDefaultActivityProfileId(win.ActivityProfileStore_t* aArg1)
@@ -1942,51 +1921,6 @@ internal partial class Module1
 	internal static unsafe void NotifyKmlOverlayDataReset(bc.SelectionImpl_t* aArg1)
 	{
 		EngineStandIn_t.Keep("NotifyKmlOverlayDataReset", (IntPtr)aArg1, null);
-	}
-
-	internal static unsafe void NotifyRouteErase(bc.SelectionImpl_t* aArg1, gdb.RouteId_t* aKey)
-	{
-		EngineStandIn_t.Keep("NotifyRouteErase", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
-	}
-
-	internal static unsafe void NotifyRouteKeyReplace(bc.SelectionImpl_t* aArg1, gdb.RouteId_t* aOldKey, gdb.RouteId_t* aNewKey)
-	{
-		EngineStandIn_t.Keep("NotifyRouteKeyReplace", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
-	}
-
-	internal static unsafe void NotifyRouteReset(bc.SelectionImpl_t* aArg1)
-	{
-		EngineStandIn_t.Keep("NotifyRouteReset", (IntPtr)aArg1, null);
-	}
-
-	internal static unsafe void NotifyTrackErase(bc.SelectionImpl_t* aArg1, gdb.TrackId_t* aKey)
-	{
-		EngineStandIn_t.Keep("NotifyTrackErase", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
-	}
-
-	internal static unsafe void NotifyTrackKeyReplace(bc.SelectionImpl_t* aArg1, gdb.TrackId_t* aOldKey, gdb.TrackId_t* aNewKey)
-	{
-		EngineStandIn_t.Keep("NotifyTrackKeyReplace", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
-	}
-
-	internal static unsafe void NotifyTrackReset(bc.SelectionImpl_t* aArg1)
-	{
-		EngineStandIn_t.Keep("NotifyTrackReset", (IntPtr)aArg1, null);
-	}
-
-	internal static unsafe void NotifyWaypointErase(bc.SelectionImpl_t* aArg1, gdb.WaypointId_t* aKey)
-	{
-		EngineStandIn_t.Keep("NotifyWaypointErase", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
-	}
-
-	internal static unsafe void NotifyWaypointKeyReplace(bc.SelectionImpl_t* aArg1, gdb.WaypointId_t* aOldKey, gdb.WaypointId_t* aNewKey)
-	{
-		EngineStandIn_t.Keep("NotifyWaypointKeyReplace", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
-	}
-
-	internal static unsafe void NotifyWaypointReset(bc.SelectionImpl_t* aArg1)
-	{
-		EngineStandIn_t.Keep("NotifyWaypointReset", (IntPtr)aArg1, null);
 	}
 
 	internal static void npk(uint aArg1)

@@ -1188,12 +1188,6 @@ internal unsafe partial class Module1
 		}
 	}
 
-	/// <summary>A waypoint is asked for at the position (the user data database is the engine's: the request is kept).</summary>
-	internal static void CreateWaypointAtPosition(geo.Position_t* aPosition)
-	{
-		EngineStandIn_t.Keep("WaypointRequestedAt", null, *(long*)aPosition);
-	}
-
 	internal static void CreatePhotoWaypointAtPosition(geo.Position_t* aPosition, string aPhotoPath)
 	{
 		EngineStandIn_t.Keep("PhotoWaypointRequestedAt", null, new object[] { *(long*)aPosition, aPhotoPath });

@@ -244,12 +244,6 @@ internal unsafe partial class Module1
 	internal static gdb.KmlOverlayData_t* FindKmlOverlayData(gdb.Database_t* aDatabase, gdb.KmlOverlayDataId_t* aId) { return (gdb.KmlOverlayData_t*)FindItem(aDatabase, "KmlOverlays", aId); }
 	internal static gdb.JnxOverlayData_t* FindJnxOverlayData(gdb.Database_t* aDatabase, gdb.JnxOverlayDataId_t* aId) { return (gdb.JnxOverlayData_t*)FindItem(aDatabase, "JnxOverlays", aId); }
 
-	/// <summary>The waypoint id kept under its key text.</summary>
-	internal static gdb.WaypointId_t* FindWaypointId(gdb.Database_t* aDatabase, string aKey)
-	{
-		return (gdb.WaypointId_t*)EngineStandIn_t.Answer<IntPtr>("WaypointId:" + aKey, (IntPtr)aDatabase);
-	}
-
 	// ---- Native timers.
 
 	internal static void OnCallbackTimerElapsed(CallbackTimer_t* aTimer, object aSender, System.Timers.ElapsedEventArgs aArgs)
@@ -275,17 +269,6 @@ internal unsafe partial class Module1
 	internal static void LoadPhotoData(void* aController) { EngineStandIn_t.Keep("PhotoDataLoaded", (IntPtr)aController, true); }
 	internal static void LoadActivityProfiles(win.ActivityProfileStore_t* aStore) { EngineStandIn_t.Keep("ActivityProfilesLoaded", (IntPtr)aStore, ActivityProfiles()); }
 
-	/// <summary>The waypoint's values reach the tag from what was saved for the id.</summary>
-	internal static void LoadWaypointTag(WaypointTag_t aTag, gdb.WaypointId_t* aId, gdb.Waypoint_t* aWaypoint)
-	{
-		EngineStandIn_t.Keep("WaypointTag", (IntPtr)aId, aTag);
-	}
-
-	internal static void SaveWaypointTag(WaypointTag_t aTag, gdb.WaypointId_t* aId)
-	{
-		EngineStandIn_t.Keep("WaypointTag", (IntPtr)aId, aTag);
-	}
-
 	/// <summary>The geocache log's icon, as kept for its type; none otherwise.</summary>
 	internal static void GetGeoCacheLogIcon(ref NativeInterop.IconData aIcon, string aType)
 	{
@@ -303,23 +286,6 @@ internal unsafe partial class Module1
 
 	internal static void HandleLayer3dDisplayGroupSelectionChanged(AdventureSelectionDisplayLayer3d_t* aLayer, DisplayGroup_t aGroup) { EngineStandIn_t.Keep("Layer3dGroup", (IntPtr)aLayer, aGroup); }
 	internal static void HandleLayer3dDisplayGroupRenamed(AdventureSelectionDisplayLayer3d_t* aLayer, DisplayGroup_t aGroup) { EngineStandIn_t.Keep("Layer3dGroup", (IntPtr)aLayer, aGroup); }
-
-	/// <summary>The list rows selected beside the selection's own item.</summary>
-	internal static void AddToSelection(System.Windows.Forms.ListViewItem aItem)
-	{
-		List<object> vTags = EngineStandIn_t.Answer<List<object>>("AddedToSelection", null) ?? new List<object>();
-		vTags.Add(aItem.Tag);
-		EngineStandIn_t.Keep("AddedToSelection", null, vTags);
-	}
-
-	internal static void RemoveFromSelection(System.Windows.Forms.ListViewItem aItem)
-	{
-		List<object> vTags = EngineStandIn_t.Answer<List<object>>("AddedToSelection", null);
-		if (vTags != null)
-		{
-			vTags.Remove(aItem.Tag);
-		}
-	}
 
 	internal static void AddPointsToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { EngineStandIn_t.Keep("AddedToRoute", aRoute, aData.UserDataList); }
 	internal static void AddRoutesToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { EngineStandIn_t.Keep("AddedToRoute", aRoute, aData.UserDataList); }

@@ -33,7 +33,7 @@ namespace bc
             }
          }
          ListViewItem item = new ListViewItem(cells, 0);
-         item.Tag = aKey;
+         item.Tag = aKey.Tag;
          return item;
       }
 

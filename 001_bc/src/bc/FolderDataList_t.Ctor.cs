@@ -43,6 +43,15 @@ namespace bc
 		}
 
 		/// <summary>
+		/// The list is virtual: each row is the cache's item at that index of the current filter.
+		/// </summary>
+		protected override void OnRetrieveVirtualItem(RetrieveVirtualItemEventArgs aArgs)
+		{
+			aArgs.Item = mCache.GetItem(aArgs.ItemIndex);
+			base.OnRetrieveVirtualItem(aArgs);
+		}
+
+		/// <summary>
 		/// Leaves the events the constructor joined, saves the columns and lets the cache go.
 		/// </summary>
 		private void ReleaseResources()

@@ -57,13 +57,22 @@ namespace bc
 		/// root (the one list that takes children), as in a list folder; another list takes its
 		/// data itself.
 		/// </summary>
-		private unsafe DisplayGroup_t AddAdventure(AdventureDevice_t aSource)
+		private DisplayGroup_t AddAdventure(AdventureDevice_t aSource)
+		{
+			return CanCreateChild ? CreateChild(aSource.Name) : this;
+		}
+
+		/// <summary>
+		/// Makes a new list under the library root (the one list that takes children) and
+		/// registers its group; an empty name lets the database choose one. Another list makes none.
+		/// </summary>
+		public override unsafe DisplayGroup_t CreateChild(string aBaseName)
 		{
 			if (!CanCreateChild)
 			{
-				return this;
+				return null;
 			}
-			DisplayGroup_t vList = NativeInterop.Singleton_t<FolderDatabase_t>.Instance.List(Module1.CreateFolderList(mFolderDatabase, mId, aSource.Name));
+			DisplayGroup_t vList = NativeInterop.Singleton_t<FolderDatabase_t>.Instance.List(Module1.CreateFolderList(mFolderDatabase, mId, aBaseName));
 			if (vList != null)
 			{
 				vList.SetParent(this);

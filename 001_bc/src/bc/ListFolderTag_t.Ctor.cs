@@ -5,7 +5,7 @@ namespace bc
 		/// <summary>
 		/// A folder tag of the folder database takes its id and its folder's name (the native
 		/// string at offset 8 of the folder record) and starts expanded, with no transfer and no
-		/// data store.
+		/// data store; a folder of the library is ready at once.
 		/// </summary>
 		public unsafe ListFolderTag_t(NativeInterop.FolderDatabaseHandle aFolderDatabase, NativeInterop.IntHandle aId, NativeInterop.FolderHandle aFolder)
 		{
@@ -15,6 +15,7 @@ namespace bc
 			mCollapsed = false;
 			mHasPendingTransfer = false;
 			mDataStore = new NativeInterop.DataStorePointer();
+			SetIsReady(true);
 		}
 	}
 }

@@ -7,6 +7,7 @@ namespace bc
 		/// at offset 8 of the list record) and starts with no transfer and no data store. Smart
 		/// and unlisted lists are as the list record says; the root (id -1) and smart and unlisted
 		/// lists cannot be renamed, deleted or duplicated, and a smart list takes no dropped data.
+		/// A list of the library is ready at once (only devices wait for their data).
 		/// </summary>
 		public unsafe ListTag_t(NativeInterop.FolderDatabaseHandle aFolderDatabase, NativeInterop.IntHandle aId, NativeInterop.ListHandle aList)
 		{
@@ -19,6 +20,27 @@ namespace bc
 			mValidDropTarget = !mIsSmartFolder;
 			mHasPendingTransfer = false;
 			mDataStore = new NativeInterop.DataStorePointer();
+			SetIsReady(true);
+		}
+
+		/// <summary>
+		/// The list's own data store, made on first use (what is put in it is in the library too);
+		/// the library's root list (id -1) shows all data, the library's own store.
+		/// </summary>
+		public override unsafe DataStore_t* DataStore
+		{
+			get
+			{
+				if (mId == -1)
+				{
+					return base.DataStore;
+				}
+				if (mDataStore.Get() == null)
+				{
+					mDataStore.Reset(Module1.CreateListDataStore());
+				}
+				return mDataStore.Get();
+			}
 		}
 	}
 

@@ -337,7 +337,7 @@ namespace bc
 				if (mName.Trim() != trimmedName)
 				{
 					mName = trimmedName;
-					// Unlike the other setters, a name change does not set mHasChanged here.
+					mHasChanged = !mReceivingUpdate;
 					OnNameChanged(EventArgs.Empty);
 				}
 			}

@@ -33,7 +33,7 @@ namespace bc
         private readonly NativeInterop.NativeTrackHandle mId;
         private readonly NativeInterop.BoxHandle mBoundingBox;
         /// <summary>
-        /// Only Color, Links and Notes write this flag. A change made while mReceivingUpdate is
+        /// Only Color, Links, Name and Notes write this flag. A change made while mReceivingUpdate is
         /// true sets it back to false, even if an earlier edit had set it to true.
         /// </summary>
         private bool mHasChanged;
@@ -535,10 +535,11 @@ namespace bc
             string trimmedName;
             trimmedName = value.Trim();
             // Both sides are trimmed before comparing, so " Track 1 " over "Track 1" is no change.
-            // A null value or a null mName throws. Name does not touch mHasChanged.
+            // A null value or a null mName throws.
             if (mName.Trim() != trimmedName)
             {
             mName = trimmedName;
+            mHasChanged = !mReceivingUpdate;
             OnNameChanged(EventArgs.Empty);
             }
             }

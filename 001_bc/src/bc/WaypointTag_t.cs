@@ -188,10 +188,10 @@ namespace bc {
 			get { return mName; }
 			set {
 				// Names are stored trimmed and compared trimmed, so "  A " over "A" is no change.
-				// Unlike the other setters, this one never sets mHasChanged.
 				string trimmed = value.Trim();
 				if (mName.Trim() != trimmed) {
 					mName = trimmed;
+					mHasChanged = !mReceivingUpdate;
 					OnNameChanged(EventArgs.Empty);
 				}
 			}

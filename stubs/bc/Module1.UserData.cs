@@ -1,0 +1,823 @@
+// Stand-in for the native engine's user-data store: the waypoints, routes and tracks of the library,
+// its lists and the devices, the selection of them and the clipboard. How other code uses it:
+// - Every data store (DataStore_t*: the library's GetDataStore(), a list's ListTag_t.DataStore, a
+//   device's own) has one database, StoreDatabase(aStore). A database, a scratch database and a
+//   selection index keep their items as EngineStandIn_t tables "Waypoints", "Routes" and "Tracks"
+//   (item id -> item, both native blocks; the item's name, its key, is the native string 28 bytes
+//   into the id). Items put into a list are in the library too; the same blocks stand in both.
+// - Insert: InsertWaypoint(aStore, aName, aPosition), InsertRoute(aStore, aName, aPoints) and
+//   InsertTrack(aStore, aName, aPoints) make a new item (aName made unique, "001" style when it
+//   is null); InsertItem(aStore, aTable, aId, aItem) puts an existing item in. Import, paste and
+//   devices hand a whole database to MergeDatabase(aStore, aData). Each insert raises the insert
+//   notice to the store's observers (DisplayGroup_t.DatabaseEvents) and, when the selected group
+//   shows that store, to the selection's DatabaseEvents (FolderDataListCache_t, the tags).
+// - Enumerate: ForEachWaypoint/ForEachRoute/ForEachTrack(StoreDatabase(aStore), ...), Find*Id(aData,
+//   aName), FindWaypoint/FindRoute/FindTrack(aData, aId), UserItemOf(aId) for an item's fields.
+// - Remove: EraseItem(aStore, aTable, aId) takes it out with the erase notice; an item erased from
+//   the library leaves every list.
+// - Fields: Save*Tag keeps the tag's fields for the item (a new name re-keys it with the change-key
+//   notice) and raises the update notice; Load*Tag gives them back. A route's and a track's points
+//   are positions (latitude, longitude in semicircles, as geo.Position_t); their bounding box
+//   follows from them. A polyline is 12 bytes with its points' first and last pointers at 4 and 8.
+using System;
+using System.Collections.Generic;
+using bc;
+
+/// <summary>An item's fields as the store keeps them for the tags to load.</summary>
+internal sealed class UserItem_t
+{
+	internal string Table;
+	internal IntPtr Id;
+	internal IntPtr Item;
+	internal long Position;
+	internal List<long> Points = new List<long>();
+	internal gdb.Symbol_t Symbol;
+	internal DisplayModeTag_t DisplayMode;
+	internal string Notes = string.Empty;
+	internal gdb.Color_t Color;
+}
+
+internal unsafe partial class Module1
+{
+	private static readonly string[] UserTables = { "Waypoints", "Routes", "Tracks" };
+
+	/// <summary>The items of the table in the database, index or clipboard (made empty on first use).</summary>
+	internal static Dictionary<IntPtr, IntPtr> UserTable(string aTable, void* aContainer)
+	{
+		Dictionary<IntPtr, IntPtr> vItems = EngineStandIn_t.Answer<Dictionary<IntPtr, IntPtr>>(aTable, (IntPtr)aContainer);
+		if (vItems == null)
+		{
+			vItems = new Dictionary<IntPtr, IntPtr>();
+			EngineStandIn_t.Keep(aTable, (IntPtr)aContainer, vItems);
+		}
+		return vItems;
+	}
+
+	internal static UserItem_t UserItemOf(void* aId)
+	{
+		return EngineStandIn_t.Answer<UserItem_t>("UserItem", (IntPtr)aId);
+	}
+
+	internal static string UserItemName(void* aId)
+	{
+		return ToManagedString((Standard.NativeString*)((byte*)aId + 28));
+	}
+
+	/// <summary>The library's own store, made on first use.</summary>
+	internal static bc.DataStore_t* GetDataStore()
+	{
+		return (bc.DataStore_t*)EmptyBlock("DataStore", null, 4u);
+	}
+
+	/// <summary>A new store for a list: what is put into it is in the library too.</summary>
+	internal static bc.DataStore_t* CreateListDataStore()
+	{
+		bc.DataStore_t* vStore = (bc.DataStore_t*)@new(4u);
+		*(int*)vStore = 0;
+		ListStores().Add((IntPtr)vStore);
+		return vStore;
+	}
+
+	private static List<IntPtr> ListStores()
+	{
+		List<IntPtr> vStores = EngineStandIn_t.Answer<List<IntPtr>>("ListStores", null);
+		if (vStores == null)
+		{
+			vStores = new List<IntPtr>();
+			EngineStandIn_t.Keep("ListStores", null, vStores);
+		}
+		return vStores;
+	}
+
+	internal static gdb.Database_t* StoreDatabase(bc.DataStore_t* aStore)
+	{
+		return (gdb.Database_t*)EmptyBlock("StoreDatabase", (IntPtr)(aStore == null ? GetDataStore() : aStore), SizeOfDatabase());
+	}
+
+	/// <summary>The database's item count for the table, where the code reads it (Database_t's tables).</summary>
+	private static void CountItems(gdb.Database_t* aData, string aTable)
+	{
+		uint vCount = (uint)UserTable(aTable, aData).Count;
+		if (aTable == "Waypoints") aData->Wpts.Table.mNodeCount = vCount;
+		else if (aTable == "Routes") aData->Rtes.Table.mNodeCount = vCount;
+		else if (aTable == "Tracks") aData->Trks.Table.mNodeCount = vCount;
+	}
+
+	internal static gdb.Database_t* ConstructDatabase(gdb.Database_t* aDatabase)
+	{
+		memset(aDatabase, 0, (int)SizeOfDatabase());
+		foreach (string vTable in UserTables)
+		{
+			EngineStandIn_t.Keep(vTable, (IntPtr)aDatabase, null);
+		}
+		return aDatabase;
+	}
+
+	internal static void DestroyDatabase(gdb.Database_t* aDatabase)
+	{
+		ConstructDatabase(aDatabase);
+	}
+
+	// ---- Notices.
+
+	/// <summary>The store's observers (DisplayGroup_t.DatabaseEvents) and, when the selected group shows the store's database, the selection's.</summary>
+	private static List<DatabaseEventsImpl_t> Listeners(bc.DataStore_t* aStore)
+	{
+		List<DatabaseEventsImpl_t> vListeners = new List<DatabaseEventsImpl_t>(EngineStandIn_t.Answer<List<DatabaseEventsImpl_t>>("StoreObservers", (IntPtr)aStore) ?? new List<DatabaseEventsImpl_t>());
+		if (GetSelection().DisplayDatabase() == StoreDatabase(aStore))
+		{
+			vListeners.Add((DatabaseEventsImpl_t)GetSelection().DatabaseEvents());
+		}
+		return vListeners;
+	}
+
+	internal static DatabaseEventsObserver_t* ConstructDatabaseEventsObserver(DatabaseEventsObserver_t* aObserver, DatabaseEventsImpl_t aEvents, bc.DataStore_t* aStore)
+	{
+		List<DatabaseEventsImpl_t> vObservers = EngineStandIn_t.Answer<List<DatabaseEventsImpl_t>>("StoreObservers", (IntPtr)aStore) ?? new List<DatabaseEventsImpl_t>();
+		vObservers.Add(aEvents);
+		EngineStandIn_t.Keep("StoreObservers", (IntPtr)aStore, vObservers);
+		return aObserver;
+	}
+
+	private static void NotifyInsert(bc.DataStore_t* aStore, string aTable, IntPtr aId, IntPtr aItem)
+	{
+		foreach (DatabaseEventsImpl_t vEvents in Listeners(aStore))
+		{
+			if (aTable == "Waypoints") vEvents.OnWaypointInsert((gdb.WaypointId_t*)aId, (gdb.Waypoint_t*)aItem);
+			else if (aTable == "Routes") vEvents.OnRouteInsert((gdb.RouteId_t*)aId, (gdb.Route_t*)aItem);
+			else if (aTable == "Tracks") vEvents.OnTrackInsert((gdb.TrackId_t*)aId, (gdb.Track_t*)aItem);
+		}
+	}
+
+	private static void NotifyErase(bc.DataStore_t* aStore, string aTable, IntPtr aId)
+	{
+		foreach (DatabaseEventsImpl_t vEvents in Listeners(aStore))
+		{
+			if (aTable == "Waypoints") vEvents.OnWaypointErase((gdb.WaypointId_t*)aId);
+			else if (aTable == "Routes") vEvents.OnRouteErase((gdb.RouteId_t*)aId);
+			else if (aTable == "Tracks") vEvents.OnTrackErase((gdb.TrackId_t*)aId);
+		}
+	}
+
+	private static void NotifyUpdate(bc.DataStore_t* aStore, string aTable, IntPtr aId, IntPtr aItem)
+	{
+		foreach (DatabaseEventsImpl_t vEvents in Listeners(aStore))
+		{
+			if (aTable == "Waypoints") vEvents.OnWaypointUpdate((gdb.WaypointId_t*)aId, (gdb.Waypoint_t*)aItem);
+			else if (aTable == "Routes") vEvents.OnRouteUpdate((gdb.RouteId_t*)aId, (gdb.Route_t*)aItem);
+			else if (aTable == "Tracks") vEvents.OnTrackUpdate((gdb.TrackId_t*)aId, (gdb.Track_t*)aItem);
+		}
+	}
+
+	private static void NotifyChangeKey(bc.DataStore_t* aStore, string aTable, IntPtr aOldId, IntPtr aNewId)
+	{
+		foreach (DatabaseEventsImpl_t vEvents in Listeners(aStore))
+		{
+			if (aTable == "Waypoints") vEvents.OnWaypointChangeKey((gdb.WaypointId_t*)aOldId, (gdb.WaypointId_t*)aNewId);
+			else if (aTable == "Routes") vEvents.OnRouteChangeKey((gdb.RouteId_t*)aOldId, (gdb.RouteId_t*)aNewId);
+			else if (aTable == "Tracks") vEvents.OnTrackChangeKey((gdb.TrackId_t*)aOldId, (gdb.TrackId_t*)aNewId);
+		}
+	}
+
+	/// <summary>Every store whose database holds the item: the library, the lists and the devices.</summary>
+	private static List<IntPtr> StoresHolding(string aTable, IntPtr aId)
+	{
+		List<IntPtr> vStores = new List<IntPtr>();
+		List<IntPtr> vCandidates = new List<IntPtr>(ListStores());
+		vCandidates.Add((IntPtr)GetDataStore());
+		vCandidates.AddRange(EngineStandIn_t.Answer<List<IntPtr>>("OtherStores", null) ?? new List<IntPtr>());
+		foreach (IntPtr vStore in vCandidates)
+		{
+			if (!vStores.Contains(vStore) && UserTable(aTable, StoreDatabase((bc.DataStore_t*)vStore)).ContainsKey(aId))
+			{
+				vStores.Add(vStore);
+			}
+		}
+		return vStores;
+	}
+
+	// The selection's notices of erased, re-keyed and cleared items (Module1.20's forwarders).
+	private static DatabaseEventsImpl_t SelectionDatabaseEvents(SelectionImpl_t* aImpl) { return GetDatabaseEventsFromHandle((DatabaseEventsHandle*)((byte*)aImpl + 124)); }
+	internal static void NotifyWaypointErase(SelectionImpl_t* aImpl, gdb.WaypointId_t* aKey) { SelectionDatabaseEvents(aImpl).OnWaypointErase(aKey); }
+	internal static void NotifyRouteErase(SelectionImpl_t* aImpl, gdb.RouteId_t* aKey) { SelectionDatabaseEvents(aImpl).OnRouteErase(aKey); }
+	internal static void NotifyTrackErase(SelectionImpl_t* aImpl, gdb.TrackId_t* aKey) { SelectionDatabaseEvents(aImpl).OnTrackErase(aKey); }
+	internal static void NotifyWaypointKeyReplace(SelectionImpl_t* aImpl, gdb.WaypointId_t* aOldKey, gdb.WaypointId_t* aNewKey) { SelectionDatabaseEvents(aImpl).OnWaypointChangeKey(aOldKey, aNewKey); }
+	internal static void NotifyRouteKeyReplace(SelectionImpl_t* aImpl, gdb.RouteId_t* aOldKey, gdb.RouteId_t* aNewKey) { SelectionDatabaseEvents(aImpl).OnRouteChangeKey(aOldKey, aNewKey); }
+	internal static void NotifyTrackKeyReplace(SelectionImpl_t* aImpl, gdb.TrackId_t* aOldKey, gdb.TrackId_t* aNewKey) { SelectionDatabaseEvents(aImpl).OnTrackChangeKey(aOldKey, aNewKey); }
+	internal static void NotifyWaypointReset(SelectionImpl_t* aImpl) { SelectionDatabaseEvents(aImpl).OnWaypointsCleared(); }
+	internal static void NotifyRouteReset(SelectionImpl_t* aImpl) { SelectionDatabaseEvents(aImpl).OnRoutesCleared(); }
+	internal static void NotifyTrackReset(SelectionImpl_t* aImpl) { SelectionDatabaseEvents(aImpl).OnTracksCleared(); }
+
+	// ---- Inserting, renaming and erasing.
+
+	/// <summary>aName, or aName and a number, so that no item of the table in the library or the store holds it.</summary>
+	private static string UniqueName(bc.DataStore_t* aStore, string aTable, string aName)
+	{
+		Func<string, bool> vTaken = aCandidate => FindItemId(StoreDatabase(GetDataStore()), aTable, aCandidate) != IntPtr.Zero || FindItemId(StoreDatabase(aStore), aTable, aCandidate) != IntPtr.Zero;
+		if (aName == null)
+		{
+			int vNumber = 1;
+			while (vTaken(vNumber.ToString("000")))
+			{
+				vNumber++;
+			}
+			return vNumber.ToString("000");
+		}
+		string vName = aName;
+		for (int vNumber = 1; vTaken(vName); vNumber++)
+		{
+			vName = aName + " " + vNumber;
+		}
+		return vName;
+	}
+
+	private static IntPtr FindItemId(gdb.Database_t* aData, string aTable, string aName)
+	{
+		foreach (IntPtr vId in UserTable(aTable, aData).Keys)
+		{
+			if (UserItemName((void*)vId) == aName)
+			{
+				return vId;
+			}
+		}
+		return IntPtr.Zero;
+	}
+
+	/// <summary>A new item of the table under aName: its id (the name at 28) and its item block, with its fields.</summary>
+	private static UserItem_t NewUserItem(string aTable, string aName)
+	{
+		uint vIdSize = aTable == "Waypoints" ? (uint)sizeof(gdb.WaypointId_t) : aTable == "Routes" ? (uint)sizeof(gdb.RouteId_t) : (uint)sizeof(gdb.TrackId_t);
+		uint vItemSize = aTable == "Waypoints" ? (uint)sizeof(gdb.Waypoint_t) : aTable == "Routes" ? (uint)sizeof(gdb.Route_t) : (uint)sizeof(gdb.Track_t);
+		UserItem_t vItem = new UserItem_t { Table = aTable, Id = (IntPtr)memset(@new(vIdSize), 0, (int)vIdSize), Item = (IntPtr)memset(@new(vItemSize), 0, (int)vItemSize) };
+		SetUserItemName(vItem, aName);
+		EngineStandIn_t.Keep("UserItem", vItem.Id, vItem);
+		return vItem;
+	}
+
+	private static void SetUserItemName(UserItem_t aItem, string aName)
+	{
+		Standard.NativeString* vName = ClearString((Standard.NativeString*)((byte*)aItem.Id + 28));
+		fixed (char* vChars = aName)
+		{
+			AssignCharacters(vName, vChars, (uint)aName.Length);
+		}
+	}
+
+	/// <summary>The point counts where the code reads them.</summary>
+	private static void CountPoints(UserItem_t aItem)
+	{
+		if (aItem.Table == "Routes") ((gdb.Route_t*)aItem.Item)->Waypoints.Size = (uint)aItem.Points.Count;
+		else if (aItem.Table == "Tracks") ((gdb.Track_t*)aItem.Item)->Waypoints.Size = (uint)aItem.Points.Count;
+	}
+
+	/// <summary>Puts the item into the store's database (and a list's item into the library) with the insert notices.</summary>
+	internal static void InsertItem(bc.DataStore_t* aStore, string aTable, IntPtr aId, IntPtr aItem)
+	{
+		List<IntPtr> vStores = new List<IntPtr> { (IntPtr)aStore };
+		if (ListStores().Contains((IntPtr)aStore))
+		{
+			vStores.Add((IntPtr)GetDataStore());
+		}
+		else if (aStore != GetDataStore())
+		{
+			List<IntPtr> vOthers = EngineStandIn_t.Answer<List<IntPtr>>("OtherStores", null) ?? new List<IntPtr>();
+			if (!vOthers.Contains((IntPtr)aStore))
+			{
+				vOthers.Add((IntPtr)aStore);
+			}
+			EngineStandIn_t.Keep("OtherStores", null, vOthers);
+		}
+		foreach (IntPtr vStore in vStores)
+		{
+			gdb.Database_t* vData = StoreDatabase((bc.DataStore_t*)vStore);
+			if (!UserTable(aTable, vData).ContainsKey(aId))
+			{
+				UserTable(aTable, vData)[aId] = aItem;
+				CountItems(vData, aTable);
+				NotifyInsert((bc.DataStore_t*)vStore, aTable, aId, aItem);
+			}
+		}
+	}
+
+	/// <summary>Takes the item out of the store with the erase notice; out of the library, it leaves every store.</summary>
+	internal static void EraseItem(bc.DataStore_t* aStore, string aTable, IntPtr aId)
+	{
+		List<IntPtr> vStores = aStore == GetDataStore() ? StoresHolding(aTable, aId) : new List<IntPtr> { (IntPtr)aStore };
+		foreach (IntPtr vStore in vStores)
+		{
+			gdb.Database_t* vData = StoreDatabase((bc.DataStore_t*)vStore);
+			if (UserTable(aTable, vData).Remove(aId))
+			{
+				CountItems(vData, aTable);
+				NotifyErase((bc.DataStore_t*)vStore, aTable, aId);
+			}
+		}
+		Unselect(aId);
+	}
+
+	internal static gdb.WaypointId_t* InsertWaypoint(bc.DataStore_t* aStore, string aName, geo.Position_t* aPosition)
+	{
+		UserItem_t vItem = NewUserItem("Waypoints", UniqueName(aStore, "Waypoints", aName));
+		vItem.Position = *(long*)aPosition;
+		InsertItem(aStore, "Waypoints", vItem.Id, vItem.Item);
+		return (gdb.WaypointId_t*)vItem.Id;
+	}
+
+	internal static gdb.RouteId_t* InsertRoute(bc.DataStore_t* aStore, string aName, IList<long> aPoints)
+	{
+		return (gdb.RouteId_t*)InsertLine(aStore, "Routes", aName ?? "Route", aPoints);
+	}
+
+	internal static gdb.TrackId_t* InsertTrack(bc.DataStore_t* aStore, string aName, IList<long> aPoints)
+	{
+		return (gdb.TrackId_t*)InsertLine(aStore, "Tracks", aName ?? "Track", aPoints);
+	}
+
+	private static IntPtr InsertLine(bc.DataStore_t* aStore, string aTable, string aName, IList<long> aPoints)
+	{
+		UserItem_t vItem = NewUserItem(aTable, UniqueName(aStore, aTable, aName));
+		vItem.Points.AddRange(aPoints);
+		CountPoints(vItem);
+		InsertItem(aStore, aTable, vItem.Id, vItem.Item);
+		return vItem.Id;
+	}
+
+	/// <summary>A copy of the item under a new id (its fields copied), not yet in any store.</summary>
+	private static UserItem_t CopyUserItem(string aTable, IntPtr aId, string aName)
+	{
+		UserItem_t vSource = UserItemOf((void*)aId);
+		UserItem_t vCopy = NewUserItem(aTable, aName);
+		if (vSource != null)
+		{
+			vCopy.Position = vSource.Position;
+			vCopy.Points.AddRange(vSource.Points);
+			vCopy.Symbol = vSource.Symbol;
+			vCopy.DisplayMode = vSource.DisplayMode;
+			vCopy.Notes = vSource.Notes;
+			vCopy.Color = vSource.Color;
+		}
+		CountPoints(vCopy);
+		return vCopy;
+	}
+
+	/// <summary>
+	/// The database's items go into the store (import, paste, a device's data, data dropped on a
+	/// list): an item of the library is put in as it is, an item the store already holds or one
+	/// from elsewhere goes in as a copy under a name no item of the library holds.
+	/// </summary>
+	internal static void MergeDatabase(bc.DataStore_t* aStore, gdb.Database_t* aData)
+	{
+		foreach (string vTable in UserTables)
+		{
+			foreach (KeyValuePair<IntPtr, IntPtr> vItem in new List<KeyValuePair<IntPtr, IntPtr>>(UserTable(vTable, aData)))
+			{
+				bool vInLibrary = UserTable(vTable, StoreDatabase(GetDataStore())).ContainsKey(vItem.Key);
+				if (vInLibrary && !UserTable(vTable, StoreDatabase(aStore)).ContainsKey(vItem.Key) && aStore != GetDataStore())
+				{
+					InsertItem(aStore, vTable, vItem.Key, vItem.Value);
+				}
+				else
+				{
+					UserItem_t vCopy = CopyUserItem(vTable, vItem.Key, UniqueName(aStore, vTable, UserItemName((void*)vItem.Key)));
+					InsertItem(aStore, vTable, vCopy.Id, vCopy.Item);
+				}
+			}
+		}
+	}
+
+	internal static void MergeDataStore(bc.DataStore_t* aStore, bc.DataStore_t* aSource)
+	{
+		MergeDatabase(aStore, StoreDatabase(aSource));
+	}
+
+	// ---- The tags' fields.
+
+	/// <summary>A new name re-keys the item: its id takes the name, and the stores holding it hear of the change of key.</summary>
+	private static void SaveName(UserItem_t aItem, string aName)
+	{
+		string vOldName = UserItemName((void*)aItem.Id);
+		if (aName == null || aName == vOldName)
+		{
+			return;
+		}
+		List<IntPtr> vStores = StoresHolding(aItem.Table, aItem.Id);
+		UserItem_t vOld = NewUserItem(aItem.Table, vOldName);
+		EngineStandIn_t.Keep("UserItem", vOld.Id, null);
+		SetUserItemName(aItem, vStores.Count == 0 ? aName : UniqueName((bc.DataStore_t*)vStores[0], aItem.Table, aName));
+		foreach (IntPtr vStore in vStores)
+		{
+			NotifyChangeKey((bc.DataStore_t*)vStore, aItem.Table, vOld.Id, aItem.Id);
+		}
+	}
+
+	/// <summary>The tags made for the item reload first, then the stores holding it hear of the update.</summary>
+	private static void Updated(UserItem_t aItem)
+	{
+		if (aItem.Table == "Waypoints") WaypointTag_t.HandleWaypointUpdate((gdb.WaypointId_t*)aItem.Id, (gdb.Waypoint_t*)aItem.Item);
+		else if (aItem.Table == "Routes") RouteTag_t.HandleRouteUpdate((gdb.RouteId_t*)aItem.Id, (gdb.Route_t*)aItem.Item);
+		else if (aItem.Table == "Tracks") TrackTag_t.HandleTrackUpdate((gdb.TrackId_t*)aItem.Id, (gdb.Track_t*)aItem.Item);
+		foreach (IntPtr vStore in StoresHolding(aItem.Table, aItem.Id))
+		{
+			NotifyUpdate((bc.DataStore_t*)vStore, aItem.Table, aItem.Id, aItem.Item);
+		}
+	}
+
+	internal static void LoadWaypointTag(WaypointTag_t aTag, gdb.WaypointId_t* aId, gdb.Waypoint_t* aWaypoint)
+	{
+		UserItem_t vItem = UserItemOf(aId);
+		if (vItem != null)
+		{
+			long vPosition = vItem.Position;
+			aTag.Position = new PositionTag_t((geo.Position_t*)&vPosition);
+			aTag.Symbol = vItem.Symbol;
+			aTag.Description = vItem.Notes;
+			if (vItem.DisplayMode != null)
+			{
+				aTag.DisplayMode = vItem.DisplayMode;
+			}
+		}
+	}
+
+	internal static void SaveWaypointTag(WaypointTag_t aTag, gdb.WaypointId_t* aId)
+	{
+		UserItem_t vItem = UserItemOf(aId);
+		if (vItem != null)
+		{
+			if (aTag.Position != null)
+			{
+				vItem.Position = *(long*)aTag.Position.NativePosition;
+			}
+			vItem.Symbol = aTag.Symbol;
+			vItem.Notes = aTag.Description;
+			vItem.DisplayMode = aTag.DisplayMode;
+			SaveName(vItem, aTag.Name);
+			Updated(vItem);
+		}
+	}
+
+	internal static void LoadRouteTag(RouteTag_t aTag, gdb.RouteId_t* aId, gdb.Route_t* aRoute)
+	{
+		UserItem_t vItem = UserItemOf(aId);
+		if (vItem != null)
+		{
+			aTag.Color = vItem.Color;
+			aTag.Notes = vItem.Notes;
+		}
+	}
+
+	internal static void SaveRouteTag(RouteTag_t aTag, gdb.RouteId_t* aId)
+	{
+		UserItem_t vItem = UserItemOf(aId);
+		if (vItem != null)
+		{
+			vItem.Color = aTag.Color;
+			vItem.Notes = aTag.Notes;
+			SaveName(vItem, aTag.Name);
+			Updated(vItem);
+		}
+	}
+
+	internal static void LoadTrackTag(TrackTag_t aTag, gdb.TrackId_t* aId, gdb.Track_t* aTrack)
+	{
+		UserItem_t vItem = UserItemOf(aId);
+		if (vItem != null)
+		{
+			aTag.Color = vItem.Color;
+			aTag.Notes = vItem.Notes;
+			aTag.Points = vItem.Points.Count;
+		}
+	}
+
+	internal static void SaveTrackTag(TrackTag_t aTag, gdb.TrackId_t* aId)
+	{
+		UserItem_t vItem = UserItemOf(aId);
+		if (vItem != null)
+		{
+			vItem.Color = aTag.Color;
+			vItem.Notes = aTag.Notes;
+			SaveName(vItem, aTag.Name);
+			Updated(vItem);
+		}
+	}
+
+	internal static gdb.WaypointId_t* FindWaypointId(gdb.Database_t* aDatabase, string aKey) { return (gdb.WaypointId_t*)FindItemId(aDatabase, "Waypoints", aKey); }
+	internal static gdb.RouteId_t* FindRouteId(gdb.Database_t* aDatabase, string aKey) { return (gdb.RouteId_t*)FindItemId(aDatabase, "Routes", aKey); }
+	internal static gdb.TrackId_t* FindTrackId(gdb.Database_t* aDatabase, string aKey) { return (gdb.TrackId_t*)FindItemId(aDatabase, "Tracks", aKey); }
+
+	// ---- The selection: the items selected, in the order selected; the first of a kind is the active one.
+
+	private static List<KeyValuePair<string, IntPtr>> SelectedItems(SelectionImpl_t* aImpl)
+	{
+		List<KeyValuePair<string, IntPtr>> vItems = EngineStandIn_t.Answer<List<KeyValuePair<string, IntPtr>>>("Selection", (IntPtr)aImpl);
+		if (vItems == null)
+		{
+			vItems = new List<KeyValuePair<string, IntPtr>>();
+			EngineStandIn_t.Keep("Selection", (IntPtr)aImpl, vItems);
+		}
+		return vItems;
+	}
+
+	/// <summary>The item alone is selected (none for a null key); the selection's listeners hear of it.</summary>
+	private static void Select(SelectionImpl_t* aImpl, string aKind, void* aKey)
+	{
+		EngineStandIn_t.Keep("SelectionImpl", null, (IntPtr)aImpl);
+		NotifyBeforeSelectionChanged(aImpl);
+		SelectedItems(aImpl).Clear();
+		if (aKey != null)
+		{
+			SelectedItems(aImpl).Add(new KeyValuePair<string, IntPtr>(aKind + "s", (IntPtr)aKey));
+		}
+		NotifySelectionChanged(aImpl);
+	}
+
+	private static IntPtr Selected(SelectionImpl_t* aImpl, string aKind)
+	{
+		foreach (KeyValuePair<string, IntPtr> vItem in SelectedItems(aImpl))
+		{
+			if (vItem.Key == aKind + "s")
+			{
+				return vItem.Value;
+			}
+		}
+		return IntPtr.Zero;
+	}
+
+	private static void Unselect(IntPtr aId)
+	{
+		SelectionImpl_t* vImpl = GetSelectionImpl();
+		if (vImpl != null && SelectedItems(vImpl).RemoveAll(aItem => aItem.Value == aId) > 0)
+		{
+			NotifySelectionChanged(vImpl);
+		}
+	}
+
+	internal static void SetSelection(SelectionImpl_t* aImpl, gdb.WaypointId_t* aKey) { Select(aImpl, "Waypoint", aKey); }
+	internal static void SetSelection(SelectionImpl_t* aImpl, gdb.RouteId_t* aKey) { Select(aImpl, "Route", aKey); }
+	internal static void SetSelection(SelectionImpl_t* aImpl, gdb.TrackId_t* aKey) { Select(aImpl, "Track", aKey); }
+	internal static void SetSelection(SelectionImpl_t* aImpl, gdb.KmlOverlayDataId_t* aKey) { Select(aImpl, "KmlOverlay", aKey); }
+	internal static void SetSelection(SelectionImpl_t* aImpl, gdb.JnxOverlayDataId_t* aKey) { Select(aImpl, "JnxOverlay", aKey); }
+
+	internal static bool IsSelectionEmpty(SelectionImpl_t* aImpl)
+	{
+		return SelectedItems(aImpl).Count == 0;
+	}
+
+	internal static uint GetSelectionSize(SelectionImpl_t* aImpl)
+	{
+		return (uint)SelectedItems(aImpl).Count;
+	}
+
+	internal static void ClearSelection(SelectionImpl_t* aImpl)
+	{
+		if (SelectedItems(aImpl).Count > 0)
+		{
+			NotifyBeforeSelectionChanged(aImpl);
+			SelectedItems(aImpl).Clear();
+			NotifySelectionChanged(aImpl);
+		}
+	}
+
+	/// <summary>A row selected beside the others (Ctrl or Shift in the data list) joins the selection.</summary>
+	internal static void AddToSelection(System.Windows.Forms.ListViewItem aItem)
+	{
+		KeyValuePair<string, IntPtr> vItem;
+		SelectionImpl_t* vImpl = GetSelectionImpl();
+		if (vImpl != null && SelectionItemOf(aItem.Tag, out vItem) && !SelectedItems(vImpl).Contains(vItem))
+		{
+			SelectedItems(vImpl).Add(vItem);
+			NotifySelectionChanged(vImpl);
+		}
+	}
+
+	internal static void RemoveFromSelection(System.Windows.Forms.ListViewItem aItem)
+	{
+		KeyValuePair<string, IntPtr> vItem;
+		if (SelectionItemOf(aItem.Tag, out vItem))
+		{
+			Unselect(vItem.Value);
+		}
+	}
+
+	private static bool SelectionItemOf(object aTag, out KeyValuePair<string, IntPtr> aItem)
+	{
+		WaypointTag_t vWaypoint = aTag as WaypointTag_t;
+		RouteTag_t vRoute = aTag as RouteTag_t;
+		TrackTag_t vTrack = aTag as TrackTag_t;
+		aItem = vWaypoint != null ? new KeyValuePair<string, IntPtr>("Waypoints", (IntPtr)vWaypoint.Id)
+			: vRoute != null ? new KeyValuePair<string, IntPtr>("Routes", (IntPtr)vRoute.Id)
+			: vTrack != null ? new KeyValuePair<string, IntPtr>("Tracks", (IntPtr)vTrack.Id)
+			: default(KeyValuePair<string, IntPtr>);
+		return aItem.Key != null;
+	}
+
+	/// <summary>The selected group's database: the one its data store holds (the library's when no group is selected).</summary>
+	internal static gdb.Database_t* GetSelectionDisplayDatabase(SelectionImpl_t* aImpl)
+	{
+		DisplayGroup_t vGroup = GetDisplayGroupFromHandle((DisplayGroupHandle*)((byte*)aImpl + 112));
+		return StoreDatabase(vGroup == null ? GetDataStore() : vGroup.DataStore);
+	}
+
+	/// <summary>The selected items of the table, found in the selected group's database, into the index or database.</summary>
+	private static void* FillSelected(SelectionImpl_t* aImpl, string aTable, void* aContainer)
+	{
+		Dictionary<IntPtr, IntPtr> vItems = UserTable(aTable, aContainer);
+		vItems.Clear();
+		Dictionary<IntPtr, IntPtr> vShown = UserTable(aTable, GetSelectionDisplayDatabase(aImpl));
+		foreach (KeyValuePair<string, IntPtr> vItem in SelectedItems(aImpl))
+		{
+			if (vItem.Key == aTable && vShown.ContainsKey(vItem.Value))
+			{
+				vItems[vItem.Value] = vShown[vItem.Value];
+			}
+		}
+		return aContainer;
+	}
+
+	private static void* SelectedIndex(SelectionImpl_t* aImpl, string aTable)
+	{
+		byte* vIndex = (byte*)FillSelected(aImpl, aTable, EmptyBlock("Selected" + aTable, (IntPtr)aImpl, 8u));
+		*(uint*)(vIndex + 3) = (uint)UserTable(aTable, vIndex).Count;
+		return vIndex;
+	}
+
+	internal static boost.multi_index.detail.WaypointIndex* GetSelectedWaypoints(SelectionImpl_t* aImpl) { return (boost.multi_index.detail.WaypointIndex*)SelectedIndex(aImpl, "Waypoints"); }
+	internal static boost.multi_index.detail.RouteIndex* GetSelectedRoutes(SelectionImpl_t* aImpl) { return (boost.multi_index.detail.RouteIndex*)SelectedIndex(aImpl, "Routes"); }
+	internal static boost.multi_index.detail.TrackIndex* GetSelectedTracks(SelectionImpl_t* aImpl) { return (boost.multi_index.detail.TrackIndex*)SelectedIndex(aImpl, "Tracks"); }
+
+	internal static void BuildSelectionDatabase(SelectionImpl_t* aImpl, gdb.Database_t* aDatabase)
+	{
+		foreach (string vTable in UserTables)
+		{
+			FillSelected(aImpl, vTable, aDatabase);
+			CountItems(aDatabase, vTable);
+		}
+	}
+
+	// ---- Edits on the selected data.
+
+	/// <summary>The selected items of aData leave the store (a list keeps them in the library).</summary>
+	internal static void RemoveSelectedData(bc.DataStore_t* aStore, gdb.Database_t* aData)
+	{
+		EraseSelected(aStore, aData, false);
+	}
+
+	/// <summary>The selected items of aData are deleted: from the library and every list when the store is one of them.</summary>
+	internal static void DeleteSelectedData(bc.DataStore_t* aStore, gdb.Database_t* aData)
+	{
+		EraseSelected(aStore, aData, true);
+	}
+
+	private static void EraseSelected(bc.DataStore_t* aStore, gdb.Database_t* aData, bool aDelete)
+	{
+		SelectionImpl_t* vImpl = GetSelectionImpl();
+		if (vImpl == null)
+		{
+			return;
+		}
+		bool vLibrary = aStore == GetDataStore() || ListStores().Contains((IntPtr)aStore);
+		foreach (KeyValuePair<string, IntPtr> vItem in new List<KeyValuePair<string, IntPtr>>(SelectedItems(vImpl)))
+		{
+			if (UserTable(vItem.Key, aData).ContainsKey(vItem.Value))
+			{
+				EraseItem(aDelete && vLibrary ? GetDataStore() : aStore, vItem.Key, vItem.Value);
+			}
+		}
+	}
+
+	/// <summary>Each selected item of aData gets a copy in the store.</summary>
+	internal static void DuplicateSelectedData(bc.DataStore_t* aStore, gdb.Database_t* aData)
+	{
+		gdb.Database_t* vSelected = ConstructDatabase((gdb.Database_t*)@new(SizeOfDatabase()));
+		BuildSelectionDatabase(GetSelectionImpl(), vSelected);
+		foreach (string vTable in UserTables)
+		{
+			foreach (IntPtr vId in new List<IntPtr>(UserTable(vTable, vSelected).Keys))
+			{
+				UserItem_t vCopy = CopyUserItem(vTable, vId, UniqueName(aStore, vTable, UserItemName((void*)vId)));
+				InsertItem(aStore, vTable, vCopy.Id, vCopy.Item);
+			}
+		}
+		DestroyDatabase(vSelected);
+		delete(vSelected);
+	}
+
+	/// <summary>A route through the waypoints of the index, in the store.</summary>
+	internal static void CreateRouteFromWaypoints(bc.DataStore_t* aStore, boost.multi_index.detail.WaypointIndex* aWaypoints)
+	{
+		List<long> vPoints = new List<long>();
+		foreach (IntPtr vId in UserTable("Waypoints", aWaypoints).Keys)
+		{
+			UserItem_t vWaypoint = UserItemOf((void*)vId);
+			if (vWaypoint != null)
+			{
+				vPoints.Add(vWaypoint.Position);
+			}
+		}
+		if (vPoints.Count > 0)
+		{
+			InsertRoute(aStore, null, vPoints);
+		}
+	}
+
+	/// <summary>A new waypoint at the position in the selected group's store, and selected.</summary>
+	internal static void CreateWaypointAtPosition(geo.Position_t* aPosition)
+	{
+		GetSelection().Set(InsertWaypoint(GetSelection().DataStore(), null, aPosition));
+	}
+
+	/// <summary>The positions of the polyline's points (the first and last pointers at 4 and 8).</summary>
+	internal static List<long> PolylinePoints(geo.Polyline_t* aPolyline)
+	{
+		List<long> vPoints = new List<long>();
+		if (aPolyline != null)
+		{
+			for (long* vPoint = (long*)*(int*)((byte*)aPolyline + 4); vPoint != null && vPoint < (long*)*(int*)((byte*)aPolyline + 8); vPoint++)
+			{
+				vPoints.Add(*vPoint);
+			}
+		}
+		return vPoints;
+	}
+
+	/// <summary>A new track from the drawn line in the selected group's store; it becomes the selected (active) track.</summary>
+	internal static bool StartTrack(Geometry.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
+	{
+		List<long> vPoints = PolylinePoints((geo.Polyline_t*)aPolyline);
+		if (vPoints.Count == 0)
+		{
+			return false;
+		}
+		GetSelection().Set(InsertTrack(GetSelection().DataStore(), null, vPoints));
+		return true;
+	}
+
+	internal static bool AppendTrackPoints(gdb.Track_t* aTrack, Geometry.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
+	{
+		foreach (KeyValuePair<IntPtr, IntPtr> vTrack in UserTable("Tracks", StoreDatabase(GetDataStore())))
+		{
+			if (vTrack.Value == (IntPtr)aTrack)
+			{
+				UserItem_t vItem = UserItemOf((void*)vTrack.Key);
+				vItem.Points.AddRange(PolylinePoints((geo.Polyline_t*)aPolyline));
+				CountPoints(vItem);
+				Updated(vItem);
+				return true;
+			}
+		}
+		return false;
+	}
+
+	// ---- The clipboard: a copy of the items copied last.
+
+	internal static bool CopyToClipboard(gdb.Database_t* aData, string aTextToAppend)
+	{
+		gdb.Database_t* vCopy = ConstructDatabase((gdb.Database_t*)EmptyBlock("ClipboardData", null, SizeOfDatabase()));
+		foreach (string vTable in UserTables)
+		{
+			foreach (KeyValuePair<IntPtr, IntPtr> vItem in UserTable(vTable, aData))
+			{
+				UserItem_t vItemCopy = CopyUserItem(vTable, vItem.Key, UserItemName((void*)vItem.Key));
+				UserTable(vTable, vCopy)[vItemCopy.Id] = vItemCopy.Item;
+			}
+		}
+		EngineStandIn_t.Keep("ClipboardText", null, aTextToAppend);
+		return ClipboardHasData();
+	}
+
+	internal static bool ClipboardHasData()
+	{
+		gdb.Database_t* vCopy = (gdb.Database_t*)EngineStandIn_t.Answer<IntPtr>("ClipboardData", null);
+		if (vCopy == null)
+		{
+			return false;
+		}
+		foreach (string vTable in UserTables)
+		{
+			if (UserTable(vTable, vCopy).Count > 0)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>New copies of the clipboard's items into aData (so each paste adds items).</summary>
+	internal static bool PasteFromClipboard(gdb.Database_t* aData)
+	{
+		if (!ClipboardHasData())
+		{
+			return false;
+		}
+		gdb.Database_t* vCopy = (gdb.Database_t*)EngineStandIn_t.Answer<IntPtr>("ClipboardData", null);
+		foreach (string vTable in UserTables)
+		{
+			foreach (IntPtr vId in UserTable(vTable, vCopy).Keys)
+			{
+				UserItem_t vItem = CopyUserItem(vTable, vId, UserItemName((void*)vId));
+				UserTable(vTable, aData)[vItem.Id] = vItem.Item;
+			}
+			CountItems(aData, vTable);
+		}
+		return true;
+	}
+}

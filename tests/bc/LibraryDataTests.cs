@@ -1,0 +1,61 @@
+extern alias bcapp;
+using System.Collections.Generic;
+using System.Linq;
+using bcapp::bc;
+using Xunit;
+
+namespace Tests.bc {
+	/// <summary>
+	/// The library's user data in the main window as the program starts it: items made, kept per
+	/// list, listed, renamed and deleted, each change told to the data list and the list's group.
+	/// </summary>
+	[Collection("AppLifeCycle")]
+	public unsafe class LibraryDataTests {
+		private static FolderDataList_t DataList(MainForm_t aMainForm) {
+			return (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+		}
+
+		private static string[] Listed(FolderDataList_t aList) {
+			return Enumerable.Range(0, aList.DataCache.Count).Select(aIndex => aList.DataCache.CurrentCache.Keys[aIndex].Key).ToArray();
+		}
+
+		[Fact]
+		public void AWaypointMadeInAListIsListedKeptInTheLibraryRenamedAndDeletedEverywhere() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				Selection_t vSelection = bcapp::Module1.GetSelection();
+				ListTag_t vLibrary = (ListTag_t)bcapp::Module1.qvp().AllData;
+				DisplayGroup_t vList = vLibrary.CreateChild("Hikes");
+				List<string> vHeard = new List<string>();
+				vList.DatabaseEvents.WaypointInsert += (aId, aWaypoint) => vHeard.Add("insert " + bcapp::Module1.UserItemName(aId));
+				vList.DatabaseEvents.WaypointErase += aId => vHeard.Add("erase " + bcapp::Module1.UserItemName(aId));
+				try {
+					Assert.True(vLibrary.IsReady && vList.IsReady);
+					vSelection.SelectDisplayGroup(vList.Id);
+					long vPosition = (45L << 32) | 7L;
+					bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
+					bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
+					Assert.Equal(new[] { "001", "002" }, Listed(DataList(aMainForm)));
+					Assert.Equal(1u, vSelection.size());
+
+					// The tag gives back what was kept; a new name re-keys the waypoint everywhere.
+					WaypointTag_t vTag = WaypointTag_t.Waypoint("002");
+					Assert.Equal(vPosition, *(long*)vTag.Position.NativePosition);
+					vTag.Name = "Summit";
+					Assert.Equal(new[] { "001", "Summit" }, Listed(DataList(aMainForm)));
+					vSelection.SelectDisplayGroup(vLibrary.Id);
+					Assert.Equal(new[] { "001", "Summit" }, Listed(DataList(aMainForm)));
+
+					// Deleted from the library, it leaves the list too.
+					vSelection.Set(vTag);
+					bcapp::Module1.DeleteSelectedData(vSelection.DataStore(), vSelection.DisplayDatabase());
+					Assert.Equal(new[] { "001" }, Listed(DataList(aMainForm)));
+					Assert.Equal(new[] { "insert 001", "insert 002", "erase Summit" }, vHeard);
+					Assert.True(vSelection.Empty());
+				}
+				finally {
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+				}
+			});
+		}
+	}
+}
