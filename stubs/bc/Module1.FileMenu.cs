@@ -47,20 +47,33 @@ internal partial class Module1
 		}
 	}
 
-	internal static void qfx()
+	/// <summary>Export > Library: the library's waypoints, routes and tracks to a GPX file.</summary>
+	internal static unsafe void qfx()
 	{
 		string vFile = AskExportFile("Export Library");
 		if (vFile != null)
 		{
-			// TODO join to the store
+			WriteGpxDatabase(vFile, StoreDatabase(GetDataStore()));
 		}
 	}
 
-	internal static void qfz()
+	/// <summary>Export > Selection: the selected items to a GPX file.</summary>
+	internal static unsafe void qfz()
 	{
 		string vFile = AskExportFile("Export Selection");
 		if (vFile != null)
 		{
+			gdb.Database_t* vData = ConstructDatabase((gdb.Database_t*)@new(SizeOfDatabase()));
+			try
+			{
+				GetSelection().BuildSelectionDatabase(vData);
+				WriteGpxDatabase(vFile, vData);
+			}
+			finally
+			{
+				DestroyDatabase(vData);
+				delete(vData);
+			}
 		}
 	}
 

@@ -1,21 +1,130 @@
-// Stand-in for the native engine's GPX reader and writer (see README), on the NuGet package
-// NetTopologySuite.IO.GPX. One reader and one writer serve the import, the exports and the
-// devices' GPX files:
-//   GpxFile vGpx = Module1.ReadGpxFile(aPath);   // a file that is not GPX throws InvalidDataException
-//   Module1.WriteGpxFile(aPath, vGpx);            // writes GPX 1.1, replacing the file
-// GpxFile holds Waypoints, Routes (each its Waypoints) and Tracks (each its Segments, each its
-// Waypoints); a GpxWaypoint has Longitude, Latitude, ElevationInMeters, TimestampUtc, Name.
+// Stand-in for the native engine's GPX reader and writer and its import reader (see README), on
+// the NuGet package NetTopologySuite.IO.GPX. One reader and one writer serve the import, the
+// exports and the devices' GPX files:
+//   gdb.Database_t* vData = Module1.ReadGpxDatabase(aPath); // a new database (in no store) with the
+//       file's waypoints, routes and tracks as the user-data store keeps them (Module1.UserData.cs);
+//       hand it to MergeDatabase(aStore, vData) to put them in a store. Not GPX: InvalidDataException.
+//   Module1.WriteGpxDatabase(aPath, aData);                // writes aData's items as GPX 1.1
+//   GpxFile vGpx = Module1.ReadGpxFile(aPath); Module1.WriteGpxFile(aPath, vGpx); // the file itself
+// Names, positions (semicircles to degrees), route and track points and a waypoint's notes (the
+// GPX description) go across; a track's segments are read as one line of points.
 using System;
+using System.Collections.Generic;
+using System.Collections.Immutable;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using NetTopologySuite.IO;
 
-internal partial class Module1
+internal unsafe partial class Module1
 {
+	private const double cDegreesPerSemicircle = 180.0 / 2147483648.0;
+
+	/// <summary>A position as the store keeps it: the latitude in the low word, the longitude in the high one.</summary>
+	private static long ToPosition(GpxWaypoint aPoint)
+	{
+		int vLatitude = (int)Math.Round(aPoint.Latitude.Value / cDegreesPerSemicircle);
+		int vLongitude = (int)Math.Round(aPoint.Longitude.Value / cDegreesPerSemicircle);
+		return (uint)vLatitude | ((long)vLongitude << 32);
+	}
+
+	private static GpxWaypoint ToGpxPoint(long aPosition)
+	{
+		return new GpxWaypoint(new GpxLongitude((int)(aPosition >> 32) * cDegreesPerSemicircle), new GpxLatitude((int)aPosition * cDegreesPerSemicircle));
+	}
+
+	private static void AddGpxItem(gdb.Database_t* aData, string aTable, string aName, IEnumerable<GpxWaypoint> aPoints, GpxWaypoint aPosition, string aNotes)
+	{
+		UserItem_t vItem = NewUserItem(aTable, aName);
+		vItem.Points.AddRange(aPoints.Select(ToPosition));
+		if (aPosition != null)
+		{
+			vItem.Position = ToPosition(aPosition);
+		}
+		vItem.Notes = aNotes ?? string.Empty;
+		CountPoints(vItem);
+		UserTable(aTable, aData)[vItem.Id] = vItem.Item;
+		CountItems(aData, aTable);
+	}
+
+	internal static gdb.Database_t* ReadGpxDatabase(string aFile)
+	{
+		GpxFile vGpx = ReadGpxFile(aFile);
+		gdb.Database_t* vData = ConstructDatabase((gdb.Database_t*)@new(SizeOfDatabase()));
+		foreach (GpxWaypoint vWaypoint in vGpx.Waypoints)
+		{
+			AddGpxItem(vData, "Waypoints", vWaypoint.Name ?? "Waypoint", new GpxWaypoint[0], vWaypoint, vWaypoint.Description);
+		}
+		foreach (GpxRoute vRoute in vGpx.Routes)
+		{
+			AddGpxItem(vData, "Routes", vRoute.Name ?? "Route", vRoute.Waypoints, null, vRoute.Description);
+		}
+		foreach (GpxTrack vTrack in vGpx.Tracks)
+		{
+			AddGpxItem(vData, "Tracks", vTrack.Name ?? "Track", vTrack.Segments.SelectMany(aSegment => aSegment.Waypoints), null, vTrack.Description);
+		}
+		return vData;
+	}
+
+	internal static void WriteGpxDatabase(string aFile, gdb.Database_t* aData)
+	{
+		GpxFile vGpx = new GpxFile();
+		foreach (IntPtr vId in UserTable("Waypoints", aData).Keys)
+		{
+			UserItem_t vItem = UserItemOf((void*)vId);
+			vGpx.Waypoints.Add(ToGpxPoint(vItem.Position).WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null));
+		}
+		foreach (IntPtr vId in UserTable("Routes", aData).Keys)
+		{
+			UserItem_t vItem = UserItemOf((void*)vId);
+			vGpx.Routes.Add(new GpxRoute().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithWaypoints(vItem.Points.Select(ToGpxPoint)));
+		}
+		foreach (IntPtr vId in UserTable("Tracks", aData).Keys)
+		{
+			UserItem_t vItem = UserItemOf((void*)vId);
+			GpxTrackSegment vSegment = new GpxTrackSegment(new ImmutableGpxWaypointTable(vItem.Points.Select(ToGpxPoint)), null);
+			vGpx.Tracks.Add(new GpxTrack().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithSegments(ImmutableArray.Create(vSegment)));
+		}
+		WriteGpxFile(aFile, vGpx);
+	}
+
+	// ---- Import: a file read is a 4-byte block; its database, or why it has none, is kept for it.
+
+	internal static ImportData_t* ReadImportFile(string aFile)
+	{
+		ImportData_t* vData = (ImportData_t*)@new(4u);
+		*(int*)vData = 0;
+		EngineStandIn_t.Keep("ImportFileName", (IntPtr)vData, aFile);
+		try
+		{
+			EngineStandIn_t.Keep("ImportDatabase", (IntPtr)vData, (IntPtr)ReadGpxDatabase(aFile));
+			EngineStandIn_t.Keep("ImportStatus", (IntPtr)vData, "Imported");
+		}
+		catch (Exception vException) when (vException is InvalidDataException || vException is IOException || vException is UnauthorizedAccessException)
+		{
+			EngineStandIn_t.Keep("ImportHasErrors", (IntPtr)vData, true);
+			EngineStandIn_t.Keep("ImportStatus", (IntPtr)vData, "Not imported");
+			EngineStandIn_t.Keep("ImportDetails", (IntPtr)vData, vException.Message);
+		}
+		return vData;
+	}
+
+	internal static gdb.Database_t* GetImportDatabase(ImportData_t* aData)
+	{
+		return (gdb.Database_t*)EngineStandIn_t.Answer<IntPtr>("ImportDatabase", (IntPtr)aData);
+	}
+
 	internal static GpxFile ReadGpxFile(string aFile)
 	{
 		try
 		{
+			using (XmlReader vReader = XmlReader.Create(aFile))
+			{
+				if (vReader.MoveToContent() != XmlNodeType.Element || vReader.LocalName != "gpx")
+				{
+					throw new InvalidDataException("The file is not a GPX file.");
+				}
+			}
 			using (XmlReader vReader = XmlReader.Create(aFile))
 			{
 				return GpxFile.ReadFrom(vReader, new GpxReaderSettings());

@@ -1,7 +1,7 @@
 // Stand-in for the native engine's trip planner store, route stepping, flight status service,
-// import reader, removable media scan, geocache visits, Loran tables, adventure file intake,
-// result geometry and map unlock store (see README). It keeps what the code hands it
-// (EngineStandIn_t) and answers from that: no trip, flight, import database, Loran chain or result
+// removable media scan, geocache visits, Loran tables, adventure file intake, result geometry
+// and map unlock store (see README). It keeps what the code hands it
+// (EngineStandIn_t) and answers from that: no trip, flight, Loran chain or result
 // shape exists until the code puts one there; removable media are the drive roots that exist. The
 // unlock store accepts no code, so no map is unlocked.
 using System;
@@ -130,21 +130,6 @@ internal unsafe partial class Module1
 	internal static List<NativeInterop.NamedStationItem> GetLoranStations(NativeInterop.LoranChainType_t aChain)
 	{
 		return KeptList<NativeInterop.NamedStationItem>("LoranStations", aChain);
-	}
-
-	// ---- Import: a file read is a 4-byte block keeping its path; its database is the one kept for the path.
-
-	internal static ImportData_t* ReadImportFile(string aFile)
-	{
-		ImportData_t* vData = (ImportData_t*)@new(4u);
-		*(int*)vData = 0;
-		EngineStandIn_t.Keep("ImportFile", (IntPtr)vData, aFile);
-		return vData;
-	}
-
-	internal static gdb.Database_t* GetImportDatabase(ImportData_t* aData)
-	{
-		return (gdb.Database_t*)EngineStandIn_t.Answer<IntPtr>("ImportDatabase", EngineStandIn_t.Answer<string>("ImportFile", (IntPtr)aData) ?? string.Empty);
 	}
 
 	// ---- Removable media: a drive root that exists, as a 4-byte block keeping its path.

@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using bcapp::bc;
+using NetTopologySuite.IO;
 using Xunit;
 
 namespace Tests.bc {
@@ -16,7 +17,11 @@ namespace Tests.bc {
 	/// (run under Xvfb); a timer answers the dialogs that a job opens.
 	/// </summary>
 	[Collection("AppLifeCycle")]
-	public class FileMenuTests {
+	public unsafe class FileMenuTests {
+		private const string cGpx = "<?xml version=\"1.0\"?><gpx version=\"1.1\" creator=\"test\" xmlns=\"http://www.topografix.com/GPX/1/1\">"
+			+ "<wpt lat=\"47.6062\" lon=\"-122.3321\"><name>Trailhead</name></wpt><wpt lat=\"47.6205\" lon=\"-122.3493\"><name>Summit</name></wpt>"
+			+ "<trk><name>Morning Hike</name><trkseg><trkpt lat=\"47.6062\" lon=\"-122.3321\"/><trkpt lat=\"47.6205\" lon=\"-122.3493\"/></trkseg></trk></gpx>";
+
 		public FileMenuTests() {
 			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 		}
@@ -60,6 +65,120 @@ namespace Tests.bc {
 				vOk.PerformClick();
 			}
 			return vOk.Enabled;
+		}
+
+		private static string TempFile(string aExtension, string aText) {
+			string vFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + aExtension);
+			File.WriteAllText(vFile, aText);
+			return vFile;
+		}
+
+		/// <summary>The name that an import was given: the library makes it unique with a number.</summary>
+		private static string BaseName(string aName) {
+			return System.Text.RegularExpressions.Regex.Replace(aName, " [0-9]+$", "");
+		}
+
+		/// <summary>The items of the group's store: table, name, position and points.</summary>
+		private static string[] Items(DisplayGroup_t aGroup) {
+			var vItems = new List<string>();
+			foreach (string vTable in new[] { "Waypoints", "Routes", "Tracks" }) {
+				foreach (IntPtr vId in bcapp::Module1.UserTable(vTable, bcapp::Module1.StoreDatabase(aGroup.DataStore)).Keys) {
+					bcapp::UserItem_t vItem = bcapp::Module1.UserItemOf((void*)vId);
+					vItems.Add(vTable + " " + BaseName(bcapp::Module1.UserItemName((void*)vId)) + " " + vItem.Position + " " + string.Join(",", vItem.Points));
+				}
+			}
+			vItems.Sort();
+			return vItems.ToArray();
+		}
+
+		/// <summary>Imports through File > Import into a new list of the library, which is selected; returns the problems listed.</summary>
+		private static List<string> ImportIntoNewList(MainForm_t aMainForm, string aName, string aFile, out DisplayGroup_t aList) {
+			DisplayGroup_t vList = ((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild(aName);
+			bcapp::Module1.GetSelection().SelectDisplayGroup(vList.Id);
+			var vProblems = new List<string>();
+			WithDialogs(() => Call(aMainForm, "HandleImportClicked", null, EventArgs.Empty), aForm => {
+				if (aForm is ImportProblemsDialog_t) {
+					DataGridView vGrid = (DataGridView)aForm.Controls.Find("mProblemsList", true).Single();
+					vProblems.AddRange(vGrid.Rows.Cast<DataGridViewRow>().Select(aRow => string.Join(" | ", aRow.Cells.Cast<DataGridViewCell>().Select(aCell => aCell.Value))));
+					aForm.Close();
+					return true;
+				}
+				return aForm is ImportDataDialog_t || AnswerFileDialog(aForm, aFile);
+			});
+			aList = vList;
+			return vProblems;
+		}
+
+		[Fact]
+		public void ImportAddsAGpxFilesWaypointsAndTrackToTheSelectedListAndRefusesAFileThatIsNotGpx() {
+			string vGpx = TempFile(".gpx", cGpx), vText = TempFile(".txt", "not a GPX file");
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				DisplayGroup_t vList = null;
+				try {
+					Assert.Empty(ImportIntoNewList(aMainForm, "Imported", vGpx, out vList));
+					Assert.Equal(new[] { "Waypoints Summit", "Waypoints Trailhead", "Tracks Morning Hike" }.OrderBy(aName => aName), Items(vList).Select(aItem => string.Join(" ", aItem.Split(' ').Take(aItem.StartsWith("Tracks") ? 3 : 2))));
+					FolderDataList_t vDataList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+					Assert.Equal(new[] { "Morning Hike", "Summit", "Trailhead" }, Enumerable.Range(0, vDataList.DataCache.Count).Select(aIndex => BaseName(vDataList.DataCache.CurrentCache.Keys[aIndex].Key)).OrderBy(aName => aName));
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+
+					List<string> vProblems = ImportIntoNewList(aMainForm, "Refused", vText, out vList);
+					Assert.Single(vProblems);
+					Assert.StartsWith(vText + " | Not imported | The file is not a GPX file", vProblems[0]);
+					Assert.Empty(Items(vList));
+				}
+				finally {
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+				}
+			});
+			File.Delete(vGpx);
+			File.Delete(vText);
+		}
+
+		[Fact]
+		public void ExportLibraryWritesAGpxFileThatImportsAgainToTheSameItems() {
+			string vGpx = TempFile(".gpx", cGpx), vExported = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".gpx");
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				DisplayGroup_t vFirst = null, vAgain = null;
+				try {
+					ImportIntoNewList(aMainForm, "First", vGpx, out vFirst);
+					WithDialogs(() => Call(aMainForm, "HandleExportLibraryClicked", null, EventArgs.Empty), aForm => AnswerFileDialog(aForm, vExported));
+					GpxFile vFile = bcapp::Module1.ReadGpxFile(vExported);
+					Assert.Contains("Trailhead", vFile.Waypoints.Select(aPoint => aPoint.Name));
+					Assert.Contains("Morning Hike", vFile.Tracks.Select(aTrack => aTrack.Name));
+
+					// Only the exported items that the first import made are compared.
+					ImportIntoNewList(aMainForm, "Again", vExported, out vAgain);
+					Assert.Equal(Items(vFirst), Items(vAgain).Where(aItem => Items(vFirst).Any(aFirst => aFirst.Split(' ')[1] == aItem.Split(' ')[1])));
+				}
+				finally {
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vFirst);
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vAgain);
+				}
+			});
+			File.Delete(vGpx);
+			File.Delete(vExported);
+		}
+
+		[Fact]
+		public void ExportSelectionWritesOnlyTheSelectedItems() {
+			string vGpx = TempFile(".gpx", cGpx), vExported = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".gpx");
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				DisplayGroup_t vList = null;
+				try {
+					ImportIntoNewList(aMainForm, "Selected", vGpx, out vList);
+					string vSummit = bcapp::Module1.UserItemName((void*)bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(vList.DataStore)).Keys.First());
+					bcapp::Module1.GetSelection().Set(WaypointTag_t.Waypoint(vSummit));
+					WithDialogs(() => Call(aMainForm, "HandleExportSelectionClicked", null, EventArgs.Empty), aForm => AnswerFileDialog(aForm, vExported));
+					GpxFile vFile = bcapp::Module1.ReadGpxFile(vExported);
+					Assert.Equal(new[] { vSummit }, vFile.Waypoints.Select(aPoint => aPoint.Name));
+					Assert.Empty(vFile.Tracks);
+				}
+				finally {
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+				}
+			});
+			File.Delete(vGpx);
+			File.Delete(vExported);
 		}
 
 		[Fact]
