@@ -250,10 +250,52 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("TrailOverlay", (IntPtr)aTrail, new object[] { (IntPtr)aProjector, (IntPtr)aSegments });
 	}
 
-	/// <summary>Keeps the filter asked for the track (by kind, value, selected points only, keep the original).</summary>
+	/// <summary>
+	/// Filters the track's points (or its selected points) by distance: a point stays when it lies
+	/// at least aValue metres from the last point kept, and the range's last point always stays. The
+	/// original is kept as a copy first when asked. The other filters need point times and the
+	/// engine's smoothing, which this store does not have: they are only kept.
+	/// </summary>
 	internal static void FilterTrack(gdb.Track_t* aTrack, int aType, double aValue, bool aSelectedOnly, bool aSaveOriginal)
 	{
 		EngineStandIn_t.Keep("TrackFilter", (IntPtr)aTrack, new object[] { aType, aValue, aSelectedOnly, aSaveOriginal });
+		UserItem_t vTrack = null;
+		foreach (KeyValuePair<IntPtr, IntPtr> vItem in UserTable("Tracks", StoreDatabase(GetDataStore())))
+		{
+			if (vItem.Value == (IntPtr)aTrack) vTrack = UserItemOf((void*)vItem.Key);
+		}
+		if (vTrack == null || aType != (int)bc.TrackFilterDialog_t.FilterType_t.eDistance || vTrack.Points.Count < 3)
+		{
+			return;
+		}
+		if (aSaveOriginal)
+		{
+			InsertTrack(GetDataStore(), UserItemName((void*)vTrack.Id), vTrack.Points);
+		}
+		int vFirst = 0;
+		int vLast = vTrack.Points.Count - 1;
+		if (aSelectedOnly && !GetActiveTrackSubSelection(out vFirst, out vLast))
+		{
+			return;
+		}
+		long vKept = vTrack.Points[vFirst];
+		for (int vCandidates = vLast - vFirst - 1; vCandidates > 0; vCandidates--)
+		{
+			if (MetresBetween(vKept, vTrack.Points[vFirst + 1]) < aValue) vTrack.Points.RemoveAt(vFirst + 1);
+			else vKept = vTrack.Points[++vFirst];
+		}
+		CountPoints(vTrack);
+		Updated(vTrack);
+	}
+
+	/// <summary>The great-circle distance between two positions (latitude at 0, longitude at 4, in semicircles).</summary>
+	private static double MetresBetween(long aFrom, long aTo)
+	{
+		const double vRadians = Math.PI / 2147483648.0;
+		double vLat1 = (int)aFrom * vRadians, vLat2 = (int)aTo * vRadians;
+		double vLon1 = (int)(aFrom >> 32) * vRadians, vLon2 = (int)(aTo >> 32) * vRadians;
+		double vHalf = Math.Pow(Math.Sin((vLat2 - vLat1) / 2), 2) + Math.Cos(vLat1) * Math.Cos(vLat2) * Math.Pow(Math.Sin((vLon2 - vLon1) / 2), 2);
+		return 2 * 6371000.0 * Math.Asin(Math.Sqrt(vHalf));
 	}
 
 	/// <summary>The number of track points in the selection's sub-selection; none without one.</summary>

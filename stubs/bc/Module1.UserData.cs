@@ -781,6 +781,10 @@ internal unsafe partial class Module1
 			}
 		}
 		EngineStandIn_t.Keep("ClipboardText", null, aTextToAppend);
+		if (!string.IsNullOrEmpty(aTextToAppend))
+		{
+			System.Windows.Forms.Clipboard.SetText(aTextToAppend);
+		}
 		return ClipboardHasData();
 	}
 

@@ -93,7 +93,7 @@ namespace bc
         }
 
         /// <summary>
-        /// The text of each selected row is joined with CRLF. An empty selection gives an empty
+        /// The name of each selected row is joined with CRLF. An empty selection gives an empty
         /// string.
         /// </summary>
         public string SelectedText()
@@ -105,7 +105,7 @@ namespace bc
                 {
                     text += "\r\n";
                 }
-                text += this.Items[index].Text;
+                text += this.Items[index].SubItems[ColumnHeader(DataColumnType_t.eName).Index].Text;
             }//foreach
             return text;
         }
@@ -346,6 +346,36 @@ namespace bc
                 mIgnoreLabelEditSelectionChange = false;
                 base.OnItemSelectionChanged(aArgs);
             }
+        }
+
+        /// <summary>
+        /// Select All raises one range change in place of a change per row: every row of the range
+        /// goes into the global selection (or out of it) with the same echo guards as a single row.
+        /// </summary>
+        protected override void OnVirtualItemsSelectionRangeChanged(ListViewVirtualItemsSelectionRangeChangedEventArgs aArgs)
+        {
+            if (mUpdatingSelection == false)
+            {
+                using (Detach_t ignoredDisplayGroupChanges = new Detach_t(Globals.GetSelection().Events(), "DisplayGroupSelectionChanged", new SelectedDisplayGroupChangedHandler_t(HandleDisplayGroupSelectionChanged)))
+                {
+                    using (Detach_t selectionEcho = new Detach_t(Globals.GetSelection().Events(), "SelectionChanged", new SelectionEventHandler_t(HandleSelectionChanged)))
+                    {
+                        for (int index = aArgs.StartIndex; index <= aArgs.EndIndex && index < VirtualListSize; ++index)
+                        {
+                            if (aArgs.IsSelected)
+                            {
+                                Globals.AddToSelection(mCache.GetItem(index));
+                            }
+                            else
+                            {
+                                Globals.RemoveFromSelection(mCache.GetItem(index));
+                            }
+                        }
+                        UpdateStatusLabel();
+                    }
+                }
+            }
+            base.OnVirtualItemsSelectionRangeChanged(aArgs);
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
