@@ -107,7 +107,7 @@ internal unsafe partial class Module1
 
 	internal static bool HasRecentTrips()
 	{
-		List<object> vTrips = EngineStandIn_t.Answer<List<object>>("RecentTrips", null);
+		List<bc.ListFolderTag_t> vTrips = EngineStandIn_t.Answer<List<bc.ListFolderTag_t>>("RecentTrips", null);
 		return vTrips != null && vTrips.Count > 0;
 	}
 

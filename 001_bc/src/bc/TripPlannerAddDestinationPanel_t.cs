@@ -384,13 +384,12 @@ namespace bc
             this.mRevertStartingLocButton.Visible = false;
             this.mRevertStartingLocButton.Enabled = true;
             this.mStartingLocationDescriptionText.Visible = false;
-            // The panel is left in ground travel view, with Flight preselected and both radios
-            // hidden.
+            // The panel starts in ground travel view, with Flight preselected and both radios
+            // hidden; the trip type listed at the end shows them again when it is Fly.
             this.mGroundTravelPanel.Visible = true;
             this.mFlightSearchControl.Visible = false;
             this.mDestinationTextBox.Text = string.Empty;
             this.mStartingLocationTextBox.Text = string.Empty;
-            this.ResetActivityComboBox();
             // The child search controls are reset after this panel's own fields are cleared.
             this.mAirportSearchControl.Reset();
             this.mFlightSearchControl.Reset();
@@ -399,6 +398,8 @@ namespace bc
             this.mFlightRadio.Visible = false;
             this.mAirportRadio.Visible = false;
             this.mFlightRadio.Checked = true;
+            // The trip type is listed last, so the flight or ground layout it picks stands.
+            this.ResetActivityComboBox();
             this.ResumeLayout();
         }
 
@@ -804,6 +805,10 @@ namespace bc
                 // it is attached to neither box, nothing here changes.
                 if (Module1.GetQuickSearchController().SearchTextBox == mDestinationTextBox)
                 {
+                    // The trip name comes from the typed search text, not the chosen result's
+                    // label. Typing "Rome" gives "Rome Trip", whatever suggestion was picked.
+                    // It is read before the box is hidden, which clears it.
+                    mTripNameString = this.mDestinationTextBox.Text + " Trip";
                     mDestinationTextLabel.Text = aFindResult.ToStringNoDistance();
                     mRevertDestSelectedButton.Visible = true;
                     mDestinationTextLabel.Visible = true;
@@ -818,9 +823,6 @@ namespace bc
                         BeginInvoke(new SelectTextBoxHandler_t(HandleSelectTextBox), 
                             mStartingLocationTextBox);
                     }
-                    // The trip name comes from the typed search text, not the chosen result's
-                    // label. Typing "Rome" gives "Rome Trip", whatever suggestion was picked.
-                    mTripNameString = this.mDestinationTextBox.Text + " Trip";
                 }
                 else if (Module1.GetQuickSearchController().SearchTextBox == mStartingLocationTextBox)
                 {

@@ -132,6 +132,14 @@ namespace bc
       /// <summary>
       /// No start or destination until they are set.
       /// </summary>
+      /// <summary>
+      /// The places picked in the wizard's start and destination searches (the panel keeps
+      /// them), for a start or destination given as no waypoint.
+      /// </summary>
+      public ScoredResult_t StartingLocationResult { get; set; }
+
+      public ScoredResult_t DestinationResult { get; set; }
+
       public TripPlannerAddToTripTag_t()
       {
          mDestination = new NativeInterop.WaypointHandle();

@@ -48,6 +48,7 @@ namespace bc
             mStartingLocation.Reset(null);
             ClearTripScoredResults();
             mTripPlannerAddDestinationPanel.Reset();
+            mTripPlannerCreateTripPanel.Reset();
             mTripPlannerAddDestinationPanel.AddToExistingTrip = false;
             mTripPlannerAddDestinationPanel.Visible = false;
             mTripPlannerCreateTripPanel.Visible = true;
@@ -68,7 +69,9 @@ namespace bc
             Reset();
             mTripPlannerAddDestinationPanel.AddToExistingTrip = true;
             ShowDestinationPage();
+            // There is no settings page for a trip that exists: Cancel goes back to its itinerary.
             mBackButton.Visible = false;
+            mCancelButton.Visible = true;
         }
 
         protected void HandleContinueButtonClicked(object aSender, EventArgs aArgs)
@@ -94,12 +97,15 @@ namespace bc
         }
 
         /// <summary>
-        /// A trip needs a start and a destination, each a waypoint given or a search result
-        /// picked; a missing one is pointed out under the buttons.
+        /// A trip by ground needs a start and a destination, each a waypoint given or a search
+        /// result picked (flying hides both and takes its flights or airports); a missing one is
+        /// pointed out under the buttons.
         /// </summary>
         private unsafe bool ValidateTrip()
         {
             string problem = null;
+            if (ActivityProfile == null)
+                return true;
             if ((gdb.WaypointId_t*)mStartingLocation == null && mStartingLocationTripScoredResult == null)
                 problem = "Choose where the trip starts.";
             else if ((gdb.WaypointId_t*)mDestination == null && mDestinationTripScoredResult == null)
@@ -108,6 +114,17 @@ namespace bc
                 return true;
             mErrorToolTip.Show(problem, this, mAddToTripButton.Left, mWizardButtonPanel.Top, 5000);
             return false;
+        }
+
+        /// <summary>
+        /// A place picked is kept as the panel's own share of the result (the quick search lets
+        /// its results go at its next search); the one it replaces is let go.
+        /// </summary>
+        private static unsafe ScoredResult_t KeepPick(ScoredResult_t aOld, ScoredResult_t aPick)
+        {
+            if (aOld != null)
+                aOld.Dispose();
+            return aPick != null ? new ScoredResult_t(aPick.GetFindResult()) : null;
         }
 
         private void ReleaseManagedResources()

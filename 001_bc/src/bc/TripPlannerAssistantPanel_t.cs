@@ -672,8 +672,8 @@ namespace bc
         /// </summary>
         public void ClearTripScoredResults()
         {
-            this.mDestinationTripScoredResult = null;
-            this.mStartingLocationTripScoredResult = null;
+            this.mDestinationTripScoredResult = KeepPick(this.mDestinationTripScoredResult, null);
+            this.mStartingLocationTripScoredResult = KeepPick(this.mStartingLocationTripScoredResult, null);
         }
 
         /// <summary>
@@ -1189,9 +1189,9 @@ namespace bc
                 if ((object)Module1.GetQuickSearch().SearchTextBox == (object)this.mTripPlannerAddDestinationPanel.StartingLocationTextBox || (object)Module1.GetQuickSearch().SearchTextBox == (object)this.mTripPlannerAddDestinationPanel.DestinationTextBox)
                 {
                     if ((object)Module1.GetQuickSearch().SearchTextBox == (object)this.mTripPlannerAddDestinationPanel.StartingLocationTextBox)
-                        this.mStartingLocationTripScoredResult = aResult;
+                        this.mStartingLocationTripScoredResult = KeepPick(this.mStartingLocationTripScoredResult, aResult);
                     else if ((object)Module1.GetQuickSearch().SearchTextBox == (object)this.mTripPlannerAddDestinationPanel.DestinationTextBox)
-                        this.mDestinationTripScoredResult = aResult;
+                        this.mDestinationTripScoredResult = KeepPick(this.mDestinationTripScoredResult, aResult);
                 }
             }
             this.raise_QuickSearchItemClicked(aSender, aResult);
@@ -1410,6 +1410,8 @@ namespace bc
                 plannerAddToTripTagT.Destination = this.Destination;
             if ((WaypointId_t*)this.mStartingLocation != null)
                 plannerAddToTripTagT.StartingLocation = this.StartingLocation;
+            plannerAddToTripTagT.DestinationResult = this.mDestinationTripScoredResult;
+            plannerAddToTripTagT.StartingLocationResult = this.mStartingLocationTripScoredResult;
             plannerAddToTripTagT.ActivityProfile = this.ActivityProfile;
             plannerAddToTripTagT.AddToExistingTrip = this.AddToExistingTrip;
             // Flight and airport details are included only when no activity profile is set.

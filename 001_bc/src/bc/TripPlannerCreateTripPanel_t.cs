@@ -54,10 +54,6 @@ namespace bc
       }
 
       /// <summary>
-      /// Returns the panel to day-count mode, round trip, one day, both dates today; layout is
-      /// suspended so the changes apply in one pass.
-      /// </summary>
-      /// <summary>
       /// A one-way trip has no return date to pick.
       /// </summary>
       private void
@@ -67,6 +63,10 @@ namespace bc
          this.mReturnDatePicker.Enabled = this.mRoundTripCheckBox.Checked;
       }
 
+      /// <summary>
+      /// Returns the panel to day-count mode, round trip, one day, both dates today; layout is
+      /// suspended so the changes apply in one pass.
+      /// </summary>
       public void
       Reset()
       {

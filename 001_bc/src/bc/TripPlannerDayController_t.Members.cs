@@ -5,6 +5,44 @@ namespace bc
     unsafe partial class TripPlannerDayController_t
     {
         /// <summary>
+        /// The day of the trip kept as the list aDayListId, with its row in the itinerary: the
+        /// row's menu, route slider, search box and drops act on the day.
+        /// </summary>
+        public TripPlannerDayController_t(int aDayListId)
+        {
+            mDayListId = aDayListId;
+            mRouteId = new NativeInterop.NativeRouteIdHandle();
+            mRouteLine = new NativeInterop.RouteLineHandle();
+            mSliderLocation = new NativeInterop.PositionHolder();
+            mView = new TripPlannerDayList_t(true, this);
+            mView.ItemContextMenuStrip.Opening += HandleContextMenuOpening;
+            mView.AdvancedMenuItem.Click += HandleAdvancedClicked;
+            mView.RecalculateDayMenuItem.Click += HandleRecalculateDayClicked;
+            mView.OptimizeDayMenuItem.Click += HandleOptimizeDayClicked;
+            mView.ShowOnMapMenuItem.Click += HandleShowOnMapClicked;
+            mView.PasteMenuItem.Click += HandlePasteClicked;
+            mView.AddPOIControl.RouteTrackBarValueChanged += HandleRouteTrackBarValueChanged;
+            mView.AddPOIControl.SearchAlongRouteChanged += HandleSearchAlongRouteChanged;
+            mView.AddPOIControl.SearchNearCityTextBox.Enter += HandleLocationTextBoxEnter;
+            mView.ItemDropped += HandleItemDropped;
+        }
+
+        /// <summary>
+        /// A stop dragged from a day, or a find result, joins the day where it was dropped.
+        /// </summary>
+        private void HandleItemDropped(object aItem)
+        {
+            if (aItem is UserListWaypointItem_t)
+            {
+                UserWaypointItemDropped((UserListWaypointItem_t)aItem);
+            }
+            else if (aItem is FindResult_t)
+            {
+                FindResultItemDropped((FindResult_t)aItem);
+            }
+        }
+
+        /// <summary>
         /// The slider picks a spot along the day's route: the panel shows the time, distance and
         /// nearest city there, and the planner's marker moves to it when asked.
         /// </summary>

@@ -220,6 +220,7 @@ namespace bc
 			this.mDeleteButton.FlatAppearance.BorderSize = 0;
 			this.mDeleteButton.Name = "mDeleteButton";
 			this.mDeleteButton.UseVisualStyleBackColor = true;
+			this.mDeleteButton.Click += new System.EventHandler(this.HandleDeleteButtonClicked);
 			// 
 			// mAirlineControlsPanel
 			// 

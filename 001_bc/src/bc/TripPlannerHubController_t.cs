@@ -181,6 +181,42 @@ namespace bc
                 }
             }
         }
+        /// <summary>
+        /// The hub shows its folder's name and a day below it for each list of its folder.
+        /// </summary>
+        public override
+        void
+        Refresh()
+        {
+            ListFolderTag_t listFolder = Module1.GetFeatures().ListFolder ( mHubFolderId );
+            if ( listFolder != null && mName != listFolder.Name )
+            {
+                mName = listFolder.Name;
+                NotifyPropertyChanged ( "Name" );
+            }
+            mView.ClearAllChildren();
+            DisposeChildren();
+            foreach ( DisplayGroup_t group in listFolder != null ? listFolder.Children.ToArray() : new DisplayGroup_t[0] )
+            {
+                ListTag_t dayList = group as ListTag_t;
+                if ( dayList != null )
+                {
+                    AddChild ( new TripPlannerDayController_t ( dayList.ListId ), mView );
+                }
+            }
+            NumDays = mChildren.Count;
+        }
+
+        /// <summary>
+        /// Deleting the hub asks the planner, as its delete menu item does.
+        /// </summary>
+        public override
+        void
+        Delete()
+        {
+            HandleDeleteClicked ( this, EventArgs.Empty );
+        }
+
         public override
         void
         AddViewToControlList ( ControlListIntf aControlList )

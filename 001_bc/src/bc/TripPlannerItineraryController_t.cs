@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace bc
 {
@@ -56,18 +57,35 @@ namespace bc
 		}
 
 		/// <summary>
-		/// Shows the trip of FolderId again: its name, and the views of the hubs and days
-		/// registered below it.
+		/// Shows the trip of FolderId again: its name, and a hub below it for each folder of the
+		/// trip's folder, with the trip's days numbered in order.
 		/// </summary>
 		public override void Refresh()
 		{
 			ListFolderTag_t vFolder = Module1.GetFeatures().ListFolder(mFolderId);
 			SetName(vFolder != null ? vFolder.Name : string.Empty);
 			mView.Reset();
-			foreach (TripPlannerItineraryItemControllerBase_t vChild in Children)
+			DisposeChildren();
+			foreach (DisplayGroup_t vGroup in vFolder != null ? vFolder.Children.ToArray() : new DisplayGroup_t[0])
 			{
-				vChild.Refresh();
-				vChild.AddViewToControlList(mView.ControlList);
+				ListFolderTag_t vHub = vGroup as ListFolderTag_t;
+				if (vHub != null)
+				{
+					int vHubFolderId = vHub.ListFolderId;
+					AddChild(new TripPlannerHubController_t(&vHubFolderId), mView.ControlList);
+				}
+			}
+			List<TripPlannerItineraryItemControllerBase_t> vControllers = new List<TripPlannerItineraryItemControllerBase_t>();
+			GetAllControllers(vControllers);
+			int vDay = 0;
+			foreach (TripPlannerItineraryItemControllerBase_t vController in vControllers)
+			{
+				TripPlannerDayController_t vDayController = vController as TripPlannerDayController_t;
+				if (vDayController != null)
+				{
+					vDayController.Month = "Day";
+					vDayController.Day = (++vDay).ToString();
+				}
 			}
 		}
 

@@ -148,6 +148,16 @@ namespace bc
       }
     }
 
+    /// <summary>
+    /// A hub deleted from the itinerary goes with its days, and the itinerary is shown again.
+    /// </summary>
+    protected override void HandleDeleteHub(int* aHubFolderId)
+    {
+      Module1.GetDisplayGroupManager().DeleteDisplayGroup(Module1.GetDatabase().ListFolder(*aHubFolderId));
+      mItineraryController.Refresh();
+      SelectFirstDayIfNoSelection();
+    }
+
     private void HandleOpenRecentTrip(object aSender, EventArgs aArgs)
     {
       ListFolderTag_t lTrip = aSender as ListFolderTag_t;

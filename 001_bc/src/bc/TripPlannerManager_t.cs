@@ -359,11 +359,19 @@ namespace bc
     }
 
     /// <summary>
-    /// The menu's delete of the selected stop: deletes the selected item as Delete does.
+    /// The menu's Delete Hub: deletes the hub that is selected or holds the selected day or stop.
     /// </summary>
     public void DeleteSelectedHub()
     {
-      Delete();
+      TripPlannerItineraryItemControllerBase_t lItem = GetSelectedItem();
+      while (lItem != null && !(lItem is TripPlannerHubController_t))
+      {
+        lItem = lItem.Parent;
+      }
+      if (lItem != null)
+      {
+        lItem.Delete();
+      }
     }
 
     /// <summary>

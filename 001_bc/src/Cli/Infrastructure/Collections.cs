@@ -15,14 +15,7 @@ namespace Cli.Infrastructure
 			{
 				return;
 			}
-			foreach (T vItem in aCollection)
-			{
-				IDisposable vDisposable = vItem as IDisposable;
-				if (vDisposable != null)
-				{
-					vDisposable.Dispose();
-				}
-			}
+			DisposeEach(aCollection);
 			aCollection.Clear();
 		}
 
@@ -32,8 +25,20 @@ namespace Cli.Infrastructure
 			{
 				return;
 			}
-			Erase(aDictionary.Values);
+			DisposeEach(aDictionary.Values);
 			aDictionary.Clear();
+		}
+
+		private static void DisposeEach<T>(IEnumerable<T> aItems)
+		{
+			foreach (T vItem in aItems)
+			{
+				IDisposable vDisposable = vItem as IDisposable;
+				if (vDisposable != null)
+				{
+					vDisposable.Dispose();
+				}
+			}
 		}
 	}
 }
