@@ -98,6 +98,7 @@ namespace Tests.bc {
 				Assert.Single(vTrip.Children);
 				Assert.Equal(new[] { "1" }, aMainForm.Controls.Find("mDayLabel", true).Select(aLabel => aLabel.Text));
 				TripPlannerManager_t.Instance.CloseTripPlanner();
+				bcapp::Module1.GetDisplayGroupManager().DeleteDisplayGroup(vTrip);
 			});
 		}
 
