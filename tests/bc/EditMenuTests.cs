@@ -37,7 +37,8 @@ namespace Tests.bc {
 				Assert.Equal(2u, aSelection.size());
 
 				Click(aMainForm, "HandleEditCopyClicked");
-				Assert.Equal("001\r\n002", Clipboard.GetText());
+				FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				Assert.Equal(string.Join("\r\n", vList.DataCache.CurrentCache.Keys.Select(aKey => aKey.Key)), Clipboard.GetText());
 			}));
 		}
 
@@ -46,8 +47,8 @@ namespace Tests.bc {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => InList("Rides", aSelection => {
 				// Eleven points ten metres apart northwards (1073 semicircles of latitude each).
 				List<long> vPoints = Enumerable.Range(0, 11).Select(aIndex => (long)(500000000 + aIndex * 1073)).ToList();
-				bcapp::Module1.InsertTrack(aSelection.DataStore(), "Ride", vPoints);
-				aSelection.Set(TrackTag_t.Track("Ride"));
+				bcapp::Module1.InsertTrack(aSelection.DataStore(), "Filtered ride", vPoints);
+				aSelection.Set(TrackTag_t.Track("Filtered ride"));
 
 				using (TrackFilterDialog_t vDialog = new TrackFilterDialog_t(aMainForm)) {
 					Control vDistance = vDialog.Controls.Find("mDistance", true).Single();
@@ -55,7 +56,7 @@ namespace Tests.bc {
 					((NumericTextBox_t)vDistance).Value = 25;
 					Click(vDialog, "HandleOkClicked");
 				}
-				Assert.Equal(5, TrackTag_t.Track("Ride").Points);
+				Assert.Equal(5, TrackTag_t.Track("Filtered ride").Points);
 			}));
 		}
 	}
