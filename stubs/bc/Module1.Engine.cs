@@ -944,11 +944,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("Export", null, null);
 	}
 
-	internal static void FillSortByMenu(bc.FolderDataList_t aFolderDataList, System.Windows.Forms.ToolStripMenuItem aSortByToolStripMenuItem, System.EventHandler aArg3, System.EventHandler aArg4)
-	{
-		EngineStandIn_t.Keep("FillSortByMenu", aFolderDataList, new object[] { aSortByToolStripMenuItem, aArg3, aArg4 });
-	}
-
 	/// <summary>The form the control sits on.</summary>
 	internal static System.Windows.Forms.Form FindParentForm(System.Windows.Forms.Control aControl)
 	{
@@ -2627,11 +2622,6 @@ internal partial class Module1
 	internal static unsafe void quw(bfk* aArg1)
 	{
 		EngineStandIn_t.Keep("quw", (IntPtr)aArg1, null);
-	}
-
-	internal static void qxt(bc.FolderDataList_t aFolderDataList, System.Windows.Forms.ToolStripMenuItem aSortByMenuItem, object aHandleSortByItemClicked, object aHandleSortOrderClicked)
-	{
-		EngineStandIn_t.Keep("qxt", aFolderDataList, new object[] { aSortByMenuItem, aHandleSortByItemClicked, aHandleSortOrderClicked });
 	}
 
 	internal static unsafe void RedoLastAction(void* aArg1)

@@ -195,4 +195,35 @@ internal partial class Module1
 		*(int*)((byte*)aMemory + 8) = (int)System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(aEvents));
 		return aMemory;
 	}
+
+	/// <summary>
+	/// The data list's Sort By menu, built on each opening: one item a column of the list's current
+	/// filter (its Tag the column, the sort column checked), then the two sort orders (the current
+	/// one checked), clicked through the handlers handed over.
+	/// </summary>
+	internal static void FillSortByMenu(FolderDataList_t aFolderDataList, ToolStripMenuItem aSortByMenuItem, EventHandler aSortByItemClicked, EventHandler aSortOrderClicked)
+	{
+		FolderDataListCache_t vCache = aFolderDataList.DataCache;
+		aSortByMenuItem.DropDownItems.Clear();
+		foreach (ColumnHeader vColumn in aFolderDataList.Columns)
+		{
+			ToolStripMenuItem vItem = new ToolStripMenuItem(string.IsNullOrEmpty(vColumn.Text) ? vColumn.Name : vColumn.Text, null, aSortByItemClicked);
+			vItem.Tag = vColumn;
+			vItem.Checked = vColumn == vCache.SortByColumn;
+			aSortByMenuItem.DropDownItems.Add(vItem);
+		}
+		aSortByMenuItem.DropDownItems.Add(new ToolStripSeparator());
+		foreach (SortOrder vOrder in new[] { SortOrder.Ascending, SortOrder.Descending })
+		{
+			ToolStripMenuItem vItem = new ToolStripMenuItem(asep().GetString(vOrder.ToString()), null, aSortOrderClicked);
+			vItem.Checked = vOrder == vCache.SortOrder;
+			aSortByMenuItem.DropDownItems.Add(vItem);
+		}
+	}
+
+	/// <summary>The main window's View > Sort By: the same menu as the data list's.</summary>
+	internal static void qxt(FolderDataList_t aFolderDataList, ToolStripMenuItem aSortByMenuItem, EventHandler aSortByItemClicked, EventHandler aSortOrderClicked)
+	{
+		FillSortByMenu(aFolderDataList, aSortByMenuItem, aSortByItemClicked, aSortOrderClicked);
+	}
 }

@@ -1138,6 +1138,7 @@ namespace bc
             this.mDetailLevelContextItem.CheckOnClick = true;
             this.mDetailLevelContextItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mDetailLevelContextItem.Name = "mDetailLevelContextItem";
+            this.mDetailLevelContextItem.Tag = this.mDetailLevelToolStrip;
             resources.ApplyResources(this.mDetailLevelContextItem, "mDetailLevelContextItem");
             this.mDetailLevelContextItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -1147,6 +1148,7 @@ namespace bc
             this.mEditContextItem.CheckOnClick = true;
             this.mEditContextItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mEditContextItem.Name = "mEditContextItem";
+            this.mEditContextItem.Tag = this.mEditToolStrip;
             resources.ApplyResources(this.mEditContextItem, "mEditContextItem");
             this.mEditContextItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -1154,6 +1156,7 @@ namespace bc
             // 
             this.mPlaybackContextItem.CheckOnClick = true;
             this.mPlaybackContextItem.Name = "mPlaybackContextItem";
+            this.mPlaybackContextItem.Tag = this.mAnimatorToolStrip;
             resources.ApplyResources(this.mPlaybackContextItem, "mPlaybackContextItem");
             this.mPlaybackContextItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -1161,6 +1164,7 @@ namespace bc
             // 
             this.mPlaybackInfoContextItem.CheckOnClick = true;
             this.mPlaybackInfoContextItem.Name = "mPlaybackInfoContextItem";
+            this.mPlaybackInfoContextItem.Tag = this.mAnimatorStatsToolStrip;
             resources.ApplyResources(this.mPlaybackInfoContextItem, "mPlaybackInfoContextItem");
             this.mPlaybackInfoContextItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -1170,6 +1174,7 @@ namespace bc
             this.mViewContextItem.CheckOnClick = true;
             this.mViewContextItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mViewContextItem.Name = "mViewContextItem";
+            this.mViewContextItem.Tag = this.mViewToolStrip;
             resources.ApplyResources(this.mViewContextItem, "mViewContextItem");
             this.mViewContextItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -1179,6 +1184,7 @@ namespace bc
             this.mActivityProfilesContextItem.CheckOnClick = true;
             this.mActivityProfilesContextItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mActivityProfilesContextItem.Name = "mActivityProfilesContextItem";
+            this.mActivityProfilesContextItem.Tag = this.mActivityProfilesToolStrip;
             resources.ApplyResources(this.mActivityProfilesContextItem, "mActivityProfilesContextItem");
             this.mActivityProfilesContextItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -1188,6 +1194,7 @@ namespace bc
             this.mMapSelectionContextItem.CheckOnClick = true;
             this.mMapSelectionContextItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mMapSelectionContextItem.Name = "mMapSelectionContextItem";
+            this.mMapSelectionContextItem.Tag = this.mMapSelectionToolStrip;
             resources.ApplyResources(this.mMapSelectionContextItem, "mMapSelectionContextItem");
             this.mMapSelectionContextItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -1197,6 +1204,7 @@ namespace bc
             this.mMapToolsContextItem.CheckOnClick = true;
             this.mMapToolsContextItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mMapToolsContextItem.Name = "mMapToolsContextItem";
+            this.mMapToolsContextItem.Tag = this.mMapToolsToolStrip;
             resources.ApplyResources(this.mMapToolsContextItem, "mMapToolsContextItem");
             this.mMapToolsContextItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -1206,6 +1214,7 @@ namespace bc
             this.mDrawingContextItem.CheckOnClick = true;
             this.mDrawingContextItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mDrawingContextItem.Name = "mDrawingContextItem";
+            this.mDrawingContextItem.Tag = this.mDrawingToolStrip;
             resources.ApplyResources(this.mDrawingContextItem, "mDrawingContextItem");
             this.mDrawingContextItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -1215,6 +1224,7 @@ namespace bc
             this.mEditFeaturesContextItem.CheckOnClick = true;
             this.mEditFeaturesContextItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mEditFeaturesContextItem.Name = "mEditFeaturesContextItem";
+            this.mEditFeaturesContextItem.Tag = this.mEditFeaturesToolStrip;
             resources.ApplyResources(this.mEditFeaturesContextItem, "mEditFeaturesContextItem");
             this.mEditFeaturesContextItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -1224,6 +1234,7 @@ namespace bc
             this.mDeviceTransferContextItem.CheckOnClick = true;
             this.mDeviceTransferContextItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mDeviceTransferContextItem.Name = "mDeviceTransferContextItem";
+            this.mDeviceTransferContextItem.Tag = this.mDeviceTransferToolStrip;
             resources.ApplyResources(this.mDeviceTransferContextItem, "mDeviceTransferContextItem");
             this.mDeviceTransferContextItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -1233,6 +1244,7 @@ namespace bc
             this.mTaskLauncherContextItem.CheckOnClick = true;
             this.mTaskLauncherContextItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mTaskLauncherContextItem.Name = "mTaskLauncherContextItem";
+            this.mTaskLauncherContextItem.Tag = this.mTaskLauncherToolStrip;
             resources.ApplyResources(this.mTaskLauncherContextItem, "mTaskLauncherContextItem");
             this.mTaskLauncherContextItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -1256,6 +1268,7 @@ namespace bc
             this.mShowPointerToolContextItem.CheckOnClick = true;
             this.mShowPointerToolContextItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mShowPointerToolContextItem.Name = "mShowPointerToolContextItem";
+            this.mShowPointerToolContextItem.Tag = this.mMapToolsToolStrip.PointerToolButton;
             resources.ApplyResources(this.mShowPointerToolContextItem, "mShowPointerToolContextItem");
             this.mShowPointerToolContextItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -2000,48 +2013,56 @@ namespace bc
             // mAllDataFilterItem
             // 
             this.mAllDataFilterItem.Name = "mAllDataFilterItem";
+            this.mAllDataFilterItem.Tag = DataFilterType_t.eAll;
             resources.ApplyResources(this.mAllDataFilterItem, "mAllDataFilterItem");
             this.mAllDataFilterItem.Click += new System.EventHandler(this.HandleFilterClicked);
             // 
             // mWaypointsFilterItem
             // 
             this.mWaypointsFilterItem.Name = "mWaypointsFilterItem";
+            this.mWaypointsFilterItem.Tag = DataFilterType_t.eWaypoint;
             resources.ApplyResources(this.mWaypointsFilterItem, "mWaypointsFilterItem");
             this.mWaypointsFilterItem.Click += new System.EventHandler(this.HandleFilterClicked);
             // 
             // mRoutesFilterItem
             // 
             this.mRoutesFilterItem.Name = "mRoutesFilterItem";
+            this.mRoutesFilterItem.Tag = DataFilterType_t.eRoute;
             resources.ApplyResources(this.mRoutesFilterItem, "mRoutesFilterItem");
             this.mRoutesFilterItem.Click += new System.EventHandler(this.HandleFilterClicked);
             // 
             // mTracksFilterItem
             // 
             this.mTracksFilterItem.Name = "mTracksFilterItem";
+            this.mTracksFilterItem.Tag = DataFilterType_t.eTrack;
             resources.ApplyResources(this.mTracksFilterItem, "mTracksFilterItem");
             this.mTracksFilterItem.Click += new System.EventHandler(this.HandleFilterClicked);
             // 
             // mBEFilterItem
             // 
             this.mBEFilterItem.Name = "mBEFilterItem";
+            this.mBEFilterItem.Tag = DataFilterType_t.eJovl;
             resources.ApplyResources(this.mBEFilterItem, "mBEFilterItem");
             this.mBEFilterItem.Click += new System.EventHandler(this.HandleFilterClicked);
             // 
             // mCMFilterItem
             // 
             this.mCMFilterItem.Name = "mCMFilterItem";
+            this.mCMFilterItem.Tag = DataFilterType_t.eKovl;
             resources.ApplyResources(this.mCMFilterItem, "mCMFilterItem");
             this.mCMFilterItem.Click += new System.EventHandler(this.HandleFilterClicked);
             // 
             // mGeocachesFilterItem
             // 
             this.mGeocachesFilterItem.Name = "mGeocachesFilterItem";
+            this.mGeocachesFilterItem.Tag = DataFilterType_t.eGeoCache;
             resources.ApplyResources(this.mGeocachesFilterItem, "mGeocachesFilterItem");
             this.mGeocachesFilterItem.Click += new System.EventHandler(this.HandleFilterClicked);
             // 
             // mPhotosFilterItem
             // 
             this.mPhotosFilterItem.Name = "mPhotosFilterItem";
+            this.mPhotosFilterItem.Tag = DataFilterType_t.eGeotaggedPhoto;
             resources.ApplyResources(this.mPhotosFilterItem, "mPhotosFilterItem");
             this.mPhotosFilterItem.Click += new System.EventHandler(this.HandleFilterClicked);
             // 
@@ -2164,6 +2185,7 @@ namespace bc
             this.mActivityProfilesMenuItem.CheckOnClick = true;
             this.mActivityProfilesMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mActivityProfilesMenuItem.Name = "mActivityProfilesMenuItem";
+            this.mActivityProfilesMenuItem.Tag = this.mActivityProfilesToolStrip;
             resources.ApplyResources(this.mActivityProfilesMenuItem, "mActivityProfilesMenuItem");
             this.mActivityProfilesMenuItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -2173,6 +2195,7 @@ namespace bc
             this.mDetailLevelMenuItem.CheckOnClick = true;
             this.mDetailLevelMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mDetailLevelMenuItem.Name = "mDetailLevelMenuItem";
+            this.mDetailLevelMenuItem.Tag = this.mDetailLevelToolStrip;
             resources.ApplyResources(this.mDetailLevelMenuItem, "mDetailLevelMenuItem");
             this.mDetailLevelMenuItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -2182,6 +2205,7 @@ namespace bc
             this.mDeviceTransferMenuItem.CheckOnClick = true;
             this.mDeviceTransferMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mDeviceTransferMenuItem.Name = "mDeviceTransferMenuItem";
+            this.mDeviceTransferMenuItem.Tag = this.mDeviceTransferToolStrip;
             resources.ApplyResources(this.mDeviceTransferMenuItem, "mDeviceTransferMenuItem");
             this.mDeviceTransferMenuItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -2191,6 +2215,7 @@ namespace bc
             this.mDrawingMenuItem.CheckOnClick = true;
             this.mDrawingMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mDrawingMenuItem.Name = "mDrawingMenuItem";
+            this.mDrawingMenuItem.Tag = this.mDrawingToolStrip;
             resources.ApplyResources(this.mDrawingMenuItem, "mDrawingMenuItem");
             this.mDrawingMenuItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -2200,6 +2225,7 @@ namespace bc
             this.mEditFeaturesMenuItem.CheckOnClick = true;
             this.mEditFeaturesMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mEditFeaturesMenuItem.Name = "mEditFeaturesMenuItem";
+            this.mEditFeaturesMenuItem.Tag = this.mEditFeaturesToolStrip;
             resources.ApplyResources(this.mEditFeaturesMenuItem, "mEditFeaturesMenuItem");
             this.mEditFeaturesMenuItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -2209,6 +2235,7 @@ namespace bc
             this.mEditMenuItem.CheckOnClick = true;
             this.mEditMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mEditMenuItem.Name = "mEditMenuItem";
+            this.mEditMenuItem.Tag = this.mEditToolStrip;
             resources.ApplyResources(this.mEditMenuItem, "mEditMenuItem");
             this.mEditMenuItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -2216,6 +2243,7 @@ namespace bc
             // 
             this.mPlaybackMenuItem.CheckOnClick = true;
             this.mPlaybackMenuItem.Name = "mPlaybackMenuItem";
+            this.mPlaybackMenuItem.Tag = this.mAnimatorToolStrip;
             resources.ApplyResources(this.mPlaybackMenuItem, "mPlaybackMenuItem");
             this.mPlaybackMenuItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -2223,6 +2251,7 @@ namespace bc
             // 
             this.mPlaybackInfoMenuItem.CheckOnClick = true;
             this.mPlaybackInfoMenuItem.Name = "mPlaybackInfoMenuItem";
+            this.mPlaybackInfoMenuItem.Tag = this.mAnimatorStatsToolStrip;
             resources.ApplyResources(this.mPlaybackInfoMenuItem, "mPlaybackInfoMenuItem");
             this.mPlaybackInfoMenuItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -2232,6 +2261,7 @@ namespace bc
             this.mMapSelectionMenuItem.CheckOnClick = true;
             this.mMapSelectionMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mMapSelectionMenuItem.Name = "mMapSelectionMenuItem";
+            this.mMapSelectionMenuItem.Tag = this.mMapSelectionToolStrip;
             resources.ApplyResources(this.mMapSelectionMenuItem, "mMapSelectionMenuItem");
             this.mMapSelectionMenuItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -2241,6 +2271,7 @@ namespace bc
             this.mMapToolsMenuItem.CheckOnClick = true;
             this.mMapToolsMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mMapToolsMenuItem.Name = "mMapToolsMenuItem";
+            this.mMapToolsMenuItem.Tag = this.mMapToolsToolStrip;
             resources.ApplyResources(this.mMapToolsMenuItem, "mMapToolsMenuItem");
             this.mMapToolsMenuItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -2250,6 +2281,7 @@ namespace bc
             this.mViewMenuItem.CheckOnClick = true;
             this.mViewMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mViewMenuItem.Name = "mViewMenuItem";
+            this.mViewMenuItem.Tag = this.mViewToolStrip;
             resources.ApplyResources(this.mViewMenuItem, "mViewMenuItem");
             this.mViewMenuItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -2257,6 +2289,7 @@ namespace bc
             // 
             this.mTaskLauncherMenuItem.CheckOnClick = true;
             this.mTaskLauncherMenuItem.Name = "mTaskLauncherMenuItem";
+            this.mTaskLauncherMenuItem.Tag = this.mTaskLauncherToolStrip;
             resources.ApplyResources(this.mTaskLauncherMenuItem, "mTaskLauncherMenuItem");
             this.mTaskLauncherMenuItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
@@ -2278,6 +2311,7 @@ namespace bc
             this.mShowPointerToolMenuItem.CheckOnClick = true;
             this.mShowPointerToolMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mShowPointerToolMenuItem.Name = "mShowPointerToolMenuItem";
+            this.mShowPointerToolMenuItem.Tag = this.mMapToolsToolStrip.PointerToolButton;
             resources.ApplyResources(this.mShowPointerToolMenuItem, "mShowPointerToolMenuItem");
             this.mShowPointerToolMenuItem.Click += new System.EventHandler(HandleToolbarSelectionClick);
             // 
