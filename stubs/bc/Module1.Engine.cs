@@ -859,9 +859,10 @@ internal partial class Module1
 		EngineStandIn_t.Keep("DetachFolderDatabase", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void DisableStoredGpiFile(byte* aArg1, Standard.NativeString* aGpiFileItemId)
+	/// <summary>The store keeps each custom POI file's on or off state by the file's id.</summary>
+	internal static unsafe void DisableStoredGpiFile(byte* aStore, Standard.NativeString* aGpiFileItemId)
 	{
-		EngineStandIn_t.Keep("DisableStoredGpiFile", (IntPtr)aArg1, new object[] { (IntPtr)aGpiFileItemId });
+		EngineStandIn_t.Keep("GpiFileOn:" + ToManagedString(aGpiFileItemId), (IntPtr)aStore, false);
 	}
 
 	internal static unsafe void DiscoverCloudStorageDevices(void* aArg1)
@@ -914,9 +915,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("DrawSubItemText", aArgs, null);
 	}
 
-	internal static unsafe void EnableStoredGpiFile(byte* aArg1, Standard.NativeString* aGpiFileItemId)
+	internal static unsafe void EnableStoredGpiFile(byte* aStore, Standard.NativeString* aGpiFileItemId)
 	{
-		EngineStandIn_t.Keep("EnableStoredGpiFile", (IntPtr)aArg1, new object[] { (IntPtr)aGpiFileItemId });
+		EngineStandIn_t.Keep("GpiFileOn:" + ToManagedString(aGpiFileItemId), (IntPtr)aStore, true);
 	}
 
 	internal static unsafe void EndBirdsEyeSession(gcs.OverlayFactory_t* aArg1)
@@ -1150,9 +1151,39 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<object>("FocusedControl", aArg1);
 	}
 
+	/// <summary>
+	/// The engine's custom POI store, made once: the file items' map and the unique files' index, each
+	/// a head and a count (16 bytes). No custom POI file is installed here, so both stay empty.
+	/// </summary>
 	internal static unsafe byte* GetGpiFileStore()
 	{
-		return (byte*)EngineStandIn_t.Answer<IntPtr>("GpiFileStore", null);
+		IntPtr vStore = EngineStandIn_t.Answer<IntPtr>("GpiFileStore", null);
+		if (vStore == IntPtr.Zero)
+		{
+			vStore = (IntPtr)@new(16u);
+			memset((void*)vStore, 0, 16);
+			EngineStandIn_t.Keep("GpiFileStore", null, vStore);
+		}
+		return (byte*)vStore;
+	}
+
+	/// <summary>The unique files in the store's index (GpiFileItem pointers), in the index's order.</summary>
+	internal static unsafe System.Collections.Generic.List<IntPtr> GetIndexedGpiFiles(Standard.GpiFileIndexMap* aIndex)
+	{
+		return EngineStandIn_t.Answer<System.Collections.Generic.List<IntPtr>>("IndexedGpiFiles", (IntPtr)aIndex) ?? new System.Collections.Generic.List<IntPtr>();
+	}
+
+	/// <summary>A file item's id, name, size, date modified and source.</summary>
+	internal static unsafe string[] GetGpiFileItemColumns(App.Core.GpiFileItem* aItem)
+	{
+		return EngineStandIn_t.Answer<string[]>("GpiFileItemColumns", (IntPtr)aItem) ?? new string[5];
+	}
+
+	/// <summary>A file is on until it is turned off.</summary>
+	internal static unsafe bool IsGpiFileItemEnabled(App.Core.GpiFileItem* aItem)
+	{
+		object vOn = EngineStandIn_t.Answer<object>("GpiFileOn:" + GetGpiFileItemColumns(aItem)[0], (IntPtr)GetGpiFileStore());
+		return vOn == null || (bool)vOn;
 	}
 
 	internal static unsafe string GetHeartRateText(Database.Trackpoint_t* aTrackpoint)

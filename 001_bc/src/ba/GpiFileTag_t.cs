@@ -18,6 +18,11 @@ namespace ba
 	internal class GpiFileTag_t : IDisposable
 		{
 		readonly ItemHandle mGpiFileItem;
+		/// <summary>The tag holds its own reference to the file item until it is disposed.</summary>
+		public unsafe GpiFileTag_t (App.Core.GpiFileItem * aGpiFileItem)
+			{
+			mGpiFileItem = new ItemHandle(aGpiFileItem);
+			}
 		public unsafe GpiFileManagerItem_t * GpiFileItem ()
 			{
 			// The returned pointer stays valid only until this wrapper is disposed.

@@ -19,12 +19,12 @@ internal partial class GpiFileManager_t : System.IDisposable
 
     public unsafe void EnableGpiFile(Standard.NativeString* aGpiFileItemId)
     {
-        Module1.DisableGpiFileItem(this.mImpl, aGpiFileItemId);
+        Module1.EnableGpiFileItem(this.mImpl, aGpiFileItemId);
     }
 
     public unsafe void DisableGpiFile(Standard.NativeString* aGpiFileItemId)
     {
-        Module1.EnableGpiFileItem(this.mImpl, aGpiFileItemId);
+        Module1.DisableGpiFileItem(this.mImpl, aGpiFileItemId);
     }
 
     /// <summary>
