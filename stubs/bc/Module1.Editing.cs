@@ -235,9 +235,13 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<object>("PanToDatabase", (IntPtr)aData) != null || EngineStandIn_t.Answer<object>("ZoomToDatabase", (IntPtr)aData) != null;
 	}
 
+	/// <summary>
+	/// The engine hands the request on to the program's BirdsEye wizard, named after the data and
+	/// for the device; it takes no area from the data (the wizard's create tool draws it).
+	/// </summary>
 	internal static unsafe void ShowBirdsEyeImageryDialog(DataDevice_t aDevice, gdb.Database_t* aData, string aName)
 	{
-		Edit("ShowBirdsEyeImageryDialog", aData, new object[] { aDevice, aName });
+		GetApplicationFeatures().LaunchBirdsEyeWizard(null, aDevice, aName);
 	}
 
 	/// <summary>The data copied last, with the text appended to it; the clipboard keeps one copy.</summary>

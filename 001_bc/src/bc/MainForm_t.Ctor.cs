@@ -110,6 +110,8 @@ namespace bc
             // With a display group selected, the recenter form sets its waypoint button from it.
             mRecenterForm.Initialize(vMapViews);
             TripPlannerManager_t.Instance.Initialize(this, vMapViews);
+            // The BirdsEye wizard opens when its create tool is picked.
+            Module1.GetBirdsEyeImageryDialogViewer().Initialize();
             // With the map views in place, the overlay manager follows the database and the
             // display group, resumes the overlay downloads and draws the overlays.
             Module1.GetOverlayManager().Initialize();
