@@ -210,6 +210,8 @@ namespace bc
          // theButtonLayout
          // 
          resources.ApplyResources(mButtonLayout, "theButtonLayout");
+         // Three columns: the tags span the second and third, where the activity text box stands.
+         mButtonLayout.ColumnCount = 3;
          mButtonLayout.Controls.Add(this.mDifficultyLabel, 0, 0);
          mButtonLayout.Controls.Add(this.mActivityLabel, 0, 1);
          mButtonLayout.Controls.Add(this.mTagsLabel, 0, 2);
