@@ -479,7 +479,6 @@ internal partial class Module1
 		return aSource == null ? null : memmove(@new(aSize), aSource, aSize);
 	}
 
-	internal static unsafe gdb.RouteId_t* CloneRouteId(gdb.RouteId_t* aId) { return (gdb.RouteId_t*)CloneBlock(aId, (uint)sizeof(gdb.RouteId_t)); }
 	internal static unsafe gdb.Route_t* CloneRoute(gdb.Route_t* aRoute) { return (gdb.Route_t*)CloneBlock(aRoute, (uint)sizeof(gdb.Route_t)); }
 	internal static unsafe string GetRouteName(gdb.Route_t* aRoute) { return EngineStandIn_t.Answer<string>("RouteName", (IntPtr)aRoute) ?? string.Empty; }
 	internal static unsafe void HighlightRoute(gdb.Route_t* aRoute) { EngineStandIn_t.Keep("Highlighted", null, (IntPtr)aRoute); }

@@ -226,11 +226,11 @@ internal unsafe partial class Module1
 		}
 	}
 
+	/// <summary>The item under the id's key (ids are values: a copy finds the item too).</summary>
 	private static IntPtr FindItem(gdb.Database_t* aDatabase, string aTable, void* aId)
 	{
-		Dictionary<IntPtr, IntPtr> vItems = EngineStandIn_t.Answer<Dictionary<IntPtr, IntPtr>>(aTable, (IntPtr)aDatabase);
 		IntPtr vItem;
-		return vItems != null && vItems.TryGetValue((IntPtr)aId, out vItem) ? vItem : IntPtr.Zero;
+		return aId != null && UserTable(aTable, aDatabase).TryGetValue(StoreId(aTable, aDatabase, aId), out vItem) ? vItem : IntPtr.Zero;
 	}
 
 	internal static void ForEachWaypoint(gdb.Database_t* aDatabase, WaypointVisitor_t aVisit) { ForEachItem(aDatabase, "Waypoints", (vId, vItem) => aVisit((Database.WaypointId_t*)vId, (Database.Waypoint_t*)vItem)); }

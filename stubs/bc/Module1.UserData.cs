@@ -58,6 +58,44 @@ internal unsafe partial class Module1
 		return EngineStandIn_t.Answer<UserItem_t>("UserItem", (IntPtr)aId);
 	}
 
+	/// <summary>
+	/// Ids are values: a copy (a tag's own) stands for the item whose key it holds. The item's
+	/// own id in the container's table, found by pointer or by key; none, zero.
+	/// </summary>
+	internal static IntPtr StoreId(string aTable, void* aContainer, void* aId)
+	{
+		Dictionary<IntPtr, IntPtr> vItems = UserTable(aTable, aContainer);
+		return aId == null || vItems.ContainsKey((IntPtr)aId) ? (IntPtr)aId : FindItemId(aContainer, aTable, UserItemName(aId));
+	}
+
+	/// <summary>The item an id stands for: its own, or the one of that key shown, or in the library.</summary>
+	private static UserItem_t ResolveUserItem(string aTable, void* aId)
+	{
+		UserItem_t vItem = UserItemOf(aId);
+		if (vItem == null)
+		{
+			IntPtr vId = StoreId(aTable, GetSelection().DisplayDatabase(), aId);
+			vItem = UserItemOf((void*)(vId != IntPtr.Zero ? vId : StoreId(aTable, StoreDatabase(GetDataStore()), aId)));
+		}
+		return vItem;
+	}
+
+	/// <summary>A copy of the id in new memory, with its own copy of the key.</summary>
+	private static void* CloneUserId(void* aId, uint aSize)
+	{
+		if (aId == null)
+		{
+			return null;
+		}
+		void* vCopy = memmove(@new(aSize), aId, aSize);
+		SetIdName(vCopy, UserItemName(aId));
+		return vCopy;
+	}
+
+	internal static gdb.WaypointId_t* CloneWaypointId(gdb.WaypointId_t* aId) { return (gdb.WaypointId_t*)CloneUserId(aId, (uint)sizeof(gdb.WaypointId_t)); }
+	internal static gdb.RouteId_t* CloneRouteId(gdb.RouteId_t* aId) { return (gdb.RouteId_t*)CloneUserId(aId, (uint)sizeof(gdb.RouteId_t)); }
+	internal static gdb.TrackId_t* CloneTrackId(gdb.TrackId_t* aId) { return (gdb.TrackId_t*)CloneUserId(aId, (uint)sizeof(gdb.TrackId_t)); }
+
 	internal static string UserItemName(void* aId)
 	{
 		return ToManagedString((Standard.NativeString*)((byte*)aId + 28));
@@ -231,7 +269,7 @@ internal unsafe partial class Module1
 		return vName;
 	}
 
-	private static IntPtr FindItemId(gdb.Database_t* aData, string aTable, string aName)
+	private static IntPtr FindItemId(void* aData, string aTable, string aName)
 	{
 		foreach (IntPtr vId in UserTable(aTable, aData).Keys)
 		{
@@ -249,14 +287,14 @@ internal unsafe partial class Module1
 		uint vIdSize = aTable == "Waypoints" ? (uint)sizeof(gdb.WaypointId_t) : aTable == "Routes" ? (uint)sizeof(gdb.RouteId_t) : (uint)sizeof(gdb.TrackId_t);
 		uint vItemSize = aTable == "Waypoints" ? (uint)sizeof(gdb.Waypoint_t) : aTable == "Routes" ? (uint)sizeof(gdb.Route_t) : (uint)sizeof(gdb.Track_t);
 		UserItem_t vItem = new UserItem_t { Table = aTable, Id = (IntPtr)memset(@new(vIdSize), 0, (int)vIdSize), Item = (IntPtr)memset(@new(vItemSize), 0, (int)vItemSize) };
-		SetUserItemName(vItem, aName);
+		SetIdName((void*)vItem.Id, aName);
 		EngineStandIn_t.Keep("UserItem", vItem.Id, vItem);
 		return vItem;
 	}
 
-	private static void SetUserItemName(UserItem_t aItem, string aName)
+	private static void SetIdName(void* aId, string aName)
 	{
-		Standard.NativeString* vName = ClearString((Standard.NativeString*)((byte*)aItem.Id + 28));
+		Standard.NativeString* vName = ClearString((Standard.NativeString*)((byte*)aId + 28));
 		fixed (char* vChars = aName)
 		{
 			AssignCharacters(vName, vChars, (uint)aName.Length);
@@ -302,6 +340,10 @@ internal unsafe partial class Module1
 	/// <summary>Takes the item out of the store with the erase notice; out of the library, it leaves every store.</summary>
 	internal static void EraseItem(bc.DataStore_t* aStore, string aTable, IntPtr aId)
 	{
+		if (aStore == GetDataStore())
+		{
+			ForgetTag(aTable, aId);
+		}
 		List<IntPtr> vStores = aStore == GetDataStore() ? StoresHolding(aTable, aId) : new List<IntPtr> { (IntPtr)aStore };
 		foreach (IntPtr vStore in vStores)
 		{
@@ -392,8 +434,11 @@ internal unsafe partial class Module1
 
 	// ---- The tags' fields.
 
-	/// <summary>A new name re-keys the item: its id takes the name, and the stores holding it hear of the change of key.</summary>
-	private static void SaveName(UserItem_t aItem, string aName)
+	/// <summary>
+	/// A new name re-keys the item: its id and the tag's (aTagId) take the name, the tag kept
+	/// under the old key lets it go, and the stores holding it hear of the change of key.
+	/// </summary>
+	private static void SaveName(UserItem_t aItem, string aName, void* aTagId)
 	{
 		string vOldName = UserItemName((void*)aItem.Id);
 		if (aName == null || aName == vOldName)
@@ -403,11 +448,21 @@ internal unsafe partial class Module1
 		List<IntPtr> vStores = StoresHolding(aItem.Table, aItem.Id);
 		UserItem_t vOld = NewUserItem(aItem.Table, vOldName);
 		EngineStandIn_t.Keep("UserItem", vOld.Id, null);
-		SetUserItemName(aItem, vStores.Count == 0 ? aName : UniqueName((bc.DataStore_t*)vStores[0], aItem.Table, aName));
+		ForgetTag(aItem.Table, vOld.Id);
+		SetIdName((void*)aItem.Id, vStores.Count == 0 ? aName : UniqueName((bc.DataStore_t*)vStores[0], aItem.Table, aName));
+		SetIdName(aTagId, UserItemName((void*)aItem.Id));
 		foreach (IntPtr vStore in vStores)
 		{
 			NotifyChangeKey((bc.DataStore_t*)vStore, aItem.Table, vOld.Id, aItem.Id);
 		}
+	}
+
+	/// <summary>The tag kept under the item's key lets it go (it left or took another key).</summary>
+	private static void ForgetTag(string aTable, IntPtr aId)
+	{
+		if (aTable == "Waypoints") WaypointTag_t.HandleWaypointErase((gdb.WaypointId_t*)aId);
+		else if (aTable == "Routes") RouteTag_t.HandleRouteErase((gdb.RouteId_t*)aId);
+		else if (aTable == "Tracks") TrackTag_t.HandleTrackErase((gdb.TrackId_t*)aId);
 	}
 
 	/// <summary>The tags made for the item reload first, then the stores holding it hear of the update.</summary>
@@ -424,7 +479,7 @@ internal unsafe partial class Module1
 
 	internal static void LoadWaypointTag(WaypointTag_t aTag, gdb.WaypointId_t* aId, gdb.Waypoint_t* aWaypoint)
 	{
-		UserItem_t vItem = UserItemOf(aId);
+		UserItem_t vItem = ResolveUserItem("Waypoints", aId);
 		if (vItem != null)
 		{
 			long vPosition = vItem.Position;
@@ -440,7 +495,7 @@ internal unsafe partial class Module1
 
 	internal static void SaveWaypointTag(WaypointTag_t aTag, gdb.WaypointId_t* aId)
 	{
-		UserItem_t vItem = UserItemOf(aId);
+		UserItem_t vItem = ResolveUserItem("Waypoints", aId);
 		if (vItem != null)
 		{
 			if (aTag.Position != null)
@@ -450,14 +505,14 @@ internal unsafe partial class Module1
 			vItem.Symbol = aTag.Symbol;
 			vItem.Notes = aTag.Description;
 			vItem.DisplayMode = aTag.DisplayMode;
-			SaveName(vItem, aTag.Name);
+			SaveName(vItem, aTag.Name, aId);
 			Updated(vItem);
 		}
 	}
 
 	internal static void LoadRouteTag(RouteTag_t aTag, gdb.RouteId_t* aId, gdb.Route_t* aRoute)
 	{
-		UserItem_t vItem = UserItemOf(aId);
+		UserItem_t vItem = ResolveUserItem("Routes", aId);
 		if (vItem != null)
 		{
 			aTag.Color = vItem.Color;
@@ -467,19 +522,19 @@ internal unsafe partial class Module1
 
 	internal static void SaveRouteTag(RouteTag_t aTag, gdb.RouteId_t* aId)
 	{
-		UserItem_t vItem = UserItemOf(aId);
+		UserItem_t vItem = ResolveUserItem("Routes", aId);
 		if (vItem != null)
 		{
 			vItem.Color = aTag.Color;
 			vItem.Notes = aTag.Notes;
-			SaveName(vItem, aTag.Name);
+			SaveName(vItem, aTag.Name, aId);
 			Updated(vItem);
 		}
 	}
 
 	internal static void LoadTrackTag(TrackTag_t aTag, gdb.TrackId_t* aId, gdb.Track_t* aTrack)
 	{
-		UserItem_t vItem = UserItemOf(aId);
+		UserItem_t vItem = ResolveUserItem("Tracks", aId);
 		if (vItem != null)
 		{
 			aTag.Color = vItem.Color;
@@ -490,12 +545,12 @@ internal unsafe partial class Module1
 
 	internal static void SaveTrackTag(TrackTag_t aTag, gdb.TrackId_t* aId)
 	{
-		UserItem_t vItem = UserItemOf(aId);
+		UserItem_t vItem = ResolveUserItem("Tracks", aId);
 		if (vItem != null)
 		{
 			vItem.Color = aTag.Color;
 			vItem.Notes = aTag.Notes;
-			SaveName(vItem, aTag.Name);
+			SaveName(vItem, aTag.Name, aId);
 			Updated(vItem);
 		}
 	}
@@ -523,9 +578,10 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("SelectionImpl", null, (IntPtr)aImpl);
 		NotifyBeforeSelectionChanged(aImpl);
 		SelectedItems(aImpl).Clear();
-		if (aKey != null)
+		IntPtr vKey = StoreId(aKind + "s", GetSelectionDisplayDatabase(aImpl), aKey);
+		if (vKey != IntPtr.Zero)
 		{
-			SelectedItems(aImpl).Add(new KeyValuePair<string, IntPtr>(aKind + "s", (IntPtr)aKey));
+			SelectedItems(aImpl).Add(new KeyValuePair<string, IntPtr>(aKind + "s", vKey));
 		}
 		NotifySelectionChanged(aImpl);
 	}
@@ -603,11 +659,10 @@ internal unsafe partial class Module1
 		WaypointTag_t vWaypoint = aTag as WaypointTag_t;
 		RouteTag_t vRoute = aTag as RouteTag_t;
 		TrackTag_t vTrack = aTag as TrackTag_t;
-		aItem = vWaypoint != null ? new KeyValuePair<string, IntPtr>("Waypoints", (IntPtr)vWaypoint.Id)
-			: vRoute != null ? new KeyValuePair<string, IntPtr>("Routes", (IntPtr)vRoute.Id)
-			: vTrack != null ? new KeyValuePair<string, IntPtr>("Tracks", (IntPtr)vTrack.Id)
-			: default(KeyValuePair<string, IntPtr>);
-		return aItem.Key != null;
+		string vTable = vWaypoint != null ? "Waypoints" : vRoute != null ? "Routes" : vTrack != null ? "Tracks" : null;
+		void* vId = vWaypoint != null ? (void*)vWaypoint.Id : vRoute != null ? (void*)vRoute.Id : vTrack != null ? (void*)vTrack.Id : null;
+		aItem = new KeyValuePair<string, IntPtr>(vTable, vTable == null ? IntPtr.Zero : StoreId(vTable, GetSelection().DisplayDatabase(), vId));
+		return aItem.Value != IntPtr.Zero;
 	}
 
 	/// <summary>The selected group's database: the one its data store holds (the library's when no group is selected).</summary>

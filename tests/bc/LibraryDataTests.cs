@@ -1,5 +1,7 @@
 extern alias bcapp;
+using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
 using System.Linq;
 using bcapp::bc;
 using Xunit;
@@ -55,6 +57,66 @@ namespace Tests.bc {
 				finally {
 					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
 				}
+			});
+		}
+			private static void ClickEdit(MainForm_t aMainForm, string aItem) {
+			MenuStrip vMenu = (MenuStrip)aMainForm.Controls.Find("mMainMenuStrip", true).Single();
+			ToolStripMenuItem vEdit = vMenu.Items.OfType<ToolStripMenuItem>().Single(aMenu => aMenu.Name == "mEditMenu" || aMenu.DropDownItems.Find(aItem, false).Length > 0);
+			vEdit.ShowDropDown();
+			vEdit.DropDownItems.Find(aItem, false).Single().PerformClick();
+			vEdit.HideDropDown();
+		}
+
+		[Fact]
+		public void TheDataListsRowIsSelectedCopiedPastedRenamedInPlaceAndDeletedAfterTheQuestion() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = DataList(aMainForm);
+				Selection_t vSelection = bcapp::Module1.GetSelection();
+				long vPosition = 99L;
+				string[] vBefore = Listed(vList);
+				bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
+				string vName = Listed(vList).Except(vBefore).Single();
+				vList.SelectedIndices.Clear();
+				vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), vName));
+				Assert.Equal(1u, vSelection.size());
+
+				vList.Focus();
+				ClickEdit(aMainForm, "mEditCopyMenuItem");
+				ClickEdit(aMainForm, "mEditPasteMenuItem");
+				Assert.Equal(new[] { vName, vName + " 1" }, Listed(vList).Except(vBefore));
+
+				// Rename in place: the edit box refuses an empty name and renames on Enter.
+				vList.SelectedIndices.Clear();
+				vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), vName + " 1"));
+				// A rename right after the list took focus is held back for a double-click's time.
+				System.Threading.Thread.Sleep(SystemInformation.DoubleClickTime + 100);
+				Application.DoEvents();
+				vList.RenameSelected();
+				TextBox vBox = vList.Controls.OfType<TextBox>().Single();
+				Action<string> vTypeAndEnter = aText => {
+					vBox.Text = aText;
+					typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(vBox, new object[] { new KeyPressEventArgs('\r') });
+				};
+				vTypeAndEnter(" ");
+				Assert.Contains(vBox, vList.Controls.Cast<Control>());
+				vTypeAndEnter("Camp");
+				Assert.Equal(new[] { vName, "Camp" }, Listed(vList).Except(vBefore));
+
+				// Delete asks first; answered OK, the row goes.
+				vList.SelectedIndices.Clear();
+				vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Camp"));
+				Timer vAnswer = new Timer { Interval = 50 };
+				vAnswer.Tick += (aSender, aArgs) => {
+					Form vQuestion = Application.OpenForms.OfType<DeleteConfirmationDialog_t>().FirstOrDefault();
+					if (vQuestion != null) {
+						vAnswer.Stop();
+						vQuestion.DialogResult = DialogResult.OK;
+					}
+				};
+				vAnswer.Start();
+				ClickEdit(aMainForm, "mEditDeleteMenuItem");
+				vAnswer.Dispose();
+				Assert.Equal(new[] { vName }, Listed(vList).Except(vBefore));
 			});
 		}
 	}

@@ -13,9 +13,16 @@ namespace bc
 		/// Stores the list the sort menu reads and writes; until this is called, sort clicks and
 		/// sort menu opening do nothing.
 		/// </summary>
+		/// <summary>
+		/// The header follows the data list, the selection and the groups from here on, and names
+		/// the selected group at once (the designer's placeholder statistics go).
+		/// </summary>
 		public void Initialize(FolderDataList_t aFolderDataList)
 		{
 			this.mFolderDataList = aFolderDataList;
+			this.mAdventureStatsLabel.Text = string.Empty;
+			AddEventListeners();
+			HandleSelectionChanged(Module1.GetSelection().SelectedDisplayGroup());
 		}
 
 		protected void InitializeComponent()

@@ -313,6 +313,34 @@ namespace bc
 		}
 
 		/// <summary>
+		/// The list's own label editor gives way to mEditTextBox over the row's name cell; Enter
+		/// or leaving the box renames (HandleEditTextBoxKeyPress, HandleEditTextBoxValidating). A
+		/// click that only gave the list focus (suspend timer running) opens no editor. The first
+		/// focus closes the list's own editor where it is already open (Mono) before the box's
+		/// handlers are attached, so that closing does not rename with the old text.
+		/// </summary>
+		protected override void OnBeforeLabelEdit(LabelEditEventArgs aArgs)
+		{
+			base.OnBeforeLabelEdit(aArgs);
+			aArgs.CancelEdit = true;
+			if (mEditTextBox == null || mEditItem != null || mSuspendLabelEditTimer.Enabled || aArgs.Item < 0 || aArgs.Item >= VirtualListSize)
+			{
+				return;
+			}
+			mEditItem = Items[aArgs.Item];
+			int vName = Array.FindIndex(mHeader.GetColumns(mCache.CurrentFilter), aColumn => (DataColumnType_t)aColumn.Tag == DataColumnType_t.eName);
+			ListViewItem.ListViewSubItem vCell = mEditItem.SubItems[Math.Max(vName, 0)];
+			mEditTextBox.Bounds = vCell.Bounds;
+			mEditTextBox.Text = vCell.Text;
+			Controls.Add(mEditTextBox);
+			mEditTextBox.Focus();
+			mEditTextBox.KeyPress += new KeyPressEventHandler(HandleEditTextBoxKeyPress);
+			mEditTextBox.Validating += new CancelEventHandler(HandleEditTextBoxValidating);
+			mEditTextBox.Focus();
+			mEditTextBox.SelectAll();
+		}
+
+		/// <summary>
 		/// Gives the edited row's data the name typed in the edit box. An empty name is refused
 		/// and keeps the box open.
 		/// </summary>

@@ -103,6 +103,7 @@ namespace bc
             // status bar.
             mFolderList.Initialize(this);
             mFolderDataList.Initialize(this, mStatusLabel);
+            mFolderDataListHeaderPanel.Initialize(mFolderDataList);
             StatusLabelController_t.Instance.Initialize(mStatusLabel);
 
             InitializeLayout();

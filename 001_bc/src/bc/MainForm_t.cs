@@ -4221,6 +4221,21 @@ namespace bc
         /// </summary>
         private void HandleFileNewMenuOpening(object sender, EventArgs e)
         {
+            // New List and New List Folder stand above the separator for a group that takes
+            // children, built as the folder list's menu builds them.
+            while (mFileNewMenuItem.DropDownItems.IndexOf(mFileNewMenuToolStripSeparator1) > 0)
+            {
+                mFileNewMenuItem.DropDownItems.RemoveAt(0);
+            }
+            DisplayGroup_t vGroup = Module1.GetSelection().SelectedDisplayGroup();
+            if (vGroup != null && vGroup.CanCreateChild)
+            {
+                mFileNewMenuItem.DropDownItems.Insert(0, new ToolStripMenuItem(Module1.GetResourceManager().GetString("New List"), null, HandleFileNewListClicked) { Tag = vGroup, Name = "mFileNewListMenuItem" });
+                if (vGroup is ListTag_t || vGroup is ListFolderTag_t)
+                {
+                    mFileNewMenuItem.DropDownItems.Insert(1, new ToolStripMenuItem(Module1.GetResourceManager().GetString("New List Folder"), null, HandleFileNewListFolderClicked) { Tag = vGroup, Name = "mFileNewListFolderMenuItem" });
+                }
+            }
             bool vDestination = Module1.GetUserDataEditor().HasValidDataDestination();
             foreach (ToolStripItem vItem in mFileNewMenuItem.DropDownItems)
             {

@@ -121,9 +121,18 @@ namespace bc
 			}
 		}
 
+		/// <summary>
+		/// A route left the database or took another key: the tag kept under its key leaves the
+		/// map (its holders keep it).
+		/// </summary>
+		public static unsafe void HandleRouteErase(gdb.RouteId_t* aId)
+		{
+			mTagMap.Remove(Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28)));
+		}
+
 		private unsafe RouteTag_t(gdb.RouteId_t* aId, gdb.Route_t* aRoute)
 		{
-			mId = new NativeInterop.NativeRouteIdHandle(aId);
+			mId = new NativeInterop.NativeRouteIdHandle(Module1.CloneRouteId(aId));
 			mBoundingBox = new NativeInterop.BoxHandle(null);
 			mBoatId = new NativeInterop.NativeLongPointer();
 			mTrail = new NativeInterop.NativeRouteTrailPointer();

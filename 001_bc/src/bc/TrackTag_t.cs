@@ -87,7 +87,7 @@ namespace bc
 
         private unsafe TrackTag_t(gdb.TrackId_t* aId, gdb.Track_t* aTrack)
         {
-        mId = new NativeInterop.NativeTrackHandle(aId);
+        mId = new NativeInterop.NativeTrackHandle(Module1.CloneTrackId(aId));
         mBoundingBox = new NativeInterop.BoxHandle(null);
         mStartTime = new NativeInterop.TimeHandle();
         mName = Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));

@@ -609,7 +609,7 @@ namespace bc {
 		}
 
 		private unsafe WaypointTag_t(WaypointId_t* aId, Waypoint_t* aWaypoint) {
-			mId = new WaypointIdHandle(aId);
+			mId = new WaypointIdHandle(Module1.CloneWaypointId(aId));
 			mName = Module1.ToManagedString((NativeString*)((byte*)aId + 28));
 			mDescription = mStreet = mCity = mState = mZip = mCountry = mPhone = string.Empty;
 			mDateCreated = mDateModified = mVideoUrl = string.Empty;
@@ -648,6 +648,14 @@ namespace bc {
 			if (mTagMap.TryGetValue(Module1.ToManagedString((NativeString*)((byte*)aId + 28)), out tag)) {
 				tag.Load(aId, aWaypoint);
 			}
+		}
+
+		/// <summary>
+		/// A waypoint left the database or took another key: the tag kept under its key leaves
+		/// the map (its holders keep it).
+		/// </summary>
+		public static unsafe void HandleWaypointErase(WaypointId_t* aId) {
+			mTagMap.Remove(Module1.ToManagedString((NativeString*)((byte*)aId + 28)));
 		}
 
 		/// <summary>
