@@ -836,6 +836,10 @@ internal unsafe partial class Module1
 			}
 		}
 		EngineStandIn_t.Keep("ClipboardText", null, aTextToAppend);
+		if (!string.IsNullOrEmpty(aTextToAppend))
+		{
+			System.Windows.Forms.Clipboard.SetText(aTextToAppend);
+		}
 		return ClipboardHasData();
 	}
 
