@@ -8,12 +8,16 @@
 //   GpxFile vGpx = Module1.ReadGpxFile(aPath); Module1.WriteGpxFile(aPath, vGpx); // the file itself
 // Names, positions (semicircles to degrees), route and track points and a waypoint's notes (the
 // GPX description) go across; a track's segments are read as one line of points.
+// The library's items are kept on disk the same way: Library.gpx in the program's data folder (the
+// folder that Backup and Restore copy) is read at the start-up database check and written again
+// whenever the library's items change.
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using bc;
 using NetTopologySuite.IO;
 
 internal unsafe partial class Module1
@@ -86,6 +90,60 @@ internal unsafe partial class Module1
 			vGpx.Tracks.Add(new GpxTrack().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithSegments(ImmutableArray.Create(vSegment)));
 		}
 		WriteGpxFile(aFile, vGpx);
+	}
+
+	// ---- The library's items on disk.
+
+	private static readonly object sLibraryFileLock = new object();
+
+	private static string LibraryFile()
+	{
+		return Path.Combine(GetAppDataPath(), "Library.gpx");
+	}
+
+	/// <summary>The library's items read from its file (no notices: nothing shows them yet); from then on each change writes the file.</summary>
+	internal static void OpenLibraryFile()
+	{
+		if (EngineStandIn_t.Answer<DatabaseEventsImpl_t>("LibraryFileObserver", null) != null)
+		{
+			return;
+		}
+		if (File.Exists(LibraryFile()))
+		{
+			gdb.Database_t* vRead = ReadGpxDatabase(LibraryFile());
+			gdb.Database_t* vLibrary = StoreDatabase(GetDataStore());
+			foreach (string vTable in UserTables)
+			{
+				foreach (KeyValuePair<IntPtr, IntPtr> vItem in UserTable(vTable, vRead))
+				{
+					UserTable(vTable, vLibrary)[vItem.Key] = vItem.Value;
+				}
+				CountItems(vLibrary, vTable);
+			}
+		}
+		DatabaseEventsImpl_t vEvents = new DatabaseEventsImpl_t();
+		vEvents.WaypointInsert += (aId, aItem) => SaveLibraryFile();
+		vEvents.RouteInsert += (aId, aItem) => SaveLibraryFile();
+		vEvents.TrackInsert += (aId, aItem) => SaveLibraryFile();
+		vEvents.WaypointUpdate += (aId, aItem) => SaveLibraryFile();
+		vEvents.RouteUpdate += (aId, aItem) => SaveLibraryFile();
+		vEvents.TrackUpdate += (aId, aItem) => SaveLibraryFile();
+		vEvents.WaypointChangeKey += (aOld, aNew) => SaveLibraryFile();
+		vEvents.RouteChangeKey += (aOld, aNew) => SaveLibraryFile();
+		vEvents.TrackChangeKey += (aOld, aNew) => SaveLibraryFile();
+		vEvents.WaypointErase += aId => SaveLibraryFile();
+		vEvents.RouteErase += aId => SaveLibraryFile();
+		vEvents.TrackErase += aId => SaveLibraryFile();
+		ConstructDatabaseEventsObserver(null, vEvents, GetDataStore());
+		EngineStandIn_t.Keep("LibraryFileObserver", null, vEvents);
+	}
+
+	private static void SaveLibraryFile()
+	{
+		lock (sLibraryFileLock)
+		{
+			WriteGpxDatabase(LibraryFile(), StoreDatabase(GetDataStore()));
+		}
 	}
 
 	// ---- Import: a file read is a 4-byte block; its database, or why it has none, is kept for it.

@@ -262,6 +262,7 @@ internal unsafe partial class Module1
 	/// <summary>The database passes unless a fault was kept for it.</summary>
 	internal static bool CheckGfiDatabase(void* aController)
 	{
+		OpenLibraryFile();
 		return EngineStandIn_t.Answer<string>("GfiDatabaseFault", (IntPtr)aController) == null;
 	}
 

@@ -182,6 +182,20 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public void TheLibrarysItemsAreReadFromTheDataFolderAtTheStartUpCheckAndWrittenThereWhenTheyChange() {
+			string vFile = Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx");
+			string vKept = "Kept " + Guid.NewGuid().ToString("N"), vMade = "Made " + Guid.NewGuid().ToString("N");
+			File.WriteAllText(vFile, cGpx.Replace("Trailhead", vKept));
+			Assert.True(bcapp::Module1.CheckGfiDatabase(null));
+			Assert.NotEqual(IntPtr.Zero, (IntPtr)bcapp::Module1.FindWaypointId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), vKept));
+
+			long vPosition = 0;
+			bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), vMade, (bcapp::geo.Position_t*)&vPosition);
+			Assert.Contains(vKept, File.ReadAllText(vFile));
+			Assert.Contains(vMade, File.ReadAllText(vFile));
+		}
+
+		[Fact]
 		public void StartSwitchesLeaveNoThreeDViewAndHandTheMapFilesToTheDeviceManager() {
 			LibraryListsTests.WithMainWindow(new[] { "/Disable3D", "/MapFile", "maps.img", "/BaseMap", "base.img" }, aMainForm => {
 				Assert.True(bcapp::Module1.GetUserSettings().Disable3dView);
