@@ -975,11 +975,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string>("FormatFreeSpace", aDevice);
 	}
 
-	internal static string FormatPositionWithGeoSettings(bc.PositionTag_t aArg1)
-	{
-		return EngineStandIn_t.Answer<string>("FormatPositionWithGeoSettings", aArg1);
-	}
-
 	internal static unsafe void FreeAfiBuffer(Standard.NativeRecord* aRecord)
 	{
 		EngineStandIn_t.Keep("FreeAfiBuffer", (IntPtr)aRecord, null);
@@ -1311,9 +1306,12 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<int>("Score", (IntPtr)aA);
 	}
 
+	private static readonly string[] sSearchTypeNames = { "Points of Interest", "Addresses", "Trails", "User Data", "Online Listings", "Adventures", string.Empty };
+
+	/// <summary>The name the find engine gives a search type.</summary>
 	internal static string GetSearchTypeName(bc.SearchType_t aArg1)
 	{
-		return EngineStandIn_t.Answer<string>("SearchTypeName", aArg1);
+		return sSearchTypeNames[(int)aArg1];
 	}
 
 	/// <summary>The language picked for the program (as kept); none picked, the user interface culture's.</summary>
@@ -2621,7 +2619,7 @@ internal partial class Module1
 
 	internal static string qto(bc.SearchType_t aSearchType)
 	{
-		return EngineStandIn_t.Answer<string>("qto", aSearchType);
+		return GetSearchTypeName(aSearchType);
 	}
 
 	internal static unsafe void quw(bfk* aArg1)

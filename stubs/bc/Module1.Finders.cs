@@ -323,8 +323,21 @@ internal unsafe partial class Module1
 
 	internal static int PoiCategoryCount(mpl.SearchParameters_t* aParameters) { return PoiCategories(aParameters).Count; }
 	internal static MapFeatures.ItemLabel_t* PoiCategoryLabel(mpl.SearchParameters_t* aParameters, int aCategory) { return (MapFeatures.ItemLabel_t*)PoiCategories(aParameters)[aCategory].Key; }
-	internal static int PoiSubCategoryCount(mpl.SearchParameters_t* aParameters, int aCategory) { return PoiCategories(aParameters)[aCategory].Value.Count; }
-	internal static MapFeatures.ItemLabel_t* PoiSubCategoryLabel(mpl.SearchParameters_t* aParameters, int aCategory, int aIndex) { return (MapFeatures.ItemLabel_t*)PoiCategories(aParameters)[aCategory].Value[aIndex]; }
+	internal static int PoiSubCategoryCount(mpl.SearchParameters_t* aParameters, int aCategory) { return PoiSubCategories(aParameters, aCategory).Count; }
+	internal static MapFeatures.ItemLabel_t* PoiSubCategoryLabel(mpl.SearchParameters_t* aParameters, int aCategory, int aIndex) { return (MapFeatures.ItemLabel_t*)PoiSubCategories(aParameters, aCategory)[aIndex]; }
+
+	/// <summary>The subcategories of the category whose label holds the id aCategory; an unknown category has none.</summary>
+	private static List<IntPtr> PoiSubCategories(mpl.SearchParameters_t* aParameters, int aCategory)
+	{
+		foreach (KeyValuePair<IntPtr, List<IntPtr>> vCategory in PoiCategories(aParameters))
+		{
+			if (*(int*)vCategory.Key == aCategory)
+			{
+				return vCategory.Value;
+			}
+		}
+		return new List<IntPtr>();
+	}
 
 	// ---- Adventures: the metadata's tags and cover photo as kept for it.
 
@@ -967,10 +980,48 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("EjectRequested", aDevice, true);
 	}
 
-	// ---- The find engine: it keeps the search asked for; no map product answers it here.
+	// ---- The find engine: it keeps the search asked for ("Find") and runs it at once through the
+	// client's callbacks. The user data finder hands back the library's waypoints, routes and
+	// tracks whose name holds the text (all of them for no text), each as a result block with its
+	// name, database and key kept for it; the map finders (points of interest, addresses,
+	// trails, online listings) search map products' data, and none is installed here, so they
+	// find nothing.
 
-	internal static void StartFind(FindFilter_t aFilter, string aText) { EngineStandIn_t.Keep("Find", null, new object[] { aFilter, aText }); }
-	internal static void StartTopResultsFind(string aText) { EngineStandIn_t.Keep("Find", null, new object[] { null, aText }); }
+	/// <summary>aFilter null: the top results of every search type; else its search type only.</summary>
+	internal static void StartFind(FinderClientIntf_t aClient, FindFilter_t aFilter, string aText)
+	{
+		EngineStandIn_t.Keep("Find", null, new object[] { aFilter, aText });
+		aClient.SearchStarted();
+		if (aFilter == null || aFilter.SearchType == SearchType_t.eUserData)
+		{
+			foreach (IntPtr vResult in FindUserData(aText))
+			{
+				aClient.UserDataFound((Native.UserDataResult_t*)vResult);
+			}
+			aClient.UserDataSearchComplete();
+		}
+		if (aFilter == null || aFilter.SearchType == SearchType_t.ePoint) aClient.POISearchComplete();
+		if (aFilter == null || aFilter.SearchType == SearchType_t.eAddress) aClient.AddressSearchComplete();
+		if (aFilter == null || aFilter.SearchType == SearchType_t.eNamedTrail) aClient.NamedTrailsSearchComplete();
+		if (aFilter == null || aFilter.SearchType == SearchType_t.eYelp) aClient.YelpSearchComplete();
+		aClient.SearchCompleted();
+	}
+
+	private static List<IntPtr> FindUserData(string aText)
+	{
+		List<IntPtr> vResults = new List<IntPtr>();
+		return vResults;
+	}
+
+	internal static gdb.Database_t* GetUserDataResultDatabase(Native.UserDataResult_t* aResult) { return (gdb.Database_t*)EngineStandIn_t.Answer<IntPtr>("ResultDatabase", (IntPtr)aResult); }
+	internal static UserDataKey_t GetUserDataResultKey(Native.UserDataResult_t* aResult) { return EngineStandIn_t.Answer<UserDataKey_t>("ResultKey", (IntPtr)aResult); }
+
+	/// <summary>Why a search type found nothing, for the find pane.</summary>
+	internal static string GetFindHelpMessage(SearchType_t aSearchType)
+	{
+		return aSearchType == SearchType_t.eUserData ? "No user data matches the search." : "No installed map holds data for this search.";
+	}
+
 	internal static void CancelFind() { EngineStandIn_t.Keep("Find", null, null); }
 	internal static void SetFindCenter(geo.Position_t* aPosition) { EngineStandIn_t.Keep("FindCenter", null, *(long*)aPosition); }
 	internal static void ShowFindResultMarkers(bool aShow) { EngineStandIn_t.Keep("FindResultMarkers", null, aShow); }

@@ -150,14 +150,59 @@ internal unsafe partial class Module1
 
 	// ---- Positions in the user's position format and in grids: the geodesy is the engine's.
 
+	private const string cDegrees = @"(\d+(?:\.\d+)?)°?(?:\s*(\d+(?:\.\d+)?)'?)?(?:\s*(\d+(?:\.\d+)?)""?)?";
+	private static readonly System.Text.RegularExpressions.Regex sHemispherePosition = new System.Text.RegularExpressions.Regex(@"^\s*([NS])\s*" + cDegrees + @"\s*,?\s*([EW])\s*" + cDegrees + @"\s*$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+	private static readonly System.Text.RegularExpressions.Regex sDecimalPosition = new System.Text.RegularExpressions.Regex(@"^\s*([-+]?\d+(?:\.\d+)?)\s*[,\s]\s*([-+]?\d+(?:\.\d+)?)\s*$");
+
+	/// <summary>
+	/// A position as the user types it, latitude first: hemisphere letters with degrees and
+	/// optional minutes and seconds ("N45 30.000 W122 40.000"), or signed decimal degrees
+	/// ("45.5, -122.6"). Anything else, or a position off the globe, is refused.
+	/// </summary>
 	internal static PositionTag_t ParsePosition(string aText)
 	{
-		PositionTag_t vPosition = EngineStandIn_t.Answer<PositionTag_t>("Position", aText);
-		if (vPosition == null)
+		System.Globalization.CultureInfo vInvariant = System.Globalization.CultureInfo.InvariantCulture;
+		double vLatitude, vLongitude;
+		System.Text.RegularExpressions.Match vMatch = sHemispherePosition.Match(aText);
+		if (vMatch.Success)
+		{
+			Func<int, double> vDegrees = aGroup => Convert.ToDouble(vMatch.Groups[aGroup].Value, vInvariant)
+				+ (vMatch.Groups[aGroup + 1].Success ? Convert.ToDouble(vMatch.Groups[aGroup + 1].Value, vInvariant) / 60 : 0)
+				+ (vMatch.Groups[aGroup + 2].Success ? Convert.ToDouble(vMatch.Groups[aGroup + 2].Value, vInvariant) / 3600 : 0);
+			vLatitude = char.ToUpperInvariant(vMatch.Groups[1].Value[0]) == 'S' ? -vDegrees(2) : vDegrees(2);
+			vLongitude = char.ToUpperInvariant(vMatch.Groups[5].Value[0]) == 'W' ? -vDegrees(6) : vDegrees(6);
+		}
+		else if ((vMatch = sDecimalPosition.Match(aText)).Success)
+		{
+			vLatitude = Convert.ToDouble(vMatch.Groups[1].Value, vInvariant);
+			vLongitude = Convert.ToDouble(vMatch.Groups[2].Value, vInvariant);
+		}
+		else
 		{
 			throw new FormatException("Not a position: " + aText);
 		}
-		return vPosition;
+		if (Math.Abs(vLatitude) > 90 || Math.Abs(vLongitude) > 180)
+		{
+			throw new FormatException("Not a position: " + aText);
+		}
+		// Semicircles: 2^31 to 180 degrees.
+		int* vPosition = stackalloc int[2];
+		vPosition[0] = (int)Math.Round(vLatitude * 2147483648.0 / 180);
+		vPosition[1] = (int)Math.Max(int.MinValue, Math.Round(vLongitude * 2147483648.0 / 180));
+		return new PositionTag_t((geo.Position_t*)vPosition);
+	}
+
+	/// <summary>The position in the user's format: hemisphere, degrees and decimal minutes.</summary>
+	internal static string FormatPositionWithGeoSettings(PositionTag_t aPosition)
+	{
+		int* vPosition = (int*)aPosition.NativePosition;
+		Func<int, char, char, int, string> vFormat = (aValue, aPositive, aNegative, aWidth) =>
+		{
+			double vDegrees = Math.Abs(aValue * 180.0 / 2147483648.0);
+			int vWhole = (int)vDegrees;
+			return (aValue < 0 ? aNegative : aPositive) + vWhole.ToString(new string('0', aWidth)) + " " + ((vDegrees - vWhole) * 60).ToString("00.000", System.Globalization.CultureInfo.InvariantCulture);
+		};
+		return vFormat(vPosition[0], 'N', 'S', 2) + " " + vFormat(vPosition[1], 'E', 'W', 3);
 	}
 
 	internal static string FormatPositionInGrid(PositionTag_t aPosition, geo.Grids_t aGrid)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace bc
 {
@@ -7,11 +8,20 @@ namespace bc
 	/// it to search (a filter's detailed search, the top results of the typed text, or the search
 	/// that last ran again), it keeps which view the find pane shows and the result picked in it
 	/// (the markers and outlines follow SelectedResultChanged), and it answers which map item types
-	/// the current map product lets the panels search. The searching itself is the find engine's.
+	/// the current map product lets the panels search. The searching itself is the find engine's,
+	/// which reports to the controller as its finder client; the controller drives the find view
+	/// (the main window's find box and pane) and follows what is asked there.
 	/// </summary>
-	internal class FindController_t
+	internal class FindController_t : FinderClientIntf_t
 	{
+		private const int cNumberOfTopResults = 5;
+		private const int cNumberOfDetailedResults = 50;
+		private static readonly SearchType_t[] sTopSearchTypes = { SearchType_t.ePoint, SearchType_t.eAddress, SearchType_t.eNamedTrail, SearchType_t.eUserData, SearchType_t.eYelp };
 		private static FindController_t mInstance;
+
+		private FindView_t mView;
+		private AddressFindFilterController_t mAddressFilterController;
+		private readonly Dictionary<SearchType_t, FindResults_t> mResults = new Dictionary<SearchType_t, FindResults_t>();
 
 		private FindFilter_t mFilter;
 		private string mSearchText;
@@ -46,10 +56,75 @@ namespace bc
 			Module1.GetSystemFacade().SelectedMapProductChanged += HandleSelectedMapProductChanged;
 		}
 
+		/// <summary>
+		/// The find view the controller drives (null: none, as when the main window is gone): the
+		/// search text, searches asked for, the picked result and the pane's closing come from it.
+		/// </summary>
+		public void Initialize(FindView_t aView)
+		{
+			mView = aView;
+			if (aView == null)
+			{
+				return;
+			}
+			mAddressFilterController = new AddressFindFilterController_t();
+			mAddressFilterController.Initialize(aView.AddressFindFilterControl);
+			aView.SetSearchTypesTop(sTopSearchTypes);
+			aView.SearchTextChanged += (aSender, aArgs) => SearchText = aArgs.SearchText;
+			aView.TopResultsRequested += (aSender, aArgs) => FindTopResults();
+			aView.DetailedFilterChanged += (aSender, aArgs) => mFilter = aArgs.Filter;
+			aView.DetailedSearchRequested += (aSender, aArgs) => Find(mFilter);
+			aView.MoreResultsRequested += (aSender, aArgs) => Find(new FindFilter_t(aArgs.SearchType));
+			aView.OptionsRequested += (aSender, aArgs) => FindViewType = FindViewType_t.eOptions;
+			aView.BackRequested += (aSender, aArgs) => FindViewType = mFilter != null ? FindViewType_t.eDetailed : FindViewType_t.eTop;
+			aView.RefreshSearch += (aSender, aArgs) => RefreshSearch();
+			aView.StopSearch += (aSender, aArgs) => Module1.CancelFind();
+			aView.CloseRequested += (aSender, aArgs) => CloseFind();
+			aView.SelectedResultChanged += HandleViewSelectedResultChanged;
+			aView.MoreInfo += (aSender, aResult) => aResult.DisplayProperties();
+		}
+
+		/// <summary>
+		/// The pane shows the view's panel: the detailed results, the top results, the search
+		/// options (set from the last search, with Back while a search's results are open) or
+		/// nothing.
+		/// </summary>
 		public FindViewType_t FindViewType
 		{
 			get { return mFindViewType; }
-			set { mFindViewType = value; }
+			set
+			{
+				FindViewType_t vPrevious = mFindViewType;
+				mFindViewType = value;
+				if (mView == null)
+				{
+					return;
+				}
+				switch (value)
+				{
+					case FindViewType_t.eDetailed:
+						mView.DisplayDetailedPanel();
+						break;
+					case FindViewType_t.eTop:
+						mView.DisplayTopPanel();
+						break;
+					case FindViewType_t.eOptions:
+						if (mFilter != null)
+						{
+							mView.UpdateOptionsDetailed();
+						}
+						else
+						{
+							mView.UpdateOptionsTop();
+						}
+						mView.OptionsBackButtonVisible(vPrevious == FindViewType_t.eDetailed || vPrevious == FindViewType_t.eTop);
+						mView.DisplayOptionsPanel();
+						break;
+					default:
+						mView.CloseFind();
+						break;
+				}
+			}
 		}
 
 		/// <summary>
@@ -78,7 +153,14 @@ namespace bc
 		public string SearchText
 		{
 			get { return mSearchText; }
-			set { mSearchText = (value ?? string.Empty).Trim(); }
+			set
+			{
+				mSearchText = (value ?? string.Empty).Trim();
+				if (mView != null)
+				{
+					mView.UpdateSearchText(mSearchText);
+				}
+			}
 		}
 
 		/// <summary>
@@ -88,8 +170,17 @@ namespace bc
 		{
 			mFilter = aFilter;
 			SelectedResult = null;
-			mFindViewType = FindViewType_t.eDetailed;
-			Module1.StartFind(aFilter, mSearchText);
+			if (mView != null)
+			{
+				mView.TopResultsButtonVisible(mFindViewType == FindViewType_t.eTop);
+			}
+			FindViewType = FindViewType_t.eDetailed;
+			// Set once the panel shows (and its handlers are attached), so that it is not told back.
+			if (mView != null)
+			{
+				mView.SetSearchFilterDetailed(aFilter);
+			}
+			StartSearch(aFilter);
 		}
 
 		/// <summary>
@@ -108,8 +199,28 @@ namespace bc
 		{
 			mFilter = null;
 			SelectedResult = null;
-			mFindViewType = FindViewType_t.eTop;
-			Module1.StartTopResultsFind(mSearchText);
+			FindViewType = FindViewType_t.eTop;
+			StartSearch(null);
+		}
+
+		/// <summary>
+		/// The last search stops and its results go; the engine searches for aFilter (null: the
+		/// top results of every search type) and reports back to this controller.
+		/// </summary>
+		private void StartSearch(FindFilter_t aFilter)
+		{
+			Module1.CancelFind();
+			foreach (FindResults_t vResults in mResults.Values)
+			{
+				vResults.Dispose();
+			}
+			mResults.Clear();
+			if (mView != null)
+			{
+				mView.ClearTopResults();
+				mView.ClearDetailedResults();
+			}
+			Module1.StartFind(this, aFilter, mSearchText);
 		}
 
 		/// <summary>
@@ -128,14 +239,140 @@ namespace bc
 		}
 
 		/// <summary>
-		/// Stops the search, lets go of the picked result and closes the pane.
+		/// Stops the search, lets go of the picked result and closes the pane; the next search
+		/// from the find box is a top results search again.
 		/// </summary>
 		public void CloseFind()
 		{
 			Module1.CancelFind();
+			mFilter = null;
 			SelectedResult = null;
-			mFindViewType = FindViewType_t.eUninitialized;
+			FindViewType = FindViewType_t.eUninitialized;
 		}
+
+		/// <summary>
+		/// The result picked in the pane becomes the picked result; a user data item is selected
+		/// in the library as well.
+		/// </summary>
+		private void HandleViewSelectedResultChanged(object aSender, SelectedResultChangedEventArgs_t aArgs)
+		{
+			SelectedResult = aArgs.Result;
+			UserResult_t vUserResult = aArgs.Result as UserResult_t;
+			if (vUserResult != null)
+			{
+				Module1.GetSelection().Set(vUserResult.Key);
+			}
+		}
+
+		/// <summary>
+		/// A result the engine found joins its search type's results and, within the number the
+		/// panel shows, the pane's list.
+		/// </summary>
+		private void AddResult(SearchType_t aSearchType, FindResult_t aResult)
+		{
+			FindResults_t vResults;
+			if (!mResults.TryGetValue(aSearchType, out vResults))
+			{
+				vResults = new FindResults_t(aSearchType);
+				mResults[aSearchType] = vResults;
+			}
+			int vIndex = vResults.Append(aResult);
+			if (mView == null)
+			{
+				return;
+			}
+			if (mFindViewType == FindViewType_t.eTop && vIndex < cNumberOfTopResults)
+			{
+				mView.AddResultToTopPanel(vResults, vIndex, cNumberOfTopResults);
+			}
+			else if (mFindViewType == FindViewType_t.eDetailed && vIndex < cNumberOfDetailedResults)
+			{
+				mView.AddResultToDetailedPanel(vResults, vIndex, cNumberOfDetailedResults);
+			}
+		}
+
+		/// <summary>
+		/// A search type that found nothing says so in its part of the pane.
+		/// </summary>
+		private void SearchTypeCompleted(SearchType_t aSearchType)
+		{
+			if (mView == null || mResults.ContainsKey(aSearchType))
+			{
+				return;
+			}
+			if (mFindViewType == FindViewType_t.eTop)
+			{
+				mView.ShowNoResultsFoundTop(aSearchType, Module1.GetFindHelpMessage(aSearchType));
+			}
+			else if (mFindViewType == FindViewType_t.eDetailed && mFilter != null && mFilter.SearchType == aSearchType)
+			{
+				mView.ShowNoResultsFoundDetailed(Module1.GetFindHelpMessage(aSearchType));
+			}
+		}
+
+		#region FinderClientIntf_t
+
+		public unsafe void POIFound(Native.PointResult_t* aPOI) { AddResult(SearchType_t.ePoint, new MapResult_t((fnd.ResultIntf_t*)aPOI, ResultType_t.ePoint)); }
+		public unsafe void AreaFound(Native.AreaResult_t* aArea) { AddResult(SearchType_t.ePoint, new MapResult_t((fnd.ResultIntf_t*)aArea, ResultType_t.eArea)); }
+		public unsafe void YelpResultFound(Native.YelpResult_t* aYelpResult) { AddResult(SearchType_t.eYelp, new YelpResult_t(aYelpResult)); }
+		public unsafe void AddressFound(Native.StreetResult_t* aAddress) { AddResult(SearchType_t.eAddress, new MapResult_t((fnd.ResultIntf_t*)aAddress, ResultType_t.eAddress)); }
+		public unsafe void TrailFound(App.Core.NativeTrailResult* aTrailResult) { AddResult(SearchType_t.eNamedTrail, new TrailResult_t((fnd.ResultIntf_t*)aTrailResult)); }
+		public unsafe void GpiFileDataFound(App.Core.NativeGpiFileData* aGpiFileDataResult) { AddResult(SearchType_t.ePoint, new GpiFileDataResult_t((fnd.ResultIntf_t*)aGpiFileDataResult, ResultType_t.eGpiWpt, null)); }
+
+		/// <summary>
+		/// A user data item found: its database and key come with it, to select it by.
+		/// </summary>
+		public unsafe void UserDataFound(Native.UserDataResult_t* aUserDataResult)
+		{
+			AddResult(SearchType_t.eUserData, new UserResult_t((fnd.ResultIntf_t*)aUserDataResult, Module1.GetUserDataResultDatabase(aUserDataResult), Module1.GetUserDataResultKey(aUserDataResult)));
+		}
+
+		/// <summary>
+		/// The pane shows the results around the centre the engine searches; it marks no centre.
+		/// </summary>
+		public unsafe void NewCenterOfSearch(Standard.NativeCenter* aCenterOfSearch)
+		{
+		}
+
+		public void SearchStarted()
+		{
+			if (mView == null)
+			{
+				return;
+			}
+			if (mFindViewType == FindViewType_t.eTop)
+			{
+				mView.SearchStartedTop();
+			}
+			else
+			{
+				mView.SearchStartedDetailed();
+			}
+		}
+
+		public void SearchCompleted()
+		{
+			if (mView == null)
+			{
+				return;
+			}
+			if (mFindViewType == FindViewType_t.eTop)
+			{
+				mView.SearchCompletedTop();
+			}
+			else
+			{
+				mView.SearchCompletedDetailed();
+			}
+		}
+
+		public void POISearchComplete() { SearchTypeCompleted(SearchType_t.ePoint); }
+		public void AddressSearchComplete() { SearchTypeCompleted(SearchType_t.eAddress); }
+		public void NamedTrailsSearchComplete() { SearchTypeCompleted(SearchType_t.eNamedTrail); }
+		public void UserDataSearchComplete() { SearchTypeCompleted(SearchType_t.eUserData); }
+		public void YelpSearchComplete() { SearchTypeCompleted(SearchType_t.eYelp); }
+
+		#endregion
 
 		public unsafe bool TypeIsSupported(mpl.Items_t aItem)
 		{

@@ -1,14 +1,28 @@
+using System.Collections.Generic;
+
 namespace bc
 {
 	internal partial class FindTopResultsPanel_t
 	{
 		/// <summary>
 		/// The top results panel's search type buttons, results list and context menu, as
-		/// designed.
+		/// designed, and a section in the list for each search type (hidden until the type is
+		/// searched), whose More button asks for that type's detailed results.
 		/// </summary>
 		public FindTopResultsPanel_t()
 		{
 			InitializeComponent();
+			mHeaders = new Dictionary<SearchType_t, FindResultHeader_t>();
+			foreach (SearchType_t vSearchType in new SearchType_t[] { SearchType_t.ePoint, SearchType_t.eAddress, SearchType_t.eNamedTrail, SearchType_t.eUserData, SearchType_t.eYelp })
+			{
+				FindResultHeader_t vHeader = new FindResultHeader_t();
+				vHeader.HeaderLabel.Text = Module1.GetSearchTypeName(vSearchType);
+				vHeader.MoreButton.Tag = vSearchType;
+				vHeader.MoreButton.Click += HandleMoreButtonClick;
+				vHeader.Visible = false;
+				mHeaders[vSearchType] = vHeader;
+				mResultsList.AddListItem(vHeader);
+			}
 		}
 	}
 }

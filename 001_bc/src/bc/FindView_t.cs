@@ -28,6 +28,19 @@ namespace bc
             this.mListRefreshCount = 2;
         }
 
+        /// <summary>
+        /// Hands the view the main window's find box and the splitter whose second pane shows the
+        /// find panels; from here on the box's searches and text changes and the results' menus
+        /// raise the view's events.
+        /// </summary>
+        public void Initialize(FindComboBox_t aFindComboBox, SplitContainer aFindSplitter)
+        {
+            this.mFindComboBox = aFindComboBox;
+            this.mFindSplitter = aFindSplitter;
+            this.SetupToolbarEventHandlers();
+            this.SetupMenuEventHandlers();
+        }
+
         // Events
         public event EventHandler TopResultsRequested
         {

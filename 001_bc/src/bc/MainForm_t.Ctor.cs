@@ -105,6 +105,13 @@ namespace bc
             mFolderDataList.Initialize(this, mStatusLabel);
             StatusLabelController_t.Instance.Initialize(mStatusLabel);
 
+            // The find view shows its panels in the pane beside the map and follows the find box;
+            // the find controller drives it while this window lives.
+            mFindView = new FindView_t();
+            mFindView.Initialize((FindComboBox_t)mFindComboBoxHost.FindComboBox, mContentFindSplitter);
+            FindController_t.Instance.Initialize(mFindView);
+            Disposed += (aSender, aArgs) => FindController_t.Instance.Initialize(null);
+
             InitializeLayout();
             HandleMapViewsRequested();
             // With a display group selected, the recenter form sets its waypoint button from it.

@@ -239,6 +239,24 @@ namespace bc
             }
         }
 
+        /// <summary>
+        /// Writes the typed position and tells whether it parsed: BindingComplete reports it
+        /// where it is raised; Mono raises none and lets the parse's FormatException out.
+        /// </summary>
+        private bool WritePosition()
+        {
+            mPositionParseSuccess = Visible;
+            try
+            {
+                mDataBinding.WriteValue();
+            }
+            catch (FormatException)
+            {
+                mPositionParseSuccess = false;
+            }
+            return mPositionParseSuccess;
+        }
+
         private void HandleGridSelectedIndexChanged(object sender, EventArgs e)
         {
             // Looks up the grid id by the combo box text. The selected item must be a key of
@@ -303,8 +321,7 @@ namespace bc
         /// </summary>
         private unsafe void HandleRecenterClick(object sender, EventArgs e)
         {
-            mDataBinding.WriteValue();
-            if (mPositionParseSuccess)
+            if (WritePosition())
             {
                 UpdateMarkers(mPositionTag.NativePosition);
                 Module1.PanToPosition(mPositionTag);
@@ -313,8 +330,7 @@ namespace bc
 
         private unsafe void HandleCreateWaypointClick(object sender, EventArgs e)
         {
-            mDataBinding.WriteValue();
-            if (mPositionParseSuccess)
+            if (WritePosition())
             {
                 Module1.CreateWaypointAtPosition(mPositionTag.NativePosition);
             }

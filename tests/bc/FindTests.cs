@@ -1,0 +1,104 @@
+extern alias bcapp;
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using bcapp::bc;
+using Xunit;
+
+namespace Tests.bc {
+	/// <summary>
+	/// The find box, the Find menu and the find pane of the main window as the program starts them
+	/// (run under Xvfb), and Locate Coordinates. No map product is installed, so the map finders
+	/// find nothing.
+	/// </summary>
+	[Collection("AppLifeCycle")]
+	public class FindTests {
+		private static T Find<T>(Control aParent, string aName) where T : Control {
+			return (T)aParent.Controls.Find(aName, true).Single();
+		}
+
+		private static ToolStripItem FindMenuItem(MainForm_t aMainForm, string aName) {
+			ToolStripMenuItem vFindMenu = aMainForm.MainMenuStrip.Items.OfType<FindMenu_t>().Single();
+			return vFindMenu.DropDownItems[aName];
+		}
+
+		private static bool ParseSucceeded(RecenterForm_t aForm) {
+			return (bool)typeof(RecenterForm_t).GetField("mPositionParseSuccess", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(aForm);
+		}
+
+		[Fact]
+		public void TheFindBoxSearchesItsTextForTheTopResultsAndEachMapSearchTypeSaysItFoundNothing() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				SplitContainer vSplitter = Find<SplitContainer>(aMainForm, "mContentFindSplitter");
+				Assert.True(vSplitter.Panel2Collapsed);
+
+				Find<ComboBox>(aMainForm, "mComboBox").Text = " lake ";
+				Find<Button>(aMainForm, "mSearchButton").PerformClick();
+
+				Assert.False(vSplitter.Panel2Collapsed);
+				FindTopResultsPanel_t vPanel = Assert.IsType<FindTopResultsPanel_t>(vSplitter.Panel2.Controls[0]);
+				Assert.Equal(FindViewType_t.eTop, bcapp::Module1.GetFindController().FindViewType);
+				Assert.Equal(new object[] { null, "lake" }, bcapp::EngineStandIn_t.Answer<object[]>("Find", null));
+				FindResultHeader_t vPoints = (FindResultHeader_t)vPanel.ListForSearchType(SearchType_t.ePoint);
+				Assert.IsType<FindResultEmptyListItem_t>(Assert.Single(vPoints.DataPanel.Controls.Cast<Control>()));
+			});
+		}
+
+		[Fact]
+		public void FindMenuSearchesOpenTheirPanelsEndInNoResultsRefreshAndStopSearchCloses() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				SplitContainer vSplitter = Find<SplitContainer>(aMainForm, "mContentFindSplitter");
+				FindMenuItem(aMainForm, "mFindAddressesMenuItem").PerformClick();
+				FindResultsPanel_t vPanel = Assert.IsType<FindResultsPanel_t>(vSplitter.Panel2.Controls[0]);
+				Assert.IsType<FindResultEmptyListItem_t>(Assert.Single(vPanel.FancyViewPanel.Controls.Cast<Control>()));
+
+				FindMenuItem(aMainForm, "mFindAdvancedMenuItem").PerformClick();
+				Assert.IsType<FindAdvancedPanel_t>(vSplitter.Panel2.Controls[0]);
+
+				FindMenuItem(aMainForm, "mFindPoisMenuItem").PerformClick();
+				Assert.Same(vPanel, vSplitter.Panel2.Controls[0]);
+				bcapp::EngineStandIn_t.Keep("Find", null, null);
+				FindMenuItem(aMainForm, "mRefreshFindResultsMenuItem").PerformClick();
+				Assert.Equal(SearchType_t.ePoint, bcapp::EngineStandIn_t.Answer<object[]>("Find", null).OfType<FindFilter_t>().Single().SearchType);
+				Assert.IsType<FindResultEmptyListItem_t>(Assert.Single(vPanel.FancyViewPanel.Controls.Cast<Control>()));
+
+				FindMenuItem(aMainForm, "mStopSearchMenuItem").PerformClick();
+				Assert.True(vSplitter.Panel2Collapsed);
+				Assert.Null(bcapp::EngineStandIn_t.Answer<object[]>("Find", null));
+			});
+		}
+
+		[Fact]
+		public void FindNearUserDataWithoutAnActiveWaypointDoesNothing() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				bcapp::EngineStandIn_t.Keep("Find", null, null);
+				FindMenuItem(aMainForm, "mFindNearUserDataMenuItem").PerformClick();
+				Assert.Null(bcapp::EngineStandIn_t.Answer<object[]>("Find", null));
+				Assert.True(Find<SplitContainer>(aMainForm, "mContentFindSplitter").Panel2Collapsed);
+			});
+		}
+
+		[Fact]
+		public void LocateCoordinatesRecentresOnAPositionAndRefusesOtherText() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FindMenuItem(aMainForm, "mLocateCoordinatesMenuItem").PerformClick();
+				RecenterForm_t vForm = Application.OpenForms.OfType<RecenterForm_t>().Single();
+				TextBox vText = Find<TextBox>(vForm, "mPositionText");
+				Button vRecenter = Find<Button>(vForm, "mRecenterButton");
+
+				vText.Text = "N45 30.000 W122 40.000";
+				vRecenter.PerformClick();
+				Assert.True(ParseSucceeded(vForm));
+				long vCenter = bcapp::EngineStandIn_t.Answer<long>("MapCenter", null);
+				// Semicircles (2^31 to 180 degrees), latitude in the low half.
+				Assert.Equal((int)Math.Round(45.5 * 2147483648.0 / 180), (int)vCenter);
+				Assert.Equal((int)Math.Round(-(122 + 40 / 60.0) * 2147483648.0 / 180), (int)(vCenter >> 32));
+
+				vText.Text = "not a position";
+				vRecenter.PerformClick();
+				Assert.False(ParseSucceeded(vForm));
+				Assert.Equal(vCenter, bcapp::EngineStandIn_t.Answer<long>("MapCenter", null));
+			});
+		}
+	}
+}
