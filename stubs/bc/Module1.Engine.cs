@@ -476,11 +476,6 @@ internal partial class Module1
 		return default(ushort*);
 	}
 
-	internal static unsafe void BuildSelectionDatabase(bc.SelectionImpl_t* aImpl, gdb.Database_t* aDatabase)
-	{
-		EngineStandIn_t.Keep("BuildSelectionDatabase", (IntPtr)aImpl, new object[] { (IntPtr)aDatabase });
-	}
-
 	internal static unsafe void CancelBaseGpsTransfer(gdx.GpsDataTransfer_t* aArg1)
 	{
 		EngineStandIn_t.Keep("CancelBaseGpsTransfer", (IntPtr)aArg1, null);
@@ -531,11 +526,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ClearRouteId", (IntPtr)aRouteId, null);
 	}
 
-	internal static bool ClipboardHasData()
-	{
-		return EngineStandIn_t.Answer<bool>("ClipboardHasData", null);
-	}
-
 	internal static unsafe void CompleteTransfer(bc.GpsDataTransfer_t* aArg1)
 	{
 		EngineStandIn_t.Keep("CompleteTransfer", (IntPtr)aArg1, null);
@@ -561,12 +551,6 @@ internal partial class Module1
 	internal static unsafe gfi.Database_t* ConstructDatabase(gfi.Database_t* aRawDatabase)
 	{
 		return (gfi.Database_t*)EngineStandIn_t.Answer<IntPtr>("ConstructDatabase", (IntPtr)aRawDatabase);
-	}
-
-	internal static unsafe DatabaseEventsObserver_t* ConstructDatabaseEventsObserver(DatabaseEventsObserver_t* aArg1, bc.DatabaseEventsImpl_t aEvts, bc.DataStore_t* aDataStore)
-	{
-		EngineStandIn_t.Keep("ConstructDatabaseEventsObserver", (IntPtr)aArg1, new object[] { aEvts, (IntPtr)aDataStore });
-		return aArg1;
 	}
 
 	internal static unsafe JournaledDeviceDataStore_t* ConstructDeviceDataStore(JournaledDeviceDataStore_t* aPtr, gfi.Database_t* aDatabase, bc.DataDevice_t aDevice)
@@ -859,9 +843,10 @@ internal partial class Module1
 		EngineStandIn_t.Keep("DetachFolderDatabase", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void DisableStoredGpiFile(byte* aArg1, Standard.NativeString* aGpiFileItemId)
+	/// <summary>The store keeps each custom POI file's on or off state by the file's id.</summary>
+	internal static unsafe void DisableStoredGpiFile(byte* aStore, Standard.NativeString* aGpiFileItemId)
 	{
-		EngineStandIn_t.Keep("DisableStoredGpiFile", (IntPtr)aArg1, new object[] { (IntPtr)aGpiFileItemId });
+		EngineStandIn_t.Keep("GpiFileOn:" + ToManagedString(aGpiFileItemId), (IntPtr)aStore, false);
 	}
 
 	internal static unsafe void DiscoverCloudStorageDevices(void* aArg1)
@@ -914,9 +899,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("DrawSubItemText", aArgs, null);
 	}
 
-	internal static unsafe void EnableStoredGpiFile(byte* aArg1, Standard.NativeString* aGpiFileItemId)
+	internal static unsafe void EnableStoredGpiFile(byte* aStore, Standard.NativeString* aGpiFileItemId)
 	{
-		EngineStandIn_t.Keep("EnableStoredGpiFile", (IntPtr)aArg1, new object[] { (IntPtr)aGpiFileItemId });
+		EngineStandIn_t.Keep("GpiFileOn:" + ToManagedString(aGpiFileItemId), (IntPtr)aStore, true);
 	}
 
 	internal static unsafe void EndBirdsEyeSession(gcs.OverlayFactory_t* aArg1)
@@ -942,11 +927,6 @@ internal partial class Module1
 	internal static void Export()
 	{
 		EngineStandIn_t.Keep("Export", null, null);
-	}
-
-	internal static void FillSortByMenu(bc.FolderDataList_t aFolderDataList, System.Windows.Forms.ToolStripMenuItem aSortByToolStripMenuItem, System.EventHandler aArg3, System.EventHandler aArg4)
-	{
-		EngineStandIn_t.Keep("FillSortByMenu", aFolderDataList, new object[] { aSortByToolStripMenuItem, aArg3, aArg4 });
 	}
 
 	/// <summary>The form the control sits on.</summary>
@@ -1056,11 +1036,6 @@ internal partial class Module1
 		return (byte*)EngineStandIn_t.Answer<IntPtr>("CurrentUser", null);
 	}
 
-	internal static unsafe bc.DataStore_t* GetDataStore()
-	{
-		return (bc.DataStore_t*)EngineStandIn_t.Answer<IntPtr>("DataStore", null);
-	}
-
 	internal static unsafe int* GetDefaultActivityProfileId(win.ActivityProfileStore_t* aArg1)
 	{
 		return (int*)EmptyBlock("DefaultActivityProfileId", (IntPtr)aArg1, 4u);
@@ -1150,9 +1125,39 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<object>("FocusedControl", aArg1);
 	}
 
+	/// <summary>
+	/// The engine's custom POI store, made once: the file items' map and the unique files' index, each
+	/// a head and a count (16 bytes). No custom POI file is installed here, so both stay empty.
+	/// </summary>
 	internal static unsafe byte* GetGpiFileStore()
 	{
-		return (byte*)EngineStandIn_t.Answer<IntPtr>("GpiFileStore", null);
+		IntPtr vStore = EngineStandIn_t.Answer<IntPtr>("GpiFileStore", null);
+		if (vStore == IntPtr.Zero)
+		{
+			vStore = (IntPtr)@new(16u);
+			memset((void*)vStore, 0, 16);
+			EngineStandIn_t.Keep("GpiFileStore", null, vStore);
+		}
+		return (byte*)vStore;
+	}
+
+	/// <summary>The unique files in the store's index (GpiFileItem pointers), in the index's order.</summary>
+	internal static unsafe System.Collections.Generic.List<IntPtr> GetIndexedGpiFiles(Standard.GpiFileIndexMap* aIndex)
+	{
+		return EngineStandIn_t.Answer<System.Collections.Generic.List<IntPtr>>("IndexedGpiFiles", (IntPtr)aIndex) ?? new System.Collections.Generic.List<IntPtr>();
+	}
+
+	/// <summary>A file item's id, name, size, date modified and source.</summary>
+	internal static unsafe string[] GetGpiFileItemColumns(App.Core.GpiFileItem* aItem)
+	{
+		return EngineStandIn_t.Answer<string[]>("GpiFileItemColumns", (IntPtr)aItem) ?? new string[5];
+	}
+
+	/// <summary>A file is on until it is turned off.</summary>
+	internal static unsafe bool IsGpiFileItemEnabled(App.Core.GpiFileItem* aItem)
+	{
+		object vOn = EngineStandIn_t.Answer<object>("GpiFileOn:" + GetGpiFileItemColumns(aItem)[0], (IntPtr)GetGpiFileStore());
+		return vOn == null || (bool)vOn;
 	}
 
 	internal static unsafe string GetHeartRateText(Database.Trackpoint_t* aTrackpoint)
@@ -1942,51 +1947,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("NotifyKmlOverlayDataReset", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void NotifyRouteErase(bc.SelectionImpl_t* aArg1, gdb.RouteId_t* aKey)
-	{
-		EngineStandIn_t.Keep("NotifyRouteErase", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
-	}
-
-	internal static unsafe void NotifyRouteKeyReplace(bc.SelectionImpl_t* aArg1, gdb.RouteId_t* aOldKey, gdb.RouteId_t* aNewKey)
-	{
-		EngineStandIn_t.Keep("NotifyRouteKeyReplace", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
-	}
-
-	internal static unsafe void NotifyRouteReset(bc.SelectionImpl_t* aArg1)
-	{
-		EngineStandIn_t.Keep("NotifyRouteReset", (IntPtr)aArg1, null);
-	}
-
-	internal static unsafe void NotifyTrackErase(bc.SelectionImpl_t* aArg1, gdb.TrackId_t* aKey)
-	{
-		EngineStandIn_t.Keep("NotifyTrackErase", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
-	}
-
-	internal static unsafe void NotifyTrackKeyReplace(bc.SelectionImpl_t* aArg1, gdb.TrackId_t* aOldKey, gdb.TrackId_t* aNewKey)
-	{
-		EngineStandIn_t.Keep("NotifyTrackKeyReplace", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
-	}
-
-	internal static unsafe void NotifyTrackReset(bc.SelectionImpl_t* aArg1)
-	{
-		EngineStandIn_t.Keep("NotifyTrackReset", (IntPtr)aArg1, null);
-	}
-
-	internal static unsafe void NotifyWaypointErase(bc.SelectionImpl_t* aArg1, gdb.WaypointId_t* aKey)
-	{
-		EngineStandIn_t.Keep("NotifyWaypointErase", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
-	}
-
-	internal static unsafe void NotifyWaypointKeyReplace(bc.SelectionImpl_t* aArg1, gdb.WaypointId_t* aOldKey, gdb.WaypointId_t* aNewKey)
-	{
-		EngineStandIn_t.Keep("NotifyWaypointKeyReplace", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
-	}
-
-	internal static unsafe void NotifyWaypointReset(bc.SelectionImpl_t* aArg1)
-	{
-		EngineStandIn_t.Keep("NotifyWaypointReset", (IntPtr)aArg1, null);
-	}
-
 	internal static void npk(uint aArg1)
 	{
 		EngineStandIn_t.Keep("npk", aArg1, null);
@@ -2625,11 +2585,6 @@ internal partial class Module1
 	internal static unsafe void quw(bfk* aArg1)
 	{
 		EngineStandIn_t.Keep("quw", (IntPtr)aArg1, null);
-	}
-
-	internal static void qxt(bc.FolderDataList_t aFolderDataList, System.Windows.Forms.ToolStripMenuItem aSortByMenuItem, object aHandleSortByItemClicked, object aHandleSortOrderClicked)
-	{
-		EngineStandIn_t.Keep("qxt", aFolderDataList, new object[] { aSortByMenuItem, aHandleSortByItemClicked, aHandleSortOrderClicked });
 	}
 
 	internal static unsafe void RedoLastAction(void* aArg1)
