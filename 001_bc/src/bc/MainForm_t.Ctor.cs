@@ -103,6 +103,7 @@ namespace bc
             // status bar.
             mFolderList.Initialize(this);
             mFolderDataList.Initialize(this, mStatusLabel);
+            mFolderDataListHeaderPanel.Initialize(mFolderDataList);
             StatusLabelController_t.Instance.Initialize(mStatusLabel);
 
             // The find view shows its panels in the pane beside the map and follows the find box;
