@@ -190,6 +190,32 @@ internal partial class Module1
         return true;
     }
 
+    /// <summary>
+    /// The fatal path for an exception that a window's handler lets out: it is logged as fatal
+    /// (an install fault shows the install error instead), then the fatal error dialog and the
+    /// report follow.
+    /// </summary>
+    internal static void ReportFatalException(Exception aException)
+    {
+        bool vReport = true;
+        if (aException is TargetInvocationException)
+        {
+            vReport = HandleInvocationException((TargetInvocationException)aException);
+        }
+        else if (aException is COMException)
+        {
+            vReport = HandleComException((COMException)aException);
+        }
+        else
+        {
+            AppLifeCycle.Errors.LogError(aException);
+        }
+        if (vReport)
+        {
+            AppLifeCycle.Errors.DisplayErrorAndReportLog();
+        }
+    }
+
     internal static CommonServiceLocator.IServiceLocator GetServiceLocator()
     {
         return SimpleIoc.Default;

@@ -29,6 +29,12 @@ namespace Dorleren
     private static readonly List<KeyValuePair<string, Release_t>> mReleases = new List<KeyValuePair<string, Release_t>>();
 
     /// <summary>
+    /// Releases published from outside the program: each folder (part number)/(version) below it
+    /// holds the release's installer and, if it has them, its ReleaseNotes.txt.
+    /// </summary>
+    public static string PublishFolder { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "UpdateServer");
+
+    /// <summary>
     /// False makes every request fail as an unreachable server does.
     /// </summary>
     public static bool Reachable { get; set; } = true;
@@ -78,18 +84,43 @@ namespace Dorleren
     {
       Connect();
       Release_t aNewest = null;
-      lock (mReleases)
+      foreach (KeyValuePair<string, Release_t> aEntry in Releases())
       {
-        foreach (KeyValuePair<string, Release_t> aEntry in mReleases)
+        if (aEntry.Key == aPartNumber && aVersionOf(aEntry.Value).CompareTo(aCurrent) > 0)
         {
-          if (aEntry.Key == aPartNumber && aVersionOf(aEntry.Value).CompareTo(aCurrent) > 0)
-          {
-            aNewest = aEntry.Value;
-            aCurrent = aVersionOf(aEntry.Value);
-          }
+          aNewest = aEntry.Value;
+          aCurrent = aVersionOf(aEntry.Value);
         }
       }
       return aNewest;
+    }
+
+    /// <summary>
+    /// The releases published here, then those in PublishFolder.
+    /// </summary>
+    private static List<KeyValuePair<string, Release_t>> Releases()
+    {
+      List<KeyValuePair<string, Release_t>> aReleases;
+      lock (mReleases)
+      {
+        aReleases = new List<KeyValuePair<string, Release_t>>(mReleases);
+      }
+      foreach (string aPart in Directory.Exists(PublishFolder) ? Directory.GetDirectories(PublishFolder) : new string[0])
+      {
+        foreach (string aFolder in Directory.GetDirectories(aPart))
+        {
+          string aNotes = Path.Combine(aFolder, "ReleaseNotes.txt");
+          foreach (string aInstaller in Directory.GetFiles(aFolder))
+          {
+            if (aInstaller != aNotes)
+            {
+              aReleases.Add(new KeyValuePair<string, Release_t>(Path.GetFileName(aPart), new Release_t(Path.GetFileName(aFolder),
+                File.Exists(aNotes) ? File.ReadAllText(aNotes) : String.Empty, aInstaller, false, new FileInfo(aInstaller).Length)));
+            }
+          }
+        }
+      }
+      return aReleases;
     }
 
     private static void Connect()

@@ -1477,14 +1477,26 @@ internal partial class Module1
 		EngineStandIn_t.Keep("InitializeAdventureManager", (IntPtr)aImpl, null);
 	}
 
+	/// <summary>
+	/// The native crash handler: Mono hands an exception that a window's handler lets out to
+	/// Application.ThreadException instead of letting it leave Application.Run, so it takes the
+	/// fatal path there, and the program's message loop ends as the exception would have ended it.
+	/// </summary>
 	internal static void InitializeCrashHandling()
 	{
-		EngineStandIn_t.Keep("InitializeCrashHandling", null, null);
+		System.Windows.Forms.Application.ThreadException += HandleThreadException;
 	}
 
+	internal static void HandleThreadException(object aSender, System.Threading.ThreadExceptionEventArgs aArgs)
+	{
+		ReportFatalException(aArgs.Exception);
+		System.Windows.Forms.Application.ExitThread();
+	}
+
+	/// <summary>The native error logging starts with AppLifeCycle's start (analytics).</summary>
 	internal static void InitializeErrorLogging()
 	{
-		EngineStandIn_t.Keep("InitializeErrorLogging", null, null);
+		AppLifeCycle.Errors.Startup();
 	}
 
 	internal static void InitializeFlowPanel(System.Windows.Forms.FlowLayoutPanel aFlowPanel)

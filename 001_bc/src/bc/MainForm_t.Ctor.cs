@@ -77,6 +77,10 @@ namespace bc
             Updates.Model().PropertyChanged += HandleSoftwareUpdateStatusChange;
             Updates.Model().PromptForSoftwareUpdate += HandleTimeToPromptForSoftwareUpdate;
             Application.Idle += HandleApplicationIdle;
+            // Help > Send Map Error Report reports on the map's centre; the software update check
+            // starts with the window (Help > Install Update shows once an update is ready).
+            mHelpMenu.SendMapErrorReportClicked += HandleSendMapErrorReportClicked;
+            Updates.Model().Initialize();
 
             // The task dialog is WPF: where its assemblies can't be loaded (Mono reports a missing
             // WPF assembly as a bad image when it resolves the controller's window field), the
@@ -87,7 +91,7 @@ namespace bc
             }
             catch (Exception vException) when (vException is FileNotFoundException || vException is TypeLoadException || vException is BadImageFormatException)
             {
-                Errors.LogError(vException);
+                Errors.LogNonFatalError(vException, "The task dialog is not available.");
             }
 
             // The library, adventures and cloud storage register their groups, which the folder

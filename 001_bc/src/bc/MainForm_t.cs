@@ -3561,6 +3561,17 @@ namespace bc
             DisplayWelcomeUI();
         }
 
+        /// <summary>
+        /// The map error report from the Help menu is about the map's centre, as the map's
+        /// context menu reports on the point that was clicked.
+        /// </summary>
+        private unsafe void HandleSendMapErrorReportClicked(object sender, EventArgs e)
+        {
+            geo.Position_t vCenter;
+            Module1.GetMapCenter(&vCenter);
+            Module1.SendMapErrorReport(&vCenter);
+        }
+
         private unsafe void HandleJoinTrackClicked(object sender, EventArgs e)
         {
             Module1.GetUserDataEditor().JoinTracks(Module1.GetSelection().Trks());
@@ -4355,10 +4366,13 @@ namespace bc
         /// </summary>
         private void PromptForInstallUpdate()
         {
-            string vText = string.Format("An update of {0} is ready to install. Install it now? {0} will close.", AppMetaData.ProductName);
-            if (MessageBox.Show(this, vText, "Software update", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes && Updates.LaunchInstaller())
+            string vText = string.Format("Version {1} of {0} is ready to install. Install it now? {0} will close.", AppMetaData.ProductName, Updates.Model().VersionNumber);
+            using (SoftwareUpdateDialog_t vDialog = new SoftwareUpdateDialog_t(vText, Updates.Model().ReleaseNotes))
             {
-                Close();
+                if (vDialog.ShowDialog(this) == DialogResult.OK && Updates.LaunchInstaller())
+                {
+                    Close();
+                }
             }
         }
 

@@ -35,10 +35,21 @@ namespace bc
             }
 
             CommandLineInfo_t vCommandLineInfo = new CommandLineInfo_t(aArgs);
+            // An exception that leaves Application.Run is fatal: it is logged and reported. At
+            // exit the error service and analytics shut down.
             using (MainForm_t vMainForm = new MainForm_t(vCommandLineInfo))
             {
-                Application.Run(vMainForm);
+                try
+                {
+                    Application.Run(vMainForm);
+                }
+                catch (Exception vException)
+                {
+                    Module1.ReportFatalException(vException);
+                    return 1;
+                }
             }
+            AppLifeCycle.Errors.Shutdown();
 
             // Application_t.Restart and ResetOptionsAndRestart close the main window and ask for
             // a new start.

@@ -18,6 +18,17 @@ namespace bc
       private Button mOkButton;
       private Button mCancelButton;
 
+      /// <summary>
+      /// Asks with aText whether to install the update whose release notes the change log shows.
+      /// </summary>
+      public SoftwareUpdateDialog_t ( string aText , string aReleaseNotes )
+         {
+         InitializeComponent ();
+         mIcon . Image = System . Drawing . SystemIcons . Question . ToBitmap ();
+         mLabel . Text = aText;
+         mChangeLog . DocumentText = aReleaseNotes;
+         }
+
       private void DisposeManagedResources ()
          {
          }

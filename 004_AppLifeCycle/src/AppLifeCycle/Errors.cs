@@ -122,6 +122,22 @@ namespace AppLifeCycle
       return Module1.ErrorManager().LastErrorIdentifier();
     }
 
+    /// <summary>
+    /// The program's start: analytics starts with it.
+    /// </summary>
+    public static void Startup()
+    {
+      Module1.bht();
+    }
+
+    /// <summary>
+    /// The program's exit: the error service and analytics shut down.
+    /// </summary>
+    public static void Shutdown()
+    {
+      Module1.bhu();
+    }
+
     public static string LogFilePath()
     {
       return Module1.ErrorManager().LogFilePath();
