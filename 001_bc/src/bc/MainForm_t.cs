@@ -53,6 +53,7 @@ namespace bc
         private bool mInFullScreenMode;
 
         private bool m3dViewManualOnly;
+        private bool mRestartAfterRestore;
 
         private bool mSuspended;
 
@@ -3784,8 +3785,9 @@ namespace bc
                 return;
             }
 
-            Module1.GetDisplayGroupManager().CloseProperties();
-            Module1.GetApplication().Restart();
+            // The restart waits until the dialog has closed (see Restore): a window closed under
+            // the modal dialog would leave the message loop running.
+            mRestartAfterRestore = true;
         }
 
         private void HandleFilterClicked(object aSender, EventArgs aArgs)
@@ -4323,6 +4325,11 @@ namespace bc
                 vDialog.ShowDialog();
                 vDialog.PreProcess -= HandleRestorePreProcess;
                 vDialog.PostProcess -= HandleRestorePostProcess;
+            }
+            if (mRestartAfterRestore)
+            {
+                Module1.GetDisplayGroupManager().CloseProperties();
+                Module1.GetApplication().Restart();
             }
         }
 
