@@ -1291,9 +1291,15 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("ProductUpdateSettings", null);
 	}
 
+	/// <summary>
+	/// The profile's route preferences (a 136-byte block, empty at first) as a copy to edit: what the
+	/// panel changes in it is the profile's only once SaveProfileRouteCalculationData keeps it.
+	/// </summary>
 	internal static unsafe void* GetProfileRouteCalculationData(void* aArg1, int aArg2)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("ProfileRouteCalculationData", (IntPtr)aArg1);
+		void* vEdited = EmptyBlock("ProfileRouteCalculationDataEdited", aArg2, 136u);
+		memmove(vEdited, EmptyBlock("ProfileRouteCalculationData", aArg2, 136u), 136u);
+		return vEdited;
 	}
 
 	internal static unsafe bc.ProfileSelection_t* GetProfileSelection()

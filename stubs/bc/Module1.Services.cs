@@ -63,9 +63,10 @@ internal unsafe partial class Module1
 		}
 	}
 
+	/// <summary>The profile keeps the route preferences last handed out for it to edit.</summary>
 	internal static void SaveProfileRouteCalculationData(void* aController, int aProfileId)
 	{
-		EngineStandIn_t.Keep("SavedRouteCalculationData", aProfileId, (IntPtr)aController);
+		memmove(EmptyBlock("ProfileRouteCalculationData", aProfileId, 136u), EmptyBlock("ProfileRouteCalculationDataEdited", aProfileId, 136u), 136u);
 	}
 
 	/// <summary>The current profile's id is written where mne reads it; its listeners hear of a change.</summary>

@@ -1238,5 +1238,18 @@ namespace bc
 			get { return Convert.ToInt32(this["MapTooltipDelay"]); }
 			set { this["MapTooltipDelay"] = (int)value; }
 		}
+
+		/// <summary>
+		/// The units chosen on the units panel: the measurement system, then the area, depth,
+		/// distance, elevation, temperature and pressure units, as numbers joined by commas. Empty
+		/// until the user keeps a choice: the region's system then applies.
+		/// </summary>
+		[global::System.Configuration.UserScopedSetting()]
+		[global::System.Configuration.DefaultSettingValue("")]
+		[global::System.Configuration.SettingsSerializeAs(global::System.Configuration.SettingsSerializeAs.String)]
+		public string MeasurementUnits {
+			get { return (string)this["MeasurementUnits"]; }
+			set { this["MeasurementUnits"] = value; }
+		}
 	}
 }

@@ -228,8 +228,21 @@ namespace bc
             }
         }
 
-        private void HandleAvoidanceSelectionChanged(Object sender, EventArgs e)
+        /// <summary>The avoidance check boxes in the order of their flags in the route preferences, a byte each from offset 4.</summary>
+        private CheckBox[] Avoidances
         {
+            get { return new[] { mInterstates, mMajorHighways, mStateHighways, mResidentialRoads, mUnpavedRoads, mTollRoads, mTimeClosures, mFerries, mCarpoolLanes, mUturns, mClimbingPaths, mCableCars, mRoundAbouts, mNarrowRoads }; }
+        }
+
+        private unsafe void HandleAvoidanceSelectionChanged(Object sender, EventArgs e)
+        {
+            if (mRoutePreferences != null)
+            {
+                for (int vIndex = 0; vIndex < Avoidances.Length; vIndex++)
+                {
+                    ((byte*)mRoutePreferences)[4 + vIndex] = (byte)(Avoidances[vIndex].Checked ? 1 : 0);
+                }
+            }
             raise_OptionsChanged();
         }
 
@@ -246,13 +259,18 @@ namespace bc
         }
 
         /// <summary>
-        /// Shows another set of route preferences: the handlers are detached while the panel
-        /// takes the new preferences, so the switch itself reports no change.
+        /// Shows another set of route preferences (the avoidances checked as they say): the handlers
+        /// are detached while the panel takes the new preferences, so the switch itself reports no
+        /// change; a changed avoidance is written into them.
         /// </summary>
         public unsafe void ChangeRoutePreferences(void* aPreferences)
         {
             Unregister();
             mRoutePreferences = aPreferences;
+            for (int vIndex = 0; aPreferences != null && vIndex < Avoidances.Length; vIndex++)
+            {
+                Avoidances[vIndex].Checked = ((byte*)aPreferences)[4 + vIndex] != 0;
+            }
             Register();
         }
 

@@ -49,7 +49,8 @@ namespace bc
 
 		public event PropertyChangedEventHandler PropertyChanged;
 
-		public MeasurementOptions_t()
+		/// <summary>The units kept in aOptions, or the program's system where none are kept.</summary>
+		public MeasurementOptions_t(ApplicationOptions_t aOptions)
 		{
 			MeasurementSystemSource = new List<Item_t<SystemType_t>> {
 				new Item_t<SystemType_t>(SystemType_t.eStatute, "Statute"),
@@ -61,7 +62,27 @@ namespace bc
 			ElevationSource = Source(ElevationUnits_t.eStatute, "Feet", ElevationUnits_t.eMetric, "Meters");
 			TemperatureSource = Source(TemperatureUnits_t.eStatute, "Fahrenheit", TemperatureUnits_t.eMetric, "Celsius");
 			PressureSource = Source(PressureUnits_t.eStatute, "Inches of mercury", PressureUnits_t.eMetric, "Millibars");
-			SetAll(Module1.UnitsAreMetric ? SystemType_t.eMetric : SystemType_t.eStatute);
+			string[] vKept = (aOptions.MeasurementUnits ?? string.Empty).Split(',');
+			if (vKept.Length != 7)
+			{
+				SetAll(Module1.UnitsAreMetric ? SystemType_t.eMetric : SystemType_t.eStatute);
+				return;
+			}
+			int[] vUnits = Array.ConvertAll(vKept, int.Parse);
+			mMeasurementSystem = (SystemType_t)vUnits[0];
+			mArea = (AreaUnits_t)vUnits[1];
+			mDepth = (DepthUnits_t)vUnits[2];
+			mDistance = (DistUnitsTypes_t)vUnits[3];
+			mElevation = (ElevationUnits_t)vUnits[4];
+			mTemperature = (TemperatureUnits_t)vUnits[5];
+			mPressure = (PressureUnits_t)vUnits[6];
+		}
+
+		/// <summary>Keeps the units in aOptions and makes them the program's.</summary>
+		public void Save(ApplicationOptions_t aOptions)
+		{
+			aOptions.MeasurementUnits = string.Join(",", new[] { (int)mMeasurementSystem, (int)mArea, (int)mDepth, (int)mDistance, (int)mElevation, (int)mTemperature, (int)mPressure });
+			Apply();
 		}
 
 		private static List<Item_t<T>> Source<T>(T aStatute, string aStatuteName, T aMetric, string aMetricName)
@@ -162,7 +183,6 @@ namespace bc
 			Elevation = vMetric ? ElevationUnits_t.eMetric : ElevationUnits_t.eStatute;
 			Temperature = vMetric ? TemperatureUnits_t.eMetric : TemperatureUnits_t.eStatute;
 			Pressure = vMetric ? PressureUnits_t.eMetric : PressureUnits_t.eStatute;
-			Apply();
 		}
 
 		private void Set<T>(ref T aField, T aValue, string aName)
@@ -171,14 +191,13 @@ namespace bc
 			{
 				aField = aValue;
 				Changed(aName);
-				Apply();
 			}
 		}
 
 		/// <summary>
 		/// The program's units follow the distance unit.
 		/// </summary>
-		private void Apply()
+		internal void Apply()
 		{
 			Module1.UnitsAreMetric = mDistance == DistUnitsTypes_t.eMetric;
 		}

@@ -18,7 +18,7 @@ namespace bc
         /// combos list the engine's grids and datums with the ones in use selected.
         /// </summary>
         public UnitsOptionPanel_t() {
-            mMeasurementOptions = new MeasurementOptions_t();
+            mMeasurementOptions = new MeasurementOptions_t(Module1.GetUserSettings().ApplicationOptions);
             InitializeComponent();
             mToolTip = new ToolTip();
             InitializeMeasurementGroup();
@@ -455,6 +455,7 @@ namespace bc
             if (mGridCombo.SelectedItem != null) {
                 NativeInterop.Singleton_t<DataBindingConverter_t>.Instance.Grid = (geo.Grids_t)mGridTypes[mGridCombo.SelectedItem.ToString()];
             }
+            mMeasurementOptions.Save(aOptions);
         }
 
         private void HandleHeadingBoxValidating(object sender, CancelEventArgs e) {

@@ -95,6 +95,7 @@ namespace bc
       }
 
       mImpl = new UserSettingsImpl_t(ApplicationOptions);
+      new MeasurementOptions_t(ApplicationOptions).Apply();
      }
     #endregion
 

@@ -1,0 +1,61 @@
+extern alias bcapp;
+using System.ComponentModel;
+using bcapp::bc;
+using bcapp::measurement;
+using Xunit;
+
+namespace Tests.bc {
+	/// <summary>Options > Units and Activity Profiles: what OK keeps survives a restart, Cancel keeps the old.</summary>
+	[Collection("AppLifeCycle")]
+	public unsafe class OptionsTests {
+		[Fact]
+		public void CustomUnitsKeptWithOkSurviveARestartAndUnitsLeftWithCancelAreNot() {
+			ApplicationOptions_t vOptions = bcapp::Module1.GetUserSettings().ApplicationOptions;
+			string vKept = vOptions.MeasurementUnits;
+			bool vMetric = bcapp::Module1.UnitsAreMetric;
+			try {
+				bcapp::Module1.UnitsAreMetric = false;
+				using (UnitsOptionPanel_t vCancelled = new UnitsOptionPanel_t()) {
+					vCancelled.MeasurementOptions.MeasurementSystem = SystemType_t.eMetric;
+				}
+				Assert.False(bcapp::Module1.UnitsAreMetric);
+
+				using (UnitsOptionPanel_t vPanel = new UnitsOptionPanel_t()) {
+					vPanel.MeasurementOptions.MeasurementSystem = SystemType_t.eCustom;
+					vPanel.MeasurementOptions.Distance = DistUnitsTypes_t.eMetric;
+					vPanel.MeasurementOptions.Temperature = TemperatureUnits_t.eStatute;
+					vPanel.UpdateAppOptions(vOptions, new CancelEventArgs());
+				}
+				vOptions.Save();
+				Assert.True(bcapp::Module1.UnitsAreMetric);
+
+				MeasurementOptions_t vRestarted = new MeasurementOptions_t(new ApplicationOptions_t());
+				Assert.Equal(SystemType_t.eCustom, vRestarted.MeasurementSystem);
+				Assert.Equal(DistUnitsTypes_t.eMetric, vRestarted.Distance);
+				Assert.Equal(TemperatureUnits_t.eStatute, vRestarted.Temperature);
+			}
+			finally {
+				vOptions.MeasurementUnits = vKept;
+				vOptions.Save();
+				bcapp::Module1.UnitsAreMetric = vMetric;
+			}
+		}
+
+		[Fact]
+		public void AnAvoidanceKeptWithOkIsShownAgainAndOneLeftWithCancelIsNot() {
+			using (ActivityProfilesOptionsPanel_t vPanel = new ActivityProfilesOptionsPanel_t(bcapp::NativeInterop.Singleton_t<UnitsEvents_t>.Instance)) {
+				System.Windows.Forms.CheckBox vTollRoads = (System.Windows.Forms.CheckBox)vPanel.Controls.Find("mTollRoads", true)[0];
+				vTollRoads.Checked = true;
+				vPanel.UpdateAppOptions(bcapp::Module1.GetUserSettings().ApplicationOptions, new CancelEventArgs());
+			}
+			using (ActivityProfilesOptionsPanel_t vPanel = new ActivityProfilesOptionsPanel_t(bcapp::NativeInterop.Singleton_t<UnitsEvents_t>.Instance)) {
+				System.Windows.Forms.CheckBox vTollRoads = (System.Windows.Forms.CheckBox)vPanel.Controls.Find("mTollRoads", true)[0];
+				Assert.True(vTollRoads.Checked);
+				vTollRoads.Checked = false;
+			}
+			using (ActivityProfilesOptionsPanel_t vPanel = new ActivityProfilesOptionsPanel_t(bcapp::NativeInterop.Singleton_t<UnitsEvents_t>.Instance)) {
+				Assert.True(((System.Windows.Forms.CheckBox)vPanel.Controls.Find("mTollRoads", true)[0]).Checked);
+			}
+		}
+	}
+}
