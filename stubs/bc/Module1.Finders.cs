@@ -1049,9 +1049,34 @@ internal unsafe partial class Module1
 		aClient.SearchCompleted();
 	}
 
+	private static readonly string[] sFindTables = { "Waypoints", "Routes", "Tracks" };
+	private static readonly UserDataKey_t.Type_t[] sFindKeyTypes = { UserDataKey_t.Type_t.eWaypoint, UserDataKey_t.Type_t.eRoute, UserDataKey_t.Type_t.eTrack };
+
+	/// <summary>A result block for each of the library's items whose name holds aText (any case).</summary>
 	private static List<IntPtr> FindUserData(string aText)
 	{
 		List<IntPtr> vResults = new List<IntPtr>();
+		gdb.Database_t* vDatabase = StoreDatabase(GetDataStore());
+		for (int vTable = 0; vTable < sFindTables.Length; vTable++)
+		{
+			foreach (IntPtr vId in UserTable(sFindTables[vTable], vDatabase).Keys)
+			{
+				string vName = UserItemName((void*)vId);
+				if (vName.IndexOf(aText ?? string.Empty, StringComparison.CurrentCultureIgnoreCase) < 0)
+				{
+					continue;
+				}
+				IntPtr vResult = (IntPtr)@new(4u);
+				*(int*)vResult = 0;
+				EngineStandIn_t.Keep("ResultName", vResult, vName);
+				EngineStandIn_t.Keep("ResultLabel", vResult, vName);
+				EngineStandIn_t.Keep("ResultDatabase", vResult, (IntPtr)vDatabase);
+				EngineStandIn_t.Keep("ResultKey", vResult, new UserDataKey_t(vName, sFindKeyTypes[vTable]));
+				UserItem_t vItem = UserItemOf((void*)vId);
+				EngineStandIn_t.Keep("ResultPosition", vResult, vItem != null ? vItem.Position : 0L);
+				vResults.Add(vResult);
+			}
+		}
 		return vResults;
 	}
 

@@ -45,6 +45,36 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public unsafe void TheFindBoxListsTheLibraryItemsNamedLikeItsTextAndChoosingOneSelectsIt() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				long vPosition = (45L << 32) | 7L;
+				IntPtr[] vIds = { (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Lake Trailhead", (bcapp::geo.Position_t*)&vPosition),
+					(IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Summit Camp", (bcapp::geo.Position_t*)&vPosition) };
+				try {
+					Find<ComboBox>(aMainForm, "mComboBox").Text = "trailhead";
+					Find<Button>(aMainForm, "mSearchButton").PerformClick();
+
+					FindTopResultsPanel_t vPanel = (FindTopResultsPanel_t)Find<SplitContainer>(aMainForm, "mContentFindSplitter").Panel2.Controls[0];
+					FindResultHeader_t vUserData = (FindResultHeader_t)vPanel.ListForSearchType(SearchType_t.eUserData);
+					FindResultListItem_t vItem = Assert.IsType<FindResultListItem_t>(Assert.Single(vUserData.DataPanel.Controls.Cast<Control>()));
+					UserResult_t vResult = Assert.IsType<UserResult_t>(vItem.Tag);
+					Assert.Equal("Lake Trailhead", vResult.Name);
+
+					vItem.IsSelected = true;
+					Assert.Same(vResult, bcapp::Module1.GetFindController().SelectedResult);
+					Selection_t vSelection = bcapp::Module1.GetSelection();
+					Assert.Equal(new[] { "Lake Trailhead" }, bcapp::Module1.UserTable("Waypoints", vSelection.Wpts()).Keys.Select(aId => bcapp::Module1.UserItemName((void*)aId)));
+					vSelection.Clear();
+				}
+				finally {
+					foreach (IntPtr vId in vIds) {
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vId);
+					}
+				}
+			});
+		}
+
+		[Fact]
 		public void FindMenuSearchesOpenTheirPanelsEndInNoResultsRefreshAndStopSearchCloses() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				SplitContainer vSplitter = Find<SplitContainer>(aMainForm, "mContentFindSplitter");
