@@ -123,9 +123,10 @@ internal unsafe partial class Module1
 		return EngineStandIn_t.Answer<object>("InstalledDetailedMap", null) == null;
 	}
 
+	/// <summary>Whether the library holds a track (adventures are made from tracks).</summary>
 	internal static bool HasTracks()
 	{
-		return EngineStandIn_t.Answer<bool>("HasTracks", null);
+		return UserTable("Tracks", StoreDatabase(GetDataStore())).Count > 0;
 	}
 
 	/// <summary>Exit is allowed unless an objection was kept.</summary>

@@ -49,8 +49,20 @@ namespace Tests.bc {
 		[Fact]
 		public void DownloadBirdsEyeForTheSelectedListOpensTheWizard() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				bcapp::Module1.GetUserDataEditor().CreateBirdsEyeImageryFromSelectedDisplayGroup();
-				Assert.True(IsOpen("BirdsEyeImageryDownloadDialog_t"));
+				Selection_t vSelection = bcapp::Module1.GetSelection();
+				DisplayGroup_t vHikes = ((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild("Hikes");
+				try {
+					vSelection.SelectDisplayGroup(vHikes.Id);
+					long vPosition = (45L << 32) | 7L;
+					bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
+					ToolStripMenuItem vBirdsEye = Field<ToolStripMenuItem>(aMainForm, "mBirdsEyeMenu");
+					vBirdsEye.DropDownItems["mDownloadBirdsEyeMenuItem"].PerformClick();
+					Assert.True(IsOpen("BirdsEyeImageryDownloadDialog_t"));
+				}
+				finally {
+					bcapp::Module1.DeleteSelectedData(vSelection.DataStore(), vSelection.DisplayDatabase());
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vHikes);
+				}
 			});
 		}
 
@@ -64,8 +76,17 @@ namespace Tests.bc {
 				Assert.False(vAdventures.DropDownItems[0].Enabled);
 				Assert.False(vAdventures.DropDownItems[3].Enabled);
 
-				bcapp::Module1.GetAdventureEditor().CreateAdventure();
-				Assert.True(IsOpen("SizableWizardDialog_t"));
+				DataStore_t* vLibrary = bcapp::Module1.GetDataStore();
+				bcapp::gdb.TrackId_t* vTrack = bcapp::Module1.InsertTrack(vLibrary, "Trail", new long[] { (45L << 32) | 7L, (46L << 32) | 7L });
+				try {
+					Open(vAdventures);
+					Assert.True(vAdventures.DropDownItems[0].Enabled);
+					vAdventures.DropDownItems[0].PerformClick();
+					Assert.True(IsOpen("SizableWizardDialog_t"));
+				}
+				finally {
+					bcapp::Module1.EraseItem(vLibrary, "Tracks", (IntPtr)vTrack);
+				}
 			});
 		}
 
@@ -98,26 +119,47 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void SortByListsTheColumnsAndSortsByTheClickedOneInEitherOrder() {
+		public void SortByListsTheColumnsAndReordersTheDataList() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				FolderDataList_t vList = Field<FolderDataList_t>(aMainForm, "mFolderDataList");
-				ToolStripMenuItem vSortBy = Field<ToolStripMenuItem>(aMainForm, "mSortByMenuItem");
-				Open(vSortBy);
-				ToolStripMenuItem[] vItems = vSortBy.DropDownItems.OfType<ToolStripMenuItem>().ToArray();
-				Assert.Equal(vList.Columns.Count + 2, vItems.Length);
-				Assert.Equal(new[] { "Ascending", "Descending" }, vItems.Skip(vList.Columns.Count).Select(aItem => aItem.Text));
-				Assert.Same(vList.DataCache.SortByColumn, vItems.Single(aItem => aItem.Checked && aItem.Tag != null).Tag);
+				Selection_t vSelection = bcapp::Module1.GetSelection();
+				DisplayGroup_t vHikes = ((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild("Hikes");
+				try {
+					vSelection.SelectDisplayGroup(vHikes.Id);
+					long vPosition = (45L << 32) | 7L;
+					for (int vIndex = 0; vIndex < 3; vIndex++) {
+						bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
+					}
+					ToolStripMenuItem vSortBy = Field<ToolStripMenuItem>(aMainForm, "mSortByMenuItem");
+					Open(vSortBy);
+					ToolStripMenuItem[] vItems = vSortBy.DropDownItems.OfType<ToolStripMenuItem>().ToArray();
+					Assert.Equal(vList.Columns.Cast<ColumnHeader>().Select(aColumn => aColumn.Text == "" ? aColumn.Name : aColumn.Text).Concat(new[] { "Ascending", "Descending" }), vItems.Select(aItem => aItem.Text));
 
-				ToolStripMenuItem vOther = vItems.First(aItem => aItem.Tag != null && !aItem.Checked);
-				vOther.PerformClick();
-				Assert.Same(vOther.Tag, vList.DataCache.SortByColumn);
-				Assert.Equal(SortOrder.Ascending, vList.DataCache.SortOrder);
-
-				Open(vSortBy);
-				vSortBy.DropDownItems.OfType<ToolStripMenuItem>().Single(aItem => aItem.Text == "Descending").PerformClick();
-				Assert.Equal(SortOrder.Descending, vList.DataCache.SortOrder);
-				Assert.Same(vOther.Tag, vList.DataCache.SortByColumn);
+					// Sorted by name, then by the type, then by the name again in the other order.
+					vItems.Single(aItem => aItem.Text == "Name").PerformClick();
+					Assert.Equal(new[] { "001", "002", "003" }, Listed(vList));
+					ToolStripMenuItem vType = vItems.Single(aItem => aItem.Text == "Type");
+					vType.PerformClick();
+					Assert.Same(vType.Tag, vList.DataCache.SortByColumn);
+					Open(vSortBy);
+					vSortBy.DropDownItems.OfType<ToolStripMenuItem>().Single(aItem => aItem.Text == "Name").PerformClick();
+					Open(vSortBy);
+					vSortBy.DropDownItems.OfType<ToolStripMenuItem>().Single(aItem => aItem.Text == "Descending").PerformClick();
+					Assert.Equal(SortOrder.Descending, vList.DataCache.SortOrder);
+					Assert.Equal(new[] { "003", "002", "001" }, Listed(vList));
+				}
+				finally {
+					foreach (string vName in Listed(vList)) {
+						vSelection.Set(WaypointTag_t.Waypoint(vName));
+						bcapp::Module1.DeleteSelectedData(vSelection.DataStore(), vSelection.DisplayDatabase());
+					}
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vHikes);
+				}
 			});
+		}
+
+		private static string[] Listed(FolderDataList_t aList) {
+			return Enumerable.Range(0, aList.DataCache.Count).Select(aIndex => aList.DataCache.CurrentCache.Keys[aIndex].Key).ToArray();
 		}
 	}
 }
