@@ -36,13 +36,14 @@ internal partial class Module1
 	}
 
 	/// <summary>The file to export to, or null when the user cancels.</summary>
-	private static string AskExportFile(string aTitle)
+	private static string AskExportFile(string aTitle, string aFileName)
 	{
 		using (SaveFileDialog vDialog = new SaveFileDialog())
 		{
 			vDialog.Title = aTitle;
 			vDialog.Filter = cGpxFilter;
 			vDialog.DefaultExt = "gpx";
+			vDialog.FileName = aFileName;
 			return vDialog.ShowDialog(GetApplication().MainWindowHandle) == DialogResult.OK ? vDialog.FileName : null;
 		}
 	}
@@ -50,7 +51,7 @@ internal partial class Module1
 	/// <summary>Export > Library: the library's waypoints, routes and tracks to a GPX file.</summary>
 	internal static unsafe void qfx()
 	{
-		string vFile = AskExportFile("Export Library");
+		string vFile = AskExportFile("Export Library", "Library.gpx");
 		if (vFile != null)
 		{
 			WriteGpxDatabase(vFile, StoreDatabase(GetDataStore()));
@@ -60,7 +61,7 @@ internal partial class Module1
 	/// <summary>Export > Selection: the selected items to a GPX file.</summary>
 	internal static unsafe void qfz()
 	{
-		string vFile = AskExportFile("Export Selection");
+		string vFile = AskExportFile("Export Selection", "Selection.gpx");
 		if (vFile != null)
 		{
 			gdb.Database_t* vData = ConstructDatabase((gdb.Database_t*)@new(SizeOfDatabase()));

@@ -3773,7 +3773,7 @@ namespace bc
         /// <summary>
         /// The timer and idle handler are restored whether or not the restore worked. Only a
         /// successful restore closes open properties and restarts the application to load the
-        /// restored data.
+        /// restored data, once its dialog has closed (see Restore).
         /// </summary>
         private void HandleRestorePostProcess(bool aSucceeded)
         {
@@ -3785,8 +3785,7 @@ namespace bc
                 return;
             }
 
-            // The restart waits until the dialog has closed (see Restore): a window closed under
-            // the modal dialog would leave the message loop running.
+            // A main window closed under the modal dialog would leave the message loop running.
             mRestartAfterRestore = true;
         }
 
