@@ -259,18 +259,14 @@ internal unsafe partial class Module1
 	internal static void FilterTrack(gdb.Track_t* aTrack, int aType, double aValue, bool aSelectedOnly, bool aSaveOriginal)
 	{
 		EngineStandIn_t.Keep("TrackFilter", (IntPtr)aTrack, new object[] { aType, aValue, aSelectedOnly, aSaveOriginal });
-		UserItem_t vTrack = null;
-		foreach (KeyValuePair<IntPtr, IntPtr> vItem in UserTable("Tracks", StoreDatabase(GetDataStore())))
-		{
-			if (vItem.Value == (IntPtr)aTrack) vTrack = UserItemOf((void*)vItem.Key);
-		}
+		UserItem_t vTrack = UserItemOfBlock("Tracks", aTrack);
 		if (vTrack == null || aType != (int)bc.TrackFilterDialog_t.FilterType_t.eDistance || vTrack.Points.Count < 3)
 		{
 			return;
 		}
 		if (aSaveOriginal)
 		{
-			InsertTrack(GetDataStore(), UserItemName((void*)vTrack.Id), vTrack.Points);
+			UserItemOf(InsertTrack(GetDataStore(), UserItemName((void*)vTrack.Id), vTrack.Points)).Times.AddRange(vTrack.Times);
 		}
 		int vFirst = 0;
 		int vLast = vTrack.Points.Count - 1;
@@ -281,8 +277,12 @@ internal unsafe partial class Module1
 		long vKept = vTrack.Points[vFirst];
 		for (int vCandidates = vLast - vFirst - 1; vCandidates > 0; vCandidates--)
 		{
-			if (MetresBetween(vKept, vTrack.Points[vFirst + 1]) < aValue) vTrack.Points.RemoveAt(vFirst + 1);
-			else vKept = vTrack.Points[++vFirst];
+			if (MetresBetween(vKept, vTrack.Points[vFirst + 1]) >= aValue) vKept = vTrack.Points[++vFirst];
+			else
+			{
+				if (vTrack.Times.Count == vTrack.Points.Count) vTrack.Times.RemoveAt(vFirst + 1);
+				vTrack.Points.RemoveAt(vFirst + 1);
+			}
 		}
 		CountPoints(vTrack);
 		Updated(vTrack);
@@ -1281,9 +1281,11 @@ internal unsafe partial class Module1
 		}
 	}
 
+	/// <summary>A waypoint named after the photo at the position, in the selected list.</summary>
 	internal static void CreatePhotoWaypointAtPosition(geo.Position_t* aPosition, string aPhotoPath)
 	{
 		EngineStandIn_t.Keep("PhotoWaypointRequestedAt", null, new object[] { *(long*)aPosition, aPhotoPath });
+		InsertWaypoint(GetSelection().DataStore(), System.IO.Path.GetFileNameWithoutExtension(aPhotoPath), aPosition);
 	}
 
 	internal static void CreateVideoWaypointAtPosition(geo.Position_t* aPosition)

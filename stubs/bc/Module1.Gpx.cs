@@ -37,6 +37,10 @@ internal unsafe partial class Module1
 	{
 		UserItem_t vItem = NewUserItem(aTable, aName);
 		vItem.Points.AddRange(aPoints.Select(ToPosition));
+		if (aPoints.All(aPoint => aPoint.TimestampUtc.HasValue))
+		{
+			vItem.Times.AddRange(aPoints.Select(aPoint => aPoint.TimestampUtc.Value));
+		}
 		if (aPosition != null)
 		{
 			vItem.Position = ToPosition(aPosition);
@@ -82,7 +86,7 @@ internal unsafe partial class Module1
 		foreach (IntPtr vId in UserTable("Tracks", aData).Keys)
 		{
 			UserItem_t vItem = UserItemOf((void*)vId);
-			GpxTrackSegment vSegment = new GpxTrackSegment(new ImmutableGpxWaypointTable(vItem.Points.Select(ToGpxPoint)), null);
+			GpxTrackSegment vSegment = new GpxTrackSegment(new ImmutableGpxWaypointTable(vItem.Points.Select((aPoint, aIndex) => vItem.Times.Count == vItem.Points.Count ? ToGpxPoint(aPoint).WithTimestampUtc(vItem.Times[aIndex]) : ToGpxPoint(aPoint))), null);
 			vGpx.Tracks.Add(new GpxTrack().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithSegments(ImmutableArray.Create(vSegment)));
 		}
 		WriteGpxFile(aFile, vGpx);

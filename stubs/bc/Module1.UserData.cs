@@ -31,6 +31,8 @@ internal sealed class UserItem_t
 	internal IntPtr Item;
 	internal long Position;
 	internal List<long> Points = new List<long>();
+	/// <summary>A track's point times (UTC) where known, one a point.</summary>
+	internal List<DateTime> Times = new List<DateTime>();
 	internal gdb.Symbol_t Symbol;
 	internal DisplayModeTag_t DisplayMode;
 	internal string Notes = string.Empty;
@@ -393,6 +395,7 @@ internal unsafe partial class Module1
 		{
 			vCopy.Position = vSource.Position;
 			vCopy.Points.AddRange(vSource.Points);
+			vCopy.Times.AddRange(vSource.Times);
 			vCopy.Symbol = vSource.Symbol;
 			vCopy.DisplayMode = vSource.DisplayMode;
 			vCopy.Notes = vSource.Notes;

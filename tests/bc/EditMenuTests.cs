@@ -1,6 +1,11 @@
 extern alias bcapp;
+using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Linq;
+using System.Text;
 using System.Reflection;
 using System.Windows.Forms;
 using bcapp::bc;
@@ -58,6 +63,51 @@ namespace Tests.bc {
 				}
 				Assert.Equal(5, TrackTag_t.Track("Filtered ride").Points);
 			}));
+		}
+			/// <summary>A small JPEG whose EXIF data says it was taken at aTaken.</summary>
+		private static void WritePhoto(string aFile, string aTaken) {
+			MemoryStream vJpeg = new MemoryStream();
+			using (Bitmap vBitmap = new Bitmap(8, 8)) {
+				vBitmap.Save(vJpeg, ImageFormat.Jpeg);
+			}
+			MemoryStream vTiff = new MemoryStream();
+			BinaryWriter vWriter = new BinaryWriter(vTiff);
+			vWriter.Write(Encoding.ASCII.GetBytes("II"));
+			vWriter.Write((ushort)42); vWriter.Write(8u); vWriter.Write((ushort)1);
+			vWriter.Write((ushort)0x0132); vWriter.Write((ushort)2); vWriter.Write(20u); vWriter.Write(26u); vWriter.Write(0u);
+			vWriter.Write(Encoding.ASCII.GetBytes(aTaken + "\0"));
+			byte[] vImage = vJpeg.ToArray();
+			int vLength = 2 + 6 + (int)vTiff.Length;
+			File.WriteAllBytes(aFile, vImage.Take(2).Concat(new byte[] { 0xFF, 0xE1, (byte)(vLength >> 8), (byte)vLength }).Concat(Encoding.ASCII.GetBytes("Exif\0\0")).Concat(vTiff.ToArray()).Concat(vImage.Skip(2)).ToArray());
+		}
+
+		[Fact]
+		public void GeotagPlacesAFoldersPhotosOnTheTrackByTimeAndRefusesAnEmptyFolder() {
+			string vFolder = Path.Combine(Path.GetTempPath(), "geotag-" + Guid.NewGuid());
+			Directory.CreateDirectory(vFolder);
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => InList("Photo walk", aSelection => {
+				// A track north from 500000000 semicircles, a point every minute from 10:00 UTC.
+				List<long> vPoints = Enumerable.Range(0, 3).Select(aIndex => (long)(500000000 + aIndex * 1000)).ToList();
+				bcapp::Module1.UserItemOf(bcapp::Module1.InsertTrack(aSelection.DataStore(), "Walk with photos", vPoints)).Times.AddRange(Enumerable.Range(0, 3).Select(aIndex => new DateTime(2026, 12, 1, 10, aIndex, 0, DateTimeKind.Utc)));
+				aSelection.Set(TrackTag_t.Track("Walk with photos"));
+				using (GeoTagDialog_t vDialog = new GeoTagDialog_t(aMainForm)) {
+					vDialog.Show();
+					vDialog.Controls.Find("mPathTextBox", true).Single().Text = vFolder;
+					Click(vDialog, "HandleNextClicked");
+					Assert.Same(vDialog.LocationPage, vDialog.Controls.Find("mMainLayout", true).Single().Controls[0]);
+
+					WritePhoto(Path.Combine(vFolder, "a.jpg"), "2026:12:01 10:00:30");
+					WritePhoto(Path.Combine(vFolder, "b.jpg"), "2026:12:01 10:01:00");
+					Click(vDialog, "HandleNextClicked");
+					Click(vDialog, "HandleNextClicked");
+					Click(vDialog, "HandleNextClicked");
+					Assert.Same(vDialog.ResultsPage, vDialog.Controls.Find("mMainLayout", true).Single().Controls[0]);
+					ListView vResults = (ListView)vDialog.ResultsPage.Controls.Find("mGeoTagResults", true).Single();
+					Assert.Equal(new[] { 500000500L, 500001000L }, bcapp::Module1.GeoTagPhotos(vDialog.GeoTaggedPhotos).Select(aPhoto => aPhoto.Position));
+					Assert.Equal(new[] { "a.jpg: ", "b.jpg: " }, vResults.Items.Cast<ListViewItem>().Select(aItem => aItem.Text.Substring(0, 7)));
+				}
+			}));
+			Directory.Delete(vFolder, true);
 		}
 	}
 }

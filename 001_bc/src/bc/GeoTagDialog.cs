@@ -329,6 +329,23 @@ internal partial class GeoTagLocationPage_t : WizardPage_t
         return true;
     }
 
+    /// <summary>
+    /// Next takes the folder's photos and goes on to the options; a folder that is missing or
+    /// holds no photo that says when it was taken is refused with a tip on the box.
+    /// </summary>
+    public override unsafe void HandleNextClicked(object sender, EventArgs e)
+    {
+        string vFolder = mPathTextBox.Text.Trim();
+        if (!System.IO.Directory.Exists(vFolder) || Module1.LoadGeoTagPhotos(mParentDialog.PhotoMatches, vFolder) == 0)
+        {
+            mToolTip.Show("The folder holds no photos that say when they were taken.", mPathTextBox, 0, mPathTextBox.Height);
+            return;
+        }
+        mParentDialog.Options.GeoTagDirectory = vFolder;
+        mParentDialog.Options.Save();
+        mParentDialog.ShowPage(mParentDialog.OptionsPage);
+    }
+
     private void InitializeComponent()
     {
         components = new Container();
@@ -473,6 +490,20 @@ internal partial class GeoTagOptionsPage_t : WizardPage_t
     {
         // Back always returns to the location page.
         mParentDialog.ShowPage(mParentDialog.LocationPage);
+    }
+
+    /// <summary>
+    /// Next keeps the time shift (the sign button's sign on hours, minutes and seconds) and the
+    /// waypoint choice, places the photos on the active track and shows the preview.
+    /// </summary>
+    public override unsafe void HandleNextClicked(object sender, EventArgs e)
+    {
+        double vShift = (double)(mHours.Value * 3600 + mMinutes.Value * 60 + mSeconds.Value);
+        *(double*)mParentDialog.TimeShift = mSignButton.Text.Contains("-") ? -vShift : vShift;
+        mParentDialog.Options.CreateWaypoints = mCreateWaypointsOption.Checked;
+        mParentDialog.Options.Save();
+        Module1.PlaceGeoTagPhotos(mParentDialog.PhotoMatches, Module1.GetActiveData().ActiveTrack(), mParentDialog.TimeShift);
+        mParentDialog.ShowPage(mParentDialog.PreviewPage);
     }
 
     private void InitializeComponent()

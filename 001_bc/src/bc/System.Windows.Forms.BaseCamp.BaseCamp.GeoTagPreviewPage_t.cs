@@ -37,6 +37,30 @@ namespace bc {
 		}
 
 		/// <summary>
+		/// The photos found, checked where the track gave them a position; the others carry the
+		/// warning image.
+		/// </summary>
+		public override unsafe void SetDefaultState() {
+			this.mPhotoListView.Items.Clear();
+			foreach (GeoTagPhoto_t vPhoto in Module1.GeoTagPhotos(this.mParentDialog.PhotoMatches)) {
+				ListViewItem vItem = this.mPhotoListView.Items.Add(System.IO.Path.GetFileName(vPhoto.Path));
+				vItem.Tag = vPhoto.Path;
+				vItem.Checked = vPhoto.Placed;
+				vItem.ImageIndex = vPhoto.Placed ? -1 : 0;
+			}
+		}
+
+		/// <summary>Next tags the checked photos and shows the results.</summary>
+		public override unsafe void HandleNextClicked(object sender, EventArgs e) {
+			System.Collections.Generic.List<string> vChosen = new System.Collections.Generic.List<string>();
+			foreach (ListViewItem vItem in this.mPhotoListView.CheckedItems) {
+				vChosen.Add((string)vItem.Tag);
+			}
+			Module1.TagGeoTagPhotos(this.mParentDialog.PhotoMatches, this.mParentDialog.GeoTaggedPhotos, this.mParentDialog.GeoTagFailedPhotos, vChosen, this.mParentDialog.Options.CreateWaypoints);
+			this.mParentDialog.ShowPage(this.mParentDialog.ResultsPage);
+		}
+
+		/// <summary>
 		/// Back always returns to the dialog's options page.
 		/// </summary>
 		public override void HandleBackClicked(object sender, EventArgs e) {

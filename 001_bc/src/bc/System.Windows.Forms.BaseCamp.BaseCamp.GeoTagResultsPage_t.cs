@@ -34,6 +34,21 @@ namespace bc {
 			return true;
 		}
 
+		/// <summary>Each tagged photo with the position it was given, then each that failed.</summary>
+		public override unsafe void SetDefaultState() {
+			this.mGeoTagResults.Items.Clear();
+			foreach (GeoTagPhoto_t vPhoto in Module1.GeoTagPhotos(this.mParentDialog.GeoTaggedPhotos)) {
+				long vPosition = vPhoto.Position;
+				using (PositionTag_t vTag = new PositionTag_t((geo.Position_t*)&vPosition)) {
+					this.mGeoTagResults.Items.Add(System.IO.Path.GetFileName(vPhoto.Path) + ": " + Module1.FormatPositionWithGeoSettings(vTag));
+				}
+			}
+			foreach (GeoTagPhoto_t vPhoto in Module1.GeoTagPhotos(this.mParentDialog.GeoTagFailedPhotos)) {
+				this.mGeoTagResults.Items.Add(System.IO.Path.GetFileName(vPhoto.Path), 0);
+			}
+			this.mConfirmation.Text = Module1.GeoTagPhotos(this.mParentDialog.GeoTaggedPhotos).Count + " photos geotagged.";
+		}
+
 		/// <summary>
 		/// Back leads to the dialog's location page, not the preview page.
 		/// </summary>
