@@ -328,12 +328,13 @@ namespace bc
       }
       foreach (string key in keys)
         mGroups.Remove(key);
-      Module1.GetDisplayGroupManager().RemoveDisplayGroup(aGroup);
+      Module1.GetDisplayGroupManager().RemoveDisplayGroupComplete(aGroup);
     }
 
     /// <summary>
     /// A found device goes under the group of its physical device (made on first sight), is
-    /// shown, checked for the express offer when it holds maps, and announced.
+    /// shown and initialized (a data device reads its data), checked for the express offer when
+    /// it holds maps, and announced.
     /// </summary>
     private void AddFoundDevice(Device_t aDevice, List<Device_t> aSource)
     {
@@ -351,6 +352,7 @@ namespace bc
       if (group != null)
         aDevice.SetParent(group);
       Module1.GetDisplayGroupManager().AddDisplayGroup(aDevice, false);
+      aDevice.Initialize();
       MapDevice_t mapDevice = aDevice as MapDevice_t;
       if (mapDevice != null)
         CheckDorlerenExpressEligibility(mapDevice);
@@ -444,6 +446,8 @@ namespace bc
       Module1.GetDisplayGroupManager().AddDisplayGroup(mGroup, false);
       Module1.GetMapManager().MapError += HandleMapReadError;
       mUnitInfoClient.DevicePreloadedMapUpdateInfoFetched += HandleDevicePreloadedMapUpdateInfoFetched;
+      // The first tick runs the first drive search, whose end starts the timer again.
+      mTimer.Start();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -611,7 +615,7 @@ namespace bc
       EventHandler handler = DeviceRemovedEvent;
       if (handler is not null)
         handler(aDevice, new EventArgs());
-      Module1.GetDisplayGroupManager().RemoveDisplayGroup(aDevice);
+      Module1.GetDisplayGroupManager().RemoveDisplayGroupComplete(aDevice);
       // Empty groups are pruned last, once the device's display group is gone, so the group no
       // longer counts it.
       RemoveEmptyGroups(groupTag);

@@ -4,7 +4,7 @@ namespace bc
 /// <summary>
 /// Mass-storage device base; always reports a unit id, software version and part number.
 /// </summary>
-internal abstract class DorlerenMassStorage_t : DataDevice_t
+internal abstract partial class DorlerenMassStorage_t : DataDevice_t
 {
     /// <summary>
     /// Hands out a new handle on the same device file, which takes its own reference. The caller

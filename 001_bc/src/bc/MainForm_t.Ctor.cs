@@ -104,6 +104,8 @@ namespace bc
             mFolderList.Initialize(this);
             mFolderDataList.Initialize(this, mStatusLabel);
             StatusLabelController_t.Instance.Initialize(mStatusLabel);
+            // The send and receive buttons follow the selection.
+            mDeviceTransferToolStrip.Initialize();
 
             InitializeLayout();
             HandleMapViewsRequested();

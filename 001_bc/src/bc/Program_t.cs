@@ -34,6 +34,9 @@ namespace bc
                 }
             }
 
+            // The Devices group is registered and the drives are searched for units, again on each
+            // device-change message that the main window gets.
+            Module1.GetDeviceManager().Initialize();
             CommandLineInfo_t vCommandLineInfo = new CommandLineInfo_t(aArgs);
             using (MainForm_t vMainForm = new MainForm_t(vCommandLineInfo))
             {

@@ -131,14 +131,26 @@ internal partial class TimerDeviceFinder_t : IDisposable
     }
 
     /// <summary>
-    /// Each new drive's media gives its data and map devices; a drive that can't be opened is
-    /// reported.
+    /// Each new drive's unit or media gives its data and map devices; a drive that can't be
+    /// opened is reported.
     /// </summary>
     private unsafe void AddNewDrives(HashSet<char> aDriveLetters)
     {
         foreach (char letter in aDriveLetters)
         {
             string root = letter + ":\\";
+            // A unit that mounts as a drive gives its own devices; other media are plain cards.
+            using (NativeInterop.MassStorageHandle unit = new NativeInterop.MassStorageHandle())
+            {
+                unit.Set(Module1.OpenMassStorage(root));
+                if (unit.Get() != null)
+                {
+                    MassStorageFactory_t unitFactory = new MassStorageFactory_t();
+                    unitFactory.DiscoverAllDevices(unit, false, null);
+                    this.mAddedDevices.AddRange(unitFactory.Devices());
+                    continue;
+                }
+            }
             using (NativeInterop.RemovableMediaHandle media = new NativeInterop.RemovableMediaHandle())
             {
                 media.Set(Module1.OpenRemovableMedia(root));
@@ -155,8 +167,8 @@ internal partial class TimerDeviceFinder_t : IDisposable
     }
 
     /// <summary>
-    /// Collects ready removable drives, skipping A and B in either case. A drive that is not ready
-    /// is left out and counts as removed.
+    /// Collects ready removable drives, skipping A and B in either case, and the drives of the
+    /// units that the engine sees. A drive that is not ready is left out and counts as removed.
     /// </summary>
     private HashSet<char> GetNewDriveLetters()
     {
@@ -177,6 +189,7 @@ internal partial class TimerDeviceFinder_t : IDisposable
                 driveLetters.Add(letter);
             }
         }
+        driveLetters.UnionWith(Module1.GetMassStorageDriveLetters());
         return driveLetters;
     }
 

@@ -501,7 +501,7 @@ namespace bc {
 
 
 namespace bc {
-    internal class MassStorageFactory_t
+    internal partial class MassStorageFactory_t
     {
         #region Member Data
         private global::System.Collections.Generic.List<bc.Device_t> mDevices = new global::System.Collections.Generic.List<bc.Device_t>();
