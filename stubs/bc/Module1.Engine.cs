@@ -955,11 +955,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string>("FormatFreeSpace", aDevice);
 	}
 
-	internal static string FormatPositionWithGeoSettings(bc.PositionTag_t aArg1)
-	{
-		return EngineStandIn_t.Answer<string>("FormatPositionWithGeoSettings", aArg1);
-	}
-
 	internal static unsafe void FreeAfiBuffer(Standard.NativeRecord* aRecord)
 	{
 		EngineStandIn_t.Keep("FreeAfiBuffer", (IntPtr)aRecord, null);
@@ -1291,9 +1286,15 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("ProductUpdateSettings", null);
 	}
 
+	/// <summary>
+	/// The profile's route preferences (a 136-byte block, empty at first) as a copy to edit: what the
+	/// panel changes in it is the profile's only once SaveProfileRouteCalculationData keeps it.
+	/// </summary>
 	internal static unsafe void* GetProfileRouteCalculationData(void* aArg1, int aArg2)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("ProfileRouteCalculationData", (IntPtr)aArg1);
+		void* vEdited = EmptyBlock("ProfileRouteCalculationDataEdited", aArg2, 136u);
+		memmove(vEdited, EmptyBlock("ProfileRouteCalculationData", aArg2, 136u), 136u);
+		return vEdited;
 	}
 
 	internal static unsafe bc.ProfileSelection_t* GetProfileSelection()
@@ -1316,9 +1317,12 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<int>("Score", (IntPtr)aA);
 	}
 
+	private static readonly string[] sSearchTypeNames = { "Points of Interest", "Addresses", "Trails", "User Data", "Online Listings", "Adventures", string.Empty };
+
+	/// <summary>The name the find engine gives a search type.</summary>
 	internal static string GetSearchTypeName(bc.SearchType_t aArg1)
 	{
-		return EngineStandIn_t.Answer<string>("SearchTypeName", aArg1);
+		return sSearchTypeNames[(int)aArg1];
 	}
 
 	/// <summary>The language picked for the program (as kept); none picked, the user interface culture's.</summary>
@@ -1482,14 +1486,26 @@ internal partial class Module1
 		EngineStandIn_t.Keep("InitializeAdventureManager", (IntPtr)aImpl, null);
 	}
 
+	/// <summary>
+	/// The native crash handler: Mono hands an exception that a window's handler lets out to
+	/// Application.ThreadException instead of letting it leave Application.Run, so it takes the
+	/// fatal path there, and the program's message loop ends as the exception would have ended it.
+	/// </summary>
 	internal static void InitializeCrashHandling()
 	{
-		EngineStandIn_t.Keep("InitializeCrashHandling", null, null);
+		System.Windows.Forms.Application.ThreadException += HandleThreadException;
 	}
 
+	internal static void HandleThreadException(object aSender, System.Threading.ThreadExceptionEventArgs aArgs)
+	{
+		ReportFatalException(aArgs.Exception);
+		System.Windows.Forms.Application.ExitThread();
+	}
+
+	/// <summary>The native error logging starts with AppLifeCycle's start (analytics).</summary>
 	internal static void InitializeErrorLogging()
 	{
-		EngineStandIn_t.Keep("InitializeErrorLogging", null, null);
+		AppLifeCycle.Errors.Startup();
 	}
 
 	internal static void InitializeFlowPanel(System.Windows.Forms.FlowLayoutPanel aFlowPanel)
@@ -2257,11 +2273,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("PasteTrackpointsToActiveTrack_Enabled", null);
 	}
 
-	internal static string pdx()
-	{
-		return EngineStandIn_t.Answer<string>("pdx", null);
-	}
-
 	internal static unsafe void* pfl(App.Core.lz* aArg1)
 	{
 		return (void*)EngineStandIn_t.Answer<IntPtr>("pfl", (IntPtr)aArg1);
@@ -2483,16 +2494,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string[]>("qfn", aFileDropValues);
 	}
 
-	internal static void qfx()
-	{
-		EngineStandIn_t.Keep("qfx", null, null);
-	}
-
-	internal static void qfz()
-	{
-		EngineStandIn_t.Keep("qfz", null, null);
-	}
-
 	internal static unsafe void qgj(bhg* aA, uint aArg2)
 	{
 		EngineStandIn_t.Keep("qgj", (IntPtr)aA, new object[] { aArg2 });
@@ -2581,7 +2582,7 @@ internal partial class Module1
 
 	internal static string qto(bc.SearchType_t aSearchType)
 	{
-		return EngineStandIn_t.Answer<string>("qto", aSearchType);
+		return GetSearchTypeName(aSearchType);
 	}
 
 	internal static unsafe void quw(bfk* aArg1)
@@ -2831,11 +2832,6 @@ internal partial class Module1
 	internal static unsafe object rsp(std.ft* aArg1)
 	{
 		return EngineStandIn_t.Answer<object>("rsp", (IntPtr)aArg1);
-	}
-
-	internal static void rtc(bc.MainForm_t aArg1, bc.MainForm_t aArg2)
-	{
-		EngineStandIn_t.Keep("rtc", aArg1, new object[] { aArg2 });
 	}
 
 	internal static unsafe geo.Polyline_t* RubberBandViaPoints(bc.RubberBandImpl_t* aRubberBandImpl)
@@ -3170,11 +3166,6 @@ internal partial class Module1
 	internal static unsafe App.Core.TimeSpan_t* tig(App.Core.aaj* aArg1)
 	{
 		return (App.Core.TimeSpan_t*)EngineStandIn_t.Answer<IntPtr>("tig", (IntPtr)aArg1);
-	}
-
-	internal static bool tjf()
-	{
-		return EngineStandIn_t.Answer<bool>("tjf", null);
 	}
 
 	internal static void tku(System.Drawing.Graphics aArg1, System.Drawing.Rectangle aArg2, System.Drawing.Color aColor, string aArg4, System.Drawing.Color aForeColor, System.Drawing.Font aFont)

@@ -38,6 +38,17 @@ namespace bc
 
             InitializeComponent();
 
+            // The start switches: with /Disable3D the window has no 3D view (its views can't be
+            // chosen); the maps named with /MapFile and /BaseMap go to the device manager.
+            Module1.GetUserSettings().Disable3dView = aCommandLineInfo.Disable3dView;
+            if (Module1.GetUserSettings().Disable3dView)
+            {
+                mMapViewSplitter.Panel2.Controls.Remove(mMapView3d);
+                mMapView3d.Dispose();
+                mMapView3d = null;
+            }
+            Module1.GetDeviceManager().AddMapsFromFile(aCommandLineInfo.MapsFromFile, aCommandLineInfo.BaseMapsFromFile);
+
             // The folder filters sit in a panel that a display group with its own UI takes over.
             mDisplayGroupContentPanel = new Panel();
             mDisplayGroupContentPanel.Dock = DockStyle.Fill;
@@ -77,6 +88,10 @@ namespace bc
             Updates.Model().PropertyChanged += HandleSoftwareUpdateStatusChange;
             Updates.Model().PromptForSoftwareUpdate += HandleTimeToPromptForSoftwareUpdate;
             Application.Idle += HandleApplicationIdle;
+            // Help > Send Map Error Report reports on the map's centre; the software update check
+            // starts with the window (Help > Install Update shows once an update is ready).
+            mHelpMenu.SendMapErrorReportClicked += HandleSendMapErrorReportClicked;
+            Updates.Model().Initialize();
 
             // The task dialog is WPF: where its assemblies can't be loaded (Mono reports a missing
             // WPF assembly as a bad image when it resolves the controller's window field), the
@@ -87,7 +102,7 @@ namespace bc
             }
             catch (Exception vException) when (vException is FileNotFoundException || vException is TypeLoadException || vException is BadImageFormatException)
             {
-                Errors.LogError(vException);
+                Errors.LogNonFatalError(vException, "The task dialog is not available.");
             }
 
             // The library, adventures and cloud storage register their groups, which the folder
@@ -103,9 +118,17 @@ namespace bc
             // status bar.
             mFolderList.Initialize(this);
             mFolderDataList.Initialize(this, mStatusLabel);
+            mFolderDataListHeaderPanel.Initialize(mFolderDataList);
             StatusLabelController_t.Instance.Initialize(mStatusLabel);
             // The send and receive buttons follow the selection.
             mDeviceTransferToolStrip.Initialize();
+
+            // The find view shows its panels in the pane beside the map and follows the find box;
+            // the find controller drives it while this window lives.
+            mFindView = new FindView_t();
+            mFindView.Initialize((FindComboBox_t)mFindComboBoxHost.FindComboBox, mContentFindSplitter);
+            FindController_t.Instance.Initialize(mFindView);
+            Disposed += (aSender, aArgs) => FindController_t.Instance.Initialize(null);
 
             InitializeLayout();
             HandleMapViewsRequested();

@@ -53,6 +53,7 @@ namespace bc
         private bool mInFullScreenMode;
 
         private bool m3dViewManualOnly;
+        private bool mRestartAfterRestore;
 
         private bool mSuspended;
 
@@ -3595,6 +3596,17 @@ namespace bc
             DisplayWelcomeUI();
         }
 
+        /// <summary>
+        /// The map error report from the Help menu is about the map's centre, as the map's
+        /// context menu reports on the point that was clicked.
+        /// </summary>
+        private unsafe void HandleSendMapErrorReportClicked(object sender, EventArgs e)
+        {
+            geo.Position_t vCenter;
+            Module1.GetMapCenter(&vCenter);
+            Module1.SendMapErrorReport(&vCenter);
+        }
+
         private unsafe void HandleJoinTrackClicked(object sender, EventArgs e)
         {
             Module1.GetUserDataEditor().JoinTracks(Module1.GetSelection().Trks());
@@ -3773,8 +3785,9 @@ namespace bc
                 return;
             }
 
-            Module1.GetDisplayGroupManager().CloseProperties();
-            Module1.GetApplication().Restart();
+            // The restart waits until the dialog has closed (see Restore): a window closed under
+            // the modal dialog would leave the message loop running.
+            mRestartAfterRestore = true;
         }
 
         private void HandleFilterClicked(object aSender, EventArgs aArgs)
@@ -4255,6 +4268,21 @@ namespace bc
         /// </summary>
         private void HandleFileNewMenuOpening(object sender, EventArgs e)
         {
+            // New List and New List Folder stand above the separator for a group that takes
+            // children, built as the folder list's menu builds them.
+            while (mFileNewMenuItem.DropDownItems.IndexOf(mFileNewMenuToolStripSeparator1) > 0)
+            {
+                mFileNewMenuItem.DropDownItems.RemoveAt(0);
+            }
+            DisplayGroup_t vGroup = Module1.GetSelection().SelectedDisplayGroup();
+            if (vGroup != null && vGroup.CanCreateChild)
+            {
+                mFileNewMenuItem.DropDownItems.Insert(0, new ToolStripMenuItem(Module1.GetResourceManager().GetString("New List"), null, HandleFileNewListClicked) { Tag = vGroup, Name = "mFileNewListMenuItem" });
+                if (vGroup is ListTag_t || vGroup is ListFolderTag_t)
+                {
+                    mFileNewMenuItem.DropDownItems.Insert(1, new ToolStripMenuItem(Module1.GetResourceManager().GetString("New List Folder"), null, HandleFileNewListFolderClicked) { Tag = vGroup, Name = "mFileNewListFolderMenuItem" });
+                }
+            }
             bool vDestination = Module1.GetUserDataEditor().HasValidDataDestination();
             foreach (ToolStripItem vItem in mFileNewMenuItem.DropDownItems)
             {
@@ -4297,6 +4325,11 @@ namespace bc
                 vDialog.ShowDialog();
                 vDialog.PreProcess -= HandleRestorePreProcess;
                 vDialog.PostProcess -= HandleRestorePostProcess;
+            }
+            if (mRestartAfterRestore)
+            {
+                Module1.GetDisplayGroupManager().CloseProperties();
+                Module1.GetApplication().Restart();
             }
         }
 
@@ -4389,10 +4422,13 @@ namespace bc
         /// </summary>
         private void PromptForInstallUpdate()
         {
-            string vText = string.Format("An update of {0} is ready to install. Install it now? {0} will close.", AppMetaData.ProductName);
-            if (MessageBox.Show(this, vText, "Software update", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes && Updates.LaunchInstaller())
+            string vText = string.Format("Version {1} of {0} is ready to install. Install it now? {0} will close.", AppMetaData.ProductName, Updates.Model().VersionNumber);
+            using (SoftwareUpdateDialog_t vDialog = new SoftwareUpdateDialog_t(vText, Updates.Model().ReleaseNotes))
             {
-                Close();
+                if (vDialog.ShowDialog(this) == DialogResult.OK && Updates.LaunchInstaller())
+                {
+                    Close();
+                }
             }
         }
 

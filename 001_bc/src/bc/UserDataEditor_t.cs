@@ -802,7 +802,9 @@ namespace bc
 
 		public bool CanSendGroup(DisplayGroup_t aSource, DisplayGroup_t aDestination, ref string aSendCompatabilityErrorMsg)
 		{
-			if (aSource == null || aSource == aDestination || !aSource.IsReady || !aDestination.IsReady || aDestination.GetMergeTarget(aSource) == null)
+			// The destination only has to take data or children: its merge target, which may ask
+			// the user (a list folder's list), is chosen when the group is sent.
+			if (aSource == null || aSource == aDestination || !aSource.IsReady || !aDestination.IsReady || (!aDestination.CanSendDataTo && !aDestination.CanCreateChild))
 			{
 				return false;
 			}
