@@ -19,7 +19,6 @@ namespace bc
 				vHeader.HeaderLabel.Text = Module1.GetSearchTypeName(vSearchType);
 				vHeader.MoreButton.Tag = vSearchType;
 				vHeader.MoreButton.Click += HandleMoreButtonClick;
-				vHeader.Visible = false;
 				mHeaders[vSearchType] = vHeader;
 				mResultsList.AddListItem(vHeader);
 			}
