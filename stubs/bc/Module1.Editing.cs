@@ -312,8 +312,9 @@ internal partial class Module1
 		DownloadOverlaysAgain(aOverlays);
 	}
 
-	// ---- Map display and view: the position and scale the code sets, no drawing. The map events
-	// observing a display hear when its scale, bearing or size changes (its aspect).
+	// ---- Map display and view: each display keeps its view (centre, zoom level, bearing, size)
+	// and converts between screen points and positions with a plain linear projection; nothing is
+	// drawn. The map events observing a display hear when its scale, bearing or size changes.
 
 	/// <summary>The map events observing the display (ConstructMapEventsObserver adds them).</summary>
 	private static List<MapEvents_t> DisplayObservers(IntPtr aDisplay)
@@ -354,6 +355,12 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<IntPtr>("DisplayOfView", (IntPtr)aView);
 	}
 
+	/// <summary>The view of a display, or of the display a scale, projector or nearest search (the display itself) belongs to.</summary>
+	internal static unsafe DisplayView_t ViewOf(void* aDisplayOrView)
+	{
+		return EngineStandIn_t.Answer<DisplayView_t>("DisplayView", (IntPtr)aDisplayOrView) ?? EngineStandIn_t.Answer<DisplayView_t>("DisplayView", DisplayOfView(aDisplayOrView)) ?? new DisplayView_t();
+	}
+
 	internal static unsafe void CreateMapDisplay(NativeInterop.NativeDisplayHandle aDisplay, tdb.ProductSelection_t* aProductSelection, mpl.MapFactory_t* aMapFactory, map.MapCache_t* aMapCache, map.Orientation_t aOrientation)
 	{
 		// The display is a block of its own, so each view's scale, projector and observers are its own.
@@ -362,6 +369,7 @@ internal partial class Module1
 		*(long*)(vDisplay + 8) = 0;
 		aDisplay.Reset((MapDisplay_t*)vDisplay);
 		EngineStandIn_t.Keep("MapDisplay", (IntPtr)vDisplay, new object[] { (IntPtr)aProductSelection, (IntPtr)aMapFactory, (IntPtr)aMapCache, aOrientation });
+		EngineStandIn_t.Keep("DisplayView", (IntPtr)vDisplay, new DisplayView_t());
 	}
 
 	internal static unsafe map.ScaleIntf_t* DisplayScale(map.DisplayIntf_t* aDisplay)
@@ -380,53 +388,59 @@ internal partial class Module1
 
 	internal static unsafe void ResizeDisplay(MapDisplay_t* aDisplay, int aWidth, int aHeight)
 	{
+		DisplayView_t vView = ViewOf(aDisplay);
 		System.Drawing.Size vSize = new System.Drawing.Size(aWidth, aHeight);
-		if (EngineStandIn_t.Answer<System.Drawing.Size>("DisplaySize", (IntPtr)aDisplay) != vSize)
+		if (vView.Size != vSize)
 		{
-			EngineStandIn_t.Keep("DisplaySize", (IntPtr)aDisplay, vSize);
+			vView.Size = vSize;
 			DisplayAspectChanged((IntPtr)aDisplay, false, true);
 		}
 	}
 
-	/// <summary>The pan offsets add up.</summary>
+	/// <summary>The centre moves by aDx, aDy pixels.</summary>
 	internal static unsafe void PanScale(map.ScaleIntf_t* aScale, int aDx, int aDy)
 	{
-		System.Drawing.Point vOffset = EngineStandIn_t.Answer<System.Drawing.Point>("PanOffset", (IntPtr)aScale);
-		EngineStandIn_t.Keep("PanOffset", (IntPtr)aScale, new System.Drawing.Point(vOffset.X + aDx, vOffset.Y + aDy));
+		DisplayView_t vView = ViewOf(aScale);
+		vView.Pan(aDx, aDy);
 		DisplayAspectChanged(DisplayOfView(aScale), false, false);
 	}
 
 	internal static unsafe void SetScaleZoomLevel(map.ScaleIntf_t* aScale, uint aZoomLevel)
 	{
-		EngineStandIn_t.Keep("ZoomLevel", (IntPtr)aScale, aZoomLevel);
+		ViewOf(aScale).ZoomLevel = Math.Min(aZoomLevel, DisplayView_t.gcMaxZoomLevel);
 		DisplayAspectChanged(DisplayOfView(aScale), true, false);
 	}
 
-	/// <summary>The scale takes the reference scale's zoom level (the mini map follows the main view's).</summary>
+	/// <summary>The scale takes the reference scale's centre and zoom level (the mini map follows the main view's).</summary>
 	internal static unsafe void FollowReferenceScale(map.ScaleIntf_t* aScale, MapDisplay.GeoScaleIntf_t* aReference)
 	{
-		SetScaleZoomLevel(aScale, EngineStandIn_t.Answer<uint>("ZoomLevel", (IntPtr)aReference));
+		DisplayView_t vReference = ViewOf(aReference);
+		DisplayView_t vView = ViewOf(aScale);
+		vView.Latitude = vReference.Latitude;
+		vView.Longitude = vReference.Longitude;
+		SetScaleZoomLevel(aScale, vReference.ZoomLevel);
 	}
 
 	/// <summary>One zoom level in or out; level 0 is the widest.</summary>
 	internal static unsafe void ZoomScale(map.ScaleIntf_t* aScale, bool aZoomIn)
 	{
-		uint vLevel = EngineStandIn_t.Answer<uint>("ZoomLevel", (IntPtr)aScale);
+		uint vLevel = ViewOf(aScale).ZoomLevel;
 		SetScaleZoomLevel(aScale, aZoomIn ? vLevel + 1 : (vLevel > 0 ? vLevel - 1 : 0));
 	}
 
 	/// <summary>The bearing turns by the delta (kept within 0 to 360); the pitch is the one given.</summary>
 	internal static unsafe void RotateProjector(map.ProjectorIntf_t* aProjector, float aBearingDelta, double aPitch)
 	{
-		double vBearing = (EngineStandIn_t.Answer<double>("Bearing", (IntPtr)aProjector) + aBearingDelta) % 360.0;
-		EngineStandIn_t.Keep("Bearing", (IntPtr)aProjector, vBearing < 0 ? vBearing + 360.0 : vBearing);
-		EngineStandIn_t.Keep("Pitch", (IntPtr)aProjector, aPitch);
+		DisplayView_t vView = ViewOf(aProjector);
+		double vBearing = (vView.Bearing + aBearingDelta) % 360.0;
+		vView.Bearing = vBearing < 0 ? vBearing + 360.0 : vBearing;
+		vView.Pitch = aPitch;
 		DisplayAspectChanged(DisplayOfView(aProjector), false, false);
 	}
 
 	internal static unsafe void AlignNorth(MapDisplay.DisplayIntf_t* aDisplay)
 	{
-		EngineStandIn_t.Keep("Bearing", (IntPtr)DisplayProjector((map.DisplayIntf_t*)aDisplay), 0.0);
+		ViewOf(aDisplay).Bearing = 0.0;
 		DisplayAspectChanged((IntPtr)aDisplay, false, false);
 	}
 

@@ -975,9 +975,19 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string>("FormatFreeSpace", aDevice);
 	}
 
-	internal static string FormatPositionWithGeoSettings(bc.PositionTag_t aArg1)
+	/// <summary>The position as kept for it; else in degrees and minutes (hddd° mm.mmm').</summary>
+	internal static unsafe string FormatPositionWithGeoSettings(bc.PositionTag_t aArg1)
 	{
-		return EngineStandIn_t.Answer<string>("FormatPositionWithGeoSettings", aArg1);
+		string vKept = EngineStandIn_t.Answer<string>("FormatPositionWithGeoSettings", aArg1);
+		if (vKept != null || aArg1 == null)
+		{
+			return vKept;
+		}
+		double vLatitude = DisplayView_t.LatitudeOf(aArg1.NativePosition);
+		double vLongitude = DisplayView_t.LongitudeOf(aArg1.NativePosition);
+		return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1:00}\u00B0 {2:00.000}' {3}{4:000}\u00B0 {5:00.000}'",
+			vLatitude < 0 ? "S" : "N", Math.Floor(Math.Abs(vLatitude)), Math.Abs(vLatitude) % 1.0 * 60.0,
+			vLongitude < 0 ? "W" : "E", Math.Floor(Math.Abs(vLongitude)), Math.Abs(vLongitude) % 1.0 * 60.0);
 	}
 
 	internal static unsafe void FreeAfiBuffer(Standard.NativeRecord* aRecord)
@@ -1261,9 +1271,16 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("OverlayArea", (IntPtr)aArg1);
 	}
 
+	/// <summary>The length in metres along the polyline's positions (its vector at 4) and on to the end point.</summary>
 	internal static unsafe double GetPathLength(geo.Polyline_t* aArg1, geo.Position_t* aEndPoint)
 	{
-		return EngineStandIn_t.Answer<double>("PathLength", (IntPtr)aArg1);
+		int* vVector = (int*)((byte*)aArg1 + 4);
+		double vLength = 0.0;
+		for (int vAddress = vVector[0]; vAddress < vVector[1]; vAddress += 8)
+		{
+			vLength += PositionDistance((geo.Position_t*)vAddress, vAddress + 8 < vVector[1] ? (geo.Position_t*)(vAddress + 8) : aEndPoint);
+		}
+		return vLength;
 	}
 
 	internal static unsafe string GetPositionText(Database.Trackpoint_t* aTrackpoint)
@@ -2639,9 +2656,13 @@ internal partial class Module1
 		EngineStandIn_t.Keep("RedoLastAction", (IntPtr)aArg1, null);
 	}
 
+	/// <summary>The automatic route tools: draw, insert, divide and erase on the program's route workers.</summary>
 	internal static void RegisterAutoRouteTools(System.Collections.Generic.Dictionary<bc.ToolType_t, bc.Tool_t> aToolDictionary)
 	{
-		EngineStandIn_t.Keep("RegisterAutoRouteTools", aToolDictionary, null);
+		aToolDictionary[bc.ToolType_t.eAutoRouteCreate] = new bc.FeatureDrawTool_t(new bc.AutoRouteDraw_t());
+		aToolDictionary[bc.ToolType_t.eAutoRouteInsert] = new bc.FeatureInsertTool_t(new bc.CommonRouteInsert_t());
+		aToolDictionary[bc.ToolType_t.eAutoRouteDivide] = new bc.FeatureDivideTool_t(new bc.AutoRouteDivide_t());
+		aToolDictionary[bc.ToolType_t.eAutoRouteErase] = new bc.FeatureEraseTool_t(new bc.AutoRouteErase_t());
 	}
 
 	internal static unsafe void RegisterDisplay(MapDisplay.DisplayCollection_t* aArg1, MapDisplay.DisplayIntf_t* aDisplay)
@@ -2985,7 +3006,9 @@ internal partial class Module1
 
 	internal static unsafe void SetMasterDisplay(MapDisplay.DisplayCollection_t* aArg1, map.DisplayIntf_t* aArg2)
 	{
-		EngineStandIn_t.Keep("MasterDisplay", (IntPtr)aArg1, (IntPtr)aArg2);
+		// The collection holds its master display where GetMasterDisplay reads it.
+		*(map.DisplayIntf_t**)((byte*)aArg1 + 104) = aArg2;
+		EngineStandIn_t.Answer<bc.MapDisplayCollection_t>("MapDisplayCollection", (IntPtr)aArg1)?.OnMasterChanged((MapDisplay.DisplayIntf_t*)aArg2);
 	}
 
 	internal static unsafe void SetOverlayPosition(MapDisplay.Overlay_t* aArg1, int aArg2, int aArg3)
@@ -3693,9 +3716,11 @@ internal partial class Module1
 		return xgn((gdb.WaypointType_t*)aType);
 	}
 
+	/// <summary>The map display settings: one block the code reads and writes by offset (1352 the
+	/// profile choice, 1500 base map only, 1501 another layer over it), zeroed at first.</summary>
 	internal static unsafe MapDisplay.DisplaySettings_t* xgo()
 	{
-		return (MapDisplay.DisplaySettings_t*)EngineStandIn_t.Answer<IntPtr>("xgo", null);
+		return (MapDisplay.DisplaySettings_t*)EmptyBlock("xgo", null, 1504u);
 	}
 
 	internal static unsafe void xgp(map.DisplaySettings_t* aDisplaySettingsTPtr)
@@ -4068,9 +4093,11 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("ylm", (IntPtr)aArg1);
 	}
 
+	/// <summary>Base map only is set in the settings block, where View > Basemap Only reads it.</summary>
 	internal static unsafe void ylp(MapDisplay.DisplaySettings_t* aArg1, bool aArg2)
 	{
-		EngineStandIn_t.Keep("ylp", (IntPtr)aArg1, new object[] { aArg2 });
+		((byte*)aArg1)[1500] = aArg2 ? (byte)1 : (byte)0;
+		xgp((map.DisplaySettings_t*)aArg1);
 	}
 
 	internal static unsafe MapDisplay.DisplayIntf_t* ynj(map.DisplayCollection_t* aArg1, map.ScaleIntf_t* aArg2)

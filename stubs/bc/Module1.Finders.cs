@@ -916,10 +916,11 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("SelectedProduct", (IntPtr)aImpl, aProductId);
 	}
 
-	/// <summary>The collection's master scale: a zeroed block of its own, kept for the collection.</summary>
+	/// <summary>The collection's master scale: the master display's (before there is one, a zeroed block kept for the collection).</summary>
 	internal static MapDisplay.GeoScaleIntf_t* MasterScale(MapDisplay.DisplayCollection_t* aCollection)
 	{
-		return (MapDisplay.GeoScaleIntf_t*)EmptyBlock("MasterScale", (IntPtr)aCollection, 16u);
+		map.DisplayIntf_t* vMaster = *(map.DisplayIntf_t**)((byte*)aCollection + 104);
+		return vMaster == null ? (MapDisplay.GeoScaleIntf_t*)EmptyBlock("MasterScale", (IntPtr)aCollection, 16u) : (MapDisplay.GeoScaleIntf_t*)DisplayScale(vMaster);
 	}
 
 	// ---- Adventures' metadata set by the creation wizard, kept by the metadata's address where
@@ -1089,11 +1090,13 @@ internal unsafe partial class Module1
 		return aMemory;
 	}
 
-	/// <summary>The map position under the screen point through the search's kept inverse projection; none kept gives latitude and longitude 0.</summary>
+	/// <summary>The map position under the screen point of the display (the search the tools hold is their display).</summary>
 	internal static void ScreenToPosition(MapDisplay.NearestSearchIntf_t* aSearch, int aX, int aY, geo.Position_t* aResult)
 	{
-		Func<int, int, long> vUnproject = EngineStandIn_t.Answer<Func<int, int, long>>("Unprojection", (IntPtr)aSearch);
-		*(long*)aResult = vUnproject == null ? 0L : vUnproject(aX, aY);
+		double vLatitude;
+		double vLongitude;
+		ViewOf(aSearch).ToPosition(aX, aY, out vLatitude, out vLongitude);
+		DisplayView_t.Write(aResult, vLatitude, vLongitude);
 	}
 
 	// ---- The active track's sub-selection: a range of point indices kept with the selection.

@@ -144,7 +144,7 @@ internal unsafe partial class Module1
 
 	internal static void ZoomScaleToBox(map.ScaleIntf_t* aScale, int aLeft, int aTop, int aRight, int aBottom)
 	{
-		EngineStandIn_t.Keep("ZoomBox", (IntPtr)aScale, System.Drawing.Rectangle.FromLTRB(aLeft, aTop, aRight, aBottom));
+		ViewOf(aScale).ZoomToBox(System.Drawing.Rectangle.FromLTRB(aLeft, aTop, aRight, aBottom));
 		DisplayAspectChanged(DisplayOfView(aScale), true, false);
 	}
 

@@ -12,6 +12,14 @@ unsafe partial class AutoRouteDraw_t
 private readonly RouteHandle mRoute;
 
 /// <summary>
+/// The worker starts with no initial route.
+/// </summary>
+public AutoRouteDraw_t()
+{
+    mRoute = new RouteHandle();
+}
+
+/// <summary>
 /// Points can be added only while the route manager has an active route.
 /// </summary>
 public override bool CanContinueAdding()

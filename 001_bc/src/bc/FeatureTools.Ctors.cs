@@ -53,3 +53,20 @@ namespace bc
     }
   }
 }
+
+namespace bc
+{
+  partial class FeatureDivideTool_t
+  {
+    /// <summary>
+    /// The tool divides through aFeatureDivide, which learns of the tool (it clears the preview
+    /// when its feature changes); it starts with no position and no preview.
+    /// </summary>
+    public FeatureDivideTool_t(FeatureDivideIntf_t aFeatureDivide)
+    {
+      mFeatureDivide = aFeatureDivide;
+      mLastPosition = new PositionHandle();
+      mFeatureDivide.Initialize(this);
+    }
+  }
+}

@@ -54,9 +54,16 @@ namespace bc
             mRightSplitterButton.Dock = DockStyle.Left;
             mFolderMapSplitter.Panel2.Controls.Add(mRightSplitterButton);
 
-            // The map views' tool overlays: no class implements ToolOverlayIntf_t yet, so the list
-            // stays empty and the parts below draw no map markers.
-            List<ToolOverlayIntf_t> vMapViews = new List<ToolOverlayIntf_t>();
+            // The 2D view gets its display (the collection's master) and is the tool layer where
+            // the tools and the parts below draw; every tool works on it; the on-screen control
+            // lies over it.
+            mMapView2d.Initialize();
+            List<ToolOverlayIntf_t> vMapViews = new List<ToolOverlayIntf_t> { mMapView2d };
+            unsafe
+            {
+                Module1.vbv().AddToolTarget(mMapView2d, mMapView2d, mMapView2d.ViewController(), (NearestSearchIntf_t*)mMapView2d.Display());
+            }
+            mMapView2d.Controls.Add(new UserSettingsOnScreenControl_t(mMapView2d.ViewController()));
             mRecenterForm = new RecenterForm_t();
             mRecenterForm.Owner = this;
             mPropertiesDisplayProvider = new PropertiesDisplayProvider_t();
@@ -104,6 +111,13 @@ namespace bc
             mFolderList.Initialize(this);
             mFolderDataList.Initialize(this, mStatusLabel);
             StatusLabelController_t.Instance.Initialize(mStatusLabel);
+            // With a group selected, the drawing tool controller drives the Tools menu and the
+            // tool bars.
+            DrawingToolController_t vDrawingTools = new DrawingToolController_t();
+            mToolsMenu.Initialize(vDrawingTools);
+            mDrawingToolStrip.Initialize(vDrawingTools);
+            mEditFeaturesToolStrip.Initialize(vDrawingTools);
+            mMapToolsToolStrip.Initialize();
 
             InitializeLayout();
             HandleMapViewsRequested();

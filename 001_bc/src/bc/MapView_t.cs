@@ -5,11 +5,25 @@ namespace bc
 {
 	/// <summary>
 	/// A map panel of the main window (2D, 3D or the mini map): it owns a native display and the
-	/// view controller that moves, zooms and turns it from keys, wheel and on-screen buttons.
+	/// view controller that moves, zooms and turns it from keys, wheel and on-screen buttons. The
+	/// tools take their targets as panels; a map panel takes the focus, so keys reach it.
 	/// </summary>
-	internal abstract class MapView_t : UserControl, MapViewIntf_t
+	internal abstract class MapView_t : Panel, MapViewIntf_t
 	{
 		protected ViewController_t mViewController;
+
+		protected MapView_t()
+		{
+			SetStyle(ControlStyles.Selectable, true);
+			TabStop = true;
+		}
+
+		/// <summary>The arrows move the map (the view controller), not the focus.</summary>
+		protected override bool IsInputKey(Keys aKeyData)
+		{
+			Keys vKey = aKeyData & Keys.KeyCode;
+			return vKey == Keys.Left || vKey == Keys.Right || vKey == Keys.Up || vKey == Keys.Down || base.IsInputKey(aKeyData);
+		}
 
 		private MapEvents_t mEvents;
 

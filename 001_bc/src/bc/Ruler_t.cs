@@ -9,15 +9,18 @@ namespace bc
 	/// The measuring tool of the tool belt. A left press on a map panel starts a measurement
 	/// there: every target panel shows an annotated rubber band from that place to the pointer.
 	/// Each later left press anchors a leg at the place pressed, so the band measures the whole
-	/// path. Escape, or leaving the tool, ends the measurement.
+	/// path, whose length to the pointer the status bar shows while it lasts. Escape, or leaving
+	/// the tool, ends the measurement.
 	/// </summary>
 	internal class Ruler_t : Tool_t
 	{
 		private readonly Dictionary<Panel, RubberBandIntf_t> mRubberBands;
+		private readonly List<long> mLegs;
 
 		public Ruler_t()
 		{
 			mRubberBands = new Dictionary<Panel, RubberBandIntf_t>();
+			mLegs = new List<long>();
 		}
 
 		/// <summary>
@@ -39,6 +42,9 @@ namespace bc
 				vBand.TrackMouseMovement(true);
 				mRubberBands[vTarget.Key] = vBand;
 			}
+			mLegs.Add(*(long*)&vPosition);
+			StatusLabelController_t.Instance.StartMeasuring();
+			StatusLabelController_t.Instance.UpdateRulerText(Module1.FormatDistance(0.0));
 		}
 
 		public override void Deselect()
@@ -73,8 +79,31 @@ namespace bc
 			Module1.ScreenToPosition(mTargets[vControl].NearestSearch, e.X, e.Y, &vPosition);
 			foreach (RubberBandIntf_t vBand in mRubberBands.Values)
 			{
-				vBand.AnchorEnd(&vPosition);
+				vBand.AddVia(&vPosition);
 			}
+			mLegs.Add(*(long*)&vPosition);
+		}
+
+		/// <summary>The path's length from the start through the legs to the pointer.</summary>
+		private unsafe void HandleMouseMove(object sender, MouseEventArgs e)
+		{
+			Panel vControl = (Panel)sender;
+			if (mLegs.Count == 0 || !mTargets.ContainsKey(vControl))
+			{
+				return;
+			}
+			long vPointer;
+			Module1.ScreenToPosition(mTargets[vControl].NearestSearch, e.X, e.Y, (geo.Position_t*)&vPointer);
+			List<long> vPath = new List<long>(mLegs);
+			vPath.Add(vPointer);
+			double vLength = 0.0;
+			for (int vIndex = 1; vIndex < vPath.Count; vIndex++)
+			{
+				long vFrom = vPath[vIndex - 1];
+				long vTo = vPath[vIndex];
+				vLength += Module1.PositionDistance((geo.Position_t*)&vFrom, (geo.Position_t*)&vTo);
+			}
+			StatusLabelController_t.Instance.UpdateRulerText(Module1.FormatDistance(vLength));
 		}
 
 		private void HandleKeyDown(object sender, KeyEventArgs e)
@@ -105,17 +134,24 @@ namespace bc
 				}
 			}
 			mRubberBands.Clear();
+			if (mLegs.Count > 0)
+			{
+				mLegs.Clear();
+				StatusLabelController_t.Instance.FinishMeasuring();
+			}
 		}
 
 		protected override void RegisterHandlers(Panel aControl)
 		{
 			aControl.MouseDown += new MouseEventHandler(HandleMouseDown);
+			aControl.MouseMove += new MouseEventHandler(HandleMouseMove);
 			aControl.KeyDown += new KeyEventHandler(HandleKeyDown);
 		}
 
 		protected override void UnregisterHandlers(Panel aControl)
 		{
 			aControl.MouseDown -= new MouseEventHandler(HandleMouseDown);
+			aControl.MouseMove -= new MouseEventHandler(HandleMouseMove);
 			aControl.KeyDown -= new KeyEventHandler(HandleKeyDown);
 		}
 
