@@ -309,12 +309,12 @@ internal partial class Module1
 		}
 	}
 
-	/// <summary>The centre moves by aDx, aDy pixels.</summary>
+	/// <summary>The centre moves by aDx, aDy pixels (the scale holds the centre: its observers hear of a new scale).</summary>
 	internal static unsafe void PanScale(map.ScaleIntf_t* aScale, int aDx, int aDy)
 	{
 		DisplayView_t vView = ViewOf(aScale);
 		vView.Pan(aDx, aDy);
-		DisplayAspectChanged(DisplayOfView(aScale), false, false);
+		DisplayAspectChanged(DisplayOfView(aScale), true, false);
 	}
 
 	internal static unsafe void SetScaleZoomLevel(map.ScaleIntf_t* aScale, uint aZoomLevel)
@@ -384,22 +384,48 @@ internal partial class Module1
 	internal static unsafe void MoveTrackPoint(gdb.Track_t* aTrack, Geometry.Position_t* aOld, Geometry.Position_t* aNew) { Edit("MoveTrackPoint", aTrack, new object[] { (IntPtr)aOld, (IntPtr)aNew }); }
 	internal static unsafe void MoveWaypoint(Geometry.Position_t* aOld, Geometry.Position_t* aNew, MapDisplay.NearestSearchIntf_t* aSearch) { Edit("MoveWaypoint", aSearch, new object[] { (IntPtr)aOld, (IntPtr)aNew }); }
 
-	/// <summary>A route is started only from a line the engine can route; it holds none here.</summary>
+	/// <summary>A route starts from the drawn line's points (routed straight), kept for a block of its own until it is committed.</summary>
 	internal static unsafe gdb.Route_t* CreateInitialRoute(geo.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
 	{
-		return (gdb.Route_t*)EngineStandIn_t.Answer<IntPtr>("InitialRoute", (IntPtr)aPolyline);
+		List<long> vPoints = PolylinePoints(aPolyline);
+		if (vPoints.Count == 0)
+		{
+			return null;
+		}
+		gdb.Route_t* vRoute = (gdb.Route_t*)@new(8u);
+		EngineStandIn_t.Keep("InitialRoute", (IntPtr)vRoute, vPoints);
+		return vRoute;
 	}
 
+	/// <summary>The initial route and the line's points go into the selected group's store as a new route, the selected (active) one.</summary>
 	internal static unsafe bool CommitInitialRoute(gdb.Route_t* aRoute, geo.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
 	{
-		Edit("CommitInitialRoute", aRoute, (IntPtr)aPolyline);
-		return aRoute != null;
+		List<long> vPoints = EngineStandIn_t.Answer<List<long>>("InitialRoute", (IntPtr)aRoute);
+		if (vPoints == null)
+		{
+			return false;
+		}
+		EngineStandIn_t.Keep("InitialRoute", (IntPtr)aRoute, null);
+		vPoints.AddRange(PolylinePoints(aPolyline));
+		GetSelection().Set(InsertRoute(GetSelection().DataStore(), null, vPoints));
+		return true;
 	}
 
+	/// <summary>The line's points go on at the end of the route (of the library) with the update notice.</summary>
 	internal static unsafe bool AppendRouteVias(gdb.Route_t* aRoute, geo.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
 	{
-		Edit("AppendRouteVias", aRoute, (IntPtr)aPolyline);
-		return aRoute != null;
+		foreach (KeyValuePair<IntPtr, IntPtr> vRoute in UserTable("Routes", StoreDatabase(GetDataStore())))
+		{
+			if (vRoute.Value == (IntPtr)aRoute)
+			{
+				UserItem_t vItem = UserItemOf((void*)vRoute.Key);
+				vItem.Points.AddRange(PolylinePoints(aPolyline));
+				CountPoints(vItem);
+				Updated(vItem);
+				return true;
+			}
+		}
+		return false;
 	}
 
 	internal static unsafe gdb.Route_t.via_iterator* FindClosestRouteLeg(gdb.Route_t* aRoute, geo.Position_t* aSearchPosition, geo.Polyline_t* aInsertLine, MapDisplay.NearestSearchIntf_t* aSearch)

@@ -277,9 +277,19 @@ internal partial class Module1
 		EngineStandIn_t.Keep("AppendPolyline", (IntPtr)aArg1, new object[] { (IntPtr)aPolyline });
 	}
 
+	/// <summary>The position goes on at the end of the polyline's points (its vector's first and last pointers at 4 and 8), in a new block.</summary>
 	internal static unsafe void AppendPolylinePosition(geo.Polyline_t* aArg1, geo.Position_t* aViaPos)
 	{
-		EngineStandIn_t.Keep("AppendPolylinePosition", (IntPtr)aArg1, new object[] { (IntPtr)aViaPos });
+		int* vVector = (int*)((byte*)aArg1 + 4);
+		int vCount = vVector[0] == 0 ? 0 : (vVector[1] - vVector[0]) / 8;
+		long* vPoints = (long*)@new((uint)(8 * (vCount + 1)));
+		for (int vIndex = 0; vIndex < vCount; vIndex++)
+		{
+			vPoints[vIndex] = ((long*)vVector[0])[vIndex];
+		}
+		vPoints[vCount] = *(long*)aViaPos;
+		vVector[0] = (int)vPoints;
+		vVector[1] = (int)(vPoints + vCount + 1);
 	}
 
 	internal static bool aqnp(System.Windows.Forms.ListViewItem aItem)

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 
 namespace bc
 {
-    internal class ActivityProfilesSimpleRouteToolBar_t : ActivityProfilesToolBar_t
+    internal partial class ActivityProfilesSimpleRouteToolBar_t : ActivityProfilesToolBar_t
     {
         private ToolStripButton mEditButton;
 

@@ -72,3 +72,26 @@ namespace bc
 		}
 	}
 }
+
+namespace bc
+{
+	partial class ActivityProfilesSimpleRouteToolBar_t
+	{
+		/// <summary>
+		/// The profile drop-down on the application's current profile, with the edit button after
+		/// it that opens the profile's settings.
+		/// </summary>
+		public ActivityProfilesSimpleRouteToolBar_t()
+		{
+			mEditButton = new ToolStripButton();
+			SuspendLayout();
+			mEditButton.Name = "mEditButton";
+			mEditButton.Text = "Edit";
+			mEditButton.Click += new EventHandler(HandleActivityEditClicked);
+			Items.Add(mEditButton);
+			ResumeLayout(false);
+			FillProfileDropDown();
+			SetSystemActivityProfileSelection(CurrentActivityProfileId());
+		}
+	}
+}

@@ -6,5 +6,11 @@ namespace bc
 	/// </summary>
 	internal class MiniMapHandTool_t : HandTool_t
 	{
+		/// <summary>The mini map is the tool's only target, and the tool is selected on it.</summary>
+		public unsafe MiniMapHandTool_t(MiniMap_t aMiniMap)
+		{
+			AddTarget(new ToolTarget_t(aMiniMap, aMiniMap, aMiniMap.ViewController(), (MapDisplay.NearestSearchIntf_t*)aMiniMap.Display()));
+			Select();
+		}
 	}
 }

@@ -35,6 +35,21 @@ namespace bc
         {
             mReferenceScale = aReferenceScale;
             CreateDisplay(aProductSelection, MapDisplayCollection_t.Instance.MapFactory(), (map.MapCache_t*)MapDisplayCollection_t.Instance.MapCache(), default(map.Orientation_t));
+            Module1.ResizeDisplay(Display2d(), ClientSize.Width, ClientSize.Height);
+            // It follows the main map's scale and products; a drag pans it (its own hand tool).
+            MapView_t vMaster = MapDisplayCollection_t.Instance.GetMapView();
+            if (vMaster != null)
+            {
+                vMaster.Events().ScaleUpdated += ScaleUpdated;
+            }
+            MapDisplayCollection_t.Instance.SelectedMapProductChanged += HandleSelectedMapProductChanged;
+            mHandTool = new MiniMapHandTool_t(this);
+            ScaleUpdated();
+        }
+
+        private void HandleSelectedMapProductChanged(object aSender, System.EventArgs aArgs)
+        {
+            ProductChanged();
         }
 
         public void ProductChanged()
@@ -95,6 +110,17 @@ namespace bc
             {
                 try
                 {
+                    // The mini map stops following the main map and its hand tool lets it go.
+                    MapView_t vMaster = MapDisplayCollection_t.Instance.GetMapView();
+                    if (vMaster != null)
+                    {
+                        vMaster.Events().ScaleUpdated -= ScaleUpdated;
+                    }
+                    MapDisplayCollection_t.Instance.SelectedMapProductChanged -= HandleSelectedMapProductChanged;
+                    if (mHandTool != null)
+                    {
+                        mHandTool.Dispose();
+                    }
                     if( components != null )
                     {
                         components.Dispose();

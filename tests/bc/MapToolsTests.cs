@@ -1,0 +1,231 @@
+extern alias bcapp;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using bcapp::bc;
+using Xunit;
+
+namespace Tests.bc {
+	/// <summary>
+	/// The main window's 2D map view and its tools, as the program starts them: the menus choose a
+	/// tool, the mouse acts on the view, and the view's display (the engine stand-in's) keeps the
+	/// centre, zoom level and bearing that the tools change.
+	/// </summary>
+	[Collection("AppLifeCycle")]
+	public unsafe class MapToolsTests {
+		private static MapView2d_t View(MainForm_t aMainForm) {
+			return (MapView2d_t)aMainForm.Controls.Find("mMapView2d", true).Single();
+		}
+
+		private static bcapp::DisplayView_t Display(MainForm_t aMainForm) {
+			return bcapp::Module1.ViewOf(View(aMainForm).Display());
+		}
+
+		private static void Click(MainForm_t aMainForm, string aItemName) {
+			ToolStripMenuItem vItem = aMainForm.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Select(aMenu => Find(aMenu, aItemName)).First(aFound => aFound != null);
+			vItem.PerformClick();
+		}
+
+		private static ToolStripMenuItem Find(ToolStripMenuItem aMenu, string aName) {
+			if (aMenu.Name == aName) {
+				return aMenu;
+			}
+			return aMenu.DropDownItems.OfType<ToolStripMenuItem>().Select(aItem => Find(aItem, aName)).FirstOrDefault(aFound => aFound != null);
+		}
+
+		/// <summary>Raises the view's mouse event ("MouseDown", "MouseMove", "MouseUp", "MouseWheel") as the pointer would.</summary>
+		private static void Mouse(Control aView, string aEvent, int aX, int aY, int aDelta = 0, MouseButtons aButton = MouseButtons.Left) {
+			typeof(Control).GetMethod("On" + aEvent, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(aView, new object[] { new MouseEventArgs(aButton, 1, aX, aY, aDelta) });
+		}
+
+		private static void Press(Control aView, int aX, int aY) {
+			Mouse(aView, "MouseMove", aX, aY);
+			Mouse(aView, "MouseDown", aX, aY);
+			Mouse(aView, "MouseUp", aX, aY);
+		}
+
+		private static Dictionary<System.IntPtr, System.IntPtr> Library(string aTable) {
+			return bcapp::Module1.UserTable(aTable, bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()));
+		}
+
+		[Fact]
+		public void TheWaypointToolMakesAWaypointAtTheClickedPositionThatTheDataListShows() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				MapView2d_t vView = View(aMainForm);
+				bcapp::DisplayView_t vDisplay = Display(aMainForm);
+				vDisplay.Latitude = 38.5;
+				vDisplay.Longitude = -94.25;
+				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Waypoints").Keys);
+				FolderDataList_t vDataList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				int vListed = vDataList.DataCache.Count;
+
+				Click(aMainForm, "mWaypointToolMenuItem");
+				Press(vView, vDisplay.Size.Width / 2 + 10, vDisplay.Size.Height / 2);
+
+				System.IntPtr vId = Library("Waypoints").Keys.Single(aId => !vBefore.Contains(aId));
+				long vPosition = bcapp::Module1.UserItemOf((void*)vId).Position;
+				Assert.Equal(38.5, bcapp::DisplayView_t.LatitudeOf((bcapp::geo.Position_t*)&vPosition), 4);
+				Assert.Equal(-94.25 + 10 * vDisplay.DegreesPerPixel, bcapp::DisplayView_t.LongitudeOf((bcapp::geo.Position_t*)&vPosition), 4);
+				Assert.Equal(vListed + 1, vDataList.DataCache.Count);
+			});
+		}
+
+		[Fact]
+		public void FileNewRouteAndClicksMakeTheActiveRouteThroughTheClickedPoints() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				MapView2d_t vView = View(aMainForm);
+				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Routes").Keys);
+
+				Click(aMainForm, "mFileNewRouteMenuItem");
+				Assert.Equal(ToolType_t.eAutoRouteCreate, bcapp::Module1.vbv().SelectedType);
+				Press(vView, 100, 100);
+				Press(vView, 150, 120);
+				Press(vView, 200, 160);
+
+				System.IntPtr vRoute = Library("Routes").Keys.Single(aId => !vBefore.Contains(aId));
+				Assert.Equal(3, bcapp::Module1.UserItemOf((void*)vRoute).Points.Count);
+				Assert.True(bcapp::Module1.GetRouteManager().ActiveRouteIsKnown());
+			});
+		}
+
+		[Fact]
+		public void TheTrackToolMakesATrackThroughTheClickedPoints() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				MapView2d_t vView = View(aMainForm);
+				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Tracks").Keys);
+
+				Click(aMainForm, "mTrackToolMenuItem");
+				Press(vView, 100, 100);
+				Press(vView, 150, 120);
+				Press(vView, 200, 160);
+
+				System.IntPtr vTrack = Library("Tracks").Keys.Single(aId => !vBefore.Contains(aId));
+				Assert.Equal(3, bcapp::Module1.UserItemOf((void*)vTrack).Points.Count);
+			});
+		}
+
+		[Fact]
+		public void TheZoomToolZoomsInOnTheClickedPointAndTheWheelZoomsTheView() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				MapView2d_t vView = View(aMainForm);
+				bcapp::DisplayView_t vDisplay = Display(aMainForm);
+				uint vLevel = vDisplay.ZoomLevel;
+				double vLatitude;
+				double vLongitude;
+				vDisplay.ToPosition(vDisplay.Size.Width / 2 + 40, vDisplay.Size.Height / 2 - 20, out vLatitude, out vLongitude);
+
+				Click(aMainForm, "mZoomToolMenuItem");
+				Press(vView, vDisplay.Size.Width / 2 + 40, vDisplay.Size.Height / 2 - 20);
+				Assert.Equal(vLevel + 1, vDisplay.ZoomLevel);
+				Assert.Equal(vLatitude, vDisplay.Latitude, 6);
+				Assert.Equal(vLongitude, vDisplay.Longitude, 6);
+
+				Mouse(vView, "MouseWheel", 10, 10, 120, MouseButtons.None);
+				Assert.Equal(vLevel + 2, vDisplay.ZoomLevel);
+				Mouse(vView, "MouseWheel", 10, 10, -120, MouseButtons.None);
+				Assert.Equal(vLevel + 1, vDisplay.ZoomLevel);
+			});
+		}
+
+		[Fact]
+		public void APanDragMovesTheCentreWithThePointerAndTheArrowKeysMoveIt() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				MapView2d_t vView = View(aMainForm);
+				bcapp::DisplayView_t vDisplay = Display(aMainForm);
+				double vLatitude;
+				double vLongitude;
+				vDisplay.ToPosition(200, 200, out vLatitude, out vLongitude);
+
+				Click(aMainForm, "mPanToolMenuItem");
+				Mouse(vView, "MouseDown", 200, 200);
+				Mouse(vView, "MouseMove", 230, 215);
+				Mouse(vView, "MouseMove", 260, 230);
+				Mouse(vView, "MouseUp", 260, 230);
+
+				// The place that was under the pointer at the press is under it at the release.
+				System.Drawing.PointF vNow = vDisplay.ToScreen(vLatitude, vLongitude);
+				Assert.Equal(260, vNow.X, 3);
+				Assert.Equal(230, vNow.Y, 3);
+
+				double vWest = vDisplay.Longitude;
+				typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vView, new object[] { new KeyEventArgs(Keys.Right) });
+				Assert.Equal(vWest + vView.Width / 4 * vDisplay.DegreesPerPixel, vDisplay.Longitude, 6);
+			});
+		}
+
+		[Fact]
+		public void AMeasureDragShowsTheDistanceInTheStatusBarUntilEscapeEndsIt() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				MapView2d_t vView = View(aMainForm);
+				bcapp::DisplayView_t vDisplay = Display(aMainForm);
+				vDisplay.Latitude = 0.0;
+				vDisplay.Longitude = 0.0;
+				vDisplay.ZoomLevel = 8;
+				ToolStripStatusLabel vStatus = (ToolStripStatusLabel)typeof(MainForm_t).GetField("mStatusLabel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aMainForm);
+				int vX = vDisplay.Size.Width / 2;
+				int vY = vDisplay.Size.Height / 2;
+
+				Click(aMainForm, "mMeasureToolMenuItem");
+				Mouse(vView, "MouseDown", vX, vY);
+				Mouse(vView, "MouseUp", vX, vY);
+				Mouse(vView, "MouseMove", vX + 100, vY);
+
+				// 100 pixels along the equator at level 8.
+				double vMetres = 100 * vDisplay.DegreesPerPixel * System.Math.PI / 180.0 * 6371008.8;
+				Assert.Contains(bcapp::Module1.FormatDistance(vMetres), vStatus.Text);
+
+				typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vView, new object[] { new KeyEventArgs(Keys.Escape) });
+				Mouse(vView, "MouseMove", vX + 50, vY);
+				Assert.DoesNotContain(bcapp::Module1.FormatDistance(vMetres), vStatus.Text);
+			});
+		}
+
+		[Fact]
+		public void AlignNorthTurnsTheMainViewBackToNorth() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				MapView2d_t vView = View(aMainForm);
+				vView.ViewController().RotateRight();
+				Assert.Equal(5.0, Display(aMainForm).Bearing);
+
+				Click(aMainForm, "mAlignNorthMenuItem");
+				Assert.Equal(0.0, Display(aMainForm).Bearing);
+			});
+		}
+
+		[Fact]
+		public void OnScreenControlsOnShowTheControlOverTheViewAndOffHidesIt() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				UserSettingsOnScreenControl_t vControl = View(aMainForm).Controls.OfType<UserSettingsOnScreenControl_t>().Single();
+				Click(aMainForm, "mOnScreenOnMenutItem");
+				Assert.True(vControl.Visible);
+				Click(aMainForm, "mOnScreenOffMenutItem");
+				Assert.False(vControl.Visible);
+			});
+		}
+
+		[Fact]
+		public void BasemapOnlyTogglesTheDisplaySetting() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				byte* vSettings = (byte*)bcapp::Module1.xgo();
+				bool vBefore = vSettings[1500] != 0 && vSettings[1501] == 0;
+				Click(aMainForm, "mBasemapOnlyMenuItem");
+				Assert.Equal(!vBefore, vSettings[1500] != 0);
+				Click(aMainForm, "mBasemapOnlyMenuItem");
+				Assert.Equal(vBefore, vSettings[1500] != 0);
+			});
+		}
+
+		[Fact]
+		public void TheMiniMapFollowsTheMainMapsScale() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				MiniMap_t vMiniMap = Application.OpenForms.OfType<MiniMapWindow_t>().Single().Controls.OfType<MiniMap_t>().Single();
+				View(aMainForm).ViewController().Zoom(7);
+				View(aMainForm).ViewController().Pan(30, 0);
+				bcapp::DisplayView_t vMini = bcapp::Module1.ViewOf(vMiniMap.Display());
+				Assert.Equal(7u, vMini.ZoomLevel);
+				Assert.Equal(Display(aMainForm).Longitude, vMini.Longitude, 6);
+			});
+		}
+	}
+}
