@@ -161,9 +161,13 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<object>("PanToDatabase", (IntPtr)aData) != null || EngineStandIn_t.Answer<object>("ZoomToDatabase", (IntPtr)aData) != null;
 	}
 
+	/// <summary>
+	/// The engine hands the request on to the program's BirdsEye wizard, named after the data and
+	/// for the device; it takes no area from the data (the wizard's create tool draws it).
+	/// </summary>
 	internal static unsafe void ShowBirdsEyeImageryDialog(DataDevice_t aDevice, gdb.Database_t* aData, string aName)
 	{
-		Edit("ShowBirdsEyeImageryDialog", aData, new object[] { aDevice, aName });
+		GetApplicationFeatures().LaunchBirdsEyeWizard(null, aDevice, aName);
 	}
 
 	/// <summary>Any data fits a group, unless an incompatibility was kept for that group.</summary>
@@ -270,7 +274,10 @@ internal partial class Module1
 	/// <summary>The view of a display, or of the display a scale, projector or nearest search (the display itself) belongs to.</summary>
 	internal static unsafe DisplayView_t ViewOf(void* aDisplayOrView)
 	{
-		return EngineStandIn_t.Answer<DisplayView_t>("DisplayView", (IntPtr)aDisplayOrView) ?? EngineStandIn_t.Answer<DisplayView_t>("DisplayView", DisplayOfView(aDisplayOrView)) ?? new DisplayView_t();
+		// Scales and projectors are never freed, so their addresses name no display; a display's may
+		// be one an earlier display had.
+		IntPtr vDisplay = DisplayOfView(aDisplayOrView);
+		return EngineStandIn_t.Answer<DisplayView_t>("DisplayView", vDisplay != IntPtr.Zero ? vDisplay : (IntPtr)aDisplayOrView) ?? new DisplayView_t();
 	}
 
 	internal static unsafe void CreateMapDisplay(NativeInterop.NativeDisplayHandle aDisplay, tdb.ProductSelection_t* aProductSelection, mpl.MapFactory_t* aMapFactory, map.MapCache_t* aMapCache, map.Orientation_t aOrientation)
@@ -282,6 +289,7 @@ internal partial class Module1
 		aDisplay.Reset((MapDisplay_t*)vDisplay);
 		EngineStandIn_t.Keep("MapDisplay", (IntPtr)vDisplay, new object[] { (IntPtr)aProductSelection, (IntPtr)aMapFactory, (IntPtr)aMapCache, aOrientation });
 		EngineStandIn_t.Keep("DisplayView", (IntPtr)vDisplay, new DisplayView_t());
+		EngineStandIn_t.Keep("DisplayObservers", (IntPtr)vDisplay, null);
 	}
 
 	internal static unsafe map.ScaleIntf_t* DisplayScale(map.DisplayIntf_t* aDisplay)
@@ -519,7 +527,6 @@ internal partial class Module1
 		return aSource == null ? null : memmove(@new(aSize), aSource, aSize);
 	}
 
-	internal static unsafe gdb.RouteId_t* CloneRouteId(gdb.RouteId_t* aId) { return (gdb.RouteId_t*)CloneBlock(aId, (uint)sizeof(gdb.RouteId_t)); }
 	internal static unsafe gdb.Route_t* CloneRoute(gdb.Route_t* aRoute) { return (gdb.Route_t*)CloneBlock(aRoute, (uint)sizeof(gdb.Route_t)); }
 	internal static unsafe string GetRouteName(gdb.Route_t* aRoute) { return EngineStandIn_t.Answer<string>("RouteName", (IntPtr)aRoute) ?? string.Empty; }
 	internal static unsafe void HighlightRoute(gdb.Route_t* aRoute) { EngineStandIn_t.Keep("Highlighted", null, (IntPtr)aRoute); }

@@ -853,9 +853,10 @@ internal partial class Module1
 		EngineStandIn_t.Keep("DetachFolderDatabase", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void DisableStoredGpiFile(byte* aArg1, Standard.NativeString* aGpiFileItemId)
+	/// <summary>The store keeps each custom POI file's on or off state by the file's id.</summary>
+	internal static unsafe void DisableStoredGpiFile(byte* aStore, Standard.NativeString* aGpiFileItemId)
 	{
-		EngineStandIn_t.Keep("DisableStoredGpiFile", (IntPtr)aArg1, new object[] { (IntPtr)aGpiFileItemId });
+		EngineStandIn_t.Keep("GpiFileOn:" + ToManagedString(aGpiFileItemId), (IntPtr)aStore, false);
 	}
 
 	internal static unsafe void DiscoverCloudStorageDevices(void* aArg1)
@@ -908,9 +909,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("DrawSubItemText", aArgs, null);
 	}
 
-	internal static unsafe void EnableStoredGpiFile(byte* aArg1, Standard.NativeString* aGpiFileItemId)
+	internal static unsafe void EnableStoredGpiFile(byte* aStore, Standard.NativeString* aGpiFileItemId)
 	{
-		EngineStandIn_t.Keep("EnableStoredGpiFile", (IntPtr)aArg1, new object[] { (IntPtr)aGpiFileItemId });
+		EngineStandIn_t.Keep("GpiFileOn:" + ToManagedString(aGpiFileItemId), (IntPtr)aStore, true);
 	}
 
 	internal static unsafe void EndBirdsEyeSession(gcs.OverlayFactory_t* aArg1)
@@ -936,11 +937,6 @@ internal partial class Module1
 	internal static void Export()
 	{
 		EngineStandIn_t.Keep("Export", null, null);
-	}
-
-	internal static void FillSortByMenu(bc.FolderDataList_t aFolderDataList, System.Windows.Forms.ToolStripMenuItem aSortByToolStripMenuItem, System.EventHandler aArg3, System.EventHandler aArg4)
-	{
-		EngineStandIn_t.Keep("FillSortByMenu", aFolderDataList, new object[] { aSortByToolStripMenuItem, aArg3, aArg4 });
 	}
 
 	/// <summary>The form the control sits on.</summary>
@@ -1154,9 +1150,39 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<object>("FocusedControl", aArg1);
 	}
 
+	/// <summary>
+	/// The engine's custom POI store, made once: the file items' map and the unique files' index, each
+	/// a head and a count (16 bytes). No custom POI file is installed here, so both stay empty.
+	/// </summary>
 	internal static unsafe byte* GetGpiFileStore()
 	{
-		return (byte*)EngineStandIn_t.Answer<IntPtr>("GpiFileStore", null);
+		IntPtr vStore = EngineStandIn_t.Answer<IntPtr>("GpiFileStore", null);
+		if (vStore == IntPtr.Zero)
+		{
+			vStore = (IntPtr)@new(16u);
+			memset((void*)vStore, 0, 16);
+			EngineStandIn_t.Keep("GpiFileStore", null, vStore);
+		}
+		return (byte*)vStore;
+	}
+
+	/// <summary>The unique files in the store's index (GpiFileItem pointers), in the index's order.</summary>
+	internal static unsafe System.Collections.Generic.List<IntPtr> GetIndexedGpiFiles(Standard.GpiFileIndexMap* aIndex)
+	{
+		return EngineStandIn_t.Answer<System.Collections.Generic.List<IntPtr>>("IndexedGpiFiles", (IntPtr)aIndex) ?? new System.Collections.Generic.List<IntPtr>();
+	}
+
+	/// <summary>A file item's id, name, size, date modified and source.</summary>
+	internal static unsafe string[] GetGpiFileItemColumns(App.Core.GpiFileItem* aItem)
+	{
+		return EngineStandIn_t.Answer<string[]>("GpiFileItemColumns", (IntPtr)aItem) ?? new string[5];
+	}
+
+	/// <summary>A file is on until it is turned off.</summary>
+	internal static unsafe bool IsGpiFileItemEnabled(App.Core.GpiFileItem* aItem)
+	{
+		object vOn = EngineStandIn_t.Answer<object>("GpiFileOn:" + GetGpiFileItemColumns(aItem)[0], (IntPtr)GetGpiFileStore());
+		return vOn == null || (bool)vOn;
 	}
 
 	internal static unsafe string GetHeartRateText(Database.Trackpoint_t* aTrackpoint)
@@ -2258,11 +2284,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("PasteTrackpointsToActiveTrack_Enabled", null);
 	}
 
-	internal static string pdx()
-	{
-		return EngineStandIn_t.Answer<string>("pdx", null);
-	}
-
 	internal static unsafe void* pfl(App.Core.lz* aArg1)
 	{
 		return (void*)EngineStandIn_t.Answer<IntPtr>("pfl", (IntPtr)aArg1);
@@ -2484,16 +2505,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string[]>("qfn", aFileDropValues);
 	}
 
-	internal static void qfx()
-	{
-		EngineStandIn_t.Keep("qfx", null, null);
-	}
-
-	internal static void qfz()
-	{
-		EngineStandIn_t.Keep("qfz", null, null);
-	}
-
 	internal static unsafe void qgj(bhg* aA, uint aArg2)
 	{
 		EngineStandIn_t.Keep("qgj", (IntPtr)aA, new object[] { aArg2 });
@@ -2588,11 +2599,6 @@ internal partial class Module1
 	internal static unsafe void quw(bfk* aArg1)
 	{
 		EngineStandIn_t.Keep("quw", (IntPtr)aArg1, null);
-	}
-
-	internal static void qxt(bc.FolderDataList_t aFolderDataList, System.Windows.Forms.ToolStripMenuItem aSortByMenuItem, object aHandleSortByItemClicked, object aHandleSortOrderClicked)
-	{
-		EngineStandIn_t.Keep("qxt", aFolderDataList, new object[] { aSortByMenuItem, aHandleSortByItemClicked, aHandleSortOrderClicked });
 	}
 
 	internal static unsafe void RedoLastAction(void* aArg1)
@@ -2841,11 +2847,6 @@ internal partial class Module1
 	internal static unsafe object rsp(std.ft* aArg1)
 	{
 		return EngineStandIn_t.Answer<object>("rsp", (IntPtr)aArg1);
-	}
-
-	internal static void rtc(bc.MainForm_t aArg1, bc.MainForm_t aArg2)
-	{
-		EngineStandIn_t.Keep("rtc", aArg1, new object[] { aArg2 });
 	}
 
 	internal static unsafe geo.Polyline_t* RubberBandViaPoints(bc.RubberBandImpl_t* aRubberBandImpl)
@@ -3182,11 +3183,6 @@ internal partial class Module1
 	internal static unsafe App.Core.TimeSpan_t* tig(App.Core.aaj* aArg1)
 	{
 		return (App.Core.TimeSpan_t*)EngineStandIn_t.Answer<IntPtr>("tig", (IntPtr)aArg1);
-	}
-
-	internal static bool tjf()
-	{
-		return EngineStandIn_t.Answer<bool>("tjf", null);
 	}
 
 	internal static void tku(System.Drawing.Graphics aArg1, System.Drawing.Rectangle aArg2, System.Drawing.Color aColor, string aArg4, System.Drawing.Color aForeColor, System.Drawing.Font aFont)

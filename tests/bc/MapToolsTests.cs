@@ -68,6 +68,7 @@ namespace Tests.bc {
 				Assert.Equal(38.5, bcapp::DisplayView_t.LatitudeOf((bcapp::geo.Position_t*)&vPosition), 4);
 				Assert.Equal(-94.25 + 10 * vDisplay.DegreesPerPixel, bcapp::DisplayView_t.LongitudeOf((bcapp::geo.Position_t*)&vPosition), 4);
 				Assert.Equal(vListed + 1, vDataList.DataCache.Count);
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vId);
 			});
 		}
 
@@ -86,6 +87,7 @@ namespace Tests.bc {
 				System.IntPtr vRoute = Library("Routes").Keys.Single(aId => !vBefore.Contains(aId));
 				Assert.Equal(3, bcapp::Module1.UserItemOf((void*)vRoute).Points.Count);
 				Assert.True(bcapp::Module1.GetRouteManager().ActiveRouteIsKnown());
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", vRoute);
 			});
 		}
 
@@ -102,6 +104,7 @@ namespace Tests.bc {
 
 				System.IntPtr vTrack = Library("Tracks").Keys.Single(aId => !vBefore.Contains(aId));
 				Assert.Equal(3, bcapp::Module1.UserItemOf((void*)vTrack).Points.Count);
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
 			});
 		}
 
