@@ -965,21 +965,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string>("FormatFreeSpace", aDevice);
 	}
 
-	/// <summary>The position as kept for it; else in degrees and minutes (hddd° mm.mmm').</summary>
-	internal static unsafe string FormatPositionWithGeoSettings(bc.PositionTag_t aArg1)
-	{
-		string vKept = EngineStandIn_t.Answer<string>("FormatPositionWithGeoSettings", aArg1);
-		if (vKept != null || aArg1 == null)
-		{
-			return vKept;
-		}
-		double vLatitude = DisplayView_t.LatitudeOf(aArg1.NativePosition);
-		double vLongitude = DisplayView_t.LongitudeOf(aArg1.NativePosition);
-		return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1:00}\u00B0 {2:00.000}' {3}{4:000}\u00B0 {5:00.000}'",
-			vLatitude < 0 ? "S" : "N", Math.Floor(Math.Abs(vLatitude)), Math.Abs(vLatitude) % 1.0 * 60.0,
-			vLongitude < 0 ? "W" : "E", Math.Floor(Math.Abs(vLongitude)), Math.Abs(vLongitude) % 1.0 * 60.0);
-	}
-
 	internal static unsafe void FreeAfiBuffer(Standard.NativeRecord* aRecord)
 	{
 		EngineStandIn_t.Keep("FreeAfiBuffer", (IntPtr)aRecord, null);
@@ -1318,9 +1303,15 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("ProductUpdateSettings", null);
 	}
 
+	/// <summary>
+	/// The profile's route preferences (a 136-byte block, empty at first) as a copy to edit: what the
+	/// panel changes in it is the profile's only once SaveProfileRouteCalculationData keeps it.
+	/// </summary>
 	internal static unsafe void* GetProfileRouteCalculationData(void* aArg1, int aArg2)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("ProfileRouteCalculationData", (IntPtr)aArg1);
+		void* vEdited = EmptyBlock("ProfileRouteCalculationDataEdited", aArg2, 136u);
+		memmove(vEdited, EmptyBlock("ProfileRouteCalculationData", aArg2, 136u), 136u);
+		return vEdited;
 	}
 
 	internal static unsafe bc.ProfileSelection_t* GetProfileSelection()
@@ -1343,9 +1334,12 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<int>("Score", (IntPtr)aA);
 	}
 
+	private static readonly string[] sSearchTypeNames = { "Points of Interest", "Addresses", "Trails", "User Data", "Online Listings", "Adventures", string.Empty };
+
+	/// <summary>The name the find engine gives a search type.</summary>
 	internal static string GetSearchTypeName(bc.SearchType_t aArg1)
 	{
-		return EngineStandIn_t.Answer<string>("SearchTypeName", aArg1);
+		return sSearchTypeNames[(int)aArg1];
 	}
 
 	/// <summary>The language picked for the program (as kept); none picked, the user interface culture's.</summary>
@@ -1509,14 +1503,26 @@ internal partial class Module1
 		EngineStandIn_t.Keep("InitializeAdventureManager", (IntPtr)aImpl, null);
 	}
 
+	/// <summary>
+	/// The native crash handler: Mono hands an exception that a window's handler lets out to
+	/// Application.ThreadException instead of letting it leave Application.Run, so it takes the
+	/// fatal path there, and the program's message loop ends as the exception would have ended it.
+	/// </summary>
 	internal static void InitializeCrashHandling()
 	{
-		EngineStandIn_t.Keep("InitializeCrashHandling", null, null);
+		System.Windows.Forms.Application.ThreadException += HandleThreadException;
 	}
 
+	internal static void HandleThreadException(object aSender, System.Threading.ThreadExceptionEventArgs aArgs)
+	{
+		ReportFatalException(aArgs.Exception);
+		System.Windows.Forms.Application.ExitThread();
+	}
+
+	/// <summary>The native error logging starts with AppLifeCycle's start (analytics).</summary>
 	internal static void InitializeErrorLogging()
 	{
-		EngineStandIn_t.Keep("InitializeErrorLogging", null, null);
+		AppLifeCycle.Errors.Startup();
 	}
 
 	internal static void InitializeFlowPanel(System.Windows.Forms.FlowLayoutPanel aFlowPanel)
@@ -2593,7 +2599,7 @@ internal partial class Module1
 
 	internal static string qto(bc.SearchType_t aSearchType)
 	{
-		return EngineStandIn_t.Answer<string>("qto", aSearchType);
+		return GetSearchTypeName(aSearchType);
 	}
 
 	internal static unsafe void quw(bfk* aArg1)

@@ -95,6 +95,10 @@ namespace bc
             Updates.Model().PropertyChanged += HandleSoftwareUpdateStatusChange;
             Updates.Model().PromptForSoftwareUpdate += HandleTimeToPromptForSoftwareUpdate;
             Application.Idle += HandleApplicationIdle;
+            // Help > Send Map Error Report reports on the map's centre; the software update check
+            // starts with the window (Help > Install Update shows once an update is ready).
+            mHelpMenu.SendMapErrorReportClicked += HandleSendMapErrorReportClicked;
+            Updates.Model().Initialize();
 
             // The task dialog is WPF: where its assemblies can't be loaded (Mono reports a missing
             // WPF assembly as a bad image when it resolves the controller's window field), the
@@ -105,7 +109,7 @@ namespace bc
             }
             catch (Exception vException) when (vException is FileNotFoundException || vException is TypeLoadException || vException is BadImageFormatException)
             {
-                Errors.LogError(vException);
+                Errors.LogNonFatalError(vException, "The task dialog is not available.");
             }
 
             // The library, adventures and cloud storage register their groups, which the folder
@@ -130,6 +134,15 @@ namespace bc
             mDrawingToolStrip.Initialize(vDrawingTools);
             mEditFeaturesToolStrip.Initialize(vDrawingTools);
             mMapToolsToolStrip.Initialize();
+            // The send and receive buttons follow the selection.
+            mDeviceTransferToolStrip.Initialize();
+
+            // The find view shows its panels in the pane beside the map and follows the find box;
+            // the find controller drives it while this window lives.
+            mFindView = new FindView_t();
+            mFindView.Initialize((FindComboBox_t)mFindComboBoxHost.FindComboBox, mContentFindSplitter);
+            FindController_t.Instance.Initialize(mFindView);
+            Disposed += (aSender, aArgs) => FindController_t.Instance.Initialize(null);
 
             InitializeLayout();
             HandleMapViewsRequested();
