@@ -109,5 +109,48 @@ namespace Tests.bc {
 			}));
 			Directory.Delete(vFolder, true);
 		}
+			/// <summary>Answers the selection dialog that aAction opens by choosing the row named aDestination (closes it after 3 s without).</summary>
+		private static void Choosing(string aDestination, Action aAction) {
+			int vTicks = 0;
+			using (Timer vTimer = new Timer { Interval = 100 }) {
+				vTimer.Tick += delegate {
+					DisplayGroupSelectionDialog_t vDialog = Application.OpenForms.OfType<DisplayGroupSelectionDialog_t>().FirstOrDefault();
+					ListView vList = vDialog == null ? null : (ListView)vDialog.Controls.Find("mSelectLocationList", true).Single();
+					int vRow = vList == null ? -1 : Enumerable.Range(0, vList.Items.Count).Where(aIndex => vList.Items[aIndex].Text == aDestination).DefaultIfEmpty(-1).First();
+					if (vRow >= 0) {
+						vTimer.Stop();
+						vList.Items[vRow].Selected = true;
+						((Button)vDialog.Controls.Find("mOkButton", true).Single()).PerformClick();
+					}
+					else if (vDialog != null && ++vTicks > 30) {
+						vTimer.Stop();
+						vDialog.Close();
+					}
+				};
+				vTimer.Start();
+				aAction();
+			}
+		}
+
+		[Fact]
+		public void SendToCopiesTheSelectedDataToTheChosenList() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				ListTag_t vLibrary = (ListTag_t)bcapp::Module1.qvp().AllData;
+				DisplayGroup_t vTarget = vLibrary.CreateChild("Send target");
+				try {
+					InList("Send source", aSelection => {
+						long vPosition = (45L << 32) | 7L;
+						bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
+						bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
+						Click(aMainForm, "HandleEditSelectionAllClicked");
+						Choosing("Send target", () => Click(aMainForm, "HandleSendToItemClicked"));
+						Assert.Equal(2, bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(vTarget.DataStore)).Count);
+					});
+				}
+				finally {
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vTarget);
+				}
+			});
+		}
 	}
 }
