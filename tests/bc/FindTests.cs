@@ -41,6 +41,12 @@ namespace Tests.bc {
 				Assert.Equal(new object[] { null, "lake" }, bcapp::EngineStandIn_t.Answer<object[]>("Find", null));
 				FindResultHeader_t vPoints = (FindResultHeader_t)vPanel.ListForSearchType(SearchType_t.ePoint);
 				Assert.IsType<FindResultEmptyListItem_t>(Assert.Single(vPoints.DataPanel.Controls.Cast<Control>()));
+
+				// The search type buttons hide and show their sections.
+				vPanel.PoiButton.PerformClick();
+				Assert.False(vPoints.Visible);
+				vPanel.PoiButton.PerformClick();
+				Assert.True(vPoints.Visible);
 			});
 		}
 

@@ -16,12 +16,12 @@ namespace bc
 	{
 		private const int cNumberOfTopResults = 5;
 		private const int cNumberOfDetailedResults = 50;
-		private static readonly SearchType_t[] sTopSearchTypes = { SearchType_t.ePoint, SearchType_t.eAddress, SearchType_t.eNamedTrail, SearchType_t.eUserData, SearchType_t.eYelp };
 		private static FindController_t mInstance;
 
 		private FindView_t mView;
 		private AddressFindFilterController_t mAddressFilterController;
 		private readonly Dictionary<SearchType_t, FindResults_t> mResults = new Dictionary<SearchType_t, FindResults_t>();
+		private readonly List<SearchType_t> mTopSearchTypes = new List<SearchType_t> { SearchType_t.ePoint, SearchType_t.eAddress, SearchType_t.eNamedTrail, SearchType_t.eUserData, SearchType_t.eYelp };
 
 		private FindFilter_t mFilter;
 		private string mSearchText;
@@ -69,7 +69,8 @@ namespace bc
 			}
 			mAddressFilterController = new AddressFindFilterController_t();
 			mAddressFilterController.Initialize(aView.AddressFindFilterControl);
-			aView.SetSearchTypesTop(sTopSearchTypes);
+			aView.SetSearchTypesTop(mTopSearchTypes);
+			aView.SearchTypeToggled += HandleSearchTypeToggled;
 			aView.SearchTextChanged += (aSender, aArgs) => SearchText = aArgs.SearchText;
 			aView.TopResultsRequested += (aSender, aArgs) => FindTopResults();
 			aView.DetailedFilterChanged += (aSender, aArgs) => mFilter = aArgs.Filter;
@@ -248,6 +249,18 @@ namespace bc
 			mFilter = null;
 			SelectedResult = null;
 			FindViewType = FindViewType_t.eUninitialized;
+		}
+
+		/// <summary>
+		/// A search type's button in the top results shows or hides that type's section.
+		/// </summary>
+		private void HandleSearchTypeToggled(object aSender, SearchTypeEventArgs_t aArgs)
+		{
+			if (!mTopSearchTypes.Remove(aArgs.SearchType))
+			{
+				mTopSearchTypes.Add(aArgs.SearchType);
+			}
+			mView.SetSearchTypesTop(mTopSearchTypes);
 		}
 
 		/// <summary>
