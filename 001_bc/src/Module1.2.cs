@@ -866,9 +866,8 @@ internal partial class Module1
                 {
                     break;
                 }
-                // If the lookup returns a non-tag, tag is null here and reading Parent throws, so
-                // every group below the root is expected to map to a GroupTag_t.
-                group = tag.Parent;
+                // A device under its group tag is no tag itself: the walk goes on to its parent.
+                group = group.Parent;
             }
             // This can return the last tag visited even when no identity part was present.
             return tag;

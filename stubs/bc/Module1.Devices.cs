@@ -3,9 +3,15 @@
 // mass-storage unit on drive U:, which the drive search finds through MassStorageFactory_t; its
 // name is the folder's, and its user data is the GPX file UserData.gpx in that folder. With no
 // folder named, or one that doesn't exist, no unit is found.
+// The unit's transfers: a receive reads the file (Module1.Gpx.cs) into the device's database (the
+// first one becomes it; later ones replace its items with the notices), a send writes the device's
+// database to the file; the device hears the end through the main window's queue, as from the
+// engine's transfer thread. The device's store (user-data store, Module1.UserData.cs) is its
+// database; a change to it asks the device for a send (DataDevice_t.UpdateDatabase).
 using System;
 using System.Collections.Generic;
 using System.IO;
+using bc;
 
 internal unsafe partial class Module1
 {
@@ -54,9 +60,155 @@ internal unsafe partial class Module1
 		aPartNumber = string.Empty;
 	}
 
+	/// <summary>The unit's identity in the engine's form: no header or locations set (the unit id is the device's own).</summary>
+	internal static win.UniqueDeviceId_t* GetMassStorageUniqueDeviceId(gdx.DorlerenMassStorage_t* aUnit)
+	{
+		return (win.UniqueDeviceId_t*)EmptyBlock("MassStorageUniqueDeviceId", (IntPtr)aUnit, 64u);
+	}
+
+	/// <summary>A device's details for the device information window: its name, software version and, for a unit, its drive's free and total space.</summary>
+	internal static void myw(DataDevice_t aDataDevice, ref string aName, ref string aSoftwareVersion, ref ulong? aFreeSpace, ref ulong? aTotalSpace)
+	{
+		aName = aDataDevice.DeviceName ?? string.Empty;
+		if (aDataDevice.HasSoftwareVersion)
+		{
+			aSoftwareVersion = (aDataDevice.SoftwareVersion() / 100.0).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+		}
+		string vFile = UnitFile(aDataDevice);
+		if (vFile != null)
+		{
+			DriveInfo vDrive = new DriveInfo(Path.GetPathRoot(vFile));
+			aFreeSpace = (ulong)vDrive.AvailableFreeSpace;
+			aTotalSpace = (ulong)vDrive.TotalSize;
+		}
+	}
+
 	/// <summary>The unit's device file pointer holder (a zeroed pointer: no device file).</summary>
 	internal static App.Core.FileIntfPointer* GetMassStorageDeviceFile(gdx.DorlerenMassStorage_t* aUnit)
 	{
 		return (App.Core.FileIntfPointer*)EmptyBlock("MassStorageDeviceFile", (IntPtr)aUnit, (uint)sizeof(IntPtr));
+	}
+
+	private static bool sReceiving;
+
+	/// <summary>The device the transfer was made for (ConstructSyncTransfer keeps it).</summary>
+	private static DataDevice_t TransferDevice(void* aTransfer)
+	{
+		object[] vArgs = EngineStandIn_t.Answer<object[]>("ConstructSyncTransfer", (IntPtr)aTransfer);
+		return vArgs == null ? null : vArgs[0] as DataDevice_t;
+	}
+
+	/// <summary>The unit's GPX file, or null for a device that is no stand-in unit.</summary>
+	private static string UnitFile(DataDevice_t aDevice)
+	{
+		if (aDevice == null)
+		{
+			return null;
+		}
+		NativeInterop.DevicePointer vUnit = new NativeInterop.DevicePointer();
+		aDevice.PhysicalDevicePtr(ref vUnit);
+		using (vUnit)
+		{
+			string vFolder = EngineStandIn_t.Answer<string>("MassStorageFolder", (IntPtr)vUnit.Get());
+			return vFolder == null ? null : Path.Combine(vFolder, "UserData.gpx");
+		}
+	}
+
+	/// <summary>What a transfer moves: one entry (the unit's file) for a unit, none for other devices.</summary>
+	private static Standard.NativeBufferRange* TransferEntries(void* aTransfer)
+	{
+		Standard.NativeBufferRange* vRange = (Standard.NativeBufferRange*)memset(@new(12u), 0, 12);
+		vRange->mLastEntry = UnitFile(TransferDevice(aTransfer)) == null ? 0 : 1;
+		return vRange;
+	}
+
+	internal static Standard.NativeBufferRange* CreateReceiveUserData(GpsDataTransfer_t* aTransfer)
+	{
+		return TransferEntries(aTransfer);
+	}
+
+	internal static Standard.NativeBufferRange* CreateSendUserData(GpsDataTransfer_t* aTransfer, gdb.Database_t* aData)
+	{
+		return TransferEntries(aTransfer);
+	}
+
+	/// <summary>The device's store is its database (at 76 in the device database); its changes ask the device for a send.</summary>
+	internal static JournaledDeviceDataStore_t* ConstructDeviceDataStore(JournaledDeviceDataStore_t* aPtr, gfi.Database_t* aDatabase, DataDevice_t aDevice)
+	{
+		EngineStandIn_t.Keep("StoreDatabase", (IntPtr)aPtr, (IntPtr)(*(gdb.Database_t**)((byte*)aDatabase + 76)));
+		Action vChanged = () => { if (!sReceiving) aDevice.UpdateDatabase(); };
+		DatabaseEventsImpl_t vEvents = new DatabaseEventsImpl_t();
+		vEvents.WaypointInsert += (aId, aItem) => vChanged();
+		vEvents.RouteInsert += (aId, aItem) => vChanged();
+		vEvents.TrackInsert += (aId, aItem) => vChanged();
+		vEvents.WaypointUpdate += (aId, aItem) => vChanged();
+		vEvents.RouteUpdate += (aId, aItem) => vChanged();
+		vEvents.TrackUpdate += (aId, aItem) => vChanged();
+		vEvents.WaypointChangeKey += (aOld, aNew) => vChanged();
+		vEvents.RouteChangeKey += (aOld, aNew) => vChanged();
+		vEvents.TrackChangeKey += (aOld, aNew) => vChanged();
+		vEvents.WaypointErase += aId => vChanged();
+		vEvents.RouteErase += aId => vChanged();
+		vEvents.TrackErase += aId => vChanged();
+		ConstructDatabaseEventsObserver(null, vEvents, (DataStore_t*)aPtr);
+		return aPtr;
+	}
+
+	/// <summary>A send writes the device's database to the unit's file, a receive reads the file into the device.</summary>
+	internal static void StartFileTransfer(SyncTransfer_t* aTransfer, Standard.NativeBufferRange* aUserData, gdx.XferDirection_t aDirection, bool aSending)
+	{
+		DataDevice_t vDevice = TransferDevice(aTransfer);
+		string vFile = UnitFile(vDevice);
+		Action vFinished;
+		try
+		{
+			if (aSending)
+			{
+				WriteGpxDatabase(vFile, vDevice.GdbDatabase());
+				vFinished = vDevice.FinishedSending;
+			}
+			else
+			{
+				ReceiveUnitFile(vDevice, vFile);
+				vFinished = vDevice.FinishedReceiving;
+			}
+		}
+		catch (Exception vException) when (vException is IOException || vException is InvalidDataException || vException is UnauthorizedAccessException)
+		{
+			vFinished = aSending ? (Action)vDevice.FinishedSendingWithError : vDevice.FinishedReceivingWithError;
+		}
+		GetApplication().MainWindowHandle.BeginInvoke(vFinished);
+	}
+
+	private static void ReceiveUnitFile(DataDevice_t aDevice, string aFile)
+	{
+		gdb.Database_t* vRead = File.Exists(aFile) ? ReadGpxDatabase(aFile) : ConstructDatabase((gdb.Database_t*)@new(SizeOfDatabase()));
+		if (aDevice.GdbDatabase() == null)
+		{
+			gfi.Database_t* vDatabase = (gfi.Database_t*)memset(@new(276u), 0, 276);
+			*(gdb.Database_t**)((byte*)vDatabase + 76) = vRead;
+			aDevice.Database(new NativeInterop.DatabasePointer(vDatabase));
+			return;
+		}
+		sReceiving = true;
+		try
+		{
+			DataStore_t* vStore = aDevice.DataStore;
+			foreach (string vTable in UserTables)
+			{
+				foreach (IntPtr vId in new List<IntPtr>(UserTable(vTable, StoreDatabase(vStore)).Keys))
+				{
+					EraseItem(vStore, vTable, vId);
+				}
+				foreach (KeyValuePair<IntPtr, IntPtr> vItem in UserTable(vTable, vRead))
+				{
+					InsertItem(vStore, vTable, vItem.Key, vItem.Value);
+				}
+			}
+		}
+		finally
+		{
+			sReceiving = false;
+		}
 	}
 }

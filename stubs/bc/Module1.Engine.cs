@@ -553,12 +553,6 @@ internal partial class Module1
 		return (gfi.Database_t*)EngineStandIn_t.Answer<IntPtr>("ConstructDatabase", (IntPtr)aRawDatabase);
 	}
 
-	internal static unsafe JournaledDeviceDataStore_t* ConstructDeviceDataStore(JournaledDeviceDataStore_t* aPtr, gfi.Database_t* aDatabase, bc.DataDevice_t aDevice)
-	{
-		EngineStandIn_t.Keep("ConstructDeviceDataStore", (IntPtr)aPtr, new object[] { (IntPtr)aDatabase, aDevice });
-		return aPtr;
-	}
-
 	/// <summary>The folder database block (32 bytes) with its all-data group's handle at 28 (no group yet); the database and device are kept.</summary>
 	internal static unsafe bc.FolderDatabaseImpl_t* ConstructFolderDatabase(bc.FolderDatabaseImpl_t* aPtr, gfi.Database_t* aDatabase, bc.DataDevice_t aDevice)
 	{
@@ -1855,11 +1849,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("myk", (IntPtr)aSPtr, null);
 	}
 
-	internal static void myw(bc.DataDevice_t aDataDevice, ref string aEmpty, ref string aStr, ref ulong? aNullable, ref ulong? aNullable1)
-	{
-		EngineStandIn_t.Keep("myw", aDataDevice, null);
-	}
-
 	internal static unsafe uint* mza(App.Core.lr* aAv)
 	{
 		return (uint*)EngineStandIn_t.Answer<IntPtr>("mza", (IntPtr)aAv);
@@ -3054,11 +3043,6 @@ internal partial class Module1
 	internal static unsafe void StartAnimation(adv.AdventureModeAnimator_t* aAnimator)
 	{
 		aAnimator->state = bc.AnimatorStateBits_t.Running;
-	}
-
-	internal static unsafe void StartFileTransfer(bc.SyncTransfer_t* aTransfer, Standard.NativeBufferRange* aUserData, gdx.XferDirection_t aDirection, bool aSending)
-	{
-		EngineStandIn_t.Keep("StartFileTransfer", (IntPtr)aTransfer, new object[] { (IntPtr)aUserData, aDirection, aSending });
 	}
 
 	internal static void StartProcess(string aArg1)

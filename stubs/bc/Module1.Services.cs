@@ -234,19 +234,6 @@ internal unsafe partial class Module1
 	internal static void HandleStateChanged(Native.AddressFindComponentDataProvider_t* aProvider, Native.AddressFindComponentBase_t* aState) { EngineStandIn_t.Keep("ProviderState", (IntPtr)aProvider, (IntPtr)aState); }
 	internal static void HandleCountryChanged(Native.AddressFindComponentDataProvider_t* aProvider, Native.AddressFindComponentBase_t* aCountry) { EngineStandIn_t.Keep("ProviderCountry", (IntPtr)aProvider, (IntPtr)aCountry); }
 
-	// ---- Device transfers: the user data a transfer sends or receives.
-
-	internal static Standard.NativeBufferRange* CreateReceiveUserData(GpsDataTransfer_t* aTransfer)
-	{
-		return (Standard.NativeBufferRange*)EmptyBlock("ReceiveUserData", (IntPtr)aTransfer, 12u);
-	}
-
-	internal static Standard.NativeBufferRange* CreateSendUserData(GpsDataTransfer_t* aTransfer, gdb.Database_t* aData)
-	{
-		EngineStandIn_t.Keep("SendData", (IntPtr)aTransfer, (IntPtr)aData);
-		return (Standard.NativeBufferRange*)EmptyBlock("SendUserData", (IntPtr)aTransfer, 12u);
-	}
-
 	// ---- The user-data database's lookups: it holds only what was kept for it.
 
 	internal static void ForEachContact(Standard.NativeContactList* aContacts, ContactVisitor_t aVisit)

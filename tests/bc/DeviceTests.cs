@@ -1,5 +1,6 @@
 extern alias bcapp;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -14,7 +15,7 @@ namespace Tests.bc {
 	/// message and listed under Devices, and the selection dialogs that send and receive use.
 	/// </summary>
 	[Collection("AppLifeCycle")]
-	public class DeviceTests {
+	public unsafe class DeviceTests {
 		private const int WM_DEVICECHANGE = 0x219, DBT_DEVICEARRIVAL = 0x8000, DBT_DEVICEREMOVECOMPLETE = 0x8004;
 
 		private static void Broadcast(MainForm_t aMainForm, int aEvent) {
@@ -29,17 +30,38 @@ namespace Tests.bc {
 			return aCondition();
 		}
 
+		/// <summary>The names of the items in the group's store.</summary>
+		private static string[] Names(DisplayGroup_t aGroup) {
+			return new[] { "Waypoints", "Routes", "Tracks" }.SelectMany(aTable => bcapp::Module1.UserTable(aTable, bcapp::Module1.StoreDatabase(aGroup.DataStore)).Keys.Select(aId => bcapp::Module1.UserItemName((void*)aId))).OrderBy(aName => aName).ToArray();
+		}
+
+		/// <summary>Runs aCommand while a timer answers its selection dialog with the choice it made (the lone unit).</summary>
+		private static void AnsweringTheDialog(Action aCommand) {
+			using (System.Windows.Forms.Timer vTimer = new System.Windows.Forms.Timer { Interval = 100 }) {
+				vTimer.Tick += (aSender, aArgs) => {
+					foreach (DisplayGroupSelectionDialog_t vDialog in Application.OpenForms.OfType<DisplayGroupSelectionDialog_t>().ToArray()) {
+						((Button)vDialog.Controls.Find("mOkButton", true).Single()).PerformClick();
+					}
+				};
+				vTimer.Start();
+				aCommand();
+			}
+		}
+
 		private static readonly Lazy<bool> sDevicesStarted = new Lazy<bool>(() => { bcapp::Module1.GetDeviceManager().Initialize(); return true; });
 
 		/// <summary>
 		/// The unit's folder is named while aTest runs; the unit is gone again afterwards. The
 		/// device manager starts once, as Main starts it.
 		/// </summary>
-		internal static void WithUnit(Action<MainForm_t, string> aTest) {
+		internal static void WithUnit(Action<MainForm_t, string> aTest, string aUnitFile = null) {
 			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 			Assert.True(sDevicesStarted.Value);
 			string vFolder = Path.Combine(Path.GetTempPath(), "unit-" + Guid.NewGuid().ToString("N").Substring(0, 8));
 			Directory.CreateDirectory(vFolder);
+			if (aUnitFile != null) {
+				File.WriteAllText(Path.Combine(vFolder, "UserData.gpx"), aUnitFile);
+			}
 			Environment.SetEnvironmentVariable("BC_DEVICE_FOLDER", vFolder);
 			try {
 				LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
@@ -97,6 +119,66 @@ namespace Tests.bc {
 					Assert.Null(vDialog.SelectedGroup);
 					Assert.False(vDialog.Controls.Find("mOkButton", true).Single().Enabled);
 				}
+			});
+		}
+
+		[Fact]
+		public void SendLibraryWritesTheLibrarysItemsToTheUnitsFileAndSelectingTheUnitListsThem() {
+			WithUnit((aMainForm, aFolder) => {
+				long vPosition = (45L << 32) | 7L;
+				bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Sent trailhead", (bcapp::geo.Position_t*)&vPosition);
+				bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Sent climb", new List<long> { vPosition, vPosition + 1000 });
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				AnsweringTheDialog(() => bcapp::Module1.GetUserDataEditor().SendDisplayGroupToDevice());
+				string vFile = Path.Combine(aFolder, "UserData.gpx");
+				Assert.True(WaitFor(() => File.Exists(vFile) && File.ReadAllText(vFile).Contains("Sent climb")));
+				Assert.Contains("<name>Sent trailhead</name>", File.ReadAllText(vFile));
+
+				DataDevice_t vUnit = (DataDevice_t)bcapp::Module1.GetDeviceManager().Devices.Single();
+				bcapp::Module1.GetSelection().SelectDisplayGroup(vUnit.Parent.Id);
+				FolderDataList_t vDataList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				Assert.True(WaitFor(() => vDataList.DataCache.CurrentCache.Keys.Any(aKey => aKey.Key == "Sent climb")));
+				Assert.Equal(Names(bcapp::Module1.qvp().AllData), Names(vUnit));
+			});
+		}
+
+		[Fact]
+		public void ReceiveFromDeviceCopiesTheUnitsItemsIntoTheSelectedList() {
+			const string cUnitFile = "<?xml version=\"1.0\"?><gpx version=\"1.1\" creator=\"unit\" xmlns=\"http://www.topografix.com/GPX/1/1\">"
+				+ "<wpt lat=\"45.5\" lon=\"-122.6\"><name>Unit cache</name></wpt><rte><name>Unit route</name><rtept lat=\"45.5\" lon=\"-122.6\"/><rtept lat=\"45.6\" lon=\"-122.5\"/></rte></gpx>";
+			WithUnit((aMainForm, aFolder) => {
+				DisplayGroup_t vList = ((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild("Received");
+				try {
+					bcapp::Module1.GetSelection().SelectDisplayGroup(vList.Id);
+					AnsweringTheDialog(() => bcapp::Module1.GetUserDataEditor().ReceiveFromDevice());
+					Assert.Equal(new[] { "Unit cache", "Unit route" }, Names(vList));
+				}
+				finally {
+					bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+				}
+			}, cUnitFile);
+		}
+
+		[Fact]
+		public void DeviceInformationDescribesTheUnitAndItsRequestsNameItsUnitId() {
+			WithUnit((aMainForm, aFolder) => {
+				DataDevice_t vUnit = (DataDevice_t)bcapp::Module1.GetDeviceManager().Devices.Single();
+				Assert.Same(vUnit.Parent, bcapp::Module1.FindGroupTagForDisplay(vUnit));
+				global::DeviceInfoUI.Model.DeviceInfo_t vInfo = bcapp::Module1.BuildDeviceInfo(vUnit);
+				Assert.Equal(Path.GetFileName(aFolder), vInfo.DeviceName);
+				Assert.Equal((ulong)new DriveInfo(Path.GetPathRoot(aFolder)).TotalSize, vInfo.TotalSpace);
+				Assert.True(vInfo.FreeSpace > 0);
+
+				var vViewModel = new global::DeviceInfoUI.ViewModel.DeviceInfoViewModel_t();
+				vViewModel.AddDevice(vInfo);
+				var vUpdated = new List<uint>();
+				vViewModel.UpdateDevice += aUnitId => vUpdated.Add(aUnitId);
+				vViewModel.CurrentDeviceIndex = 0;
+				vViewModel.UpdateDeviceCommand.Execute(null);
+				uint vUnitId = vUnit.UnitId();
+				Assert.Equal(new[] { vUnit }, bcapp::Module1.GetDeviceManager().DevicesWithUnitId(&vUnitId));
+				Assert.Equal(new[] { vUnitId }, vUpdated);
 			});
 		}
 	}

@@ -25,6 +25,15 @@ namespace bc
         }
 
         /// <summary>
+        /// The device's own user data store (made with its database), where what is sent to the
+        /// device goes and what is received from it comes from.
+        /// </summary>
+        public override unsafe DataStore_t* DataStore
+        {
+            get { return mDataStore.Get(); }
+        }
+
+        /// <summary>
         /// Overlays of the merged data that are still downloading wait in the queues and go to the
         /// device as they complete; the overlay events are followed while any wait.
         /// </summary>

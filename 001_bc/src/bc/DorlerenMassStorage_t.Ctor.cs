@@ -5,8 +5,8 @@ namespace bc
         private string mVolumePrefix;
 
         /// <summary>
-        /// A unit on the drive found: its identity (name, drive, unit id, software version, part
-        /// number) and device file come from the unit (no geocache visit log yet), it stands for
+        /// A unit on the drive found: its identity (name, drive, unique id, unit id, software
+        /// version, part number) and device file come from the unit (no geocache visit log yet), it stands for
         /// its drive and takes data, and it is listed under the device it was found on.
         /// </summary>
         protected unsafe DorlerenMassStorage_t(NativeInterop.MassStorageHandle aPhysicalDevice, string aParentDeviceId)
@@ -18,6 +18,7 @@ namespace bc
             this.DeviceName = name;
             this.SetName(name);
             this.DeviceId = this.mVolumePrefix;
+            this.UniqueDeviceId = Module1.GetMassStorageUniqueDeviceId(unit);
             this.IconType = IconType_t.eMassStorage;
             this.mCanReceiveData = true;
             this.mDeviceFile = new NativeInterop.DeviceFileHandle(Module1.GetMassStorageDeviceFile(unit));
