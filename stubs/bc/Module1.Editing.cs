@@ -228,8 +228,9 @@ internal partial class Module1
 		DownloadOverlaysAgain(aOverlays);
 	}
 
-	// ---- Map display and view: the position and scale the code sets, no drawing. The map events
-	// observing a display hear when its scale, bearing or size changes (its aspect).
+	// ---- Map display and view: each display keeps its view (centre, zoom level, bearing, size)
+	// and converts between screen points and positions with a plain linear projection; nothing is
+	// drawn. The map events observing a display hear when its scale, bearing or size changes.
 
 	/// <summary>The map events observing the display (ConstructMapEventsObserver adds them).</summary>
 	private static List<MapEvents_t> DisplayObservers(IntPtr aDisplay)
@@ -270,6 +271,15 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<IntPtr>("DisplayOfView", (IntPtr)aView);
 	}
 
+	/// <summary>The view of a display, or of the display a scale, projector or nearest search (the display itself) belongs to.</summary>
+	internal static unsafe DisplayView_t ViewOf(void* aDisplayOrView)
+	{
+		// Scales and projectors are never freed, so their addresses name no display; a display's may
+		// be one an earlier display had.
+		IntPtr vDisplay = DisplayOfView(aDisplayOrView);
+		return EngineStandIn_t.Answer<DisplayView_t>("DisplayView", vDisplay != IntPtr.Zero ? vDisplay : (IntPtr)aDisplayOrView) ?? new DisplayView_t();
+	}
+
 	internal static unsafe void CreateMapDisplay(NativeInterop.NativeDisplayHandle aDisplay, tdb.ProductSelection_t* aProductSelection, mpl.MapFactory_t* aMapFactory, map.MapCache_t* aMapCache, map.Orientation_t aOrientation)
 	{
 		// The display is a block of its own, so each view's scale, projector and observers are its own.
@@ -278,6 +288,8 @@ internal partial class Module1
 		*(long*)(vDisplay + 8) = 0;
 		aDisplay.Reset((MapDisplay_t*)vDisplay);
 		EngineStandIn_t.Keep("MapDisplay", (IntPtr)vDisplay, new object[] { (IntPtr)aProductSelection, (IntPtr)aMapFactory, (IntPtr)aMapCache, aOrientation });
+		EngineStandIn_t.Keep("DisplayView", (IntPtr)vDisplay, new DisplayView_t());
+		EngineStandIn_t.Keep("DisplayObservers", (IntPtr)vDisplay, null);
 	}
 
 	internal static unsafe map.ScaleIntf_t* DisplayScale(map.DisplayIntf_t* aDisplay)
@@ -296,53 +308,59 @@ internal partial class Module1
 
 	internal static unsafe void ResizeDisplay(MapDisplay_t* aDisplay, int aWidth, int aHeight)
 	{
+		DisplayView_t vView = ViewOf(aDisplay);
 		System.Drawing.Size vSize = new System.Drawing.Size(aWidth, aHeight);
-		if (EngineStandIn_t.Answer<System.Drawing.Size>("DisplaySize", (IntPtr)aDisplay) != vSize)
+		if (vView.Size != vSize)
 		{
-			EngineStandIn_t.Keep("DisplaySize", (IntPtr)aDisplay, vSize);
+			vView.Size = vSize;
 			DisplayAspectChanged((IntPtr)aDisplay, false, true);
 		}
 	}
 
-	/// <summary>The pan offsets add up.</summary>
+	/// <summary>The centre moves by aDx, aDy pixels (the scale holds the centre: its observers hear of a new scale).</summary>
 	internal static unsafe void PanScale(map.ScaleIntf_t* aScale, int aDx, int aDy)
 	{
-		System.Drawing.Point vOffset = EngineStandIn_t.Answer<System.Drawing.Point>("PanOffset", (IntPtr)aScale);
-		EngineStandIn_t.Keep("PanOffset", (IntPtr)aScale, new System.Drawing.Point(vOffset.X + aDx, vOffset.Y + aDy));
-		DisplayAspectChanged(DisplayOfView(aScale), false, false);
+		DisplayView_t vView = ViewOf(aScale);
+		vView.Pan(aDx, aDy);
+		DisplayAspectChanged(DisplayOfView(aScale), true, false);
 	}
 
 	internal static unsafe void SetScaleZoomLevel(map.ScaleIntf_t* aScale, uint aZoomLevel)
 	{
-		EngineStandIn_t.Keep("ZoomLevel", (IntPtr)aScale, aZoomLevel);
+		ViewOf(aScale).ZoomLevel = Math.Min(aZoomLevel, DisplayView_t.gcMaxZoomLevel);
 		DisplayAspectChanged(DisplayOfView(aScale), true, false);
 	}
 
-	/// <summary>The scale takes the reference scale's zoom level (the mini map follows the main view's).</summary>
+	/// <summary>The scale takes the reference scale's centre and zoom level (the mini map follows the main view's).</summary>
 	internal static unsafe void FollowReferenceScale(map.ScaleIntf_t* aScale, MapDisplay.GeoScaleIntf_t* aReference)
 	{
-		SetScaleZoomLevel(aScale, EngineStandIn_t.Answer<uint>("ZoomLevel", (IntPtr)aReference));
+		DisplayView_t vReference = ViewOf(aReference);
+		DisplayView_t vView = ViewOf(aScale);
+		vView.Latitude = vReference.Latitude;
+		vView.Longitude = vReference.Longitude;
+		SetScaleZoomLevel(aScale, vReference.ZoomLevel);
 	}
 
 	/// <summary>One zoom level in or out; level 0 is the widest.</summary>
 	internal static unsafe void ZoomScale(map.ScaleIntf_t* aScale, bool aZoomIn)
 	{
-		uint vLevel = EngineStandIn_t.Answer<uint>("ZoomLevel", (IntPtr)aScale);
+		uint vLevel = ViewOf(aScale).ZoomLevel;
 		SetScaleZoomLevel(aScale, aZoomIn ? vLevel + 1 : (vLevel > 0 ? vLevel - 1 : 0));
 	}
 
 	/// <summary>The bearing turns by the delta (kept within 0 to 360); the pitch is the one given.</summary>
 	internal static unsafe void RotateProjector(map.ProjectorIntf_t* aProjector, float aBearingDelta, double aPitch)
 	{
-		double vBearing = (EngineStandIn_t.Answer<double>("Bearing", (IntPtr)aProjector) + aBearingDelta) % 360.0;
-		EngineStandIn_t.Keep("Bearing", (IntPtr)aProjector, vBearing < 0 ? vBearing + 360.0 : vBearing);
-		EngineStandIn_t.Keep("Pitch", (IntPtr)aProjector, aPitch);
+		DisplayView_t vView = ViewOf(aProjector);
+		double vBearing = (vView.Bearing + aBearingDelta) % 360.0;
+		vView.Bearing = vBearing < 0 ? vBearing + 360.0 : vBearing;
+		vView.Pitch = aPitch;
 		DisplayAspectChanged(DisplayOfView(aProjector), false, false);
 	}
 
 	internal static unsafe void AlignNorth(MapDisplay.DisplayIntf_t* aDisplay)
 	{
-		EngineStandIn_t.Keep("Bearing", (IntPtr)DisplayProjector((map.DisplayIntf_t*)aDisplay), 0.0);
+		ViewOf(aDisplay).Bearing = 0.0;
 		DisplayAspectChanged((IntPtr)aDisplay, false, false);
 	}
 
@@ -374,22 +392,48 @@ internal partial class Module1
 	internal static unsafe void MoveTrackPoint(gdb.Track_t* aTrack, Geometry.Position_t* aOld, Geometry.Position_t* aNew) { Edit("MoveTrackPoint", aTrack, new object[] { (IntPtr)aOld, (IntPtr)aNew }); }
 	internal static unsafe void MoveWaypoint(Geometry.Position_t* aOld, Geometry.Position_t* aNew, MapDisplay.NearestSearchIntf_t* aSearch) { Edit("MoveWaypoint", aSearch, new object[] { (IntPtr)aOld, (IntPtr)aNew }); }
 
-	/// <summary>A route is started only from a line the engine can route; it holds none here.</summary>
+	/// <summary>A route starts from the drawn line's points (routed straight), kept for a block of its own until it is committed.</summary>
 	internal static unsafe gdb.Route_t* CreateInitialRoute(geo.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
 	{
-		return (gdb.Route_t*)EngineStandIn_t.Answer<IntPtr>("InitialRoute", (IntPtr)aPolyline);
+		List<long> vPoints = PolylinePoints(aPolyline);
+		if (vPoints.Count == 0)
+		{
+			return null;
+		}
+		gdb.Route_t* vRoute = (gdb.Route_t*)@new(8u);
+		EngineStandIn_t.Keep("InitialRoute", (IntPtr)vRoute, vPoints);
+		return vRoute;
 	}
 
+	/// <summary>The initial route and the line's points go into the selected group's store as a new route, the selected (active) one.</summary>
 	internal static unsafe bool CommitInitialRoute(gdb.Route_t* aRoute, geo.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
 	{
-		Edit("CommitInitialRoute", aRoute, (IntPtr)aPolyline);
-		return aRoute != null;
+		List<long> vPoints = EngineStandIn_t.Answer<List<long>>("InitialRoute", (IntPtr)aRoute);
+		if (vPoints == null)
+		{
+			return false;
+		}
+		EngineStandIn_t.Keep("InitialRoute", (IntPtr)aRoute, null);
+		vPoints.AddRange(PolylinePoints(aPolyline));
+		GetSelection().Set(InsertRoute(GetSelection().DataStore(), null, vPoints));
+		return true;
 	}
 
+	/// <summary>The line's points go on at the end of the route (of the library) with the update notice.</summary>
 	internal static unsafe bool AppendRouteVias(gdb.Route_t* aRoute, geo.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
 	{
-		Edit("AppendRouteVias", aRoute, (IntPtr)aPolyline);
-		return aRoute != null;
+		foreach (KeyValuePair<IntPtr, IntPtr> vRoute in UserTable("Routes", StoreDatabase(GetDataStore())))
+		{
+			if (vRoute.Value == (IntPtr)aRoute)
+			{
+				UserItem_t vItem = UserItemOf((void*)vRoute.Key);
+				vItem.Points.AddRange(PolylinePoints(aPolyline));
+				CountPoints(vItem);
+				Updated(vItem);
+				return true;
+			}
+		}
+		return false;
 	}
 
 	internal static unsafe gdb.Route_t.via_iterator* FindClosestRouteLeg(gdb.Route_t* aRoute, geo.Position_t* aSearchPosition, geo.Polyline_t* aInsertLine, MapDisplay.NearestSearchIntf_t* aSearch)

@@ -277,9 +277,19 @@ internal partial class Module1
 		EngineStandIn_t.Keep("AppendPolyline", (IntPtr)aArg1, new object[] { (IntPtr)aPolyline });
 	}
 
+	/// <summary>The position goes on at the end of the polyline's points (its vector's first and last pointers at 4 and 8), in a new block.</summary>
 	internal static unsafe void AppendPolylinePosition(geo.Polyline_t* aArg1, geo.Position_t* aViaPos)
 	{
-		EngineStandIn_t.Keep("AppendPolylinePosition", (IntPtr)aArg1, new object[] { (IntPtr)aViaPos });
+		int* vVector = (int*)((byte*)aArg1 + 4);
+		int vCount = vVector[0] == 0 ? 0 : (vVector[1] - vVector[0]) / 8;
+		long* vPoints = (long*)@new((uint)(8 * (vCount + 1)));
+		for (int vIndex = 0; vIndex < vCount; vIndex++)
+		{
+			vPoints[vIndex] = ((long*)vVector[0])[vIndex];
+		}
+		vPoints[vCount] = *(long*)aViaPos;
+		vVector[0] = (int)vPoints;
+		vVector[1] = (int)(vPoints + vCount + 1);
 	}
 
 	internal static bool aqnp(System.Windows.Forms.ListViewItem aItem)
@@ -1255,9 +1265,16 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("OverlayArea", (IntPtr)aArg1);
 	}
 
+	/// <summary>The length in metres along the polyline's positions (its vector at 4) and on to the end point.</summary>
 	internal static unsafe double GetPathLength(geo.Polyline_t* aArg1, geo.Position_t* aEndPoint)
 	{
-		return EngineStandIn_t.Answer<double>("PathLength", (IntPtr)aArg1);
+		int* vVector = (int*)((byte*)aArg1 + 4);
+		double vLength = 0.0;
+		for (int vAddress = vVector[0]; vAddress < vVector[1]; vAddress += 8)
+		{
+			vLength += PositionDistance((geo.Position_t*)vAddress, vAddress + 8 < vVector[1] ? (geo.Position_t*)(vAddress + 8) : aEndPoint);
+		}
+		return vLength;
 	}
 
 	internal static unsafe string GetPositionText(Database.Trackpoint_t* aTrackpoint)
@@ -2584,9 +2601,13 @@ internal partial class Module1
 		EngineStandIn_t.Keep("RedoLastAction", (IntPtr)aArg1, null);
 	}
 
+	/// <summary>The automatic route tools: draw, insert, divide and erase on the program's route workers.</summary>
 	internal static void RegisterAutoRouteTools(System.Collections.Generic.Dictionary<bc.ToolType_t, bc.Tool_t> aToolDictionary)
 	{
-		EngineStandIn_t.Keep("RegisterAutoRouteTools", aToolDictionary, null);
+		aToolDictionary[bc.ToolType_t.eAutoRouteCreate] = new bc.FeatureDrawTool_t(new bc.AutoRouteDraw_t());
+		aToolDictionary[bc.ToolType_t.eAutoRouteInsert] = new bc.FeatureInsertTool_t(new bc.CommonRouteInsert_t());
+		aToolDictionary[bc.ToolType_t.eAutoRouteDivide] = new bc.FeatureDivideTool_t(new bc.AutoRouteDivide_t());
+		aToolDictionary[bc.ToolType_t.eAutoRouteErase] = new bc.FeatureEraseTool_t(new bc.AutoRouteErase_t());
 	}
 
 	internal static unsafe void RegisterDisplay(MapDisplay.DisplayCollection_t* aArg1, MapDisplay.DisplayIntf_t* aDisplay)
@@ -2925,7 +2946,9 @@ internal partial class Module1
 
 	internal static unsafe void SetMasterDisplay(MapDisplay.DisplayCollection_t* aArg1, map.DisplayIntf_t* aArg2)
 	{
-		EngineStandIn_t.Keep("MasterDisplay", (IntPtr)aArg1, (IntPtr)aArg2);
+		// The collection holds its master display where GetMasterDisplay reads it.
+		*(map.DisplayIntf_t**)((byte*)aArg1 + 104) = aArg2;
+		EngineStandIn_t.Answer<bc.MapDisplayCollection_t>("MapDisplayCollection", (IntPtr)aArg1)?.OnMasterChanged((MapDisplay.DisplayIntf_t*)aArg2);
 	}
 
 	internal static unsafe void SetOverlayPosition(MapDisplay.Overlay_t* aArg1, int aArg2, int aArg3)
@@ -3623,9 +3646,11 @@ internal partial class Module1
 		return xgn((gdb.WaypointType_t*)aType);
 	}
 
+	/// <summary>The map display settings: one block the code reads and writes by offset (1352 the
+	/// profile choice, 1500 base map only, 1501 another layer over it), zeroed at first.</summary>
 	internal static unsafe MapDisplay.DisplaySettings_t* xgo()
 	{
-		return (MapDisplay.DisplaySettings_t*)EngineStandIn_t.Answer<IntPtr>("xgo", null);
+		return (MapDisplay.DisplaySettings_t*)EmptyBlock("xgo", null, 1504u);
 	}
 
 	internal static unsafe void xgp(map.DisplaySettings_t* aDisplaySettingsTPtr)
@@ -3998,9 +4023,11 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("ylm", (IntPtr)aArg1);
 	}
 
+	/// <summary>Base map only is set in the settings block, where View > Basemap Only reads it.</summary>
 	internal static unsafe void ylp(MapDisplay.DisplaySettings_t* aArg1, bool aArg2)
 	{
-		EngineStandIn_t.Keep("ylp", (IntPtr)aArg1, new object[] { aArg2 });
+		((byte*)aArg1)[1500] = aArg2 ? (byte)1 : (byte)0;
+		xgp((map.DisplaySettings_t*)aArg1);
 	}
 
 	internal static unsafe MapDisplay.DisplayIntf_t* ynj(map.DisplayCollection_t* aArg1, map.ScaleIntf_t* aArg2)
