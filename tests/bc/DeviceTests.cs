@@ -181,5 +181,17 @@ namespace Tests.bc {
 				Assert.Equal(new[] { vUnitId }, vUpdated);
 			});
 		}
+
+		[Fact]
+		public void TheSendAndReceiveButtonsFollowTheSelectedGroup() {
+			WithUnit((aMainForm, aFolder) => {
+				ToolStrip vToolbar = (ToolStrip)aMainForm.Controls.Find("mDeviceTransferToolStrip", true).Single();
+				Func<bool[]> vEnabled = () => vToolbar.Items.Cast<ToolStripItem>().Select(aItem => aItem.Enabled).ToArray();
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.GetDeviceManager().Group.Id);
+				Assert.Equal(new[] { false, false }, vEnabled());
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				Assert.Equal(new[] { true, true }, vEnabled());
+			});
+		}
 	}
 }
