@@ -568,6 +568,7 @@ internal partial class Module1
 		}
 		AllocDisplayGroupHandle((DisplayGroupHandle*)((byte*)aPtr + 28));
 		EngineStandIn_t.Keep("ConstructFolderDatabase", (IntPtr)aPtr, new object[] { (IntPtr)aDatabase, aDevice });
+		EngineStandIn_t.Keep("FolderDatabaseImpl", null, (IntPtr)aPtr);
 		return aPtr;
 	}
 
@@ -2309,7 +2310,12 @@ internal partial class Module1
 		byte* vRecord = NewFolderRecord(string.IsNullOrEmpty(vName) ? (aFolder ? "New Folder" : "New List") : vName);
 		if (aFolder)
 		{
-			vTag = new bc.ListFolderTag_t(new NativeInterop.FolderDatabaseHandle(aSelf), new NativeInterop.IntHandle(vId), new NativeInterop.FolderHandle((gfi.Folder_t*)vRecord));
+			// A trip's folder and its hubs' folders are kept as such by the trip planner's store.
+			string vKind = EngineStandIn_t.Answer<string>("TripFolderKind", vKey);
+			NativeInterop.FolderDatabaseHandle vDatabase = new NativeInterop.FolderDatabaseHandle(aSelf);
+			NativeInterop.IntHandle vIdHandle = new NativeInterop.IntHandle(vId);
+			NativeInterop.FolderHandle vFolder = new NativeInterop.FolderHandle((gfi.Folder_t*)vRecord);
+			vTag = vKind == "Trip" ? new bc.TripFolderTag_t(vDatabase, vIdHandle, vFolder) : vKind == "Hub" ? new bc.TripHubFolderTag_t(vDatabase, vIdHandle, vFolder) : new bc.ListFolderTag_t(vDatabase, vIdHandle, vFolder);
 		}
 		else
 		{

@@ -877,11 +877,26 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("PastedVias", aRoute, aIndex);
 	}
 
-	/// <summary>Writes the trip's itinerary page: the itinerary text kept for the trip folder, as HTML.</summary>
+	/// <summary>Writes the trip's itinerary page: the trip's name, its hubs, their days and each day's stops.</summary>
 	internal static void WriteTripItinerary(int aTripFolderId, string aPath)
 	{
-		string vText = EngineStandIn_t.Answer<string>("TripItinerary", aTripFolderId) ?? string.Empty;
-		System.IO.File.WriteAllText(aPath, "<html><body><pre>" + System.Net.WebUtility.HtmlEncode(vText) + "</pre></body></html>");
+		Func<string, string> vHtml = System.Net.WebUtility.HtmlEncode;
+		bc.ListFolderTag_t vTrip = GetFeatures().ListFolder(aTripFolderId);
+		System.Text.StringBuilder vPage = new System.Text.StringBuilder("<html><body><h1>" + vHtml(vTrip.Name) + "</h1>");
+		foreach (bc.ListFolderTag_t vHub in vTrip.Children.FindAll(aGroup => aGroup is bc.ListFolderTag_t))
+		{
+			vPage.Append("<h2>" + vHtml(vHub.Name) + "</h2>");
+			foreach (bc.ListTag_t vDay in vHub.Children.FindAll(aGroup => aGroup is bc.ListTag_t))
+			{
+				vPage.Append("<h3>" + vHtml(vDay.Name) + "</h3><ol>");
+				foreach (IntPtr vStop in GetItineraryWaypoints(vDay.ListId))
+				{
+					vPage.Append("<li>" + vHtml(UserItemName((void*)vStop)) + "</li>");
+				}
+				vPage.Append("</ol>");
+			}
+		}
+		System.IO.File.WriteAllText(aPath, vPage.Append("</body></html>").ToString());
 	}
 
 	internal static gdb.RoutePreferencesIntf_t* GetRoutePreferences(gdb.RouteId_t* aRouteId)

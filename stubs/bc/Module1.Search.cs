@@ -1,6 +1,7 @@
 // Stand-in for the native engine's quick search managers and the routing engine's area
 // avoidances (see README). The managers keep their client and the searches they are asked for;
-// with no search database here they find nothing. The avoidance areas are kept per activity
+// the places manager finds the library's waypoints whose names hold the text (map data, where
+// other places would be, is not here). The avoidance areas are kept per activity
 // profile, under their names, as the code adds, renames and deletes them.
 using System;
 using System.Collections.Generic;
@@ -29,10 +30,35 @@ internal unsafe partial class Module1
 		return CreateSearchManager(aClient, "Cities");
 	}
 
-	/// <summary>The search asked for is kept (text, centre, score type, Yelp, route); no result comes.</summary>
+	/// <summary>
+	/// The search asked for is kept (text, centre, score type, Yelp, route); the places manager
+	/// hands its client each waypoint of the library whose name holds the text, as a user data
+	/// result (a block whose count of users is at 4) with its name, label, position and waypoint.
+	/// </summary>
 	internal static void StartQuickSearch(fnd.Manager_t* aManager, string aText, geo.Position_t* aCenter, int aScoreType, bool aSearchYelp, gdb.RouteId_t* aRoute)
 	{
 		EngineStandIn_t.Keep("QuickSearch", (IntPtr)aManager, new object[] { aText, *(long*)aCenter, aScoreType, aSearchYelp, (IntPtr)aRoute });
+		FinderClientIntf_t vClient = EngineStandIn_t.Answer<FinderClientIntf_t>("SearchClient", (IntPtr)aManager);
+		if (vClient == null || EngineStandIn_t.Answer<string>("SearchKind", (IntPtr)aManager) != "Places")
+		{
+			return;
+		}
+		vClient.SearchStarted();
+		foreach (IntPtr vId in new List<IntPtr>(UserTable("Waypoints", StoreDatabase(GetDataStore())).Keys))
+		{
+			string vName = UserItemName((void*)vId);
+			if (vName.IndexOf(aText, StringComparison.CurrentCultureIgnoreCase) >= 0)
+			{
+				IntPtr vResult = (IntPtr)memset(@new(16u), 0, 16);
+				EngineStandIn_t.Keep("ResultName", vResult, vName);
+				EngineStandIn_t.Keep("ResultLabel", vResult, "Waypoint");
+				EngineStandIn_t.Keep("ResultPosition", vResult, UserItemOf((void*)vId).Position);
+				EngineStandIn_t.Keep("ResultWaypoint", vResult, vId);
+				vClient.UserDataFound((Native.UserDataResult_t*)vResult);
+			}
+		}
+		vClient.UserDataSearchComplete();
+		vClient.SearchCompleted();
 	}
 
 	/// <summary>The position kept for the result ("ResultPosition"); none kept, 0,0.</summary>

@@ -107,8 +107,9 @@ internal unsafe partial class Module1
 
 	internal static bool HasRecentTrips()
 	{
-		List<bc.ListFolderTag_t> vTrips = EngineStandIn_t.Answer<List<bc.ListFolderTag_t>>("RecentTrips", null);
-		return vTrips != null && vTrips.Count > 0;
+		List<ListFolderTag_t> vTrips = new List<ListFolderTag_t>();
+		GetRecentTrips(vTrips);
+		return vTrips.Count > 0;
 	}
 
 	/// <summary>The trip planner opens unless an objection was kept.</summary>

@@ -1,4 +1,6 @@
-// Stand-in for the native engine's trip planner store, route stepping, flight status service,
+// Stand-in for the native engine's trip planner store (a trip is a list folder of the library with
+// a folder per destination, its hub, and a list per day, holding the trip's places as waypoints of
+// the library's store; routing between them is the engine's and is not here), route stepping, flight status service,
 // import reader, removable media scan, geocache visits, Loran tables, adventure file intake,
 // result geometry and map unlock store (see README). It keeps what the code hands it
 // (EngineStandIn_t) and answers from that: no trip, flight, import database, Loran chain or result
@@ -25,22 +27,91 @@ internal unsafe partial class Module1
 		return vList;
 	}
 
-	/// <summary>No trip folder can be made without the trip store: the request is kept and no folder comes (-1).</summary>
+	/// <summary>
+	/// The trip's folder under the library, named as asked, with the destination's hub; it is the
+	/// most recent trip. Answers the folder's id.
+	/// </summary>
 	internal static int CreateTrip(TripPlannerAddToTripTag_t aArgs)
 	{
-		KeptList<TripPlannerAddToTripTag_t>("TripRequests", null).Add(aArgs);
-		return -1;
+		ListFolderTag_t vTrip = NewTripFolder(-1, GetFeatures().AllData, aArgs.TripName, "Trip");
+		AddDestinationToTrip(vTrip.ListFolderId, aArgs);
+		KeptList<ListFolderTag_t>("RecentTrips", null).Insert(0, vTrip);
+		return vTrip.ListFolderId;
 	}
 
+	/// <summary>
+	/// A hub named after the destination joins the trip after its others, with a list per day
+	/// asked for ("Day 1", ...; by dates, a day per date of the stay); the first day holds the
+	/// start and the destination.
+	/// </summary>
 	internal static void AddDestinationToTrip(int aFolderId, TripPlannerAddToTripTag_t aArgs)
 	{
-		KeptList<IntPtr>("TripDestinations", aFolderId).Add((IntPtr)aArgs.Destination);
+		ListFolderTag_t vTrip = GetFeatures().ListFolder(aFolderId);
+		string vName = aArgs.Destination != null ? UserItemName(aArgs.Destination) : aArgs.DestinationResult != null ? aArgs.DestinationResult.DisplayName() : null;
+		ListFolderTag_t vHub = NewTripFolder(aFolderId, vTrip, vName, "Hub");
+		EngineStandIn_t.Keep("TripHubIndex", new KeyValuePair<IntPtr, int>((IntPtr)vTrip.FolderDatabase, vHub.ListFolderId), vTrip.Children.Count);
+		vTrip.SortChildren();
+		int vDays = aArgs.UseDates ? (aArgs.ReturnDate.Date - aArgs.DepartureDate.Date).Days + 1 : (int)aArgs.NumberOfDays;
+		for (int vDay = 1; vDay <= Math.Max(1, vDays); vDay++)
+		{
+			ListTag_t vList = (ListTag_t)vHub.CreateList(true, "Day " + vDay);
+			EngineStandIn_t.Keep("TripDayIndex", new KeyValuePair<IntPtr, int>((IntPtr)vHub.FolderDatabase, vList.ListId), vDay);
+			if (vDay == 1)
+			{
+				PutPlace(vList, aArgs.StartingLocation, aArgs.StartingLocationResult);
+				PutPlace(vList, aArgs.Destination, aArgs.DestinationResult);
+			}
+		}
+		vHub.SortChildren();
 	}
 
-	/// <summary>The trip folders kept as recent ("RecentTrips").</summary>
+	/// <summary>A list folder of the trip (aKind "Trip" or "Hub") under aParent, registered as the folder list's are.</summary>
+	private static ListFolderTag_t NewTripFolder(int aParentId, DisplayGroup_t aParent, string aName, string aKind)
+	{
+		FolderDatabaseImpl_t* vDatabase = (FolderDatabaseImpl_t*)EngineStandIn_t.Answer<IntPtr>("FolderDatabaseImpl", null);
+		int vId = CreateFolderListFolder(vDatabase, aParentId, aName);
+		EngineStandIn_t.Keep("TripFolderKind", new KeyValuePair<IntPtr, int>((IntPtr)vDatabase, vId), aKind);
+		ListFolderTag_t vFolder = GetFeatures().ListFolder(vId);
+		vFolder.SetParent(aParent);
+		GetDisplayGroupManager().AddDisplayGroup(vFolder, true);
+		return vFolder;
+	}
+
+	/// <summary>
+	/// A place of the trip joins the day's list and its itinerary: a waypoint of the library (given,
+	/// or found by the search) itself, another place found as a new waypoint at its position.
+	/// </summary>
+	private static void PutPlace(ListTag_t aDay, gdb.WaypointId_t* aWaypoint, ScoredResult_t aResult)
+	{
+		fnd.ScoredResult_t* vResult = aResult != null ? aResult.GetFindResult() : null;
+		IntPtr vId = aWaypoint != null ? (IntPtr)FindWaypointId(StoreDatabase(GetDataStore()), UserItemName(aWaypoint)) : EngineStandIn_t.Answer<IntPtr>("ResultWaypoint", (IntPtr)vResult);
+		if (vId != IntPtr.Zero)
+		{
+			InsertItem(aDay.DataStore, "Waypoints", vId, UserItemOf((void*)vId).Item);
+		}
+		else if (vResult != null)
+		{
+			geo.Position_t vPosition;
+			GetResultPosition((fnd.ResultIntf_t*)vResult, &vPosition);
+			vId = (IntPtr)InsertWaypoint(aDay.DataStore, aResult.DisplayName(), &vPosition);
+		}
+		else
+		{
+			return;
+		}
+		InsertWaypointInItinerary(aDay.ListId, (gdb.WaypointId_t*)vId, int.MaxValue, StoreDatabase(aDay.DataStore));
+	}
+
+	/// <summary>The trip folders kept as recent ("RecentTrips"), latest first, while they are in the library.</summary>
 	internal static void GetRecentTrips(List<ListFolderTag_t> aTrips)
 	{
-		aTrips.AddRange(KeptList<ListFolderTag_t>("RecentTrips", null));
+		aTrips.AddRange(KeptList<ListFolderTag_t>("RecentTrips", null).FindAll(aTrip => aTrip.Parent != null));
+	}
+
+	/// <summary>The waypoints of the day list's itinerary, in order.</summary>
+	internal static List<IntPtr> GetItineraryWaypoints(int aDayListId)
+	{
+		return KeptList<IntPtr>("Itinerary", aDayListId);
 	}
 
 	/// <summary>The trip folder kept for the route's name ("TripFolderOfRoute"); none, -1.</summary>

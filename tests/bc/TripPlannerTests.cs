@@ -21,7 +21,21 @@ namespace Tests.bc {
 		/// </summary>
 		static void WithPlanner(Action<MainForm_t> aTest) {
 			typeof(TripPlannerManager_t).GetField("mInstance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
-			LibraryListsTests.WithMainWindow(new string[0], aTest);
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				try {
+					aTest(aMainForm);
+				}
+				finally {
+					// The quick search's list belongs to this window (Mono leaves its owner unset once the window is gone).
+					System.Reflection.BindingFlags vPrivate = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+					QuickSearchController_t vSearch = bcapp::Module1.GetQuickSearchController();
+					Form vList = (Form)typeof(QuickSearchController_t).GetField("mSuggestionList", vPrivate).GetValue(vSearch);
+					typeof(QuickSearchController_t).GetMethod("RemoveSuggestionList", vPrivate).Invoke(vSearch, null);
+					if (vList != null) {
+						vList.Dispose();
+					}
+				}
+			});
 		}
 
 		static T FindAll<T>(Control aParent) where T : Control {
@@ -62,6 +76,8 @@ namespace Tests.bc {
 				}
 				finally {
 					vPanel.AddToTrip -= vCount;
+					TripPlannerManager_t.Instance.DeleteTrip();
+					TripPlannerManager_t.Instance.CloseTripPlanner();
 				}
 			});
 		}
@@ -99,6 +115,64 @@ namespace Tests.bc {
 				Assert.Equal(new[] { "1" }, aMainForm.Controls.Find("mDayLabel", true).Select(aLabel => aLabel.Text));
 				TripPlannerManager_t.Instance.CloseTripPlanner();
 				bcapp::Module1.GetDisplayGroupManager().DeleteDisplayGroup(vTrip);
+			});
+		}
+
+		static void Raise(Control aControl, string aMethod, EventArgs aArgs) {
+			typeof(Control).GetMethod(aMethod, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { aArgs.GetType() }, null).Invoke(aControl, new object[] { aArgs });
+		}
+
+		/// <summary>
+		/// As a user picks a place: the box is entered, the text typed and searched with Enter, and
+		/// the first suggestion clicked.
+		/// </summary>
+		static void PickPlace(Control aPanel, string aBox, string aText) {
+			TextBox vBox = Find<TextBox>(aPanel, aBox);
+			aPanel.FindForm().Activate();
+			Assert.True(vBox.Focus());
+			vBox.Text = aText;
+			Raise(vBox, "OnKeyUp", new KeyEventArgs(Keys.Return));
+			SuggestionListBox_t vList = Application.OpenForms.OfType<SuggestionList_t>().Single().Controls.OfType<SuggestionListBox_t>().Single();
+			Assert.Contains(aText, vList.Items[0].ToString());
+			Raise(vList, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+		}
+
+		[Fact]
+		public unsafe void AddToTripMakesTheTripOfThePlacesPickedAmongTheLibrarysWaypoints() {
+			WithPlanner(aMainForm => {
+				long vPosition = 0;
+				IntPtr[] vPlaces = { (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Harbor", (bcapp::geo.Position_t*)&vPosition), (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Lake", (bcapp::geo.Position_t*)&vPosition) };
+				try {
+					bcapp::Module1.SaveActivityProfile(0, "Driving", 0, string.Empty, false);
+					TripPlannerManager_t.Instance.CreateNewTrip();
+					TripPlannerAssistantPanel_t vPanel = FindAll<TripPlannerAssistantPanel_t>(aMainForm);
+					vPanel.NumberOfDays = 2;
+					Find<Button>(vPanel, "mContinueButton").PerformClick();
+					ComboBox vTripType = Find<ComboBox>(vPanel, "mTripTypeCombo");
+					vTripType.SelectedIndex = vTripType.Items.Count - 1;
+					PickPlace(vPanel, "mStartingLocationTextBox", "Harbor");
+					PickPlace(vPanel, "mDestinationTextBox", "Lake");
+					Find<Button>(vPanel, "mAddToTripButton").PerformClick();
+
+					Assert.True(TripPlannerManager_t.Instance.IsShowingItinerary());
+					TripFolderTag_t vTrip = (TripFolderTag_t)bcapp::Module1.GetFeatures().ListFolder(TripPlannerManager_t.Instance.CurrentTripFolderId);
+					Assert.Equal("Lake Trip", vTrip.Name);
+					TripHubFolderTag_t vHub = (TripHubFolderTag_t)vTrip.Children.Single();
+					Assert.Equal(new[] { "Day 1", "Day 2" }, vHub.Children.Select(aDay => aDay.Name));
+					Assert.Equal(new[] { "Harbor", "Lake" }, bcapp::Module1.GetItineraryWaypoints(((ListTag_t)vHub.Children[0]).ListId).Select(aId => bcapp::Module1.UserItemName((void*)aId)));
+					Assert.Single(Hubs(aMainForm));
+					Assert.True(bcapp::Module1.HasRecentTrips());
+
+					TripPlannerManager_t.Instance.DeleteTrip();
+					Assert.Null(vTrip.Parent);
+					Assert.False(bcapp::Module1.HasRecentTrips());
+				}
+				finally {
+					TripPlannerManager_t.Instance.CloseTripPlanner();
+					foreach (IntPtr vPlace in vPlaces) {
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vPlace);
+					}
+				}
 			});
 		}
 

@@ -12,7 +12,7 @@ namespace bc
 	internal partial class TripFolderTag_t : ListFolderTag_t
 	{
 		#region construction
-		protected TripFolderTag_t(
+		internal TripFolderTag_t(
 			NativeInterop.FolderDatabaseHandle aFolderDatabase, 
 			NativeInterop.IntHandle aId, 
 			NativeInterop.FolderHandle aFolder)
@@ -33,7 +33,7 @@ namespace bc
 	internal partial class TripHubFolderTag_t : ListFolderTag_t
 	{
 		#region construction
-		protected TripHubFolderTag_t(
+		internal TripHubFolderTag_t(
 			NativeInterop.FolderDatabaseHandle aFolderDatabase, 
 			NativeInterop.IntHandle aId, 
 			NativeInterop.FolderHandle aFolder)
