@@ -161,9 +161,13 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<object>("PanToDatabase", (IntPtr)aData) != null || EngineStandIn_t.Answer<object>("ZoomToDatabase", (IntPtr)aData) != null;
 	}
 
+	/// <summary>
+	/// The engine hands the request on to the program's BirdsEye wizard, named after the data and
+	/// for the device; it takes no area from the data (the wizard's create tool draws it).
+	/// </summary>
 	internal static unsafe void ShowBirdsEyeImageryDialog(DataDevice_t aDevice, gdb.Database_t* aData, string aName)
 	{
-		Edit("ShowBirdsEyeImageryDialog", aData, new object[] { aDevice, aName });
+		GetApplicationFeatures().LaunchBirdsEyeWizard(null, aDevice, aName);
 	}
 
 	/// <summary>Any data fits a group, unless an incompatibility was kept for that group.</summary>
@@ -479,7 +483,6 @@ internal partial class Module1
 		return aSource == null ? null : memmove(@new(aSize), aSource, aSize);
 	}
 
-	internal static unsafe gdb.RouteId_t* CloneRouteId(gdb.RouteId_t* aId) { return (gdb.RouteId_t*)CloneBlock(aId, (uint)sizeof(gdb.RouteId_t)); }
 	internal static unsafe gdb.Route_t* CloneRoute(gdb.Route_t* aRoute) { return (gdb.Route_t*)CloneBlock(aRoute, (uint)sizeof(gdb.Route_t)); }
 	internal static unsafe string GetRouteName(gdb.Route_t* aRoute) { return EngineStandIn_t.Answer<string>("RouteName", (IntPtr)aRoute) ?? string.Empty; }
 	internal static unsafe void HighlightRoute(gdb.Route_t* aRoute) { EngineStandIn_t.Keep("Highlighted", null, (IntPtr)aRoute); }

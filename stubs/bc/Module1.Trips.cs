@@ -1,9 +1,9 @@
 // Stand-in for the native engine's trip planner store (a trip is a list folder of the library with
 // a folder per destination, its hub, and a list per day, holding the trip's places as waypoints of
-// the library's store; routing between them is the engine's and is not here), route stepping, flight status service,
-// import reader, removable media scan, geocache visits, Loran tables, adventure file intake,
-// result geometry and map unlock store (see README). It keeps what the code hands it
-// (EngineStandIn_t) and answers from that: no trip, flight, import database, Loran chain or result
+// the library's store; routing between them is the engine's and is not here), route stepping,
+// flight status service, removable media scan, geocache visits, Loran tables, adventure file
+// intake, result geometry and map unlock store (see README). It keeps what the code hands it
+// (EngineStandIn_t) and answers from that: no trip, flight, Loran chain or result
 // shape exists until the code puts one there; removable media are the drive roots that exist. The
 // unlock store accepts no code, so no map is unlocked.
 using System;
@@ -201,21 +201,6 @@ internal unsafe partial class Module1
 	internal static List<NativeInterop.NamedStationItem> GetLoranStations(NativeInterop.LoranChainType_t aChain)
 	{
 		return KeptList<NativeInterop.NamedStationItem>("LoranStations", aChain);
-	}
-
-	// ---- Import: a file read is a 4-byte block keeping its path; its database is the one kept for the path.
-
-	internal static ImportData_t* ReadImportFile(string aFile)
-	{
-		ImportData_t* vData = (ImportData_t*)@new(4u);
-		*(int*)vData = 0;
-		EngineStandIn_t.Keep("ImportFile", (IntPtr)vData, aFile);
-		return vData;
-	}
-
-	internal static gdb.Database_t* GetImportDatabase(ImportData_t* aData)
-	{
-		return (gdb.Database_t*)EngineStandIn_t.Answer<IntPtr>("ImportDatabase", EngineStandIn_t.Answer<string>("ImportFile", (IntPtr)aData) ?? string.Empty);
 	}
 
 	// ---- Removable media: a drive root that exists, as a 4-byte block keeping its path.

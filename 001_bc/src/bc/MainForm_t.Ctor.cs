@@ -38,6 +38,17 @@ namespace bc
 
             InitializeComponent();
 
+            // The start switches: with /Disable3D the window has no 3D view (its views can't be
+            // chosen); the maps named with /MapFile and /BaseMap go to the device manager.
+            Module1.GetUserSettings().Disable3dView = aCommandLineInfo.Disable3dView;
+            if (Module1.GetUserSettings().Disable3dView)
+            {
+                mMapViewSplitter.Panel2.Controls.Remove(mMapView3d);
+                mMapView3d.Dispose();
+                mMapView3d = null;
+            }
+            Module1.GetDeviceManager().AddMapsFromFile(aCommandLineInfo.MapsFromFile, aCommandLineInfo.BaseMapsFromFile);
+
             // The folder filters sit in a panel that a display group with its own UI takes over.
             mDisplayGroupContentPanel = new Panel();
             mDisplayGroupContentPanel.Dock = DockStyle.Fill;
@@ -103,6 +114,7 @@ namespace bc
             // status bar.
             mFolderList.Initialize(this);
             mFolderDataList.Initialize(this, mStatusLabel);
+            mFolderDataListHeaderPanel.Initialize(mFolderDataList);
             StatusLabelController_t.Instance.Initialize(mStatusLabel);
 
             InitializeLayout();
@@ -110,6 +122,8 @@ namespace bc
             // With a display group selected, the recenter form sets its waypoint button from it.
             mRecenterForm.Initialize(vMapViews);
             TripPlannerManager_t.Instance.Initialize(this, vMapViews);
+            // The BirdsEye wizard opens when its create tool is picked.
+            Module1.GetBirdsEyeImageryDialogViewer().Initialize();
             // With the map views in place, the overlay manager follows the database and the
             // display group, resumes the overlay downloads and draws the overlays.
             Module1.GetOverlayManager().Initialize();
