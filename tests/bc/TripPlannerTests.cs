@@ -87,8 +87,7 @@ namespace Tests.bc {
 			WithPlanner(aMainForm => {
 				TripPlannerManager_t.Instance.CreateNewTrip();
 				Assert.True(TripPlannerManager_t.Instance.IsOpen());
-				ToolStripMenuItem vPlanner = (ToolStripMenuItem)aMainForm.MainMenuStrip.Items.Find("mTripPlannerMenu", false).Single();
-				vPlanner.DropDownItems.Find("mExitTripPlannerMenuItem", false).Single().PerformClick();
+				ClickPlannerMenu(aMainForm, "mExitTripPlannerMenuItem");
 				Assert.False(TripPlannerManager_t.Instance.IsOpen());
 				Assert.False(aMainForm.IsDisposed);
 			});
@@ -137,8 +136,11 @@ namespace Tests.bc {
 			Raise(vList, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
 		}
 
-		[Fact]
-		public unsafe void AddToTripMakesTheTripOfThePlacesPickedAmongTheLibrarysWaypoints() {
+		/// <summary>
+		/// The library's waypoints Harbor and Lake, a profile, and a two-day trip by it from Harbor
+		/// to Lake made as a user makes it; the waypoints go again after the test.
+		/// </summary>
+		static unsafe void WithTrip(Action<MainForm_t, TripFolderTag_t> aTest) {
 			WithPlanner(aMainForm => {
 				long vPosition = 0;
 				IntPtr[] vPlaces = { (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Harbor", (bcapp::geo.Position_t*)&vPosition), (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Lake", (bcapp::geo.Position_t*)&vPosition) };
@@ -153,26 +155,63 @@ namespace Tests.bc {
 					PickPlace(vPanel, "mStartingLocationTextBox", "Harbor");
 					PickPlace(vPanel, "mDestinationTextBox", "Lake");
 					Find<Button>(vPanel, "mAddToTripButton").PerformClick();
-
-					Assert.True(TripPlannerManager_t.Instance.IsShowingItinerary());
-					TripFolderTag_t vTrip = (TripFolderTag_t)bcapp::Module1.GetFeatures().ListFolder(TripPlannerManager_t.Instance.CurrentTripFolderId);
-					Assert.Equal("Lake Trip", vTrip.Name);
-					TripHubFolderTag_t vHub = (TripHubFolderTag_t)vTrip.Children.Single();
-					Assert.Equal(new[] { "Day 1", "Day 2" }, vHub.Children.Select(aDay => aDay.Name));
-					Assert.Equal(new[] { "Harbor", "Lake" }, bcapp::Module1.GetItineraryWaypoints(((ListTag_t)vHub.Children[0]).ListId).Select(aId => bcapp::Module1.UserItemName((void*)aId)));
-					Assert.Single(Hubs(aMainForm));
-					Assert.True(bcapp::Module1.HasRecentTrips());
-
-					TripPlannerManager_t.Instance.DeleteTrip();
-					Assert.Null(vTrip.Parent);
-					Assert.False(bcapp::Module1.HasRecentTrips());
+					aTest(aMainForm, (TripFolderTag_t)bcapp::Module1.GetFeatures().ListFolder(TripPlannerManager_t.Instance.CurrentTripFolderId));
 				}
 				finally {
+					TripPlannerManager_t.Instance.DeleteTrip();
 					TripPlannerManager_t.Instance.CloseTripPlanner();
 					foreach (IntPtr vPlace in vPlaces) {
 						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vPlace);
 					}
 				}
+			});
+		}
+
+		static void ClickPlannerMenu(Form aMainForm, string aItem) {
+			ToolStripMenuItem vPlanner = (ToolStripMenuItem)aMainForm.MainMenuStrip.Items.Find("mTripPlannerMenu", false).Single();
+			vPlanner.DropDownItems.Find(aItem, false).Single().PerformClick();
+		}
+
+		[Fact]
+		public unsafe void AddToTripMakesTheTripOfThePlacesPickedAmongTheLibrarysWaypointsAndDeleteTripRemovesIt() {
+			WithTrip((aMainForm, aTrip) => {
+				Assert.True(TripPlannerManager_t.Instance.IsShowingItinerary());
+				Assert.Equal("Lake Trip", aTrip.Name);
+				TripHubFolderTag_t vHub = (TripHubFolderTag_t)aTrip.Children.Single();
+				Assert.Equal(new[] { "Day 1", "Day 2" }, vHub.Children.Select(aDay => aDay.Name));
+				Assert.Equal(new[] { "Harbor", "Lake" }, bcapp::Module1.GetItineraryWaypoints(((ListTag_t)vHub.Children[0]).ListId).Select(aId => bcapp::Module1.UserItemName((void*)aId)));
+				Assert.Single(Hubs(aMainForm));
+				Assert.True(bcapp::Module1.HasRecentTrips());
+
+				ClickPlannerMenu(aMainForm, "mDeleteTripMenuItem");
+				Assert.Null(aTrip.Parent);
+				Assert.False(bcapp::Module1.HasRecentTrips());
+			});
+		}
+
+		[Fact]
+		public void AddHubAddsTheDestinationPickedToTheTripAsItsNextHub() {
+			WithTrip((aMainForm, aTrip) => {
+				ClickPlannerMenu(aMainForm, "mAddHubMenuItem");
+				TripPlannerAssistantPanel_t vPanel = FindAll<TripPlannerAssistantPanel_t>(aMainForm);
+				Assert.True(Find<Button>(vPanel, "mCancelButton").Visible);
+				ComboBox vTripType = Find<ComboBox>(vPanel, "mTripTypeCombo");
+				vTripType.SelectedIndex = vTripType.Items.Count - 1;
+				PickPlace(vPanel, "mStartingLocationTextBox", "Lake");
+				PickPlace(vPanel, "mDestinationTextBox", "Harbor");
+				Find<Button>(vPanel, "mAddToTripButton").PerformClick();
+
+				Assert.Equal(new[] { "Lake", "Harbor" }, aTrip.Children.Select(aHub => aHub.Name));
+				Assert.Equal(2, Hubs(aMainForm).Length);
+			});
+		}
+
+		[Fact]
+		public void PrintItineraryWritesTheTripsPageWithItsHubsDaysAndStops() {
+			WithTrip((aMainForm, aTrip) => {
+				ClickPlannerMenu(aMainForm, "mPrintItineraryMenuItem");
+				string vPage = System.IO.File.ReadAllText((string)typeof(TripPlannerManager_t).GetField("mPrintingTempPath", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(TripPlannerManager_t.Instance));
+				Assert.Contains("<h1>Lake Trip</h1><h2>Lake</h2><h3>Day 1</h3><ol><li>Harbor</li><li>Lake</li></ol><h3>Day 2</h3>", vPage);
 			});
 		}
 
