@@ -142,6 +142,11 @@ namespace Tests.bc {
 				vTimer.Dispose();
 			});
 			vThread.SetApartmentState(ApartmentState.STA);
+			// A loop that does not end must not keep the test host alive.
+			vThread.IsBackground = true;
+			if (Directory.Exists(ErrorReportServer_t.OutboxFolder)) {
+				Directory.Delete(ErrorReportServer_t.OutboxFolder, true);
+			}
 			try {
 				vThread.Start();
 				Assert.True(vThread.Join(60000));
