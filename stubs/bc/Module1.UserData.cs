@@ -301,11 +301,33 @@ internal unsafe partial class Module1
 		}
 	}
 
-	/// <summary>The point counts where the code reads them.</summary>
+	/// <summary>The point counts where the code reads them, and a track's bounds (at 152, known: 233 set).</summary>
 	private static void CountPoints(UserItem_t aItem)
 	{
 		if (aItem.Table == "Routes") ((gdb.Route_t*)aItem.Item)->Waypoints.Size = (uint)aItem.Points.Count;
-		else if (aItem.Table == "Tracks") ((gdb.Track_t*)aItem.Item)->Waypoints.Size = (uint)aItem.Points.Count;
+		else if (aItem.Table == "Tracks")
+		{
+			((gdb.Track_t*)aItem.Item)->Waypoints.Size = (uint)aItem.Points.Count;
+			BoundPoints(aItem.Points, (geo.Box_t*)((byte*)aItem.Item + 152));
+			*((byte*)aItem.Item + 233) = 1;
+		}
+	}
+
+	/// <summary>The box around the points (empty, flag 1, when there are none): north and west at 4 and 8, south and east at 12 and 16.</summary>
+	private static void BoundPoints(List<long> aPoints, geo.Box_t* aBox)
+	{
+		InitializeBox(aBox);
+		foreach (long vPoint in aPoints)
+		{
+			int vLatitude = (int)vPoint, vLongitude = (int)(vPoint >> 32);
+			int* vSides = (int*)((byte*)aBox + 4);
+			bool vFirst = *(byte*)aBox == 1;
+			vSides[0] = vFirst ? vLatitude : Math.Max(vSides[0], vLatitude);
+			vSides[1] = vFirst ? vLongitude : Math.Min(vSides[1], vLongitude);
+			vSides[2] = vFirst ? vLatitude : Math.Min(vSides[2], vLatitude);
+			vSides[3] = vFirst ? vLongitude : Math.Max(vSides[3], vLongitude);
+			*(byte*)aBox = 0;
+		}
 	}
 
 	/// <summary>Puts the item into the store's database (and a list's item into the library) with the insert notices.</summary>
@@ -342,6 +364,7 @@ internal unsafe partial class Module1
 	{
 		if (aStore == GetDataStore())
 		{
+			NotifyActive(aTable, aId, "Deleted");
 			ForgetTag(aTable, aId);
 		}
 		List<IntPtr> vStores = aStore == GetDataStore() ? StoresHolding(aTable, aId) : new List<IntPtr> { (IntPtr)aStore };
@@ -455,6 +478,7 @@ internal unsafe partial class Module1
 		{
 			NotifyChangeKey((bc.DataStore_t*)vStore, aItem.Table, vOld.Id, aItem.Id);
 		}
+		NotifyActive(aItem.Table, aItem.Id, "ChangedKey");
 	}
 
 	/// <summary>The tag kept under the item's key lets it go (it left or took another key).</summary>
@@ -475,6 +499,7 @@ internal unsafe partial class Module1
 		{
 			NotifyUpdate((bc.DataStore_t*)vStore, aItem.Table, aItem.Id, aItem.Item);
 		}
+		NotifyActive(aItem.Table, aItem.Id, "Updated");
 	}
 
 	internal static void LoadWaypointTag(WaypointTag_t aTag, gdb.WaypointId_t* aId, gdb.Waypoint_t* aWaypoint)
@@ -486,10 +511,7 @@ internal unsafe partial class Module1
 			aTag.Position = new PositionTag_t((geo.Position_t*)&vPosition);
 			aTag.Symbol = vItem.Symbol;
 			aTag.Description = vItem.Notes;
-			if (vItem.DisplayMode != null)
-			{
-				aTag.DisplayMode = vItem.DisplayMode;
-			}
+			aTag.DisplayMode = vItem.DisplayMode ?? DisplayModeTag_t.DisplayMode(gdb.DisplayMode_t.SymbolAndName);
 		}
 	}
 
@@ -517,6 +539,7 @@ internal unsafe partial class Module1
 		{
 			aTag.Color = vItem.Color;
 			aTag.Notes = vItem.Notes;
+			BoundPoints(vItem.Points, aTag.BoundingBox);
 		}
 	}
 
@@ -540,6 +563,7 @@ internal unsafe partial class Module1
 			aTag.Color = vItem.Color;
 			aTag.Notes = vItem.Notes;
 			aTag.Points = vItem.Points.Count;
+			BoundPoints(vItem.Points, aTag.BoundingBox);
 		}
 	}
 
@@ -572,18 +596,71 @@ internal unsafe partial class Module1
 		return vItems;
 	}
 
-	/// <summary>The item alone is selected (none for a null key); the selection's listeners hear of it.</summary>
+	/// <summary>The item alone is selected (none for a null key).</summary>
 	private static void Select(SelectionImpl_t* aImpl, string aKind, void* aKey)
 	{
 		EngineStandIn_t.Keep("SelectionImpl", null, (IntPtr)aImpl);
-		NotifyBeforeSelectionChanged(aImpl);
-		SelectedItems(aImpl).Clear();
+		List<KeyValuePair<string, IntPtr>> vItems = new List<KeyValuePair<string, IntPtr>>();
 		IntPtr vKey = StoreId(aKind + "s", GetSelectionDisplayDatabase(aImpl), aKey);
 		if (vKey != IntPtr.Zero)
 		{
-			SelectedItems(aImpl).Add(new KeyValuePair<string, IntPtr>(aKind + "s", vKey));
+			vItems.Add(new KeyValuePair<string, IntPtr>(aKind + "s", vKey));
 		}
+		ChangeSelection(aImpl, vItems);
+	}
+
+	/// <summary>
+	/// The selection becomes aItems: the selection's listeners hear before and after, and the
+	/// active data's hear of each kind whose active (first selected) item changes.
+	/// </summary>
+	private static void ChangeSelection(SelectionImpl_t* aImpl, List<KeyValuePair<string, IntPtr>> aItems)
+	{
+		bv.ActiveDataEventsImpl_t vActive = (bv.ActiveDataEventsImpl_t)GetActiveData().Events();
+		List<string> vChanged = new List<string>();
+		foreach (string vKind in new[] { "Waypoint", "Route", "Track" })
+		{
+			KeyValuePair<string, IntPtr> vNew = aItems.Find(aItem => aItem.Key == vKind + "s");
+			if (vNew.Value != Selected(aImpl, vKind))
+			{
+				vChanged.Add(vKind);
+			}
+		}
+		if (vChanged.Contains("Waypoint")) vActive.OnBeforeActiveWaypointChange();
+		if (vChanged.Contains("Route")) vActive.OnBeforeActiveRouteChange();
+		if (vChanged.Contains("Track")) vActive.OnBeforeActiveTrackChange();
+		NotifyBeforeSelectionChanged(aImpl);
+		SelectedItems(aImpl).Clear();
+		SelectedItems(aImpl).AddRange(aItems);
 		NotifySelectionChanged(aImpl);
+		if (vChanged.Contains("Waypoint")) vActive.OnActiveWaypointChanged();
+		if (vChanged.Contains("Route")) vActive.OnActiveRouteChanged();
+		if (vChanged.Contains("Track")) vActive.OnActiveTrackChanged();
+		if (vChanged.Count > 0)
+		{
+			vActive.OnActiveDataChanged();
+		}
+	}
+
+	/// <summary>The active data's listeners hear of a change (Updated, Deleted, ChangedKey) to an active item.</summary>
+	private static void NotifyActive(string aTable, IntPtr aId, string aChange)
+	{
+		SelectionImpl_t* vImpl = GetSelectionImpl();
+		if (vImpl != null && aTable.Length > 1 && Selected(vImpl, aTable.Substring(0, aTable.Length - 1)) == aId)
+		{
+			bv.ActiveDataEventsImpl_t vActive = (bv.ActiveDataEventsImpl_t)GetActiveData().Events();
+			switch (aTable + aChange)
+			{
+				case "WaypointsUpdated": vActive.OnActiveWaypointUpdated(); break;
+				case "WaypointsDeleted": vActive.OnActiveWaypointDeleted(); break;
+				case "WaypointsChangedKey": vActive.OnActiveWaypointChangedKey(); break;
+				case "RoutesUpdated": vActive.OnActiveRouteUpdated(); break;
+				case "RoutesDeleted": vActive.OnActiveRouteDeleted(); break;
+				case "RoutesChangedKey": vActive.OnActiveRouteChangedKey(); break;
+				case "TracksUpdated": vActive.OnActiveTrackUpdated(); break;
+				case "TracksDeleted": vActive.OnActiveTrackDeleted(); break;
+				case "TracksChangedKey": vActive.OnActiveTrackChangedKey(); break;
+			}
+		}
 	}
 
 	private static IntPtr Selected(SelectionImpl_t* aImpl, string aKind)
@@ -601,9 +678,9 @@ internal unsafe partial class Module1
 	private static void Unselect(IntPtr aId)
 	{
 		SelectionImpl_t* vImpl = GetSelectionImpl();
-		if (vImpl != null && SelectedItems(vImpl).RemoveAll(aItem => aItem.Value == aId) > 0)
+		if (vImpl != null && SelectedItems(vImpl).Exists(aItem => aItem.Value == aId))
 		{
-			NotifySelectionChanged(vImpl);
+			ChangeSelection(vImpl, SelectedItems(vImpl).FindAll(aItem => aItem.Value != aId));
 		}
 	}
 
@@ -627,9 +704,7 @@ internal unsafe partial class Module1
 	{
 		if (SelectedItems(aImpl).Count > 0)
 		{
-			NotifyBeforeSelectionChanged(aImpl);
-			SelectedItems(aImpl).Clear();
-			NotifySelectionChanged(aImpl);
+			ChangeSelection(aImpl, new List<KeyValuePair<string, IntPtr>>());
 		}
 	}
 
@@ -640,8 +715,7 @@ internal unsafe partial class Module1
 		SelectionImpl_t* vImpl = GetSelectionImpl();
 		if (vImpl != null && SelectionItemOf(aItem.Tag, out vItem) && !SelectedItems(vImpl).Contains(vItem))
 		{
-			SelectedItems(vImpl).Add(vItem);
-			NotifySelectionChanged(vImpl);
+			ChangeSelection(vImpl, new List<KeyValuePair<string, IntPtr>>(SelectedItems(vImpl)) { vItem });
 		}
 	}
 

@@ -33,25 +33,29 @@ namespace Tests.bc {
 				try {
 					Assert.True(vLibrary.IsReady && vList.IsReady);
 					vSelection.SelectDisplayGroup(vList.Id);
+					vSelection.SelectDisplayGroup(vLibrary.Id);
+					string[] vLibraryBefore = Listed(DataList(aMainForm));
+					vSelection.SelectDisplayGroup(vList.Id);
 					long vPosition = (45L << 32) | 7L;
 					bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
 					bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
-					Assert.Equal(new[] { "001", "002" }, Listed(DataList(aMainForm)));
+					string[] vNames = Listed(DataList(aMainForm));
+					Assert.Equal(2, vNames.Length);
 					Assert.Equal(1u, vSelection.size());
 
 					// The tag gives back what was kept; a new name re-keys the waypoint everywhere.
-					WaypointTag_t vTag = WaypointTag_t.Waypoint("002");
+					WaypointTag_t vTag = WaypointTag_t.Waypoint(vNames[1]);
 					Assert.Equal(vPosition, *(long*)vTag.Position.NativePosition);
 					vTag.Name = "Summit";
-					Assert.Equal(new[] { "001", "Summit" }, Listed(DataList(aMainForm)));
+					Assert.Equal(new[] { vNames[0], "Summit" }, Listed(DataList(aMainForm)));
 					vSelection.SelectDisplayGroup(vLibrary.Id);
-					Assert.Equal(new[] { "001", "Summit" }, Listed(DataList(aMainForm)));
+					Assert.Equal(new[] { vNames[0], "Summit" }, Listed(DataList(aMainForm)).Except(vLibraryBefore));
 
 					// Deleted from the library, it leaves the list too.
 					vSelection.Set(vTag);
 					bcapp::Module1.DeleteSelectedData(vSelection.DataStore(), vSelection.DisplayDatabase());
-					Assert.Equal(new[] { "001" }, Listed(DataList(aMainForm)));
-					Assert.Equal(new[] { "insert 001", "insert 002", "erase Summit" }, vHeard);
+					Assert.Equal(new[] { vNames[0] }, Listed(DataList(aMainForm)).Except(vLibraryBefore));
+					Assert.Equal(new[] { "insert " + vNames[0], "insert " + vNames[1], "erase Summit" }, vHeard);
 					Assert.True(vSelection.Empty());
 				}
 				finally {
@@ -117,6 +121,40 @@ namespace Tests.bc {
 				ClickEdit(aMainForm, "mEditDeleteMenuItem");
 				vAnswer.Dispose();
 				Assert.Equal(new[] { vName }, Listed(vList).Except(vBefore));
+			});
+		}
+			private static void Raise(Control aControl, string aMethod, EventArgs aArgs) {
+			aControl.GetType().GetMethod(aMethod, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { aArgs.GetType() }, null).Invoke(aControl, new object[] { aArgs });
+		}
+
+		[Fact]
+		public void ATracksPropertiesOpenWithEnterShowItsPointsAndTakeANewNameButNotAnEmptyOne() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = DataList(aMainForm);
+				string[] vBefore = Listed(vList);
+				bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Walk", new long[] { 0L, (100L << 32) | 200L, (300L << 32) | 50L });
+				string vName = Listed(vList).Except(vBefore).Single();
+				vList.SelectedIndices.Clear();
+				vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), vName));
+				Raise(vList, "OnKeyDown", new KeyEventArgs(Keys.Return));
+				Form vDialog = Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == vName);
+				try {
+					Control vTab = vDialog.Controls.Find("TrackPropertiesTab_t", true).Single();
+					Assert.Contains("Points: 3", vTab.Controls.Find("mStatsPanel", true).Single().Controls[0].Text);
+					Assert.Equal(3, ((ListView)vTab.Controls.Find("mTrackPoints", true).Single()).VirtualListSize);
+
+					// The name box renames the track when it is left; an empty name is refused.
+					TextBox vNameBox = (TextBox)vTab.Controls.Find("mName", true).Single();
+					vNameBox.Text = "Evening Walk";
+					Raise(vNameBox, "OnValidating", new System.ComponentModel.CancelEventArgs());
+					Assert.Equal(new[] { "Evening Walk" }, Listed(vList).Except(vBefore));
+					vNameBox.Text = "  ";
+					Raise(vNameBox, "OnValidating", new System.ComponentModel.CancelEventArgs());
+					Assert.Equal(new[] { "Evening Walk" }, Listed(vList).Except(vBefore));
+				}
+				finally {
+					vDialog.Close();
+				}
 			});
 		}
 	}

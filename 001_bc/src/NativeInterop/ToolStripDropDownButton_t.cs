@@ -139,16 +139,17 @@ namespace NativeInterop
         }
         protected void TrimText(Graphics aGraphics)
         {
-            SizeF textSize = aGraphics.MeasureString(this.Text + "...", this.Font);
+            string text = this.Text;
+            SizeF textSize = aGraphics.MeasureString(text + "...", this.Font);
             double expectedWidth = (float)ExpectedTextWidth();
             if (textSize.Width >= expectedWidth)
             {
                 // Drops one character at a time until the text plus "..." fits. Empty text ends
                 // the loop with only "..." left.
-                while (!string.IsNullOrEmpty(this.Text))
+                while (!string.IsNullOrEmpty(text))
                 {
-                    this.Text = this.Text.Substring(0, this.Text.Length - 1);
-                    textSize = aGraphics.MeasureString(this.Text + "...", this.Font);
+                    text = text.Substring(0, text.Length - 1);
+                    textSize = aGraphics.MeasureString(text + "...", this.Font);
                     if (!(textSize.Width >= expectedWidth))
                     {
                         break;
@@ -156,8 +157,13 @@ namespace NativeInterop
                 }
             }
             // The ellipsis is appended even when the first measure already fits; this is only
-            // reached once the bare text was too wide.
-            this.Text = this.Text + "...";
+            // reached once the bare text was too wide. The text is set once, and only when it
+            // changes: each change paints again, so a button too narrow for "..." would otherwise
+            // paint without end.
+            if (text + "..." != this.Text)
+            {
+                this.Text = text + "...";
+            }
         }
         protected int ExpectedTextWidth()
         {

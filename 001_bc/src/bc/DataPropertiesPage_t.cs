@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 
@@ -30,6 +31,29 @@ namespace bc
 
         public DataPropertiesPage_t()
         {
+        }
+
+        /// <summary>
+        /// The tab on show leaves the page.
+        /// </summary>
+        public override void ClearControl()
+        {
+            Controls.Clear();
+        }
+
+        /// <summary>
+        /// One tab at a time: a tab added takes the place of the one on show.
+        /// </summary>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            foreach (Control vOther in new List<Control>(Controls.Cast<Control>()))
+            {
+                if (vOther != e.Control)
+                {
+                    Controls.Remove(vOther);
+                }
+            }
+            base.OnControlAdded(e);
         }
 
         #region Path Display Callers
@@ -137,7 +161,7 @@ namespace bc
         /// <summary>
         /// Shared pattern: a new tab is only created, an existing tab already on show is refreshed
         /// in place, and a tab that was built before but is not on show clears the page and is
-        /// added back. A newly created tab does not clear the page first.
+        /// added back. A newly created tab takes the place of the one on show when it is added.
         /// </summary>
         private void DisplayWaypointPropPageTab(List<JnxOverlayTag_t> aFirstTag, List<KmlOverlayTag_t> aSecondTag, ref BulkEditOverlayDrawOrderTab_t aPropertiesTab)
         {

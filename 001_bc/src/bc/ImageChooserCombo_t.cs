@@ -21,6 +21,11 @@ namespace bc {
                 // list text.
                 this.DrawMode = DrawMode.OwnerDrawFixed;
 
+                // The drop-down shows the image panel, whose choice is the combo's.
+                mPanel = new ImageChooserPanel_t();
+                mPanel.ImageIndexChanged += new EventHandler(HandleImageIndexChanged);
+                this.Control = mPanel;
+
                 allocationSucceeded = true;
             }
             finally {

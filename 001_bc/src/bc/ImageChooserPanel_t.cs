@@ -15,6 +15,10 @@ namespace bc {
         private NativeInterop.IndexedPictureBox_t mSelectedImage;
         private NativeInterop.IndexedPictureBox_t mHoverImage;
 
+        public ImageChooserPanel_t() {
+            InitializeComponent();
+        }
+
         private void ReleaseResources() {
         }
 

@@ -926,7 +926,8 @@ namespace bc
       this.mUserCategoriesPage = new CategoriesPropertyPage_t();
       this.mRouteOptionsPage = new RouteOptionsPage_t();
       this.mBirdsEyeSubscriptionPage = new BirdsEyeSubscriptionPage_t();
-      this.RegisterForEvents();
+      // Made on first use: the pages catch up with what is already active.
+      this.ResumePageDisplay();
     }
 
     private Form mOwner;

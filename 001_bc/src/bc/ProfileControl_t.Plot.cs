@@ -7,6 +7,22 @@ namespace bc
     internal abstract unsafe partial class ProfileControl_t
     {
         /// <summary>
+        /// A view holds no plot and no scrollable area until one is drawn, and its own native
+        /// black and white (opaque, alpha in the high byte) for its life.
+        /// </summary>
+        protected ProfileControl_t()
+        {
+            gdi.Color_t* vBlack = (gdi.Color_t*)Module1.@new(4u);
+            vBlack->Value = unchecked((int)0xFF000000);
+            mcBlack = new NativeInterop.ColorHandle(vBlack);
+            gdi.Color_t* vWhite = (gdi.Color_t*)Module1.@new(4u);
+            vWhite->Value = unchecked((int)0xFFFFFFFF);
+            mcWhite = new NativeInterop.ColorHandle(vWhite);
+            mProfilePlot = new NativeInterop.ProfilePlotHandle();
+            mScrollableArea = new NativeInterop.NativeRectHolder();
+        }
+
+        /// <summary>
         /// Holds the plot made for SetProfile (freeing the one held before) and repaints.
         /// </summary>
         protected void ShowPlot(ProfilePlotBase_t* aPlot)

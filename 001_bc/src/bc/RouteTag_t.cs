@@ -133,7 +133,7 @@ namespace bc
 		private unsafe RouteTag_t(gdb.RouteId_t* aId, gdb.Route_t* aRoute)
 		{
 			mId = new NativeInterop.NativeRouteIdHandle(Module1.CloneRouteId(aId));
-			mBoundingBox = new NativeInterop.BoxHandle(null);
+			mBoundingBox = new NativeInterop.BoxHandle(Module1.InitializeBox((geo.Box_t*)Module1.@new(20u)));
 			mBoatId = new NativeInterop.NativeLongPointer();
 			mTrail = new NativeInterop.NativeRouteTrailPointer();
 			mName = Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));

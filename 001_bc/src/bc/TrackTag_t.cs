@@ -88,7 +88,7 @@ namespace bc
         private unsafe TrackTag_t(gdb.TrackId_t* aId, gdb.Track_t* aTrack)
         {
         mId = new NativeInterop.NativeTrackHandle(Module1.CloneTrackId(aId));
-        mBoundingBox = new NativeInterop.BoxHandle(null);
+        mBoundingBox = new NativeInterop.BoxHandle(Module1.InitializeBox((geo.Box_t*)Module1.@new(20u)));
         mStartTime = new NativeInterop.TimeHandle();
         mName = Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));
         mNotes = mSonarFilePath = string.Empty;

@@ -26,6 +26,8 @@ namespace bc {
                 // An index of -1 means no selection and maps to Symbol_t.invalid.
                 return ( index != -1 ) ? mWaypointImages->Symbol( index ) : gdb.Symbol_t.invalid;
             }
+            // The images stand in symbol order, so a symbol's image has the symbol's index.
+            set { ImageIndex = (int)value; }
         }
 
         public event EventHandler SymbolChanged {
