@@ -277,9 +277,19 @@ internal partial class Module1
 		EngineStandIn_t.Keep("AppendPolyline", (IntPtr)aArg1, new object[] { (IntPtr)aPolyline });
 	}
 
+	/// <summary>The position goes on at the end of the polyline's points (its vector's first and last pointers at 4 and 8), in a new block.</summary>
 	internal static unsafe void AppendPolylinePosition(geo.Polyline_t* aArg1, geo.Position_t* aViaPos)
 	{
-		EngineStandIn_t.Keep("AppendPolylinePosition", (IntPtr)aArg1, new object[] { (IntPtr)aViaPos });
+		int* vVector = (int*)((byte*)aArg1 + 4);
+		int vCount = vVector[0] == 0 ? 0 : (vVector[1] - vVector[0]) / 8;
+		long* vPoints = (long*)@new((uint)(8 * (vCount + 1)));
+		for (int vIndex = 0; vIndex < vCount; vIndex++)
+		{
+			vPoints[vIndex] = ((long*)vVector[0])[vIndex];
+		}
+		vPoints[vCount] = *(long*)aViaPos;
+		vVector[0] = (int)vPoints;
+		vVector[1] = (int)(vPoints + vCount + 1);
 	}
 
 	internal static bool aqnp(System.Windows.Forms.ListViewItem aItem)
@@ -955,11 +965,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string>("FormatFreeSpace", aDevice);
 	}
 
-	internal static string FormatPositionWithGeoSettings(bc.PositionTag_t aArg1)
-	{
-		return EngineStandIn_t.Answer<string>("FormatPositionWithGeoSettings", aArg1);
-	}
-
 	internal static unsafe void FreeAfiBuffer(Standard.NativeRecord* aRecord)
 	{
 		EngineStandIn_t.Keep("FreeAfiBuffer", (IntPtr)aRecord, null);
@@ -1266,9 +1271,16 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("OverlayArea", (IntPtr)aArg1);
 	}
 
+	/// <summary>The length in metres along the polyline's positions (its vector at 4) and on to the end point.</summary>
 	internal static unsafe double GetPathLength(geo.Polyline_t* aArg1, geo.Position_t* aEndPoint)
 	{
-		return EngineStandIn_t.Answer<double>("PathLength", (IntPtr)aArg1);
+		int* vVector = (int*)((byte*)aArg1 + 4);
+		double vLength = 0.0;
+		for (int vAddress = vVector[0]; vAddress < vVector[1]; vAddress += 8)
+		{
+			vLength += PositionDistance((geo.Position_t*)vAddress, vAddress + 8 < vVector[1] ? (geo.Position_t*)(vAddress + 8) : aEndPoint);
+		}
+		return vLength;
 	}
 
 	internal static unsafe string GetPositionText(Database.Trackpoint_t* aTrackpoint)
@@ -1291,9 +1303,15 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("ProductUpdateSettings", null);
 	}
 
+	/// <summary>
+	/// The profile's route preferences (a 136-byte block, empty at first) as a copy to edit: what the
+	/// panel changes in it is the profile's only once SaveProfileRouteCalculationData keeps it.
+	/// </summary>
 	internal static unsafe void* GetProfileRouteCalculationData(void* aArg1, int aArg2)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("ProfileRouteCalculationData", (IntPtr)aArg1);
+		void* vEdited = EmptyBlock("ProfileRouteCalculationDataEdited", aArg2, 136u);
+		memmove(vEdited, EmptyBlock("ProfileRouteCalculationData", aArg2, 136u), 136u);
+		return vEdited;
 	}
 
 	internal static unsafe bc.ProfileSelection_t* GetProfileSelection()
@@ -1316,9 +1334,12 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<int>("Score", (IntPtr)aA);
 	}
 
+	private static readonly string[] sSearchTypeNames = { "Points of Interest", "Addresses", "Trails", "User Data", "Online Listings", "Adventures", string.Empty };
+
+	/// <summary>The name the find engine gives a search type.</summary>
 	internal static string GetSearchTypeName(bc.SearchType_t aArg1)
 	{
-		return EngineStandIn_t.Answer<string>("SearchTypeName", aArg1);
+		return sSearchTypeNames[(int)aArg1];
 	}
 
 	/// <summary>The language picked for the program (as kept); none picked, the user interface culture's.</summary>
@@ -1482,14 +1503,26 @@ internal partial class Module1
 		EngineStandIn_t.Keep("InitializeAdventureManager", (IntPtr)aImpl, null);
 	}
 
+	/// <summary>
+	/// The native crash handler: Mono hands an exception that a window's handler lets out to
+	/// Application.ThreadException instead of letting it leave Application.Run, so it takes the
+	/// fatal path there, and the program's message loop ends as the exception would have ended it.
+	/// </summary>
 	internal static void InitializeCrashHandling()
 	{
-		EngineStandIn_t.Keep("InitializeCrashHandling", null, null);
+		System.Windows.Forms.Application.ThreadException += HandleThreadException;
 	}
 
+	internal static void HandleThreadException(object aSender, System.Threading.ThreadExceptionEventArgs aArgs)
+	{
+		ReportFatalException(aArgs.Exception);
+		System.Windows.Forms.Application.ExitThread();
+	}
+
+	/// <summary>The native error logging starts with AppLifeCycle's start (analytics).</summary>
 	internal static void InitializeErrorLogging()
 	{
-		EngineStandIn_t.Keep("InitializeErrorLogging", null, null);
+		AppLifeCycle.Errors.Startup();
 	}
 
 	internal static void InitializeFlowPanel(System.Windows.Forms.FlowLayoutPanel aFlowPanel)
@@ -2257,11 +2290,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("PasteTrackpointsToActiveTrack_Enabled", null);
 	}
 
-	internal static string pdx()
-	{
-		return EngineStandIn_t.Answer<string>("pdx", null);
-	}
-
 	internal static unsafe void* pfl(App.Core.lz* aArg1)
 	{
 		return (void*)EngineStandIn_t.Answer<IntPtr>("pfl", (IntPtr)aArg1);
@@ -2483,16 +2511,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string[]>("qfn", aFileDropValues);
 	}
 
-	internal static void qfx()
-	{
-		EngineStandIn_t.Keep("qfx", null, null);
-	}
-
-	internal static void qfz()
-	{
-		EngineStandIn_t.Keep("qfz", null, null);
-	}
-
 	internal static unsafe void qgj(bhg* aA, uint aArg2)
 	{
 		EngineStandIn_t.Keep("qgj", (IntPtr)aA, new object[] { aArg2 });
@@ -2581,7 +2599,7 @@ internal partial class Module1
 
 	internal static string qto(bc.SearchType_t aSearchType)
 	{
-		return EngineStandIn_t.Answer<string>("qto", aSearchType);
+		return GetSearchTypeName(aSearchType);
 	}
 
 	internal static unsafe void quw(bfk* aArg1)
@@ -2594,9 +2612,13 @@ internal partial class Module1
 		EngineStandIn_t.Keep("RedoLastAction", (IntPtr)aArg1, null);
 	}
 
+	/// <summary>The automatic route tools: draw, insert, divide and erase on the program's route workers.</summary>
 	internal static void RegisterAutoRouteTools(System.Collections.Generic.Dictionary<bc.ToolType_t, bc.Tool_t> aToolDictionary)
 	{
-		EngineStandIn_t.Keep("RegisterAutoRouteTools", aToolDictionary, null);
+		aToolDictionary[bc.ToolType_t.eAutoRouteCreate] = new bc.FeatureDrawTool_t(new bc.AutoRouteDraw_t());
+		aToolDictionary[bc.ToolType_t.eAutoRouteInsert] = new bc.FeatureInsertTool_t(new bc.CommonRouteInsert_t());
+		aToolDictionary[bc.ToolType_t.eAutoRouteDivide] = new bc.FeatureDivideTool_t(new bc.AutoRouteDivide_t());
+		aToolDictionary[bc.ToolType_t.eAutoRouteErase] = new bc.FeatureEraseTool_t(new bc.AutoRouteErase_t());
 	}
 
 	internal static unsafe void RegisterDisplay(MapDisplay.DisplayCollection_t* aArg1, MapDisplay.DisplayIntf_t* aDisplay)
@@ -2833,11 +2855,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<object>("rsp", (IntPtr)aArg1);
 	}
 
-	internal static void rtc(bc.MainForm_t aArg1, bc.MainForm_t aArg2)
-	{
-		EngineStandIn_t.Keep("rtc", aArg1, new object[] { aArg2 });
-	}
-
 	internal static unsafe geo.Polyline_t* RubberBandViaPoints(bc.RubberBandImpl_t* aRubberBandImpl)
 	{
 		return (geo.Polyline_t*)EngineStandIn_t.Answer<IntPtr>("RubberBandViaPoints", (IntPtr)aRubberBandImpl);
@@ -2940,7 +2957,9 @@ internal partial class Module1
 
 	internal static unsafe void SetMasterDisplay(MapDisplay.DisplayCollection_t* aArg1, map.DisplayIntf_t* aArg2)
 	{
-		EngineStandIn_t.Keep("MasterDisplay", (IntPtr)aArg1, (IntPtr)aArg2);
+		// The collection holds its master display where GetMasterDisplay reads it.
+		*(map.DisplayIntf_t**)((byte*)aArg1 + 104) = aArg2;
+		EngineStandIn_t.Answer<bc.MapDisplayCollection_t>("MapDisplayCollection", (IntPtr)aArg1)?.OnMasterChanged((MapDisplay.DisplayIntf_t*)aArg2);
 	}
 
 	internal static unsafe void SetOverlayPosition(MapDisplay.Overlay_t* aArg1, int aArg2, int aArg3)
@@ -3170,11 +3189,6 @@ internal partial class Module1
 	internal static unsafe App.Core.TimeSpan_t* tig(App.Core.aaj* aArg1)
 	{
 		return (App.Core.TimeSpan_t*)EngineStandIn_t.Answer<IntPtr>("tig", (IntPtr)aArg1);
-	}
-
-	internal static bool tjf()
-	{
-		return EngineStandIn_t.Answer<bool>("tjf", null);
 	}
 
 	internal static void tku(System.Drawing.Graphics aArg1, System.Drawing.Rectangle aArg2, System.Drawing.Color aColor, string aArg4, System.Drawing.Color aForeColor, System.Drawing.Font aFont)
@@ -3648,9 +3662,11 @@ internal partial class Module1
 		return xgn((gdb.WaypointType_t*)aType);
 	}
 
+	/// <summary>The map display settings: one block the code reads and writes by offset (1352 the
+	/// profile choice, 1500 base map only, 1501 another layer over it), zeroed at first.</summary>
 	internal static unsafe MapDisplay.DisplaySettings_t* xgo()
 	{
-		return (MapDisplay.DisplaySettings_t*)EngineStandIn_t.Answer<IntPtr>("xgo", null);
+		return (MapDisplay.DisplaySettings_t*)EmptyBlock("xgo", null, 1504u);
 	}
 
 	internal static unsafe void xgp(map.DisplaySettings_t* aDisplaySettingsTPtr)
@@ -4023,9 +4039,11 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("ylm", (IntPtr)aArg1);
 	}
 
+	/// <summary>Base map only is set in the settings block, where View > Basemap Only reads it.</summary>
 	internal static unsafe void ylp(MapDisplay.DisplaySettings_t* aArg1, bool aArg2)
 	{
-		EngineStandIn_t.Keep("ylp", (IntPtr)aArg1, new object[] { aArg2 });
+		((byte*)aArg1)[1500] = aArg2 ? (byte)1 : (byte)0;
+		xgp((map.DisplaySettings_t*)aArg1);
 	}
 
 	internal static unsafe MapDisplay.DisplayIntf_t* ynj(map.DisplayCollection_t* aArg1, map.ScaleIntf_t* aArg2)

@@ -53,6 +53,7 @@ namespace bc
         private bool mInFullScreenMode;
 
         private bool m3dViewManualOnly;
+        private bool mRestartAfterRestore;
 
         private bool mSuspended;
 
@@ -3595,6 +3596,17 @@ namespace bc
             DisplayWelcomeUI();
         }
 
+        /// <summary>
+        /// The map error report from the Help menu is about the map's centre, as the map's
+        /// context menu reports on the point that was clicked.
+        /// </summary>
+        private unsafe void HandleSendMapErrorReportClicked(object sender, EventArgs e)
+        {
+            geo.Position_t vCenter;
+            Module1.GetMapCenter(&vCenter);
+            Module1.SendMapErrorReport(&vCenter);
+        }
+
         private unsafe void HandleJoinTrackClicked(object sender, EventArgs e)
         {
             Module1.GetUserDataEditor().JoinTracks(Module1.GetSelection().Trks());
@@ -3773,8 +3785,9 @@ namespace bc
                 return;
             }
 
-            Module1.GetDisplayGroupManager().CloseProperties();
-            Module1.GetApplication().Restart();
+            // The restart waits until the dialog has closed (see Restore): a window closed under
+            // the modal dialog would leave the message loop running.
+            mRestartAfterRestore = true;
         }
 
         private void HandleFilterClicked(object aSender, EventArgs aArgs)
@@ -4313,6 +4326,11 @@ namespace bc
                 vDialog.PreProcess -= HandleRestorePreProcess;
                 vDialog.PostProcess -= HandleRestorePostProcess;
             }
+            if (mRestartAfterRestore)
+            {
+                Module1.GetDisplayGroupManager().CloseProperties();
+                Module1.GetApplication().Restart();
+            }
         }
 
         private unsafe void HandleAlignNorthClicked(object sender, EventArgs e)
@@ -4404,10 +4422,13 @@ namespace bc
         /// </summary>
         private void PromptForInstallUpdate()
         {
-            string vText = string.Format("An update of {0} is ready to install. Install it now? {0} will close.", AppMetaData.ProductName);
-            if (MessageBox.Show(this, vText, "Software update", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes && Updates.LaunchInstaller())
+            string vText = string.Format("Version {1} of {0} is ready to install. Install it now? {0} will close.", AppMetaData.ProductName, Updates.Model().VersionNumber);
+            using (SoftwareUpdateDialog_t vDialog = new SoftwareUpdateDialog_t(vText, Updates.Model().ReleaseNotes))
             {
-                Close();
+                if (vDialog.ShowDialog(this) == DialogResult.OK && Updates.LaunchInstaller())
+                {
+                    Close();
+                }
             }
         }
 
