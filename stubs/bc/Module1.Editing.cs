@@ -101,15 +101,21 @@ internal partial class Module1
 	internal static unsafe gdb.KmlOverlayDataId_t* GetActiveKmlOverlayDataId(ActiveDataImplBase_t* aImpl) { return (gdb.KmlOverlayDataId_t*)ActiveKey("KmlOverlay"); }
 	internal static unsafe gdb.JnxOverlayDataId_t* GetActiveJnxOverlayDataId(ActiveDataImplBase_t* aImpl) { return (gdb.JnxOverlayDataId_t*)ActiveKey("JnxOverlay"); }
 
-	/// <summary>The active route, found in the selected group's database.</summary>
+	/// <summary>The active item in the selected group's database, else in the library's (the group may have changed since).</summary>
+	private static unsafe IntPtr ActiveItem(string aTable, IntPtr aId)
+	{
+		IntPtr vItem = FindItem(GetSelectionDisplayDatabase(GetSelectionImpl()), aTable, (void*)aId);
+		return vItem != IntPtr.Zero ? vItem : FindItem(StoreDatabase(GetDataStore()), aTable, (void*)aId);
+	}
+
 	internal static unsafe gdb.Route_t* GetActiveRoute(ActiveDataImplBase_t* aImpl)
 	{
-		return ActiveKey("Route") == IntPtr.Zero ? null : FindRoute(GetSelectionDisplayDatabase(GetSelectionImpl()), (gdb.RouteId_t*)ActiveKey("Route"));
+		return ActiveKey("Route") == IntPtr.Zero ? null : (gdb.Route_t*)ActiveItem("Routes", ActiveKey("Route"));
 	}
 
 	internal static unsafe gdb.Track_t* GetActiveTrack(ActiveDataImplBase_t* aImpl)
 	{
-		return ActiveKey("Track") == IntPtr.Zero ? null : FindTrack(GetSelectionDisplayDatabase(GetSelectionImpl()), (gdb.TrackId_t*)ActiveKey("Track"));
+		return ActiveKey("Track") == IntPtr.Zero ? null : (gdb.Track_t*)ActiveItem("Tracks", ActiveKey("Track"));
 	}
 
 	internal static unsafe bool RouteHasSubSelection(ActiveDataImplBase_t* aImpl)

@@ -604,7 +604,7 @@ internal unsafe partial class Module1
 	{
 		EngineStandIn_t.Keep("SelectionImpl", null, (IntPtr)aImpl);
 		List<KeyValuePair<string, IntPtr>> vItems = new List<KeyValuePair<string, IntPtr>>();
-		IntPtr vKey = StoreId(aKind + "s", GetSelectionDisplayDatabase(aImpl), aKey);
+		IntPtr vKey = ShownId(aImpl, aKind + "s", aKey);
 		if (vKey != IntPtr.Zero)
 		{
 			vItems.Add(new KeyValuePair<string, IntPtr>(aKind + "s", vKey));
@@ -738,7 +738,7 @@ internal unsafe partial class Module1
 		TrackTag_t vTrack = aTag as TrackTag_t;
 		string vTable = vWaypoint != null ? "Waypoints" : vRoute != null ? "Routes" : vTrack != null ? "Tracks" : null;
 		void* vId = vWaypoint != null ? (void*)vWaypoint.Id : vRoute != null ? (void*)vRoute.Id : vTrack != null ? (void*)vTrack.Id : null;
-		aItem = new KeyValuePair<string, IntPtr>(vTable, vTable == null ? IntPtr.Zero : StoreId(vTable, GetSelection().DisplayDatabase(), vId));
+		aItem = new KeyValuePair<string, IntPtr>(vTable, vTable == null || GetSelectionImpl() == null ? IntPtr.Zero : ShownId(GetSelectionImpl(), vTable, vId));
 		return aItem.Value != IntPtr.Zero;
 	}
 
@@ -749,17 +749,25 @@ internal unsafe partial class Module1
 		return StoreDatabase(vGroup == null ? GetDataStore() : vGroup.DataStore);
 	}
 
-	/// <summary>The selected items of the table, found in the selected group's database, into the index or database.</summary>
+	/// <summary>The item's own id in the selected group's database, else in the library's (a find result); none, zero.</summary>
+	private static IntPtr ShownId(SelectionImpl_t* aImpl, string aTable, void* aKey)
+	{
+		IntPtr vId = StoreId(aTable, GetSelectionDisplayDatabase(aImpl), aKey);
+		return vId != IntPtr.Zero ? vId : StoreId(aTable, StoreDatabase(GetDataStore()), aKey);
+	}
+
+	/// <summary>The selected items of the table (from the selected group's database, else the library's) into the index or database.</summary>
 	private static void* FillSelected(SelectionImpl_t* aImpl, string aTable, void* aContainer)
 	{
 		Dictionary<IntPtr, IntPtr> vItems = UserTable(aTable, aContainer);
 		vItems.Clear();
 		Dictionary<IntPtr, IntPtr> vShown = UserTable(aTable, GetSelectionDisplayDatabase(aImpl));
+		Dictionary<IntPtr, IntPtr> vLibrary = UserTable(aTable, StoreDatabase(GetDataStore()));
 		foreach (KeyValuePair<string, IntPtr> vItem in SelectedItems(aImpl))
 		{
-			if (vItem.Key == aTable && vShown.ContainsKey(vItem.Value))
+			if (vItem.Key == aTable && (vShown.ContainsKey(vItem.Value) || vLibrary.ContainsKey(vItem.Value)))
 			{
-				vItems[vItem.Value] = vShown[vItem.Value];
+				vItems[vItem.Value] = vShown.ContainsKey(vItem.Value) ? vShown[vItem.Value] : vLibrary[vItem.Value];
 			}
 		}
 		return aContainer;

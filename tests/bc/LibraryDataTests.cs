@@ -17,6 +17,14 @@ namespace Tests.bc {
 			return (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
 		}
 
+		/// <summary>The data list showing all of the library's data (other tests may leave another group or filter).</summary>
+		private static FolderDataList_t LibraryList(MainForm_t aMainForm) {
+			bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().Group.Id);
+			bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+			DataList(aMainForm).DataCache.CurrentFilter = DataFilterType_t.eAll;
+			return DataList(aMainForm);
+		}
+
 		private static string[] Listed(FolderDataList_t aList) {
 			return Enumerable.Range(0, aList.DataCache.Count).Select(aIndex => aList.DataCache.CurrentCache.Keys[aIndex].Key).ToArray();
 		}
@@ -32,9 +40,7 @@ namespace Tests.bc {
 				vList.DatabaseEvents.WaypointErase += aId => vHeard.Add("erase " + bcapp::Module1.UserItemName(aId));
 				try {
 					Assert.True(vLibrary.IsReady && vList.IsReady);
-					vSelection.SelectDisplayGroup(vList.Id);
-					vSelection.SelectDisplayGroup(vLibrary.Id);
-					string[] vLibraryBefore = Listed(DataList(aMainForm));
+					string[] vLibraryBefore = Listed(LibraryList(aMainForm));
 					vSelection.SelectDisplayGroup(vList.Id);
 					long vPosition = (45L << 32) | 7L;
 					bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
@@ -74,7 +80,7 @@ namespace Tests.bc {
 		[Fact]
 		public void TheDataListsRowIsSelectedCopiedPastedRenamedInPlaceAndDeletedAfterTheQuestion() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				FolderDataList_t vList = DataList(aMainForm);
+				FolderDataList_t vList = LibraryList(aMainForm);
 				Selection_t vSelection = bcapp::Module1.GetSelection();
 				long vPosition = 99L;
 				string[] vBefore = Listed(vList);
@@ -128,32 +134,33 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void ATracksPropertiesOpenWithEnterShowItsPointsAndTakeANewNameButNotAnEmptyOne() {
+		public void ARoutesPropertiesOpenWithEnterShowItsStatsAndTakeANewNameButNotAnEmptyOne() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				FolderDataList_t vList = DataList(aMainForm);
+				FolderDataList_t vList = LibraryList(aMainForm);
 				string[] vBefore = Listed(vList);
-				bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Walk", new long[] { 0L, (100L << 32) | 200L, (300L << 32) | 50L });
+				bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Loop", new long[] { 0L, (100L << 32) | 200L, (300L << 32) | 50L });
 				string vName = Listed(vList).Except(vBefore).Single();
 				vList.SelectedIndices.Clear();
 				vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), vName));
 				Raise(vList, "OnKeyDown", new KeyEventArgs(Keys.Return));
 				Form vDialog = Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == vName);
 				try {
-					Control vTab = vDialog.Controls.Find("TrackPropertiesTab_t", true).Single();
-					Assert.Contains("Points: 3", vTab.Controls.Find("mStatsPanel", true).Single().Controls[0].Text);
-					Assert.Equal(3, ((ListView)vTab.Controls.Find("mTrackPoints", true).Single()).VirtualListSize);
+					Control vTab = vDialog.Controls.Find("RoutePropertiesTab_t", true).Single();
+					Assert.Equal("Summary", vTab.Controls.Find("mSummaryGroupBox", true).Single().Text);
 
-					// The name box renames the track when it is left; an empty name is refused.
+					// The name box renames the route when it is left; an empty name is refused.
 					TextBox vNameBox = (TextBox)vTab.Controls.Find("mName", true).Single();
-					vNameBox.Text = "Evening Walk";
+					vNameBox.Text = "Ridge Loop";
 					Raise(vNameBox, "OnValidating", new System.ComponentModel.CancelEventArgs());
-					Assert.Equal(new[] { "Evening Walk" }, Listed(vList).Except(vBefore));
+					Assert.Equal(new[] { "Ridge Loop" }, Listed(vList).Except(vBefore));
 					vNameBox.Text = "  ";
 					Raise(vNameBox, "OnValidating", new System.ComponentModel.CancelEventArgs());
-					Assert.Equal(new[] { "Evening Walk" }, Listed(vList).Except(vBefore));
+					Assert.Equal(new[] { "Ridge Loop" }, Listed(vList).Except(vBefore));
 				}
 				finally {
-					vDialog.Close();
+					// The window and its pages outlive this test's main window: they stop following
+					// the active data, as the program does while a feature is joined.
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
 				}
 			});
 		}
