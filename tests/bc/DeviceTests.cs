@@ -106,8 +106,7 @@ namespace Tests.bc {
 			WithUnit((aMainForm, aFolder) => {
 				using (DisplayGroupSelectionDialog_t vDialog = vOpen(aMainForm)) {
 					ListView vList = (ListView)vDialog.Controls.Find("mSelectLocationList", true).Single();
-					// (Mono's ListView copies no rows out: they are read by index.)
-					ListViewItem[] vRows = Enumerable.Range(0, vList.Items.Count).Select(aIndex => vList.Items[aIndex]).ToArray();
+					ListViewItem[] vRows = vList.Items.Cast<ListViewItem>().ToArray();
 					Assert.Equal(new[] { "Devices", Path.GetFileName(aFolder) }, vRows.Select(aRow => aRow.Text));
 					// The lone unit is chosen for the user.
 					Assert.Same(vRows[1].Tag, vDialog.SelectedGroup);
