@@ -6,6 +6,7 @@
 // the data it was made on, and no map is drawn.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using bc;
 
 internal partial class Module1
@@ -163,11 +164,34 @@ internal partial class Module1
 
 	/// <summary>
 	/// The engine hands the request on to the program's BirdsEye wizard, named after the data and
-	/// for the device; it takes no area from the data (the wizard's create tool draws it).
+	/// for the device, with the box around the data's positions (none when it has no positions).
 	/// </summary>
 	internal static unsafe void ShowBirdsEyeImageryDialog(DataDevice_t aDevice, gdb.Database_t* aData, string aName)
 	{
-		GetApplicationFeatures().LaunchBirdsEyeWizard(null, aDevice, aName);
+		List<long> vPositions = new List<long>();
+		foreach (string vTable in UserTables)
+		{
+			foreach (IntPtr vId in UserTable(vTable, aData).Keys)
+			{
+				UserItem_t vItem = UserItemOf((void*)vId);
+				if (vTable == "Waypoints") vPositions.Add(vItem.Position);
+				else vPositions.AddRange(vItem.Points);
+			}
+		}
+		if (vPositions.Count == 0)
+		{
+			GetApplicationFeatures().LaunchBirdsEyeWizard(null, aDevice, aName);
+			return;
+		}
+		// The box: not empty, the north-west corner at 4, the south-east corner at 12 (latitude in a
+		// position's low word, longitude in its high one).
+		int* vBox = stackalloc int[5];
+		vBox[0] = 0;
+		vBox[1] = vPositions.Max(aPosition => (int)aPosition);
+		vBox[2] = vPositions.Min(aPosition => (int)(aPosition >> 32));
+		vBox[3] = vPositions.Min(aPosition => (int)aPosition);
+		vBox[4] = vPositions.Max(aPosition => (int)(aPosition >> 32));
+		GetApplicationFeatures().LaunchBirdsEyeWizard((geo.Box_t*)vBox, aDevice, aName);
 	}
 
 	/// <summary>Any data fits a group, unless an incompatibility was kept for that group.</summary>

@@ -57,7 +57,10 @@ namespace Tests.bc {
 					bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
 					ToolStripMenuItem vBirdsEye = Field<ToolStripMenuItem>(aMainForm, "mBirdsEyeMenu");
 					vBirdsEye.DropDownItems["mDownloadBirdsEyeMenuItem"].PerformClick();
-					Assert.True(IsOpen("BirdsEyeImageryDownloadDialog_t"));
+					// The wizard's area is the box around the selected waypoint.
+					BirdsEyeImageryDownloadDialog_t vWizard = Application.OpenForms.OfType<BirdsEyeImageryDownloadDialog_t>().Single();
+					int* vBox = (int*)bcapp::Module1.OverlayFactoryProviderBoundingBox(Field<bcapp::NativeInterop.OverlayFactoryHandle>(vWizard, "mOverlayFactory").op_MemberSelection());
+					Assert.Equal(new[] { 0, 7, 45, 7, 45 }, new[] { vBox[0] & 0xff, vBox[1], vBox[2], vBox[3], vBox[4] });
 				}
 				finally {
 					bcapp::Module1.DeleteSelectedData(vSelection.DataStore(), vSelection.DisplayDatabase());
