@@ -120,6 +120,8 @@ namespace bc
             mFolderDataList.Initialize(this, mStatusLabel);
             mFolderDataListHeaderPanel.Initialize(mFolderDataList);
             StatusLabelController_t.Instance.Initialize(mStatusLabel);
+            // The send and receive buttons follow the selection.
+            mDeviceTransferToolStrip.Initialize();
 
             // The find view shows its panels in the pane beside the map and follows the find box;
             // the find controller drives it while this window lives.
