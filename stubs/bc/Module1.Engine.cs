@@ -884,9 +884,18 @@ internal partial class Module1
 		EngineStandIn_t.Keep("DrawInsertionMarker", aRect, new object[] { aArg2 });
 	}
 
+	/// <summary>
+	/// The engine draws a data list's cells (the symbol's image and the text); the stand-in draws
+	/// each cell's text, in the highlight colours on a selected row (the images are the engine's).
+	/// </summary>
 	internal static void DrawSubItem(System.Windows.Forms.DrawListViewSubItemEventArgs aArgs)
 	{
-		EngineStandIn_t.Keep("DrawSubItem", aArgs, null);
+		bool vSelected = aArgs.Item.Selected;
+		if (vSelected)
+		{
+			aArgs.Graphics.FillRectangle(System.Drawing.SystemBrushes.Highlight, aArgs.Bounds);
+		}
+		System.Windows.Forms.TextRenderer.DrawText(aArgs.Graphics, aArgs.SubItem.Text, aArgs.Item.ListView.Font, aArgs.Bounds, vSelected ? System.Drawing.SystemColors.HighlightText : aArgs.Item.ListView.ForeColor, System.Windows.Forms.TextFormatFlags.VerticalCenter | System.Windows.Forms.TextFormatFlags.EndEllipsis | System.Windows.Forms.TextFormatFlags.NoPrefix);
 	}
 
 	internal static void DrawSubItemDefault(System.Windows.Forms.DrawListViewSubItemEventArgs aArgs)
