@@ -277,7 +277,8 @@ internal unsafe partial class Module1
 		long vKept = vTrack.Points[vFirst];
 		for (int vCandidates = vLast - vFirst - 1; vCandidates > 0; vCandidates--)
 		{
-			if (MetresBetween(vKept, vTrack.Points[vFirst + 1]) >= aValue) vKept = vTrack.Points[++vFirst];
+			long vNext = vTrack.Points[vFirst + 1];
+			if (PositionDistance((geo.Position_t*)&vKept, (geo.Position_t*)&vNext) >= aValue) vKept = vTrack.Points[++vFirst];
 			else
 			{
 				if (vTrack.Times.Count == vTrack.Points.Count) vTrack.Times.RemoveAt(vFirst + 1);
@@ -286,16 +287,6 @@ internal unsafe partial class Module1
 		}
 		CountPoints(vTrack);
 		Updated(vTrack);
-	}
-
-	/// <summary>The great-circle distance between two positions (latitude at 0, longitude at 4, in semicircles).</summary>
-	private static double MetresBetween(long aFrom, long aTo)
-	{
-		const double vRadians = Math.PI / 2147483648.0;
-		double vLat1 = (int)aFrom * vRadians, vLat2 = (int)aTo * vRadians;
-		double vLon1 = (int)(aFrom >> 32) * vRadians, vLon2 = (int)(aTo >> 32) * vRadians;
-		double vHalf = Math.Pow(Math.Sin((vLat2 - vLat1) / 2), 2) + Math.Cos(vLat1) * Math.Cos(vLat2) * Math.Pow(Math.Sin((vLon2 - vLon1) / 2), 2);
-		return 2 * 6371000.0 * Math.Asin(Math.Sqrt(vHalf));
 	}
 
 	/// <summary>The number of track points in the selection's sub-selection; none without one.</summary>
