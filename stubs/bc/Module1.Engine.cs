@@ -898,9 +898,18 @@ internal partial class Module1
 		System.Windows.Forms.TextRenderer.DrawText(aArgs.Graphics, aArgs.SubItem.Text, aArgs.Item.ListView.Font, aArgs.Bounds, vSelected ? System.Drawing.SystemColors.HighlightText : aArgs.Item.ListView.ForeColor, System.Windows.Forms.TextFormatFlags.VerticalCenter | System.Windows.Forms.TextFormatFlags.EndEllipsis | System.Windows.Forms.TextFormatFlags.NoPrefix);
 	}
 
+	/// <summary>A cell drawn as the data list's are, or its image (an ImageSubItem_t tag) at its left.</summary>
 	internal static void DrawSubItemDefault(System.Windows.Forms.DrawListViewSubItemEventArgs aArgs)
 	{
-		EngineStandIn_t.Keep("DrawSubItemDefault", aArgs, null);
+		bc.ImageSubItem_t vImage = aArgs.SubItem.Tag as bc.ImageSubItem_t;
+		if (vImage == null)
+		{
+			DrawSubItem(aArgs);
+		}
+		else if (vImage.Image != null)
+		{
+			aArgs.Graphics.DrawImage(vImage.Image, aArgs.Bounds.Left, aArgs.Bounds.Top, Math.Min(vImage.Image.Width, aArgs.Bounds.Height), Math.Min(vImage.Image.Height, aArgs.Bounds.Height));
+		}
 	}
 
 	internal static void DrawSubItemForRename(System.Windows.Forms.DrawListViewSubItemEventArgs aArgs)
@@ -1209,11 +1218,6 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("LcidMap", null);
 	}
 
-	internal static unsafe void GetLegTexts(Database.Trackpoint_t* aTrackpoint, gdb.Trackpoint_t* aArg2, ref string aLegLength, ref string aLegTime, ref string aLegSpeed, ref string aLegCourse)
-	{
-		EngineStandIn_t.Keep("GetLegTexts", (IntPtr)aTrackpoint, new object[] { (IntPtr)aArg2 });
-	}
-
 	internal static unsafe ushort GetLineNumber(glo.Exception_t* aException)
 	{
 		return EngineStandIn_t.Answer<ushort>("LineNumber", (IntPtr)aException);
@@ -1285,11 +1289,6 @@ internal partial class Module1
 			vLength += PositionDistance((geo.Position_t*)vAddress, vAddress + 8 < vVector[1] ? (geo.Position_t*)(vAddress + 8) : aEndPoint);
 		}
 		return vLength;
-	}
-
-	internal static unsafe string GetPositionText(Database.Trackpoint_t* aTrackpoint)
-	{
-		return EngineStandIn_t.Answer<string>("PositionText", (IntPtr)aTrackpoint);
 	}
 
 	internal static unsafe void* GetProductNotificationManager()
@@ -1377,19 +1376,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string>("TemperatureText", (IntPtr)aTrackpoint);
 	}
 
-	internal static unsafe string GetTimeText(Database.Trackpoint_t* aTrackpoint)
-	{
-		return EngineStandIn_t.Answer<string>("TimeText", (IntPtr)aTrackpoint);
-	}
-
 	internal static unsafe Standard.NativeString* GetTimeZoneId(win.NativeTimeZoneKey* aArg1)
 	{
 		return (Standard.NativeString*)EngineStandIn_t.Answer<IntPtr>("TimeZoneId", (IntPtr)aArg1);
-	}
-
-	internal static unsafe Database.Trackpoint_t* GetTrackpoint(Database.Track_t* aTrack, uint aIndex)
-	{
-		return (Database.Trackpoint_t*)EngineStandIn_t.Answer<IntPtr>("Trackpoint", (IntPtr)aTrack);
 	}
 
 	internal static unsafe void* GetTrackPointListNarrative()
@@ -4070,11 +4059,6 @@ internal partial class Module1
 	internal static unsafe void ypk(ogl.Overlay_t* aPtr)
 	{
 		EngineStandIn_t.Keep("ypk", (IntPtr)aPtr, null);
-	}
-
-	internal static unsafe bool ywd(gdb.Track_t* aTrackData)
-	{
-		return EngineStandIn_t.Answer<bool>("ywd", (IntPtr)aTrackData);
 	}
 
 	internal static unsafe bool zah(gdb.Track_t* aTrackData)

@@ -1010,17 +1010,21 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("MetadataTags", (IntPtr)(&aAdventure->Metadata), new List<string>(aTags));
 	}
 
-	// ---- Routes' directions, stops and via points: the items kept for the route id.
+	// ---- Routes' directions: the items kept for the route id; its stops and via points: its points (Module1.UserData.cs).
 
 	internal static void CreateRouteDisplayItems(gdb.RouteId_t* aRouteId, List<RouteDirectionItem_t> aDirections, List<RouteStopItem_t> aStops)
 	{
 		aDirections.AddRange(EngineStandIn_t.Answer<IEnumerable<RouteDirectionItem_t>>("RouteDirections", (IntPtr)aRouteId) ?? new RouteDirectionItem_t[0]);
-		aStops.AddRange(EngineStandIn_t.Answer<IEnumerable<RouteStopItem_t>>("RouteStops", (IntPtr)aRouteId) ?? new RouteStopItem_t[0]);
+		aStops.AddRange(RouteStops(aRouteId));
 	}
 
 	internal static void CreateRouteViaPointTags(gdb.RouteId_t* aRouteId, List<RouteWaypointTag_t> aViaPoints)
 	{
-		aViaPoints.AddRange(EngineStandIn_t.Answer<IEnumerable<RouteWaypointTag_t>>("RouteViaPoints", (IntPtr)aRouteId) ?? new RouteWaypointTag_t[0]);
+		foreach (RouteStopItem_t vStop in RouteStops(aRouteId))
+		{
+			gdb.WaypointId_t* vWaypoint = FindWaypointId(StoreDatabase(GetDataStore()), vStop.Text);
+			aViaPoints.Add(new RouteWaypointTag_t(vWaypoint == null ? null : CloneWaypointId(vWaypoint), false));
+		}
 	}
 
 	/// <summary>The device is asked to eject (the device engine is not part of this build; the request is kept).</summary>

@@ -542,6 +542,7 @@ internal unsafe partial class Module1
 		{
 			aTag.Color = vItem.Color;
 			aTag.Notes = vItem.Notes;
+			aTag.ViaCount = vItem.Points.Count;
 			BoundPoints(vItem.Points, aTag.BoundingBox);
 		}
 	}
@@ -585,6 +586,93 @@ internal unsafe partial class Module1
 	internal static gdb.WaypointId_t* FindWaypointId(gdb.Database_t* aDatabase, string aKey) { return (gdb.WaypointId_t*)FindItemId(aDatabase, "Waypoints", aKey); }
 	internal static gdb.RouteId_t* FindRouteId(gdb.Database_t* aDatabase, string aKey) { return (gdb.RouteId_t*)FindItemId(aDatabase, "Routes", aKey); }
 	internal static gdb.TrackId_t* FindTrackId(gdb.Database_t* aDatabase, string aKey) { return (gdb.TrackId_t*)FindItemId(aDatabase, "Tracks", aKey); }
+
+	// ---- A track's points as the track points list reads them: a point is a block with its
+	// position at 0 and its time (UTC ticks, 0 when unknown) at 8, refreshed from the track's item.
+
+	/// <summary>Whether the track's points have times (the time, leg time and leg speed columns).</summary>
+	internal static bool ywd(gdb.Track_t* aTrackData)
+	{
+		UserItem_t vTrack = UserItemOfBlock("Tracks", aTrackData);
+		return vTrack != null && vTrack.Points.Count > 0 && vTrack.Times.Count == vTrack.Points.Count;
+	}
+
+	internal static gdb.Trackpoint_t* GetTrackpoint(gdb.Track_t* aTrack, uint aIndex)
+	{
+		UserItem_t vTrack = UserItemOfBlock("Tracks", aTrack);
+		if (vTrack == null || aIndex >= vTrack.Points.Count)
+		{
+			return null;
+		}
+		long* vPoint = (long*)EmptyBlock("Trackpoint", new KeyValuePair<IntPtr, uint>((IntPtr)aTrack, aIndex), 16u);
+		vPoint[0] = vTrack.Points[(int)aIndex];
+		vPoint[1] = vTrack.Times.Count == vTrack.Points.Count ? vTrack.Times[(int)aIndex].Ticks : 0;
+		return (gdb.Trackpoint_t*)vPoint;
+	}
+
+	internal static string GetTimeText(gdb.Trackpoint_t* aTrackpoint)
+	{
+		return aTrackpoint == null || ((long*)aTrackpoint)[1] == 0 ? string.Empty : new DateTime(((long*)aTrackpoint)[1], DateTimeKind.Utc).ToLocalTime().ToString(System.Globalization.CultureInfo.CurrentCulture);
+	}
+
+	internal static string GetPositionText(gdb.Trackpoint_t* aTrackpoint)
+	{
+		return aTrackpoint == null ? string.Empty : FormatPositionWithGeoSettings(new PositionTag_t((geo.Position_t*)aTrackpoint));
+	}
+
+	/// <summary>The leg from the point to the next: its length, time, speed (with times) and course (degrees true).</summary>
+	internal static void GetLegTexts(gdb.Trackpoint_t* aTrackpoint, gdb.Trackpoint_t* aNext, ref string aLegLength, ref string aLegTime, ref string aLegSpeed, ref string aLegCourse)
+	{
+		if (aTrackpoint == null || aNext == null)
+		{
+			return;
+		}
+		double vLength = PositionDistance((geo.Position_t*)aTrackpoint, (geo.Position_t*)aNext);
+		aLegLength = FormatDistance(vLength);
+		if (((long*)aTrackpoint)[1] != 0 && ((long*)aNext)[1] != 0)
+		{
+			TimeSpan vTime = new TimeSpan(((long*)aNext)[1] - ((long*)aTrackpoint)[1]);
+			aLegTime = string.Format("{0}:{1:D2}:{2:D2}", (int)vTime.TotalHours, vTime.Minutes, vTime.Seconds);
+			aLegSpeed = vTime.TotalSeconds > 0 ? FormatSpeed(vLength / vTime.TotalSeconds) : string.Empty;
+		}
+		aLegCourse = CourseText((geo.Position_t*)aTrackpoint, (geo.Position_t*)aNext);
+	}
+
+	/// <summary>The initial great-circle course from one position to the other, in whole degrees true.</summary>
+	private static string CourseText(geo.Position_t* aFrom, geo.Position_t* aTo)
+	{
+		double vLat1 = DisplayView_t.LatitudeOf(aFrom) * Math.PI / 180.0;
+		double vLat2 = DisplayView_t.LatitudeOf(aTo) * Math.PI / 180.0;
+		double vDLon = (DisplayView_t.LongitudeOf(aTo) - DisplayView_t.LongitudeOf(aFrom)) * Math.PI / 180.0;
+		double vCourse = Math.Atan2(Math.Sin(vDLon) * Math.Cos(vLat2), Math.Cos(vLat1) * Math.Sin(vLat2) - Math.Sin(vLat1) * Math.Cos(vLat2) * Math.Cos(vDLon)) * 180.0 / Math.PI;
+		return Math.Round((vCourse + 360.0) % 360.0) % 360.0 + "\u00b0";
+	}
+
+	/// <summary>
+	/// The route's stops, one a point: named as the library's waypoint at that position, else by
+	/// the position; each with the leg that reaches it (length, course) and the distance so far.
+	/// </summary>
+	internal static List<RouteStopItem_t> RouteStops(gdb.RouteId_t* aRouteId)
+	{
+		List<RouteStopItem_t> vStops = new List<RouteStopItem_t>();
+		UserItem_t vRoute = ResolveUserItem("Routes", aRouteId);
+		double vTotal = 0.0;
+		for (int vIndex = 0; vRoute != null && vIndex < vRoute.Points.Count; vIndex++)
+		{
+			long vPoint = vRoute.Points[vIndex], vPrevious = vRoute.Points[Math.Max(0, vIndex - 1)];
+			double vLeg = PositionDistance((geo.Position_t*)&vPrevious, (geo.Position_t*)&vPoint);
+			vTotal += vLeg;
+			PositionTag_t vPosition = new PositionTag_t((geo.Position_t*)&vPoint);
+			string vName = null;
+			foreach (IntPtr vId in UserTable("Waypoints", StoreDatabase(GetDataStore())).Keys)
+			{
+				vName = vName ?? (UserItemOf((void*)vId).Position == vPoint ? UserItemName((void*)vId) : null);
+			}
+			string vPositionText = FormatPositionWithGeoSettings(vPosition);
+			vStops.Add(new RouteStopItem_t(vIndex, vName ?? vPositionText, vPosition, vPositionText, vIndex == 0 ? string.Empty : FormatDistance(vLeg), FormatDistance(vTotal), vIndex == 0 ? string.Empty : CourseText((geo.Position_t*)&vPrevious, (geo.Position_t*)&vPoint)));
+		}
+		return vStops;
+	}
 
 	// ---- The selection: the items selected, in the order selected; the first of a kind is the active one.
 

@@ -164,5 +164,67 @@ namespace Tests.bc {
 				}
 			});
 		}
+
+		/// <summary>The item's properties window opened with Enter on its row.</summary>
+		private static Form OpenProperties(FolderDataList_t aList, string aName) {
+			// Another test may have left the window suspended: it follows the active data again.
+			bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
+			bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
+			aList.SelectedIndices.Clear();
+			aList.SelectedIndices.Add(Array.IndexOf(Listed(aList), aName));
+			Raise(aList, "OnKeyDown", new KeyEventArgs(Keys.Return));
+			return Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == aName);
+		}
+
+		[Fact]
+		public void ATracksPointsListShowsEachPointWithItsTimeLegAndPosition() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vStart = 0L, vNorth = 1L << 20;
+				bcapp::gdb.TrackId_t* vId = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Timed", new long[] { vStart, vNorth });
+				DateTime vTime = new DateTime(2024, 5, 1, 10, 0, 0, DateTimeKind.Utc);
+				bcapp::Module1.UserItemOf(vId).Times.AddRange(new[] { vTime, vTime.AddMinutes(10) });
+				try {
+					Form vDialog = OpenProperties(vList, "Timed");
+					TrackPointsList_t vPoints = (TrackPointsList_t)vDialog.Controls.Find("mTrackPoints", true).Single();
+					Assert.Equal(2, vPoints.VirtualListSize);
+					ListViewItem vFirst = vPoints.Items[0];
+					Assert.Equal("1", vFirst.Text);
+					Assert.Equal("0:10:00", vFirst.SubItems[4].Text);
+					Assert.Equal("0\u00b0", vFirst.SubItems[6].Text);
+					Assert.Equal(vTime.ToLocalTime().ToString(), vFirst.SubItems[7].Text);
+					Assert.Equal("N00 00.000 E000 00.000", vFirst.SubItems[8].Text);
+					Assert.Equal(string.Empty, vPoints.Items[1].SubItems[3].Text);
+				}
+				finally {
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vId);
+				}
+			});
+		}
+
+		[Fact]
+		public void ARoutesStopsListShowsEachPointNamedAsTheWaypointThereWithItsLeg() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vStart = 0L, vNorth = 1L << 20;
+				bcapp::gdb.WaypointId_t* vWaypoint = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Camp", (bcapp::geo.Position_t*)&vNorth);
+				bcapp::gdb.RouteId_t* vId = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Stops", new long[] { vStart, vNorth });
+				try {
+					Form vDialog = OpenProperties(vList, "Stops");
+					RouteStopsListCtrl_t vStops = (RouteStopsListCtrl_t)vDialog.Controls.Find("mRouteStopsList", true).Single();
+					Assert.Equal(2, vStops.VirtualListSize);
+					Assert.Equal(new[] { "N00 00.000 E000 00.000", "Camp" }, new[] { vStops.Items[0].SubItems[1].Text, vStops.Items[1].SubItems[1].Text });
+					Assert.Equal(string.Empty, vStops.Items[0].SubItems[2].Text);
+					Assert.Equal(bcapp::Module1.FormatDistance(bcapp::Module1.PositionDistance((bcapp::geo.Position_t*)&vStart, (bcapp::geo.Position_t*)&vNorth)), vStops.Items[1].SubItems[2].Text);
+					Assert.Equal("0\u00b0", vStops.Items[1].SubItems[6].Text);
+				}
+				finally {
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vId);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vWaypoint);
+				}
+			});
+		}
 	}
 }

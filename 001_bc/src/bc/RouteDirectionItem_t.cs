@@ -27,6 +27,11 @@ namespace bc {
         protected Image mImage;
         protected int mRouteIndex;
 
+        /// <summary>An entry of no known waypoint; derived entries set the values.</summary>
+        public RouteDirectionItem_t() {
+            this.mWaypointId = new WaypointIdHandle2();
+        }
+
         // Methods
         protected virtual void Dispose(bool A_0) {
             // Only the waypoint handle is released here.

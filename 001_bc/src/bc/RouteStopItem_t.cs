@@ -14,6 +14,23 @@ namespace bc {
         private string mPolyIndicationString;
         private bool mIsShapingPoint;
         private int mViaIndex;
+
+        /// <summary>
+        /// The stop at aViaIndex of the route with the leg that reaches it (none for the first);
+        /// the times, elevations and trip data are left empty.
+        /// </summary>
+        public RouteStopItem_t(int aViaIndex, string aText, PositionTag_t aPosition, string aPositionString, string aLegLengthString, string aTotalDistanceString, string aHeadingString) {
+            this.mViaIndex = this.mRouteIndex = aViaIndex;
+            this.mText = aText;
+            this.mPosition = aPosition;
+            this.mPositionString = aPositionString;
+            this.mLegLengthString = aLegLengthString;
+            this.mTotalDistanceString = aTotalDistanceString;
+            this.mHeadingString = aHeadingString;
+            this.mLegTimeString = this.mTotalTimeString = this.mElevationString = this.mAscentString = this.mDescentString = string.Empty;
+            this.mPolyIndicationString = string.Empty;
+            this.mTripDataStringPortionList = new List<TripDataStringPortion_t>();
+        }
         
         // Methods
         public override string ToString() {

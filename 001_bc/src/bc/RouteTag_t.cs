@@ -151,6 +151,8 @@ namespace bc
 			mReceivingUpdate = true;
 			try
 			{
+				// The stops and via points built from the route before are built again from it.
+				DestroyRoute();
 				Module1.LoadRouteTag(this, aId, aRoute);
 			}
 			finally
@@ -377,6 +379,10 @@ namespace bc
 			get
 			{
 				return mViaCount;
+			}
+			internal set
+			{
+				mViaCount = value;
 			}
 		}
 		

@@ -33,6 +33,26 @@ namespace bc
 
         private bool mIsShapingPoint;
 
+        /// <summary>
+        /// A via point of the waypoint (its id, which the tag keeps; none: unknown) with no planning values known yet.
+        /// </summary>
+        public unsafe RouteWaypointTag_t(gdb.WaypointId_t* aWaypointId, bool aIsShapingPoint)
+        {
+            this.mWaypointId = aWaypointId == null ? new NativeInterop.WaypointIdHandle() : new NativeInterop.WaypointIdHandle(aWaypointId);
+            this.mFullTank = new NativeInterop.OptionalBool();
+            this.mFuelOnBoard = new NativeInterop.OptionalDouble();
+            this.mLayoverTime = new NativeInterop.OptionalTimeSpan();
+            this.mTravelTime = new NativeInterop.OptionalTimeSpan();
+            this.mDepartureTime = new NativeInterop.OptionalTime();
+            this.mArrivalTime = new NativeInterop.OptionalTime();
+            this.mSpeed = new NativeInterop.OptionalDouble();
+            this.mCalculatedArrivalTime = new NativeInterop.TimeHandle();
+            this.mCalculatedDepartureTime = new NativeInterop.TimeHandle();
+            this.mDistanceToNextWaypoint = new NativeInterop.OptionalDouble();
+            this.mRouteWaypointProfileId = new NativeInterop.OptionalInt();
+            this.mIsShapingPoint = aIsShapingPoint;
+        }
+
         public unsafe gdb.WaypointId_t* WaypointId
         {
             get
