@@ -1140,8 +1140,9 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The engine's custom POI store, made once: the file items' map and the unique files' index, each
-	/// a head and a count (16 bytes). No custom POI file is installed here, so both stay empty.
+	/// The engine's custom POI store, made once: the file items' container (the begin and end of its
+	/// storage, allocated with the store for 16 item pointers) and the unique files' index, a head and
+	/// a count (16 bytes). No custom POI file is installed here, so both stay empty (end == begin).
 	/// </summary>
 	internal static unsafe byte* GetGpiFileStore()
 	{
@@ -1150,6 +1151,9 @@ internal partial class Module1
 		{
 			vStore = (IntPtr)@new(16u);
 			memset((void*)vStore, 0, 16);
+			int vItems = (int)@new(16u * 4u);
+			((int*)vStore)[0] = vItems;
+			((int*)vStore)[1] = vItems;
 			EngineStandIn_t.Keep("GpiFileStore", null, vStore);
 		}
 		return (byte*)vStore;

@@ -31,18 +31,37 @@ namespace Tests.bc {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				ToolStripMenuItem vMaps = Field<ToolStripMenuItem>(aMainForm, "mMapsMenu");
 				Open(vMaps);
-				// No custom POI file is installed: Manage Custom POIs is off and its dialog lists none.
-				Assert.False(Field<ToolStripMenuItem>(vMaps, "mManageCustomPOIsMenuItem").Enabled);
-				using (GpiFileManagerDialog_t vDialog = new GpiFileManagerDialog_t(aMainForm)) {
-					Assert.Empty(Field<ListView>(vDialog, "mGpiFileList").Items);
-				}
-
 				bcapp::Standard.NativeString* vId = bcapp::Module1.NewNativeString("trails.gpi");
 				IntPtr vStore = (IntPtr)bcapp::Module1.GetGpiFileStore();
 				GpiFileManager_t.Instance.DisableGpiFile(vId);
 				Assert.Equal(false, bcapp::EngineStandIn_t.Answer<object>("GpiFileOn:trails.gpi", vStore));
 				GpiFileManager_t.Instance.EnableGpiFile(vId);
 				Assert.Equal(true, bcapp::EngineStandIn_t.Answer<object>("GpiFileOn:trails.gpi", vStore));
+			});
+		}
+
+		[Fact]
+		public void ManageCustomPoisIsEnabledAndOpensItsDialogEmpty() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				ToolStripMenuItem vMaps = Field<ToolStripMenuItem>(aMainForm, "mMapsMenu");
+				Open(vMaps);
+				ToolStripMenuItem vManage = Field<ToolStripMenuItem>(vMaps, "mManageCustomPOIsMenuItem");
+				Assert.True(vManage.Enabled);
+				int vRows = -1;
+				using (Timer vTimer = new Timer { Interval = 100 }) {
+					vTimer.Tick += delegate {
+						GpiFileManagerDialog_t vDialog = Application.OpenForms.OfType<GpiFileManagerDialog_t>().FirstOrDefault();
+						if (vDialog != null) {
+							vTimer.Stop();
+							vRows = Field<ListView>(vDialog, "mGpiFileList").Items.Count;
+							vDialog.Close();
+						}
+					};
+					vTimer.Start();
+					vManage.PerformClick();
+				}
+				// No custom POI file is installed: the dialog lists none.
+				Assert.Equal(0, vRows);
 			});
 		}
 
