@@ -3389,9 +3389,10 @@ internal partial class Module1
 		EngineStandIn_t.Keep("vqu", (IntPtr)aA, new object[] { (IntPtr)aArg3, aFindResult });
 	}
 
+	/// <summary>The device updater's block: its word at 16, zero, offers no device update outside the website.</summary>
 	internal static unsafe byte* vsj()
 	{
-		return (byte*)EngineStandIn_t.Answer<IntPtr>("vsj", null);
+		return (byte*)EmptyBlock("vsj", null, 20u);
 	}
 
 	internal static void vsl(bc.Device_t aDevice_t)

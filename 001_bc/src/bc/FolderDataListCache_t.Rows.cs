@@ -40,13 +40,14 @@ namespace bc
       public partial class KeyTagColumnSorter_t
       {
          /// <summary>
-         /// Orders by display name under the current culture, ignoring case; equal names fall back
-         /// to the keys' own order, so two distinct keys never compare equal in the SortedList.
-         /// Descending reverses the result.
+         /// Orders by the sort column's text (the display name in the name column) under the
+         /// current culture, ignoring case; equal texts fall back to the keys' own order, so two
+         /// distinct keys never compare equal in the SortedList. Descending reverses the result.
          /// </summary>
          public int Compare(KeyTag_t aLeft, KeyTag_t aRight)
          {
-            int result = string.Compare(aLeft.DisplayName, aRight.DisplayName, StringComparison.CurrentCultureIgnoreCase);
+            DataColumnType_t column = (DataColumnType_t)mColumnHeader.Tag;
+            int result = (column == DataColumnType_t.eName) ? string.Compare(aLeft.DisplayName, aRight.DisplayName, StringComparison.CurrentCultureIgnoreCase) : string.Compare(aLeft.ColumnText(column), aRight.ColumnText(column), StringComparison.CurrentCultureIgnoreCase);
             if (result == 0)
             {
                result = aLeft.CompareTo(aRight);

@@ -99,6 +99,12 @@ namespace bc
 
          public abstract void RemovedFromCache();
 
+         /// <summary>The row's text in a column other than the symbol and the name.</summary>
+         public virtual string ColumnText(DataColumnType_t aColumn)
+         {
+            return string.Empty;
+         }
+
          protected int mIconIndex;
          protected uint mAdventureOrder;
          protected string mKey;

@@ -77,7 +77,7 @@ namespace cr
 			return bc.FolderDataListCache_t.CreateRow(this, aColumns, aFolderDataListImageList.GetImageSubItem(bc.FolderDataListImageList_t.ImageTypes_t.eJnx), ColumnText);
 		}
 
-		private string ColumnText(bc.DataColumnType_t aColumn)
+		public override string ColumnText(bc.DataColumnType_t aColumn)
 		{
 			switch (aColumn)
 			{

@@ -72,7 +72,7 @@ internal class WaypointKey_t : FolderDataListCache_t.KeyTag_t
 		return FolderDataListCache_t.CreateRow(this, aColumns, aFolderDataListImageList.GetImageSubItem((WaypointTag_t)Tag), ColumnText);
 	}
 
-	private string ColumnText(DataColumnType_t aColumn)
+	public override string ColumnText(DataColumnType_t aColumn)
 	{
 		switch (aColumn)
 		{
@@ -201,7 +201,7 @@ internal class GeoCacheKey_t : FolderDataListCache_t.KeyTag_t
 		return FolderDataListCache_t.CreateRow(this, aColumns, aFolderDataListImageList.GetImageSubItem(FolderDataListImageList_t.ImageTypes_t.eGeocache), ColumnText);
 	}
 
-	private string ColumnText(DataColumnType_t aColumn)
+	public override string ColumnText(DataColumnType_t aColumn)
 	{
 		switch (aColumn)
 		{
@@ -295,7 +295,7 @@ internal class RouteKey_t : FolderDataListCache_t.KeyTag_t
 		return FolderDataListCache_t.CreateRow(this, aColumns, aFolderDataListImageList.GetImageSubItem((RouteIntf_t)Tag), ColumnText);
 	}
 
-	private string ColumnText(DataColumnType_t aColumn)
+	public override string ColumnText(DataColumnType_t aColumn)
 	{
 		switch (aColumn)
 		{
@@ -387,7 +387,7 @@ internal class TrackKey_t : FolderDataListCache_t.KeyTag_t
 		return FolderDataListCache_t.CreateRow(this, aColumns, aFolderDataListImageList.GetImageSubItem(FolderDataListImageList_t.ImageTypes_t.eTrack), ColumnText);
 	}
 
-	private string ColumnText(DataColumnType_t aColumn)
+	public override string ColumnText(DataColumnType_t aColumn)
 	{
 		switch (aColumn)
 		{
@@ -457,7 +457,7 @@ internal class KovlKey_t : FolderDataListCache_t.KeyTag_t
 		return FolderDataListCache_t.CreateRow(this, aColumns, aFolderDataListImageList.GetImageSubItem(FolderDataListImageList_t.ImageTypes_t.eKml), ColumnText);
 	}
 
-	private string ColumnText(DataColumnType_t aColumn)
+	public override string ColumnText(DataColumnType_t aColumn)
 	{
 		switch (aColumn)
 		{
@@ -529,7 +529,7 @@ internal class JovlKey_t : FolderDataListCache_t.KeyTag_t
 		return FolderDataListCache_t.CreateRow(this, aColumns, aFolderDataListImageList.GetImageSubItem(FolderDataListImageList_t.ImageTypes_t.eJnx), ColumnText);
 	}
 
-	private string ColumnText(DataColumnType_t aColumn)
+	public override string ColumnText(DataColumnType_t aColumn)
 	{
 		switch (aColumn)
 		{

@@ -1,0 +1,42 @@
+extern alias bcapp;
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using bcapp::bc;
+using Xunit;
+
+namespace Tests.bc {
+	/// <summary>The data list's rows in the order that View > Sort By picks, in the main window as the program starts it.</summary>
+	[Collection("AppLifeCycle")]
+	public unsafe class DataListSortTests {
+		private static void SortBy(MainForm_t aMainForm, string aColumn) {
+			ToolStripMenuItem vView = ((MenuStrip)aMainForm.Controls.Find("mMainMenuStrip", true).Single()).Items.OfType<ToolStripMenuItem>().Single(aMenu => aMenu.DropDownItems.Find("mSortByMenuItem", false).Length > 0);
+			vView.ShowDropDown();
+			ToolStripMenuItem vSortBy = (ToolStripMenuItem)vView.DropDownItems.Find("mSortByMenuItem", false).Single();
+			vSortBy.ShowDropDown();
+			vSortBy.DropDownItems.OfType<ToolStripMenuItem>().Single(aItem => aItem.Text == aColumn).PerformClick();
+			vView.HideDropDown();
+		}
+
+		[Fact]
+		public void SortByAColumnOrdersTheRowsByItsTextAndTheNameColumnByName() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				vList.DataCache.CurrentFilter = DataFilterType_t.eTrack;
+				bcapp::gdb.TrackId_t* vLongId = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Sort A", new long[] { 0L, 1L, 2L });
+				bcapp::gdb.TrackId_t* vShortId = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Sort B", new long[] { 0L, 1L });
+				string vLong = bcapp::Module1.UserItemName(vLongId);
+				string vShort = bcapp::Module1.UserItemName(vShortId);
+				Func<string[]> vListed = () => Enumerable.Range(0, vList.DataCache.Count).Select(aIndex => vList.DataCache.CurrentCache.Keys[aIndex].Key).Where(aName => aName == vLong || aName == vShort).ToArray();
+
+				SortBy(aMainForm, "Points");
+				Assert.Equal(new[] { vShort, vLong }, vListed());
+				SortBy(aMainForm, "Name");
+				Assert.Equal(new[] { vLong, vShort }, vListed());
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (System.IntPtr)vLongId);
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (System.IntPtr)vShortId);
+			});
+		}
+	}
+}
