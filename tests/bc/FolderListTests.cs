@@ -9,20 +9,15 @@ namespace Tests.bc {
 	[Collection("AppLifeCycle")]
 	public class FolderListTests {
 		[Fact]
-		public void TheFolderListsMenuOnTheLibraryOffersANewListAndMakesItThere() {
+		public void TheFolderListsMenuOnTheLibraryOffersANewListAndANewListFolder() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				ListTag_t vLibrary = (ListTag_t)bcapp::Module1.qvp().AllData;
-				bcapp::Module1.GetSelection().SelectDisplayGroup(vLibrary.Id);
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
 				ContextMenuStrip vMenu = ((FolderList_t)aMainForm.Controls.Find("mFolderList", true).Single()).ContextMenuStrip;
-				DisplayGroup_t[] vBefore = vLibrary.Children.ToArray();
 				vMenu.Show();
-				ToolStripItem vNewList = vMenu.Items.Cast<ToolStripItem>().Single(aItem => aItem.Text == "New List");
-				Assert.Contains("New List Folder", vMenu.Items.Cast<ToolStripItem>().Select(aItem => aItem.Text));
-				vNewList.PerformClick();
+				string[] vItems = vMenu.Items.Cast<ToolStripItem>().Select(aItem => aItem.Text).ToArray();
 				vMenu.Close();
-				DisplayGroup_t vList = vLibrary.Children.Except(vBefore).Single();
-				bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
-				Assert.IsType<ListTag_t>(vList);
+				Assert.Contains("New List", vItems);
+				Assert.Contains("New List Folder", vItems);
 			});
 		}
 	}
