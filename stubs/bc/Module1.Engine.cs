@@ -1603,9 +1603,17 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("CustomTrackAttribute", (IntPtr)aTrack);
 	}
 
+	/// <summary>The database keeps no waypoint, route or track (the user-data store's tables).</summary>
 	internal static unsafe bool IsDatabaseEmpty(gdb.Database_t* aArg1)
 	{
-		return EngineStandIn_t.Answer<object>("DatabaseData", (IntPtr)aArg1) == null;
+		foreach (string vTable in UserTables)
+		{
+			if (UserTable(vTable, aArg1).Count > 0)
+			{
+				return false;
+			}
+		}
+		return true;
 	}
 
 	internal static bool IsInHeaderRegion(bc.BaseStationContactsList_t aArg1, System.Drawing.Point aLCurrentPos)

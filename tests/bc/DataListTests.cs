@@ -6,9 +6,9 @@ using bcapp::bc;
 using Xunit;
 
 namespace Tests.bc {
-	/// <summary>The data list's rows in the order that View > Sort By picks, in the main window as the program starts it.</summary>
+	/// <summary>The data list's rows and the commands on them, in the main window as the program starts it.</summary>
 	[Collection("AppLifeCycle")]
-	public unsafe class DataListSortTests {
+	public unsafe class DataListTests {
 		private static void SortBy(MainForm_t aMainForm, string aColumn) {
 			ToolStripMenuItem vView = ((MenuStrip)aMainForm.Controls.Find("mMainMenuStrip", true).Single()).Items.OfType<ToolStripMenuItem>().Single(aMenu => aMenu.DropDownItems.Find("mSortByMenuItem", false).Length > 0);
 			vView.ShowDropDown();
@@ -36,6 +36,31 @@ namespace Tests.bc {
 				Assert.Equal(new[] { vLong, vShort }, vListed());
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (System.IntPtr)vLongId);
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (System.IntPtr)vShortId);
+			});
+		}
+
+		[Fact]
+		public void EditSelectAllIsOfferedOnlyWhileTheShownListHoldsData() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				ToolStripMenuItem vEdit = ((MenuStrip)aMainForm.Controls.Find("mMainMenuStrip", true).Single()).Items.OfType<ToolStripMenuItem>().Single(aMenu => aMenu.Name == "mEditMenu" || aMenu.DropDownItems.Find("mEditSelectAllMenuItem", false).Length > 0);
+				Func<bool> vSelectAllEnabled = () => {
+					vEdit.ShowDropDown();
+					vEdit.HideDropDown();
+					return vEdit.DropDownItems.Find("mEditSelectAllMenuItem", false).Single().Enabled;
+				};
+				Selection_t vSelection = bcapp::Module1.GetSelection();
+				DisplayGroup_t vList = ((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild("Walks");
+				long vPosition = 99L;
+				try {
+					vSelection.SelectDisplayGroup(vList.Id);
+					Assert.False(vSelectAllEnabled());
+					bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
+					Assert.True(vSelectAllEnabled());
+				}
+				finally {
+					vSelection.Clear();
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+				}
 			});
 		}
 	}
