@@ -1149,8 +1149,9 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The engine's custom POI store, made once: the file items' map and the unique files' index, each
-	/// a head and a count (16 bytes). No custom POI file is installed here, so both stay empty.
+	/// The engine's custom POI store, made once: the file items' container (the begin and end of its
+	/// storage, allocated with the store for 16 item pointers) and the unique files' index, a head and
+	/// a count (16 bytes). No custom POI file is installed here, so both stay empty (end == begin).
 	/// </summary>
 	internal static unsafe byte* GetGpiFileStore()
 	{
@@ -1159,6 +1160,9 @@ internal partial class Module1
 		{
 			vStore = (IntPtr)@new(16u);
 			memset((void*)vStore, 0, 16);
+			int vItems = (int)@new(16u * 4u);
+			((int*)vStore)[0] = vItems;
+			((int*)vStore)[1] = vItems;
 			EngineStandIn_t.Keep("GpiFileStore", null, vStore);
 		}
 		return (byte*)vStore;
@@ -1588,9 +1592,17 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("CustomTrackAttribute", (IntPtr)aTrack);
 	}
 
+	/// <summary>The database keeps no waypoint, route or track (the user-data store's tables).</summary>
 	internal static unsafe bool IsDatabaseEmpty(gdb.Database_t* aArg1)
 	{
-		return EngineStandIn_t.Answer<object>("DatabaseData", (IntPtr)aArg1) == null;
+		foreach (string vTable in UserTables)
+		{
+			if (UserTable(vTable, aArg1).Count > 0)
+			{
+				return false;
+			}
+		}
+		return true;
 	}
 
 	internal static bool IsInHeaderRegion(bc.BaseStationContactsList_t aArg1, System.Drawing.Point aLCurrentPos)
@@ -3374,9 +3386,10 @@ internal partial class Module1
 		EngineStandIn_t.Keep("vqu", (IntPtr)aA, new object[] { (IntPtr)aArg3, aFindResult });
 	}
 
+	/// <summary>The device updater's block: its word at 16, zero, offers no device update outside the website.</summary>
 	internal static unsafe byte* vsj()
 	{
-		return (byte*)EngineStandIn_t.Answer<IntPtr>("vsj", null);
+		return (byte*)EmptyBlock("vsj", null, 20u);
 	}
 
 	internal static void vsl(bc.Device_t aDevice_t)
