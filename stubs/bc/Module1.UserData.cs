@@ -30,6 +30,8 @@ internal sealed class UserItem_t
 	internal IntPtr Id;
 	internal IntPtr Item;
 	internal long Position;
+	/// <summary>A waypoint's elevation in metres.</summary>
+	internal double Altitude;
 	internal List<long> Points = new List<long>();
 	/// <summary>A track's point times (UTC) where known, one a point.</summary>
 	internal List<DateTime> Times = new List<DateTime>();
@@ -417,6 +419,7 @@ internal unsafe partial class Module1
 		if (vSource != null)
 		{
 			vCopy.Position = vSource.Position;
+			vCopy.Altitude = vSource.Altitude;
 			vCopy.Points.AddRange(vSource.Points);
 			vCopy.Times.AddRange(vSource.Times);
 			vCopy.Symbol = vSource.Symbol;
@@ -456,6 +459,23 @@ internal unsafe partial class Module1
 	internal static void MergeDataStore(bc.DataStore_t* aStore, bc.DataStore_t* aSource)
 	{
 		MergeDatabase(aStore, StoreDatabase(aSource));
+	}
+
+	// ---- The named colours of routes and tracks: a plain palette (0 is no colour; magenta, which
+	// is drawn transparent, stands for a transparent line). Each: its name, its value, its RGB
+	// (red in the low byte).
+
+	private static readonly string[] sColorNames = { "Transparent", "Black", "Dark Red", "Dark Green", "Dark Yellow", "Dark Blue", "Dark Magenta", "Dark Cyan", "Light Gray", "Dark Gray", "Red", "Green", "Yellow", "Blue", "Cyan", "White" };
+	private static readonly uint[] sColorValues = { 0xFF00FF, 0x000000, 0x000080, 0x008000, 0x008080, 0x800000, 0x800080, 0x808000, 0xC0C0C0, 0x808080, 0x0000FF, 0x00FF00, 0x00FFFF, 0xFF0000, 0xFFFF00, 0xFFFFFF };
+
+	internal static List<Tuple<string, gdb.Color_t, uint>> GetNamedColors()
+	{
+		List<Tuple<string, gdb.Color_t, uint>> vColors = new List<Tuple<string, gdb.Color_t, uint>>();
+		for (int vIndex = 0; vIndex < sColorNames.Length; vIndex++)
+		{
+			vColors.Add(Tuple.Create(sColorNames[vIndex], gdb.Color_t.kColor_Magenta + vIndex, sColorValues[vIndex]));
+		}
+		return vColors;
 	}
 
 	// ---- The tags' fields.
@@ -512,6 +532,7 @@ internal unsafe partial class Module1
 		{
 			long vPosition = vItem.Position;
 			aTag.Position = new PositionTag_t((geo.Position_t*)&vPosition);
+			aTag.Altitude = vItem.Altitude;
 			aTag.Symbol = vItem.Symbol;
 			aTag.Description = vItem.Notes;
 			aTag.DisplayMode = vItem.DisplayMode ?? DisplayModeTag_t.DisplayMode(gdb.DisplayMode_t.SymbolAndName);
@@ -527,6 +548,7 @@ internal unsafe partial class Module1
 			{
 				vItem.Position = *(long*)aTag.Position.NativePosition;
 			}
+			vItem.Altitude = aTag.Altitude;
 			vItem.Symbol = aTag.Symbol;
 			vItem.Notes = aTag.Description;
 			vItem.DisplayMode = aTag.DisplayMode;

@@ -1,6 +1,7 @@
 extern alias bcapp;
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
 using bcapp::bc;
@@ -160,7 +161,7 @@ namespace Tests.bc {
 				finally {
 					// The window and its pages outlive this test's main window: they stop following
 					// the active data, as the program does while a feature is joined.
-					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
+					ClosePropertiesWindow();
 				}
 			});
 		}
@@ -174,6 +175,22 @@ namespace Tests.bc {
 			aList.SelectedIndices.Add(Array.IndexOf(Listed(aList), aName));
 			Raise(aList, "OnKeyDown", new KeyEventArgs(Keys.Return));
 			return Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == aName);
+		}
+
+		/// <summary>
+		/// The window stops following the active data and goes as it goes when its owner closes
+		/// (Windows closes owned forms; Mono leaves them), so the next main window makes its own.
+		/// </summary>
+		private static void ClosePropertiesWindow() {
+			// The lists paint what is still pending while their item is there.
+			Application.DoEvents();
+			PageManager_t vPages = bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance;
+			vPages.SuspendPageDisplay();
+			Form vDialog = (Form)typeof(PageManager_t).GetField("mDialog", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(vPages);
+			if (vDialog != null) {
+				typeof(PageManager_t).GetMethod("HandleFormClosing", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(vPages, new object[] { vDialog, new FormClosingEventArgs(CloseReason.FormOwnerClosing, false) });
+				vDialog.Dispose();
+			}
 		}
 
 		[Fact]
@@ -197,7 +214,7 @@ namespace Tests.bc {
 					Assert.Equal(string.Empty, vPoints.Items[1].SubItems[3].Text);
 				}
 				finally {
-					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
+					ClosePropertiesWindow();
 					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vId);
 				}
 			});
@@ -220,9 +237,67 @@ namespace Tests.bc {
 					Assert.Equal("0\u00b0", vStops.Items[1].SubItems[6].Text);
 				}
 				finally {
-					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
+					ClosePropertiesWindow();
 					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vId);
 					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vWaypoint);
+				}
+			});
+		}
+
+		[Fact]
+		public void ATracksColourIsChosenFromTheNamedColoursKeptAndShownOnReopening() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				bcapp::gdb.TrackId_t* vId = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Coloured", new long[] { 0L, 1L << 20 });
+				try {
+					bcapp::NativeInterop.ColorComboBox_t vColor = (bcapp::NativeInterop.ColorComboBox_t)OpenProperties(vList, "Coloured").Controls.Find("mColor", true).Single();
+					Assert.Equal(-1, vColor.SelectedIndex);
+					string[] vNames = vColor.Items.Cast<object>().Select(aItem => aItem.ToString()).ToArray();
+					Assert.Equal(16, vNames.Length);
+					vColor.SelectedIndex = Array.IndexOf(vNames, "Red");
+					Assert.Equal(vColor.Color, bcapp::Module1.UserItemOf(vId).Color);
+
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vId);
+				}
+			});
+		}
+
+		[Fact]
+		public void AWaypointsPageShowsItsFieldsAndKeepsTheEditedNameElevationAndNotes() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vPosition = 1L << 20;
+				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Spring", (bcapp::geo.Position_t*)&vPosition);
+				try {
+					Form vDialog = OpenProperties(vList, "Spring");
+					Control vFields = vDialog.Controls.Find("WaypointPropertiesTab_t", true).Single().Controls.Find("mOuterLayout", true).Single();
+					Func<string, TextBox> vBox = aName => (TextBox)vFields.Controls.Find(aName, true).Single();
+					// The fields stand one under the other inside the page, not cut off beside the name.
+					foreach (string vName in new[] { "mNameText", "mPosition", "mElevation" }) {
+						Rectangle vBounds = vFields.RectangleToClient(vBox(vName).RectangleToScreen(vBox(vName).ClientRectangle));
+						Assert.True(vBounds.Bottom <= vFields.ClientSize.Height && vBounds.Right <= vFields.ClientSize.Width, vName + " at " + vBounds);
+					}
+					Assert.Contains("E000 00.000", vBox("mPosition").Text);
+
+					Action<TextBox, string> vEnter = (aBox, aText) => { aBox.Text = aText; Raise(aBox, "OnValidating", new System.ComponentModel.CancelEventArgs()); };
+					vEnter(vBox("mElevation"), bcapp::Module1.FormatElevation(120.0));
+					vEnter(vBox("mNameText"), "Cold Spring");
+					TextBox vNotes = vDialog.Controls.Find("mTextBox", true).OfType<TextBox>().Single(aBox => aBox.DataBindings.Count > 0);
+					TabControl vTabs = vDialog.Controls.OfType<TabControl>().Single();
+					vTabs.SelectedTab = vTabs.TabPages.Cast<TabPage>().Single(aPage => aPage.Contains(vNotes));
+					Application.DoEvents();
+					vEnter(vNotes, "fresh water");
+					bcapp::UserItem_t vKept = bcapp::Module1.UserItemOf(vId);
+					Assert.Equal("Cold Spring", bcapp::Module1.UserItemName(vId));
+					Assert.Equal(120.0, vKept.Altitude, 0);
+					Assert.Equal("fresh water", vKept.Notes);
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vId);
 				}
 			});
 		}

@@ -70,6 +70,22 @@ namespace NativeInterop
 		}
 		#endregion
 
+		#region public constructor
+		/// <summary>
+		/// A drop-down list of the engine's named colours, each drawn as a colour box and its name.
+		/// </summary>
+		public ColorComboBox_t()
+		{
+			DropDownStyle = ComboBoxStyle.DropDownList;
+			DrawMode = DrawMode.OwnerDrawFixed;
+			mNoSelectionText = string.Empty;
+			foreach (Tuple<string, Database.Color_t, uint> lColor in Module1.GetNamedColors())
+			{
+				Items.Add(new ColorComboBoxItem_t(lColor.Item1, lColor.Item2, lColor.Item3));
+			}
+		}
+		#endregion
+
 		#region public properties
 		public Database.Color_t Color
 		{
@@ -122,6 +138,33 @@ namespace NativeInterop
 		#endregion
 
 		#region protected overrides
+		/// <summary>
+		/// The colour's box (outlined, padded) then its name; with nothing selected, the
+		/// no-selection text.
+		/// </summary>
+		protected override void OnDrawItem(DrawItemEventArgs aArgs)
+		{
+			aArgs.DrawBackground();
+			if (aArgs.Index < 0)
+			{
+				TextRenderer.DrawText(aArgs.Graphics, mNoSelectionText, aArgs.Font, aArgs.Bounds, aArgs.ForeColor, TextFormatFlags.VerticalCenter);
+			}
+			else
+			{
+				ColorComboBoxItem_t lItem = (ColorComboBoxItem_t)Items[aArgs.Index];
+				Rectangle lBox = new Rectangle(aArgs.Bounds.Left + scBoxPadding, aArgs.Bounds.Top + (aArgs.Bounds.Height - scColorHeight) / 2, scColorWidth, scColorHeight);
+				using (SolidBrush lBrush = new SolidBrush(lItem.Color))
+				{
+					aArgs.Graphics.FillRectangle(lBrush, lBox);
+				}
+				aArgs.Graphics.DrawRectangle(SystemPens.WindowText, lBox);
+				Rectangle lText = new Rectangle(lBox.Right + scBoxPadding * 2, aArgs.Bounds.Top, Math.Max(0, aArgs.Bounds.Right - lBox.Right - scBoxPadding * 2), aArgs.Bounds.Height);
+				TextRenderer.DrawText(aArgs.Graphics, lItem.Text, aArgs.Font, lText, aArgs.ForeColor, TextFormatFlags.VerticalCenter);
+			}
+			aArgs.DrawFocusRectangle();
+			base.OnDrawItem(aArgs);
+		}
+
 		protected override void OnSelectedIndexChanged(EventArgs aEventArgs)
 		{
 			// ColorChanged fires after SelectedIndexChanged for every index change, including
