@@ -372,25 +372,12 @@ internal partial class Module1
 }
 
 /// <summary>
-/// The engine's route, track and waypoint editing under the map tools: a stand-in that keeps each
-/// edit for the data it was made on. It finds no line, leg or point on a map it does not draw,
-/// so the tools' hit tests come back empty.
+/// The engine's route and track drawing under the map tools (their points go into the user-data
+/// store); the tools' hit tests and point edits are in stubs/bc/Module1.MapEdits.cs.
 /// </summary>
 internal partial class Module1
 {
-	internal static unsafe App.Core.DivisionLineResult* RouteDivisionLine(App.Core.DivisionLineResult* aResult, gdb.Route_t* aRoute, Geometry.Position_t* aSearchPosition, MapDisplay.NearestSearchIntf_t* aSearch) { return aResult; }
-	internal static unsafe App.Core.DivisionLineResult* TrackDivisionLine(App.Core.DivisionLineResult* aResult, gdb.Track_t* aTrack, Geometry.Position_t* aSearchPosition, MapDisplay.NearestSearchIntf_t* aSearch) { return aResult; }
-	internal static unsafe App.Core.EraseSegmentResult* RouteEraseSegment(App.Core.EraseSegmentResult* aResult, gdb.Route_t* aRoute, Geometry.Position_t* aStart, Geometry.Position_t* aStop, MapDisplay.NearestSearchIntf_t* aSearch) { return aResult; }
-	internal static unsafe App.Core.EraseSegmentResult* TrackEraseSegment(App.Core.EraseSegmentResult* aResult, gdb.Track_t* aTrack, Geometry.Position_t* aStart, Geometry.Position_t* aStop, MapDisplay.NearestSearchIntf_t* aSearch) { return aResult; }
-	internal static unsafe App.Core.MoveLineResult* TrackMoveLine(App.Core.MoveLineResult* aResult, gdb.Track_t* aTrack, Geometry.Position_t* aPosition, MapDisplay.NearestSearchIntf_t* aSearch) { return aResult; }
-	internal static unsafe App.Core.MoveLineResult* WaypointMoveLine(App.Core.MoveLineResult* aResult, Geometry.Position_t* aPosition, MapDisplay.NearestSearchIntf_t* aSearch) { return aResult; }
 
-	internal static unsafe void DivideRoute(gdb.Route_t* aRoute, Geometry.Position_t* aPosition) { Edit("DivideRoute", aRoute, (IntPtr)aPosition); }
-	internal static unsafe void DivideTrack(gdb.Track_t* aTrack, Geometry.Position_t* aPosition) { Edit("DivideTrack", aTrack, (IntPtr)aPosition); }
-	internal static unsafe void EraseRouteSegment(gdb.Route_t* aRoute, Geometry.Position_t* aStart, Geometry.Position_t* aStop) { Edit("EraseRouteSegment", aRoute, new object[] { (IntPtr)aStart, (IntPtr)aStop }); }
-	internal static unsafe void EraseTrackSegment(gdb.Track_t* aTrack, Geometry.Position_t* aStart, Geometry.Position_t* aStop) { Edit("EraseTrackSegment", aTrack, new object[] { (IntPtr)aStart, (IntPtr)aStop }); }
-	internal static unsafe void MoveTrackPoint(gdb.Track_t* aTrack, Geometry.Position_t* aOld, Geometry.Position_t* aNew) { Edit("MoveTrackPoint", aTrack, new object[] { (IntPtr)aOld, (IntPtr)aNew }); }
-	internal static unsafe void MoveWaypoint(Geometry.Position_t* aOld, Geometry.Position_t* aNew, MapDisplay.NearestSearchIntf_t* aSearch) { Edit("MoveWaypoint", aSearch, new object[] { (IntPtr)aOld, (IntPtr)aNew }); }
 
 	/// <summary>A route starts from the drawn line's points (routed straight), kept for a block of its own until it is committed.</summary>
 	internal static unsafe gdb.Route_t* CreateInitialRoute(geo.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
@@ -434,29 +421,6 @@ internal partial class Module1
 			}
 		}
 		return false;
-	}
-
-	internal static unsafe gdb.Route_t.via_iterator* FindClosestRouteLeg(gdb.Route_t* aRoute, geo.Position_t* aSearchPosition, geo.Polyline_t* aInsertLine, MapDisplay.NearestSearchIntf_t* aSearch)
-	{
-		return null;
-	}
-
-	internal static unsafe bool InsertRouteVias(gdb.Route_t* aRoute, gdb.Route_t.via_iterator* aLeg, geo.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
-	{
-		Edit("InsertRouteVias", aRoute, new object[] { (IntPtr)aLeg, (IntPtr)aPolyline });
-		return aRoute != null && aLeg != null;
-	}
-
-	/// <summary>-1: no point of the track lies under the search position.</summary>
-	internal static unsafe int FindTrackInsertIndex(gdb.Track_t* aTrack, Geometry.Position_t* aSearchPosition, Geometry.Polyline_t* aInsertLine, MapDisplay.NearestSearchIntf_t* aSearch)
-	{
-		return -1;
-	}
-
-	internal static unsafe int InsertTrackPoints(gdb.Track_t* aTrack, int aIndex, Geometry.Polyline_t* aPolyline)
-	{
-		Edit("InsertTrackPoints", aTrack, new object[] { aIndex, (IntPtr)aPolyline });
-		return 0;
 	}
 
 	internal static unsafe gdi.DibSection_t* CreateWaypointDragImage(Geometry.Position_t* aPosition, MapDisplay.NearestSearchIntf_t* aSearch, NativeInterop.SharedImageHandle aImage)

@@ -743,12 +743,14 @@ internal unsafe partial class Module1
 	/// <summary>No imagery service: a refund request is never sent.</summary>
 	internal static bool OverlayFactoryRequestRefund(gcs.OverlayFactory_t* aFactory, gdb.JnxOverlayDataId_t* aId) { return false; }
 
-	/// <summary>An observer of the active data for the events object (its own block, freed with delete).</summary>
+	/// <summary>An observer of the active data for the events object (its own block, freed with delete). The active data is
+	/// the selection's first item of each kind, so a change of the selection is a change of the active data.</summary>
 	internal static void* ConstructActiveDataObserver(bv.ActiveDataEventsImpl_t aEvents, gdb.ActiveData_t* aActiveData)
 	{
 		void* vObserver = @new(8u);
 		*(long*)vObserver = 0;
 		EngineStandIn_t.Keep("ActiveDataObserver", (IntPtr)vObserver, new object[] { aEvents, (IntPtr)aActiveData });
+		GetSelection().Events().SelectionChanged += aEvents.OnActiveDataChanged;
 		return vObserver;
 	}
 

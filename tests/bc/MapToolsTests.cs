@@ -45,6 +45,11 @@ namespace Tests.bc {
 			Mouse(aView, "MouseUp", aX, aY);
 		}
 
+		/// <summary>Escape ends the drawing under way (what was drawn is kept).</summary>
+		private static void Escape(Control aView) {
+			typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(aView, new object[] { new KeyEventArgs(Keys.Escape) });
+		}
+
 		private static Dictionary<System.IntPtr, System.IntPtr> Library(string aTable) {
 			return bcapp::Module1.UserTable(aTable, bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()));
 		}
@@ -87,6 +92,7 @@ namespace Tests.bc {
 				System.IntPtr vRoute = Library("Routes").Keys.Single(aId => !vBefore.Contains(aId));
 				Assert.Equal(3, bcapp::Module1.UserItemOf((void*)vRoute).Points.Count);
 				Assert.True(bcapp::Module1.GetRouteManager().ActiveRouteIsKnown());
+				Escape(vView);
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", vRoute);
 			});
 		}
@@ -104,7 +110,110 @@ namespace Tests.bc {
 
 				System.IntPtr vTrack = Library("Tracks").Keys.Single(aId => !vBefore.Contains(aId));
 				Assert.Equal(3, bcapp::Module1.UserItemOf((void*)vTrack).Points.Count);
+				Escape(vView);
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
+			});
+		}
+
+		private static System.Collections.Generic.List<long> Points(System.IntPtr aId) {
+			return bcapp::Module1.UserItemOf((void*)aId).Points;
+		}
+
+		private static long At(bcapp::DisplayView_t aDisplay, int aX, int aY) {
+			double vLatitude;
+			double vLongitude;
+			aDisplay.ToPosition(aX, aY, out vLatitude, out vLongitude);
+			long vPosition;
+			bcapp::DisplayView_t.Write((bcapp::geo.Position_t*)&vPosition, vLatitude, vLongitude);
+			return vPosition;
+		}
+
+		[Fact]
+		public void MovePointInsertEraseAndDivideEditTheActiveTrackAndAnotherToolFollowsDivide() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				MapView2d_t vView = View(aMainForm);
+				bcapp::DisplayView_t vDisplay = Display(aMainForm);
+				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Tracks").Keys);
+				Click(aMainForm, "mTrackToolMenuItem");
+				Press(vView, 100, 100);
+				Press(vView, 200, 100);
+				Press(vView, 300, 100);
+				Press(vView, 400, 100);
+				Escape(vView);
+				System.IntPtr vTrack = Library("Tracks").Keys.Single(aId => !vBefore.Contains(aId));
+
+				// Move Point: the second point goes where it is dropped.
+				Click(aMainForm, "mMovePointMenuItem");
+				Assert.Equal(ToolType_t.eTrackMovePoint, bcapp::Module1.vbv().SelectedType);
+				Mouse(vView, "MouseMove", 201, 101);
+				Mouse(vView, "MouseDown", 201, 101);
+				Mouse(vView, "MouseMove", 200, 150);
+				Mouse(vView, "MouseUp", 200, 150);
+				Assert.Equal(At(vDisplay, 200, 150), Points(vTrack)[1]);
+
+				// Insert: a click on the third leg puts a point into it.
+				Click(aMainForm, "mInsertToolMenuItem");
+				Press(vView, 350, 101);
+				Escape(vView);
+				Assert.Equal(new[] { At(vDisplay, 300, 100), At(vDisplay, 350, 101), At(vDisplay, 400, 100) }, Points(vTrack).Skip(2));
+
+				// Erase: a drag from the third point to the inserted one takes both out.
+				Click(aMainForm, "mEraseToolMenuItem");
+				Mouse(vView, "MouseDown", 300, 100);
+				Mouse(vView, "MouseMove", 350, 101);
+				Mouse(vView, "MouseUp", 350, 101);
+				Assert.Equal(new[] { At(vDisplay, 100, 100), At(vDisplay, 200, 150), At(vDisplay, 400, 100) }, Points(vTrack));
+
+				// Divide at the moved point: the track ends there and the rest is a new track.
+				Click(aMainForm, "mDivideToolMenuItem");
+				Mouse(vView, "MouseMove", 200, 150);
+				Mouse(vView, "MouseClick", 200, 150);
+				Assert.Equal(2, Points(vTrack).Count);
+				System.IntPtr vRest = Library("Tracks").Keys.Single(aId => !vBefore.Contains(aId) && aId != vTrack);
+				Assert.Equal(new[] { At(vDisplay, 200, 150), At(vDisplay, 400, 100) }, Points(vRest));
+
+				Click(aMainForm, "mPanToolMenuItem");
+				Assert.Equal(ToolType_t.eHand, bcapp::Module1.vbv().SelectedType);
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vRest);
+			});
+		}
+
+		[Fact]
+		public void InsertEraseAndDivideEditTheActiveRoute() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				MapView2d_t vView = View(aMainForm);
+				bcapp::DisplayView_t vDisplay = Display(aMainForm);
+				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Routes").Keys);
+				Click(aMainForm, "mFileNewRouteMenuItem");
+				Press(vView, 100, 200);
+				Press(vView, 200, 200);
+				Press(vView, 300, 200);
+				Press(vView, 400, 200);
+				Escape(vView);
+				System.IntPtr vRoute = Library("Routes").Keys.Single(aId => !vBefore.Contains(aId));
+
+				Click(aMainForm, "mInsertToolMenuItem");
+				Assert.Equal(ToolType_t.eAutoRouteInsert, bcapp::Module1.vbv().SelectedType);
+				Press(vView, 250, 201);
+				Escape(vView);
+				Assert.Equal(At(vDisplay, 250, 201), Points(vRoute)[2]);
+
+				Click(aMainForm, "mEraseToolMenuItem");
+				Mouse(vView, "MouseDown", 250, 201);
+				Mouse(vView, "MouseMove", 300, 200);
+				Mouse(vView, "MouseUp", 300, 200);
+				Assert.Equal(new[] { At(vDisplay, 100, 200), At(vDisplay, 200, 200), At(vDisplay, 400, 200) }, Points(vRoute));
+
+				Click(aMainForm, "mDivideToolMenuItem");
+				Assert.Equal(ToolType_t.eAutoRouteDivide, bcapp::Module1.vbv().SelectedType);
+				Mouse(vView, "MouseMove", 200, 200);
+				Mouse(vView, "MouseClick", 200, 200);
+				System.IntPtr vRest = Library("Routes").Keys.Single(aId => !vBefore.Contains(aId) && aId != vRoute);
+				Assert.Equal(new[] { At(vDisplay, 100, 200), At(vDisplay, 200, 200) }, Points(vRoute));
+				Assert.Equal(new[] { At(vDisplay, 200, 200), At(vDisplay, 400, 200) }, Points(vRest));
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", vRoute);
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", vRest);
 			});
 		}
 

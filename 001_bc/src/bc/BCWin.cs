@@ -535,12 +535,25 @@ namespace bc
 
         /// <summary>
         /// The edit tools work on the active data: insert, divide and erase need an active route or
-        /// track, moving a point also works on an active waypoint.
+        /// track, moving a point also works on an active waypoint. The feature they edit is the
+        /// active route, else the active track, else the active waypoint.
         /// </summary>
         private void HandleActiveDataChanged()
         {
             ActiveData_t activeData = Module1.nrq();
             bool line = activeData.ActiveRouteIsKnown() || activeData.ActiveTrackIsKnown();
+            if (activeData.ActiveRouteIsKnown())
+            {
+                this.EditFeatureType = FeatureType_t.eRoute;
+            }
+            else if (activeData.ActiveTrackIsKnown())
+            {
+                this.EditFeatureType = FeatureType_t.eTrack;
+            }
+            else if (activeData.ActiveWaypointIsKnown())
+            {
+                this.EditFeatureType = FeatureType_t.eWaypoint;
+            }
             this.InsertToolEnabled = line;
             this.DivideToolEnabled = line;
             this.EraseToolEnabled = line;

@@ -329,9 +329,10 @@ unsafe private void ShowMoveLine(geo.Polyline_t *aPolyline, Panel aControl)
 {
     HideMoveLine();
     ToolTarget_t target = mTargets[aControl];
-    // Reads the polyline's first position pointer at byte offset 4 of the native struct; this
-    // depends on the native layout staying the same.
-    geo.Position_t* firstPosition = *(geo.Position_t**)((byte*)aPolyline + 4);
+    // Reads the polyline's first position pointer at byte offset 4 of the native struct (a 32-bit
+    // address, as the other polyline readers take it); this depends on the native layout staying
+    // the same.
+    geo.Position_t* firstPosition = (geo.Position_t*)(*(int*)((byte*)aPolyline + 4));
     // The move line starts at the first position and gets the polyline's vias; it is built without
     // tracking so it stays fixed.
     RubberBandIntf_t moveLine = target.Overlay.CreateRubberBand(firstPosition, 10);
