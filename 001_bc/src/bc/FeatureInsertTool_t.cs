@@ -469,6 +469,7 @@ namespace bc
     {
       mFeatureInsert.Finish();
       mStarted = false;
+      StatusLabelController_t.Instance.FinishDrawing();
       // An external insert is set up for one feature only, so finishing it also tears the tool
       // down.
       if(mExternalInsertOperation)
@@ -636,6 +637,7 @@ namespace bc
         {
           return;
         }
+        StatusLabelController_t.Instance.StartDrawing();
         DestroyInsertLine();
         DestroyPopupLists();
       }
