@@ -6,6 +6,7 @@
 // the data it was made on, and no map is drawn.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using bc;
 
 internal partial class Module1
@@ -101,15 +102,21 @@ internal partial class Module1
 	internal static unsafe gdb.KmlOverlayDataId_t* GetActiveKmlOverlayDataId(ActiveDataImplBase_t* aImpl) { return (gdb.KmlOverlayDataId_t*)ActiveKey("KmlOverlay"); }
 	internal static unsafe gdb.JnxOverlayDataId_t* GetActiveJnxOverlayDataId(ActiveDataImplBase_t* aImpl) { return (gdb.JnxOverlayDataId_t*)ActiveKey("JnxOverlay"); }
 
-	/// <summary>The active route, found in the selected group's database.</summary>
+	/// <summary>The active item in the selected group's database, else in the library's (the group may have changed since).</summary>
+	private static unsafe IntPtr ActiveItem(string aTable, IntPtr aId)
+	{
+		IntPtr vItem = FindItem(GetSelectionDisplayDatabase(GetSelectionImpl()), aTable, (void*)aId);
+		return vItem != IntPtr.Zero ? vItem : FindItem(StoreDatabase(GetDataStore()), aTable, (void*)aId);
+	}
+
 	internal static unsafe gdb.Route_t* GetActiveRoute(ActiveDataImplBase_t* aImpl)
 	{
-		return ActiveKey("Route") == IntPtr.Zero ? null : FindRoute(GetSelectionDisplayDatabase(GetSelectionImpl()), (gdb.RouteId_t*)ActiveKey("Route"));
+		return ActiveKey("Route") == IntPtr.Zero ? null : (gdb.Route_t*)ActiveItem("Routes", ActiveKey("Route"));
 	}
 
 	internal static unsafe gdb.Track_t* GetActiveTrack(ActiveDataImplBase_t* aImpl)
 	{
-		return ActiveKey("Track") == IntPtr.Zero ? null : FindTrack(GetSelectionDisplayDatabase(GetSelectionImpl()), (gdb.TrackId_t*)ActiveKey("Track"));
+		return ActiveKey("Track") == IntPtr.Zero ? null : (gdb.Track_t*)ActiveItem("Tracks", ActiveKey("Track"));
 	}
 
 	internal static unsafe bool RouteHasSubSelection(ActiveDataImplBase_t* aImpl)
@@ -163,11 +170,34 @@ internal partial class Module1
 
 	/// <summary>
 	/// The engine hands the request on to the program's BirdsEye wizard, named after the data and
-	/// for the device; it takes no area from the data (the wizard's create tool draws it).
+	/// for the device, with the box around the data's positions (none when it has no positions).
 	/// </summary>
 	internal static unsafe void ShowBirdsEyeImageryDialog(DataDevice_t aDevice, gdb.Database_t* aData, string aName)
 	{
-		GetApplicationFeatures().LaunchBirdsEyeWizard(null, aDevice, aName);
+		List<long> vPositions = new List<long>();
+		foreach (string vTable in UserTables)
+		{
+			foreach (IntPtr vId in UserTable(vTable, aData).Keys)
+			{
+				UserItem_t vItem = UserItemOf((void*)vId);
+				if (vTable == "Waypoints") vPositions.Add(vItem.Position);
+				else vPositions.AddRange(vItem.Points);
+			}
+		}
+		if (vPositions.Count == 0)
+		{
+			GetApplicationFeatures().LaunchBirdsEyeWizard(null, aDevice, aName);
+			return;
+		}
+		// The box: not empty, the north-west corner at 4, the south-east corner at 12 (latitude in a
+		// position's low word, longitude in its high one).
+		int* vBox = stackalloc int[5];
+		vBox[0] = 0;
+		vBox[1] = vPositions.Max(aPosition => (int)aPosition);
+		vBox[2] = vPositions.Min(aPosition => (int)(aPosition >> 32));
+		vBox[3] = vPositions.Min(aPosition => (int)aPosition);
+		vBox[4] = vPositions.Max(aPosition => (int)(aPosition >> 32));
+		GetApplicationFeatures().LaunchBirdsEyeWizard((geo.Box_t*)vBox, aDevice, aName);
 	}
 
 	/// <summary>Any data fits a group, unless an incompatibility was kept for that group.</summary>

@@ -572,6 +572,7 @@ internal partial class Module1
 		}
 		AllocDisplayGroupHandle((DisplayGroupHandle*)((byte*)aPtr + 28));
 		EngineStandIn_t.Keep("ConstructFolderDatabase", (IntPtr)aPtr, new object[] { (IntPtr)aDatabase, aDevice });
+		EngineStandIn_t.Keep("FolderDatabaseImpl", null, (IntPtr)aPtr);
 		return aPtr;
 	}
 
@@ -883,9 +884,18 @@ internal partial class Module1
 		EngineStandIn_t.Keep("DrawInsertionMarker", aRect, new object[] { aArg2 });
 	}
 
+	/// <summary>
+	/// The engine draws a data list's cells (the symbol's image and the text); the stand-in draws
+	/// each cell's text, in the highlight colours on a selected row (the images are the engine's).
+	/// </summary>
 	internal static void DrawSubItem(System.Windows.Forms.DrawListViewSubItemEventArgs aArgs)
 	{
-		EngineStandIn_t.Keep("DrawSubItem", aArgs, null);
+		bool vSelected = aArgs.Item.Selected;
+		if (vSelected)
+		{
+			aArgs.Graphics.FillRectangle(System.Drawing.SystemBrushes.Highlight, aArgs.Bounds);
+		}
+		System.Windows.Forms.TextRenderer.DrawText(aArgs.Graphics, aArgs.SubItem.Text, aArgs.Item.ListView.Font, aArgs.Bounds, vSelected ? System.Drawing.SystemColors.HighlightText : aArgs.Item.ListView.ForeColor, System.Windows.Forms.TextFormatFlags.VerticalCenter | System.Windows.Forms.TextFormatFlags.EndEllipsis | System.Windows.Forms.TextFormatFlags.NoPrefix);
 	}
 
 	internal static void DrawSubItemDefault(System.Windows.Forms.DrawListViewSubItemEventArgs aArgs)
@@ -2352,7 +2362,12 @@ internal partial class Module1
 		byte* vRecord = NewFolderRecord(string.IsNullOrEmpty(vName) ? (aFolder ? "New Folder" : "New List") : vName);
 		if (aFolder)
 		{
-			vTag = new bc.ListFolderTag_t(new NativeInterop.FolderDatabaseHandle(aSelf), new NativeInterop.IntHandle(vId), new NativeInterop.FolderHandle((gfi.Folder_t*)vRecord));
+			// A trip's folder and its hubs' folders are kept as such by the trip planner's store.
+			string vKind = EngineStandIn_t.Answer<string>("TripFolderKind", vKey);
+			NativeInterop.FolderDatabaseHandle vDatabase = new NativeInterop.FolderDatabaseHandle(aSelf);
+			NativeInterop.IntHandle vIdHandle = new NativeInterop.IntHandle(vId);
+			NativeInterop.FolderHandle vFolder = new NativeInterop.FolderHandle((gfi.Folder_t*)vRecord);
+			vTag = vKind == "Trip" ? new bc.TripFolderTag_t(vDatabase, vIdHandle, vFolder) : vKind == "Hub" ? new bc.TripHubFolderTag_t(vDatabase, vIdHandle, vFolder) : new bc.ListFolderTag_t(vDatabase, vIdHandle, vFolder);
 		}
 		else
 		{

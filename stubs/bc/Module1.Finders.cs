@@ -277,7 +277,8 @@ internal unsafe partial class Module1
 		long vKept = vTrack.Points[vFirst];
 		for (int vCandidates = vLast - vFirst - 1; vCandidates > 0; vCandidates--)
 		{
-			if (MetresBetween(vKept, vTrack.Points[vFirst + 1]) >= aValue) vKept = vTrack.Points[++vFirst];
+			long vNext = vTrack.Points[vFirst + 1];
+			if (PositionDistance((geo.Position_t*)&vKept, (geo.Position_t*)&vNext) >= aValue) vKept = vTrack.Points[++vFirst];
 			else
 			{
 				if (vTrack.Times.Count == vTrack.Points.Count) vTrack.Times.RemoveAt(vFirst + 1);
@@ -286,16 +287,6 @@ internal unsafe partial class Module1
 		}
 		CountPoints(vTrack);
 		Updated(vTrack);
-	}
-
-	/// <summary>The great-circle distance between two positions (latitude at 0, longitude at 4, in semicircles).</summary>
-	private static double MetresBetween(long aFrom, long aTo)
-	{
-		const double vRadians = Math.PI / 2147483648.0;
-		double vLat1 = (int)aFrom * vRadians, vLat2 = (int)aTo * vRadians;
-		double vLon1 = (int)(aFrom >> 32) * vRadians, vLon2 = (int)(aTo >> 32) * vRadians;
-		double vHalf = Math.Pow(Math.Sin((vLat2 - vLat1) / 2), 2) + Math.Cos(vLat1) * Math.Cos(vLat2) * Math.Pow(Math.Sin((vLon2 - vLon1) / 2), 2);
-		return 2 * 6371000.0 * Math.Asin(Math.Sqrt(vHalf));
 	}
 
 	/// <summary>The number of track points in the selection's sub-selection; none without one.</summary>
@@ -934,11 +925,26 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("PastedVias", aRoute, aIndex);
 	}
 
-	/// <summary>Writes the trip's itinerary page: the itinerary text kept for the trip folder, as HTML.</summary>
+	/// <summary>Writes the trip's itinerary page: the trip's name, its hubs, their days and each day's stops.</summary>
 	internal static void WriteTripItinerary(int aTripFolderId, string aPath)
 	{
-		string vText = EngineStandIn_t.Answer<string>("TripItinerary", aTripFolderId) ?? string.Empty;
-		System.IO.File.WriteAllText(aPath, "<html><body><pre>" + System.Net.WebUtility.HtmlEncode(vText) + "</pre></body></html>");
+		Func<string, string> vHtml = System.Net.WebUtility.HtmlEncode;
+		bc.ListFolderTag_t vTrip = GetFeatures().ListFolder(aTripFolderId);
+		System.Text.StringBuilder vPage = new System.Text.StringBuilder("<html><body><h1>" + vHtml(vTrip.Name) + "</h1>");
+		foreach (bc.ListFolderTag_t vHub in vTrip.Children.FindAll(aGroup => aGroup is bc.ListFolderTag_t))
+		{
+			vPage.Append("<h2>" + vHtml(vHub.Name) + "</h2>");
+			foreach (bc.ListTag_t vDay in vHub.Children.FindAll(aGroup => aGroup is bc.ListTag_t))
+			{
+				vPage.Append("<h3>" + vHtml(vDay.Name) + "</h3><ol>");
+				foreach (IntPtr vStop in GetItineraryWaypoints(vDay.ListId))
+				{
+					vPage.Append("<li>" + vHtml(UserItemName((void*)vStop)) + "</li>");
+				}
+				vPage.Append("</ol>");
+			}
+		}
+		System.IO.File.WriteAllText(aPath, vPage.Append("</body></html>").ToString());
 	}
 
 	internal static gdb.RoutePreferencesIntf_t* GetRoutePreferences(gdb.RouteId_t* aRouteId)

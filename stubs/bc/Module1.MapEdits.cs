@@ -244,6 +244,7 @@ internal unsafe partial class Module1
 		return vLeg + 1;
 	}
 
+	/// <summary>The points go in at the index; the caller raises the update notice.</summary>
 	private static int InsertPoints(UserItem_t aItem, int aIndex, geo.Polyline_t* aPolyline)
 	{
 		List<long> vPoints = PolylinePoints(aPolyline);
@@ -252,13 +253,18 @@ internal unsafe partial class Module1
 			return 0;
 		}
 		aItem.Points.InsertRange(aIndex, vPoints);
-		PointsChanged(aItem);
 		return vPoints.Count;
 	}
 
 	internal static int InsertTrackPoints(gdb.Track_t* aTrack, int aIndex, Geometry.Polyline_t* aPolyline)
 	{
-		return InsertPoints(LineItem("Tracks", aTrack), aIndex, aPolyline);
+		UserItem_t vTrack = LineItem("Tracks", aTrack);
+		int vInserted = InsertPoints(vTrack, aIndex, aPolyline);
+		if (vInserted > 0)
+		{
+			PointsChanged(vTrack);
+		}
+		return vInserted;
 	}
 
 	/// <summary>The leg under the mouse as a block holding the index of the point after it (null: none); the leg's ends go in the insert line.</summary>
@@ -277,15 +283,23 @@ internal unsafe partial class Module1
 		return (gdb.Route_t.via_iterator*)vIterator;
 	}
 
-	/// <summary>The points go into the leg; the leg then runs from the last of them.</summary>
+	/// <summary>
+	/// The points go into the leg; the leg then runs from the last of them. The leg moves on before
+	/// the update notice, which may end the insert and free the leg.
+	/// </summary>
 	internal static bool InsertRouteVias(gdb.Route_t* aRoute, gdb.Route_t.via_iterator* aLeg, geo.Polyline_t* aPolyline, App.Core.NearestResult* aNearest)
 	{
 		if (aLeg == null)
 		{
 			return false;
 		}
-		int vInserted = InsertPoints(LineItem("Routes", aRoute), *(int*)aLeg, aPolyline);
+		UserItem_t vRoute = LineItem("Routes", aRoute);
+		int vInserted = InsertPoints(vRoute, *(int*)aLeg, aPolyline);
 		*(int*)aLeg += vInserted;
+		if (vInserted > 0)
+		{
+			PointsChanged(vRoute);
+		}
 		return vInserted > 0;
 	}
 }

@@ -17,6 +17,14 @@ namespace Tests.bc {
 			return (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
 		}
 
+		/// <summary>The data list showing all of the library's data (other tests may leave another group or filter).</summary>
+		private static FolderDataList_t LibraryList(MainForm_t aMainForm) {
+			bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().Group.Id);
+			bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+			DataList(aMainForm).DataCache.CurrentFilter = DataFilterType_t.eAll;
+			return DataList(aMainForm);
+		}
+
 		private static string[] Listed(FolderDataList_t aList) {
 			return Enumerable.Range(0, aList.DataCache.Count).Select(aIndex => aList.DataCache.CurrentCache.Keys[aIndex].Key).ToArray();
 		}
@@ -32,26 +40,28 @@ namespace Tests.bc {
 				vList.DatabaseEvents.WaypointErase += aId => vHeard.Add("erase " + bcapp::Module1.UserItemName(aId));
 				try {
 					Assert.True(vLibrary.IsReady && vList.IsReady);
+					string[] vLibraryBefore = Listed(LibraryList(aMainForm));
 					vSelection.SelectDisplayGroup(vList.Id);
 					long vPosition = (45L << 32) | 7L;
 					bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
 					bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
-					Assert.Equal(new[] { "001", "002" }, Listed(DataList(aMainForm)));
+					string[] vNames = Listed(DataList(aMainForm));
+					Assert.Equal(2, vNames.Length);
 					Assert.Equal(1u, vSelection.size());
 
 					// The tag gives back what was kept; a new name re-keys the waypoint everywhere.
-					WaypointTag_t vTag = WaypointTag_t.Waypoint("002");
+					WaypointTag_t vTag = WaypointTag_t.Waypoint(vNames[1]);
 					Assert.Equal(vPosition, *(long*)vTag.Position.NativePosition);
 					vTag.Name = "Summit";
-					Assert.Equal(new[] { "001", "Summit" }, Listed(DataList(aMainForm)));
+					Assert.Equal(new[] { vNames[0], "Summit" }, Listed(DataList(aMainForm)));
 					vSelection.SelectDisplayGroup(vLibrary.Id);
-					Assert.Equal(new[] { "001", "Summit" }, Listed(DataList(aMainForm)));
+					Assert.Equal(new[] { vNames[0], "Summit" }, Listed(DataList(aMainForm)).Except(vLibraryBefore));
 
 					// Deleted from the library, it leaves the list too.
 					vSelection.Set(vTag);
 					bcapp::Module1.DeleteSelectedData(vSelection.DataStore(), vSelection.DisplayDatabase());
-					Assert.Equal(new[] { "001" }, Listed(DataList(aMainForm)));
-					Assert.Equal(new[] { "insert 001", "insert 002", "erase Summit" }, vHeard);
+					Assert.Equal(new[] { vNames[0] }, Listed(DataList(aMainForm)).Except(vLibraryBefore));
+					Assert.Equal(new[] { "insert " + vNames[0], "insert " + vNames[1], "erase Summit" }, vHeard);
 					Assert.True(vSelection.Empty());
 				}
 				finally {
@@ -70,7 +80,7 @@ namespace Tests.bc {
 		[Fact]
 		public void TheDataListsRowIsSelectedCopiedPastedRenamedInPlaceAndDeletedAfterTheQuestion() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				FolderDataList_t vList = DataList(aMainForm);
+				FolderDataList_t vList = LibraryList(aMainForm);
 				Selection_t vSelection = bcapp::Module1.GetSelection();
 				long vPosition = 99L;
 				string[] vBefore = Listed(vList);
@@ -117,6 +127,41 @@ namespace Tests.bc {
 				ClickEdit(aMainForm, "mEditDeleteMenuItem");
 				vAnswer.Dispose();
 				Assert.Equal(new[] { vName }, Listed(vList).Except(vBefore));
+			});
+		}
+			private static void Raise(Control aControl, string aMethod, EventArgs aArgs) {
+			aControl.GetType().GetMethod(aMethod, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { aArgs.GetType() }, null).Invoke(aControl, new object[] { aArgs });
+		}
+
+		[Fact]
+		public void ARoutesPropertiesOpenWithEnterShowItsStatsAndTakeANewNameButNotAnEmptyOne() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				string[] vBefore = Listed(vList);
+				bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Loop", new long[] { 0L, (100L << 32) | 200L, (300L << 32) | 50L });
+				string vName = Listed(vList).Except(vBefore).Single();
+				vList.SelectedIndices.Clear();
+				vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), vName));
+				Raise(vList, "OnKeyDown", new KeyEventArgs(Keys.Return));
+				Form vDialog = Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == vName);
+				try {
+					Control vTab = vDialog.Controls.Find("RoutePropertiesTab_t", true).Single();
+					Assert.Equal("Summary", vTab.Controls.Find("mSummaryGroupBox", true).Single().Text);
+
+					// The name box renames the route when it is left; an empty name is refused.
+					TextBox vNameBox = (TextBox)vTab.Controls.Find("mName", true).Single();
+					vNameBox.Text = "Ridge Loop";
+					Raise(vNameBox, "OnValidating", new System.ComponentModel.CancelEventArgs());
+					Assert.Equal(new[] { "Ridge Loop" }, Listed(vList).Except(vBefore));
+					vNameBox.Text = "  ";
+					Raise(vNameBox, "OnValidating", new System.ComponentModel.CancelEventArgs());
+					Assert.Equal(new[] { "Ridge Loop" }, Listed(vList).Except(vBefore));
+				}
+				finally {
+					// The window and its pages outlive this test's main window: they stop following
+					// the active data, as the program does while a feature is joined.
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
+				}
 			});
 		}
 	}
