@@ -833,11 +833,24 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("ViewPositions", null, vPositions);
 	}
 
-	/// <summary>The map centres on the position (GetMapCenter answers it from then on).</summary>
+	/// <summary>The main view's display (its master display; none before the view has one).</summary>
+	private static map.DisplayIntf_t* MasterDisplay()
+	{
+		return bc.MapDisplayCollection_t.InstanceExists ? (map.DisplayIntf_t*)GetMapProductsController().GetMasterDisplay() : null;
+	}
+
+	/// <summary>The main view's display centres on the position.</summary>
 	internal static void PanToPosition(PositionTag_t aPosition)
 	{
 		EngineStandIn_t.Keep("ViewPositions", null, new List<long> { *(long*)aPosition.NativePosition });
-		EngineStandIn_t.Keep("MapCenter", null, *(long*)aPosition.NativePosition);
+		map.DisplayIntf_t* vDisplay = MasterDisplay();
+		if (vDisplay != null)
+		{
+			DisplayView_t vView = ViewOf(vDisplay);
+			vView.Latitude = DisplayView_t.LatitudeOf(aPosition.NativePosition);
+			vView.Longitude = DisplayView_t.LongitudeOf(aPosition.NativePosition);
+			DisplayAspectChanged((IntPtr)vDisplay, true, false);
+		}
 	}
 
 	/// <summary>The map's zoom levels: the names kept for them ("ZoomLevelNames"); none kept, none.</summary>
@@ -1611,10 +1624,11 @@ internal unsafe partial class Module1
 		}
 	}
 
-	/// <summary>The map's centre as the map view keeps it (latitude and longitude 0 before).</summary>
+	/// <summary>The centre of the main view's display (latitude and longitude 0 before it has one).</summary>
 	internal static void GetMapCenter(geo.Position_t* aCenter)
 	{
-		*(long*)aCenter = EngineStandIn_t.Answer<long>("MapCenter", null);
+		DisplayView_t vView = ViewOf(MasterDisplay());
+		DisplayView_t.Write(aCenter, vView.Latitude, vView.Longitude);
 	}
 
 	/// <summary>The image files made for the media points: those kept for the list (the engine renders none here).</summary>

@@ -53,11 +53,11 @@ namespace Tests.bc {
 		[Fact]
 		public unsafe void SendMapErrorReportHandsTheMapCentreToTheReportAndTheTaskDialogFailureIsNotFatal() {
 			long vCenter = (12345L << 32) | 67890L;
-			bcapp::Module1.PanToPosition(new PositionTag_t((bcapp::geo.Position_t*)&vCenter));
 			int vFatalBefore = File.Exists(Errors.LogFilePath()) ? File.ReadAllText(Errors.LogFilePath()).Split(new[] { "] Error " }, StringSplitOptions.None).Length : 1;
 			MainForm_t vMainForm = new MainForm_t(new CommandLineInfo_t(new string[0]));
 			try {
 				vMainForm.Show();
+				bcapp::Module1.PanToPosition(new PositionTag_t((bcapp::geo.Position_t*)&vCenter));
 				HelpItem(vMainForm, "mSendMapErrorReportMenuItem").PerformClick();
 				Assert.Equal(vCenter, bcapp::EngineStandIn_t.Answer<long>("MapErrorReport", null));
 				string vLog = File.ReadAllText(Errors.LogFilePath());

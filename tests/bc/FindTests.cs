@@ -115,7 +115,7 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void LocateCoordinatesRecentresOnAPositionAndRefusesOtherText() {
+		public unsafe void LocateCoordinatesRecentresOnAPositionAndRefusesOtherText() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				FindMenuItem(aMainForm, "mLocateCoordinatesMenuItem").PerformClick();
 				RecenterForm_t vForm = Application.OpenForms.OfType<RecenterForm_t>().Single();
@@ -125,7 +125,8 @@ namespace Tests.bc {
 				vText.Text = "N45 30.000 W122 40.000";
 				vRecenter.PerformClick();
 				Assert.True(ParseSucceeded(vForm));
-				long vCenter = bcapp::EngineStandIn_t.Answer<long>("MapCenter", null);
+				long vCenter;
+				bcapp::Module1.GetMapCenter((bcapp::geo.Position_t*)&vCenter);
 				// Semicircles (2^31 to 180 degrees), latitude in the low half.
 				Assert.Equal((int)Math.Round(45.5 * 2147483648.0 / 180), (int)vCenter);
 				Assert.Equal((int)Math.Round(-(122 + 40 / 60.0) * 2147483648.0 / 180), (int)(vCenter >> 32));
@@ -133,7 +134,9 @@ namespace Tests.bc {
 				vText.Text = "not a position";
 				vRecenter.PerformClick();
 				Assert.False(ParseSucceeded(vForm));
-				Assert.Equal(vCenter, bcapp::EngineStandIn_t.Answer<long>("MapCenter", null));
+				long vAfter;
+				bcapp::Module1.GetMapCenter((bcapp::geo.Position_t*)&vAfter);
+				Assert.Equal(vCenter, vAfter);
 			});
 		}
 	}
