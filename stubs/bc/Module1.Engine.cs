@@ -2329,6 +2329,7 @@ internal partial class Module1
 	/// <summary>
 	/// The library's root list (id -1, all data) is made and registered under the library's group;
 	/// its group is held at 28, where AllData reads it. With no group selected yet, it is selected.
+	/// The library's own lists and folders kept on disk follow.
 	/// </summary>
 	internal static unsafe void PopulateFolderDatabase(bc.FolderDatabaseImpl_t* aImpl)
 	{
@@ -2340,6 +2341,7 @@ internal partial class Module1
 		{
 			GetSelection().SelectDisplayGroup(vRoot.Id);
 		}
+		OpenListsFile(aImpl);
 	}
 
 	/// <summary>A list or folder record of the folder database: its name is the native string at 8.</summary>

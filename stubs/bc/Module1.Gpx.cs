@@ -125,21 +125,28 @@ internal unsafe partial class Module1
 				CountItems(vLibrary, vTable);
 			}
 		}
-		DatabaseEventsImpl_t vEvents = new DatabaseEventsImpl_t();
-		vEvents.WaypointInsert += (aId, aItem) => SaveLibraryFile();
-		vEvents.RouteInsert += (aId, aItem) => SaveLibraryFile();
-		vEvents.TrackInsert += (aId, aItem) => SaveLibraryFile();
-		vEvents.WaypointUpdate += (aId, aItem) => SaveLibraryFile();
-		vEvents.RouteUpdate += (aId, aItem) => SaveLibraryFile();
-		vEvents.TrackUpdate += (aId, aItem) => SaveLibraryFile();
-		vEvents.WaypointChangeKey += (aOld, aNew) => SaveLibraryFile();
-		vEvents.RouteChangeKey += (aOld, aNew) => SaveLibraryFile();
-		vEvents.TrackChangeKey += (aOld, aNew) => SaveLibraryFile();
-		vEvents.WaypointErase += aId => SaveLibraryFile();
-		vEvents.RouteErase += aId => SaveLibraryFile();
-		vEvents.TrackErase += aId => SaveLibraryFile();
+		DatabaseEventsImpl_t vEvents = SavingEvents(SaveLibraryFile);
 		ConstructDatabaseEventsObserver(null, vEvents, GetDataStore());
 		EngineStandIn_t.Keep("LibraryFileObserver", null, vEvents);
+	}
+
+	/// <summary>Notices that save on every insert, update, change of key and erase.</summary>
+	private static DatabaseEventsImpl_t SavingEvents(Action aSave)
+	{
+		DatabaseEventsImpl_t vEvents = new DatabaseEventsImpl_t();
+		vEvents.WaypointInsert += (aId, aItem) => aSave();
+		vEvents.RouteInsert += (aId, aItem) => aSave();
+		vEvents.TrackInsert += (aId, aItem) => aSave();
+		vEvents.WaypointUpdate += (aId, aItem) => aSave();
+		vEvents.RouteUpdate += (aId, aItem) => aSave();
+		vEvents.TrackUpdate += (aId, aItem) => aSave();
+		vEvents.WaypointChangeKey += (aOld, aNew) => aSave();
+		vEvents.RouteChangeKey += (aOld, aNew) => aSave();
+		vEvents.TrackChangeKey += (aOld, aNew) => aSave();
+		vEvents.WaypointErase += aId => aSave();
+		vEvents.RouteErase += aId => aSave();
+		vEvents.TrackErase += aId => aSave();
+		return vEvents;
 	}
 
 	private static void SaveLibraryFile()

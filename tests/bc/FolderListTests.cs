@@ -1,13 +1,16 @@
 extern alias bcapp;
+using System;
+using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using System.Windows.Forms;
 using bcapp::bc;
 using Xunit;
 
 namespace Tests.bc {
-	/// <summary>The folder list's own menu (a right-click) in the main window as the program starts it.</summary>
+	/// <summary>The folder list's lists and its own menu (a right-click) in the main window as the program starts it.</summary>
 	[Collection("AppLifeCycle")]
-	public class FolderListTests {
+	public unsafe class FolderListTests {
 		[Fact]
 		public void TheFolderListsMenuOnTheLibraryOffersANewListAndANewListFolder() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
@@ -18,6 +21,27 @@ namespace Tests.bc {
 				vMenu.Close();
 				Assert.Contains("New List", vItems);
 				Assert.Contains("New List Folder", vItems);
+			});
+		}
+
+		[Fact]
+		public void TheLibrarysListsAndTheirItemsAreWrittenToTheDataFolderWhenTheyChange() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				string vName = "Kept " + Guid.NewGuid().ToString("N");
+				DisplayGroup_t vList = ((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild(vName);
+				Func<XElement> vKept = () => XDocument.Load(Path.Combine(bcapp::Module1.GetAppDataPath(), "Lists.xml")).Root.Elements("List").SingleOrDefault(aList => (string)aList.Attribute("Name") == vName);
+				try {
+					bcapp::Module1.GetSelection().SelectDisplayGroup(vList.Id);
+					long vPosition = 0;
+					bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
+					string vWaypoint = bcapp::Module1.UserItemName((void*)bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(((ListTag_t)vList).DataStore)).Keys.Single());
+					Assert.Equal(new[] { vWaypoint }, vKept().Elements("Item").Select(aItem => (string)aItem.Attribute("Name")));
+				}
+				finally {
+					bcapp::Module1.GetSelection().Clear();
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+				}
+				Assert.Null(vKept());
 			});
 		}
 	}
