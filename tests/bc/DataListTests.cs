@@ -63,5 +63,26 @@ namespace Tests.bc {
 				}
 			});
 		}
+
+		[Fact]
+		public void EditRemoveTakesTheSelectedItemOutOfItsListOnlyAndTheLibraryKeepsIt() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				Selection_t vSelection = bcapp::Module1.GetSelection();
+				ListTag_t vList = (ListTag_t)((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild("Walks");
+				long vPosition = 0;
+				try {
+					vSelection.SelectDisplayGroup(vList.Id);
+					bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
+					System.IntPtr vId = bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(vList.DataStore)).Keys.Single();
+					typeof(MainForm_t).GetMethod("HandleEditRemoveClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(aMainForm, new object[] { null, EventArgs.Empty });
+					Assert.Empty(bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(vList.DataStore)));
+					Assert.Contains(vId, bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore())).Keys);
+				}
+				finally {
+					vSelection.Clear();
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+				}
+			});
+		}
 	}
 }
