@@ -612,12 +612,15 @@ namespace bc
 			this.mContextMenuImages.Images.SetKeyName(1, "NewList.png");
 			this.mContextMenuImages.Images.SetKeyName(2, "NewAdmFile.png");
 			this.mAddListMenuStripItem.Name = "mAddListMenuStripItem";
+			this.mAddListMenuStripItem.Text = "Add List";
 			this.mAddListMenuStripItem.Size = new System.Drawing.Size(67, 22);
 			this.mAddListMenuStripItem.Click += new System.EventHandler(HandleAddListClicked);
 			this.mAddADMListMenuStripItem.Name = "mAddADMListMenuStripItem";
+			this.mAddADMListMenuStripItem.Text = "Add ADM List";
 			this.mAddADMListMenuStripItem.Size = new System.Drawing.Size(67, 22);
 			this.mAddADMListMenuStripItem.Click += new System.EventHandler(HandleAddListClicked);
 			this.mAddListFolderMenuStripItem.Name = "mAddListFolderMenuStripItem";
+			this.mAddListFolderMenuStripItem.Text = "Add List Folder";
 			this.mAddListFolderMenuStripItem.Size = new System.Drawing.Size(67, 22);
 			this.mAddListFolderMenuStripItem.Click += new System.EventHandler(HandleAddListFolderClicked);
 			base.Columns.AddRange(new System.Windows.Forms.ColumnHeader[1] { this.mFolderName });

@@ -136,6 +136,7 @@ namespace bc
 			this.mToolStripSeparator1.Size = new Size(0x95, 6);
 			this.mEditAdventureToolStripMenuItem.Image = (Image) resources.GetObject("mEditAdventureToolStripMenuItem.Image");
 			this.mEditAdventureToolStripMenuItem.Name = "mEditAdventureToolStripMenuItem";
+			this.mEditAdventureToolStripMenuItem.Text = "Edit Adventure";
 			this.mEditAdventureToolStripMenuItem.Size = new Size(0x98, 0x16);
 			this.mEditAdventureToolStripMenuItem.Click += new EventHandler(this.HandleEditAdventureMenuClicked);
 			this.mTableLayoutPanel.AutoSize = true;

@@ -948,36 +948,42 @@ namespace bc
             // mOpen
             // 
             this.mOpen.Name = "mOpen";
+            this.mOpen.Text = "Open";
             this.mOpen.Size = new System.Drawing.Size(67, 22);
             this.mOpen.Click += new System.EventHandler(this.HandleOpenClicked);
             // 
             // mSelect
             // 
             this.mSelect.Name = "mSelect";
+            this.mSelect.Text = "Select";
             this.mSelect.Size = new System.Drawing.Size(67, 22);
             this.mSelect.Click += new System.EventHandler(this.HandleSelectClicked);
             // 
             // mEdit
             // 
             this.mEdit.Name = "mEdit";
+            this.mEdit.Text = "Edit";
             this.mEdit.Size = new System.Drawing.Size(67, 22);
             this.mEdit.Click += new System.EventHandler(this.HandleEditClicked);
             // 
             // mCollapse
             // 
             this.mCollapse.Name = "mCollapse";
+            this.mCollapse.Text = "Collapse";
             this.mCollapse.Size = new System.Drawing.Size(67, 22);
             this.mCollapse.Click += new System.EventHandler(this.HandleCollapseClicked);
             // 
             // mExpand
             // 
             this.mExpand.Name = "mExpand";
+            this.mExpand.Text = "Expand";
             this.mExpand.Size = new System.Drawing.Size(67, 22);
             this.mExpand.Click += new System.EventHandler(this.HandleExpandClicked);
             // 
             // mCancel
             // 
             this.mCancel.Name = "mCancel";
+            this.mCancel.Text = "Cancel";
             this.mCancel.Size = new System.Drawing.Size(67, 22);
             this.mCancel.Click += new System.EventHandler(this.HandleCancelClicked);
             // 
@@ -985,6 +991,7 @@ namespace bc
             // 
             this.mCut.Image = ((System.Drawing.Image)(resources.GetObject("mCut.Image")));
             this.mCut.Name = "mCut";
+            this.mCut.Text = "Cut";
             this.mCut.Size = new System.Drawing.Size(67, 22);
             this.mCut.Click += new System.EventHandler(this.HandleCutClicked);
             // 
@@ -992,6 +999,7 @@ namespace bc
             // 
             this.mCopy.Image = ((System.Drawing.Image)(resources.GetObject("mCopy.Image")));
             this.mCopy.Name = "mCopy";
+            this.mCopy.Text = "Copy";
             this.mCopy.Size = new System.Drawing.Size(67, 22);
             this.mCopy.Click += new System.EventHandler(this.HandleCopyClicked);
             // 
@@ -999,18 +1007,21 @@ namespace bc
             // 
             this.mPaste.Image = ((System.Drawing.Image)(resources.GetObject("mPaste.Image")));
             this.mPaste.Name = "mPaste";
+            this.mPaste.Text = "Paste";
             this.mPaste.Size = new System.Drawing.Size(67, 22);
             this.mPaste.Click += new System.EventHandler(this.HandlePasteClicked);
             // 
             // mDelete
             // 
             this.mDelete.Name = "mDelete";
+            this.mDelete.Text = "Delete";
             this.mDelete.Size = new System.Drawing.Size(67, 22);
             this.mDelete.Click += new System.EventHandler(this.HandleDeleteClicked);
             // 
             // mRemove
             // 
             this.mRemove.Name = "mRemove";
+            this.mRemove.Text = "Remove";
             this.mRemove.Size = new System.Drawing.Size(67, 22);
             this.mRemove.Click += new System.EventHandler(this.HandleRemoveClicked);
             // 
@@ -1018,12 +1029,14 @@ namespace bc
             // 
             this.mDuplicate.Image = ((System.Drawing.Image)(resources.GetObject("mDuplicate.Image")));
             this.mDuplicate.Name = "mDuplicate";
+            this.mDuplicate.Text = "Duplicate";
             this.mDuplicate.Size = new System.Drawing.Size(67, 22);
             this.mDuplicate.Click += new System.EventHandler(this.HandleDuplicateClicked);
             // 
             // mRename
             // 
             this.mRename.Name = "mRename";
+            this.mRename.Text = "Rename";
             this.mRename.Size = new System.Drawing.Size(67, 22);
             this.mRename.Click += new System.EventHandler(this.HandleRenameClicked);
             // 
@@ -1036,12 +1049,14 @@ namespace bc
             // mDeviceInformation
             // 
             this.mDeviceInformation.Name = "mDeviceInformation";
+            this.mDeviceInformation.Text = "Device Information";
             this.mDeviceInformation.Size = new System.Drawing.Size(67, 22);
             this.mDeviceInformation.Click += new System.EventHandler(this.HandleDeviceInformationClicked);
             // 
             // mDeviceTransferSettings
             // 
             this.mDeviceTransferSettings.Name = "mDeviceTransferSettings";
+            this.mDeviceTransferSettings.Text = "Device Transfer Settings";
             this.mDeviceTransferSettings.Size = new System.Drawing.Size(67, 22);
             this.mDeviceTransferSettings.Click += new System.EventHandler(this.HandleDeviceTransferSettingsClicked);
             // 
@@ -1054,30 +1069,35 @@ namespace bc
             // mCreateBirdsEyeImageryMenuItem
             // 
             this.mCreateBirdsEyeImageryMenuItem.Name = "mCreateBirdsEyeImageryMenuItem";
+            this.mCreateBirdsEyeImageryMenuItem.Text = "Create BirdsEye Imagery";
             this.mCreateBirdsEyeImageryMenuItem.Size = new System.Drawing.Size(67, 22);
             this.mCreateBirdsEyeImageryMenuItem.Click += new System.EventHandler(this.HandleCreateBirdsEyeImageryItemClicked);
             // 
             // mSendTo
             // 
             this.mSendTo.Name = "mSendTo";
+            this.mSendTo.Text = "Send To";
             this.mSendTo.Size = new System.Drawing.Size(67, 22);
             this.mSendTo.Click += new System.EventHandler(this.HandleSendToItemClicked);
             // 
             // mMoveTo
             // 
             this.mMoveTo.Name = "mMoveTo";
+            this.mMoveTo.Text = "Move To";
             this.mMoveTo.Size = new System.Drawing.Size(67, 22);
             this.mMoveTo.Click += new System.EventHandler(this.HandleMoveToItemClicked);
             // 
             // mExport
             // 
             this.mExport.Name = "mExport";
+            this.mExport.Text = "Export";
             this.mExport.Size = new System.Drawing.Size(67, 22);
             this.mExport.Click += new System.EventHandler(this.HandleExportClicked);
             // 
             // mOpenTrip
             // 
             this.mOpenTrip.Name = "mOpenTrip";
+            this.mOpenTrip.Text = "Open Trip";
             this.mOpenTrip.Size = new System.Drawing.Size(67, 22);
             this.mOpenTrip.Click += new System.EventHandler(this.HandleOpenTripClicked);
             // 
@@ -1085,6 +1105,7 @@ namespace bc
             // 
             this.mSaveBaseStationContacts.CheckOnClick = true;
             this.mSaveBaseStationContacts.Name = "mSaveBaseStationContacts";
+            this.mSaveBaseStationContacts.Text = "Save Base Station Contacts";
             this.mSaveBaseStationContacts.Size = new System.Drawing.Size(67, 22);
             this.mSaveBaseStationContacts.CheckedChanged += new System.EventHandler(this.HandleSaveBaseStationContactsCheckChanged);
             this.mSaveBaseStationContacts.Click += new System.EventHandler(this.HandleSaveBaseStationContactsClicked);
@@ -1092,6 +1113,7 @@ namespace bc
             // mShowOnMapMenuItem
             // 
             this.mShowOnMapMenuItem.Name = "mShowOnMapMenuItem";
+            this.mShowOnMapMenuItem.Text = "Show On Map";
             this.mShowOnMapMenuItem.Size = new System.Drawing.Size(67, 22);
             this.mShowOnMapMenuItem.Click += new System.EventHandler(this.HandleShowOnMapItemClicked);
             // 
@@ -1099,18 +1121,21 @@ namespace bc
             // 
             this.mEject.Image = ((System.Drawing.Image)(resources.GetObject("mEject.Image")));
             this.mEject.Name = "mEject";
+            this.mEject.Text = "Eject";
             this.mEject.Size = new System.Drawing.Size(67, 22);
             this.mEject.Click += new System.EventHandler(this.HandleEjectClicked);
             // 
             // mCreateAdventure
             // 
             this.mCreateAdventure.Name = "mCreateAdventure";
+            this.mCreateAdventure.Text = "Create Adventure";
             this.mCreateAdventure.Size = new System.Drawing.Size(67, 22);
             this.mCreateAdventure.Click += new System.EventHandler(this.HandleCreateAdventureClicked);
             // 
             // mPlayAdventureMenuItem
             // 
             this.mPlayAdventureMenuItem.Name = "mPlayAdventureMenuItem";
+            this.mPlayAdventureMenuItem.Text = "Play Adventure";
             this.mPlayAdventureMenuItem.Size = new System.Drawing.Size(67, 22);
             this.mPlayAdventureMenuItem.Click += new System.EventHandler(this.HandlePlayAdventureClicked);
             // 

@@ -104,168 +104,205 @@ namespace bc
 
 			mDeleteMenuItem.Image = (Image)resources.GetObject("mDeleteMenuItem.Image");
 			mDeleteMenuItem.Name = "mDeleteMenuItem";
+			mDeleteMenuItem.Text = "Delete";
 			mDeleteMenuItem.Size = new Size(67, 22);
 			mDeleteMenuItem.Click += new EventHandler(HandleDeleteClicked);
 
 			mEditMenuItem.Image = (Image)resources.GetObject("mEditMenuItem.Image");
 			mEditMenuItem.Name = "mEditMenuItem";
+			mEditMenuItem.Text = "Edit";
 			mEditMenuItem.Size = new Size(67, 22);
 			mEditMenuItem.Click += new EventHandler(HandleEditClicked);
 
 			mCreateAdventureMenuItem.Image = (Image)resources.GetObject("mCreateAdventureMenuItem.Image");
 			mCreateAdventureMenuItem.Name = "mCreateAdventureMenuItem";
+			mCreateAdventureMenuItem.Text = "Create Adventure";
 			mCreateAdventureMenuItem.Size = new Size(67, 22);
 			mCreateAdventureMenuItem.Click += new EventHandler(HandleCreateAdventureClicked);
 
 			mCreateTrackFromRouteMenuItem.Image = (Image)resources.GetObject("mCreateTrackFromRouteMenuItem.Image");
 			mCreateTrackFromRouteMenuItem.Name = "mCreateTrackFromRouteMenuItem";
+			mCreateTrackFromRouteMenuItem.Text = "Create Track From Route";
 			mCreateTrackFromRouteMenuItem.Size = new Size(67, 22);
 			mCreateTrackFromRouteMenuItem.Click += new EventHandler(HandleCreateTrackFromRouteClicked);
 
 			mCreateBirdsEyeImageryMenuItem.Image = (Image)resources.GetObject("mCreateBirdsEyeImageryMenuItem.Image");
 			mCreateBirdsEyeImageryMenuItem.Name = "mCreateBirdsEyeImageryMenuItem";
+			mCreateBirdsEyeImageryMenuItem.Text = "Create BirdsEye Imagery";
 			mCreateBirdsEyeImageryMenuItem.Size = new Size(67, 22);
 			mCreateBirdsEyeImageryMenuItem.Click += new EventHandler(HandleCreateBirdsEyeImageryClicked);
 
 			mRemoveMenuItem.Image = (Image)resources.GetObject("mRemoveMenuItem.Image");
 			mRemoveMenuItem.Name = "mRemoveMenuItem";
+			mRemoveMenuItem.Text = "Remove";
 			mRemoveMenuItem.Size = new Size(67, 22);
 			mRemoveMenuItem.Click += new EventHandler(HandleRemoveClicked);
 
 			mOpen.Name = "mOpen";
+			mOpen.Text = "Open";
 			mOpen.Size = new Size(67, 22);
 			mOpen.Click += new EventHandler(HandleOpenClicked);
 
 			mAnimate.Image = (Image)resources.GetObject("mAnimate.Image");
 			mAnimate.Name = "mAnimate";
+			mAnimate.Text = "Animate";
 			mAnimate.Size = new Size(67, 22);
 			mAnimate.Click += new EventHandler(HandleAnimateClicked);
 
 			mGeoTagPhotosMenuItem.Image = (Image)resources.GetObject("mGeoTagPhotosMenuItem.Image");
 			mGeoTagPhotosMenuItem.Name = "mGeoTagPhotosMenuItem";
+			mGeoTagPhotosMenuItem.Text = "Geotag Photos";
 			mGeoTagPhotosMenuItem.Size = new Size(67, 22);
 			mGeoTagPhotosMenuItem.Click += new EventHandler(HandleGeoTagClicked);
 
 			mSendToItem.Name = "mSendToItem";
+			mSendToItem.Text = "Send To";
 			mSendToItem.Size = new Size(67, 22);
 			mSendToItem.Click += new EventHandler(HandleSendToClicked);
 
 			mCreateWaypointItem.Image = (Image)resources.GetObject("mCreateWaypointItem.Image");
 			mCreateWaypointItem.Name = "mCreateWaypointItem";
+			mCreateWaypointItem.Text = "Create Waypoint";
 			mCreateWaypointItem.Size = new Size(67, 22);
 			mCreateWaypointItem.Click += new EventHandler(HandleCreateWaypointClicked);
 
 			mStartMeasurementItem.Image = (Image)resources.GetObject("mStartMeasurementItem.Image");
 			mStartMeasurementItem.Name = "mStartMeasurementItem";
+			mStartMeasurementItem.Text = "Start Measurement";
 			mStartMeasurementItem.Size = new Size(67, 22);
 			mStartMeasurementItem.Click += new EventHandler(HandleStartMeasurementClicked);
 
 			mFindNearestPlacesItem.Image = (Image)resources.GetObject("mFindNearestPlacesItem.Image");
 			mFindNearestPlacesItem.Name = "mFindNearestPlacesItem";
+			mFindNearestPlacesItem.Text = "Find Nearest Places";
 			mFindNearestPlacesItem.Size = new Size(67, 22);
 			mFindNearestPlacesItem.Click += new EventHandler(HandleFindNearestPlacesClicked);
 
 			mFindNearestRecentSearchItem.Image = (Image)resources.GetObject("mFindNearestPlacesItem.Image");
 			mFindNearestRecentSearchItem.Name = "mFindNearestRecentSearchItem";
+			mFindNearestRecentSearchItem.Text = "Find Nearest Recent Search";
 			mFindNearestRecentSearchItem.Size = new Size(67, 22);
 			mFindNearestRecentSearchItem.Click += new EventHandler(HandleFindNearestRecentSearchClicked);
 
 			mStartRouteItem.Image = (Image)resources.GetObject("mStartRouteItem.Image");
 			mStartRouteItem.Name = "mStartRouteItem";
+			mStartRouteItem.Text = "Start Route";
 			mStartRouteItem.Size = new Size(67, 22);
 			mStartRouteItem.Click += new EventHandler(HandleStartRouteClicked);
 
 			mBeginTrackItem.Image = (Image)resources.GetObject("mBeginTrackItem.Image");
 			mBeginTrackItem.Name = "mBeginTrackItem";
+			mBeginTrackItem.Text = "Begin Track";
 			mBeginTrackItem.Size = new Size(67, 22);
 			mBeginTrackItem.Click += new EventHandler(HandleBeginTrackClicked);
 
 			mSendMapErrorMenuItem.Name = "mSendMapErrorMenuItem";
+			mSendMapErrorMenuItem.Text = "Send Map Error";
 			mSendMapErrorMenuItem.Size = new Size(67, 22);
 			mSendMapErrorMenuItem.Click += new EventHandler(HandleSendMapErrorClicked);
 
 			mStartTripFromHereItem.Image = (Image)resources.GetObject("mStartTripFromHereItem.Image");
 			mStartTripFromHereItem.Name = "mStartTripFromHereItem";
+			mStartTripFromHereItem.Text = "Start Trip From Here";
 			mStartTripFromHereItem.Size = new Size(67, 22);
 			mStartTripFromHereItem.Click += new EventHandler(HandleStartTripFromHereClicked);
 
 			mStartTripToHereItem.Image = (Image)resources.GetObject("mStartTripToHereItem.Image");
 			mStartTripToHereItem.Name = "mStartTripToHereItem";
+			mStartTripToHereItem.Text = "Start Trip To Here";
 			mStartTripToHereItem.Size = new Size(67, 22);
 			mStartTripToHereItem.Click += new EventHandler(HandleStartTripToHereClicked);
 
 			mDeleteTrackPointItem.Name = "mDeleteTrackPointItem";
+			mDeleteTrackPointItem.Text = "Delete Track Point";
 			mDeleteTrackPointItem.Size = new Size(67, 22);
 			mDeleteTrackPointItem.Click += new EventHandler(HandleDeleteTrackPointClicked);
 
 			mSplitTrackItem.Name = "mSplitTrackItem";
+			mSplitTrackItem.Text = "Split Track";
 			mSplitTrackItem.Size = new Size(67, 22);
 			mSplitTrackItem.Click += new EventHandler(HandleSplitTrackClicked);
 
 			mSplitTrackSegmentItem.Name = "mSplitTrackSegmentItem";
+			mSplitTrackSegmentItem.Text = "Split Track Segment";
 			mSplitTrackSegmentItem.Size = new Size(67, 22);
 			mSplitTrackSegmentItem.Click += new EventHandler(HandleSplitTrackSegmentClicked);
 
 			mJoinSelectedTracksMenuItem.Name = "mJoinSelectedTracksMenuItem";
+			mJoinSelectedTracksMenuItem.Text = "Join Selected Tracks";
 			mJoinSelectedTracksMenuItem.Size = new Size(67, 22);
 			mJoinSelectedTracksMenuItem.Click += new EventHandler(HandleJoinSelectedTracksClicked);
 
 			mInvertTrackMenuItem.Name = "mInvertTrackMenuItem";
+			mInvertTrackMenuItem.Text = "Invert Track";
 			mInvertTrackMenuItem.Size = new Size(67, 22);
 			mInvertTrackMenuItem.Click += new EventHandler(HandleInvertTrackMenuItemClicked);
 
 			mFilterTrackMenuItem.Name = "mFilterTrackMenuItem";
+			mFilterTrackMenuItem.Text = "Filter Track";
 			mFilterTrackMenuItem.Size = new Size(67, 22);
 			mFilterTrackMenuItem.Click += new EventHandler(HandleFilterTrackMenuItemClicked);
 
 			mSetTrackToMapElevationMenuItem.Name = "mSetTrackToMapElevationMenuItem";
+			mSetTrackToMapElevationMenuItem.Text = "Set Track To Map Elevation";
 			mSetTrackToMapElevationMenuItem.Size = new Size(67, 22);
 			mSetTrackToMapElevationMenuItem.Click += new EventHandler(HandleSetTrackToMapElevationClicked);
 
 			mSplitRouteItem.Name = "mSplitRouteItem";
+			mSplitRouteItem.Text = "Split Route";
 			mSplitRouteItem.Size = new Size(67, 22);
 			mSplitRouteItem.Click += new EventHandler(HandleSplitRouteClicked);
 
 			mMovePointItem.Name = "mMovePointItem";
+			mMovePointItem.Text = "Move Point";
 			mMovePointItem.Size = new Size(67, 22);
 			mMovePointItem.Click += new EventHandler(HandleMoveWaypointClicked);
 
 			mInsertPointItem.Name = "mInsertPointItem";
+			mInsertPointItem.Text = "Insert Point";
 			mInsertPointItem.Size = new Size(67, 22);
 			mInsertPointItem.Click += new EventHandler(HandleInsertPointClicked);
 
 			mJoinSelectedRoutesMenuItem.Name = "mJoinSelectedRoutesMenuItem";
+			mJoinSelectedRoutesMenuItem.Text = "Join Selected Routes";
 			mJoinSelectedRoutesMenuItem.Size = new Size(67, 22);
 			mJoinSelectedRoutesMenuItem.Click += new EventHandler(HandleJoinSelectedRoutesClicked);
 
 			mInvertRouteMenuItem.Name = "mInvertRouteMenuItem";
+			mInvertRouteMenuItem.Text = "Invert Route";
 			mInvertRouteMenuItem.Size = new Size(67, 22);
 			mInvertRouteMenuItem.Click += new EventHandler(HandleInvertRouteClicked);
 
 			mOptimizeRouteMenuItem.Name = "mOptimizeRouteMenuItem";
+			mOptimizeRouteMenuItem.Text = "Optimize Route";
 			mOptimizeRouteMenuItem.Size = new Size(67, 22);
 			mOptimizeRouteMenuItem.Click += new EventHandler(HandleOptimizeRouteClicked);
 
 			mRecalculateRouteMenuItem.Name = "mRecalculateRouteMenuItem";
+			mRecalculateRouteMenuItem.Text = "Recalculate Route";
 			mRecalculateRouteMenuItem.Size = new Size(67, 22);
 			mRecalculateRouteMenuItem.Click += new EventHandler(HandleRecalculateRouteClicked);
 
 			mCreateRouteUsingSelectedWaypointMenuItem.Image = (Image)resources.GetObject("mCreateRouteUsingSelectedWaypointMenuItem.Image");
 			mCreateRouteUsingSelectedWaypointMenuItem.Name = "mCreateRouteUsingSelectedWaypointMenuItem";
+			mCreateRouteUsingSelectedWaypointMenuItem.Text = "Create Route Using Selected Waypoint";
 			mCreateRouteUsingSelectedWaypointMenuItem.Size = new Size(67, 22);
 			mCreateRouteUsingSelectedWaypointMenuItem.Click += new EventHandler(HandleCreateRouteUsingSelectedWaypointClicked);
 
 			mCreateDirectRouteMenuItem.Image = (Image)resources.GetObject("mCreateDirectRouteMenuItem.Image");
 			mCreateDirectRouteMenuItem.Name = "mCreateDirectRouteMenuItem";
+			mCreateDirectRouteMenuItem.Text = "Create Direct Route";
 			mCreateDirectRouteMenuItem.Size = new Size(67, 22);
 			mCreateDirectRouteMenuItem.Click += new EventHandler(HandleCreateDirectRouteClicked);
 
 			mRemoveShapingPointsMenuItem.Name = "mRemoveShapingPointsMenuItem";
+			mRemoveShapingPointsMenuItem.Text = "Remove Shaping Points";
 			mRemoveShapingPointsMenuItem.Size = new Size(67, 22);
 			mRemoveShapingPointsMenuItem.Click += new EventHandler(HandleRemoveShapingPointsClicked);
 
 			mModifyInTripPlannerMenuItem.Image = (Image)resources.GetObject("mModifyInTripPlannerMenuItem.Image");
 			mModifyInTripPlannerMenuItem.Name = "mModifyInTripPlannerMenuItem";
+			mModifyInTripPlannerMenuItem.Text = "Modify In Trip Planner";
 			mModifyInTripPlannerMenuItem.Size = new Size(67, 22);
 			mModifyInTripPlannerMenuItem.Click += new EventHandler(HandleModifyInTripPlannerClicked);
 

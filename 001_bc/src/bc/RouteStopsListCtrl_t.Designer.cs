@@ -65,6 +65,7 @@ namespace bc
             //mSelectAllMenuItem
             //
             this.mSelectAllMenuItem.Name = "mSelectAllMenuItem";
+            this.mSelectAllMenuItem.Text = "Select All";
             this.mSelectAllMenuItem.Size = new System.Drawing.Size(127, 22);
             this.mSelectAllMenuItem.Click += new System.EventHandler(HandleSelectAllClicked);
 
@@ -73,6 +74,7 @@ namespace bc
             //
             this.mCutMenuItem.ImageIndex = 3;
             this.mCutMenuItem.Name = "mCutMenuItem";
+            this.mCutMenuItem.Text = "Cut";
             this.mCutMenuItem.Size = new System.Drawing.Size(127, 22);
             this.mCutMenuItem.Click += new System.EventHandler(HandleCutClicked);
 
@@ -81,6 +83,7 @@ namespace bc
             //
             this.mCopyMenuItem.ImageIndex = 4;
             this.mCopyMenuItem.Name = "mCopyMenuItem";
+            this.mCopyMenuItem.Text = "Copy";
             this.mCopyMenuItem.Size = new System.Drawing.Size(127, 22);
             this.mCopyMenuItem.Click += new System.EventHandler(HandleCopyClicked);
 
@@ -89,6 +92,7 @@ namespace bc
             //
             this.mPasteMenuItem.ImageIndex = 5;
             this.mPasteMenuItem.Name = "mPasteMenuItem";
+            this.mPasteMenuItem.Text = "Paste";
             this.mPasteMenuItem.Size = new System.Drawing.Size(127, 22);
             this.mPasteMenuItem.Click += new System.EventHandler(HandlePasteClicked);
 
@@ -97,6 +101,7 @@ namespace bc
             //
             this.mDeleteMenuItem.ImageIndex = 0;
             this.mDeleteMenuItem.Name = "mDeleteMenuItem";
+            this.mDeleteMenuItem.Text = "Delete";
             this.mDeleteMenuItem.Size = new System.Drawing.Size(127, 22);
             this.mDeleteMenuItem.Click += new System.EventHandler(HandleDeleteClicked);
 
@@ -105,6 +110,7 @@ namespace bc
             //
             this.mDivideMenuItem.ImageIndex = 7;
             this.mDivideMenuItem.Name = "mDivideMenuItem";
+            this.mDivideMenuItem.Text = "Divide";
             this.mDivideMenuItem.Size = new System.Drawing.Size(127, 22);
             this.mDivideMenuItem.Click += new System.EventHandler(HandleDivideClicked);
 
@@ -125,6 +131,7 @@ namespace bc
             //
             this.mAnimateMenuItem.ImageIndex = 2;
             this.mAnimateMenuItem.Name = "mAnimateMenuItem";
+            this.mAnimateMenuItem.Text = "Animate";
             this.mAnimateMenuItem.Size = new System.Drawing.Size(127, 22);
             this.mAnimateMenuItem.Click += new System.EventHandler(HandleAnimateClicked);
 
@@ -133,6 +140,7 @@ namespace bc
             //
             this.mShowOnMapMenuItem.ImageIndex = 9;
             this.mShowOnMapMenuItem.Name = "mShowOnMapMenuItem";
+            this.mShowOnMapMenuItem.Text = "Show On Map";
             this.mShowOnMapMenuItem.Size = new System.Drawing.Size(127, 22);
             this.mShowOnMapMenuItem.Click += new System.EventHandler(HandleShowOnMapClicked);
 
@@ -140,6 +148,7 @@ namespace bc
             //mShapingPointMenuItem
             //
             this.mShapingPointMenuItem.Name = "mShapingPointMenuItem";
+            this.mShapingPointMenuItem.Text = "Shaping Point";
             this.mShapingPointMenuItem.Size = new System.Drawing.Size(127, 22);
             this.mShapingPointMenuItem.Click += new System.EventHandler(HandleShapingPointClicked);
 
@@ -147,6 +156,7 @@ namespace bc
             //mDestinationPointMenuItem
             //
             this.mDestinationPointMenuItem.Name = "mDestinationPointMenuItem";
+            this.mDestinationPointMenuItem.Text = "Destination Point";
             this.mDestinationPointMenuItem.Size = new System.Drawing.Size(127, 22);
             this.mDestinationPointMenuItem.Click += new System.EventHandler(HandleDestinationPointClicked);
 
@@ -155,6 +165,7 @@ namespace bc
             //
             this.mEditArrivalTimeMenuItem.ImageIndex = 8;
             this.mEditArrivalTimeMenuItem.Name = "mEditArrivalTimeMenuItem";
+            this.mEditArrivalTimeMenuItem.Text = "Edit Arrival Time";
             this.mEditArrivalTimeMenuItem.Size = new System.Drawing.Size(127, 22);
             this.mEditArrivalTimeMenuItem.Click += new System.EventHandler(HandleEditArrivalTimeClicked);
 
@@ -186,6 +197,7 @@ namespace bc
             //mResetHeadersMenuItem
             //
             this.mResetHeadersMenuItem.Name = "mResetHeadersMenuItem";
+            this.mResetHeadersMenuItem.Text = "Reset Headers";
             this.mResetHeadersMenuItem.Size = new System.Drawing.Size(67, 22);
             this.mResetHeadersMenuItem.Click += new System.EventHandler(HandleResetHeadersClicked);
 

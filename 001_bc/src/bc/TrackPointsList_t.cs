@@ -310,6 +310,7 @@ namespace bc
 			// mSelectAllMenuItem
 			// 
 			this.mSelectAllMenuItem.Name = "mSelectAllMenuItem";
+			this.mSelectAllMenuItem.Text = "Select All";
 			this.mSelectAllMenuItem.Size = new System.Drawing.Size(67, 22);
 			this.mSelectAllMenuItem.Click += new System.EventHandler(this.HandleSelectAllClicked);
 			// 
@@ -322,6 +323,7 @@ namespace bc
 			// 
 			this.mCutMenuItem.ImageIndex = 3;
 			this.mCutMenuItem.Name = "mCutMenuItem";
+			this.mCutMenuItem.Text = "Cut";
 			this.mCutMenuItem.Size = new System.Drawing.Size(67, 22);
 			this.mCutMenuItem.Click += new System.EventHandler(this.HandleCutClicked);
 			// 
@@ -329,6 +331,7 @@ namespace bc
 			// 
 			this.mCopyMenuItem.ImageIndex = 4;
 			this.mCopyMenuItem.Name = "mCopyMenuItem";
+			this.mCopyMenuItem.Text = "Copy";
 			this.mCopyMenuItem.Size = new System.Drawing.Size(67, 22);
 			this.mCopyMenuItem.Click += new System.EventHandler(this.HandleCopyClicked);
 			// 
@@ -336,6 +339,7 @@ namespace bc
 			// 
 			this.mPasteMenuItem.ImageIndex = 5;
 			this.mPasteMenuItem.Name = "mPasteMenuItem";
+			this.mPasteMenuItem.Text = "Paste";
 			this.mPasteMenuItem.Size = new System.Drawing.Size(67, 22);
 			this.mPasteMenuItem.Click += new System.EventHandler(this.HandlePasteClicked);
 			// 
@@ -343,6 +347,7 @@ namespace bc
 			// 
 			this.mDeleteMenuItem.ImageIndex = 0;
 			this.mDeleteMenuItem.Name = "mDeleteMenuItem";
+			this.mDeleteMenuItem.Text = "Delete";
 			this.mDeleteMenuItem.Size = new System.Drawing.Size(67, 22);
 			this.mDeleteMenuItem.Click += new System.EventHandler(this.HandleDeleteClicked);
 			// 
@@ -350,6 +355,7 @@ namespace bc
 			// 
 			this.mDivideMenuItem.ImageIndex = 7;
 			this.mDivideMenuItem.Name = "mDivideMenuItem";
+			this.mDivideMenuItem.Text = "Divide";
 			this.mDivideMenuItem.Size = new System.Drawing.Size(67, 22);
 			this.mDivideMenuItem.Click += new System.EventHandler(this.HandleDivideClicked);
 			// 
@@ -367,6 +373,7 @@ namespace bc
 			// 
 			this.mAnimateMenuItem.ImageIndex = 2;
 			this.mAnimateMenuItem.Name = "mAnimateMenuItem";
+			this.mAnimateMenuItem.Text = "Animate";
 			this.mAnimateMenuItem.Size = new System.Drawing.Size(67, 22);
 			this.mAnimateMenuItem.Click += new System.EventHandler(this.HandleAnimateClicked);
 			// 
@@ -374,6 +381,7 @@ namespace bc
 			// 
 			this.mShowOnMapMenuItem.ImageIndex = 8;
 			this.mShowOnMapMenuItem.Name = "mShowOnMapMenuItem";
+			this.mShowOnMapMenuItem.Text = "Show On Map";
 			this.mShowOnMapMenuItem.Size = new System.Drawing.Size(67, 22);
 			this.mShowOnMapMenuItem.Click += new System.EventHandler(this.HandleShowOnMapClicked);
 			// 
@@ -388,6 +396,7 @@ namespace bc
 			// mResetHeadersMenuItem
 			// 
 			this.mResetHeadersMenuItem.Name = "mResetHeadersMenuItem";
+			this.mResetHeadersMenuItem.Text = "Reset Headers";
 			this.mResetHeadersMenuItem.Size = new System.Drawing.Size(67, 22);
 			this.mResetHeadersMenuItem.Click += new System.EventHandler(this.HandleResetHeadersClicked);
 			// 

@@ -751,216 +751,252 @@ namespace bc
             // mCutMenuItem
             //
             this.mCutMenuItem.Name = "mCutMenuItem";
+            this.mCutMenuItem.Text = "Cut";
             this.mCutMenuItem.Size = new Size(67, 22);
             this.mCutMenuItem.Click += new EventHandler(this.HandleCutClicked);
             //
             // mCopyMenuItem
             //
             this.mCopyMenuItem.Name = "mCopyMenuItem";
+            this.mCopyMenuItem.Text = "Copy";
             this.mCopyMenuItem.Size = new Size(67, 22);
             this.mCopyMenuItem.Click += new EventHandler(this.HandleCopyClicked);
             //
             // mPasteMenuItem
             //
             this.mPasteMenuItem.Name = "mPasteMenuItem";
+            this.mPasteMenuItem.Text = "Paste";
             this.mPasteMenuItem.Size = new Size(67, 22);
             this.mPasteMenuItem.Click += new EventHandler(this.HandlePasteClicked);
             //
             // mDeleteMenuItem
             //
             this.mDeleteMenuItem.Name = "mDeleteMenuItem";
+            this.mDeleteMenuItem.Text = "Delete";
             this.mDeleteMenuItem.Size = new Size(67, 22);
             this.mDeleteMenuItem.Click += new EventHandler(this.HandleDeleteClicked);
             //
             // mRemoveMenuItem
             //
             this.mRemoveMenuItem.Name = "mRemoveMenuItem";
+            this.mRemoveMenuItem.Text = "Remove";
             this.mRemoveMenuItem.Size = new Size(67, 22);
             this.mRemoveMenuItem.Click += new EventHandler(this.HandleRemoveClicked);
             //
             // mDuplicateMenuItem
             //
             this.mDuplicateMenuItem.Name = "mDuplicateMenuItem";
+            this.mDuplicateMenuItem.Text = "Duplicate";
             this.mDuplicateMenuItem.Size = new Size(67, 22);
             this.mDuplicateMenuItem.Click += new EventHandler(this.HandleDuplicateClicked);
             //
             // mRenameMenuItem
             //
             this.mRenameMenuItem.Name = "mRenameMenuItem";
+            this.mRenameMenuItem.Text = "Rename";
             this.mRenameMenuItem.Size = new Size(67, 22);
             this.mRenameMenuItem.Click += new EventHandler(this.HandleRenameClicked);
             //
             // mStartTripToHereMenuItem
             //
             this.mStartTripToHereMenuItem.Name = "mStartTripToHereMenuItem";
+            this.mStartTripToHereMenuItem.Text = "Start Trip To Here";
             this.mStartTripToHereMenuItem.Size = new Size(67, 22);
             this.mStartTripToHereMenuItem.Click += new EventHandler(this.HandleStartTripToHereItemClicked);
             //
             // mStartTripFromHereMenuItem
             //
             this.mStartTripFromHereMenuItem.Name = "mStartTripFromHereMenuItem";
+            this.mStartTripFromHereMenuItem.Text = "Start Trip From Here";
             this.mStartTripFromHereMenuItem.Size = new Size(67, 22);
             this.mStartTripFromHereMenuItem.Click += new EventHandler(this.HandleStartTripFromHereItemClicked);
             //
             // mAnimate
             //
             this.mAnimate.Name = "mAnimate";
+            this.mAnimate.Text = "Animate";
             this.mAnimate.Size = new Size(67, 22);
             this.mAnimate.Click += new EventHandler(this.HandleAnimateClicked);
             //
             // mCreateRouteUsingSelectedWaypointsMenuItem
             //
             this.mCreateRouteUsingSelectedWaypointsMenuItem.Name = "mCreateRouteUsingSelectedWaypointsMenuItem";
+            this.mCreateRouteUsingSelectedWaypointsMenuItem.Text = "Create Route Using Selected Waypoints";
             this.mCreateRouteUsingSelectedWaypointsMenuItem.Size = new Size(67, 22);
             this.mCreateRouteUsingSelectedWaypointsMenuItem.Click += new EventHandler(this.HandleCreateRouteUsingSelectedWaypointsClicked);
             //
             // mCreateDirectRouteMenuItem
             //
             this.mCreateDirectRouteMenuItem.Name = "mCreateDirectRouteMenuItem";
+            this.mCreateDirectRouteMenuItem.Text = "Create Direct Route";
             this.mCreateDirectRouteMenuItem.Size = new Size(67, 22);
             this.mCreateDirectRouteMenuItem.Click += new EventHandler(this.HandleCreateDirectRouteClicked);
             //
             // mCreateAdventureMenuItem
             //
             this.mCreateAdventureMenuItem.Name = "mCreateAdventureMenuItem";
+            this.mCreateAdventureMenuItem.Text = "Create Adventure";
             this.mCreateAdventureMenuItem.Size = new Size(67, 22);
             this.mCreateAdventureMenuItem.Click += new EventHandler(this.HandleCreateAdventureClicked);
             //
             // mCreateTrackFromRouteMenuItem
             //
             this.mCreateTrackFromRouteMenuItem.Name = "mCreateTrackFromRouteMenuItem";
+            this.mCreateTrackFromRouteMenuItem.Text = "Create Track From Route";
             this.mCreateTrackFromRouteMenuItem.Size = new Size(67, 22);
             this.mCreateTrackFromRouteMenuItem.Click += new EventHandler(this.HandleCreateTrackFromRouteClicked);
             //
             // mMarkAsFoundMenuItem
             //
             this.mMarkAsFoundMenuItem.Name = "mMarkAsFoundMenuItem";
+            this.mMarkAsFoundMenuItem.Text = "Mark As Found";
             this.mMarkAsFoundMenuItem.Size = new Size(67, 22);
             this.mMarkAsFoundMenuItem.Click += new EventHandler(this.HandleMarkAsFoundClicked);
             //
             // mMarkAsUnattemptedMenuItem
             //
             this.mMarkAsUnattemptedMenuItem.Name = "mMarkAsUnattemptedMenuItem";
+            this.mMarkAsUnattemptedMenuItem.Text = "Mark As Unattempted";
             this.mMarkAsUnattemptedMenuItem.Size = new Size(67, 22);
             this.mMarkAsUnattemptedMenuItem.Click += new EventHandler(this.HandleMarkAsUnattemptedClicked);
             //
             // mCreateBirdsEyeImageryMenuItem
             //
             this.mCreateBirdsEyeImageryMenuItem.Name = "mCreateBirdsEyeImageryMenuItem";
+            this.mCreateBirdsEyeImageryMenuItem.Text = "Create BirdsEye Imagery";
             this.mCreateBirdsEyeImageryMenuItem.Size = new Size(67, 22);
             this.mCreateBirdsEyeImageryMenuItem.Click += new EventHandler(this.HandleCreateBirdsEyeImageryClicked);
             //
             // mCancelDownloadItem
             //
             this.mCancelDownloadItem.Name = "mCancelDownloadItem";
+            this.mCancelDownloadItem.Text = "Cancel Download";
             this.mCancelDownloadItem.Size = new Size(67, 22);
             this.mCancelDownloadItem.Click += new EventHandler(this.HandleCancelDownloadClicked);
             //
             // mResumeDownloadItem
             //
             this.mResumeDownloadItem.Name = "mResumeDownloadItem";
+            this.mResumeDownloadItem.Text = "Resume Download";
             this.mResumeDownloadItem.Size = new Size(67, 22);
             this.mResumeDownloadItem.Click += new EventHandler(this.HandleResumeDownloadClicked);
             //
             // mDownloadAgainItem
             //
             this.mDownloadAgainItem.Name = "mDownloadAgainItem";
+            this.mDownloadAgainItem.Text = "Download Again";
             this.mDownloadAgainItem.Size = new Size(67, 22);
             this.mDownloadAgainItem.Click += new EventHandler(this.HandleDownloadAgainClicked);
             //
             // mDownloadFailedItem
             //
             this.mDownloadFailedItem.Name = "mDownloadFailedItem";
+            this.mDownloadFailedItem.Text = "Download Failed";
             this.mDownloadFailedItem.Size = new Size(67, 22);
             this.mDownloadFailedItem.Click += new EventHandler(this.HandleDownloadFailedClicked);
             //
             // mSortByMenuItem
             //
             this.mSortByMenuItem.Name = "mSortByMenuItem";
+            this.mSortByMenuItem.Text = "Sort By";
             this.mSortByMenuItem.Size = new Size(67, 22);
             this.mSortByMenuItem.DropDownOpening += new EventHandler(this.HandleSortByDropDownOpening);
             //
             // mSendToItem
             //
             this.mSendToItem.Name = "mSendToItem";
+            this.mSendToItem.Text = "Send To";
             this.mSendToItem.Size = new Size(67, 22);
             this.mSendToItem.Click += new EventHandler(this.HandleSendToItemClicked);
             //
             // mShowOnMapMenuItem
             //
             this.mShowOnMapMenuItem.Name = "mShowOnMapMenuItem";
+            this.mShowOnMapMenuItem.Text = "Show On Map";
             this.mShowOnMapMenuItem.Size = new Size(67, 22);
             this.mShowOnMapMenuItem.Click += new EventHandler(this.HandleShowOnMapClicked);
             //
             // mGeoTagPhotosUsingTrackMenuItem
             //
             this.mGeoTagPhotosUsingTrackMenuItem.Name = "mGeoTagPhotosUsingTrackMenuItem";
+            this.mGeoTagPhotosUsingTrackMenuItem.Text = "Geotag Photos Using Track";
             this.mGeoTagPhotosUsingTrackMenuItem.Size = new Size(67, 22);
             this.mGeoTagPhotosUsingTrackMenuItem.Click += new EventHandler(this.HandleGeoTagClicked);
             //
             // mOpen
             //
             this.mOpen.Name = "mOpen";
+            this.mOpen.Text = "Open";
             this.mOpen.Size = new Size(67, 22);
             this.mOpen.Click += new EventHandler(this.HandleOpenClicked);
             //
             // mSetAsMainTrack
             //
             this.mSetAsMainTrack.Name = "mSetAsMainTrack";
+            this.mSetAsMainTrack.Text = "Set As Main Track";
             this.mSetAsMainTrack.Size = new Size(67, 22);
             this.mSetAsMainTrack.Click += new EventHandler(this.HandleSetAsMainTrackClicked);
             //
             // mCreateGeotaggedPhotoMenuItem
             //
             this.mCreateGeotaggedPhotoMenuItem.Name = "mCreateGeotaggedPhotoMenuItem";
+            this.mCreateGeotaggedPhotoMenuItem.Text = "Create Geotagged Photo";
             this.mCreateGeotaggedPhotoMenuItem.Size = new Size(67, 22);
             this.mCreateGeotaggedPhotoMenuItem.Click += new EventHandler(this.HandleCreateGeotaggedPhotoMenuItemClicked);
             //
             // mJoinSelectedRoutesMenuItem
             //
             this.mJoinSelectedRoutesMenuItem.Name = "mJoinSelectedRoutesMenuItem";
+            this.mJoinSelectedRoutesMenuItem.Text = "Join Selected Routes";
             this.mJoinSelectedRoutesMenuItem.Size = new Size(127, 22);
             this.mJoinSelectedRoutesMenuItem.Click += new EventHandler(this.HandleJoinSelectedRoutesClicked);
             //
             // mInvertRouteMenuItem
             //
             this.mInvertRouteMenuItem.Name = "mInvertRouteMenuItem";
+            this.mInvertRouteMenuItem.Text = "Invert Route";
             this.mInvertRouteMenuItem.Size = new Size(127, 22);
             this.mInvertRouteMenuItem.Click += new EventHandler(this.HandleInvertRouteClicked);
             //
             // mOptimizeRouteMenuItem
             //
             this.mOptimizeRouteMenuItem.Name = "mOptimizeRouteMenuItem";
+            this.mOptimizeRouteMenuItem.Text = "Optimize Route";
             this.mOptimizeRouteMenuItem.Size = new Size(127, 22);
             this.mOptimizeRouteMenuItem.Click += new EventHandler(this.HandleOptimizeRouteClicked);
             //
             // mRecalculateRouteMenuItem
             //
             this.mRecalculateRouteMenuItem.Name = "mRecalculateRouteMenuItem";
+            this.mRecalculateRouteMenuItem.Text = "Recalculate Route";
             this.mRecalculateRouteMenuItem.Size = new Size(127, 22);
             this.mRecalculateRouteMenuItem.Click += new EventHandler(this.HandleRecalculateRouteClicked);
             //
             // mRemoveShapingPointsMenuItem
             //
             this.mRemoveShapingPointsMenuItem.Name = "mRemoveShapingPointsMenuItem";
+            this.mRemoveShapingPointsMenuItem.Text = "Remove Shaping Points";
             this.mRemoveShapingPointsMenuItem.Size = new Size(127, 22);
             this.mRemoveShapingPointsMenuItem.Click += new EventHandler(this.HandleRemoveShapingPointsClicked);
             //
             // mJoinSelectedTracksMenuItem
             //
             this.mJoinSelectedTracksMenuItem.Name = "mJoinSelectedTracksMenuItem";
+            this.mJoinSelectedTracksMenuItem.Text = "Join Selected Tracks";
             this.mJoinSelectedTracksMenuItem.Size = new Size(127, 22);
             this.mJoinSelectedTracksMenuItem.Click += new EventHandler(this.HandleJoinSelectedTracksClicked);
             //
             // mInvertTrackMenuItem
             //
             this.mInvertTrackMenuItem.Name = "mInvertTrackMenuItem";
+            this.mInvertTrackMenuItem.Text = "Invert Track";
             this.mInvertTrackMenuItem.Size = new Size(127, 22);
             this.mInvertTrackMenuItem.Click += new EventHandler(this.HandleInvertTrackMenuItemClicked);
             //
             // mFilterTrackMenuItem
             //
             this.mFilterTrackMenuItem.Name = "mFilterTrackMenuItem";
+            this.mFilterTrackMenuItem.Text = "Filter Track";
             this.mFilterTrackMenuItem.Size = new Size(127, 22);
             this.mFilterTrackMenuItem.Click += new EventHandler(this.HandleFilterTrackMenuItemClicked);
             //
@@ -971,12 +1007,14 @@ namespace bc
             // mSetTrackToMapElevationMenuItem
             //
             this.mSetTrackToMapElevationMenuItem.Name = "mSetTrackToMapElevationMenuItem";
+            this.mSetTrackToMapElevationMenuItem.Text = "Set Track To Map Elevation";
             this.mSetTrackToMapElevationMenuItem.Size = new Size(152, 22);
             this.mSetTrackToMapElevationMenuItem.Click += new EventHandler(this.HandleSetTrackToMapElevationClicked);
             //
             // mPlaySonarMenuItem
             //
             this.mPlaySonarMenuItem.Name = "mPlaySonarMenuItem";
+            this.mPlaySonarMenuItem.Text = "Play Sonar";
             this.mPlaySonarMenuItem.Size = new Size(67, 22);
             this.mPlaySonarMenuItem.Click += new EventHandler(this.HandlePlaySonarClicked);
             //
@@ -990,6 +1028,7 @@ namespace bc
             // mResetHeadersMenuItem
             //
             this.mResetHeadersMenuItem.Name = "mResetHeadersMenuItem";
+            this.mResetHeadersMenuItem.Text = "Reset Headers";
             this.mResetHeadersMenuItem.Size = new Size(67, 22);
             this.mResetHeadersMenuItem.Click += new EventHandler(this.HandleResetHeadersClicked);
             //
