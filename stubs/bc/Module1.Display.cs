@@ -4,7 +4,9 @@
 // whole world over 256 pixels, each level halves the span of a pixel). Nothing is drawn. The
 // display is also its own nearest search, so the tools' screen points find their positions here.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 
 internal sealed class DisplayView_t
 {
@@ -67,6 +69,33 @@ internal sealed class DisplayView_t
 		ZoomLevel = (uint)Math.Min(gcMaxZoomLevel, ZoomLevel + (uint)vLevels);
 	}
 
+	/// <summary>
+	/// The positions come to the centre; the zoom level becomes the closest at which their box
+	/// fits inside the screen with a margin (a single position keeps the level).
+	/// </summary>
+	public unsafe void ShowPositions(List<long> aPositions, bool aZoom)
+	{
+		List<double> vLatitudes = aPositions.ConvertAll(aPosition => LatitudeOf((geo.Position_t*)&aPosition));
+		List<double> vLongitudes = aPositions.ConvertAll(aPosition => LongitudeOf((geo.Position_t*)&aPosition));
+		Latitude = (vLatitudes.Min() + vLatitudes.Max()) / 2.0;
+		Longitude = (vLongitudes.Min() + vLongitudes.Max()) / 2.0;
+		double vSpan = Math.Max((vLatitudes.Max() - vLatitudes.Min()) / Math.Max(1, Size.Height - 40), (vLongitudes.Max() - vLongitudes.Min()) / Math.Max(1, Size.Width - 40));
+		if (aZoom && vSpan > 0.0)
+		{
+			ZoomLevel = (uint)Math.Max(0.0, Math.Min(gcMaxZoomLevel, Math.Floor(Math.Log(360.0 / 256.0 / vSpan, 2.0))));
+		}
+	}
+
+	/// <summary>Whether every position lies on the screen.</summary>
+	public unsafe bool Shows(List<long> aPositions)
+	{
+		return aPositions.TrueForAll(aPosition =>
+		{
+			PointF vPoint = ToScreen(LatitudeOf((geo.Position_t*)&aPosition), LongitudeOf((geo.Position_t*)&aPosition));
+			return vPoint.X >= 0 && vPoint.Y >= 0 && vPoint.X <= Size.Width && vPoint.Y <= Size.Height;
+		});
+	}
+
 	public static unsafe void Write(geo.Position_t* aPosition, double aLatitude, double aLongitude)
 	{
 		*(int*)aPosition = (int)Math.Max(int.MinValue, Math.Min(int.MaxValue, Math.Round(aLatitude * gcSemicirclesPerDegree)));
@@ -90,6 +119,45 @@ internal partial class Module1
 	internal static unsafe PointF PositionToScreen(MapDisplay.NearestSearchIntf_t* aSearch, geo.Position_t* aPosition)
 	{
 		return ViewOf(aSearch).ToScreen(DisplayView_t.LatitudeOf(aPosition), DisplayView_t.LongitudeOf(aPosition));
+	}
+
+	/// <summary>The positions of a database's waypoints and of its routes' and tracks' points.</summary>
+	internal static unsafe List<long> DataPositions(gdb.Database_t* aData)
+	{
+		List<long> vPositions = new List<long>();
+		foreach (string vTable in UserTables)
+		{
+			foreach (IntPtr vId in UserTable(vTable, aData).Keys)
+			{
+				UserItem_t vItem = UserItemOf((void*)vId);
+				if (vTable == "Waypoints") vPositions.Add(vItem.Position);
+				else vPositions.AddRange(vItem.Points);
+			}
+		}
+		return vPositions;
+	}
+
+	/// <summary>The main view's display shows the positions (zoomed to fit them, or only centred on them).</summary>
+	internal static unsafe void ShowPositions(List<long> aPositions, bool aZoom)
+	{
+		map.DisplayIntf_t* vDisplay = MasterDisplay();
+		if (vDisplay != null && aPositions.Count > 0)
+		{
+			ViewOf(vDisplay).ShowPositions(aPositions, aZoom);
+			DisplayAspectChanged((IntPtr)vDisplay, true, false);
+		}
+	}
+
+	/// <summary>Show On Map: the main view zooms to the data.</summary>
+	internal static unsafe void ZoomToDatabase(gdb.Database_t* aData) { ShowPositions(DataPositions(aData), true); }
+
+	internal static unsafe void PanToDatabase(gdb.Database_t* aData) { ShowPositions(DataPositions(aData), false); }
+
+	/// <summary>Data is on the map when all its positions lie on the main view's screen.</summary>
+	internal static unsafe bool IsDatabaseVisibleOnMap(gdb.Database_t* aData)
+	{
+		map.DisplayIntf_t* vDisplay = MasterDisplay();
+		return vDisplay != null && ViewOf(vDisplay).Shows(DataPositions(aData));
 	}
 
 	/// <summary>The great-circle distance between two positions, in metres (a sphere of the earth's mean radius).</summary>

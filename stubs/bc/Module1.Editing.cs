@@ -159,14 +159,6 @@ internal partial class Module1
 	internal static unsafe void RecalculateRoutes(boost.multi_index.detail.RouteIndex* aRoutes) { Edit("RecalculateRoutes", aRoutes, null); }
 	internal static unsafe void RemoveShapingPoints(boost.multi_index.detail.RouteIndex* aRoutes) { Edit("RemoveShapingPoints", aRoutes, null); }
 	internal static unsafe void PrintDatabase(gdb.Database_t* aData) { Edit("PrintDatabase", aData, null); }
-	internal static unsafe void ZoomToDatabase(gdb.Database_t* aData) { Edit("ZoomToDatabase", aData, null); }
-	internal static unsafe void PanToDatabase(gdb.Database_t* aData) { Edit("PanToDatabase", aData, null); }
-
-	/// <summary>Data is on the map once the map was panned or zoomed to it.</summary>
-	internal static unsafe bool IsDatabaseVisibleOnMap(gdb.Database_t* aData)
-	{
-		return EngineStandIn_t.Answer<object>("PanToDatabase", (IntPtr)aData) != null || EngineStandIn_t.Answer<object>("ZoomToDatabase", (IntPtr)aData) != null;
-	}
 
 	/// <summary>
 	/// The engine hands the request on to the program's BirdsEye wizard, named after the data and
@@ -174,16 +166,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void ShowBirdsEyeImageryDialog(DataDevice_t aDevice, gdb.Database_t* aData, string aName)
 	{
-		List<long> vPositions = new List<long>();
-		foreach (string vTable in UserTables)
-		{
-			foreach (IntPtr vId in UserTable(vTable, aData).Keys)
-			{
-				UserItem_t vItem = UserItemOf((void*)vId);
-				if (vTable == "Waypoints") vPositions.Add(vItem.Position);
-				else vPositions.AddRange(vItem.Points);
-			}
-		}
+		List<long> vPositions = DataPositions(aData);
 		if (vPositions.Count == 0)
 		{
 			GetApplicationFeatures().LaunchBirdsEyeWizard(null, aDevice, aName);

@@ -822,19 +822,14 @@ internal unsafe partial class Module1
 		return EngineStandIn_t.Answer<Image>("SymbolImage", aSymbol);
 	}
 
-	/// <summary>The map view keeps the positions it is asked to show (latitude and longitude in semicircles).</summary>
+	/// <summary>The main view zooms to the positions.</summary>
 	internal static void ZoomToPositions(List<PositionTag_t> aPositions)
 	{
-		List<long> vPositions = new List<long>();
-		foreach (PositionTag_t vPosition in aPositions)
-		{
-			vPositions.Add(*(long*)vPosition.NativePosition);
-		}
-		EngineStandIn_t.Keep("ViewPositions", null, vPositions);
+		ShowPositions(aPositions.ConvertAll(aPosition => *(long*)aPosition.NativePosition), true);
 	}
 
 	/// <summary>The main view's display (its master display; none before the view has one).</summary>
-	private static map.DisplayIntf_t* MasterDisplay()
+	internal static map.DisplayIntf_t* MasterDisplay()
 	{
 		return bc.MapDisplayCollection_t.InstanceExists ? (map.DisplayIntf_t*)GetMapProductsController().GetMasterDisplay() : null;
 	}
@@ -842,15 +837,7 @@ internal unsafe partial class Module1
 	/// <summary>The main view's display centres on the position.</summary>
 	internal static void PanToPosition(PositionTag_t aPosition)
 	{
-		EngineStandIn_t.Keep("ViewPositions", null, new List<long> { *(long*)aPosition.NativePosition });
-		map.DisplayIntf_t* vDisplay = MasterDisplay();
-		if (vDisplay != null)
-		{
-			DisplayView_t vView = ViewOf(vDisplay);
-			vView.Latitude = DisplayView_t.LatitudeOf(aPosition.NativePosition);
-			vView.Longitude = DisplayView_t.LongitudeOf(aPosition.NativePosition);
-			DisplayAspectChanged((IntPtr)vDisplay, true, false);
-		}
+		ShowPositions(new List<long> { *(long*)aPosition.NativePosition }, false);
 	}
 
 	/// <summary>The map's zoom levels: the names kept for them ("ZoomLevelNames"); none kept, none.</summary>

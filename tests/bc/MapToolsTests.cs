@@ -339,5 +339,34 @@ namespace Tests.bc {
 				Assert.Equal(Display(aMainForm).Longitude, vMini.Longitude, 6);
 			});
 		}
+
+		[Fact]
+		public void ShowOnMapCentresTheMainViewOnTheSelectedDataAtTheClosestZoomThatFitsIt() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				bcapp::DisplayView_t vDisplay = Display(aMainForm);
+				long vA = At(vDisplay, 100, 100);
+				long vB = At(vDisplay, 160, 130);
+				System.IntPtr vFirst = (System.IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Show A", (bcapp::geo.Position_t*)&vA);
+				System.IntPtr vSecond = (System.IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Show B", (bcapp::geo.Position_t*)&vB);
+				FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				vList.SelectedIndices.Clear();
+				foreach (string vName in new[] { "Show A", "Show B" }) {
+					vList.SelectedIndices.Add(Enumerable.Range(0, vList.DataCache.Count).First(aIndex => vList.DataCache.CurrentCache.Keys[aIndex].Key == vName));
+				}
+
+				Click(aMainForm, "mShowOnMap");
+				List<long> vShown = new List<long> { vA, vB };
+				Assert.Equal(vDisplay.Size.Width / 2.0, (ScreenX(vDisplay, vA) + ScreenX(vDisplay, vB)) / 2, 1);
+				Assert.True(vDisplay.Shows(vShown));
+				vDisplay.ZoomLevel++;
+				Assert.False(vDisplay.Shows(vShown));
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vFirst);
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vSecond);
+			});
+		}
+
+		private static double ScreenX(bcapp::DisplayView_t aDisplay, long aPosition) {
+			return aDisplay.ToScreen(bcapp::DisplayView_t.LatitudeOf((bcapp::geo.Position_t*)&aPosition), bcapp::DisplayView_t.LongitudeOf((bcapp::geo.Position_t*)&aPosition)).X;
+		}
 	}
 }
