@@ -343,6 +343,7 @@ namespace Tests.bc {
 		[Fact]
 		public void ShowOnMapCentresTheMainViewOnTheSelectedDataAtTheClosestZoomThatFitsIt() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
 				bcapp::DisplayView_t vDisplay = Display(aMainForm);
 				long vA = At(vDisplay, 100, 100);
 				long vB = At(vDisplay, 160, 130);
