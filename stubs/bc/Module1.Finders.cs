@@ -734,12 +734,14 @@ internal unsafe partial class Module1
 	/// <summary>No imagery service: a refund request is never sent.</summary>
 	internal static bool OverlayFactoryRequestRefund(gcs.OverlayFactory_t* aFactory, gdb.JnxOverlayDataId_t* aId) { return false; }
 
-	/// <summary>An observer of the active data for the events object (its own block, freed with delete).</summary>
+	/// <summary>An observer of the active data for the events object (its own block, freed with delete). The active data is
+	/// the selection's first item of each kind, so a change of the selection is a change of the active data.</summary>
 	internal static void* ConstructActiveDataObserver(bv.ActiveDataEventsImpl_t aEvents, gdb.ActiveData_t* aActiveData)
 	{
 		void* vObserver = @new(8u);
 		*(long*)vObserver = 0;
 		EngineStandIn_t.Keep("ActiveDataObserver", (IntPtr)vObserver, new object[] { aEvents, (IntPtr)aActiveData });
+		GetSelection().Events().SelectionChanged += aEvents.OnActiveDataChanged;
 		return vObserver;
 	}
 
@@ -820,22 +822,22 @@ internal unsafe partial class Module1
 		return EngineStandIn_t.Answer<Image>("SymbolImage", aSymbol);
 	}
 
-	/// <summary>The map view keeps the positions it is asked to show (latitude and longitude in semicircles).</summary>
+	/// <summary>The main view zooms to the positions.</summary>
 	internal static void ZoomToPositions(List<PositionTag_t> aPositions)
 	{
-		List<long> vPositions = new List<long>();
-		foreach (PositionTag_t vPosition in aPositions)
-		{
-			vPositions.Add(*(long*)vPosition.NativePosition);
-		}
-		EngineStandIn_t.Keep("ViewPositions", null, vPositions);
+		ShowPositions(aPositions.ConvertAll(aPosition => *(long*)aPosition.NativePosition), true);
 	}
 
-	/// <summary>The map centres on the position (GetMapCenter answers it from then on).</summary>
+	/// <summary>The main view's display (its master display; none before the view has one).</summary>
+	internal static map.DisplayIntf_t* MasterDisplay()
+	{
+		return bc.MapDisplayCollection_t.InstanceExists ? (map.DisplayIntf_t*)GetMapProductsController().GetMasterDisplay() : null;
+	}
+
+	/// <summary>The main view's display centres on the position.</summary>
 	internal static void PanToPosition(PositionTag_t aPosition)
 	{
-		EngineStandIn_t.Keep("ViewPositions", null, new List<long> { *(long*)aPosition.NativePosition });
-		EngineStandIn_t.Keep("MapCenter", null, *(long*)aPosition.NativePosition);
+		ShowPositions(new List<long> { *(long*)aPosition.NativePosition }, false);
 	}
 
 	/// <summary>The map's zoom levels: the names kept for them ("ZoomLevelNames"); none kept, none.</summary>
@@ -1613,10 +1615,11 @@ internal unsafe partial class Module1
 		}
 	}
 
-	/// <summary>The map's centre as the map view keeps it (latitude and longitude 0 before).</summary>
+	/// <summary>The centre of the main view's display (latitude and longitude 0 before it has one).</summary>
 	internal static void GetMapCenter(geo.Position_t* aCenter)
 	{
-		*(long*)aCenter = EngineStandIn_t.Answer<long>("MapCenter", null);
+		DisplayView_t vView = ViewOf(MasterDisplay());
+		DisplayView_t.Write(aCenter, vView.Latitude, vView.Longitude);
 	}
 
 	/// <summary>The image files made for the media points: those kept for the list (the engine renders none here).</summary>
