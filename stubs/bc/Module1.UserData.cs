@@ -589,6 +589,15 @@ internal unsafe partial class Module1
 			aTag.Color = vItem.Color;
 			aTag.Notes = vItem.Notes;
 			aTag.Points = vItem.Points.Count;
+			double vLength = 0.0;
+			for (int vIndex = 1; vIndex < vItem.Points.Count; vIndex++)
+			{
+				long vFrom = vItem.Points[vIndex - 1], vTo = vItem.Points[vIndex];
+				vLength += PositionDistance((geo.Position_t*)&vFrom, (geo.Position_t*)&vTo);
+			}
+			aTag.Length = vLength;
+			aTag.ElapsedTime = vItem.Times.Count > 1 ? vItem.Times[vItem.Times.Count - 1] - vItem.Times[0] : TimeSpan.Zero;
+			aTag.AvgSpeed = aTag.ElapsedTime.TotalSeconds > 0 ? vLength / aTag.ElapsedTime.TotalSeconds : 0.0;
 			BoundPoints(vItem.Points, aTag.BoundingBox);
 		}
 	}

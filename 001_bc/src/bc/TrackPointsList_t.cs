@@ -843,7 +843,9 @@ namespace bc
 
 		private void HandleRetrieveVirtualItem(object aSender, RetrieveVirtualItemEventArgs aArgs)
 		{
-			aArgs.Item = mCache.GetItem(aArgs.ItemIndex);
+			// Mono still paints a list taken off its page (Windows parks it unseen): once no track
+			// is active, its rows stand blank instead of reading a track that is gone.
+			aArgs.Item = Module1.GetActiveData().ActiveTrackIsKnown() ? mCache.GetItem(aArgs.ItemIndex) : new ListViewItem(string.Empty);
 		}
 
 		private void DestroyManagedResources()
