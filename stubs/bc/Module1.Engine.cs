@@ -380,9 +380,14 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("atrl", null);
 	}
 
+	/// <summary>A device's folder database shows its root list (the device's data) under the device.</summary>
 	internal static unsafe void AttachFolderDatabase(bc.FolderDatabaseImpl_t* aArg1, bc.DataDevice_t aArg2, bool aArg3)
 	{
 		EngineStandIn_t.Keep("AttachFolderDatabase", (IntPtr)aArg1, new object[] { aArg2, aArg3 });
+		bc.DisplayGroup_t vRoot = wls(aArg1, null);
+		vRoot.SetParent(aArg2);
+		SetDisplayGroupHandleTarget((DisplayGroupHandle*)((byte*)aArg1 + 28), vRoot);
+		GetDisplayGroupManager().AddDisplayGroup(vRoot, false);
 	}
 
 	internal static unsafe void AttachObserver(bc.AdventureUserDataListObserver_t* aArg1, Adventure_t aAdventure)
@@ -563,13 +568,14 @@ internal partial class Module1
 		return (gfi.Database_t*)EngineStandIn_t.Answer<IntPtr>("ConstructDatabase", (IntPtr)aRawDatabase);
 	}
 
-	/// <summary>The folder database block (32 bytes) with its all-data group's handle at 28 (no group yet); the database and device are kept.</summary>
+	/// <summary>The folder database block (32 bytes) with its database at 20 and its all-data group's handle at 28 (no group yet); the database and device are kept.</summary>
 	internal static unsafe bc.FolderDatabaseImpl_t* ConstructFolderDatabase(bc.FolderDatabaseImpl_t* aPtr, gfi.Database_t* aDatabase, bc.DataDevice_t aDevice)
 	{
 		for (int vIndex = 0; vIndex < 32; vIndex++)
 		{
 			((byte*)aPtr)[vIndex] = 0;
 		}
+		aPtr->fpDb = aDatabase;
 		AllocDisplayGroupHandle((DisplayGroupHandle*)((byte*)aPtr + 28));
 		EngineStandIn_t.Keep("ConstructFolderDatabase", (IntPtr)aPtr, new object[] { (IntPtr)aDatabase, aDevice });
 		EngineStandIn_t.Keep("FolderDatabaseImpl", null, (IntPtr)aPtr);
@@ -843,9 +849,14 @@ internal partial class Module1
 		EngineStandIn_t.Keep("DestroyWaypoints", (IntPtr)aList, null);
 	}
 
+	/// <summary>The root list goes with the folder database (none before the first is made).</summary>
 	internal static unsafe void DetachFolderDatabase(bc.FolderDatabaseImpl_t* aArg1)
 	{
 		EngineStandIn_t.Keep("DetachFolderDatabase", (IntPtr)aArg1, null);
+		if (aArg1 != null)
+		{
+			GetDisplayGroupManager().RemoveDisplayGroupComplete(GetListDisplayGroup(aArg1));
+		}
 	}
 
 	/// <summary>The store keeps each custom POI file's on or off state by the file's id.</summary>
@@ -1599,9 +1610,10 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("CustomTrackAttribute", (IntPtr)aTrack);
 	}
 
+	/// <summary>The database holds no waypoint, route or track (the user-data store's tables).</summary>
 	internal static unsafe bool IsDatabaseEmpty(gdb.Database_t* aArg1)
 	{
-		return EngineStandIn_t.Answer<object>("DatabaseData", (IntPtr)aArg1) == null;
+		return Array.TrueForAll(UserTables, aTable => UserTable(aTable, aArg1).Count == 0);
 	}
 
 	internal static bool IsInHeaderRegion(bc.BaseStationContactsList_t aArg1, System.Drawing.Point aLCurrentPos)

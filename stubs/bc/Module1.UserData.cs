@@ -4,7 +4,8 @@
 //   device's own) has one database, StoreDatabase(aStore). A database, a scratch database and a
 //   selection index keep their items as EngineStandIn_t tables "Waypoints", "Routes" and "Tracks"
 //   (item id -> item, both native blocks; the item's name, its key, is the native string 28 bytes
-//   into the id). Items put into a list are in the library too; the same blocks stand in both.
+//   into the id). Items put into a list are in the library too (a device's list: in the device);
+//   the same blocks stand in both.
 // - Insert: InsertWaypoint(aStore, aName, aPosition), InsertRoute(aStore, aName, aPoints) and
 //   InsertTrack(aStore, aName, aPoints) make a new item (aName made unique, "001" style when it
 //   is null); InsertItem(aStore, aTable, aId, aItem) puts an existing item in. Import, paste and
@@ -109,21 +110,30 @@ internal unsafe partial class Module1
 		return (bc.DataStore_t*)EmptyBlock("DataStore", null, 4u);
 	}
 
-	/// <summary>A new store for a list: what is put into it is in the library too.</summary>
-	internal static bc.DataStore_t* CreateListDataStore()
+	/// <summary>The store that a folder database's root list shows: its device's, or the library's.</summary>
+	internal static bc.DataStore_t* FolderDatabaseStore(bc.FolderDatabaseImpl_t* aDatabase)
+	{
+		object[] vMade = EngineStandIn_t.Answer<object[]>("ConstructFolderDatabase", (IntPtr)aDatabase);
+		bc.DataDevice_t vDevice = vMade == null ? null : vMade[1] as bc.DataDevice_t;
+		return vDevice == null ? GetDataStore() : vDevice.DataStore;
+	}
+
+	/// <summary>A new store for a list of the folder database: what is put into it is in the database's own store too.</summary>
+	internal static bc.DataStore_t* CreateListDataStore(bc.FolderDatabaseImpl_t* aDatabase)
 	{
 		bc.DataStore_t* vStore = (bc.DataStore_t*)@new(4u);
 		*(int*)vStore = 0;
-		ListStores().Add((IntPtr)vStore);
+		ListStores()[(IntPtr)vStore] = (IntPtr)FolderDatabaseStore(aDatabase);
 		return vStore;
 	}
 
-	private static List<IntPtr> ListStores()
+	/// <summary>The lists' stores, each with the store that holds its items too.</summary>
+	private static Dictionary<IntPtr, IntPtr> ListStores()
 	{
-		List<IntPtr> vStores = EngineStandIn_t.Answer<List<IntPtr>>("ListStores", null);
+		Dictionary<IntPtr, IntPtr> vStores = EngineStandIn_t.Answer<Dictionary<IntPtr, IntPtr>>("ListStores", null);
 		if (vStores == null)
 		{
-			vStores = new List<IntPtr>();
+			vStores = new Dictionary<IntPtr, IntPtr>();
 			EngineStandIn_t.Keep("ListStores", null, vStores);
 		}
 		return vStores;
@@ -223,7 +233,7 @@ internal unsafe partial class Module1
 	private static List<IntPtr> StoresHolding(string aTable, IntPtr aId)
 	{
 		List<IntPtr> vStores = new List<IntPtr>();
-		List<IntPtr> vCandidates = new List<IntPtr>(ListStores());
+		List<IntPtr> vCandidates = new List<IntPtr>(ListStores().Keys);
 		vCandidates.Add((IntPtr)GetDataStore());
 		vCandidates.AddRange(EngineStandIn_t.Answer<List<IntPtr>>("OtherStores", null) ?? new List<IntPtr>());
 		foreach (IntPtr vStore in vCandidates)
@@ -336,9 +346,9 @@ internal unsafe partial class Module1
 	internal static void InsertItem(bc.DataStore_t* aStore, string aTable, IntPtr aId, IntPtr aItem)
 	{
 		List<IntPtr> vStores = new List<IntPtr> { (IntPtr)aStore };
-		if (ListStores().Contains((IntPtr)aStore))
+		if (ListStores().ContainsKey((IntPtr)aStore))
 		{
-			vStores.Add((IntPtr)GetDataStore());
+			vStores.Add(ListStores()[(IntPtr)aStore]);
 		}
 		else if (aStore != GetDataStore())
 		{
@@ -814,7 +824,7 @@ internal unsafe partial class Module1
 		{
 			return;
 		}
-		bool vLibrary = aStore == GetDataStore() || ListStores().Contains((IntPtr)aStore);
+		bool vLibrary = aStore == GetDataStore() || (ListStores().ContainsKey((IntPtr)aStore) && ListStores()[(IntPtr)aStore] == (IntPtr)GetDataStore());
 		foreach (KeyValuePair<string, IntPtr> vItem in new List<KeyValuePair<string, IntPtr>>(SelectedItems(vImpl)))
 		{
 			if (UserTable(vItem.Key, aData).ContainsKey(vItem.Value))

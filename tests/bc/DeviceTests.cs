@@ -91,7 +91,7 @@ namespace Tests.bc {
 				Assert.Same(bcapp::Module1.GetDeviceManager().Group, vUnit.Parent.Parent);
 				Assert.Equal(Path.GetFileName(aFolder), vUnit.Parent.Name);
 				FolderList_t vFolderList = (FolderList_t)aMainForm.Controls.Find("mFolderList", true).Single();
-				Assert.Equal(new[] { "Devices", vUnit.Parent.Name, vUnit.Name }, vFolderList.Items.Cast<ListViewItem>().Select(aItem => aItem.Text).SkipWhile(aText => aText != "Devices"));
+				Assert.Equal(new[] { "Devices", vUnit.Parent.Name, vUnit.Name, "All Data" }, vFolderList.Items.Cast<ListViewItem>().Select(aItem => aItem.Text).SkipWhile(aText => aText != "Devices"));
 			});
 		}
 

@@ -152,5 +152,40 @@ namespace Tests.bc {
 				}
 			});
 		}
+
+		/// <summary>
+		/// Move To offers a list of another folder database outside the devices (a data device's
+		/// outside the device manager, as a cloud storage account is; the engine finds and fills
+		/// none here) and moves a library list there: its items go into that database and the list
+		/// leaves the library.
+		/// </summary>
+		[Fact]
+		public void MoveToMovesAListIntoAnotherFolderDatabase() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				RemovableMedia_t vCloud = new RemovableMedia_t(new bcapp::NativeInterop.RemovableMediaHandle(), false, null);
+				vCloud.SetName("Cloud account");
+				try {
+					bcapp::Module1.GetDisplayGroupManager().AddDisplayGroup(vCloud, false);
+					vCloud.Initialize();
+					bcapp::gfi.Database_t* vData = (bcapp::gfi.Database_t*)bcapp::Module1.memset(bcapp::Module1.@new(276u), 0, 276);
+					*(bcapp::gdb.Database_t**)((byte*)vData + 76) = bcapp::Module1.ConstructDatabase((bcapp::gdb.Database_t*)bcapp::Module1.@new(bcapp::Module1.SizeOfDatabase()));
+					vCloud.Database(new bcapp::NativeInterop.DatabasePointer(vData));
+					InList("Moved walks", aSelection => {
+						DisplayGroup_t vList = aSelection.SelectedDisplayGroup();
+						long vPosition = (45L << 32) | 7L;
+						bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
+						bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
+						Choosing("All Data", () => Click(aMainForm, "HandleMoveToItemClicked"));
+						Assert.Equal(2, bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(vCloud.DataStore)).Count);
+						Assert.Equal(new[] { "Moved walks" }, vCloud.Children.Single().Children.Select(aChild => aChild.Name));
+						Assert.DoesNotContain(bcapp::Module1.GetDisplayGroupManager().Groups, aGroup => aGroup == vList);
+					});
+				}
+				finally {
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroupComplete(vCloud);
+					vCloud.Dispose();
+				}
+			});
+		}
 	}
 }

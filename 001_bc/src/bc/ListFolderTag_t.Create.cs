@@ -3,13 +3,13 @@ namespace bc
 	internal partial class ListFolderTag_t
 	{
 		/// <summary>
-		/// Makes a new list in this folder of the folder database and registers its group; an
+		/// Makes a new list in this folder of its folder database and registers its group; an
 		/// empty name lets the database choose one.
 		/// </summary>
 		public unsafe DisplayGroup_t CreateList(bool aUserAdded, string aName)
 		{
 			int vId = Module1.CreateFolderList(mFolderDatabase, mId, aName);
-			DisplayGroup_t vList = NativeInterop.Singleton_t<FolderDatabase_t>.Instance.List(vId);
+			DisplayGroup_t vList = Module1.wls(mFolderDatabase, &vId);
 			if (vList != null)
 			{
 				vList.SetParent(this);
@@ -24,7 +24,7 @@ namespace bc
 		public unsafe ListFolderTag_t CreateListFolder(bool aUserAdded)
 		{
 			int vId = Module1.CreateFolderListFolder(mFolderDatabase, mId, string.Empty);
-			ListFolderTag_t vFolder = NativeInterop.Singleton_t<FolderDatabase_t>.Instance.ListFolder(vId);
+			ListFolderTag_t vFolder = Module1.wlu(mFolderDatabase, &vId) as ListFolderTag_t;
 			if (vFolder != null)
 			{
 				vFolder.SetParent(this);
@@ -43,7 +43,7 @@ namespace bc
 		public unsafe ListFolderTag_t CreateListFolder(bool aUserAdded)
 		{
 			int vId = Module1.CreateFolderListFolder(mFolderDatabase, mId, string.Empty);
-			ListFolderTag_t vFolder = NativeInterop.Singleton_t<FolderDatabase_t>.Instance.ListFolder(vId);
+			ListFolderTag_t vFolder = Module1.wlu(mFolderDatabase, &vId) as ListFolderTag_t;
 			if (vFolder != null)
 			{
 				vFolder.SetParent(this);
@@ -72,7 +72,8 @@ namespace bc
 			{
 				return null;
 			}
-			DisplayGroup_t vList = NativeInterop.Singleton_t<FolderDatabase_t>.Instance.List(Module1.CreateFolderList(mFolderDatabase, mId, aBaseName));
+			int vId = Module1.CreateFolderList(mFolderDatabase, mId, aBaseName);
+			DisplayGroup_t vList = Module1.wls(mFolderDatabase, &vId);
 			if (vList != null)
 			{
 				vList.SetParent(this);

@@ -24,8 +24,9 @@ namespace bc
 		}
 
 		/// <summary>
-		/// The list's own data store, made on first use (what is put in it is in the library too);
-		/// the library's root list (id -1) shows all data, the library's own store.
+		/// The list's own data store, made on first use (what is put in it is in its folder
+		/// database's store too); the root list (id -1) shows all data of its folder database: the
+		/// library's own store, or its device's.
 		/// </summary>
 		public override unsafe DataStore_t* DataStore
 		{
@@ -33,11 +34,11 @@ namespace bc
 			{
 				if (mId == -1)
 				{
-					return base.DataStore;
+					return Module1.FolderDatabaseStore(mFolderDatabase);
 				}
 				if (mDataStore.Get() == null)
 				{
-					mDataStore.Reset(Module1.CreateListDataStore());
+					mDataStore.Reset(Module1.CreateListDataStore(mFolderDatabase));
 				}
 				return mDataStore.Get();
 			}
