@@ -1,0 +1,88 @@
+extern alias bcapp;
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using bcapp::bc;
+using Xunit;
+
+namespace Tests.bc {
+	/// <summary>The data list's rows and the commands on them, in the main window as the program starts it.</summary>
+	[Collection("AppLifeCycle")]
+	public unsafe class DataListTests {
+		private static void SortBy(MainForm_t aMainForm, string aColumn) {
+			ToolStripMenuItem vView = ((MenuStrip)aMainForm.Controls.Find("mMainMenuStrip", true).Single()).Items.OfType<ToolStripMenuItem>().Single(aMenu => aMenu.DropDownItems.Find("mSortByMenuItem", false).Length > 0);
+			vView.ShowDropDown();
+			ToolStripMenuItem vSortBy = (ToolStripMenuItem)vView.DropDownItems.Find("mSortByMenuItem", false).Single();
+			vSortBy.ShowDropDown();
+			vSortBy.DropDownItems.OfType<ToolStripMenuItem>().Single(aItem => aItem.Text == aColumn).PerformClick();
+			vView.HideDropDown();
+		}
+
+		[Fact]
+		public void SortByAColumnOrdersTheRowsByItsTextAndTheNameColumnByName() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				vList.DataCache.CurrentFilter = DataFilterType_t.eTrack;
+				bcapp::gdb.TrackId_t* vLongId = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Sort A", new long[] { 0L, 1L, 2L });
+				bcapp::gdb.TrackId_t* vShortId = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Sort B", new long[] { 0L, 1L });
+				string vLong = bcapp::Module1.UserItemName(vLongId);
+				string vShort = bcapp::Module1.UserItemName(vShortId);
+				Func<string[]> vListed = () => Enumerable.Range(0, vList.DataCache.Count).Select(aIndex => vList.DataCache.CurrentCache.Keys[aIndex].Key).Where(aName => aName == vLong || aName == vShort).ToArray();
+
+				SortBy(aMainForm, "Points");
+				Assert.Equal(new[] { vShort, vLong }, vListed());
+				SortBy(aMainForm, "Name");
+				Assert.Equal(new[] { vLong, vShort }, vListed());
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (System.IntPtr)vLongId);
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (System.IntPtr)vShortId);
+			});
+		}
+
+		[Fact]
+		public void EditSelectAllIsOfferedOnlyWhileTheShownListHoldsData() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				ToolStripMenuItem vEdit = ((MenuStrip)aMainForm.Controls.Find("mMainMenuStrip", true).Single()).Items.OfType<ToolStripMenuItem>().Single(aMenu => aMenu.Name == "mEditMenu" || aMenu.DropDownItems.Find("mEditSelectAllMenuItem", false).Length > 0);
+				Func<bool> vSelectAllEnabled = () => {
+					vEdit.ShowDropDown();
+					vEdit.HideDropDown();
+					return vEdit.DropDownItems.Find("mEditSelectAllMenuItem", false).Single().Enabled;
+				};
+				Selection_t vSelection = bcapp::Module1.GetSelection();
+				DisplayGroup_t vList = ((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild("Walks");
+				long vPosition = 99L;
+				try {
+					vSelection.SelectDisplayGroup(vList.Id);
+					Assert.False(vSelectAllEnabled());
+					bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
+					Assert.True(vSelectAllEnabled());
+				}
+				finally {
+					vSelection.Clear();
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+				}
+			});
+		}
+
+		[Fact]
+		public void EditRemoveTakesTheSelectedItemOutOfItsListOnlyAndTheLibraryKeepsIt() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				Selection_t vSelection = bcapp::Module1.GetSelection();
+				ListTag_t vList = (ListTag_t)((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild("Walks");
+				long vPosition = 0;
+				try {
+					vSelection.SelectDisplayGroup(vList.Id);
+					bcapp::Module1.CreateWaypointAtPosition((bcapp::geo.Position_t*)&vPosition);
+					System.IntPtr vId = bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(vList.DataStore)).Keys.Single();
+					typeof(MainForm_t).GetMethod("HandleEditRemoveClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(aMainForm, new object[] { null, EventArgs.Empty });
+					Assert.Empty(bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(vList.DataStore)));
+					Assert.Contains(vId, bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore())).Keys);
+				}
+				finally {
+					vSelection.Clear();
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+				}
+			});
+		}
+	}
+}
