@@ -752,9 +752,10 @@ internal unsafe partial class Module1
 		return aItem.Value != IntPtr.Zero;
 	}
 
-	/// <summary>The selected group's database: the one its data store holds (the library's when no group is selected).</summary>
+	/// <summary>The selected group's database: the one its data store holds (the library's when no group is selected); the selection asking is the program's one selection.</summary>
 	internal static gdb.Database_t* GetSelectionDisplayDatabase(SelectionImpl_t* aImpl)
 	{
+		EngineStandIn_t.Keep("SelectionImpl", null, (IntPtr)aImpl);
 		DisplayGroup_t vGroup = GetDisplayGroupFromHandle((DisplayGroupHandle*)((byte*)aImpl + 112));
 		return StoreDatabase(vGroup == null ? GetDataStore() : vGroup.DataStore);
 	}
