@@ -697,6 +697,7 @@ internal unsafe partial class Module1
 	{
 		List<RouteStopItem_t> vStops = new List<RouteStopItem_t>();
 		UserItem_t vRoute = ResolveUserItem("Routes", aRouteId);
+		List<UserItem_t> vWaypoints = LibraryWaypoints();
 		double vTotal = 0.0;
 		for (int vIndex = 0; vRoute != null && vIndex < vRoute.Points.Count; vIndex++)
 		{
@@ -704,11 +705,9 @@ internal unsafe partial class Module1
 			double vLeg = PositionDistance((geo.Position_t*)&vPrevious, (geo.Position_t*)&vPoint);
 			vTotal += vLeg;
 			PositionTag_t vPosition = new PositionTag_t((geo.Position_t*)&vPoint);
-			string vName = null;
-			foreach (IntPtr vId in UserTable("Waypoints", StoreDatabase(GetDataStore())).Keys)
-			{
-				vName = vName ?? (UserItemOf((void*)vId).Position == vPoint ? UserItemName((void*)vId) : null);
-			}
+			long vAt = vPoint;
+			UserItem_t vWaypoint = vWaypoints.Find(aWaypoint => aWaypoint.Position == vAt);
+			string vName = vWaypoint == null ? null : UserItemName((void*)vWaypoint.Id);
 			string vPositionText = FormatPositionWithGeoSettings(vPosition);
 			vStops.Add(new RouteStopItem_t(vIndex, vName ?? vPositionText, vPosition, vPositionText, vIndex == 0 ? string.Empty : FormatDistance(vLeg), FormatDistance(vTotal), vIndex == 0 ? string.Empty : CourseText((geo.Position_t*)&vPrevious, (geo.Position_t*)&vPoint)));
 		}
