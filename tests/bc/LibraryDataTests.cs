@@ -96,13 +96,23 @@ namespace Tests.bc {
 				ClickEdit(aMainForm, "mEditPasteMenuItem");
 				Assert.Equal(new[] { vName, vName + " 1" }, Listed(vList).Except(vBefore));
 
+				// A click selects the row (Mono then raises every row as deselected); a click on the
+				// selected row opens the edit box once a double-click's time has passed.
+				Action vClick = () => {
+					Control vRows = (Control)typeof(ListView).GetField("item_control", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(vList);
+					Rectangle vRow = vList.Items[Array.IndexOf(Listed(vList), vName + " 1")].Bounds;
+					MouseEventArgs vPress = new MouseEventArgs(MouseButtons.Left, 1, vRow.X + 40, vRow.Y + vRow.Height / 2, 0);
+					Cursor.Position = vRows.PointToScreen(vPress.Location);
+					Raise(vRows, "OnMouseDown", vPress);
+					Raise(vRows, "OnMouseUp", vPress);
+					System.Threading.Thread.Sleep(SystemInformation.DoubleClickTime + 100);
+					Application.DoEvents();
+				};
+				vClick();
+				Assert.Equal(1u, vSelection.size());
+				Assert.Empty(vList.Controls.OfType<TextBox>());
+				vClick();
 				// Rename in place: the edit box refuses an empty name and renames on Enter.
-				vList.SelectedIndices.Clear();
-				vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), vName + " 1"));
-				// A rename right after the list took focus is held back for a double-click's time.
-				System.Threading.Thread.Sleep(SystemInformation.DoubleClickTime + 100);
-				Application.DoEvents();
-				vList.RenameSelected();
 				TextBox vBox = vList.Controls.OfType<TextBox>().Single();
 				Action<string> vTypeAndEnter = aText => {
 					vBox.Text = aText;

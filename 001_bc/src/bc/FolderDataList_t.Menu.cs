@@ -340,6 +340,14 @@ namespace bc
 			mEditTextBox.SelectAll();
 		}
 
+		private int mPendingEditItem = -1;
+
+		protected override void OnMouseDoubleClick(MouseEventArgs aArgs)
+		{
+			mPendingEditItem = -1;
+			base.OnMouseDoubleClick(aArgs);
+		}
+
 		/// <summary>
 		/// Gives the edited row's data the name typed in the edit box. An empty name is refused
 		/// and keeps the box open.

@@ -362,6 +362,12 @@ namespace bc
                     {
                         for (int index = aArgs.StartIndex; index <= aArgs.EndIndex && index < VirtualListSize; ++index)
                         {
+                            // Only rows whose state the range gives: after a click Mono raises the
+                            // whole list as deselected, the clicked row among them.
+                            if (SelectedIndices.Contains(index) != aArgs.IsSelected)
+                            {
+                                continue;
+                            }
                             if (aArgs.IsSelected)
                             {
                                 Globals.AddToSelection(mCache.GetItem(index));
@@ -392,6 +398,18 @@ namespace bc
                 Point point = new Point(e.X - num2, e.Y - num);
                 Size size = SystemInformation.DragSize;
                 mDragDropBox = new Rectangle(point, size);
+                // Mono begins its label edit inside a press on the selected row, where showing its
+                // box handles the release too early: the edit waits for a double-click's time
+                // without a double-click (HandleSuspendLabelEditTimerTick), as on Windows.
+                if (LabelEdit && e.Clicks == 1 && item.Selected)
+                {
+                    LabelEdit = false;
+                    if (SelectedIndices.Count == 1 && !mSuspendLabelEditTimer.Enabled)
+                    {
+                        mPendingEditItem = item.Index;
+                        mSuspendLabelEditTimer.Start();
+                    }
+                }
             }
             else
             {
@@ -404,6 +422,7 @@ namespace bc
         {
             base.OnMouseUp(e);
             mDragDropBox = Rectangle.Empty;
+            LabelEdit = true;
         }
 
         protected override void OnDragLeave(EventArgs e)
@@ -1573,6 +1592,12 @@ namespace bc
         private void HandleSuspendLabelEditTimerTick(object sender, EventArgs e)
         {
             mSuspendLabelEditTimer.Stop();
+            int vItem = mPendingEditItem;
+            mPendingEditItem = -1;
+            if (vItem >= 0 && SelectedIndices.Count == 1 && SelectedIndices[0] == vItem)
+            {
+                Items[vItem].BeginEdit();
+            }
         }
 
         private void HandleSetTrackToMapElevationClicked(object sender, EventArgs e)
