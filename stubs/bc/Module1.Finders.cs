@@ -903,6 +903,17 @@ internal unsafe partial class Module1
 
 	private static int NewFolderEntry(bc.FolderDatabaseImpl_t* aDatabase, int aParentId, string aName, bool aIsFolder)
 	{
+		if (string.IsNullOrEmpty(aName))
+		{
+			// An entry made with no name gets the first "New List" / "New Folder" (then "... 2", "... 3") that no other entry of its parent holds.
+			bc.DisplayGroup_t vParent = FolderDatabaseTag(aDatabase, aParentId, true) ?? FolderDatabaseTag(aDatabase, aParentId, false);
+			string vBase = aIsFolder ? "New Folder" : "New List";
+			aName = vBase;
+			for (int vNumber = 2; vParent != null && vParent.Children.Exists(aChild => aChild.Name == aName); vNumber++)
+			{
+				aName = vBase + " " + vNumber;
+			}
+		}
 		int vId = EngineStandIn_t.Answer<int>("FolderDatabaseNextId", (IntPtr)aDatabase) + 1;
 		EngineStandIn_t.Keep("FolderDatabaseNextId", (IntPtr)aDatabase, vId);
 		EngineStandIn_t.Keep("FolderEntry", new KeyValuePair<IntPtr, int>((IntPtr)aDatabase, vId), new object[] { aParentId, aName, aIsFolder });

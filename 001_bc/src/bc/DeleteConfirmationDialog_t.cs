@@ -20,14 +20,14 @@ namespace bc
 			mMode = aMode;
 			DisplayMode(System.Drawing.SystemIcons.Question, MessageBoxButtons.OKCancel);
 			Text = Module1.asep().GetString(aMode == Mode_t.eFolder ? "Delete Folder" : "Delete");
-			string vMessage = Module1.asep().GetString(aMode == Mode_t.eFolder ? "Delete folder confirmation message" : "Delete data confirmation message");
+			string vMessage = Module1.asep().GetString(aMode == Mode_t.eFolder ? "Delete the selected folder and everything in it?" : "Delete the selected data?");
 			if (aShowJnxWarning)
 			{
-				vMessage += "\n\n" + Module1.asep().GetString("Delete jnx overlay warning message");
+				vMessage += "\n\n" + Module1.asep().GetString("Selected JNX overlays will be deleted from this computer.");
 			}
 			if (aShowSonarWarning)
 			{
-				vMessage += "\n\n" + Module1.asep().GetString("Delete device data warning message");
+				vMessage += "\n\n" + Module1.asep().GetString("Selected sonar data will be deleted from the device.");
 			}
 			mMessageLabel.Text = vMessage;
 		}
