@@ -56,6 +56,13 @@ namespace bc
             mDisplayGroupContentPanel.Controls.Add(mFolderFilterLayout);
             mDisplayGroupContent = mFolderFilterLayout;
             mFolderSplitter.Panel2.Controls.Add(mDisplayGroupContentPanel);
+            // Mono takes no row styles from the .resx: the data list's row (2) takes the height
+            // that the header and the filter bars leave.
+            for (int vRow = 0; vRow < 5; vRow++)
+            {
+                mFolderFilterLayout.RowStyles.Add(new RowStyle(vRow == 2 ? SizeType.Percent : SizeType.AutoSize, 100F));
+            }
+            mFolderDataControl.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
 
             // The splitter buttons bring back the hidden side of the folder and map splitter.
             mLeftSplitterButton = new MapSplitterButton_t();
