@@ -1014,14 +1014,14 @@ internal partial class Module1
 		EngineStandIn_t.Keep("FreeLayer3d", (IntPtr)aPtr, null);
 	}
 
-	internal static string GetActiveRouteStatusText()
+	internal static unsafe string GetActiveRouteStatusText()
 	{
-		return EngineStandIn_t.Answer<string>("ActiveRouteStatusText", null);
+		return ActiveStatusText("Routes", GetActiveData().ActiveRouteId());
 	}
 
-	internal static string GetActiveTrackStatusText()
+	internal static unsafe string GetActiveTrackStatusText()
 	{
-		return EngineStandIn_t.Answer<string>("ActiveTrackStatusText", null);
+		return ActiveStatusText("Tracks", GetActiveData().ActiveTrackId());
 	}
 
 	internal static unsafe win.ProfileStatus* GetActivityProfiles()

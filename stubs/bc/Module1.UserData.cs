@@ -85,6 +85,19 @@ internal unsafe partial class Module1
 		return vItem;
 	}
 
+	/// <summary>The status bar's text for the active route or track: its name and length; none, empty.</summary>
+	internal static string ActiveStatusText(string aTable, void* aId)
+	{
+		UserItem_t vItem = aId == null ? null : ResolveUserItem(aTable, aId);
+		double vLength = 0.0;
+		for (int vIndex = 1; vItem != null && vIndex < vItem.Points.Count; vIndex++)
+		{
+			long vFrom = vItem.Points[vIndex - 1], vTo = vItem.Points[vIndex];
+			vLength += PositionDistance((geo.Position_t*)&vFrom, (geo.Position_t*)&vTo);
+		}
+		return vItem == null ? string.Empty : UserItemName(aId) + "  " + FormatDistance(vLength);
+	}
+
 	/// <summary>A copy of the id in new memory, with its own copy of the key.</summary>
 	private static void* CloneUserId(void* aId, uint aSize)
 	{

@@ -92,6 +92,9 @@ namespace Tests.bc {
 				System.IntPtr vRoute = Library("Routes").Keys.Single(aId => !vBefore.Contains(aId));
 				Assert.Equal(3, bcapp::Module1.UserItemOf((void*)vRoute).Points.Count);
 				Assert.True(bcapp::Module1.GetRouteManager().ActiveRouteIsKnown());
+				// The status bar names the route being drawn with its length.
+				ToolStripStatusLabel vStatus = (ToolStripStatusLabel)typeof(MainForm_t).GetField("mStatusLabel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aMainForm);
+				Assert.Contains(bcapp::Module1.UserItemName((void*)vRoute) + "  ", vStatus.Text);
 				Escape(vView);
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", vRoute);
 			});
