@@ -629,13 +629,17 @@ internal unsafe partial class Module1
 
 	// ---- Names and projection.
 
-	/// <summary>The display mode's name: the one kept for it, else the mode's own name.</summary>
+	/// <summary>
+	/// The display mode's name: the one kept for it, else a name for its value (several enum names
+	/// share a value, so the enum's own name would be any of them).
+	/// </summary>
 	internal static Standard.NativeString* GetDisplayModeName(gdb.DisplayMode_t aMode)
 	{
 		IntPtr vName = EngineStandIn_t.Answer<IntPtr>("DisplayModeName", aMode);
 		if (vName == IntPtr.Zero)
 		{
-			vName = (IntPtr)NewNativeString(aMode.ToString());
+			string[] vNames = { "Symbol Only", "Symbol and Name", "Symbol and Description", "Photo", "Photo Always" };
+			vName = (IntPtr)NewNativeString((int)aMode >= 0 && (int)aMode < vNames.Length ? vNames[(int)aMode] : aMode.ToString());
 			EngineStandIn_t.Keep("DisplayModeName", aMode, vName);
 		}
 		return (Standard.NativeString*)vName;

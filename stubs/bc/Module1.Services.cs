@@ -201,9 +201,10 @@ internal unsafe partial class Module1
 		int* vPosition = (int*)aPosition.NativePosition;
 		Func<int, char, char, int, string> vFormat = (aValue, aPositive, aNegative, aWidth) =>
 		{
-			double vDegrees = Math.Abs(aValue * 180.0 / 2147483648.0);
-			int vWhole = (int)vDegrees;
-			return (aValue < 0 ? aNegative : aPositive) + vWhole.ToString(new string('0', aWidth)) + " " + ((vDegrees - vWhole) * 60).ToString("00.000", System.Globalization.CultureInfo.InvariantCulture);
+			// Rounded to the minutes shown first, so 59.9996 minutes carry into the degrees.
+			double vMinutes = Math.Round(Math.Abs(aValue * 180.0 / 2147483648.0) * 60, 3);
+			int vWhole = (int)(vMinutes / 60);
+			return (aValue < 0 ? aNegative : aPositive) + vWhole.ToString(new string('0', aWidth)) + " " + (vMinutes - vWhole * 60).ToString("00.000", System.Globalization.CultureInfo.InvariantCulture);
 		};
 		return vFormat(vPosition[0], 'N', 'S', 2) + " " + vFormat(vPosition[1], 'E', 'W', 3);
 	}

@@ -575,8 +575,37 @@ internal unsafe partial class Module1
 			aTag.Color = vItem.Color;
 			aTag.Notes = vItem.Notes;
 			aTag.ViaCount = vItem.Points.Count;
+			aTag.Length = PathLength(vItem.Points);
 			BoundPoints(vItem.Points, aTag.BoundingBox);
 		}
+	}
+
+	/// <summary>The length of the path through the points, leg by leg.</summary>
+	private static double PathLength(List<long> aPoints)
+	{
+		double vLength = 0.0;
+		for (int vIndex = 1; vIndex < aPoints.Count; vIndex++)
+		{
+			long vFrom = aPoints[vIndex - 1], vTo = aPoints[vIndex];
+			vLength += PositionDistance((geo.Position_t*)&vFrom, (geo.Position_t*)&vTo);
+		}
+		return vLength;
+	}
+
+	/// <summary>
+	/// The area in square metres that the path encloses, closed from its last point back to its first,
+	/// on the sphere that PositionDistance measures.
+	/// </summary>
+	private static double PathArea(List<long> aPoints)
+	{
+		double vSum = 0.0;
+		for (int vIndex = 0; vIndex < aPoints.Count; vIndex++)
+		{
+			long vFrom = aPoints[vIndex], vTo = aPoints[(vIndex + 1) % aPoints.Count];
+			double vFromLatitude = DisplayView_t.LatitudeOf((geo.Position_t*)&vFrom) * Math.PI / 180.0, vToLatitude = DisplayView_t.LatitudeOf((geo.Position_t*)&vTo) * Math.PI / 180.0;
+			vSum += (DisplayView_t.LongitudeOf((geo.Position_t*)&vTo) - DisplayView_t.LongitudeOf((geo.Position_t*)&vFrom)) * Math.PI / 180.0 * (2.0 + Math.Sin(vFromLatitude) + Math.Sin(vToLatitude));
+		}
+		return Math.Abs(vSum) * 6371008.8 * 6371008.8 / 2.0;
 	}
 
 	internal static void SaveRouteTag(RouteTag_t aTag, gdb.RouteId_t* aId)
@@ -599,13 +628,9 @@ internal unsafe partial class Module1
 			aTag.Color = vItem.Color;
 			aTag.Notes = vItem.Notes;
 			aTag.Points = vItem.Points.Count;
-			double vLength = 0.0;
-			for (int vIndex = 1; vIndex < vItem.Points.Count; vIndex++)
-			{
-				long vFrom = vItem.Points[vIndex - 1], vTo = vItem.Points[vIndex];
-				vLength += PositionDistance((geo.Position_t*)&vFrom, (geo.Position_t*)&vTo);
-			}
+			double vLength = PathLength(vItem.Points);
 			aTag.Length = vLength;
+			aTag.Area = PathArea(vItem.Points);
 			aTag.ElapsedTime = vItem.Times.Count > 1 ? vItem.Times[vItem.Times.Count - 1] - vItem.Times[0] : TimeSpan.Zero;
 			aTag.AvgSpeed = aTag.ElapsedTime.TotalSeconds > 0 ? vLength / aTag.ElapsedTime.TotalSeconds : 0.0;
 			BoundPoints(vItem.Points, aTag.BoundingBox);

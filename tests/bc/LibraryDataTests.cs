@@ -139,7 +139,8 @@ namespace Tests.bc {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				FolderDataList_t vList = LibraryList(aMainForm);
 				string[] vBefore = Listed(vList);
-				bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Loop", new long[] { 0L, (100L << 32) | 200L, (300L << 32) | 50L });
+				long[] vPoints = { 0L, 1L << 20, (1L << 52) | (1L << 20) };
+				bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Loop", vPoints);
 				string vName = Listed(vList).Except(vBefore).Single();
 				vList.SelectedIndices.Clear();
 				vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), vName));
@@ -148,6 +149,10 @@ namespace Tests.bc {
 				try {
 					Control vTab = vDialog.Controls.Find("RoutePropertiesTab_t", true).Single();
 					Assert.Equal("Summary", vTab.Controls.Find("mSummaryGroupBox", true).Single().Text);
+					fixed (long* vPoint = vPoints) {
+						double vLength = bcapp::Module1.PositionDistance((bcapp::geo.Position_t*)vPoint, (bcapp::geo.Position_t*)(vPoint + 1)) + bcapp::Module1.PositionDistance((bcapp::geo.Position_t*)(vPoint + 1), (bcapp::geo.Position_t*)(vPoint + 2));
+						Assert.Equal(new[] { "3", bcapp::Module1.FormatDistance(vLength) }, new[] { "mViaPoints", "mLength" }.Select(aName => vTab.Controls.Find(aName, true).Single().Text));
+					}
 
 					// The name box renames the route when it is left; an empty name is refused.
 					TextBox vNameBox = (TextBox)vTab.Controls.Find("mName", true).Single();
@@ -194,24 +199,28 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void ATracksPointsListShowsEachPointWithItsTimeLegAndPosition() {
+		public void ATracksPageShowsItsStatsAndEachPointWithItsTimeLegAndPosition() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				FolderDataList_t vList = LibraryList(aMainForm);
-				long vStart = 0L, vNorth = 1L << 20;
-				bcapp::gdb.TrackId_t* vId = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Timed", new long[] { vStart, vNorth });
+				long vStart = 0L, vNorth = 1L << 20, vNorthEast = (1L << 52) | (1L << 20);
+				bcapp::gdb.TrackId_t* vId = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Timed", new long[] { vStart, vNorth, vNorthEast });
 				DateTime vTime = new DateTime(2024, 5, 1, 10, 0, 0, DateTimeKind.Utc);
-				bcapp::Module1.UserItemOf(vId).Times.AddRange(new[] { vTime, vTime.AddMinutes(10) });
+				bcapp::Module1.UserItemOf(vId).Times.AddRange(new[] { vTime, vTime.AddMinutes(10), vTime.AddMinutes(20) });
 				try {
 					Form vDialog = OpenProperties(vList, "Timed");
+					// Length leg by leg; the area of the right triangle that the track closes.
+					double vUp = bcapp::Module1.PositionDistance((bcapp::geo.Position_t*)&vStart, (bcapp::geo.Position_t*)&vNorth), vAcross = bcapp::Module1.PositionDistance((bcapp::geo.Position_t*)&vNorth, (bcapp::geo.Position_t*)&vNorthEast);
+					Assert.Equal(new[] { "Length: " + bcapp::Module1.FormatDistance(vUp + vAcross), "Area: " + bcapp::Module1.FormatArea(vUp * vAcross / 2), "Points: 3" },
+						vDialog.Controls.Find("mStatsPanel", true).Single().Controls[0].Text.Split(new[] { Environment.NewLine }, StringSplitOptions.None).Where(aLine => !aLine.Contains("time") && !aLine.Contains("speed")));
 					TrackPointsList_t vPoints = (TrackPointsList_t)vDialog.Controls.Find("mTrackPoints", true).Single();
-					Assert.Equal(2, vPoints.VirtualListSize);
+					Assert.Equal(3, vPoints.VirtualListSize);
 					ListViewItem vFirst = vPoints.Items[0];
 					Assert.Equal("1", vFirst.Text);
 					Assert.Equal("0:10:00", vFirst.SubItems[4].Text);
 					Assert.Equal("0\u00b0", vFirst.SubItems[6].Text);
 					Assert.Equal(vTime.ToLocalTime().ToString(), vFirst.SubItems[7].Text);
 					Assert.Equal("N00 00.000 E000 00.000", vFirst.SubItems[8].Text);
-					Assert.Equal(string.Empty, vPoints.Items[1].SubItems[3].Text);
+					Assert.Equal(string.Empty, vPoints.Items[2].SubItems[3].Text);
 				}
 				finally {
 					ClosePropertiesWindow();
@@ -269,7 +278,7 @@ namespace Tests.bc {
 		public void AWaypointsPageShowsItsFieldsAndKeepsTheEditedNameElevationAndNotes() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				FolderDataList_t vList = LibraryList(aMainForm);
-				long vPosition = 1L << 20;
+				long vPosition = 560731841L; // a hair under 47 degrees north, on the prime meridian
 				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Spring", (bcapp::geo.Position_t*)&vPosition);
 				try {
 					Form vDialog = OpenProperties(vList, "Spring");
@@ -280,7 +289,12 @@ namespace Tests.bc {
 						Rectangle vBounds = vFields.RectangleToClient(vBox(vName).RectangleToScreen(vBox(vName).ClientRectangle));
 						Assert.True(vBounds.Bottom <= vFields.ClientSize.Height && vBounds.Right <= vFields.ClientSize.Width, vName + " at " + vBounds);
 					}
-					Assert.Contains("E000 00.000", vBox("mPosition").Text);
+					Assert.Equal("N47 00.000 E000 00.000", vBox("mPosition").Text);
+					// The display mode box shows the waypoint's mode by name and keeps the one chosen.
+					ComboBox vMode = (ComboBox)vFields.Controls.Find("mDisplayMode", true).Single();
+					Assert.Equal("Symbol and Name", vMode.Text);
+					vMode.SelectedIndex = 2;
+					Assert.Equal(bcapp::gdb.DisplayMode_t.SymbolAndDescription, bcapp::Module1.UserItemOf(vId).DisplayMode.Enum);
 
 					Action<TextBox, string> vEnter = (aBox, aText) => { aBox.Text = aText; Raise(aBox, "OnValidating", new System.ComponentModel.CancelEventArgs()); };
 					vEnter(vBox("mElevation"), bcapp::Module1.FormatElevation(120.0));
@@ -294,6 +308,8 @@ namespace Tests.bc {
 					Assert.Equal("Cold Spring", bcapp::Module1.UserItemName(vId));
 					Assert.Equal(120.0, vKept.Altitude, 0);
 					Assert.Equal("fresh water", vKept.Notes);
+					ClosePropertiesWindow();
+					Assert.Equal("Symbol and Description", OpenProperties(vList, "Cold Spring").Controls.Find("mDisplayMode", true).Single().Text);
 				}
 				finally {
 					ClosePropertiesWindow();

@@ -36,7 +36,11 @@ namespace gdb
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct DirectionImages_t { }
 	public enum JnxDownloadState_t { JnxDownloadStateNone } // the code shows no values
-	internal enum DisplayMode_t { SymbolOnly, SymbolAndName, SymbolAndDescription, DM_PHOTO_WAYPOINT, DM_PHOTO_WAYPOINT_ALWAYS, Default, Topographic, Marine, DisplayMode_kAlert, DisplayMode_kExclude, DisplayMode_kHighlight, DisplayMode_kPauseAutomaticRouteDraw, DisplayMode_kShowChildren } // the code shows no values: each name its own, in order
+	// DisplayModeTag_t.IncludesSymbol takes raw 0, 1, 2 and 5 for modes with the symbol, IncludesImage 3 and 4 (the two photo
+	// modes). The waypoint, geocache and annotation boxes hold the three symbol modes, and the checks that guard them
+	// (Module1.IsSupportedDisplayMode: Default, Topographic, Marine; IsSupportedDisplayMode2/Tag: the DisplayMode_k names)
+	// accept only other names: those are aliases of the same three values, and the two left over take 5, the other symbol mode.
+	internal enum DisplayMode_t { SymbolOnly, SymbolAndName, SymbolAndDescription, DM_PHOTO_WAYPOINT, DM_PHOTO_WAYPOINT_ALWAYS, Default = SymbolAndName, Topographic = SymbolOnly, Marine = SymbolAndDescription, DisplayMode_kAlert = SymbolOnly, DisplayMode_kExclude = SymbolAndName, DisplayMode_kHighlight = SymbolAndDescription, DisplayMode_kPauseAutomaticRouteDraw = 5, DisplayMode_kShowChildren = 5 }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // holds nested types only
 	internal partial struct GeocacheData_t
 	{

@@ -22,6 +22,14 @@ namespace NativeInterop
     }
 
     /// <summary>
+    /// A handler named by its method: the event's own EventHandler, which the event can take off.
+    /// </summary>
+    public Detach_t(object aObj, string aEventName, EventHandler aHandler)
+      : this(aObj, aEventName, (Delegate)aHandler)
+    {
+    }
+
+    /// <summary>
     /// Puts the handler back on the event, unless CancelReattach was called.
     /// </summary>
     private void ReleaseManaged()

@@ -303,6 +303,10 @@ namespace bc
 			{
 				return mLength;
 			}
+			internal set
+			{
+				mLength = value;
+			}
 		}
 		
 		public virtual System.Collections.Generic.List<string> Links
