@@ -6,8 +6,8 @@
 //       hand it to MergeDatabase(aStore, vData) to put them in a store. Not GPX: InvalidDataException.
 //   Module1.WriteGpxDatabase(aPath, aData);                // writes aData's items as GPX 1.1
 //   GpxFile vGpx = Module1.ReadGpxFile(aPath); Module1.WriteGpxFile(aPath, vGpx); // the file itself
-// Names, positions (semicircles to degrees), route and track points and a waypoint's notes (the
-// GPX description) go across; a track's segments are read as one line of points.
+// Names, positions (semicircles to degrees), route and track points and a waypoint's elevation and
+// notes (the GPX description) go across; a track's segments are read as one line of points.
 // The library's items are kept on disk the same way: Library.gpx in the program's data folder (the
 // folder that Backup and Restore copy) is read at the start-up database check and written again
 // whenever the library's items change.
@@ -48,6 +48,7 @@ internal unsafe partial class Module1
 		if (aPosition != null)
 		{
 			vItem.Position = ToPosition(aPosition);
+			vItem.Altitude = aPosition.ElevationInMeters ?? 0.0;
 		}
 		vItem.Notes = aNotes ?? string.Empty;
 		CountPoints(vItem);
@@ -80,7 +81,7 @@ internal unsafe partial class Module1
 		foreach (IntPtr vId in UserTable("Waypoints", aData).Keys)
 		{
 			UserItem_t vItem = UserItemOf((void*)vId);
-			vGpx.Waypoints.Add(ToGpxPoint(vItem.Position).WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null));
+			vGpx.Waypoints.Add(ToGpxPoint(vItem.Position).WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithElevationInMeters(vItem.Altitude != 0.0 ? vItem.Altitude : (double?)null));
 		}
 		foreach (IntPtr vId in UserTable("Routes", aData).Keys)
 		{

@@ -185,14 +185,15 @@ namespace Tests.bc {
 		public void TheLibrarysItemsAreReadFromTheDataFolderAtTheStartUpCheckAndWrittenThereWhenTheyChange() {
 			string vFile = Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx");
 			string vKept = "Kept " + Guid.NewGuid().ToString("N"), vMade = "Made " + Guid.NewGuid().ToString("N");
-			File.WriteAllText(vFile, cGpx.Replace("Trailhead", vKept));
+			File.WriteAllText(vFile, cGpx.Replace("<name>Trailhead", "<ele>120</ele><name>" + vKept));
 			Assert.True(bcapp::Module1.CheckGfiDatabase(null));
-			Assert.NotEqual(IntPtr.Zero, (IntPtr)bcapp::Module1.FindWaypointId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), vKept));
+			Assert.Equal(120.0, bcapp::Module1.UserItemOf(bcapp::Module1.FindWaypointId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), vKept)).Altitude);
 
 			long vPosition = 0;
 			bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), vMade, (bcapp::geo.Position_t*)&vPosition);
 			Assert.Contains(vKept, File.ReadAllText(vFile));
 			Assert.Contains(vMade, File.ReadAllText(vFile));
+			Assert.Contains("<ele>120</ele>", File.ReadAllText(vFile));
 		}
 
 		[Fact]
