@@ -96,22 +96,23 @@ namespace Tests.bc {
 				ClickEdit(aMainForm, "mEditPasteMenuItem");
 				Assert.Equal(new[] { vName, vName + " 1" }, Listed(vList).Except(vBefore));
 
-				// A click selects the row (Mono then raises every row as deselected); a click on the
-				// selected row opens the edit box once a double-click's time has passed.
-				Action vClick = () => {
+				// A click selects the row (Mono then raises every row as deselected); a left click on
+				// the selected row opens the edit box once a double-click's time has passed.
+				Action<MouseButtons> vClick = aButton => {
 					Control vRows = (Control)typeof(ListView).GetField("item_control", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(vList);
 					Rectangle vRow = vList.Items[Array.IndexOf(Listed(vList), vName + " 1")].Bounds;
-					MouseEventArgs vPress = new MouseEventArgs(MouseButtons.Left, 1, vRow.X + 40, vRow.Y + vRow.Height / 2, 0);
+					MouseEventArgs vPress = new MouseEventArgs(aButton, 1, vRow.X + 40, vRow.Y + vRow.Height / 2, 0);
 					Cursor.Position = vRows.PointToScreen(vPress.Location);
 					Raise(vRows, "OnMouseDown", vPress);
 					Raise(vRows, "OnMouseUp", vPress);
 					System.Threading.Thread.Sleep(SystemInformation.DoubleClickTime + 100);
 					Application.DoEvents();
 				};
-				vClick();
+				vClick(MouseButtons.Left);
 				Assert.Equal(1u, vSelection.size());
+				vClick(MouseButtons.Right);
 				Assert.Empty(vList.Controls.OfType<TextBox>());
-				vClick();
+				vClick(MouseButtons.Left);
 				// Rename in place: the edit box refuses an empty name and renames on Enter.
 				TextBox vBox = vList.Controls.OfType<TextBox>().Single();
 				Action<string> vTypeAndEnter = aText => {

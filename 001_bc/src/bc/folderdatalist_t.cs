@@ -404,7 +404,7 @@ namespace bc
                 if (LabelEdit && e.Clicks == 1 && item.Selected)
                 {
                     LabelEdit = false;
-                    if (SelectedIndices.Count == 1 && !mSuspendLabelEditTimer.Enabled)
+                    if (e.Button == MouseButtons.Left && SelectedIndices.Count == 1 && !mSuspendLabelEditTimer.Enabled)
                     {
                         mPendingEditItem = item.Index;
                         mSuspendLabelEditTimer.Start();
