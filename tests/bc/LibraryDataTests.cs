@@ -141,6 +141,33 @@ namespace Tests.bc {
 				Assert.Equal(new[] { vName }, Listed(vList).Except(vBefore));
 			});
 		}
+		/// <summary>Rows selected together are copied and pasted together, and stay selected while the pasted rows come in.</summary>
+		[Fact]
+		public void SeveralRowsAreCopiedAndPastedTogetherAndStaySelected() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vPosition = 77L;
+				string[] vBefore = Listed(vList);
+				bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Oak", (bcapp::geo.Position_t*)&vPosition);
+				bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Pine", (bcapp::geo.Position_t*)&vPosition);
+				try {
+					vList.SelectedIndices.Clear();
+					vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Oak"));
+					vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Pine"));
+					ClickEdit(aMainForm, "mEditCopyMenuItem");
+					ClickEdit(aMainForm, "mEditPasteMenuItem");
+					Assert.Equal(new[] { "Oak", "Oak 1", "Pine", "Pine 1" }, Listed(vList).Except(vBefore));
+					Assert.Equal(new[] { "Oak", "Pine" }, vList.SelectedIndices.Cast<int>().Select(aIndex => Listed(vList)[aIndex]).OrderBy(aName => aName));
+				}
+				finally {
+					bcapp::Module1.GetSelection().Clear();
+					foreach (string vName in Listed(vList).Except(vBefore)) {
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)bcapp::Module1.FindWaypointId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), vName));
+					}
+				}
+			});
+		}
+
 			private static void Raise(Control aControl, string aMethod, EventArgs aArgs) {
 			aControl.GetType().GetMethod(aMethod, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { aArgs.GetType() }, null).Invoke(aControl, new object[] { aArgs });
 		}
@@ -325,6 +352,36 @@ namespace Tests.bc {
 				finally {
 					ClosePropertiesWindow();
 					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vId);
+				}
+			});
+		}
+
+		/// <summary>Several waypoints open together on the bulk page, and an edited elevation reaches each.</summary>
+		[Fact]
+		public void SeveralSelectedWaypointsOpenTogetherAndAnEditedElevationReachesEach() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vPosition = 0L, vOther = 1L << 20;
+				bcapp::gdb.WaypointId_t* vEast = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "East", (bcapp::geo.Position_t*)&vPosition);
+				bcapp::gdb.WaypointId_t* vWest = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "West", (bcapp::geo.Position_t*)&vOther);
+				try {
+					OpenProperties(vList, "East");
+					vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "West"));
+					Form vDialog = Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == "2 selected");
+					Control vTab = vDialog.Controls.Find("BulkEditWaypointPropertiesTab_t", true).Single();
+					Func<string, TextBox> vBox = aName => (TextBox)vTab.Controls.Find(aName, true).Single();
+					Assert.Equal(new[] { "East", "West" }, vBox("mNameText").Text.Split(new[] { ", " }, StringSplitOptions.None).OrderBy(aName => aName));
+					Assert.Equal("(multiple values)", vBox("mPosition").Text);
+					vBox("mElevation").Text = bcapp::Module1.FormatElevation(300.0);
+					Raise(vBox("mElevation"), "OnValidating", new System.ComponentModel.CancelEventArgs());
+					Assert.Equal(300.0, bcapp::Module1.UserItemOf(vEast).Altitude, 0);
+					Assert.Equal(300.0, bcapp::Module1.UserItemOf(vWest).Altitude, 0);
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.GetSelection().Clear();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vEast);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vWest);
 				}
 			});
 		}

@@ -71,7 +71,7 @@ namespace bc
         {
             List<WaypointTag_t> waypoints = Waypoints();
             mNameText.Text = string.Join(", ", waypoints.ConvertAll(waypoint => waypoint.Name).ToArray());
-            mPosition.Text = Shared(waypoints, waypoint => waypoint.Position.ToString(), out mHasMultiPosition);
+            mPosition.Text = Shared(waypoints, waypoint => Module1.FormatPositionWithGeoSettings(waypoint.Position), out mHasMultiPosition);
             mElevation.Text = mDefaultElevation = Shared(waypoints, waypoint => Module1.FormatElevation(waypoint.Altitude), out mHasMultiElevation);
             mDepth.Text = mDefaultDepth = Shared(waypoints, waypoint => Module1.FormatDepth(waypoint.Depth), out mHasMultiDepth);
             mProximity.Text = mDefaultProximity = Shared(waypoints, waypoint => Module1.FormatDistance(waypoint.Proximity), out mHasMultiProximity);

@@ -16,6 +16,12 @@ namespace bc
         private string mMultiValueStr;
         private List<WaypointTag_t> mWaypoints;
 
+        public BulkNotesPropertyPage_t()
+        {
+            mMultiValueStr = "(multiple values)";
+            InitializeComponent();
+        }
+
         public override void ClearControl()
         {
             Unregister();

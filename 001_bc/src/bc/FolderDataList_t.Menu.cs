@@ -254,9 +254,10 @@ namespace bc
 		}
 
 		/// <summary>
-		/// The list follows a selection made elsewhere (the map, next and previous): the row of
-		/// the active waypoint, route or track becomes the one selected row and is scrolled into
-		/// view; an empty selection leaves no row selected. mUpdatingSelection keeps the rows'
+		/// The list follows a selection made elsewhere (the map, next and previous) or rows that
+		/// changed (paste, import): every selected item's row is selected and the active
+		/// waypoint's, route's or track's is scrolled into view; an empty selection leaves no row
+		/// selected. mUpdatingSelection keeps the rows'
 		/// own selection changes from being pushed back into the selection.
 		/// </summary>
 		private unsafe void PerformSelectionChange()
@@ -290,7 +291,7 @@ namespace bc
 					}
 				}
 			}
-			if (vActiveIndex >= 0 && SelectedIndices.Contains(vActiveIndex))
+			if (vActiveIndex >= 0 && SelectedIndices.Contains(vActiveIndex) && SelectedIndices.Count == Module1.GetSelection().size())
 			{
 				UpdateStatusLabel();
 				return;
@@ -299,9 +300,16 @@ namespace bc
 			try
 			{
 				SelectedIndices.Clear();
+				System.Collections.Generic.List<object> vSelected = vActive == null ? new System.Collections.Generic.List<object>() : Module1.GetSelection().SelectedTags();
+				for (int vIndex = 0; vIndex < VirtualListSize; ++vIndex)
+				{
+					if (vSelected.Contains(mCache.GetItem(vIndex).Tag))
+					{
+						SelectedIndices.Add(vIndex);
+					}
+				}
 				if (vActiveIndex >= 0)
 				{
-					SelectedIndices.Add(vActiveIndex);
 					EnsureVisible(vActiveIndex);
 				}
 			}

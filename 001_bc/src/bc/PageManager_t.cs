@@ -544,7 +544,7 @@ namespace bc
       // current size is filed under the old kind before it is replaced below.
       this.SaveDialogProperties();
       // When no route is active, the tabs, title and data type are left exactly as they were.
-      if (Module1.GetActiveData().ActiveRouteIsKnown())
+      if (Module1.GetActiveData().ActiveRouteIsKnown() && !this.DisplaySeveral())
       {
         RouteTag_t routeTag_t = RouteTag_t.Route(Module1.GetActiveData().ActiveRouteId());
         this.UserDataName = routeTag_t.Name;
@@ -582,7 +582,7 @@ namespace bc
     {
       this.mSuspendUpdate = true;
       this.SaveDialogProperties();
-      if (Module1.GetActiveData().ActiveTrackIsKnown())
+      if (Module1.GetActiveData().ActiveTrackIsKnown() && !this.DisplaySeveral())
       {
         TrackTag_t trackTag_t = TrackTag_t.Track(Module1.GetActiveData().ActiveTrackId());
         this.UserDataName = trackTag_t.Name;
@@ -728,7 +728,7 @@ namespace bc
     {
       this.mSuspendUpdate = true;
       this.SaveDialogProperties();
-      if (Module1.GetActiveData().ActiveWaypointIsKnown())
+      if (Module1.GetActiveData().ActiveWaypointIsKnown() && !this.DisplaySeveral())
       {
         WaypointTag_t waypointTag_t = WaypointTag_t.Waypoint(Module1.GetActiveData().ActiveWaypointId());
         int symbol = waypointTag_t.Id->Symbol_Id();
@@ -779,6 +779,55 @@ namespace bc
         this.DisplayTabPages(null);
         this.mCurrentDataType = PageManager_t.DataType_t.eNone;
       }
+      else if (!this.mSuspendUpdate && !this.DisplaySeveral() && this.mCurrentDataType >= PageManager_t.DataType_t.eBulkWaypoint && this.mCurrentDataType <= PageManager_t.DataType_t.eBulkOverlay)
+      {
+        // Down to one item: its own pages again.
+        this.ActiveRouteChanged();
+        this.ActiveTrackChanged();
+        this.ActiveWaypointChanged();
+      }
+    }
+
+    /// <summary>
+    /// Several items of one kind selected show together on the data page's bulk tab (waypoints
+    /// with their shared notes too), under the size kept for bulk editing; false otherwise.
+    /// </summary>
+    private bool DisplaySeveral()
+    {
+      List<object> tags = Module1.GetSelection().SelectedTags();
+      List<WaypointTag_t> waypoints = tags.FindAll(tag => tag is WaypointTag_t).ConvertAll(tag => (WaypointTag_t)tag);
+      List<RouteTag_t> routes = tags.FindAll(tag => tag is RouteTag_t).ConvertAll(tag => (RouteTag_t)tag);
+      List<TrackTag_t> tracks = tags.FindAll(tag => tag is TrackTag_t).ConvertAll(tag => (TrackTag_t)tag);
+      int count = (int)Module1.GetSelection().size();
+      if (count < 2 || (waypoints.Count != count && routes.Count != count && tracks.Count != count))
+      {
+        return false;
+      }
+      this.SaveDialogProperties();
+      this.UserDataName = Module1.GetSelection().StatusString();
+      List<TabPage> list = new List<TabPage>();
+      list.Add(this.mDataPropertiesPage);
+      if (waypoints.Count == count)
+      {
+        this.mDataPropertiesPage.Display(waypoints, false);
+        this.mBulkNotesPage.ClearControl();
+        this.mBulkNotesPage.Init(waypoints);
+        list.Add(this.mBulkNotesPage);
+        this.mCurrentDataType = PageManager_t.DataType_t.eBulkWaypoint;
+      }
+      else if (routes.Count == count)
+      {
+        this.mDataPropertiesPage.Display(routes);
+        this.mCurrentDataType = PageManager_t.DataType_t.eBulkRoute;
+      }
+      else
+      {
+        this.mDataPropertiesPage.Display(tracks);
+        this.mCurrentDataType = PageManager_t.DataType_t.eBulkTrack;
+      }
+      this.DisplayTabPages(list);
+      this.UpdateDialogProperties();
+      return true;
     }
 
     /// <summary>

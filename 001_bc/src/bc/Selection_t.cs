@@ -253,5 +253,26 @@ namespace bc
         {
             return Module1.GetSubSelectedTrackId(mImpl);
         }
+
+        /// <summary>The tags of the selected waypoints, routes and tracks (each item has one tag).</summary>
+        public System.Collections.Generic.List<object> SelectedTags()
+        {
+            System.Collections.Generic.List<object> tags = new System.Collections.Generic.List<object>();
+            gdb.Database_t* database_t = (gdb.Database_t*)Module1.@new(Module1.SizeOfDatabase());
+            try
+            {
+                Module1.ConstructDatabase(database_t);
+                BuildSelectionDatabase(database_t);
+                Module1.ForEachWaypoint(database_t, (aId, aWaypoint) => tags.Add(WaypointTag_t.Waypoint((gdb.WaypointId_t*)aId)));
+                Module1.ForEachRoute(database_t, (aId, aRoute) => tags.Add(RouteTag_t.Route((gdb.RouteId_t*)aId)));
+                Module1.ForEachTrack(database_t, (aId, aTrack) => tags.Add(TrackTag_t.Track((gdb.TrackId_t*)aId)));
+            }
+            finally
+            {
+                Module1.DestroyDatabase(database_t);
+                Module1.delete(database_t);
+            }
+            return tags;
+        }
     }
 }
