@@ -1085,6 +1085,7 @@ internal unsafe partial class Module1
 			{
 				UserItem_t vItemCopy = CopyUserItem(vTable, vItem.Key, UserItemName((void*)vItem.Key));
 				UserTable(vTable, vCopy)[vItemCopy.Id] = vItemCopy.Item;
+				EngineStandIn_t.Keep("ClipboardSource", vItemCopy.Id, vItem.Key);
 			}
 		}
 		EngineStandIn_t.Keep("ClipboardText", null, aTextToAppend);
@@ -1112,7 +1113,11 @@ internal unsafe partial class Module1
 		return false;
 	}
 
-	/// <summary>New copies of the clipboard's items into aData (so each paste adds items).</summary>
+	/// <summary>
+	/// New copies of the clipboard's items into aData (so each paste adds items), but a library item
+	/// copied and still there comes itself: a list it is pasted into then holds it (MergeDatabase),
+	/// the library gets a copy.
+	/// </summary>
 	internal static bool PasteFromClipboard(gdb.Database_t* aData)
 	{
 		if (!ClipboardHasData())
@@ -1124,6 +1129,12 @@ internal unsafe partial class Module1
 		{
 			foreach (IntPtr vId in UserTable(vTable, vCopy).Keys)
 			{
+				IntPtr vSource = EngineStandIn_t.Answer<IntPtr>("ClipboardSource", vId);
+				if (UserTable(vTable, StoreDatabase(GetDataStore())).ContainsKey(vSource))
+				{
+					UserTable(vTable, aData)[vSource] = UserTable(vTable, StoreDatabase(GetDataStore()))[vSource];
+					continue;
+				}
 				UserItem_t vItem = CopyUserItem(vTable, vId, UserItemName((void*)vId));
 				UserTable(vTable, aData)[vItem.Id] = vItem.Item;
 			}

@@ -93,5 +93,58 @@ namespace Tests.bc {
 				}
 			});
 		}
+
+		/// <summary>
+		/// Library items pasted into a list, or dragged there from the data list, are in the list
+		/// and still once in the library; removed from the list together, the library keeps them.
+		/// </summary>
+		[Fact]
+		public void LibraryItemsPastedOrDroppedIntoAListAreInItAndOnceInTheLibrary() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				Selection_t vSelection = bcapp::Module1.GetSelection();
+				DisplayGroup_t vAllData = bcapp::Module1.qvp().AllData;
+				DisplayGroup_t vList = ((ListTag_t)vAllData).CreateChild("Gathered");
+				Func<DisplayGroup_t, System.Collections.Generic.ICollection<IntPtr>> vItems = aGroup => bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(aGroup.DataStore)).Keys;
+				long vPosition = 0;
+				IntPtr[] vIds = { (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Ash", (bcapp::geo.Position_t*)&vPosition), (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Elm", (bcapp::geo.Position_t*)&vPosition) };
+				int vInLibrary = vItems(vAllData).Count;
+				FolderDataList_t vRows = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				Action vSelectBoth = () => {
+					vSelection.SelectDisplayGroup(vAllData.Id);
+					vRows.DataCache.CurrentFilter = DataFilterType_t.eAll;
+					vRows.SelectedIndices.Clear();
+					foreach (int vIndex in Enumerable.Range(0, vRows.VirtualListSize).Where(aIndex => new[] { "Ash", "Elm" }.Contains(vRows.DataCache.CurrentCache.Keys[aIndex].Key)))
+						vRows.SelectedIndices.Add(vIndex);
+				};
+				try {
+					vSelectBoth();
+					Assert.True(bcapp::Module1.GetUserDataEditor().Copy());
+					vSelection.SelectDisplayGroup(vList.Id);
+					bcapp::Module1.GetUserDataEditor().Paste();
+					Assert.True(vItems(vList).OrderBy(aId => (long)aId).SequenceEqual(vIds.OrderBy(aId => (long)aId)));
+					Assert.Equal(vInLibrary, vItems(vAllData).Count);
+
+					vRows.SelectedIndices.Add(0);
+					vRows.SelectedIndices.Add(1);
+					Assert.True(bcapp::Module1.GetUserDataEditor().RemoveSelectedData());
+					Assert.Empty(vItems(vList));
+
+					vSelectBoth();
+					FolderList_t vFolders = (FolderList_t)aMainForm.Controls.Find("mFolderList", true).Single();
+					System.Drawing.Rectangle vTarget = vFolders.Items.Cast<ListViewItem>().Single(aItem => aItem.Tag == vList).Bounds;
+					System.Drawing.Point vAt = vFolders.PointToScreen(new System.Drawing.Point(vTarget.X + 5, vTarget.Y + vTarget.Height / 2));
+					DragEventArgs vDrop = new DragEventArgs(new DataObject(new DisplayGroupDataDragDrop_t(vAllData.Id, new System.Collections.Generic.List<UserDataKey_t>())), 0, vAt.X, vAt.Y, DragDropEffects.All, DragDropEffects.Link);
+					typeof(FolderList_t).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vFolders, new object[] { vDrop });
+					Assert.True(vItems(vList).OrderBy(aId => (long)aId).SequenceEqual(vIds.OrderBy(aId => (long)aId)));
+					Assert.Equal(vInLibrary, vItems(vAllData).Count);
+				}
+				finally {
+					vSelection.Clear();
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+					foreach (IntPtr vId in vIds)
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vId);
+				}
+			});
+		}
 	}
 }

@@ -367,6 +367,41 @@ namespace bc
         }
 
         /// <summary>
+        /// Data dragged from the data list (the selection) goes to the group under the pointer as
+        /// Send To takes it there; a move (Shift, or onto All Data) takes it out of its own list.
+        /// </summary>
+        protected override unsafe void OnDragDrop(DragEventArgs e)
+        {
+            base.OnDragDrop(e);
+            mScrollTimer.Stop();
+            Point lPoint = PointToClient(new Point(e.X, e.Y));
+            ListViewItem lListViewItem = GetItemAt(lPoint.X, lPoint.Y);
+            if (lListViewItem == null || !e.Data.GetDataPresent(typeof(DisplayGroupDataDragDrop_t)) || (e.Effect & (DragDropEffects.Copy | DragDropEffects.Link | DragDropEffects.Move)) == 0)
+                return;
+
+            DisplayGroup_t lTarget = (DisplayGroup_t)lListViewItem.Tag;
+            if (e.Effect != DragDropEffects.Move || lTarget != Module1.GetDisplayDatabase().AllData)
+            {
+                gdb.Database_t* lData = (gdb.Database_t*)Module1.@new(Module1.SizeOfDatabase());
+                try
+                {
+                    Module1.ConstructDatabase(lData);
+                    Module1.GetSelection().BuildSelectionDatabase(lData);
+                    Module1.GetUserDataEditor().SendDataToGroup(Module1.GetSelection().SelectedDisplayGroup(), lData, lTarget);
+                }
+                finally
+                {
+                    Module1.DestroyDatabase(lData);
+                    Module1.delete(lData);
+                }
+            }
+            if (e.Effect == DragDropEffects.Move)
+            {
+                Module1.GetUserDataEditor().RemoveSelectedData();
+            }
+        }
+
+        /// <summary>
         /// Works out the drop effect for the data format and the target. The effect starts as None,
         /// so every path that does not set it refuses the drop. Dragging within one font height of
         /// the top or bottom edge scrolls instead of dropping.

@@ -1,6 +1,7 @@
 using Globals = Module1;
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
@@ -398,6 +399,8 @@ namespace bc
                 Point point = new Point(e.X - num2, e.Y - num);
                 Size size = SystemInformation.DragSize;
                 mDragDropBox = new Rectangle(point, size);
+                // Mono keeps only the pressed row selected; a drag takes all the rows selected before.
+                mDragRows = item.Selected ? new System.Collections.Generic.List<int>(SelectedIndices.Cast<int>()) : null;
                 // Mono begins its label edit inside a press on the selected row, where showing its
                 // box handles the release too early: the edit waits for a double-click's time
                 // without a double-click (HandleSuspendLabelEditTimerTick), as on Windows.
@@ -415,6 +418,30 @@ namespace bc
             {
                 mDragDropBox = Rectangle.Empty;
                 Globals.GetSelection().Clear();
+            }
+        }
+
+        /// <summary>
+        /// A row pressed and dragged out of the drag box drags the selected rows' data (the
+        /// selection) to another list or a route.
+        /// </summary>
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            if ((e.Button & MouseButtons.Left) != 0 && !mDragDropBox.IsEmpty && !mDragDropBox.Contains(e.X, e.Y) && SelectedIndices.Count > 0)
+            {
+                mDragDropBox = Rectangle.Empty;
+                foreach (int index in mDragRows ?? new System.Collections.Generic.List<int>())
+                {
+                    SelectedIndices.Add(index);
+                }
+                System.Collections.Generic.List<UserDataKey_t> keys = new System.Collections.Generic.List<UserDataKey_t>();
+                foreach (int index in SelectedIndices)
+                {
+                    object tag = mCache.GetItem(index).Tag;
+                    keys.Add(tag is WaypointTag_t ? UserDataKeyFactory_t.CreateKey((WaypointTag_t)tag) : tag is RouteTag_t ? UserDataKeyFactory_t.CreateKey((RouteTag_t)tag) : UserDataKeyFactory_t.CreateKey((TrackTag_t)tag));
+                }
+                DoDragDrop(new DisplayGroupDataDragDrop_t(Globals.GetSelection().SelectedDisplayGroup().Id, keys), DragDropEffects.Copy | DragDropEffects.Link | DragDropEffects.Move);
             }
         }
 
@@ -1656,6 +1683,7 @@ namespace bc
         /// released.
         /// </summary>
         private Rectangle mDragDropBox;
+        private System.Collections.Generic.List<int> mDragRows;
 
         private System.Windows.Forms.Timer mHoverTimer;
 
