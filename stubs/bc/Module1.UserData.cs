@@ -89,13 +89,7 @@ internal unsafe partial class Module1
 	internal static string ActiveStatusText(string aTable, void* aId)
 	{
 		UserItem_t vItem = aId == null ? null : ResolveUserItem(aTable, aId);
-		double vLength = 0.0;
-		for (int vIndex = 1; vItem != null && vIndex < vItem.Points.Count; vIndex++)
-		{
-			long vFrom = vItem.Points[vIndex - 1], vTo = vItem.Points[vIndex];
-			vLength += PositionDistance((geo.Position_t*)&vFrom, (geo.Position_t*)&vTo);
-		}
-		return vItem == null ? string.Empty : UserItemName(aId) + "  " + FormatDistance(vLength);
+		return vItem == null ? string.Empty : UserItemName(aId) + "  " + FormatDistance(PathLength(vItem.Points));
 	}
 
 	/// <summary>A copy of the id in new memory, with its own copy of the key.</summary>

@@ -300,7 +300,7 @@ namespace bc
 			try
 			{
 				SelectedIndices.Clear();
-				System.Collections.Generic.List<object> vSelected = vActive == null ? new System.Collections.Generic.List<object>() : Module1.GetSelection().SelectedTags();
+				System.Collections.Generic.HashSet<object> vSelected = new System.Collections.Generic.HashSet<object>(vActive == null ? new System.Collections.Generic.List<object>() : Module1.GetSelection().SelectedTags());
 				for (int vIndex = 0; vIndex < VirtualListSize; ++vIndex)
 				{
 					if (vSelected.Contains(mCache.GetItem(vIndex).Tag))
