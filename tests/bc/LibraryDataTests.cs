@@ -98,16 +98,7 @@ namespace Tests.bc {
 
 				// A click selects the row (Mono then raises every row as deselected); a left click on
 				// the selected row opens the edit box once a double-click's time has passed.
-				Action<MouseButtons> vClick = aButton => {
-					Control vRows = (Control)typeof(ListView).GetField("item_control", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(vList);
-					Rectangle vRow = vList.Items[Array.IndexOf(Listed(vList), vName + " 1")].Bounds;
-					MouseEventArgs vPress = new MouseEventArgs(aButton, 1, vRow.X + 40, vRow.Y + vRow.Height / 2, 0);
-					Cursor.Position = vRows.PointToScreen(vPress.Location);
-					Raise(vRows, "OnMouseDown", vPress);
-					Raise(vRows, "OnMouseUp", vPress);
-					System.Threading.Thread.Sleep(SystemInformation.DoubleClickTime + 100);
-					Application.DoEvents();
-				};
+				Action<MouseButtons> vClick = aButton => ClickRow(vList, Array.IndexOf(Listed(vList), vName + " 1"), aButton);
 				vClick(MouseButtons.Left);
 				Assert.Equal(1u, vSelection.size());
 				vClick(MouseButtons.Right);
@@ -166,6 +157,18 @@ namespace Tests.bc {
 					}
 				}
 			});
+		}
+
+		/// <summary>A press and release on a list's row, as Mono's list takes them, then a double-click's time.</summary>
+		internal static void ClickRow(ListView aList, int aIndex, MouseButtons aButton) {
+			Control vRows = (Control)typeof(ListView).GetField("item_control", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(aList);
+			Rectangle vRow = aList.Items[aIndex].Bounds;
+			MouseEventArgs vPress = new MouseEventArgs(aButton, 1, vRow.X + 40, vRow.Y + vRow.Height / 2, 0);
+			Cursor.Position = vRows.PointToScreen(vPress.Location);
+			Raise(vRows, "OnMouseDown", vPress);
+			Raise(vRows, "OnMouseUp", vPress);
+			System.Threading.Thread.Sleep(SystemInformation.DoubleClickTime + 100);
+			Application.DoEvents();
 		}
 
 			private static void Raise(Control aControl, string aMethod, EventArgs aArgs) {

@@ -51,6 +51,7 @@ namespace bc
         private Timer                                   mSuspendLabelEditTimer;
         private bool                                    mIgnoreSuspendLabelEditTimer;
         private bool                                    mIsEditing;
+        private ListViewItem                            mPendingEditItem;
         private TextBox                                 mEditTextBox;
         private Dictionary<Guid, FolderListItem_t>      mItemsDictionary;
         private Timer                                   mSizeChangedTimer;
@@ -270,6 +271,7 @@ namespace bc
             base.OnMouseUp(e);
 
             mDragDropBox = Rectangle.Empty;
+            LabelEdit = true;
         }
 
         /// <summary>
@@ -363,6 +365,20 @@ namespace bc
             else
             {
                 mDragDropBox = Rectangle.Empty;
+            }
+
+            // Mono begins its label edit inside a press on a row, where its message loop loses the
+            // pressed row: the edit waits for a double-click's time after a left press on the
+            // selected row (HandleSuspendLabelEditTimerTick), as on Windows; OnMouseUp turns it on.
+            mPendingEditItem = null;
+            if (lListViewItem != null && LabelEdit)
+            {
+                LabelEdit = false;
+                if (e.Button == MouseButtons.Left && e.Clicks == 1 && lListViewItem == mSelectedItem && !mSuspendLabelEditTimer.Enabled)
+                {
+                    mPendingEditItem = lListViewItem;
+                    mSuspendLabelEditTimer.Start();
+                }
             }
         }
 
@@ -2143,6 +2159,7 @@ namespace bc
 
             if (mSelectedItem != null)
             {
+                LabelEdit = true;
                 mSelectedItem.BeginEdit();
             }
         }
@@ -2465,6 +2482,12 @@ namespace bc
                                                      EventArgs e)
         {
             mSuspendLabelEditTimer.Stop();
+            if (mPendingEditItem != null && mPendingEditItem == mSelectedItem)
+            {
+                LabelEdit = true;
+                mSelectedItem.BeginEdit();
+            }
+            mPendingEditItem = null;
         }
 
         private void HandleOpenTripClicked(Object sender, EventArgs e)
