@@ -160,6 +160,25 @@ internal partial class Module1
 		return vDisplay != null && ViewOf(vDisplay).Shows(DataPositions(aData));
 	}
 
+	/// <summary>The display's zoom levels, 0 (the widest) to gcMaxZoomLevel.</summary>
+	internal static uint GetZoomLevelCount()
+	{
+		return DisplayView_t.gcMaxZoomLevel + 1;
+	}
+
+	/// <summary>A level is named by the distance (in the distance units) that 100 pixels span on the equator at it.</summary>
+	internal static unsafe Standard.NativeString* GetZoomLevelName(uint aLevel)
+	{
+		string vName = FormatDistance(100 * 360.0 / 256.0 / Math.Pow(2.0, aLevel) * Math.PI / 180.0 * 6371008.8);
+		IntPtr vString = EngineStandIn_t.Answer<IntPtr>("ZoomLevelName", vName);
+		if (vString == IntPtr.Zero)
+		{
+			vString = (IntPtr)NewNativeString(vName);
+			EngineStandIn_t.Keep("ZoomLevelName", vName, vString);
+		}
+		return (Standard.NativeString*)vString;
+	}
+
 	/// <summary>The great-circle distance between two positions, in metres (a sphere of the earth's mean radius).</summary>
 	internal static unsafe double PositionDistance(geo.Position_t* aFrom, geo.Position_t* aTo)
 	{

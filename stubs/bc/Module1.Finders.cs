@@ -844,25 +844,6 @@ internal unsafe partial class Module1
 		ShowPositions(new List<long> { *(long*)aPosition.NativePosition }, false);
 	}
 
-	/// <summary>The map's zoom levels: the names kept for them ("ZoomLevelNames"); none kept, none.</summary>
-	internal static uint GetZoomLevelCount()
-	{
-		List<string> vNames = EngineStandIn_t.Answer<List<string>>("ZoomLevelNames", null);
-		return vNames == null ? 0u : (uint)vNames.Count;
-	}
-
-	internal static Standard.NativeString* GetZoomLevelName(uint aLevel)
-	{
-		IntPtr vName = EngineStandIn_t.Answer<IntPtr>("ZoomLevelName", aLevel);
-		if (vName == IntPtr.Zero)
-		{
-			List<string> vNames = EngineStandIn_t.Answer<List<string>>("ZoomLevelNames", null);
-			vName = (IntPtr)NewNativeString(vNames != null && aLevel < (uint)vNames.Count ? vNames[(int)aLevel] : string.Empty);
-			EngineStandIn_t.Keep("ZoomLevelName", aLevel, vName);
-		}
-		return (Standard.NativeString*)vName;
-	}
-
 	/// <summary>The warning kept for the overlay under the product selection; none, none.</summary>
 	internal static string JnxOverlayWarning(gdb.JnxOverlayDataId_t* aId, tdb.ProductSelection_t* aSelection)
 	{
@@ -1273,11 +1254,9 @@ internal unsafe partial class Module1
 		}
 	}
 
-	// ---- Track edits from the lists and the map menu: kept for the track.
+	// ---- Track edits from the lists: kept for the track.
 
 	internal static void DivideTrackAt(gdb.Track_t* aTrack, int aIndex) { EngineStandIn_t.Keep("TrackDividedAt", (IntPtr)aTrack, aIndex); }
-	internal static void DeleteTrackPoint(gdb.Track_t* aTrack, geo.Position_t* aPosition, MapDisplay.NearestSearchIntf_t* aSearch) { EngineStandIn_t.Keep("TrackPointDeletedAt", (IntPtr)aTrack, *(long*)aPosition); }
-	internal static void SplitTrackSegment(gdb.Track_t* aTrack, geo.Position_t* aPosition, MapDisplay.NearestSearchIntf_t* aSearch) { EngineStandIn_t.Keep("TrackSplitAt", (IntPtr)aTrack, *(long*)aPosition); }
 
 	/// <summary>The waypoint kept for the position (latitude and longitude as one value); none, null.</summary>
 	internal static Database.WaypointId_t* WaypointAtPosition(geo.Position_t* aPosition, MapDisplay.NearestSearchIntf_t* aSearch)

@@ -7,7 +7,8 @@
 //   Module1.WriteGpxDatabase(aPath, aData);                // writes aData's items as GPX 1.1
 //   GpxFile vGpx = Module1.ReadGpxFile(aPath); Module1.WriteGpxFile(aPath, vGpx); // the file itself
 // Names, positions (semicircles to degrees), route and track points and a waypoint's elevation and
-// notes (the GPX description) go across; a track's segments are read as one line of points.
+// notes (the GPX description) go across; a track's segments are one line of points whose later
+// segments' first points are kept (UserItem_t.SegmentStarts) and begin a segment again on writing.
 // The library's items are kept on disk the same way: Library.gpx in the program's data folder (the
 // folder that Backup and Restore copy) is read at the start-up database check and written again
 // whenever the library's items change.
@@ -37,7 +38,7 @@ internal unsafe partial class Module1
 		return new GpxWaypoint(new GpxLongitude((int)(aPosition >> 32) * cDegreesPerSemicircle), new GpxLatitude((int)aPosition * cDegreesPerSemicircle));
 	}
 
-	private static void AddGpxItem(gdb.Database_t* aData, string aTable, string aName, IEnumerable<GpxWaypoint> aPoints, GpxWaypoint aPosition, string aNotes)
+	private static UserItem_t AddGpxItem(gdb.Database_t* aData, string aTable, string aName, IEnumerable<GpxWaypoint> aPoints, GpxWaypoint aPosition, string aNotes)
 	{
 		UserItem_t vItem = NewUserItem(aTable, aName);
 		vItem.Points.AddRange(aPoints.Select(ToPosition));
@@ -54,6 +55,7 @@ internal unsafe partial class Module1
 		CountPoints(vItem);
 		UserTable(aTable, aData)[vItem.Id] = vItem.Item;
 		CountItems(aData, aTable);
+		return vItem;
 	}
 
 	internal static gdb.Database_t* ReadGpxDatabase(string aFile)
@@ -70,7 +72,8 @@ internal unsafe partial class Module1
 		}
 		foreach (GpxTrack vTrack in vGpx.Tracks)
 		{
-			AddGpxItem(vData, "Tracks", vTrack.Name ?? "Track", vTrack.Segments.SelectMany(aSegment => aSegment.Waypoints), null, vTrack.Description);
+			UserItem_t vItem = AddGpxItem(vData, "Tracks", vTrack.Name ?? "Track", vTrack.Segments.SelectMany(aSegment => aSegment.Waypoints), null, vTrack.Description);
+			vItem.SegmentStarts.UnionWith(vTrack.Segments.Skip(1).Where(aSegment => aSegment.Waypoints.Count > 0).Select(aSegment => ToPosition(aSegment.Waypoints[0])));
 		}
 		return vData;
 	}
@@ -91,8 +94,16 @@ internal unsafe partial class Module1
 		foreach (IntPtr vId in UserTable("Tracks", aData).Keys)
 		{
 			UserItem_t vItem = UserItemOf((void*)vId);
-			GpxTrackSegment vSegment = new GpxTrackSegment(new ImmutableGpxWaypointTable(vItem.Points.Select((aPoint, aIndex) => vItem.Times.Count == vItem.Points.Count ? ToGpxPoint(aPoint).WithTimestampUtc(vItem.Times[aIndex]) : ToGpxPoint(aPoint))), null);
-			vGpx.Tracks.Add(new GpxTrack().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithSegments(ImmutableArray.Create(vSegment)));
+			List<List<GpxWaypoint>> vSegments = new List<List<GpxWaypoint>> { new List<GpxWaypoint>() };
+			for (int vIndex = 0; vIndex < vItem.Points.Count; vIndex++)
+			{
+				if (vIndex > 0 && vItem.SegmentStarts.Contains(vItem.Points[vIndex]))
+				{
+					vSegments.Add(new List<GpxWaypoint>());
+				}
+				vSegments[vSegments.Count - 1].Add(vItem.Times.Count == vItem.Points.Count ? ToGpxPoint(vItem.Points[vIndex]).WithTimestampUtc(vItem.Times[vIndex]) : ToGpxPoint(vItem.Points[vIndex]));
+			}
+			vGpx.Tracks.Add(new GpxTrack().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithSegments(vSegments.Select(aPoints => new GpxTrackSegment(new ImmutableGpxWaypointTable(aPoints), null)).ToImmutableArray()));
 		}
 		WriteGpxFile(aFile, vGpx);
 	}

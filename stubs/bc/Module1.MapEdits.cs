@@ -195,6 +195,35 @@ internal unsafe partial class Module1
 		}
 	}
 
+	// ---- The map menu's track edits at the click.
+
+	/// <summary>The track's point nearest the click goes.</summary>
+	internal static void DeleteTrackPoint(gdb.Track_t* aTrack, geo.Position_t* aPosition, MapDisplay.NearestSearchIntf_t* aSearch)
+	{
+		UserItem_t vTrack = LineItem("Tracks", aTrack);
+		int vIndex = vTrack == null ? -1 : NearestPoint(vTrack.Points, aPosition, aSearch);
+		if (vIndex >= 0)
+		{
+			if (vTrack.Times.Count == vTrack.Points.Count)
+			{
+				vTrack.Times.RemoveAt(vIndex);
+			}
+			vTrack.Points.RemoveAt(vIndex);
+			PointsChanged(vTrack);
+		}
+	}
+
+	/// <summary>The track's segment is cut at the leg under the click: the leg's last point begins a new segment.</summary>
+	internal static void SplitTrackSegment(gdb.Track_t* aTrack, geo.Position_t* aPosition, MapDisplay.NearestSearchIntf_t* aSearch)
+	{
+		UserItem_t vTrack = LineItem("Tracks", aTrack);
+		int vLeg = vTrack == null ? -1 : NearestLeg(vTrack.Points, aPosition, aSearch);
+		if (vLeg >= 0 && vTrack.SegmentStarts.Add(vTrack.Points[vLeg + 1]))
+		{
+			PointsChanged(vTrack);
+		}
+	}
+
 	/// <summary>The library's waypoints, in the order kept.</summary>
 	private static List<UserItem_t> LibraryWaypoints()
 	{

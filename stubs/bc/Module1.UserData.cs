@@ -36,6 +36,8 @@ internal sealed class UserItem_t
 	internal List<long> Points = new List<long>();
 	/// <summary>A track's point times (UTC) where known, one a point.</summary>
 	internal List<DateTime> Times = new List<DateTime>();
+	/// <summary>A track's points (their positions) that begin a segment after the first.</summary>
+	internal HashSet<long> SegmentStarts = new HashSet<long>();
 	internal gdb.Symbol_t Symbol;
 	internal DisplayModeTag_t DisplayMode;
 	internal string Notes = string.Empty;
@@ -439,6 +441,7 @@ internal unsafe partial class Module1
 			vCopy.Altitude = vSource.Altitude;
 			vCopy.Points.AddRange(vSource.Points);
 			vCopy.Times.AddRange(vSource.Times);
+			vCopy.SegmentStarts.UnionWith(vSource.SegmentStarts);
 			vCopy.Symbol = vSource.Symbol;
 			vCopy.DisplayMode = vSource.DisplayMode;
 			vCopy.Notes = vSource.Notes;

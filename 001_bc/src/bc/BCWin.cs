@@ -535,8 +535,9 @@ namespace bc
 
         /// <summary>
         /// The edit tools work on the active data: insert, divide and erase need an active route or
-        /// track, moving a point also works on an active waypoint. The feature they edit is the
-        /// active route, else the active track, else the active waypoint.
+        /// track, moving a point also works on an active waypoint where the feature has that tool
+        /// (an automatic route has none). The feature they edit is the active route, else the
+        /// active track, else the active waypoint.
         /// </summary>
         private void HandleActiveDataChanged()
         {
@@ -557,7 +558,7 @@ namespace bc
             this.InsertToolEnabled = line;
             this.DivideToolEnabled = line;
             this.EraseToolEnabled = line;
-            this.MovePointToolEnabled = line || activeData.ActiveWaypointIsKnown();
+            this.MovePointToolEnabled = (line || activeData.ActiveWaypointIsKnown()) && Module1.qft(this.EditFeatureType, ActionType_t.eMovePoint);
         }
 
         /// <summary>

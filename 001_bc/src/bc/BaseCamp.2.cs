@@ -693,6 +693,11 @@ namespace bc
     {
         private int mInsertPointIndex;
 
+        /// <summary>
+        /// True while AddPoints inserts: the track's update notice is then the insert's own.
+        /// </summary>
+        private bool mAdding;
+
         private readonly NativeInterop.NativeResource mTrackFilter;
 
         private FeatureDrawingUpdateIntf_t mTool;
@@ -803,11 +808,14 @@ namespace bc
 
         /// <summary>
         /// A changed track can make the stored insert index meaningless, so drawing is aborted and
-        /// the index reset.
+        /// the index reset; the insert's own change keeps them (the index moves past its points).
         /// </summary>
         private void HandleTrackUpdated()
         {
-            this.AbortDrawing();
+            if (!this.mAdding)
+            {
+                this.AbortDrawing();
+            }
         }
 
         private void HandleTrackDeleted()

@@ -241,6 +241,10 @@ namespace bc
                 mLButtonDown = false;
             } else if (e.Button == MouseButtons.Right) {
                 mRButtonDown = false;
+                // A right click that did not turn the map opens the map's menu.
+                if (mInitialClickRegion.Contains(e.Location) && !mEditActionInProgress) {
+                    Module1.GetMapToolController().ShowMenu(vControl, e, ToolDomain_t.kMapTools);
+                }
             }
             if (!mLButtonDown && !mRButtonDown) {
                 vControl.Cursor = mOpenCursor;
@@ -262,9 +266,14 @@ namespace bc
 
         /// <summary>
         /// A sideways right drag turns the map, a full panel width being one turn; an upward or
-        /// downward one tilts the 3D view by one degree a pixel.
+        /// downward one tilts the 3D view by one degree a pixel. Moves inside the click region are
+        /// not yet a drag.
         /// </summary>
         private void SetNewAngle(Point aPoint, ToolTarget_t aTarget) {
+            if (mInitialClickRegion.Contains(aPoint)) {
+                return;
+            }
+            mInitialClickRegion = Rectangle.Empty;
             int vWidth = Math.Max(1, aTarget.Control.Width);
             float vBearing = (aPoint.X - mLastHandPoint.X) * 360f / vWidth;
             float vPitch = aTarget.Controller.Is3DViewControl() ? (float)(mLastHandPoint.Y - aPoint.Y) : 0f;

@@ -333,8 +333,8 @@ namespace bc
 				Rectangle rectangle = new Rectangle((this.mBearingBackground.Width - this.mPanBackground.Width) / 2, (this.mBearingBackground.Height - this.mPanBackground.Height) / 2, this.mPanBackground.Width, this.mPanBackground.Height);
 				panPath.AddArc(rectangle, 0f, 360f);
 				panPath.CloseFigure();
-				// The centre is cut out of the ring so clicks there go to the pan buttons
-				// underneath, not the bearing drag.
+				// The centre is cut out of the ring so clicks there go to the pan buttons, not
+				// the bearing drag.
 				Region region = new Region(this.mBearingRing.ClientRectangle);
 				region.Exclude(panPath);
 				this.mBearingRing.Region = region;

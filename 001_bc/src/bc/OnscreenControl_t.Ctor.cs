@@ -45,7 +45,8 @@ namespace bc
 			mBearingRing.MouseDoubleClick += new MouseEventHandler(HandleBearingMouseDoubleClick);
 			mBearingRing.MouseEnter += new EventHandler(HandleBearingMouseEnter);
 			mBearingRing.MouseLeave += new EventHandler(HandleBearingMouseLeave);
-			// The pan buttons lie under the ring's hole, one a side of the pan disk.
+			// The pan buttons lie in the ring's hole, one a side of the pan disk, added before the
+			// ring so that they are above it.
 			int vOffset = (gcRingSize - gcPanSize) / 2;
 			int vButton = gcPanSize / 3;
 			mUpButton = CreatePanButton(vOffset + vButton, vOffset, vButton, new EventHandler(HandleUpClick));
@@ -73,11 +74,11 @@ namespace bc
 			mZoomSlider.Bounds = new Rectangle((gcRingSize - gcSliderBreadth) / 2, vTop, gcSliderBreadth, gcSliderLength);
 			FillZoomLevels();
 			mZoomSlider.SelectedIndexChanged += new EventHandler(HandleZoomIndexChanged);
-			Controls.Add(mBearingRing);
 			Controls.Add(mUpButton);
 			Controls.Add(mDownButton);
 			Controls.Add(mLeftButton);
 			Controls.Add(mRightButton);
+			Controls.Add(mBearingRing);
 			Controls.Add(mPitchSlider);
 			Controls.Add(mZoomSlider);
 			Size = new Size(gcRingSize, vTop + gcSliderLength);

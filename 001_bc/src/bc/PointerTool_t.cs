@@ -8,7 +8,7 @@ namespace bc
 	/// The selection tool: it moves nothing, and on each target panel a popup list shows and
 	/// picks the data under the pointer.
 	/// </summary>
-	internal class PointerTool_t : Tool_t
+	internal class PointerTool_t : PanningTool_t
 	{
 		private readonly Dictionary<Panel, PopupList_t> mPopupLists;
 
@@ -19,6 +19,7 @@ namespace bc
 
 		protected override void RegisterHandlers(Panel aControl)
 		{
+			base.RegisterHandlers(aControl);
 			PopupList_t vPopupList = new PopupList_t(mTargets[aControl]);
 			vPopupList.Initialize();
 			if (mPopupLists.ContainsKey(aControl))
@@ -30,6 +31,7 @@ namespace bc
 
 		protected override void UnregisterHandlers(Panel aControl)
 		{
+			base.UnregisterHandlers(aControl);
 			if (mPopupLists.ContainsKey(aControl))
 			{
 				mPopupLists[aControl]?.Dispose();

@@ -12,7 +12,7 @@ namespace bc
 	/// path, whose length to the pointer the status bar shows while it lasts. Escape, or leaving
 	/// the tool, ends the measurement.
 	/// </summary>
-	internal class Ruler_t : Tool_t
+	internal class Ruler_t : PanningTool_t
 	{
 		private readonly Dictionary<Panel, RubberBandIntf_t> mRubberBands;
 		private readonly List<long> mLegs;
@@ -143,6 +143,7 @@ namespace bc
 
 		protected override void RegisterHandlers(Panel aControl)
 		{
+			base.RegisterHandlers(aControl);
 			aControl.MouseDown += new MouseEventHandler(HandleMouseDown);
 			aControl.MouseMove += new MouseEventHandler(HandleMouseMove);
 			aControl.KeyDown += new KeyEventHandler(HandleKeyDown);
@@ -150,6 +151,7 @@ namespace bc
 
 		protected override void UnregisterHandlers(Panel aControl)
 		{
+			base.UnregisterHandlers(aControl);
 			aControl.MouseDown -= new MouseEventHandler(HandleMouseDown);
 			aControl.MouseMove -= new MouseEventHandler(HandleMouseMove);
 			aControl.KeyDown -= new KeyEventHandler(HandleKeyDown);

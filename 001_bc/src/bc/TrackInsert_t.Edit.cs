@@ -43,7 +43,16 @@ namespace bc
 			{
 				return false;
 			}
-			int vInserted = Module1.InsertTrackPoints(Module1.GetActiveData().ActiveTrack(), mInsertPointIndex, aPolyline);
+			mAdding = true;
+			int vInserted;
+			try
+			{
+				vInserted = Module1.InsertTrackPoints(Module1.GetActiveData().ActiveTrack(), mInsertPointIndex, aPolyline);
+			}
+			finally
+			{
+				mAdding = false;
+			}
 			mInsertPointIndex += vInserted;
 			return vInserted > 0;
 		}

@@ -140,6 +140,11 @@ namespace bc
             }
         }
 
+        protected override bool RightClickShowsMenu()
+        {
+            return false;
+        }
+
         protected override void RegisterHandlers(Panel aControl)
         {
             base.RegisterHandlers(aControl);
