@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using bcapp::bc;
+using NetTopologySuite.IO;
 using Xunit;
 
 namespace Tests.bc {
@@ -22,9 +23,12 @@ namespace Tests.bc {
 			return bcapp::Module1.ViewOf(View(aMainForm).Display());
 		}
 
+		private static ToolStripMenuItem Item(MainForm_t aMainForm, string aItemName) {
+			return aMainForm.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Select(aMenu => Find(aMenu, aItemName)).First(aFound => aFound != null);
+		}
+
 		private static void Click(MainForm_t aMainForm, string aItemName) {
-			ToolStripMenuItem vItem = aMainForm.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Select(aMenu => Find(aMenu, aItemName)).First(aFound => aFound != null);
-			vItem.PerformClick();
+			Item(aMainForm, aItemName).PerformClick();
 		}
 
 		private static ToolStripMenuItem Find(ToolStripMenuItem aMenu, string aName) {
@@ -88,6 +92,8 @@ namespace Tests.bc {
 				Press(vView, 100, 100);
 				Press(vView, 150, 120);
 				Press(vView, 200, 160);
+				// An automatic route has no Move Point tool.
+				Assert.False(Item(aMainForm, "mMovePointMenuItem").Enabled);
 
 				System.IntPtr vRoute = Library("Routes").Keys.Single(aId => !vBefore.Contains(aId));
 				Assert.Equal(3, bcapp::Module1.UserItemOf((void*)vRoute).Points.Count);
@@ -220,6 +226,79 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>The track tool draws a track through the view's points (x, y pairs); the new track.</summary>
+		private static System.IntPtr DrawTrack(MainForm_t aMainForm, params int[] aPoints) {
+			HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Tracks").Keys);
+			Click(aMainForm, "mPanToolMenuItem");
+			Click(aMainForm, "mTrackToolMenuItem");
+			for (int vIndex = 0; vIndex < aPoints.Length; vIndex += 2) {
+				Press(View(aMainForm), aPoints[vIndex], aPoints[vIndex + 1]);
+			}
+			Escape(View(aMainForm));
+			return Library("Tracks").Keys.Single(aId => !vBefore.Contains(aId));
+		}
+
+		/// <summary>A right click of the pan tool opens the map's menu there; the item of that name is clicked.</summary>
+		private static void MapMenu(MainForm_t aMainForm, int aX, int aY, string aItemName) {
+			Click(aMainForm, "mPanToolMenuItem");
+			Mouse(View(aMainForm), "MouseDown", aX, aY, 0, MouseButtons.Right);
+			Mouse(View(aMainForm), "MouseUp", aX, aY, 0, MouseButtons.Right);
+			ContextMenuStrip vMenu = (ContextMenuStrip)typeof(ToolBelt_t).GetField("mMapContextMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(bcapp::Module1.vbv());
+			Assert.True(vMenu.Visible);
+			vMenu.Items.OfType<ToolStripMenuItem>().Single(aItem => aItem.Name == aItemName).PerformClick();
+			vMenu.Close();
+		}
+
+		[Fact]
+		public void TheMapMenusDeleteTrackPointTakesOutTheActiveTracksPointAtTheRightClick() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				System.IntPtr vTrack = DrawTrack(aMainForm, 100, 100, 200, 100, 300, 100);
+				MapMenu(aMainForm, 201, 102, "mDeleteTrackPointItem");
+				Assert.Equal(new[] { At(Display(aMainForm), 100, 100), At(Display(aMainForm), 300, 100) }, Points(vTrack));
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
+			});
+		}
+
+		[Fact]
+		public void TheMapMenusSplitTrackSegmentCutsTheActiveTracksSegmentAtTheRightClickedLegInLibraryGpx() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				Assert.True(bcapp::Module1.CheckGfiDatabase(null));
+				System.IntPtr vTrack = DrawTrack(aMainForm, 100, 100, 200, 100, 300, 100);
+				MapMenu(aMainForm, 250, 102, "mSplitTrackSegmentItem");
+				GpxFile vLibrary = bcapp::Module1.ReadGpxFile(System.IO.Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx"));
+				GpxTrack vWritten = vLibrary.Tracks.Single(aTrack => aTrack.Name == bcapp::Module1.UserItemName((void*)vTrack));
+				Assert.Equal(new[] { 2, 1 }, vWritten.Segments.Select(aSegment => aSegment.Waypoints.Count));
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
+			});
+		}
+
+		[Fact]
+		public void TheMapMenusInsertPointInsertsAtTheRightClickAndTheNextClickThenGivesThePanToolBack() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				bcapp::DisplayView_t vDisplay = Display(aMainForm);
+				System.IntPtr vTrack = DrawTrack(aMainForm, 100, 100, 200, 100, 300, 100);
+				MapMenu(aMainForm, 150, 101, "mInsertPointItem");
+				Press(View(aMainForm), 150, 150);
+				Assert.Equal(new[] { At(vDisplay, 100, 100), At(vDisplay, 150, 101), At(vDisplay, 150, 150), At(vDisplay, 200, 100) }, Points(vTrack).Take(4));
+				Assert.Equal(ToolType_t.eHand, bcapp::Module1.vbv().SelectedType);
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
+			});
+		}
+
+		[Fact]
+		public void EveryClickOfATrackInsertGoesIntoTheClickedLeg() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				bcapp::DisplayView_t vDisplay = Display(aMainForm);
+				System.IntPtr vTrack = DrawTrack(aMainForm, 100, 120, 200, 80, 300, 120);
+				Click(aMainForm, "mInsertToolMenuItem");
+				Press(View(aMainForm), 250, 100);
+				Press(View(aMainForm), 250, 50);
+				Escape(View(aMainForm));
+				Assert.Equal(new[] { At(vDisplay, 100, 120), At(vDisplay, 200, 80), At(vDisplay, 250, 100), At(vDisplay, 250, 50), At(vDisplay, 300, 120) }, Points(vTrack));
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
+			});
+		}
+
 		[Fact]
 		public void TheZoomToolZoomsInOnTheClickedPointAndTheWheelZoomsTheView() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
@@ -316,6 +395,24 @@ namespace Tests.bc {
 				Assert.True(vControl.Visible);
 				Click(aMainForm, "mOnScreenOffMenutItem");
 				Assert.False(vControl.Visible);
+			});
+		}
+
+		[Fact]
+		public void TheOnScreenControlsPanButtonsLieAboveTheRingAndMoveTheCentreAndItsSliderSetsTheZoomLevel() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				UserSettingsOnScreenControl_t vControl = View(aMainForm).Controls.OfType<UserSettingsOnScreenControl_t>().Single();
+				bcapp::DisplayView_t vDisplay = Display(aMainForm);
+				Click(aMainForm, "mOnScreenOnMenutItem");
+				double vLatitude = vDisplay.Latitude;
+				((Button)vControl.GetChildAtPoint(new System.Drawing.Point(50, 30))).PerformClick();
+				Assert.True(vDisplay.Latitude > vLatitude);
+
+				bcapp::NativeInterop.SliderBar_t vSlider = (bcapp::NativeInterop.SliderBar_t)vControl.GetChildAtPoint(new System.Drawing.Point(50, 175));
+				Mouse(vSlider, "MouseMove", 10, 75, 0, MouseButtons.None);
+				Mouse(vSlider, "MouseUp", 10, 75);
+				Assert.NotEqual(2u, vDisplay.ZoomLevel);
+				Assert.Equal(((bcapp::da.ZoomTag_t)vSlider.Value).ZoomLevel, vDisplay.ZoomLevel);
 			});
 		}
 
