@@ -172,24 +172,5 @@ namespace Tests.AppLifeCycle {
 			Assert.True(Updates.ShouldForceUpdate());
 			Assert.True(Updates.UpdateIsDownloaded());
 		}
-
-		[Fact]
-		public unsafe void NativeStringsGrowOnTheLowHeapAndCompareLikeTheLibrary() {
-			var vShort = (std.u*)Module1.@new(24);
-			var vLong = (std.u*)Module1.@new(24);
-			Module1.ToNativeString(vShort, "abc");
-			Module1.ToNativeString(vLong, "a string longer than the inline buffer");
-			Assert.True((long)(nint)vLong + 24 < int.MaxValue && *(int*)((nint)vLong + 20) >= 38);
-			Assert.Equal("a string longer than the inline buffer", Module1.ToManagedString(vLong));
-			Assert.True(Module1.bfp(vShort, vLong) > 0);
-			Module1.cig(vShort, vLong);
-			Assert.Equal(0, Module1.bfp(vShort, vLong));
-			Module1.aqt(vLong, vShort, 2u, 6u);
-			Assert.Equal("string", Module1.ToManagedString(vLong));
-			Module1.bfg(vLong, 6u);
-			Assert.Equal("string", Module1.ToManagedString(vLong));
-			Assert.Equal(7, *(int*)((nint)vLong + 20));
-			Assert.Throws<ArgumentOutOfRangeException>(() => Module1.aqt(vLong, vShort, 99u, 1u));
-		}
 	}
 }

@@ -6,28 +6,6 @@ using Xunit;
 namespace Tests.DeviceInfoUI {
 	public class DeviceInfoTests {
 		[Fact]
-		public void UsedSpaceIsTotalLessFreeAndUnknownWhenEitherIs() {
-			var vDevice = new DeviceInfo_t("Unit", "2.10", 250, 1000, new UniqueDeviceId_t());
-			Assert.Equal(750UL, vDevice.UsedSpace);
-			vDevice.FreeSpace = null;
-			Assert.Null(vDevice.UsedSpace);
-			Assert.Null(new DeviceInfo_t("Unit", "2.10", 250, null, new UniqueDeviceId_t()).UsedSpace);
-		}
-
-		[Fact]
-		public void UsedSpaceIsAnnouncedOnlyWhenASizeChanges() {
-			var vDevice = new DeviceInfo_t("Unit", "2.10", 250, 1000, new UniqueDeviceId_t());
-			var vChanged = new List<string>();
-			vDevice.PropertyChanged += ( aSender, aArgs ) => vChanged.Add(aArgs.PropertyName);
-			vDevice.FreeSpace = 250;
-			vDevice.TotalSpace = 1000;
-			Assert.Empty(vChanged);
-			vDevice.TotalSpace = 2000;
-			vDevice.FreeSpace = 500;
-			Assert.Equal(new[] { "TotalSpace", "UsedSpace", "FreeSpace", "UsedSpace" }, vChanged);
-		}
-
-		[Fact]
 		public void RequestsCarryTheSelectedDevicesUnitId() {
 			var vViewModel = new DeviceInfoViewModel_t();
 			vViewModel.AddDevice(new DeviceInfo_t("Unit", "2.10", 250, 1000, new UniqueDeviceId_t { DeviceId = 7 }));

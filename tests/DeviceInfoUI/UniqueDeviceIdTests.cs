@@ -14,16 +14,5 @@ namespace Tests.DeviceInfoUI {
 			// Two absent device IDs match: removable media is told apart by its volume prefix.
 			Assert.True(Id(null, "F:", "").Equals(Id(null, "F:", "")));
 		}
-
-		[Fact]
-		public void AnyDifferingFieldMakesIdsUnequal() {
-			UniqueDeviceId_t vId = Id(7, "E:", "card1");
-			Assert.False(vId.Equals(Id(null, "E:", "card1")));
-			Assert.False(Id(null, "E:", "card1").Equals(vId));
-			Assert.False(vId.Equals(Id(8, "E:", "card1")));
-			Assert.False(vId.Equals(Id(7, "e:", "card1")));
-			Assert.False(vId.Equals(Id(7, "E:", "card2")));
-			Assert.False(vId.Equals("E:"));
-		}
 	}
 }

@@ -81,10 +81,14 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void FindMenuSearchesOpenTheirPanelsEndInNoResultsRefreshAndStopSearchCloses() {
+		public unsafe void FindMenuSearchesOpenTheirPanelsEndInNoResultsRefreshAndStopSearchCloses() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				SplitContainer vSplitter = Find<SplitContainer>(aMainForm, "mContentFindSplitter");
+				FindController_t vController = bcapp::Module1.GetFindController();
+				vController.SelectedResult = new TrailResult_t(null);
 				FindMenuItem(aMainForm, "mFindAddressesMenuItem").PerformClick();
+				Assert.Null(vController.SelectedResult);
+				Assert.Equal(FindViewType_t.eDetailed, vController.FindViewType);
 				FindResultsPanel_t vPanel = Assert.IsType<FindResultsPanel_t>(vSplitter.Panel2.Controls[0]);
 				Assert.IsType<FindResultEmptyListItem_t>(Assert.Single(vPanel.FancyViewPanel.Controls.Cast<Control>()));
 
@@ -98,9 +102,19 @@ namespace Tests.bc {
 				Assert.Equal(SearchType_t.ePoint, bcapp::EngineStandIn_t.Answer<object[]>("Find", null).OfType<FindFilter_t>().Single().SearchType);
 				Assert.IsType<FindResultEmptyListItem_t>(Assert.Single(vPanel.FancyViewPanel.Controls.Cast<Control>()));
 
+				vController.SelectedResult = new TrailResult_t(null);
 				FindMenuItem(aMainForm, "mStopSearchMenuItem").PerformClick();
 				Assert.True(vSplitter.Panel2Collapsed);
+				Assert.Null(vController.SelectedResult);
 				Assert.Null(bcapp::EngineStandIn_t.Answer<object[]>("Find", null));
+
+				// Refresh after a Find Nearest runs the top results for the trimmed text again.
+				vController.SearchText = "  lake ";
+				FindMenuItem(aMainForm, "mFindNearestMenuItem").PerformClick();
+				bcapp::EngineStandIn_t.Keep("Find", null, null);
+				FindMenuItem(aMainForm, "mRefreshFindResultsMenuItem").PerformClick();
+				Assert.Equal(new object[] { null, "lake" }, bcapp::EngineStandIn_t.Answer<object[]>("Find", null));
+				Assert.Equal(FindViewType_t.eTop, vController.FindViewType);
 			});
 		}
 

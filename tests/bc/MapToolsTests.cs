@@ -100,24 +100,6 @@ namespace Tests.bc {
 			});
 		}
 
-		[Fact]
-		public void TheTrackToolMakesATrackThroughTheClickedPoints() {
-			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				MapView2d_t vView = View(aMainForm);
-				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Tracks").Keys);
-
-				Click(aMainForm, "mTrackToolMenuItem");
-				Press(vView, 100, 100);
-				Press(vView, 150, 120);
-				Press(vView, 200, 160);
-
-				System.IntPtr vTrack = Library("Tracks").Keys.Single(aId => !vBefore.Contains(aId));
-				Assert.Equal(3, bcapp::Module1.UserItemOf((void*)vTrack).Points.Count);
-				Escape(vView);
-				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
-			});
-		}
-
 		private static System.Collections.Generic.List<long> Points(System.IntPtr aId) {
 			return bcapp::Module1.UserItemOf((void*)aId).Points;
 		}
@@ -131,19 +113,24 @@ namespace Tests.bc {
 			return vPosition;
 		}
 
+		/// <summary>Draws a line of four points across y with the menu item's tool, ends it with Escape and answers the item it made.</summary>
+		private static System.IntPtr DrawLine(MainForm_t aMainForm, string aToolItem, string aTable, int aY, HashSet<System.IntPtr> aBefore) {
+			Click(aMainForm, aToolItem);
+			for (int vX = 100; vX <= 400; vX += 100) {
+				Press(View(aMainForm), vX, aY);
+			}
+			Escape(View(aMainForm));
+			return Library(aTable).Keys.Single(aId => !aBefore.Contains(aId));
+		}
+
 		[Fact]
 		public void MovePointInsertEraseAndDivideEditTheActiveTrackAndAnotherToolFollowsDivide() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				MapView2d_t vView = View(aMainForm);
 				bcapp::DisplayView_t vDisplay = Display(aMainForm);
 				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Tracks").Keys);
-				Click(aMainForm, "mTrackToolMenuItem");
-				Press(vView, 100, 100);
-				Press(vView, 200, 100);
-				Press(vView, 300, 100);
-				Press(vView, 400, 100);
-				Escape(vView);
-				System.IntPtr vTrack = Library("Tracks").Keys.Single(aId => !vBefore.Contains(aId));
+				System.IntPtr vTrack = DrawLine(aMainForm, "mTrackToolMenuItem", "Tracks", 100, vBefore);
+				Assert.Equal(4, Points(vTrack).Count);
 
 				// Move Point: the second point goes where it is dropped.
 				Click(aMainForm, "mMovePointMenuItem");
@@ -188,13 +175,7 @@ namespace Tests.bc {
 				MapView2d_t vView = View(aMainForm);
 				bcapp::DisplayView_t vDisplay = Display(aMainForm);
 				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Routes").Keys);
-				Click(aMainForm, "mFileNewRouteMenuItem");
-				Press(vView, 100, 200);
-				Press(vView, 200, 200);
-				Press(vView, 300, 200);
-				Press(vView, 400, 200);
-				Escape(vView);
-				System.IntPtr vRoute = Library("Routes").Keys.Single(aId => !vBefore.Contains(aId));
+				System.IntPtr vRoute = DrawLine(aMainForm, "mFileNewRouteMenuItem", "Routes", 200, vBefore);
 
 				Click(aMainForm, "mInsertToolMenuItem");
 				Assert.Equal(ToolType_t.eAutoRouteInsert, bcapp::Module1.vbv().SelectedType);
