@@ -1,5 +1,6 @@
 extern alias bcapp;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using bcapp::bc;
@@ -70,6 +71,19 @@ namespace Tests.bc {
 					Assert.Same(vResult, bcapp::Module1.GetFindController().SelectedResult);
 					Selection_t vSelection = bcapp::Module1.GetSelection();
 					Assert.Equal(new[] { "Lake Trailhead" }, bcapp::Module1.UserTable("Waypoints", vSelection.Wpts()).Keys.Select(aId => bcapp::Module1.UserItemName((void*)aId)));
+
+					// The result's menu (the top results list's own) acts on it: Show On Map centres the
+					// map there and Create Waypoint makes a waypoint there.
+					Assert.Same(vPanel.ResultsContextMenu, vPanel.Controls.Find("mResultsList", true).Single().ContextMenuStrip);
+					vPanel.ShowOnMapMenuItem.PerformClick();
+					long vCenter;
+					bcapp::Module1.GetMapCenter((bcapp::geo.Position_t*)&vCenter);
+					Assert.Equal(vPosition, vCenter);
+					HashSet<IntPtr> vBefore = new HashSet<IntPtr>(bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore())).Keys);
+					vPanel.CreateWaypointMenuItem.PerformClick();
+					IntPtr vMade = bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore())).Keys.Single(aId => !vBefore.Contains(aId));
+					Assert.Equal(vPosition, bcapp::Module1.UserItemOf((void*)vMade).Position);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vMade);
 					vSelection.Clear();
 				}
 				finally {

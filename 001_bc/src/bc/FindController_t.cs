@@ -60,7 +60,7 @@ namespace bc
 		/// The find view the controller drives (null: none, as when the main window is gone): the
 		/// search text, searches asked for, the picked result and the pane's closing come from it.
 		/// </summary>
-		public void Initialize(FindView_t aView)
+		public unsafe void Initialize(FindView_t aView)
 		{
 			mView = aView;
 			if (aView == null)
@@ -83,6 +83,82 @@ namespace bc
 			aView.CloseRequested += (aSender, aArgs) => CloseFind();
 			aView.SelectedResultChanged += HandleViewSelectedResultChanged;
 			aView.MoreInfo += (aSender, aResult) => aResult.DisplayProperties();
+			aView.ShowOnMap += (aSender, aArgs) => ShowSelectedResultOnMap();
+			aView.HardSelect += HandleHardSelect;
+			aView.CreateWaypoints += HandleCreateWaypoints;
+			aView.StartTripFromHere += (aSender, aArgs) => Module1.GetTripPlannerManager().StartTripFromHere(SelectedResultWaypoint());
+			aView.StartTripToHere += (aSender, aArgs) => Module1.GetTripPlannerManager().StartTripToHere(SelectedResultWaypoint());
+			aView.PrintSelected += (aSender, aArgs) => { if (mSelectedResult is UserResult_t) Module1.GetUserDataEditor().PrintSelection(); };
+			aView.CreateRouteFromResult += (aSender, aArgs) => { if (mSelectedResult is UserResult_t) Module1.GetUserDataEditor().CreateRouteFromWaypoints(Module1.GetSelection().Wpts()); };
+		}
+
+		/// <summary>
+		/// The position the engine gives for the picked result (none picked: false).
+		/// </summary>
+		private unsafe bool SelectedResultPosition(geo.Position_t* aPosition)
+		{
+			if (mSelectedResult == null || !mSelectedResult.IsValid())
+			{
+				return false;
+			}
+			Module1.GetResultPosition(mSelectedResult.NativeResult, aPosition);
+			return true;
+		}
+
+		/// <summary>
+		/// Show On Map centres the map on the picked result, as Locate Coordinates does.
+		/// </summary>
+		private unsafe void ShowSelectedResultOnMap()
+		{
+			long vPosition;
+			if (SelectedResultPosition((geo.Position_t*)&vPosition))
+			{
+				Module1.PanToPosition(new PositionTag_t((geo.Position_t*)&vPosition));
+			}
+		}
+
+		/// <summary>
+		/// A double-click on a result shows it on the map and opens its properties: a found user
+		/// data item's (picked, so selected) as the data list opens them.
+		/// </summary>
+		private void HandleHardSelect(object aSender, EventArgs aArgs)
+		{
+			ShowSelectedResultOnMap();
+			if (mSelectedResult is UserResult_t)
+			{
+				Module1.GetUserDataEditor().ShowProperties();
+			}
+			else if (mSelectedResult != null && mSelectedResult.HasProperties)
+			{
+				mSelectedResult.DisplayProperties();
+			}
+		}
+
+		/// <summary>
+		/// Create Waypoint makes a waypoint at the picked result, as Locate Coordinates does.
+		/// </summary>
+		private unsafe void HandleCreateWaypoints(object aSender, EventArgs aArgs)
+		{
+			long vPosition;
+			if (SelectedResultPosition((geo.Position_t*)&vPosition))
+			{
+				Module1.CreateWaypointAtPosition((geo.Position_t*)&vPosition);
+			}
+		}
+
+		/// <summary>
+		/// The waypoint a trip starts or ends at: a found waypoint itself, else the one at the
+		/// result's position, as the map's menu takes it.
+		/// </summary>
+		private unsafe Database.WaypointId_t* SelectedResultWaypoint()
+		{
+			UserResult_t vUserResult = mSelectedResult as UserResult_t;
+			if (vUserResult != null && vUserResult.Key.Type == UserDataKey_t.Type_t.eWaypoint)
+			{
+				return Module1.FindWaypointId(vUserResult.ResultDatabase, vUserResult.Key.Name);
+			}
+			long vPosition;
+			return SelectedResultPosition((geo.Position_t*)&vPosition) ? Module1.WaypointAtPosition((geo.Position_t*)&vPosition, null) : null;
 		}
 
 		/// <summary>

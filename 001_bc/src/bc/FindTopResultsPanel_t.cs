@@ -596,6 +596,7 @@ namespace bc
             theScrollingPanel.Controls.Add(this.mResultsList);
             theScrollingPanel.Name = "theScrollingPanel";
             resources.ApplyResources(this.mResultsList, "mResultsList");
+            this.mResultsList.ContextMenuStrip = this.mContextMenu;
             this.mResultsList.Name = "mResultsList";
             resources.ApplyResources(theBorderLabel, "theBorderLabel");
             theBorderLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
