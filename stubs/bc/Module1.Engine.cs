@@ -3966,9 +3966,10 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("xqt", (IntPtr)aWaypoint);
 	}
 
+	/// <summary>An adventure can be played along its main track: one with a main track can.</summary>
 	internal static unsafe bool xqu(adv.Adventure_t* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("xqu", (IntPtr)aArg1);
+		return EngineStandIn_t.Answer<IntPtr>("AdventureMainTrack", (IntPtr)aArg1) != IntPtr.Zero;
 	}
 
 	internal static void xrq(int aArg1)

@@ -384,9 +384,10 @@ internal unsafe partial class Module1
 		return EngineStandIn_t.Answer<string>("MetadataCoverPhoto", (IntPtr)aMetadata) ?? string.Empty;
 	}
 
-	// ---- The adventure builder: the recipes kept for a display group ("AdventureRecipes", group),
-	// each with its score, name and synopsis ("AdventureRecipe", recipe) and the adventure it
-	// makes ("RecipeAdventure", recipe). None exist until kept.
+	// ---- The adventure builder: one possible adventure for each target track (without targets,
+	// each track of the sources), named as the track ("AdventureRecipe", recipe: score, name,
+	// synopsis; "RecipeTrack", recipe: the track's id). Made, the adventure holds its track as its
+	// main track and in its own database, and joins the adventure manager and the display.
 
 	/// <summary>An empty list of possible adventures (a native block, freed with delete).</summary>
 	internal static void* CreateAdventureList()
@@ -403,16 +404,26 @@ internal unsafe partial class Module1
 		return EngineStandIn_t.Answer<List<IntPtr>>("AdventureList", (IntPtr)aList) ?? new List<IntPtr>();
 	}
 
-	/// <summary>The list takes the recipes kept for the sources (the target tracks are kept with the list).</summary>
 	internal static void FindPossibleAdventures(void* aList, IList<DisplayGroup_t> aSources, Standard.TrackList* aTargetTracks)
 	{
-		List<IntPtr> vRecipes = new List<IntPtr>();
-		foreach (DisplayGroup_t vSource in aSources ?? new DisplayGroup_t[0])
+		List<IntPtr> vTracks = aTargetTracks != null ? new List<IntPtr>(EngineStandIn_t.Answer<List<IntPtr>>("TrackListIds", (IntPtr)aTargetTracks) ?? new List<IntPtr>()) : new List<IntPtr>();
+		foreach (DisplayGroup_t vSource in aTargetTracks == null && aSources != null ? aSources : new DisplayGroup_t[0])
 		{
-			vRecipes.AddRange(EngineStandIn_t.Answer<IEnumerable<IntPtr>>("AdventureRecipes", vSource) ?? new IntPtr[0]);
+			foreach (IntPtr vTrack in new List<IntPtr>(UserTable("Tracks", StoreDatabase(vSource.DataStore)).Keys))
+			{
+				if (!vTracks.Contains(vTrack)) vTracks.Add(vTrack);
+			}
+		}
+		List<IntPtr> vRecipes = new List<IntPtr>();
+		foreach (IntPtr vTrack in vTracks)
+		{
+			IntPtr vRecipe = (IntPtr)@new(4u);
+			*(int*)vRecipe = 0;
+			EngineStandIn_t.Keep("AdventureRecipe", vRecipe, new object[] { 0, UserItemName((void*)vTrack), string.Empty });
+			EngineStandIn_t.Keep("RecipeTrack", vRecipe, vTrack);
+			vRecipes.Add(vRecipe);
 		}
 		EngineStandIn_t.Keep("AdventureList", (IntPtr)aList, vRecipes);
-		EngineStandIn_t.Keep("AdventureListTargets", (IntPtr)aList, (IntPtr)aTargetTracks);
 	}
 
 	internal static int AdventureRecipeCount(void* aList) { return AdventureRecipes(aList).Count; }
@@ -428,10 +439,36 @@ internal unsafe partial class Module1
 	internal static string GetAdventureRecipeName(adv.AdventureRecipe_t* aRecipe) { return RecipeValue(aRecipe, 1) as string; }
 	internal static string GetAdventureRecipeSynopsis(adv.AdventureRecipe_t* aRecipe) { return RecipeValue(aRecipe, 2) as string; }
 
-	/// <summary>The adventure the recipe makes, as kept for it; none otherwise.</summary>
+	/// <summary>
+	/// The adventure the recipe makes (a native block with its id, a wide string, at 960), named
+	/// as its track, which is its main track and in its database; the manager adds its group,
+	/// ready, under Adventures and the display shows it.
+	/// </summary>
 	internal static bc.Adventure_t CreateAdventure(adv.AdventureRecipe_t* aRecipe)
 	{
-		return EngineStandIn_t.Answer<bc.Adventure_t>("RecipeAdventure", (IntPtr)aRecipe);
+		gdb.TrackId_t* vTrack = (gdb.TrackId_t*)EngineStandIn_t.Answer<IntPtr>("RecipeTrack", (IntPtr)aRecipe);
+		UserItem_t vItem = UserItemOf(vTrack);
+		if (vItem == null)
+		{
+			return null;
+		}
+		adv.Adventure_t* vAdventure = (adv.Adventure_t*)@new((uint)sizeof(adv.Adventure_t));
+		memset(vAdventure, 0, sizeof(adv.Adventure_t));
+		fixed (char* vId = Guid.NewGuid().ToString())
+		{
+			AssignCharacters(ClearString((Standard.NativeString*)((byte*)vAdventure + 960)), vId, 36u);
+		}
+		SetAdventureName(vAdventure, GetAdventureRecipeName(aRecipe));
+		SetAdventureDescription(vAdventure, string.Empty);
+		SetAdventureActivity(vAdventure, string.Empty);
+		SetAdventureMainTrack(vAdventure, vTrack);
+		UserTable("Tracks", GetAdventureDatabase(vAdventure))[(IntPtr)vTrack] = vItem.Item;
+		int vHandle = (int)vAdventure;
+		bc.Adventure_t vGroup = GetAdventureManager().Add((App.Core.NativeHandle5*)&vHandle);
+		vGroup.SetIsReady(true);
+		EngineStandIn_t.Keep("AdventureGroup", (IntPtr)vAdventure, vGroup);
+		GetDisplayGroupManager().AddDisplayGroup(vGroup, true);
+		return vGroup;
 	}
 
 	/// <summary>The adventure's own database as kept for it; else an empty one, made once and kept.</summary>
@@ -1002,7 +1039,7 @@ internal unsafe partial class Module1
 	}
 
 	// ---- Adventures' metadata set by the creation wizard, kept by the metadata's address where
-	// GetMetadataName, GetMetadataDescription and GetMetadataTags read it.
+	// GetMetadataName, GetMetadataDescription, GetMetadataActivity and GetMetadataTags read it.
 
 	private static void SetMetadataText(string aName, adv.Adventure_t* aAdventure, string aText)
 	{
@@ -1019,8 +1056,15 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static void SetAdventureName(adv.Adventure_t* aAdventure, string aName) { SetMetadataText("MetadataName", aAdventure, aName); }
+	/// <summary>A new name is the adventure's display group's too.</summary>
+	internal static void SetAdventureName(adv.Adventure_t* aAdventure, string aName)
+	{
+		SetMetadataText("MetadataName", aAdventure, aName);
+		GetDisplayGroupManager().RenameDisplayGroupComplete(EngineStandIn_t.Answer<bc.Adventure_t>("AdventureGroup", (IntPtr)aAdventure), aName);
+	}
+
 	internal static void SetAdventureDescription(adv.Adventure_t* aAdventure, string aDescription) { SetMetadataText("MetadataDescription", aAdventure, aDescription); }
+	internal static void SetAdventureActivity(adv.Adventure_t* aAdventure, string aActivity) { SetMetadataText("MetadataActivity", aAdventure, aActivity); }
 
 	internal static void SetAdventureTags(adv.Adventure_t* aAdventure, List<string> aTags)
 	{

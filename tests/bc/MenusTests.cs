@@ -89,7 +89,7 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void AdventuresMenuOffersItsCommandsAndCreateAdventureOpensTheWizard() {
+		public void AdventuresMenuOffersItsCommandsAndCreateAdventureMakesOneToPlayFromTheTrack() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				ToolStripMenuItem vAdventures = Field<ToolStripMenuItem>(aMainForm, "mAdventuresMenu");
 				Open(vAdventures);
@@ -100,13 +100,43 @@ namespace Tests.bc {
 
 				DataStore_t* vLibrary = bcapp::Module1.GetDataStore();
 				bcapp::gdb.TrackId_t* vTrack = bcapp::Module1.InsertTrack(vLibrary, "Trail", new long[] { (45L << 32) | 7L, (46L << 32) | 7L });
+				DisplayGroup_t vAdventuresGroup = bcapp::Module1.GetAdventureManager().Group;
 				try {
 					Open(vAdventures);
 					Assert.True(vAdventures.DropDownItems[0].Enabled);
 					vAdventures.DropDownItems[0].PerformClick();
-					Assert.True(IsOpen("SizableWizardDialog_t"));
+					// The track makes one possible adventure, named as it; Next makes it and the
+					// description's pages go on to the end.
+					SizableWizardDialog_t vWizard = Application.OpenForms.OfType<SizableWizardDialog_t>().Single();
+					Func<string, Control> vControl = aName => vWizard.Controls.Find(aName, true).Single();
+					ListView vChoices = (ListView)vControl("mList");
+					for (int vTry = 0; vTry < 250 && vChoices.VirtualListSize == 0; vTry++) {
+						Application.DoEvents();
+						System.Threading.Thread.Sleep(20);
+					}
+					Assert.Equal(1, vChoices.VirtualListSize);
+					vChoices.SelectedIndices.Add(0);
+					vWizard.NextBtn.PerformClick();
+					Assert.Equal("Trail", vControl("mNameTextBox").Text);
+					vControl("mDescriptionTextbox").Text = "Up the hill";
+					vControl("mActivityTextBox").Text = "Hiking";
+					vControl("mNewTagTextBox").Text = "hill";
+					((Button)vControl("mAddTagButton")).PerformClick();
+					vWizard.NextBtn.PerformClick();
+					vWizard.NextBtn.PerformClick();
+					Assert.False(IsOpen("SizableWizardDialog_t"));
+
+					// The adventure is under Adventures; selected, it can be played.
+					DisplayGroup_t vAdventure = vAdventuresGroup.Children.Single();
+					Assert.Equal("Trail", vAdventure.Name);
+					bcapp::Module1.GetSelection().SelectDisplayGroup(vAdventure.Id);
+					Open(vAdventures);
+					Assert.True(vAdventures.DropDownItems[3].Enabled);
 				}
 				finally {
+					foreach (DisplayGroup_t vAdventure in vAdventuresGroup.Children.ToArray()) {
+						bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroupComplete(vAdventure);
+					}
 					bcapp::Module1.EraseItem(vLibrary, "Tracks", (IntPtr)vTrack);
 				}
 			});

@@ -8,7 +8,7 @@ namespace bc
    {
       /// <summary>
       /// Shows the adventure's activity: picked in the list when it is one of its activities,
-      /// otherwise written in the text box beside it.
+      /// otherwise written in the text box beside it (where it is typed while the list is empty).
       /// </summary>
       unsafe void SetActivity()
       {
@@ -31,8 +31,23 @@ namespace bc
          }
          else
          {
+            mActivityTextBox.TextChanged -= HandleActivityChanged;
             mActivityTextBox.Text = activity;
-            mActivityTextBox.Visible = activity.Length > 0;
+            mActivityTextBox.TextChanged += HandleActivityChanged;
+            mActivityTextBox.Visible = activity.Length > 0 || mActivityComboBox.Items.Count == 0;
+         }
+      }
+
+      /// <summary>
+      /// An activity typed in the text box (the list offers none here) is written as the name is.
+      /// </summary>
+      unsafe void HandleActivityChanged(object sender, System.EventArgs e)
+      {
+         mErrorToolTip.Hide(this);
+         using (new NativeInterop.Detach_t(Module1.GetAdventureManager().AdventureEvents, "AdventureMetadataUpdated", new AdventureMetadataEventHandler_t(HandleMetadataUpdated)))
+         {
+            Module1.SetAdventureActivity(mAdventure.Adventure, mActivityTextBox.Text);
+            RestartSaveTimer();
          }
       }
 

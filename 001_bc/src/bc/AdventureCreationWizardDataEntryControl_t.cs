@@ -242,6 +242,7 @@ namespace bc
          this.mDifficultyComboBox.FormattingEnabled = true;
          resources.ApplyResources(this.mDifficultyComboBox, "mDifficultyComboBox");
          this.mDifficultyComboBox.Name = "mDifficultyComboBox";
+         this.mDifficultyComboBox.Items.AddRange(new object[] { "1", "2", "3", "4", "5" });
          // 
          // mActivityComboBox
          // 
