@@ -113,16 +113,32 @@ internal unsafe partial class Module1
 		return vTrips.Count > 0;
 	}
 
-	/// <summary>The trip planner opens unless an objection was kept.</summary>
+	/// <summary>The trip planner needs a detailed map: while one is needed the program's map-purchase message shows and the planner stays shut.</summary>
 	internal static bool OkayToOpenTripPlanner()
 	{
-		return EngineStandIn_t.Answer<string>("TripPlannerObjection", null) == null;
+		if (!IsDetailedMapNeeded())
+		{
+			return true;
+		}
+		using (TripPlannerMapPurchaseDialog_t vDialog = new TripPlannerMapPurchaseDialog_t())
+		{
+			vDialog.Text = asep().GetString("Trip Planner");
+			vDialog.Label.Text = asep().GetString("The Trip Planner needs a detailed map: purchase one to plan trips.");
+			vDialog.ShowDialog(GetApplication().MainWindowHandle);
+		}
+		return false;
 	}
 
-	/// <summary>A detailed map is needed while none is installed.</summary>
+	/// <summary>A detailed map is needed while none is installed (no map product is installed here).</summary>
 	internal static bool IsDetailedMapNeeded()
 	{
 		return EngineStandIn_t.Answer<object>("InstalledDetailedMap", null) == null;
+	}
+
+	/// <summary>Keeps a detailed map in the stand-in: only a test's (or a try's) own call does; nothing in the program calls it.</summary>
+	internal static void KeepDetailedMapForTests()
+	{
+		EngineStandIn_t.Keep("InstalledDetailedMap", null, true);
 	}
 
 	/// <summary>Whether the library holds a track (adventures are made from tracks).</summary>

@@ -17,15 +17,18 @@ namespace Tests.bc {
 		}
 
 		/// <summary>
-		/// The planner is one for the program's one main window: each test's window starts its own.
+		/// The planner is one for the program's one main window: each test's window starts its own,
+		/// behind the map-purchase gate, with a detailed map the test keeps in the stand-in.
 		/// </summary>
 		static void WithPlanner(Action<MainForm_t> aTest) {
 			typeof(TripPlannerManager_t).GetField("mInstance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				try {
+					bcapp::Module1.KeepDetailedMapForTests();
 					aTest(aMainForm);
 				}
 				finally {
+					bcapp::EngineStandIn_t.Keep("InstalledDetailedMap", null, null);
 					// The quick search's list belongs to this window (Mono leaves its owner unset once the window is gone).
 					System.Reflection.BindingFlags vPrivate = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
 					QuickSearchController_t vSearch = bcapp::Module1.GetQuickSearchController();
@@ -46,6 +49,28 @@ namespace Tests.bc {
 				}
 			}
 			return null;
+		}
+
+		[Fact]
+		public void WithoutADetailedMapNewTripShowsTheMapPurchaseMessageAndOpensNothing() {
+			typeof(TripPlannerManager_t).GetField("mInstance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				string vMessage = null;
+				using (Timer vAnswer = new Timer { Interval = 50 }) {
+					vAnswer.Tick += delegate {
+						TripPlannerMapPurchaseDialog_t vDialog = Application.OpenForms.OfType<TripPlannerMapPurchaseDialog_t>().FirstOrDefault();
+						if (vDialog != null) {
+							vAnswer.Stop();
+							vMessage = vDialog.Label.Text;
+							vDialog.DialogResult = DialogResult.OK;
+						}
+					};
+					vAnswer.Start();
+					ClickPlannerMenu(aMainForm, "mNewTripMenuItem");
+				}
+				Assert.Contains("detailed map", vMessage);
+				Assert.False(TripPlannerManager_t.Instance.IsOpen());
+			});
 		}
 
 		[Fact]
