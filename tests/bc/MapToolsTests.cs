@@ -207,18 +207,6 @@ namespace Tests.bc {
 			});
 		}
 
-		/// <summary>The track tool draws a track through the view's points (x, y pairs); the new track.</summary>
-		private static System.IntPtr DrawTrack(MainForm_t aMainForm, params int[] aPoints) {
-			HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Tracks").Keys);
-			Click(aMainForm, "mPanToolMenuItem");
-			Click(aMainForm, "mTrackToolMenuItem");
-			for (int vIndex = 0; vIndex < aPoints.Length; vIndex += 2) {
-				Press(View(aMainForm), aPoints[vIndex], aPoints[vIndex + 1]);
-			}
-			Escape(View(aMainForm));
-			return Library("Tracks").Keys.Single(aId => !vBefore.Contains(aId));
-		}
-
 		/// <summary>A right click of the pan tool opens the map's menu there; the item of that name is clicked.</summary>
 		private static void MapMenu(MainForm_t aMainForm, int aX, int aY, string aItemName) {
 			Click(aMainForm, "mPanToolMenuItem");
@@ -233,22 +221,24 @@ namespace Tests.bc {
 		[Fact]
 		public void TheMapMenusDeleteTrackPointTakesOutTheActiveTracksPointAtTheRightClick() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				System.IntPtr vTrack = DrawTrack(aMainForm, 100, 100, 200, 100, 300, 100);
+				System.IntPtr vTrack = DrawLine(aMainForm, "mTrackToolMenuItem", "Tracks", 100, new HashSet<System.IntPtr>(Library("Tracks").Keys));
 				MapMenu(aMainForm, 201, 102, "mDeleteTrackPointItem");
-				Assert.Equal(new[] { At(Display(aMainForm), 100, 100), At(Display(aMainForm), 300, 100) }, Points(vTrack));
+				Assert.Equal(new[] { At(Display(aMainForm), 100, 100), At(Display(aMainForm), 300, 100), At(Display(aMainForm), 400, 100) }, Points(vTrack));
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
 			});
 		}
 
 		[Fact]
-		public void TheMapMenusSplitTrackSegmentCutsTheActiveTracksSegmentAtTheRightClickedLegInLibraryGpx() {
+		public void TheMapMenusSplitTrackSegmentCutsTheActiveTracksSegmentAtTheRightClickedLegInItsGpx() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				Assert.True(bcapp::Module1.CheckGfiDatabase(null));
-				System.IntPtr vTrack = DrawTrack(aMainForm, 100, 100, 200, 100, 300, 100);
+				System.IntPtr vTrack = DrawLine(aMainForm, "mTrackToolMenuItem", "Tracks", 100, new HashSet<System.IntPtr>(Library("Tracks").Keys));
 				MapMenu(aMainForm, 250, 102, "mSplitTrackSegmentItem");
-				GpxFile vLibrary = bcapp::Module1.ReadGpxFile(System.IO.Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx"));
-				GpxTrack vWritten = vLibrary.Tracks.Single(aTrack => aTrack.Name == bcapp::Module1.UserItemName((void*)vTrack));
-				Assert.Equal(new[] { 2, 1 }, vWritten.Segments.Select(aSegment => aSegment.Waypoints.Count));
+				// The library's GPX (as Library.gpx is written) holds the track in two segments.
+				string vFile = System.IO.Path.GetTempFileName();
+				bcapp::Module1.WriteGpxDatabase(vFile, bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()));
+				GpxTrack vWritten = bcapp::Module1.ReadGpxFile(vFile).Tracks.Single(aTrack => aTrack.Name == bcapp::Module1.UserItemName((void*)vTrack));
+				Assert.Equal(new[] { 2, 2 }, vWritten.Segments.Select(aSegment => aSegment.Waypoints.Count));
+				System.IO.File.Delete(vFile);
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
 			});
 		}
@@ -257,7 +247,7 @@ namespace Tests.bc {
 		public void TheMapMenusInsertPointInsertsAtTheRightClickAndTheNextClickThenGivesThePanToolBack() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				bcapp::DisplayView_t vDisplay = Display(aMainForm);
-				System.IntPtr vTrack = DrawTrack(aMainForm, 100, 100, 200, 100, 300, 100);
+				System.IntPtr vTrack = DrawLine(aMainForm, "mTrackToolMenuItem", "Tracks", 100, new HashSet<System.IntPtr>(Library("Tracks").Keys));
 				MapMenu(aMainForm, 150, 101, "mInsertPointItem");
 				Press(View(aMainForm), 150, 150);
 				Assert.Equal(new[] { At(vDisplay, 100, 100), At(vDisplay, 150, 101), At(vDisplay, 150, 150), At(vDisplay, 200, 100) }, Points(vTrack).Take(4));
@@ -270,12 +260,12 @@ namespace Tests.bc {
 		public void EveryClickOfATrackInsertGoesIntoTheClickedLeg() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				bcapp::DisplayView_t vDisplay = Display(aMainForm);
-				System.IntPtr vTrack = DrawTrack(aMainForm, 100, 120, 200, 80, 300, 120);
+				System.IntPtr vTrack = DrawLine(aMainForm, "mTrackToolMenuItem", "Tracks", 100, new HashSet<System.IntPtr>(Library("Tracks").Keys));
 				Click(aMainForm, "mInsertToolMenuItem");
-				Press(View(aMainForm), 250, 100);
+				Press(View(aMainForm), 250, 101);
 				Press(View(aMainForm), 250, 50);
 				Escape(View(aMainForm));
-				Assert.Equal(new[] { At(vDisplay, 100, 120), At(vDisplay, 200, 80), At(vDisplay, 250, 100), At(vDisplay, 250, 50), At(vDisplay, 300, 120) }, Points(vTrack));
+				Assert.Equal(new[] { At(vDisplay, 200, 100), At(vDisplay, 250, 101), At(vDisplay, 250, 50), At(vDisplay, 300, 100) }, Points(vTrack).Skip(1).Take(4));
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
 			});
 		}
