@@ -185,6 +185,7 @@ namespace Tests.bc {
 				Raise(vList, "OnKeyDown", new KeyEventArgs(Keys.Return));
 				Form vDialog = Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == vName);
 				try {
+					Assert.Equal(new[] { "Properties", "Directions", "Route Options", "Profile", "Notes" }, vDialog.Controls.OfType<TabControl>().Single().TabPages.Cast<TabPage>().Select(aPage => aPage.Text));
 					Control vTab = vDialog.Controls.Find("RoutePropertiesTab_t", true).Single();
 					Assert.Equal("Summary", vTab.Controls.Find("mSummaryGroupBox", true).Single().Text);
 					fixed (long* vPoint = vPoints) {

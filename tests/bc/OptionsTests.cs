@@ -1,5 +1,8 @@
 extern alias bcapp;
 using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using bcapp::bc;
 using bcapp::measurement;
 using Xunit;
@@ -38,6 +41,17 @@ namespace Tests.bc {
 				vOptions.MeasurementUnits = vKept;
 				vOptions.Save();
 				bcapp::Module1.UnitsAreMetric = vMetric;
+			}
+		}
+
+		[Fact]
+		public void TheCategoryButtonsAndBannerShowThePanelsLabelsAndTheProfileTabsAreNamed() {
+			object vImpl = typeof(UserSettings_t).GetField("mImpl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(bcapp::Module1.GetUserSettings());
+			using (Form vDialog = (Form)vImpl.GetType().GetMethod("CreateOptionDialog", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vImpl, new object[] { null, null })) {
+				Assert.Equal(new[] { "General", "Display", "Units", "Activity Profiles", "Device Transfer" }, vDialog.Controls.Find("theButton", true).Select(aButton => aButton.Text));
+				Assert.Equal("General", vDialog.Controls.Find("mPanelDescription", true).Single().Text);
+				TabControl vTabs = (TabControl)vDialog.Controls.Find("mTabControl", true).Single();
+				Assert.Equal(new[] { "General", "Routing" }, vTabs.TabPages.Cast<TabPage>().Select(aPage => aPage.Text));
 			}
 		}
 

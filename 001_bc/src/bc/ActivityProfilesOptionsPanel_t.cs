@@ -11,6 +11,8 @@ internal partial class ActivityProfilesOptionsPanel_t : OptionPanel_t {
    private AutoRouteOptionsPanel_t mAutoRoutePanel;
    private bool mRouteOptionsChanged = false;
    private bool mProfileOptionsChanged = false;
+   public override string Text { get { return "Activity Profiles"; } }
+   public override string Description { get { return "Activity Profiles"; } }
 
    /// <summary>
    /// Opens on the given profile instead of the application's selected one.
@@ -50,11 +52,13 @@ internal partial class ActivityProfilesOptionsPanel_t : OptionPanel_t {
       mTabControl.TabPages.Add( mGeneralTabPage );
       mTabControl.TabPages.Add( mRouteTabPage );
       mGeneralTabPage.Name = "mGeneralTabPage";
+      mGeneralTabPage.Text = "General";
       mGeneralTabPage.Controls.Add( mDisplayFeatureSettingsPanel );
       mDisplayFeatureSettingsPanel.Dock = DockStyle.Fill;
       mDisplayFeatureSettingsPanel.ChangeCurrentProfile( aProfileId );
       mDisplayFeatureSettingsPanel.ProfileReset += new DisplayFeatureSettingsPanel_t.DisplayFeatureSettingsHandler_t( HandleProfileReset );
       mRouteTabPage.Name = "mRouteTabPage";
+      mRouteTabPage.Text = "Routing";
       mRouteTabPage.Controls.Add( mAutoRoutePanel );
       mAutoRoutePanel.Dock = DockStyle.Fill;
       mAutoRoutePanel.ChangeRoutePreferences( Module1.GetProfileRouteCalculationData( Module1.TheAppController(), aProfileId ) );
@@ -64,6 +68,7 @@ internal partial class ActivityProfilesOptionsPanel_t : OptionPanel_t {
       Controls.Add( mTabControl );
       Controls.Add( mActivityProfilesEditToolBar );
       Name = "ActivityProfilesOptionsPanel_t";
+      Dock = DockStyle.Fill;
       ResumeLayout( false );
       PerformLayout();
    }

@@ -31,6 +31,7 @@ namespace bc
 
         public DataPropertiesPage_t()
         {
+            Text = "Properties";
         }
 
         /// <summary>

@@ -2,6 +2,9 @@ namespace bc
 {
 	internal partial class DeviceTransferOptionPanel_t
 	{
+		public override string Text { get { return "Device Transfer"; } }
+		public override string Description { get { return "Device Transfer"; } }
+
 		/// <summary>
 		/// The panel over the transfer settings of the known devices, the given one selected (else
 		/// the first).

@@ -2,6 +2,9 @@ namespace bc
 {
 	partial class DisplayOptionPanel_t
 	{
+		public override string Text { get { return "Display"; } }
+		public override string Description { get { return "Display"; } }
+
 		/// <summary>
 		/// The display options as designed, the map tooltip choices showing the user's options
 		/// (the delay kept within the control's range).

@@ -2,6 +2,9 @@ namespace bc
 {
 	partial class GeneralOptionPanel_t
 	{
+		public override string Text { get { return "General"; } }
+		public override string Description { get { return "General"; } }
+
 		/// <summary>
 		/// The general options as designed, showing the user's settings: the libraries known (the
 		/// current one picked, which sets the library buttons), online search and the Alt editing

@@ -63,6 +63,10 @@ namespace bc
                 mFolderFilterLayout.RowStyles.Add(new RowStyle(vRow == 2 ? SizeType.Percent : SizeType.AutoSize, 100F));
             }
             mFolderDataControl.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+            // The menus' row takes its height and the tool strip container the rest of the window.
+            mOuterLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            mOuterLayoutPanel.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            mOuterLayoutPanel.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
 
             // The splitter buttons bring back the hidden side of the folder and map splitter.
             mLeftSplitterButton = new MapSplitterButton_t();

@@ -35,8 +35,7 @@ namespace bc
 
         public virtual string Description
         {
-            // The default title is the runtime type name. Subclasses override this to show a
-            // readable label.
+            // The runtime type name; each panel overrides this and Text with its readable label.
             get { return GetType().Name; }
         }
 

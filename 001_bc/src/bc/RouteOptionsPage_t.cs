@@ -19,6 +19,7 @@ namespace bc
             try
             {
                 BackColor = System.Drawing.SystemColors.Window;                
+                Text = "Route Options";
                 lClassInitialized = true;
             }
             finally

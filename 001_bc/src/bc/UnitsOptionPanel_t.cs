@@ -8,6 +8,8 @@ namespace bc
 {
     internal unsafe partial class UnitsOptionPanel_t : OptionPanel_t
     {
+        public override string Text { get { return "Units"; } }
+        public override string Description { get { return "Units"; } }
         Dictionary<string, int> mGridTypes;
         Dictionary<string, int> mDatumTypes;
         MeasurementOptions_t mMeasurementOptions;
