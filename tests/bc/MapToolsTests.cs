@@ -141,6 +141,9 @@ namespace Tests.bc {
 				// Move Point: the second point goes where it is dropped.
 				Click(aMainForm, "mMovePointMenuItem");
 				Assert.Equal(ToolType_t.eTrackMovePoint, bcapp::Module1.vbv().SelectedType);
+				// The map's menu opened over the tool leaves it moving points.
+				Mouse(vView, "MouseUp", 300, 300, 0, MouseButtons.Right);
+				MapContextMenu().Close();
 				Mouse(vView, "MouseMove", 201, 101);
 				Mouse(vView, "MouseDown", 201, 101);
 				Mouse(vView, "MouseMove", 200, 150);
@@ -207,12 +210,16 @@ namespace Tests.bc {
 			});
 		}
 
+		private static ContextMenuStrip MapContextMenu() {
+			return (ContextMenuStrip)typeof(ToolBelt_t).GetField("mMapContextMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(bcapp::Module1.vbv());
+		}
+
 		/// <summary>A right click of the pan tool opens the map's menu there; the item of that name is clicked.</summary>
 		private static void MapMenu(MainForm_t aMainForm, int aX, int aY, string aItemName) {
 			Click(aMainForm, "mPanToolMenuItem");
 			Mouse(View(aMainForm), "MouseDown", aX, aY, 0, MouseButtons.Right);
 			Mouse(View(aMainForm), "MouseUp", aX, aY, 0, MouseButtons.Right);
-			ContextMenuStrip vMenu = (ContextMenuStrip)typeof(ToolBelt_t).GetField("mMapContextMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(bcapp::Module1.vbv());
+			ContextMenuStrip vMenu = MapContextMenu();
 			Assert.True(vMenu.Visible);
 			vMenu.Items.OfType<ToolStripMenuItem>().Single(aItem => aItem.Name == aItemName).PerformClick();
 			vMenu.Close();

@@ -122,11 +122,15 @@ namespace bc {
         }
         /// <summary>
         /// Both move-point tools are deselected before the context menu opens so no point drag
-        /// stays live under the menu.
+        /// stays live under the menu; the one that is the selected tool is selected again, so it
+        /// still moves points after the menu.
         /// </summary>
         public void ShowMenu(Panel aControl, MouseEventArgs aMouseEvent, ToolDomain_t aToolDomain) {
             mToolDictionary[ToolType_t.eWaypointMovePoint].Deselect();
             mToolDictionary[ToolType_t.eTrackMovePoint].Deselect();
+            if (mSelectedType == ToolType_t.eWaypointMovePoint || mSelectedType == ToolType_t.eTrackMovePoint) {
+                mToolDictionary[mSelectedType].Select();
+            }
             mMapContextMenu.DisplayMenu(aControl, aMouseEvent, aToolDomain);
         }
         public void StartMeasurement(Panel aControl, MouseEventArgs aArgs) {
