@@ -52,7 +52,7 @@ namespace Tests.bc {
 					vManager.RemoveDisplayGroup(vFolder);
 					Assert.False(vManager.Exists(vList.Id));
 					Assert.DoesNotContain(vFolder, vLibrary.Children);
-					Assert.Equal(new[] { "added New Folder True", "added Hikes True", "renamed Trails", "removed New Folder" }, vHeard);
+					Assert.Equal(new[] { "added New Folder True", "added Hikes True", "renamed Trails", "removed Trails", "removed New Folder" }, vHeard);
 				}
 				finally {
 					vManager.DisplayGroupAdded -= vAdded;

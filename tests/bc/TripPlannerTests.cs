@@ -74,8 +74,8 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void TheWizardStartsAfreshAndAGroundTripNeedsAStartWhereAFlightDoesNot() {
-			WithPlanner(aMainForm => {
+		public void TheWizardStartsAfreshAndRefusesATripWithoutItsPlacesAPickRevertedOrAnEmptyFlight() {
+			WithPlaces(aMainForm => {
 				bcapp::Module1.SaveActivityProfile(0, "Driving", 0, string.Empty, false);
 				TripPlannerManager_t.Instance.CreateNewTrip();
 				TripPlannerAssistantPanel_t vPanel = FindAll<TripPlannerAssistantPanel_t>(aMainForm);
@@ -94,14 +94,22 @@ namespace Tests.bc {
 					Find<Button>(vPanel, "mAddToTripButton").PerformClick();
 					Assert.Equal(0, vAsked);
 
+					// A start picked and reverted is no start.
+					PickPlace(vPanel, "mStartingLocationTextBox", "Harbor");
+					PickPlace(vPanel, "mDestinationTextBox", "Lake");
+					Find<Button>(vPanel, "mRevertStartingLocButton").PerformClick();
+					Find<Button>(vPanel, "mAddToTripButton").PerformClick();
+					Assert.Equal(0, vAsked);
+
+					// A flight with neither a departure nor a destination is refused too.
+					Find<Button>(vPanel, "mRevertDestSelectedButton").PerformClick();
 					vTripType.SelectedIndex = 0;
 					Assert.True(Find<RadioButton>(vPanel, "mFlightRadio").Visible);
 					Find<Button>(vPanel, "mAddToTripButton").PerformClick();
-					Assert.Equal(1, vAsked);
+					Assert.Equal(0, vAsked);
 				}
 				finally {
 					vPanel.AddToTrip -= vCount;
-					TripPlannerManager_t.Instance.DeleteTrip();
 					TripPlannerManager_t.Instance.CloseTripPlanner();
 				}
 			});
@@ -162,13 +170,29 @@ namespace Tests.bc {
 		}
 
 		/// <summary>
-		/// The library's waypoints Harbor and Lake, a profile, and a two-day trip by it from Harbor
-		/// to Lake made as a user makes it; the waypoints go again after the test.
+		/// The library's waypoints Harbor and Lake, which go again after the test.
 		/// </summary>
-		static unsafe void WithTrip(Action<MainForm_t, TripFolderTag_t> aTest) {
+		static unsafe void WithPlaces(Action<MainForm_t> aTest) {
 			WithPlanner(aMainForm => {
 				long vPosition = 0;
 				IntPtr[] vPlaces = { (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Harbor", (bcapp::geo.Position_t*)&vPosition), (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Lake", (bcapp::geo.Position_t*)&vPosition) };
+				try {
+					aTest(aMainForm);
+				}
+				finally {
+					foreach (IntPtr vPlace in vPlaces) {
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vPlace);
+					}
+				}
+			});
+		}
+
+		/// <summary>
+		/// Among the places, a profile and a two-day trip by it from Harbor to Lake made as a user
+		/// makes it.
+		/// </summary>
+		static void WithTrip(Action<MainForm_t, TripFolderTag_t> aTest) {
+			WithPlaces(aMainForm => {
 				try {
 					bcapp::Module1.SaveActivityProfile(0, "Driving", 0, string.Empty, false);
 					TripPlannerManager_t.Instance.CreateNewTrip();
@@ -185,9 +209,6 @@ namespace Tests.bc {
 				finally {
 					TripPlannerManager_t.Instance.DeleteTrip();
 					TripPlannerManager_t.Instance.CloseTripPlanner();
-					foreach (IntPtr vPlace in vPlaces) {
-						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vPlace);
-					}
 				}
 			});
 		}
@@ -234,9 +255,37 @@ namespace Tests.bc {
 		[Fact]
 		public void PrintItineraryWritesTheTripsPageWithItsHubsDaysAndStops() {
 			WithTrip((aMainForm, aTrip) => {
-				ClickPlannerMenu(aMainForm, "mPrintItineraryMenuItem");
-				string vPage = System.IO.File.ReadAllText((string)typeof(TripPlannerManager_t).GetField("mPrintingTempPath", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(TripPlannerManager_t.Instance));
-				Assert.Contains("<h1>Lake Trip</h1><h2>Lake</h2><h3>Day 1</h3><ol><li>Harbor</li><li>Lake</li></ol><h3>Day 2</h3>", vPage);
+				Assert.Contains("<h1>Lake Trip</h1><h2>Lake</h2><h3>Day 1</h3><ol><li>Harbor</li><li>Lake</li></ol><h3>Day 2</h3>", PrintItinerary(aMainForm));
+			});
+		}
+
+		/// <summary>The page that Print Itinerary writes.</summary>
+		static string PrintItinerary(Form aMainForm) {
+			ClickPlannerMenu(aMainForm, "mPrintItineraryMenuItem");
+			return System.IO.File.ReadAllText((string)typeof(TripPlannerManager_t).GetField("mPrintingTempPath", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(TripPlannerManager_t.Instance));
+		}
+
+		[Fact]
+		public void ATripDoubleClickedInTheFolderListIsTheCurrentTripThatPrintsAndDeletesWithAllItsRows() {
+			WithTrip((aMainForm, aTrip) => {
+				ClickPlannerMenu(aMainForm, "mExitTripPlannerMenuItem");
+				FolderList_t vFolders = (FolderList_t)aMainForm.Controls.Find("mFolderList", true).Single();
+				Func<ListViewItem[]> vTripRows = () => vFolders.Items.Cast<ListViewItem>().Where(aRow => aRow.Tag == aTrip || aTrip.Children.Any(aHub => aRow.Tag == aHub || aHub.Children.Contains(aRow.Tag))).ToArray();
+				ListViewItem[] vRows = vTripRows();
+				Assert.Equal(4, vRows.Length);
+
+				// A click selects the trip's row, then the double-click there opens it.
+				Control vItems = (Control)typeof(ListView).GetField("item_control", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(vFolders);
+				MouseEventArgs vPress = new MouseEventArgs(MouseButtons.Left, 1, vRows[0].Bounds.X + 20, vRows[0].Bounds.Y + vRows[0].Bounds.Height / 2, 0);
+				Cursor.Position = vItems.PointToScreen(vPress.Location);
+				Raise(vItems, "OnMouseDown", vPress);
+				Raise(vItems, "OnMouseUp", vPress);
+				Raise(vFolders, "OnDoubleClick", EventArgs.Empty);
+				Assert.Equal(aTrip.ListFolderId, TripPlannerManager_t.Instance.CurrentTripFolderId);
+				Assert.Contains("<h1>Lake Trip</h1>", PrintItinerary(aMainForm));
+
+				ClickPlannerMenu(aMainForm, "mDeleteTripMenuItem");
+				Assert.Empty(vFolders.Items.Cast<ListViewItem>().Intersect(vRows));
 			});
 		}
 

@@ -122,7 +122,8 @@ namespace bc
 		}
 
 		/// <summary>
-		/// Forgets the group and its descendants, takes it out of its parent and tells the listeners.
+		/// Forgets the group and its descendants, takes it out of its parent and tells the listeners
+		/// of each descendant, children first, then of the group.
 		/// </summary>
 		public void RemoveDisplayGroupComplete(DisplayGroup_t aGroup)
 		{
@@ -132,6 +133,18 @@ namespace bc
 			}
 			Unregister(aGroup);
 			aGroup.SetParent(null);
+			RaiseRemoved(aGroup);
+		}
+
+		private void RaiseRemoved(DisplayGroup_t aGroup)
+		{
+			if (aGroup.Children != null)
+			{
+				foreach (DisplayGroup_t vChild in new List<DisplayGroup_t>(aGroup.Children))
+				{
+					RaiseRemoved(vChild);
+				}
+			}
 			var vHandler = DisplayGroupRemoved;
 			if (vHandler != null)
 			{

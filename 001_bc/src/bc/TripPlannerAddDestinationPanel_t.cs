@@ -689,7 +689,8 @@ namespace bc
 
         /// <summary>
         /// One handler serves both revert buttons, told apart by sender. Each branch undoes what a
-        /// quick search selection showed for that location.
+        /// quick search selection showed for that location and tells the listeners that the
+        /// location's box, shown again, is what the location now holds (nothing picked).
         /// </summary>
         protected void HandleSelectionCancelButtonClicked(object aSender, EventArgs aArgs)
         {
@@ -702,6 +703,7 @@ namespace bc
                 mDestinationTextBox.Visible = true;
                 // Select gives the text box focus, so the user can type a new search right away.
                 mDestinationTextBox.Select();
+                raise_LocationTextBoxChanged(mDestinationTextBox, aArgs);
             }
             if (aSender == mRevertStartingLocButton)
             {
@@ -711,6 +713,7 @@ namespace bc
                 mStartingLocationDescriptionText.Visible = false;
                 mStartingLocationTextBox.Visible = true;
                 mStartingLocationTextBox.Select();
+                raise_LocationTextBoxChanged(mStartingLocationTextBox, aArgs);
             }
         }
 

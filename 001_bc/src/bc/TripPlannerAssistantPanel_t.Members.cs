@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using NativeInterop;
 
@@ -98,17 +99,27 @@ namespace bc
 
         /// <summary>
         /// A trip by ground needs a start and a destination, each a waypoint given or a search
-        /// result picked (flying hides both and takes its flights or airports); a missing one is
-        /// pointed out under the buttons.
+        /// result picked; a flight (which hides both and takes its flights or airports, as the
+        /// radio picks) needs a departure or a destination. What is missing is pointed out under
+        /// the buttons.
         /// </summary>
         private unsafe bool ValidateTrip()
         {
             string problem = null;
+            bool start = (gdb.WaypointId_t*)mStartingLocation != null || mStartingLocationTripScoredResult != null;
+            bool destination = (gdb.WaypointId_t*)mDestination != null || mDestinationTripScoredResult != null;
+            TripPlannerAddDestinationPanel_t page = mTripPlannerAddDestinationPanel;
             if (ActivityProfile == null)
-                return true;
-            if ((gdb.WaypointId_t*)mStartingLocation == null && mStartingLocationTripScoredResult == null)
+            {
+                bool flown = page.FlightRadioButton.Checked
+                    ? page.DepartureFlights.Concat(page.ReturnFlights).Any(flight => flight.DepartureNode != null || flight.ArrivalNode != null)
+                    : page.DepartureAirport != null || page.ReturnAirport != null;
+                if (!start && !destination && !flown)
+                    problem = "Choose the flight's departure or destination.";
+            }
+            else if (!start)
                 problem = "Choose where the trip starts.";
-            else if ((gdb.WaypointId_t*)mDestination == null && mDestinationTripScoredResult == null)
+            else if (!destination)
                 problem = "Choose the trip's destination.";
             if (problem == null)
                 return true;

@@ -1165,9 +1165,23 @@ namespace bc
             this.ResumeDrawing();
         }
 
-        protected void HandleLocationTextBoxChanged(object aSender, EventArgs aArgs)
+        /// <summary>
+        /// A location whose box shows again (its pick reverted) has no pick: the waypoint given and
+        /// the search result kept for it go.
+        /// </summary>
+        protected unsafe void HandleLocationTextBoxChanged(object aSender, EventArgs aArgs)
         {
             this.mErrorToolTip.Hide((IWin32Window)this);
+            if (aSender == this.mTripPlannerAddDestinationPanel.StartingLocationTextBox)
+            {
+                this.mStartingLocation.Reset(null);
+                this.mStartingLocationTripScoredResult = KeepPick(this.mStartingLocationTripScoredResult, null);
+            }
+            else if (aSender == this.mTripPlannerAddDestinationPanel.DestinationTextBox)
+            {
+                this.mDestination.Reset(null);
+                this.mDestinationTripScoredResult = KeepPick(this.mDestinationTripScoredResult, null);
+            }
         }
 
         protected void HandleLocationTextBoxKeyUp(object aSender, KeyEventArgs aArgs)

@@ -568,14 +568,8 @@ namespace bc
         EventHandler lHandler = this.OpeningTripPlanner;
         lHandler?.Invoke(this, System.EventArgs.Empty);
 
-        // The folder id must be set before Refresh so the tree is rebuilt for this folder. The day
-        // selection runs after Refresh because it searches the rebuilt tree.
-        mItineraryController.FolderId = aFolder.ListFolderId;
-        mItineraryController.Refresh();
-        SelectFirstDayIfNoSelection();
-        // Unlike ShowTripPlannerItineraryPanel, this does not hide the assistant panel or raise
-        // IteniraryShown.
-        mMainForm.ShowContentInDataPanel(mItineraryController.View);
+        // The trip opened is the current trip, as ShowExistingTrip opens it.
+        ReloadTripUi(aFolder);
       }
     }
 
