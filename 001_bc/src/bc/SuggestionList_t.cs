@@ -530,9 +530,11 @@ namespace bc
 			{
 				lNewHeight = mListBox.ItemHeight * mItemsDisplayed;
 			}
-			if (lNewHeight != Height)
+			// Mono's PreferredHeight leaves out the list's border, and Mono gives this form a frame.
+			lNewHeight += 2 * SystemInformation.Border3DSize.Height;
+			if (lNewHeight != ClientSize.Height)
 			{
-				Height = lNewHeight;
+				ClientSize = new Size(ClientSize.Width, lNewHeight);
 			}
 		}
 

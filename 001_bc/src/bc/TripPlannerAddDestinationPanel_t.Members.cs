@@ -25,6 +25,8 @@ namespace bc
             mFlightAndAirportPanel.AutoSize = true;
             mFlightAndAirportPanel.Dock = System.Windows.Forms.DockStyle.Top;
             Controls.Add(mFlightAndAirportPanel);
+            // Docked under the trip type and the flight or airport choice, which dock first.
+            mFlightAndAirportPanel.BringToFront();
             mFlightAndAirportPanel.Controls.Add(mAirportSearchControl);
             mFlightAndAirportPanel.Controls.Add(mFlightSearchControl);
             mFlightSearchControl.NewFlightAdded += HandleFlightAdded;

@@ -28,6 +28,10 @@ namespace bc
                 page.Visible = false;
                 mTableLayoutPanel.Controls.Add(page, 0, 3);
             }
+            // Mono gives a hidden control a cell of its own: the pages take rows 3 to 5, the
+            // buttons and the footer the rows under them.
+            mTableLayoutPanel.SetRow(mWizardButtonPanel, 6);
+            mTableLayoutPanel.SetRow(mItineraryFooter, 7);
             mRecentTripsPanel.ListBoxDoubleClicked += HandleRecentTripsListBoxDoubleClicked;
             mTripPlannerAddDestinationPanel.LocationTextBoxChanged += HandleLocationTextBoxChanged;
             mTripPlannerAddDestinationPanel.LocationTextBoxKeyUp += HandleLocationTextBoxKeyUp;

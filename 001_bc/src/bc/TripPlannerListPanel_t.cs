@@ -159,6 +159,12 @@ namespace bc
         {
             this.InitializeComponent();
             this.Dock = DockStyle.Fill;
+            // Mono takes no row styles from the .resx: the list's row takes the height the header
+            // and the footer leave.
+            for (int row = 0; row < 3; row++)
+            {
+                mMainPanel.RowStyles.Add(new RowStyle(row == 1 ? SizeType.Percent : SizeType.AutoSize, 100F));
+            }
 
             mTable = new TripPlannerItineraryList_t();
 
