@@ -189,8 +189,9 @@ namespace Tests.bc {
 				Click(aMainForm, "mInsertToolMenuItem");
 				Assert.Equal(ToolType_t.eAutoRouteInsert, bcapp::Module1.vbv().SelectedType);
 				Press(vView, 250, 201);
+				Press(vView, 250, 150);
 				Escape(vView);
-				Assert.Equal(At(vDisplay, 250, 201), Points(vRoute)[2]);
+				Assert.Equal(new[] { At(vDisplay, 250, 201), At(vDisplay, 250, 150), At(vDisplay, 300, 200) }, Points(vRoute).Skip(2).Take(3));
 
 				Click(aMainForm, "mEraseToolMenuItem");
 				Mouse(vView, "MouseDown", 250, 201);

@@ -51,7 +51,15 @@ namespace bc
 			{
 				return false;
 			}
-			return Module1.InsertRouteVias(Module1.GetActiveDataManager().ActiveRoute(), mClosestLeg.Get(), aPolyline, aNearestResultIntf);
+			mAdding = true;
+			try
+			{
+				return Module1.InsertRouteVias(Module1.GetActiveDataManager().ActiveRoute(), mClosestLeg.Get(), aPolyline, aNearestResultIntf);
+			}
+			finally
+			{
+				mAdding = false;
+			}
 		}
 	}
 }

@@ -9,6 +9,10 @@ namespace bc
         private readonly NativeInterop.NativeViaIterator mClosestLeg;
         private bool mPreserveCursorPosition;
         private bool mInserting;
+        /// <summary>
+        /// True while AddPoints inserts: the route's update notice is then the insert's own.
+        /// </summary>
+        private bool mAdding;
 
         private void ownmemd_bc_CommonRouteInsert_t()
         {
@@ -54,6 +58,11 @@ namespace bc
 
         protected unsafe override void AbortDrawing()
         {
+            // The insert's own change keeps the leg, which runs on from the inserted vias.
+            if (mAdding)
+            {
+                return;
+            }
             // The closest leg is cleared before the base abort so CanContinueAdding turns false at
             // once.
             mClosestLeg.Reset();
