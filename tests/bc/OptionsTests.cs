@@ -20,23 +20,30 @@ namespace Tests.bc {
 				}
 				Assert.False(bcapp::Module1.UnitsAreMetric);
 
+				// Custom enables the unit boxes, which show the units' names; metric elevations with
+				// statute distances are what the program then shows.
 				using (UnitsOptionPanel_t vPanel = new UnitsOptionPanel_t()) {
+					System.Windows.Forms.ComboBox vElevation = (System.Windows.Forms.ComboBox)vPanel.Controls.Find("mElevationCombo", true)[0];
+					Assert.False(vElevation.Enabled);
 					vPanel.MeasurementOptions.MeasurementSystem = SystemType_t.eCustom;
-					vPanel.MeasurementOptions.Distance = DistUnitsTypes_t.eMetric;
+					Assert.True(vElevation.Enabled);
+					vPanel.MeasurementOptions.Elevation = ElevationUnits_t.eMetric;
 					vPanel.MeasurementOptions.Temperature = TemperatureUnits_t.eStatute;
+					Assert.Equal("Meters", vElevation.GetItemText(vElevation.SelectedItem));
 					vPanel.UpdateAppOptions(vOptions, new CancelEventArgs());
 				}
 				vOptions.Save();
-				Assert.True(bcapp::Module1.UnitsAreMetric);
+				Assert.Equal(new[] { "1000 m", "10.00 mi" }, new[] { bcapp::Module1.FormatElevation(1000), bcapp::Module1.FormatDistance(16093.44) });
 
 				MeasurementOptions_t vRestarted = new MeasurementOptions_t(new ApplicationOptions_t());
 				Assert.Equal(SystemType_t.eCustom, vRestarted.MeasurementSystem);
-				Assert.Equal(DistUnitsTypes_t.eMetric, vRestarted.Distance);
+				Assert.Equal(ElevationUnits_t.eMetric, vRestarted.Elevation);
 				Assert.Equal(TemperatureUnits_t.eStatute, vRestarted.Temperature);
 			}
 			finally {
 				vOptions.MeasurementUnits = vKept;
 				vOptions.Save();
+				new MeasurementOptions_t(vOptions).Apply();
 				bcapp::Module1.UnitsAreMetric = vMetric;
 			}
 		}

@@ -4,9 +4,10 @@ using System.Text.RegularExpressions;
 
 /// <summary>
 /// Measurements shown and typed in the user's units. The data keeps metres, degrees Celsius,
-/// square metres and metres per second; the text is metric or statute as the user's region
-/// measures (UnitsAreMetric). A typed value may name its unit ("2 mi", "300 ft", "12 °C"); a bare
-/// number is in the user's unit of that kind.
+/// square metres and metres per second; the text of each kind is metric or statute as the user's
+/// region measures, or as the units options set it (distances and speeds: UnitsAreMetric). A
+/// typed value may name its unit ("2 mi", "300 ft", "12 °C"); a bare number is in the user's unit
+/// of that kind.
 /// </summary>
 internal partial class Module1
 {
@@ -18,6 +19,10 @@ internal partial class Module1
 
 	/// <summary>Whether the user's units are metric; statute otherwise.</summary>
 	internal static bool UnitsAreMetric = RegionInfo.CurrentRegion.IsMetric;
+	internal static bool ElevationIsMetric = UnitsAreMetric;
+	internal static bool DepthIsMetric = UnitsAreMetric;
+	internal static bool AreaIsMetric = UnitsAreMetric;
+	internal static bool TemperatureIsMetric = UnitsAreMetric;
 
 	private static string Measure(double aValue, string aFormat, string aUnit)
 	{
@@ -36,23 +41,23 @@ internal partial class Module1
 
 	internal static string FormatElevation(double aMetres)
 	{
-		return UnitsAreMetric ? Measure(aMetres, "0", "m") : Measure(aMetres / cMetresPerFoot, "0", "ft");
+		return ElevationIsMetric ? Measure(aMetres, "0", "m") : Measure(aMetres / cMetresPerFoot, "0", "ft");
 	}
 
 	internal static string FormatDepth(double aMetres)
 	{
-		return UnitsAreMetric ? Measure(aMetres, "0.0", "m") : Measure(aMetres / cMetresPerFoot, "0.0", "ft");
+		return DepthIsMetric ? Measure(aMetres, "0.0", "m") : Measure(aMetres / cMetresPerFoot, "0.0", "ft");
 	}
 
 	internal static string FormatTemperature(double aCelsius)
 	{
-		return UnitsAreMetric ? Measure(aCelsius, "0.0", "°C") : Measure(aCelsius * 9.0 / 5.0 + 32.0, "0.0", "°F");
+		return TemperatureIsMetric ? Measure(aCelsius, "0.0", "°C") : Measure(aCelsius * 9.0 / 5.0 + 32.0, "0.0", "°F");
 	}
 
 	/// <summary>Square metres as m² or km² (from a square kilometre), or ft² or mi² (from a tenth of a square mile).</summary>
 	internal static string FormatArea(double aSquareMetres)
 	{
-		if (UnitsAreMetric)
+		if (AreaIsMetric)
 		{
 			return Math.Abs(aSquareMetres) < 1e6 ? Measure(aSquareMetres, "0", "m²") : Measure(aSquareMetres / 1e6, "0.00", "km²");
 		}
@@ -94,13 +99,13 @@ internal partial class Module1
 	/// <summary>An elevation in metres; a bare number is in metres or feet.</summary>
 	internal static double ParseElevation(string aText)
 	{
-		return ParseLength(aText, UnitsAreMetric ? "m" : "ft");
+		return ParseLength(aText, ElevationIsMetric ? "m" : "ft");
 	}
 
 	/// <summary>A depth in metres; a bare number is in metres or feet.</summary>
 	internal static double ParseDepth(string aText)
 	{
-		return ParseLength(aText, UnitsAreMetric ? "m" : "ft");
+		return ParseLength(aText, DepthIsMetric ? "m" : "ft");
 	}
 
 	/// <summary>A temperature in degrees Celsius; a bare number is in °C or °F.</summary>
@@ -108,7 +113,7 @@ internal partial class Module1
 	{
 		string vUnit;
 		double vValue = ParseMeasurement(aText, out vUnit);
-		switch ((vUnit ?? (UnitsAreMetric ? "c" : "f")).TrimStart('°', 'º'))
+		switch ((vUnit ?? (TemperatureIsMetric ? "c" : "f")).TrimStart('°', 'º'))
 		{
 			case "c":
 				return vValue;

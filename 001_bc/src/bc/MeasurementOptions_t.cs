@@ -9,13 +9,13 @@ namespace bc
 	/// The units options panel's bindable state: the measurement system and each unit, the lists
 	/// their combos show (items whose Self is the value), and whether each unit may be picked on its
 	/// own (only under the custom system). A statute or metric system sets every unit to it. Every
-	/// change is applied to the program's units as it is made (a distance in metres or miles
-	/// decides how lengths are shown and read).
+	/// change is applied to the program's units as it is made (each unit decides how its kind is
+	/// shown and read; speeds follow the distance).
 	/// </summary>
 	internal class MeasurementOptions_t : INotifyPropertyChanged
 	{
 		/// <summary>
-		/// A combo item: the value (Self) and the name the combo shows.
+		/// A combo item: the value (Self) and the name the combo shows (Name).
 		/// </summary>
 		internal class Item_t<T>
 		{
@@ -31,6 +31,11 @@ namespace bc
 			public T Self
 			{
 				get { return mSelf; }
+			}
+
+			public string Name
+			{
+				get { return mName; }
 			}
 
 			public override string ToString()
@@ -195,11 +200,15 @@ namespace bc
 		}
 
 		/// <summary>
-		/// The program's units follow the distance unit.
+		/// The program's units follow each unit (speeds the distance unit).
 		/// </summary>
 		internal void Apply()
 		{
 			Module1.UnitsAreMetric = mDistance == DistUnitsTypes_t.eMetric;
+			Module1.ElevationIsMetric = mElevation == ElevationUnits_t.eMetric;
+			Module1.DepthIsMetric = mDepth == DepthUnits_t.eMetric;
+			Module1.AreaIsMetric = mArea == AreaUnits_t.eMetric;
+			Module1.TemperatureIsMetric = mTemperature == TemperatureUnits_t.eMetric;
 		}
 
 		private void ChangedEnabled()

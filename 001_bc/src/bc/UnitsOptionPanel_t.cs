@@ -366,6 +366,7 @@ namespace bc
         /// </summary>
         private void InitializeMeasurementGroup() {
             // Measurement System binding
+            this.mMeasurementSystemCombo.DisplayMember = "Name";
             this.mMeasurementSystemCombo.ValueMember = "Self";
             this.mMeasurementSystemCombo.DataSource = this.mMeasurementOptions.MeasurementSystemSource;
             // ValueMember and DataSource have to be set before the SelectedValue binding is added,
@@ -374,6 +375,7 @@ namespace bc
                 false, DataSourceUpdateMode.OnPropertyChanged);
 
             // Area combo binding
+            this.mAreaCombo.DisplayMember = "Name";
             this.mAreaCombo.ValueMember = "Self";
             this.mAreaCombo.DataSource = this.mMeasurementOptions.AreaSource;
             this.mAreaCombo.DataBindings.Add("SelectedValue", this.mMeasurementOptions, "Area",
@@ -384,6 +386,7 @@ namespace bc
                 false, DataSourceUpdateMode.OnPropertyChanged);
 
             // Depth combo binding
+            this.mDepthCombo.DisplayMember = "Name";
             this.mDepthCombo.ValueMember = "Self";
             this.mDepthCombo.DataSource = this.mMeasurementOptions.DepthSource;
             this.mDepthCombo.DataBindings.Add("SelectedValue", this.mMeasurementOptions, "Depth",
@@ -394,6 +397,7 @@ namespace bc
                 false, DataSourceUpdateMode.OnPropertyChanged);
 
             // Distance combo binding
+            this.mDistanceCombo.DisplayMember = "Name";
             this.mDistanceCombo.ValueMember = "Self";
             this.mDistanceCombo.DataSource = this.mMeasurementOptions.DistanceSource;
             this.mDistanceCombo.DataBindings.Add("SelectedValue", this.mMeasurementOptions, "Distance",
@@ -404,6 +408,7 @@ namespace bc
                 false, DataSourceUpdateMode.OnPropertyChanged);
 
             // Elevation binding
+            this.mElevationCombo.DisplayMember = "Name";
             this.mElevationCombo.ValueMember = "Self";
             this.mElevationCombo.DataSource = this.mMeasurementOptions.ElevationSource;
             this.mElevationCombo.DataBindings.Add("SelectedValue", this.mMeasurementOptions, "Elevation",
@@ -414,6 +419,7 @@ namespace bc
                 false, DataSourceUpdateMode.OnPropertyChanged);
 
             // Temperature combo binding
+            this.mTempCombo.DisplayMember = "Name";
             this.mTempCombo.ValueMember = "Self";
             this.mTempCombo.DataSource = this.mMeasurementOptions.TemperatureSource;
             this.mTempCombo.DataBindings.Add("SelectedValue", this.mMeasurementOptions, "Temperature",
@@ -424,6 +430,7 @@ namespace bc
                 false, DataSourceUpdateMode.OnPropertyChanged);
 
             // Pressure combo binding
+            this.mPresCombo.DisplayMember = "Name";
             this.mPresCombo.ValueMember = "Self";
             this.mPresCombo.DataSource = this.mMeasurementOptions.PressureSource;
             this.mPresCombo.DataBindings.Add("SelectedValue", this.mMeasurementOptions, "Pressure",
@@ -432,6 +439,14 @@ namespace bc
                 false, DataSourceUpdateMode.OnPropertyChanged);
             this.mPresLabel.DataBindings.Add("Enabled", this.mMeasurementOptions, "PressureEnabled",
                 false, DataSourceUpdateMode.OnPropertyChanged);
+
+            // Mono's bindings don't follow the model: each is read again when the model changes.
+            this.mMeasurementOptions.PropertyChanged += delegate {
+                foreach (Control vControl in this.mCustomTable.Controls) {
+                    foreach (Binding vBinding in vControl.DataBindings) { vBinding.ReadValue(); }
+                }
+                this.mMeasurementSystemCombo.DataBindings[0].ReadValue();
+            };
 
             // Combo boxes' minimum sizes
             Module1.ResizeComboBox(this.mMeasurementSystemCombo, AutoSizeMode.GrowOnly);
