@@ -1,5 +1,6 @@
 extern alias bcapp;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using bcapp::bc;
@@ -70,6 +71,19 @@ namespace Tests.bc {
 					Assert.Same(vResult, bcapp::Module1.GetFindController().SelectedResult);
 					Selection_t vSelection = bcapp::Module1.GetSelection();
 					Assert.Equal(new[] { "Lake Trailhead" }, bcapp::Module1.UserTable("Waypoints", vSelection.Wpts()).Keys.Select(aId => bcapp::Module1.UserItemName((void*)aId)));
+
+					// The result's menu (the top results list's own) acts on it: Show On Map centres the
+					// map there and Create Waypoint makes a waypoint there.
+					Assert.Same(vPanel.ResultsContextMenu, vPanel.Controls.Find("mResultsList", true).Single().ContextMenuStrip);
+					vPanel.ShowOnMapMenuItem.PerformClick();
+					long vCenter;
+					bcapp::Module1.GetMapCenter((bcapp::geo.Position_t*)&vCenter);
+					Assert.Equal(vPosition, vCenter);
+					HashSet<IntPtr> vBefore = new HashSet<IntPtr>(bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore())).Keys);
+					vPanel.CreateWaypointMenuItem.PerformClick();
+					IntPtr vMade = bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore())).Keys.Single(aId => !vBefore.Contains(aId));
+					Assert.Equal(vPosition, bcapp::Module1.UserItemOf((void*)vMade).Position);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vMade);
 					vSelection.Clear();
 				}
 				finally {
@@ -81,10 +95,14 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void FindMenuSearchesOpenTheirPanelsEndInNoResultsRefreshAndStopSearchCloses() {
+		public unsafe void FindMenuSearchesOpenTheirPanelsEndInNoResultsRefreshAndStopSearchCloses() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				SplitContainer vSplitter = Find<SplitContainer>(aMainForm, "mContentFindSplitter");
+				FindController_t vController = bcapp::Module1.GetFindController();
+				vController.SelectedResult = new TrailResult_t(null);
 				FindMenuItem(aMainForm, "mFindAddressesMenuItem").PerformClick();
+				Assert.Null(vController.SelectedResult);
+				Assert.Equal(FindViewType_t.eDetailed, vController.FindViewType);
 				FindResultsPanel_t vPanel = Assert.IsType<FindResultsPanel_t>(vSplitter.Panel2.Controls[0]);
 				Assert.IsType<FindResultEmptyListItem_t>(Assert.Single(vPanel.FancyViewPanel.Controls.Cast<Control>()));
 
@@ -98,9 +116,19 @@ namespace Tests.bc {
 				Assert.Equal(SearchType_t.ePoint, bcapp::EngineStandIn_t.Answer<object[]>("Find", null).OfType<FindFilter_t>().Single().SearchType);
 				Assert.IsType<FindResultEmptyListItem_t>(Assert.Single(vPanel.FancyViewPanel.Controls.Cast<Control>()));
 
+				vController.SelectedResult = new TrailResult_t(null);
 				FindMenuItem(aMainForm, "mStopSearchMenuItem").PerformClick();
 				Assert.True(vSplitter.Panel2Collapsed);
+				Assert.Null(vController.SelectedResult);
 				Assert.Null(bcapp::EngineStandIn_t.Answer<object[]>("Find", null));
+
+				// Refresh after a Find Nearest runs the top results for the trimmed text again.
+				vController.SearchText = "  lake ";
+				FindMenuItem(aMainForm, "mFindNearestMenuItem").PerformClick();
+				bcapp::EngineStandIn_t.Keep("Find", null, null);
+				FindMenuItem(aMainForm, "mRefreshFindResultsMenuItem").PerformClick();
+				Assert.Equal(new object[] { null, "lake" }, bcapp::EngineStandIn_t.Answer<object[]>("Find", null));
+				Assert.Equal(FindViewType_t.eTop, vController.FindViewType);
 			});
 		}
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using bcapp::bc;
+using NetTopologySuite.IO;
 using Xunit;
 
 namespace Tests.bc {
@@ -22,9 +23,12 @@ namespace Tests.bc {
 			return bcapp::Module1.ViewOf(View(aMainForm).Display());
 		}
 
+		private static ToolStripMenuItem Item(MainForm_t aMainForm, string aItemName) {
+			return aMainForm.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Select(aMenu => Find(aMenu, aItemName)).First(aFound => aFound != null);
+		}
+
 		private static void Click(MainForm_t aMainForm, string aItemName) {
-			ToolStripMenuItem vItem = aMainForm.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Select(aMenu => Find(aMenu, aItemName)).First(aFound => aFound != null);
-			vItem.PerformClick();
+			Item(aMainForm, aItemName).PerformClick();
 		}
 
 		private static ToolStripMenuItem Find(ToolStripMenuItem aMenu, string aName) {
@@ -88,6 +92,8 @@ namespace Tests.bc {
 				Press(vView, 100, 100);
 				Press(vView, 150, 120);
 				Press(vView, 200, 160);
+				// An automatic route has no Move Point tool.
+				Assert.False(Item(aMainForm, "mMovePointMenuItem").Enabled);
 
 				System.IntPtr vRoute = Library("Routes").Keys.Single(aId => !vBefore.Contains(aId));
 				Assert.Equal(3, bcapp::Module1.UserItemOf((void*)vRoute).Points.Count);
@@ -97,24 +103,6 @@ namespace Tests.bc {
 				Assert.Contains(bcapp::Module1.UserItemName((void*)vRoute) + "  ", vStatus.Text);
 				Escape(vView);
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", vRoute);
-			});
-		}
-
-		[Fact]
-		public void TheTrackToolMakesATrackThroughTheClickedPoints() {
-			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				MapView2d_t vView = View(aMainForm);
-				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Tracks").Keys);
-
-				Click(aMainForm, "mTrackToolMenuItem");
-				Press(vView, 100, 100);
-				Press(vView, 150, 120);
-				Press(vView, 200, 160);
-
-				System.IntPtr vTrack = Library("Tracks").Keys.Single(aId => !vBefore.Contains(aId));
-				Assert.Equal(3, bcapp::Module1.UserItemOf((void*)vTrack).Points.Count);
-				Escape(vView);
-				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
 			});
 		}
 
@@ -131,23 +119,31 @@ namespace Tests.bc {
 			return vPosition;
 		}
 
+		/// <summary>Draws a line of four points across y with the menu item's tool, ends it with Escape and answers the item it made.</summary>
+		private static System.IntPtr DrawLine(MainForm_t aMainForm, string aToolItem, string aTable, int aY, HashSet<System.IntPtr> aBefore) {
+			Click(aMainForm, aToolItem);
+			for (int vX = 100; vX <= 400; vX += 100) {
+				Press(View(aMainForm), vX, aY);
+			}
+			Escape(View(aMainForm));
+			return Library(aTable).Keys.Single(aId => !aBefore.Contains(aId));
+		}
+
 		[Fact]
 		public void MovePointInsertEraseAndDivideEditTheActiveTrackAndAnotherToolFollowsDivide() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				MapView2d_t vView = View(aMainForm);
 				bcapp::DisplayView_t vDisplay = Display(aMainForm);
 				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Tracks").Keys);
-				Click(aMainForm, "mTrackToolMenuItem");
-				Press(vView, 100, 100);
-				Press(vView, 200, 100);
-				Press(vView, 300, 100);
-				Press(vView, 400, 100);
-				Escape(vView);
-				System.IntPtr vTrack = Library("Tracks").Keys.Single(aId => !vBefore.Contains(aId));
+				System.IntPtr vTrack = DrawLine(aMainForm, "mTrackToolMenuItem", "Tracks", 100, vBefore);
+				Assert.Equal(4, Points(vTrack).Count);
 
 				// Move Point: the second point goes where it is dropped.
 				Click(aMainForm, "mMovePointMenuItem");
 				Assert.Equal(ToolType_t.eTrackMovePoint, bcapp::Module1.vbv().SelectedType);
+				// The map's menu opened over the tool leaves it moving points.
+				Mouse(vView, "MouseUp", 300, 300, 0, MouseButtons.Right);
+				MapContextMenu().Close();
 				Mouse(vView, "MouseMove", 201, 101);
 				Mouse(vView, "MouseDown", 201, 101);
 				Mouse(vView, "MouseMove", 200, 150);
@@ -188,19 +184,14 @@ namespace Tests.bc {
 				MapView2d_t vView = View(aMainForm);
 				bcapp::DisplayView_t vDisplay = Display(aMainForm);
 				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Routes").Keys);
-				Click(aMainForm, "mFileNewRouteMenuItem");
-				Press(vView, 100, 200);
-				Press(vView, 200, 200);
-				Press(vView, 300, 200);
-				Press(vView, 400, 200);
-				Escape(vView);
-				System.IntPtr vRoute = Library("Routes").Keys.Single(aId => !vBefore.Contains(aId));
+				System.IntPtr vRoute = DrawLine(aMainForm, "mFileNewRouteMenuItem", "Routes", 200, vBefore);
 
 				Click(aMainForm, "mInsertToolMenuItem");
 				Assert.Equal(ToolType_t.eAutoRouteInsert, bcapp::Module1.vbv().SelectedType);
 				Press(vView, 250, 201);
+				Press(vView, 250, 150);
 				Escape(vView);
-				Assert.Equal(At(vDisplay, 250, 201), Points(vRoute)[2]);
+				Assert.Equal(new[] { At(vDisplay, 250, 201), At(vDisplay, 250, 150), At(vDisplay, 300, 200) }, Points(vRoute).Skip(2).Take(3));
 
 				Click(aMainForm, "mEraseToolMenuItem");
 				Mouse(vView, "MouseDown", 250, 201);
@@ -217,6 +208,73 @@ namespace Tests.bc {
 				Assert.Equal(new[] { At(vDisplay, 200, 200), At(vDisplay, 400, 200) }, Points(vRest));
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", vRoute);
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", vRest);
+			});
+		}
+
+		private static ContextMenuStrip MapContextMenu() {
+			return (ContextMenuStrip)typeof(ToolBelt_t).GetField("mMapContextMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(bcapp::Module1.vbv());
+		}
+
+		/// <summary>A right click of the pan tool opens the map's menu there; the item of that name is clicked.</summary>
+		private static void MapMenu(MainForm_t aMainForm, int aX, int aY, string aItemName) {
+			Click(aMainForm, "mPanToolMenuItem");
+			Mouse(View(aMainForm), "MouseDown", aX, aY, 0, MouseButtons.Right);
+			Mouse(View(aMainForm), "MouseUp", aX, aY, 0, MouseButtons.Right);
+			ContextMenuStrip vMenu = MapContextMenu();
+			Assert.True(vMenu.Visible);
+			vMenu.Items.OfType<ToolStripMenuItem>().Single(aItem => aItem.Name == aItemName).PerformClick();
+			vMenu.Close();
+		}
+
+		[Fact]
+		public void TheMapMenusDeleteTrackPointTakesOutTheActiveTracksPointAtTheRightClick() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				System.IntPtr vTrack = DrawLine(aMainForm, "mTrackToolMenuItem", "Tracks", 100, new HashSet<System.IntPtr>(Library("Tracks").Keys));
+				MapMenu(aMainForm, 201, 102, "mDeleteTrackPointItem");
+				Assert.Equal(new[] { At(Display(aMainForm), 100, 100), At(Display(aMainForm), 300, 100), At(Display(aMainForm), 400, 100) }, Points(vTrack));
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
+			});
+		}
+
+		[Fact]
+		public void TheMapMenusSplitTrackSegmentCutsTheActiveTracksSegmentAtTheRightClickedLegInItsGpx() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				System.IntPtr vTrack = DrawLine(aMainForm, "mTrackToolMenuItem", "Tracks", 100, new HashSet<System.IntPtr>(Library("Tracks").Keys));
+				MapMenu(aMainForm, 250, 102, "mSplitTrackSegmentItem");
+				// The library's GPX (as Library.gpx is written) holds the track in two segments.
+				string vFile = System.IO.Path.GetTempFileName();
+				bcapp::Module1.WriteGpxDatabase(vFile, bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()));
+				GpxTrack vWritten = bcapp::Module1.ReadGpxFile(vFile).Tracks.Single(aTrack => aTrack.Name == bcapp::Module1.UserItemName((void*)vTrack));
+				Assert.Equal(new[] { 2, 2 }, vWritten.Segments.Select(aSegment => aSegment.Waypoints.Count));
+				System.IO.File.Delete(vFile);
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
+			});
+		}
+
+		[Fact]
+		public void TheMapMenusInsertPointInsertsAtTheRightClickAndTheNextClickThenGivesThePanToolBack() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				bcapp::DisplayView_t vDisplay = Display(aMainForm);
+				System.IntPtr vTrack = DrawLine(aMainForm, "mTrackToolMenuItem", "Tracks", 100, new HashSet<System.IntPtr>(Library("Tracks").Keys));
+				MapMenu(aMainForm, 150, 101, "mInsertPointItem");
+				Press(View(aMainForm), 150, 150);
+				Assert.Equal(new[] { At(vDisplay, 100, 100), At(vDisplay, 150, 101), At(vDisplay, 150, 150), At(vDisplay, 200, 100) }, Points(vTrack).Take(4));
+				Assert.Equal(ToolType_t.eHand, bcapp::Module1.vbv().SelectedType);
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
+			});
+		}
+
+		[Fact]
+		public void EveryClickOfATrackInsertGoesIntoTheClickedLeg() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				bcapp::DisplayView_t vDisplay = Display(aMainForm);
+				System.IntPtr vTrack = DrawLine(aMainForm, "mTrackToolMenuItem", "Tracks", 100, new HashSet<System.IntPtr>(Library("Tracks").Keys));
+				Click(aMainForm, "mInsertToolMenuItem");
+				Press(View(aMainForm), 250, 101);
+				Press(View(aMainForm), 250, 50);
+				Escape(View(aMainForm));
+				Assert.Equal(new[] { At(vDisplay, 200, 100), At(vDisplay, 250, 101), At(vDisplay, 250, 50), At(vDisplay, 300, 100) }, Points(vTrack).Skip(1).Take(4));
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
 			});
 		}
 
@@ -316,6 +374,24 @@ namespace Tests.bc {
 				Assert.True(vControl.Visible);
 				Click(aMainForm, "mOnScreenOffMenutItem");
 				Assert.False(vControl.Visible);
+			});
+		}
+
+		[Fact]
+		public void TheOnScreenControlsPanButtonsLieAboveTheRingAndMoveTheCentreAndItsSliderSetsTheZoomLevel() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				UserSettingsOnScreenControl_t vControl = View(aMainForm).Controls.OfType<UserSettingsOnScreenControl_t>().Single();
+				bcapp::DisplayView_t vDisplay = Display(aMainForm);
+				Click(aMainForm, "mOnScreenOnMenutItem");
+				double vLatitude = vDisplay.Latitude;
+				((Button)vControl.GetChildAtPoint(new System.Drawing.Point(50, 30))).PerformClick();
+				Assert.True(vDisplay.Latitude > vLatitude);
+
+				bcapp::NativeInterop.SliderBar_t vSlider = (bcapp::NativeInterop.SliderBar_t)vControl.GetChildAtPoint(new System.Drawing.Point(50, 175));
+				Mouse(vSlider, "MouseMove", 10, 75, 0, MouseButtons.None);
+				Mouse(vSlider, "MouseUp", 10, 75);
+				Assert.NotEqual(2u, vDisplay.ZoomLevel);
+				Assert.Equal(((bcapp::da.ZoomTag_t)vSlider.Value).ZoomLevel, vDisplay.ZoomLevel);
 			});
 		}
 
