@@ -1,5 +1,6 @@
 // Stand-in for the native engine's File menu dialogs (see README): the import file chooser (rtc),
-// the export of the library and of the selection to GPX (qfx, qfz) and the backup's file name
+// the export of the library and of the selection to GPX (qfx, qfz; a file that can't be written is
+// reported in a message) and the backup's file name
 // (pdx), and whether printing may go on (tjf). Each asks with the standard file dialog over the main window.
 using System.Windows.Forms;
 using bc;
@@ -54,7 +55,20 @@ internal partial class Module1
 		string vFile = AskExportFile("Export Library", "Library.gpx");
 		if (vFile != null)
 		{
-			WriteGpxDatabase(vFile, StoreDatabase(GetDataStore()));
+			ExportTo(vFile, StoreDatabase(GetDataStore()));
+		}
+	}
+
+	/// <summary>A file that can't be written is reported in a message, as Backup reports its error, and the program goes on.</summary>
+	private static unsafe void ExportTo(string aFile, gdb.Database_t* aData)
+	{
+		try
+		{
+			WriteGpxDatabase(aFile, aData);
+		}
+		catch (System.Exception vException) when (vException is System.IO.IOException || vException is System.UnauthorizedAccessException)
+		{
+			MessageBox.Show(GetApplication().MainWindowHandle, vException.Message, "Export", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 	}
 
@@ -68,7 +82,7 @@ internal partial class Module1
 			try
 			{
 				GetSelection().BuildSelectionDatabase(vData);
-				WriteGpxDatabase(vFile, vData);
+				ExportTo(vFile, vData);
 			}
 			finally
 			{

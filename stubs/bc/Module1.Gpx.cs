@@ -6,9 +6,10 @@
 //       hand it to MergeDatabase(aStore, vData) to put them in a store. Not GPX: InvalidDataException.
 //   Module1.WriteGpxDatabase(aPath, aData);                // writes aData's items as GPX 1.1
 //   GpxFile vGpx = Module1.ReadGpxFile(aPath); Module1.WriteGpxFile(aPath, vGpx); // the file itself
-// Names, positions (semicircles to degrees), route and track points and a waypoint's elevation and
-// notes (the GPX description) go across; a track's segments are one line of points whose later
-// segments' first points are kept (UserItem_t.SegmentStarts) and begin a segment again on writing.
+// Names, positions (semicircles to degrees), route and track points (with their elevations, names
+// and times) and a waypoint's elevation and notes (the GPX description) go across; a track's
+// segments are one line of points whose later segments' first points are kept
+// (UserItem_t.SegmentStarts) and begin a segment again on writing.
 // The library's items are kept on disk the same way: Library.gpx in the program's data folder (the
 // folder that Backup and Restore copy) is read at the start-up database check and written again
 // whenever the library's items change.
@@ -38,6 +39,15 @@ internal unsafe partial class Module1
 		return new GpxWaypoint(new GpxLongitude((int)(aPosition >> 32) * cDegreesPerSemicircle), new GpxLatitude((int)aPosition * cDegreesPerSemicircle));
 	}
 
+	/// <summary>A route's or track's point with its time, elevation and name where the item keeps them for every point.</summary>
+	private static GpxWaypoint ToGpxPoint(UserItem_t aItem, int aIndex)
+	{
+		GpxWaypoint vPoint = ToGpxPoint(aItem.Points[aIndex]);
+		vPoint = aItem.Times.Count == aItem.Points.Count ? vPoint.WithTimestampUtc(aItem.Times[aIndex]) : vPoint;
+		vPoint = aItem.Elevations.Count == aItem.Points.Count ? vPoint.WithElevationInMeters(aItem.Elevations[aIndex]) : vPoint;
+		return aItem.PointNames.Count == aItem.Points.Count ? vPoint.WithName(aItem.PointNames[aIndex]) : vPoint;
+	}
+
 	private static UserItem_t AddGpxItem(gdb.Database_t* aData, string aTable, string aName, IEnumerable<GpxWaypoint> aPoints, GpxWaypoint aPosition, string aNotes)
 	{
 		UserItem_t vItem = NewUserItem(aTable, aName);
@@ -46,6 +56,8 @@ internal unsafe partial class Module1
 		{
 			vItem.Times.AddRange(aPoints.Select(aPoint => aPoint.TimestampUtc.Value));
 		}
+		vItem.Elevations.AddRange(aPoints.Select(aPoint => aPoint.ElevationInMeters));
+		vItem.PointNames.AddRange(aPoints.Select(aPoint => aPoint.Name));
 		if (aPosition != null)
 		{
 			vItem.Position = ToPosition(aPosition);
@@ -89,7 +101,7 @@ internal unsafe partial class Module1
 		foreach (IntPtr vId in UserTable("Routes", aData).Keys)
 		{
 			UserItem_t vItem = UserItemOf((void*)vId);
-			vGpx.Routes.Add(new GpxRoute().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithWaypoints(vItem.Points.Select(ToGpxPoint)));
+			vGpx.Routes.Add(new GpxRoute().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithWaypoints(vItem.Points.Select((aPoint, aIndex) => ToGpxPoint(vItem, aIndex))));
 		}
 		foreach (IntPtr vId in UserTable("Tracks", aData).Keys)
 		{
@@ -101,7 +113,7 @@ internal unsafe partial class Module1
 				{
 					vSegments.Add(new List<GpxWaypoint>());
 				}
-				vSegments[vSegments.Count - 1].Add(vItem.Times.Count == vItem.Points.Count ? ToGpxPoint(vItem.Points[vIndex]).WithTimestampUtc(vItem.Times[vIndex]) : ToGpxPoint(vItem.Points[vIndex]));
+				vSegments[vSegments.Count - 1].Add(ToGpxPoint(vItem, vIndex));
 			}
 			vGpx.Tracks.Add(new GpxTrack().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithSegments(vSegments.Select(aPoints => new GpxTrackSegment(new ImmutableGpxWaypointTable(aPoints), null)).ToImmutableArray()));
 		}
@@ -117,7 +129,7 @@ internal unsafe partial class Module1
 		return Path.Combine(GetAppDataPath(), "Library.gpx");
 	}
 
-	/// <summary>The library's items read from its file (no notices: nothing shows them yet); from then on each change writes the file.</summary>
+	/// <summary>The library's items read from its file, each with its insert notice (a list built before the read shows them); from then on each change writes the file.</summary>
 	internal static void OpenLibraryFile()
 	{
 		if (EngineStandIn_t.Answer<DatabaseEventsImpl_t>("LibraryFileObserver", null) != null)
@@ -127,14 +139,12 @@ internal unsafe partial class Module1
 		if (File.Exists(LibraryFile()))
 		{
 			gdb.Database_t* vRead = ReadGpxDatabase(LibraryFile());
-			gdb.Database_t* vLibrary = StoreDatabase(GetDataStore());
 			foreach (string vTable in UserTables)
 			{
 				foreach (KeyValuePair<IntPtr, IntPtr> vItem in UserTable(vTable, vRead))
 				{
-					UserTable(vTable, vLibrary)[vItem.Key] = vItem.Value;
+					InsertItem(GetDataStore(), vTable, vItem.Key, vItem.Value);
 				}
-				CountItems(vLibrary, vTable);
 			}
 		}
 		DatabaseEventsImpl_t vEvents = SavingEvents(SaveLibraryFile);
@@ -175,6 +185,11 @@ internal unsafe partial class Module1
 	{
 		ImportData_t* vData = (ImportData_t*)@new(4u);
 		*(int*)vData = 0;
+		// A block's address comes again after its delete: nothing kept for an earlier import stays.
+		foreach (string vName in new[] { "ImportDatabase", "ImportHasErrors", "ImportDetails" })
+		{
+			EngineStandIn_t.Keep(vName, (IntPtr)vData, null);
+		}
 		EngineStandIn_t.Keep("ImportFileName", (IntPtr)vData, aFile);
 		try
 		{

@@ -38,6 +38,9 @@ internal sealed class UserItem_t
 	internal List<DateTime> Times = new List<DateTime>();
 	/// <summary>A track's points (their positions) that begin a segment after the first.</summary>
 	internal HashSet<long> SegmentStarts = new HashSet<long>();
+	/// <summary>A route's or track's point elevations (metres, null where none) and names, one a point.</summary>
+	internal List<double?> Elevations = new List<double?>();
+	internal List<string> PointNames = new List<string>();
 	internal gdb.Symbol_t Symbol;
 	internal DisplayModeTag_t DisplayMode;
 	internal string Notes = string.Empty;
@@ -442,6 +445,8 @@ internal unsafe partial class Module1
 			vCopy.Points.AddRange(vSource.Points);
 			vCopy.Times.AddRange(vSource.Times);
 			vCopy.SegmentStarts.UnionWith(vSource.SegmentStarts);
+			vCopy.Elevations.AddRange(vSource.Elevations);
+			vCopy.PointNames.AddRange(vSource.PointNames);
 			vCopy.Symbol = vSource.Symbol;
 			vCopy.DisplayMode = vSource.DisplayMode;
 			vCopy.Notes = vSource.Notes;

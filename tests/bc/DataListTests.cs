@@ -39,6 +39,30 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>The waypoints' Elevation column shows each one's elevation and sorts by its value (900 before 1000).</summary>
+		[Fact]
+		public void TheElevationColumnShowsEachWaypointsElevationAndSortsByValue() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				vList.DataCache.CurrentFilter = DataFilterType_t.eWaypoint;
+				long vPosition = 0;
+				var vIds = new System.Collections.Generic.List<System.IntPtr>();
+				foreach (double vHeight in new[] { 1000.0, 900.0, 1200.0 }) {
+					bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Height " + vHeight, (bcapp::geo.Position_t*)&vPosition);
+					WaypointTag_t.Waypoint(vId).Altitude = vHeight;
+					vIds.Add((System.IntPtr)vId);
+				}
+				string[] vNames = vIds.Select(aId => bcapp::Module1.UserItemName((void*)aId)).ToArray();
+				Func<string[]> vListed = () => Enumerable.Range(0, vList.DataCache.Count).Select(aIndex => vList.DataCache.CurrentCache.Keys[aIndex]).Where(aKey => vNames.Contains(aKey.Key)).Select(aKey => aKey.ColumnText(DataColumnType_t.eElevation)).ToArray();
+
+				SortBy(aMainForm, "Elevation");
+				Assert.Equal(new[] { bcapp::Module1.FormatElevation(900), bcapp::Module1.FormatElevation(1000), bcapp::Module1.FormatElevation(1200) }, vListed());
+				foreach (System.IntPtr vId in vIds)
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vId);
+			});
+		}
+
 		[Fact]
 		public void EditSelectAllIsOfferedOnlyWhileTheShownListHoldsData() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {

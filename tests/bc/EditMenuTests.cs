@@ -159,6 +159,19 @@ namespace Tests.bc {
 		/// none here) and moves a library list there: its items go into that database and the list
 		/// leaves the library.
 		/// </summary>
+		/// <summary>Edit > Move To is offered only where the folder list's own menu offers it: not for All Data.</summary>
+		[Fact]
+		public void EditMoveToIsOfferedOnlyWhereTheFolderListsMenuOffersIt() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				ToolStripMenuItem vEdit = ((MenuStrip)aMainForm.Controls.Find("mMainMenuStrip", true).Single()).Items.OfType<ToolStripMenuItem>().Single(aMenu => aMenu.DropDownItems.Find("mEditMoveToMenuItem", false).Length > 0);
+				vEdit.ShowDropDown();
+				bool vOffered = vEdit.DropDownItems.Find("mEditMoveToMenuItem", false).Single().Enabled;
+				vEdit.HideDropDown();
+				Assert.False(vOffered);
+			});
+		}
+
 		[Fact]
 		public void MoveToMovesAListIntoAnotherFolderDatabase() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {

@@ -91,9 +91,9 @@ namespace Tests.bc {
 			return vItems.ToArray();
 		}
 
-		/// <summary>Imports through File > Import into a new list of the library, which is selected; returns the problems listed.</summary>
+		/// <summary>Imports through File > Import into a new list of the library (the library itself without a name), which is selected; returns the problems listed.</summary>
 		private static List<string> ImportIntoNewList(MainForm_t aMainForm, string aName, string aFile, out DisplayGroup_t aList) {
-			DisplayGroup_t vList = ((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild(aName);
+			DisplayGroup_t vList = aName == null ? bcapp::Module1.qvp().AllData : ((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild(aName);
 			bcapp::Module1.GetSelection().SelectDisplayGroup(vList.Id);
 			var vProblems = new List<string>();
 			WithDialogs(() => Call(aMainForm, "HandleImportClicked", null, EventArgs.Empty), aForm => {
@@ -125,6 +125,11 @@ namespace Tests.bc {
 					Assert.Single(vProblems);
 					Assert.StartsWith(vText + " | Not imported | The file is not a GPX file", vProblems[0]);
 					Assert.Empty(Items(vList));
+
+					// A good import after a bad one starts from its own state: no problem is reported.
+					DisplayGroup_t vLibrary;
+					ImportIntoNewList(aMainForm, null, vText, out vLibrary);
+					Assert.Empty(ImportIntoNewList(aMainForm, null, vGpx, out vLibrary));
 				}
 				finally {
 					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
@@ -159,6 +164,46 @@ namespace Tests.bc {
 			File.Delete(vExported);
 		}
 
+		/// <summary>A track's point elevations and a route's point names go through an import and an export.</summary>
+		[Fact]
+		public void ImportAndExportKeepATracksPointElevationsAndARoutesPointNames() {
+			string vGpx = TempFile(".gpx", cGpx.Replace("<trkpt lat=\"47.6062\" lon=\"-122.3321\"/>", "<trkpt lat=\"47.6062\" lon=\"-122.3321\"><ele>900</ele></trkpt>").Replace("</gpx>", "<rte><name>Ferry</name><rtept lat=\"47.6\" lon=\"-122.3\"><name>Pier</name></rtept><rtept lat=\"47.61\" lon=\"-122.31\"><name>Dock</name></rtept></rte></gpx>"));
+			string vExported = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".gpx");
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				DisplayGroup_t vList = null;
+				try {
+					ImportIntoNewList(aMainForm, "Heights", vGpx, out vList);
+					WithDialogs(() => Call(aMainForm, "HandleExportLibraryClicked", null, EventArgs.Empty), aForm => AnswerFileDialog(aForm, vExported));
+					GpxFile vFile = bcapp::Module1.ReadGpxFile(vExported);
+					Assert.Contains(vFile.Tracks.SelectMany(aTrack => aTrack.Segments).SelectMany(aSegment => aSegment.Waypoints), aPoint => aPoint.ElevationInMeters == 900.0);
+					Assert.Contains(vFile.Routes, aRoute => aRoute.Waypoints.Select(aPoint => aPoint.Name).SequenceEqual(new[] { "Pier", "Dock" }));
+				}
+				finally {
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+				}
+			});
+			File.Delete(vGpx);
+			File.Delete(vExported);
+		}
+
+		/// <summary>An export to a place that can't be written is reported in a message, and the program goes on.</summary>
+		[Fact]
+		public void AnExportThatCantBeWrittenIsReportedInAMessage() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				string vMessage = null;
+				WithDialogs(() => Call(aMainForm, "HandleExportLibraryClicked", null, EventArgs.Empty), aForm => {
+					if (aForm.Text != "Export") {
+						return AnswerFileDialog(aForm, "/proc/x.gpx");
+					}
+					vMessage = aForm.GetType().Name;
+					aForm.Close();
+					return true;
+				});
+				Assert.Equal("MessageBoxForm", vMessage);
+				Assert.True(aMainForm.Visible);
+			});
+		}
+
 		[Fact]
 		public void ExportSelectionWritesOnlyTheSelectedItems() {
 			string vGpx = TempFile(".gpx", cGpx), vExported = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".gpx");
@@ -186,7 +231,13 @@ namespace Tests.bc {
 			string vFile = Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx");
 			string vKept = "Kept " + Guid.NewGuid().ToString("N"), vMade = "Made " + Guid.NewGuid().ToString("N");
 			File.WriteAllText(vFile, cGpx.Replace("<name>Trailhead", "<ele>120</ele><name>" + vKept));
+			// A list built before the read hears each item read (the start-up check runs on a worker).
+			List<string> vHeard = new List<string>();
+			DatabaseEventsImpl_t vEvents = new DatabaseEventsImpl_t();
+			vEvents.WaypointInsert += (aId, aItem) => vHeard.Add(bcapp::Module1.UserItemName(aId));
+			bcapp::Module1.ConstructDatabaseEventsObserver(null, vEvents, bcapp::Module1.GetDataStore());
 			Assert.True(bcapp::Module1.CheckGfiDatabase(null));
+			Assert.Contains(vKept, vHeard);
 			Assert.Equal(120.0, bcapp::Module1.UserItemOf(bcapp::Module1.FindWaypointId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), vKept)).Altitude);
 
 			long vPosition = 0;

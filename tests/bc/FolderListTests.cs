@@ -107,11 +107,35 @@ namespace Tests.bc {
 					vRows.SelectedIndices.Clear();
 					vRows.SelectedIndices.Add(0);
 					vRows.SelectedIndices.Add(1);
-					Assert.Equal("2 selected", ((ToolStripStatusLabel)typeof(MainForm_t).GetField("mStatusLabel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aMainForm)).Text);
+					Assert.Equal("2 selected", StatusText(aMainForm, "mSelectionLabel"));
 				}
 				finally {
 					bcapp::Module1.GetSelection().Clear();
 					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+				}
+			});
+		}
+
+		private static string StatusText(MainForm_t aMainForm, string aLabel) {
+			return ((StatusStrip)aMainForm.Controls.Find("mStatusStrip", true).Single()).Items[aLabel].Text;
+		}
+
+		/// <summary>A route selected in the data list: the status bar counts it and shows its name and length.</summary>
+		[Fact]
+		public void ASelectedRouteShowsTheCountWithItsNameAndLengthInTheStatusBar() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				FolderDataList_t vRows = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				bcapp::gdb.RouteId_t* vId = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Creek", new long[] { 0L, 1L << 32 << 20 });
+				try {
+					vRows.SelectedIndices.Clear();
+					vRows.SelectedIndices.Add(Enumerable.Range(0, vRows.DataCache.Count).Single(aIndex => vRows.DataCache.CurrentCache.Keys[aIndex].Key == bcapp::Module1.UserItemName(vId)));
+					Assert.Equal("1 selected", StatusText(aMainForm, "mSelectionLabel"));
+					Assert.Contains(bcapp::Module1.UserItemName(vId) + "  " + bcapp::Module1.FormatDistance(RouteTag_t.Route(vId).Length), StatusText(aMainForm, "mStatusLabel"));
+				}
+				finally {
+					bcapp::Module1.GetSelection().Clear();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vId);
 				}
 			});
 		}

@@ -40,14 +40,16 @@ namespace bc
       public partial class KeyTagColumnSorter_t
       {
          /// <summary>
-         /// Orders by the sort column's text (the display name in the name column) under the
-         /// current culture, ignoring case; equal texts fall back to the keys' own order, so two
-         /// distinct keys never compare equal in the SortedList. Descending reverses the result.
+         /// Orders by the sort column's value where both rows have one (900 m before 1000 m), else
+         /// by its text (the display name in the name column) under the current culture, ignoring
+         /// case; equal texts fall back to the keys' own order, so two distinct keys never compare
+         /// equal in the SortedList. Descending reverses the result.
          /// </summary>
          public int Compare(KeyTag_t aLeft, KeyTag_t aRight)
          {
             DataColumnType_t column = (DataColumnType_t)mColumnHeader.Tag;
-            int result = (column == DataColumnType_t.eName) ? string.Compare(aLeft.DisplayName, aRight.DisplayName, StringComparison.CurrentCultureIgnoreCase) : string.Compare(aLeft.ColumnText(column), aRight.ColumnText(column), StringComparison.CurrentCultureIgnoreCase);
+            double? left = aLeft.ColumnValue(column), right = aRight.ColumnValue(column);
+            int result = (column == DataColumnType_t.eName) ? string.Compare(aLeft.DisplayName, aRight.DisplayName, StringComparison.CurrentCultureIgnoreCase) : (left.HasValue && right.HasValue) ? left.Value.CompareTo(right.Value) : string.Compare(aLeft.ColumnText(column), aRight.ColumnText(column), StringComparison.CurrentCultureIgnoreCase);
             if (result == 0)
             {
                result = aLeft.CompareTo(aRight);

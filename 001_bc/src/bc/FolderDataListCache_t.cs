@@ -105,6 +105,25 @@ namespace bc
             return string.Empty;
          }
 
+         /// <summary>The number that a column's text shows (in metres, seconds, ...), which it sorts by; none for text.</summary>
+         public virtual double? ColumnValue(DataColumnType_t aColumn)
+         {
+            return null;
+         }
+
+         /// <summary>A measure in the user's units; none where it is not a number.</summary>
+         protected static string Measure(double aValue, Func<double, string> aFormat)
+         {
+            return double.IsNaN(aValue) ? string.Empty : aFormat(aValue);
+         }
+
+         /// <summary>A route's or track's colour by its name.</summary>
+         protected static string ColorName(gdb.Color_t aColor)
+         {
+            Tuple<string, gdb.Color_t, uint> vColor = Module1.GetNamedColors().Find(aNamed => aNamed.Item2 == aColor);
+            return vColor == null ? string.Empty : vColor.Item1;
+         }
+
          protected int mIconIndex;
          protected uint mAdventureOrder;
          protected string mKey;

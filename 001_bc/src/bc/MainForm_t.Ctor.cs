@@ -132,10 +132,13 @@ namespace bc
 
             // With the groups registered (the library's all-data list selected), the folder list
             // and the data list fill, import through this window and follow the display groups
-            // and the selection; the data list and the status label controller write to the
-            // status bar.
+            // and the selection; the data list (its count of selected rows, in a label of its own)
+            // and the status label controller (the route's or track's name and length) write to
+            // the status bar.
             mFolderList.Initialize(this);
-            mFolderDataList.Initialize(this, mStatusLabel);
+            ToolStripStatusLabel vSelectionLabel = new ToolStripStatusLabel { Name = "mSelectionLabel" };
+            mStatusStrip.Items.Insert(0, vSelectionLabel);
+            mFolderDataList.Initialize(this, vSelectionLabel);
             mFolderDataListHeaderPanel.Initialize(mFolderDataList);
             StatusLabelController_t.Instance.Initialize(mStatusLabel);
             // With a group selected, the drawing tool controller drives the Tools menu and the

@@ -4255,6 +4255,7 @@ namespace bc
             mEditSelectAllMenuItem.Enabled = vEditor.SelectAllEnabled();
             mEditCreateRouteMenuItem.Enabled = vEditor.CreateRouteUsingSelectedWaypointsEnabled();
             mEditGeotagMenuItem.Enabled = vEditor.GeoTagEnabled();
+            mEditMoveToMenuItem.Enabled = vEditor.CanMoveGroupTo();
         }
 
         private void HandleFileMenuOpening(object sender, EventArgs e)

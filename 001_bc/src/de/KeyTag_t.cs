@@ -13,23 +13,21 @@ internal class WaypointKey_t : FolderDataListCache_t.KeyTag_t
 {
 	private string mDescription;
 
-	private int mLatitude;
+	private string mPosition;
 
-	private int mLongitude;
+	private double mElevation;
 
-	private apr mElevation;
+	private double mDepth;
 
-	private apr mDepth;
+	private double mProximity;
 
-	private apr mProximity;
+	private double mTemperature;
 
-	private apr mTemperature;
+	private string mDisplayMode;
 
-	private DisplayMode_t mDisplayMode;
+	private string mModifiedTime;
 
-	private aae mModifiedTime;
-
-	private aae mCreationTime;
+	private string mCreationTime;
 
 	private string mCategories;
 
@@ -49,6 +47,14 @@ internal class WaypointKey_t : FolderDataListCache_t.KeyTag_t
 			mType = FolderDataListCache_t.KeyType_t.eGeotaggedPhoto;
 		mDescription = tag.Description ?? string.Empty;
 		mCategories = string.Join(", ", tag.UserCategories);
+		mPosition = tag.Position == null ? string.Empty : Module1.FormatPositionWithGeoSettings(tag.Position);
+		mElevation = tag.Altitude;
+		mDepth = tag.Depth;
+		mProximity = tag.Proximity;
+		mTemperature = tag.Temperature;
+		mDisplayMode = tag.DisplayMode == null ? string.Empty : tag.DisplayMode.ToString();
+		mModifiedTime = tag.DateModified;
+		mCreationTime = tag.DateCreated;
 	}
 
 	public override object Tag
@@ -77,7 +83,28 @@ internal class WaypointKey_t : FolderDataListCache_t.KeyTag_t
 		switch (aColumn)
 		{
 			case DataColumnType_t.eNotes: return mDescription;
+			case DataColumnType_t.ePosition: return mPosition;
+			case DataColumnType_t.eElevation: return Measure(mElevation, Module1.FormatElevation);
+			case DataColumnType_t.eDepth: return Measure(mDepth, Module1.FormatDepth);
+			case DataColumnType_t.eProximity: return Measure(mProximity, Module1.FormatDistance);
+			case DataColumnType_t.eTemperature: return Measure(mTemperature, Module1.FormatTemperature);
+			case DataColumnType_t.eDisplayMode: return mDisplayMode;
+			case DataColumnType_t.eDateModified: return mModifiedTime;
+			case DataColumnType_t.eDateCreated: return mCreationTime;
+			case DataColumnType_t.eCategories: return mCategories;
 			default: return string.Empty;
+		}
+	}
+
+	public override double? ColumnValue(DataColumnType_t aColumn)
+	{
+		switch (aColumn)
+		{
+			case DataColumnType_t.eElevation: return mElevation;
+			case DataColumnType_t.eDepth: return mDepth;
+			case DataColumnType_t.eProximity: return mProximity;
+			case DataColumnType_t.eTemperature: return mTemperature;
+			default: return null;
 		}
 	}
 
@@ -229,7 +256,7 @@ internal class RouteKey_t : FolderDataListCache_t.KeyTag_t
 
 	private double mLength;
 
-	private aaf mTime;
+	private System.TimeSpan mTime;
 
 	private double mBearingDegrees;
 
@@ -251,6 +278,7 @@ internal class RouteKey_t : FolderDataListCache_t.KeyTag_t
 		mDescription = tag.Notes ?? string.Empty;
 		mProfileName = tag.ProfileName ?? string.Empty;
 		mLength = tag.Length;
+		mTime = tag.Time;
 		mViaPointCount = (uint)tag.ViaCount;
 		mColor = tag.Color;
 	}
@@ -302,7 +330,21 @@ internal class RouteKey_t : FolderDataListCache_t.KeyTag_t
 			case DataColumnType_t.eNotes: return mDescription;
 			case DataColumnType_t.eActivityProfileType: return mProfileName;
 			case DataColumnType_t.eViaPoints: return mViaPointCount.ToString();
+			case DataColumnType_t.eLength: return Module1.FormatDistance(mLength);
+			case DataColumnType_t.eTime: return Module1.GetLayoverTimeString(mTime);
+			case DataColumnType_t.eColor: return ColorName(mColor);
 			default: return string.Empty;
+		}
+	}
+
+	public override double? ColumnValue(DataColumnType_t aColumn)
+	{
+		switch (aColumn)
+		{
+			case DataColumnType_t.eViaPoints: return mViaPointCount;
+			case DataColumnType_t.eLength: return mLength;
+			case DataColumnType_t.eTime: return mTime.TotalSeconds;
+			default: return null;
 		}
 	}
 
@@ -318,7 +360,7 @@ internal class TrackKey_t : FolderDataListCache_t.KeyTag_t
 
 	private aae mStartTime;
 
-	private aaf mElapsedTime;
+	private System.TimeSpan mElapsedTime;
 
 	private double mLength;
 
@@ -342,6 +384,7 @@ internal class TrackKey_t : FolderDataListCache_t.KeyTag_t
 		mDescription = tag.Notes ?? string.Empty;
 		mPointCount = (uint)tag.Points;
 		mLength = tag.Length;
+		mElapsedTime = tag.ElapsedTime;
 		mArea = tag.Area;
 		mAvgSpeed = tag.AvgSpeed;
 		mColor = tag.Color;
@@ -393,7 +436,25 @@ internal class TrackKey_t : FolderDataListCache_t.KeyTag_t
 		{
 			case DataColumnType_t.eNotes: return mDescription;
 			case DataColumnType_t.ePoints: return mPointCount.ToString();
+			case DataColumnType_t.eElapsedTime: return Module1.GetLayoverTimeString(mElapsedTime);
+			case DataColumnType_t.eLength: return Module1.FormatDistance(mLength);
+			case DataColumnType_t.eArea: return Module1.FormatArea(mArea);
+			case DataColumnType_t.eAvgSpeed: return Module1.FormatSpeed(mAvgSpeed);
+			case DataColumnType_t.eColor: return ColorName(mColor);
 			default: return string.Empty;
+		}
+	}
+
+	public override double? ColumnValue(DataColumnType_t aColumn)
+	{
+		switch (aColumn)
+		{
+			case DataColumnType_t.ePoints: return mPointCount;
+			case DataColumnType_t.eElapsedTime: return mElapsedTime.TotalSeconds;
+			case DataColumnType_t.eLength: return mLength;
+			case DataColumnType_t.eArea: return mArea;
+			case DataColumnType_t.eAvgSpeed: return mAvgSpeed;
+			default: return null;
 		}
 	}
 
