@@ -1322,13 +1322,14 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The profile's route preferences (a 136-byte block, empty at first) as a copy to edit: what the
-	/// panel changes in it is the profile's only once SaveProfileRouteCalculationData keeps it.
+	/// The profile's route preferences (a 136-byte block, empty at first) as a copy to edit, read
+	/// from what SaveProfileRouteCalculationData kept on disk: what the panel changes in it is the
+	/// profile's only once it is saved.
 	/// </summary>
 	internal static unsafe void* GetProfileRouteCalculationData(void* aArg1, int aArg2)
 	{
 		void* vEdited = EmptyBlock("ProfileRouteCalculationDataEdited", aArg2, 136u);
-		memmove(vEdited, EmptyBlock("ProfileRouteCalculationData", aArg2, 136u), 136u);
+		ReadProfileRouteCalculationData(aArg2, vEdited);
 		return vEdited;
 	}
 

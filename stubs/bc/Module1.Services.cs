@@ -63,10 +63,47 @@ internal unsafe partial class Module1
 		}
 	}
 
-	/// <summary>The profile keeps the route preferences last handed out for it to edit.</summary>
+	/// <summary>The profiles' route preferences, kept beside Library.gpx: each profile's 136-byte block in Base64.</summary>
+	private static string RoutePreferencesFile()
+	{
+		return System.IO.Path.Combine(GetAppDataPath(), "RoutePreferences.xml");
+	}
+
+	private static System.Xml.Linq.XElement RoutePreferences()
+	{
+		return System.IO.File.Exists(RoutePreferencesFile()) ? System.Xml.Linq.XElement.Load(RoutePreferencesFile()) : new System.Xml.Linq.XElement("RoutePreferences");
+	}
+
+	/// <summary>The profile's kept route preferences (none kept: all zero) copied into aBlock.</summary>
+	internal static void ReadProfileRouteCalculationData(int aProfileId, void* aBlock)
+	{
+		memset(aBlock, 0, 136);
+		foreach (System.Xml.Linq.XElement vProfile in RoutePreferences().Elements("Profile"))
+		{
+			if ((int)vProfile.Attribute("Id") == aProfileId)
+			{
+				byte[] vData = Convert.FromBase64String(vProfile.Value);
+				System.Runtime.InteropServices.Marshal.Copy(vData, 0, (IntPtr)aBlock, Math.Min(vData.Length, 136));
+			}
+		}
+	}
+
+	/// <summary>The profile keeps the route preferences last handed out for it to edit (written to the file).</summary>
 	internal static void SaveProfileRouteCalculationData(void* aController, int aProfileId)
 	{
-		memmove(EmptyBlock("ProfileRouteCalculationData", aProfileId, 136u), EmptyBlock("ProfileRouteCalculationDataEdited", aProfileId, 136u), 136u);
+		byte[] vData = new byte[136];
+		System.Runtime.InteropServices.Marshal.Copy((IntPtr)EmptyBlock("ProfileRouteCalculationDataEdited", aProfileId, 136u), vData, 0, 136);
+		System.Xml.Linq.XElement vPreferences = RoutePreferences();
+		foreach (System.Xml.Linq.XElement vProfile in new List<System.Xml.Linq.XElement>(vPreferences.Elements("Profile")))
+		{
+			if ((int)vProfile.Attribute("Id") == aProfileId)
+			{
+				vProfile.Remove();
+			}
+		}
+		vPreferences.Add(new System.Xml.Linq.XElement("Profile", new System.Xml.Linq.XAttribute("Id", aProfileId), Convert.ToBase64String(vData)));
+		System.IO.Directory.CreateDirectory(GetAppDataPath());
+		vPreferences.Save(RoutePreferencesFile());
 	}
 
 	/// <summary>The current profile's id is written where mne reads it; its listeners hear of a change.</summary>
