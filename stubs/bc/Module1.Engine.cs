@@ -1218,9 +1218,10 @@ internal partial class Module1
 		return (tdb.Product_t*)EngineStandIn_t.Answer<IntPtr>("InstalledMapProduct", null);
 	}
 
+	/// <summary>The Install Maps item's text: the engine's when it keeps one, else the item's own caption.</summary>
 	internal static string GetInstallMapsMenuText()
 	{
-		return EngineStandIn_t.Answer<string>("InstallMapsMenuText", null);
+		return EngineStandIn_t.Answer<string>("InstallMapsMenuText", null) ?? new System.ComponentModel.ComponentResourceManager(typeof(MapsMenu_t)).GetString("mInstallMapsMenuItem.Text");
 	}
 
 	internal static unsafe void* GetJournalManager()

@@ -113,8 +113,7 @@ namespace bc
 				mDialog.Activate();
 				return;
 			}
-			Form vOwner = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
-			mDialog = new SizableWizardDialog_t(vOwner);
+			mDialog = new SizableWizardDialog_t(Module1.GetApplication().MainWindowHandle);
 			mCache = new AdventureSelectionListCache_t();
 			mSelectPage = new AdventureCreationWizardSelectAdventureControl_t(mDialog);
 			mSelectPage.Initialize(mCache);
