@@ -24,6 +24,13 @@ namespace Tests.bc {
 			Assert.Equal(new[] { "&New", "&Import", "&Export", "&Backup", "&Restore", "Restore &Previous Version", "Prin&t", "E&xit" }, vFileItems.OfType<ToolStripMenuItem>().Select(aItem => aItem.Text));
 			ToolStripItem vExit = vFileItems.Single(aItem => aItem.Text == "E&xit");
 
+			// The shown tool strips stand side by side in the first row, within the window's width.
+			ToolStripPanel vTop = ((ToolStripContainer)vMainForm.Controls.Find("mToolStripContainer", true).Single()).TopToolStripPanel;
+			Control[] vStrips = vTop.Controls.Cast<Control>().Where(aStrip => aStrip.Visible).OrderBy(aStrip => aStrip.Left).ToArray();
+			Assert.Equal(7, vStrips.Length);
+			Assert.All(vStrips.Skip(1).Select((aStrip, aIndex) => aStrip.Left - vStrips[aIndex].Right), aGap => Assert.True(aGap >= 0));
+			Assert.All(vStrips, aStrip => Assert.True(aStrip.Top == 0 && aStrip.Right <= vMainForm.ClientSize.Width));
+
 			// View > Full Screen hides the menus; its shortcut key brings them back.
 			bcapp::Module1.GetUserSettings().ApplicationOptions.ShowFullScreenTipDialog = false;
 			ToolStripMenuItem vFullScreen = (ToolStripMenuItem)((ToolStripMenuItem)vMenus[4]).DropDownItems.Cast<ToolStripItem>().Single(aItem => aItem.Name == "mFullScreenMenuItem");
