@@ -146,15 +146,88 @@ internal partial class Module1
 		EngineStandIn_t.Keep(aEdit, (IntPtr)aData, aArgs);
 	}
 
-	internal static unsafe void JoinRoutes(DataStore_t* aStore, boost.multi_index.detail.RouteIndex* aRoutes) { Edit("JoinRoutes", aStore, (IntPtr)aRoutes); }
-	internal static unsafe void JoinTracks(DataStore_t* aStore, boost.multi_index.detail.TrackIndex* aTracks) { Edit("JoinTracks", aStore, (IntPtr)aTracks); }
-	internal static unsafe void CreateRouteFromTrack(DataStore_t* aStore, gdb.Track_t* aTrack) { Edit("CreateRouteFromTrack", aStore, (IntPtr)aTrack); }
-	internal static unsafe void CreateTrackFromRoute(DataStore_t* aStore, gdb.Route_t* aRoute) { Edit("CreateTrackFromRoute", aStore, (IntPtr)aRoute); }
-	internal static unsafe void DeleteSelectedTrackPoints(gdb.Track_t* aTrack) { Edit("DeleteSelectedTrackPoints", aTrack, null); }
+	/// <summary>The join dialog over the selected routes or tracks; the joined item goes into the selected group's store.</summary>
+	private static void ShowJoinDialog(FeatureJoinIntf_t aJoin)
+	{
+		using (FeatureJoinDialog_t vDialog = new FeatureJoinDialog_t(GetApplication().MainWindowHandle))
+		using (aJoin)
+		{
+			vDialog.Display(aJoin);
+		}
+		NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
+	}
+
+	internal static unsafe void JoinRoutes(DataStore_t* aStore, boost.multi_index.detail.RouteIndex* aRoutes) { ShowJoinDialog(new AutoRouteJoin_t((boost.multi_index.RouteIndex*)aRoutes)); }
+	internal static unsafe void JoinTracks(DataStore_t* aStore, boost.multi_index.detail.TrackIndex* aTracks) { ShowJoinDialog(new TrackJoin_t((boost.multi_index.TrackIndex*)aTracks)); }
+	internal static unsafe void CreateRouteFromTrack(DataStore_t* aStore, gdb.Track_t* aTrack) { CreateLineFrom(aStore, "Routes", LineOf("Tracks", aTrack)); }
+	internal static unsafe void CreateTrackFromRoute(DataStore_t* aStore, gdb.Route_t* aRoute) { CreateLineFrom(aStore, "Tracks", LineOf("Routes", aRoute)); }
+
+	/// <summary>A new route or track in the store with the other's points, named as it is.</summary>
+	private static unsafe void CreateLineFrom(DataStore_t* aStore, string aTable, UserItem_t aSource)
+	{
+		if (aSource != null && aSource.Points.Count > 0)
+		{
+			InsertLine(aStore, aTable, UserItemName((void*)aSource.Id), aSource.Points);
+		}
+	}
+
+	/// <summary>The track's sub-selected points (and their times) leave it; nothing is sub-selected then.</summary>
+	internal static unsafe void DeleteSelectedTrackPoints(gdb.Track_t* aTrack)
+	{
+		int vFirst, vLast;
+		UserItem_t vTrack = LineOf("Tracks", aTrack);
+		if (vTrack != null && GetActiveTrackSubSelection(out vFirst, out vLast) && vFirst < vTrack.Points.Count)
+		{
+			int vCount = Math.Min(vLast, vTrack.Points.Count - 1) - vFirst + 1;
+			vTrack.Points.RemoveRange(vFirst, vCount);
+			if (vTrack.Times.Count >= vFirst + vCount)
+			{
+				vTrack.Times.RemoveRange(vFirst, vCount);
+			}
+			EngineStandIn_t.Keep("TrackSubSelection", (IntPtr)GetSelectionImpl(), false);
+			LineChanged(vTrack);
+		}
+	}
+
 	internal static unsafe void PasteTrackPoints(gdb.Track_t* aTrack) { Edit("PasteTrackPoints", aTrack, null); }
 	internal static unsafe void SetTrackToMapElevation(gdb.Track_t* aTrack) { Edit("SetTrackToMapElevation", aTrack, null); }
-	internal static unsafe void InvertRoute(gdb.Route_t* aRoute) { Edit("InvertRoute", aRoute, null); }
-	internal static unsafe void InvertTrack(gdb.Track_t* aTrack) { Edit("InvertTrack", aTrack, null); }
+	internal static unsafe void InvertRoute(gdb.Route_t* aRoute) { Invert(LineOf("Routes", aRoute)); }
+	internal static unsafe void InvertTrack(gdb.Track_t* aTrack) { Invert(LineOf("Tracks", aTrack)); }
+
+	/// <summary>The points (and times) in the other order.</summary>
+	private static void Invert(UserItem_t aLine)
+	{
+		if (aLine != null)
+		{
+			aLine.Points.Reverse();
+			aLine.Times.Reverse();
+			LineChanged(aLine);
+		}
+	}
+
+	/// <summary>A store's route or track recounts its points and its holders hear of the update; a join's copy has none.</summary>
+	private static unsafe void LineChanged(UserItem_t aLine)
+	{
+		if (UserItemOf((void*)aLine.Id) == aLine)
+		{
+			CountPoints(aLine);
+			Updated(aLine);
+		}
+	}
+
+	/// <summary>The route or track whose block that is: in the selected group's store, the library, or a join's copy.</summary>
+	private static unsafe UserItem_t LineOf(string aTable, void* aBlock)
+	{
+		foreach (KeyValuePair<IntPtr, IntPtr> vItem in UserTable(aTable, GetSelection().DisplayDatabase()))
+		{
+			if (vItem.Value == (IntPtr)aBlock)
+			{
+				return UserItemOf((void*)vItem.Key);
+			}
+		}
+		return LineItem(aTable, aBlock) ?? EngineStandIn_t.Answer<UserItem_t>("LineCopy", (IntPtr)aBlock);
+	}
+
 	internal static unsafe void OptimizeRoute(gdb.Route_t* aRoute) { Edit("OptimizeRoute", aRoute, null); }
 	internal static unsafe void RecalculateRoutes(boost.multi_index.detail.RouteIndex* aRoutes) { Edit("RecalculateRoutes", aRoutes, null); }
 	internal static unsafe void RemoveShapingPoints(boost.multi_index.detail.RouteIndex* aRoutes) { Edit("RemoveShapingPoints", aRoutes, null); }
@@ -481,8 +554,9 @@ internal partial class Module1
 }
 
 internal unsafe delegate void IndexRouteVisitor_t(gdb.RouteId_t* aId, gdb.Route_t* aRoute);
+internal unsafe delegate void IndexTrackVisitor_t(gdb.TrackId_t* aId, gdb.Track_t* aTrack);
 
-/// <summary>Joining routes and tracks: the stand-in keeps what was joined into what.</summary>
+/// <summary>Joining routes and tracks: the joined item is a route or track of the store.</summary>
 internal partial class Module1
 {
 	/// <summary>The routes kept for the index; an index nothing was put in holds none.</summary>
@@ -498,31 +572,90 @@ internal partial class Module1
 		}
 	}
 
+	internal static unsafe void ForEachTrackInIndex(boost.multi_index.TrackIndex* aTracks, IndexTrackVisitor_t aVisit)
+	{
+		foreach (KeyValuePair<IntPtr, IntPtr> vTrack in new List<KeyValuePair<IntPtr, IntPtr>>(UserTable("Tracks", aTracks)))
+		{
+			aVisit((gdb.TrackId_t*)vTrack.Key, (gdb.Track_t*)vTrack.Value);
+		}
+	}
+
+	/// <summary>A join's own copy of a route or track block, with a copy of its points and times (named by the item's id).</summary>
+	private static unsafe void* CloneLine(string aTable, void* aBlock, uint aSize)
+	{
+		void* vClone = CloneBlock(aBlock, aSize);
+		UserItem_t vSource = LineOf(aTable, aBlock);
+		if (vClone != null && vSource != null)
+		{
+			EngineStandIn_t.Keep("LineCopy", (IntPtr)vClone, new UserItem_t { Table = aTable, Id = vSource.Id, Item = (IntPtr)vClone, Points = new List<long>(vSource.Points), Times = new List<DateTime>(vSource.Times) });
+		}
+		return vClone;
+	}
+
+	/// <summary>
+	/// The lines' points one after the other go into the joined item (its id a copy the join
+	/// owns): a new one in the selected group's store, selected; with no lines, none.
+	/// </summary>
+	private static unsafe IntPtr JoinLinesInto(string aTable, void* aInto, List<IntPtr> aLines)
+	{
+		List<UserItem_t> vLines = aLines.ConvertAll(aLine => LineOf(aTable, (void*)aLine)).FindAll(aLine => aLine != null);
+		UserItem_t vJoined = aInto == null ? null : ResolveUserItem(aTable, aInto);
+		if (vLines.Count == 0)
+		{
+			if (vJoined != null)
+			{
+				EraseItem(GetDataStore(), aTable, vJoined.Id);
+			}
+			return IntPtr.Zero;
+		}
+		UserItem_t vNew = vJoined ?? NewUserItem(aTable, UniqueName(GetSelection().DataStore(), aTable, aTable == "Routes" ? "Route" : "Track"));
+		vNew.Points = vLines.SelectMany(aLine => aLine.Points).ToList();
+		vNew.Times = vLines.TrueForAll(aLine => aLine.Times.Count == aLine.Points.Count) ? vLines.SelectMany(aLine => aLine.Times).ToList() : new List<DateTime>();
+		if (vJoined != null)
+		{
+			LineChanged(vJoined);
+			return (IntPtr)aInto;
+		}
+		vJoined = vNew;
+		CountPoints(vJoined);
+		InsertItem(GetSelection().DataStore(), aTable, vJoined.Id, vJoined.Item);
+		if (aTable == "Routes") GetSelection().Set((gdb.RouteId_t*)vJoined.Id);
+		else GetSelection().Set((gdb.TrackId_t*)vJoined.Id);
+		return (IntPtr)CloneUserId((void*)vJoined.Id, aTable == "Routes" ? (uint)sizeof(gdb.RouteId_t) : (uint)sizeof(gdb.TrackId_t));
+	}
+
 	/// <summary>A copy of the native block, as it stands, in new memory.</summary>
 	private static unsafe void* CloneBlock(void* aSource, uint aSize)
 	{
 		return aSource == null ? null : memmove(@new(aSize), aSource, aSize);
 	}
 
-	internal static unsafe gdb.Route_t* CloneRoute(gdb.Route_t* aRoute) { return (gdb.Route_t*)CloneBlock(aRoute, (uint)sizeof(gdb.Route_t)); }
-	internal static unsafe string GetRouteName(gdb.Route_t* aRoute) { return EngineStandIn_t.Answer<string>("RouteName", (IntPtr)aRoute) ?? string.Empty; }
+	internal static unsafe gdb.Route_t* CloneRoute(gdb.Route_t* aRoute) { return (gdb.Route_t*)CloneLine("Routes", aRoute, (uint)sizeof(gdb.Route_t)); }
+	internal static unsafe gdb.Track_t* CloneTrack(gdb.Track_t* aTrack) { return (gdb.Track_t*)CloneLine("Tracks", aTrack, (uint)sizeof(gdb.Track_t)); }
+	internal static unsafe string GetRouteName(gdb.Route_t* aRoute) { return LineName("Routes", aRoute); }
+	internal static unsafe string GetTrackName(gdb.Track_t* aTrack) { return LineName("Tracks", aTrack); }
+
+	private static unsafe string LineName(string aTable, void* aBlock)
+	{
+		UserItem_t vLine = LineOf(aTable, aBlock);
+		return vLine == null ? string.Empty : UserItemName((void*)vLine.Id);
+	}
 	internal static unsafe void HighlightRoute(gdb.Route_t* aRoute) { EngineStandIn_t.Keep("Highlighted", null, (IntPtr)aRoute); }
 	internal static unsafe void HighlightTrack(gdb.Track_t* aTrack) { EngineStandIn_t.Keep("Highlighted", null, (IntPtr)aTrack); }
-	internal static unsafe void DeleteRoute(gdb.RouteId_t* aId) { Edit("DeleteRoute", aId, null); }
-	internal static unsafe void DeleteTrack(gdb.TrackId_t* aId) { Edit("DeleteTrack", aId, null); }
+	/// <summary>The item leaves the library and every list.</summary>
+	internal static unsafe void DeleteRoute(gdb.RouteId_t* aId) { EraseItem(GetDataStore(), "Routes", StoreId("Routes", StoreDatabase(GetDataStore()), aId)); }
+	internal static unsafe void DeleteTrack(gdb.TrackId_t* aId) { EraseItem(GetDataStore(), "Tracks", StoreId("Tracks", StoreDatabase(GetDataStore()), aId)); }
 	internal static unsafe void RecalculateRoute(gdb.Route_t* aRoute) { Edit("RecalculateRoute", aRoute, null); }
 
-	/// <summary>The routes are joined into the one given; without one, nothing is joined.</summary>
+	/// <summary>The routes are joined into the one given, else into a new one; with none, there is no joined route.</summary>
 	internal static unsafe gdb.RouteId_t* JoinRoutesInto(gdb.RouteId_t* aInto, List<IntPtr> aRoutes)
 	{
-		Edit("JoinedRoutes", aInto, new List<IntPtr>(aRoutes));
-		return aInto;
+		return (gdb.RouteId_t*)JoinLinesInto("Routes", aInto, aRoutes);
 	}
 
 	internal static unsafe gdb.TrackId_t* JoinTracksInto(gdb.TrackId_t* aInto, List<IntPtr> aTracks)
 	{
-		Edit("JoinedTracks", aInto, new List<IntPtr>(aTracks));
-		return aInto;
+		return (gdb.TrackId_t*)JoinLinesInto("Tracks", aInto, aTracks);
 	}
 }
 

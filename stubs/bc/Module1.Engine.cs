@@ -2823,7 +2823,7 @@ internal partial class Module1
 
 	internal static unsafe void ReverseTrack(gdb.Track_t* aTrack)
 	{
-		EngineStandIn_t.Keep("ReversedTrack", (IntPtr)aTrack, !EngineStandIn_t.Answer<bool>("ReversedTrack", (IntPtr)aTrack));
+		InvertTrack(aTrack);
 	}
 
 	internal static bool riq(string aArg1)

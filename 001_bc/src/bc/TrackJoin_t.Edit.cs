@@ -11,6 +11,18 @@ namespace bc
 	/// </summary>
 	internal partial class TrackJoin_t
 	{
+		/// <summary>
+		/// Lists the tracks of the index, in its order, and joins them at once.
+		/// </summary>
+		public unsafe TrackJoin_t(boost.multi_index.TrackIndex* aTracks)
+		{
+			mTracks = new List<FeatureJoinIntf_t.FeatureIntf_t>();
+			mEndpoints = new NativeInterop.EndPointsWrapper(null);
+			mJoinedTrack = new NativeInterop.NativeTrackHandle();
+			Module1.ForEachTrackInIndex(aTracks, (aId, aTrack) => mTracks.Add(new q.Track_t(aId, aTrack)));
+			UpdateJoinedTrack();
+		}
+
 		public virtual string Caption()
 		{
 			return "Join Tracks";

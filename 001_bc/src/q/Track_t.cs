@@ -9,6 +9,16 @@ namespace q
 		public readonly NativeInterop.NativeTrackHandle mTrackId;
 		public readonly NativeInterop.NativeTrackWrapper mTrack;
 		public string mName;
+
+		/// <summary>
+		/// The feature holds its own copies of the track and its id, named as the track is.
+		/// </summary>
+		public unsafe Track_t(gdb.TrackId_t* aId, gdb.Track_t* aTrack)
+		{
+			this.mTrackId = new NativeInterop.NativeTrackHandle(Module1.CloneTrackId(aId));
+			this.mTrack = new NativeInterop.NativeTrackWrapper(Module1.CloneTrack(aTrack));
+			this.mName = Module1.GetTrackName(aTrack);
+		}
 		public override string ToString()
 		{
 			return this.mName;
