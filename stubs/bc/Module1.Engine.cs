@@ -984,9 +984,13 @@ internal partial class Module1
 		EngineStandIn_t.Keep("FlushPending", (IntPtr)aArg1, null);
 	}
 
+	/// <summary>The unit's free space as myw tells it (in megabytes); unknown, empty.</summary>
 	internal static string FormatFreeSpace(bc.DataDevice_t aDevice)
 	{
-		return EngineStandIn_t.Answer<string>("FormatFreeSpace", aDevice);
+		string vName = null, vVersion = null;
+		ulong? vFree = null, vTotal = null;
+		myw(aDevice, ref vName, ref vVersion, ref vFree, ref vTotal);
+		return vFree == null ? string.Empty : FormatFileSize(vFree.Value * 1024 * 1024);
 	}
 
 	internal static unsafe void FreeAfiBuffer(Standard.NativeRecord* aRecord)
@@ -1240,7 +1244,7 @@ internal partial class Module1
 
 	internal static uint GetLinkCount(System.Collections.Generic.List<string> aArg1)
 	{
-		return EngineStandIn_t.Answer<uint>("LinkCount", aArg1);
+		return aArg1 == null ? 0u : (uint)aArg1.Count;
 	}
 
 	internal static unsafe Standard.StringVector* GetLinksValue(App.Core.LinksHolder* aArg1)
@@ -1463,7 +1467,21 @@ internal partial class Module1
 
 	internal static bool HasHeader(bc.TrackPointsList_t aArg1, System.Drawing.Point aClientMousePosition)
 	{
-		return EngineStandIn_t.Answer<bool>("Header", aArg1);
+		return IsOverListHeader(aArg1, aClientMousePosition);
+	}
+
+	/// <summary>
+	/// Whether the screen point is over the list's column header: the band across a details list
+	/// above its first shown row (without rows, as high as the header Mono draws: the font's and 5).
+	/// </summary>
+	private static bool IsOverListHeader(System.Windows.Forms.ListView aList, System.Drawing.Point aScreenPoint)
+	{
+		System.Drawing.Point vAt = aList.PointToClient(aScreenPoint);
+		if (aList.View != System.Windows.Forms.View.Details || aList.HeaderStyle == System.Windows.Forms.ColumnHeaderStyle.None || vAt.X < 0 || vAt.X >= aList.ClientSize.Width || vAt.Y < 0)
+		{
+			return false;
+		}
+		return vAt.Y < (aList.Items.Count > 0 && aList.TopItem != null ? aList.GetItemRect(aList.TopItem.Index).Top : aList.Font.Height + 5);
 	}
 
 	internal static unsafe bool HasHeartrate(gdb.Track_t* aTrack)
@@ -1585,7 +1603,7 @@ internal partial class Module1
 
 	internal static bool IsColumnHeaderHit(bc.RouteDirectionsList_t aArg1, System.Drawing.Point aArg2)
 	{
-		return EngineStandIn_t.Answer<bool>("ColumnHeaderHit", aArg1);
+		return IsOverListHeader(aArg1, aArg2);
 	}
 
 	internal static unsafe bool IsCreatingYelpQueryTask(fnd.Manager_t* aArg1)
@@ -1618,12 +1636,7 @@ internal partial class Module1
 
 	internal static bool IsInHeaderRegion(bc.BaseStationContactsList_t aArg1, System.Drawing.Point aLCurrentPos)
 	{
-		return EngineStandIn_t.Answer<bool>("InHeaderRegion", aArg1);
-	}
-
-	internal static unsafe bool IsLowerScore(fnd.ScoredResult_t* aFind0, fnd.ScoredResult_t* aFind1)
-	{
-		return EngineStandIn_t.Answer<bool>("LowerScore", (IntPtr)aFind0);
+		return IsOverListHeader(aArg1, aLCurrentPos);
 	}
 
 	internal static bool IsMapMoving(object aArg1)
@@ -1643,7 +1656,7 @@ internal partial class Module1
 
 	internal static bool IsOverColumnHeader(bc.RouteStopsListCtrl_t aArg1, System.Drawing.Point aMousePosition)
 	{
-		return EngineStandIn_t.Answer<bool>("OverColumnHeader", aArg1);
+		return IsOverListHeader(aArg1, aMousePosition);
 	}
 
 	internal static unsafe bool IsOverlayUnlockedForUnit(gdb.JnxOverlayData_t* aOverlay, uint aArg2)
@@ -1653,7 +1666,8 @@ internal partial class Module1
 
 	internal static unsafe bool IsPhotoWaypointType(void* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("PhotoWaypointType", (IntPtr)aArg1);
+		// The waypoint id's type (WaypointTag_t): 14 is a geotagged photo.
+		return aArg1 != null && *(int*)aArg1 == 14;
 	}
 
 	internal static unsafe bool IsPoiWaypointType(gdb.WaypointType_t* aArg1)
@@ -3961,9 +3975,10 @@ internal partial class Module1
 		EngineStandIn_t.Keep("PlaybackSpeed", (IntPtr)aAnimator, PlaybackSpeed(aAnimator) / 2.0);
 	}
 
+	/// <summary>A photo waypoint is shown with its photo when it has its photo's path (at 264).</summary>
 	internal static unsafe bool xqt(gdb.Waypoint_t* aWaypoint)
 	{
-		return EngineStandIn_t.Answer<bool>("xqt", (IntPtr)aWaypoint);
+		return ToManagedString((Standard.NativeString*)((byte*)aWaypoint + 264)).Length > 0;
 	}
 
 	internal static unsafe bool xqu(adv.Adventure_t* aArg1)

@@ -1080,7 +1080,7 @@ internal unsafe partial class Module1
 	private static readonly string[] sFindTables = { "Waypoints", "Routes", "Tracks" };
 	private static readonly UserDataKey_t.Type_t[] sFindKeyTypes = { UserDataKey_t.Type_t.eWaypoint, UserDataKey_t.Type_t.eRoute, UserDataKey_t.Type_t.eTrack };
 
-	/// <summary>A result block for each of the library's items whose name holds aText (any case).</summary>
+	/// <summary>A result block for each of the library's items whose name holds aText (any case), best first (NameScore).</summary>
 	private static List<IntPtr> FindUserData(string aText)
 	{
 		List<IntPtr> vResults = new List<IntPtr>();
@@ -1105,7 +1105,7 @@ internal unsafe partial class Module1
 				vResults.Add(vResult);
 			}
 		}
-		return vResults;
+		return System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(vResults, aResult => NameScore(EngineStandIn_t.Answer<string>("ResultName", aResult), aText ?? string.Empty, EngineStandIn_t.Answer<long>("ResultPosition", aResult), EngineStandIn_t.Answer<long>("FindCenter", null))));
 	}
 
 	internal static gdb.Database_t* GetUserDataResultDatabase(Native.UserDataResult_t* aResult) { return (gdb.Database_t*)EngineStandIn_t.Answer<IntPtr>("ResultDatabase", (IntPtr)aResult); }
@@ -1336,16 +1336,29 @@ internal unsafe partial class Module1
 		}
 	}
 
-	/// <summary>A waypoint named after the photo at the position, in the selected list.</summary>
+	/// <summary>A photo waypoint (type 14) named after the photo at the position, in the selected list.</summary>
 	internal static void CreatePhotoWaypointAtPosition(geo.Position_t* aPosition, string aPhotoPath)
 	{
-		EngineStandIn_t.Keep("PhotoWaypointRequestedAt", null, new object[] { *(long*)aPosition, aPhotoPath });
-		InsertWaypoint(GetSelection().DataStore(), System.IO.Path.GetFileNameWithoutExtension(aPhotoPath), aPosition);
+		InsertMediaWaypoint(aPosition, System.IO.Path.GetFileNameWithoutExtension(aPhotoPath), 14, aPhotoPath);
 	}
 
+	/// <summary>A video waypoint (type 16) at the position; its video is set in its properties.</summary>
 	internal static void CreateVideoWaypointAtPosition(geo.Position_t* aPosition)
 	{
-		EngineStandIn_t.Keep("VideoWaypointRequestedAt", null, *(long*)aPosition);
+		InsertMediaWaypoint(aPosition, null, 16, string.Empty);
+	}
+
+	/// <summary>The waypoint with its type in its id (at 52) and its file's path where GetWaypointImagePath reads it (264).</summary>
+	private static void InsertMediaWaypoint(geo.Position_t* aPosition, string aName, int aType, string aPath)
+	{
+		UserItem_t vItem = NewUserItem("Waypoints", UniqueName(GetSelection().DataStore(), "Waypoints", aName));
+		vItem.Position = *(long*)aPosition;
+		*(int*)((byte*)vItem.Id + 52) = aType;
+		fixed (char* vChars = aPath)
+		{
+			AssignCharacters(ClearString((Standard.NativeString*)((byte*)vItem.Item + 264)), vChars, (uint)aPath.Length);
+		}
+		InsertItem(GetSelection().DataStore(), "Waypoints", vItem.Id, vItem.Item);
 	}
 
 	/// <summary>The product's use restrictions as kept for it ("ProductRestrictions"); none otherwise.</summary>

@@ -33,7 +33,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// The search asked for is kept (text, centre, score type, Yelp, route); the places manager
 	/// hands its client each waypoint of the library whose name holds the text, as a user data
-	/// result (a block whose count of users is at 4) with its name, label, position and waypoint.
+	/// result (a block whose count of users is at 4) with its name, label, position, waypoint and score.
 	/// </summary>
 	internal static void StartQuickSearch(fnd.Manager_t* aManager, string aText, geo.Position_t* aCenter, int aScoreType, bool aSearchYelp, gdb.RouteId_t* aRoute)
 	{
@@ -54,11 +54,25 @@ internal unsafe partial class Module1
 				EngineStandIn_t.Keep("ResultLabel", vResult, "Waypoint");
 				EngineStandIn_t.Keep("ResultPosition", vResult, UserItemOf((void*)vId).Position);
 				EngineStandIn_t.Keep("ResultWaypoint", vResult, vId);
+				EngineStandIn_t.Keep("ResultScore", vResult, NameScore(vName, aText, UserItemOf((void*)vId).Position, *(long*)aCenter));
 				vClient.UserDataFound((Native.UserDataResult_t*)vResult);
 			}
 		}
 		vClient.UserDataSearchComplete();
 		vClient.SearchCompleted();
+	}
+
+	/// <summary>A found item's score, lower is better: the name as typed, then one that starts with the text, then nearer the centre.</summary>
+	internal static double NameScore(string aName, string aText, long aPosition, long aCenter)
+	{
+		int vRank = string.Compare(aName, aText, StringComparison.CurrentCultureIgnoreCase) == 0 ? 0 : aName.StartsWith(aText, StringComparison.CurrentCultureIgnoreCase) ? 1 : 2;
+		return vRank * 1e8 + PositionDistance((geo.Position_t*)&aPosition, (geo.Position_t*)&aCenter);
+	}
+
+	/// <summary>The first result is the better one (its kept score is lower).</summary>
+	internal static bool IsLowerScore(fnd.ScoredResult_t* aFind0, fnd.ScoredResult_t* aFind1)
+	{
+		return EngineStandIn_t.Answer<double>("ResultScore", (IntPtr)aFind0) < EngineStandIn_t.Answer<double>("ResultScore", (IntPtr)aFind1);
 	}
 
 	/// <summary>The position kept for the result ("ResultPosition"); none kept, 0,0.</summary>

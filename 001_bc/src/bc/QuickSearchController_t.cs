@@ -314,7 +314,8 @@ namespace bc
 
         /// <summary>
         /// Comparison for sorting: nulls sort first and two nulls are equal. Otherwise the result
-        /// is -1 when IsLowerScore(find0, find1) holds and 1 when it does not, never 0.
+        /// is -1 when IsLowerScore(find0, find1) holds, 1 when IsLowerScore(find1, find0) does,
+        /// and 0 for equal scores.
         /// </summary>
         unsafe int SortScoredResults(ScoredResult_t obj0, ScoredResult_t obj1)
         {
@@ -341,7 +342,7 @@ namespace bc
                 fnd.ScoredResult_t* find1 = obj1.GetFindResult();
                 if (!Module1.IsLowerScore(find0, find1))
                 {
-                    result = -result;
+                    result = Module1.IsLowerScore(find1, find0) ? 1 : 0;
                 }
 
                 return result;
