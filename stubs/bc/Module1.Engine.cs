@@ -2583,19 +2583,33 @@ internal partial class Module1
 		EngineStandIn_t.Keep("qma", (IntPtr)aPtr, new object[] { aArg2 });
 	}
 
+	/// <summary>The image file's picture scaled to fit the size; none when System.Drawing cannot read it.</summary>
 	internal static void qmg(ref NativeInterop.IconData aOut2, System.IO.FileInfo aFileInfo, int aMaxThumbnailSize)
 	{
-		EngineStandIn_t.Keep("qmg", null, new object[] { aFileInfo, aMaxThumbnailSize });
+		aOut2 = new NativeInterop.IconData();
+		try
+		{
+			using (System.Drawing.Image vImage = System.Drawing.Image.FromFile(aFileInfo.FullName))
+			{
+				double vScale = Math.Min(1.0, (double)aMaxThumbnailSize / Math.Max(vImage.Width, vImage.Height));
+				aOut2.Reset(new System.Drawing.Bitmap(vImage, Math.Max(1, (int)(vImage.Width * vScale)), Math.Max(1, (int)(vImage.Height * vScale))));
+			}
+		}
+		catch (Exception vException) when (vException is OutOfMemoryException || vException is ArgumentException || vException is System.IO.IOException)
+		{
+			// Not an image System.Drawing reads: the other loaders are asked.
+		}
 	}
 
+	// The shell's thumbnail and the file type's icon: no shell here, none.
 	internal static void qmk(ref NativeInterop.IconData aOut3, System.IO.FileInfo aFileInfo, int aMaxThumbnailSize)
 	{
-		EngineStandIn_t.Keep("qmk", null, new object[] { aFileInfo, aMaxThumbnailSize });
+		aOut3 = new NativeInterop.IconData();
 	}
 
 	internal static void qml(ref NativeInterop.IconData aOut4, System.IO.FileInfo aFileInfo, int aMaxThumbnailSize)
 	{
-		EngineStandIn_t.Keep("qml", null, new object[] { aFileInfo, aMaxThumbnailSize });
+		aOut4 = new NativeInterop.IconData();
 	}
 
 	internal static unsafe void qoj(boost.multi_index.detail.abo* aArg1, boost.multi_index.detail.abo* aArg2, bjx* aMap)

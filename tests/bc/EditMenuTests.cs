@@ -64,6 +64,62 @@ namespace Tests.bc {
 				Assert.Equal(5, TrackTag_t.Track("Filtered ride").Points);
 			}));
 		}
+		[Fact]
+		public void InvertSelectedTrackReversesItsPoints() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => InList("Out", aSelection => {
+				bcapp::gdb.TrackId_t* vId = bcapp::Module1.InsertTrack(aSelection.DataStore(), "Out and back", new List<long> { 1L, 2L, 3L });
+				aSelection.Set(vId);
+				Click(aMainForm, "HandleInvertTrackClicked");
+				Assert.Equal(new[] { 3L, 2L, 1L }, bcapp::Module1.UserItemOf(vId).Points);
+			}));
+		}
+
+		[Fact]
+		public void CreateTrackFromRouteMakesATrackThroughTheRoutesPoints() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => InList("Ridges", aSelection => {
+				aSelection.Set(bcapp::Module1.InsertRoute(aSelection.DataStore(), "Ridge walk", new List<long> { 1L, 2L }));
+				Click(aMainForm, "HandleCreateTrackFromRouteClicked");
+				Assert.Equal(2, TrackTag_t.Track("Ridge walk").Points);
+			}));
+		}
+
+		/// <summary>Answers the join list that aAction opens with OK; its rows' names.</summary>
+		private static List<string> JoiningAll(Action aAction) {
+			List<string> vRows = new List<string>();
+			using (Timer vTimer = new Timer { Interval = 100 }) {
+				vTimer.Tick += delegate {
+					FeatureJoinDialog_t vDialog = Application.OpenForms.OfType<FeatureJoinDialog_t>().FirstOrDefault();
+					if (vDialog != null) {
+						vTimer.Stop();
+						vRows.AddRange(((ListBox)vDialog.Controls.Find("mFeatureView", true).Single()).Items.Cast<object>().Select(aRow => aRow.ToString()));
+						vDialog.DialogResult = DialogResult.OK;
+					}
+				};
+				vTimer.Start();
+				aAction();
+			}
+			return vRows;
+		}
+
+		[Fact]
+		public void JoinSelectedRoutesAndTracksListThemByNameAndMakeOneOfAllTheirPoints() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => InList("Joined", aSelection => {
+				bcapp::Module1.InsertRoute(aSelection.DataStore(), "Morning", new List<long> { 1L, 2L });
+				bcapp::Module1.InsertRoute(aSelection.DataStore(), "Evening", new List<long> { 3L });
+				bcapp::Module1.InsertTrack(aSelection.DataStore(), "Up", new List<long> { 4L, 5L });
+				bcapp::Module1.InsertTrack(aSelection.DataStore(), "Down", new List<long> { 6L });
+				Click(aMainForm, "HandleEditSelectionAllClicked");
+				// In the list's order.
+				Assert.Equal(new[] { "Evening", "Morning" }, JoiningAll(() => Click(aMainForm, "HandleJoinRouteClicked")));
+				Click(aMainForm, "HandleEditSelectionAllClicked");
+				Assert.Equal(new[] { "Down", "Up" }, JoiningAll(() => Click(aMainForm, "HandleJoinTrackClicked")));
+
+				bcapp::gdb.Database_t* vData = bcapp::Module1.StoreDatabase(aSelection.DataStore());
+				Assert.Equal(new[] { 3L, 1L, 2L }, bcapp::Module1.UserItemOf((void*)bcapp::Module1.UserTable("Routes", vData).Keys.Last()).Points);
+				Assert.Equal(new[] { 6L, 4L, 5L }, bcapp::Module1.UserItemOf((void*)bcapp::Module1.UserTable("Tracks", vData).Keys.Last()).Points);
+			}));
+		}
+
 			/// <summary>A small JPEG whose EXIF data says it was taken at aTaken.</summary>
 		private static void WritePhoto(string aFile, string aTaken) {
 			MemoryStream vJpeg = new MemoryStream();
@@ -98,13 +154,18 @@ namespace Tests.bc {
 
 					WritePhoto(Path.Combine(vFolder, "a.jpg"), "2026:12:01 10:00:30");
 					WritePhoto(Path.Combine(vFolder, "b.jpg"), "2026:12:01 10:01:00");
-					Click(vDialog, "HandleNextClicked");
-					Click(vDialog, "HandleNextClicked");
-					Click(vDialog, "HandleNextClicked");
+					for (int vStep = 0; vStep < 3; vStep++) {
+						foreach (CheckBox vCreateWaypoints in vDialog.Controls.Find("mCreateWaypointsOption", true)) {
+							vCreateWaypoints.Checked = true;
+						}
+						Click(vDialog, "HandleNextClicked");
+					}
 					Assert.Same(vDialog.ResultsPage, vDialog.Controls.Find("mMainLayout", true).Single().Controls[0]);
 					ListView vResults = (ListView)vDialog.ResultsPage.Controls.Find("mGeoTagResults", true).Single();
 					Assert.Equal(new[] { 500000500L, 500001000L }, bcapp::Module1.GeoTagPhotos(vDialog.GeoTaggedPhotos).Select(aPhoto => aPhoto.Position));
 					Assert.Equal(new[] { "a.jpg: ", "b.jpg: " }, vResults.Items.Cast<ListViewItem>().Select(aItem => aItem.Text.Substring(0, 7)));
+					// Each tagged photo has its photo waypoint.
+					Assert.Equal(Path.Combine(vFolder, "b.jpg"), WaypointTag_t.Waypoint("b").PhotoWaypoint.FilePath);
 				}
 			}));
 			Directory.Delete(vFolder, true);

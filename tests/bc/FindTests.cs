@@ -51,20 +51,22 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public unsafe void TheFindBoxListsTheLibraryItemsNamedLikeItsTextAndChoosingOneSelectsIt() {
+		public unsafe void TheFindBoxListsTheLibraryItemsNamedLikeItsTextBestFirstAndChoosingOneSelectsIt() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				long vPosition = (45L << 32) | 7L;
 				IntPtr[] vIds = { (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Lake Trailhead", (bcapp::geo.Position_t*)&vPosition),
-					(IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Summit Camp", (bcapp::geo.Position_t*)&vPosition) };
+					(IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Summit Camp", (bcapp::geo.Position_t*)&vPosition),
+					(IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Trailhead", (bcapp::geo.Position_t*)&vPosition) };
 				try {
 					Find<ComboBox>(aMainForm, "mComboBox").Text = "trailhead";
 					Find<Button>(aMainForm, "mSearchButton").PerformClick();
 
 					FindTopResultsPanel_t vPanel = (FindTopResultsPanel_t)Find<SplitContainer>(aMainForm, "mContentFindSplitter").Panel2.Controls[0];
 					FindResultHeader_t vUserData = (FindResultHeader_t)vPanel.ListForSearchType(SearchType_t.eUserData);
-					FindResultListItem_t vItem = Assert.IsType<FindResultListItem_t>(Assert.Single(vUserData.DataPanel.Controls.Cast<Control>()));
-					UserResult_t vResult = Assert.IsType<UserResult_t>(vItem.Tag);
-					Assert.Equal("Lake Trailhead", vResult.Name);
+					// Best first: the name as typed, then the one that holds it.
+					Assert.Equal(new[] { "Trailhead", "Lake Trailhead" }, vUserData.DataPanel.Controls.Cast<Control>().Select(aRow => ((UserResult_t)aRow.Tag).Name));
+					FindResultListItem_t vItem = (FindResultListItem_t)vUserData.DataPanel.Controls[1];
+					UserResult_t vResult = (UserResult_t)vItem.Tag;
 
 					vItem.IsSelected = true;
 					Assert.Same(vResult, bcapp::Module1.GetFindController().SelectedResult);

@@ -259,6 +259,17 @@ namespace Tests.bc {
 					Assert.Equal(vTime.ToLocalTime().ToString(), vFirst.SubItems[7].Text);
 					Assert.Equal("N00 00.000 E000 00.000", vFirst.SubItems[8].Text);
 					Assert.Equal(string.Empty, vPoints.Items[2].SubItems[3].Text);
+
+					// A right click on the column header gets the header menu in place of the row menu.
+					ToolStripDropDown vHeaderMenu = (ToolStripDropDown)typeof(TrackPointsList_t).GetField("mHeaderContextMenu", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(vPoints);
+					foreach (int vY in new[] { 3, vPoints.GetItemRect(1).Top + 2 }) {
+						Cursor.Position = vPoints.PointToScreen(new Point(5, vY));
+						System.ComponentModel.CancelEventArgs vOpening = new System.ComponentModel.CancelEventArgs();
+						Raise(vPoints.ContextMenuStrip, "OnOpening", vOpening);
+						Assert.Equal(vY == 3, vOpening.Cancel);
+						Assert.Equal(vY == 3, vHeaderMenu.Visible);
+						vHeaderMenu.Close();
+					}
 				}
 				finally {
 					ClosePropertiesWindow();
