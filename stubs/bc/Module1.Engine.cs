@@ -2601,15 +2601,17 @@ internal partial class Module1
 		}
 	}
 
-	// The shell's thumbnail and the file type's icon: no shell here, none.
+	/// <summary>The shell's thumbnail: no shell here, none.</summary>
 	internal static void qmk(ref NativeInterop.IconData aOut3, System.IO.FileInfo aFileInfo, int aMaxThumbnailSize)
 	{
 		aOut3 = new NativeInterop.IconData();
 	}
 
+	/// <summary>The last resort, the file type's icon: no shell icons here, a blank one of the size (a missing photo too).</summary>
 	internal static void qml(ref NativeInterop.IconData aOut4, System.IO.FileInfo aFileInfo, int aMaxThumbnailSize)
 	{
 		aOut4 = new NativeInterop.IconData();
+		aOut4.Reset(new System.Drawing.Bitmap(aMaxThumbnailSize, aMaxThumbnailSize));
 	}
 
 	internal static unsafe void qoj(boost.multi_index.detail.abo* aArg1, boost.multi_index.detail.abo* aArg2, bjx* aMap)
