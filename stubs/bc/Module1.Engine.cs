@@ -1613,7 +1613,15 @@ internal partial class Module1
 
 	internal static bool IsCurrentUiCulture(System.Globalization.CultureInfo aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("CurrentUiCulture", aArg1);
+		// The program's language is the culture or a more specific one of it.
+		for (System.Globalization.CultureInfo vCulture = System.Globalization.CultureInfo.CurrentUICulture; !vCulture.Equals(System.Globalization.CultureInfo.InvariantCulture); vCulture = vCulture.Parent)
+		{
+			if (vCulture.Equals(aArg1))
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	internal static unsafe bool IsCustomTrackAttribute(gdb.Track_t* aTrack)
@@ -2305,9 +2313,16 @@ internal partial class Module1
 		return gcs.SubscriptionType_t.NONE;
 	}
 
+	/// <summary>The text as a link: an absolute address or path, or a web address without its scheme; otherwise none.</summary>
 	internal static System.Uri ParseLinkUri(string aURLData)
 	{
-		return EngineStandIn_t.Answer<System.Uri>("ParseLinkUri", aURLData);
+		System.Uri vUri;
+		string vText = (aURLData ?? string.Empty).Trim();
+		if (System.Uri.TryCreate(vText, System.UriKind.Absolute, out vUri) || (vText.Contains(".") && vText.IndexOfAny(new[] { ' ', '\t' }) < 0 && System.Uri.TryCreate("http://" + vText, System.UriKind.Absolute, out vUri)))
+		{
+			return vUri;
+		}
+		return null;
 	}
 
 	internal static bool PasteTrackpointsToActiveTrack_Enabled()
@@ -3249,14 +3264,17 @@ internal partial class Module1
 		EngineStandIn_t.Keep("tna", (IntPtr)aArg1, new object[] { aYSeriesType });
 	}
 
+	/// <summary>The data list filter that shows the key's kind (KeyType_t's order).</summary>
 	internal static bc.DataFilterType_t ToDataFilterType(bc.FolderDataListCache_t.KeyTag_t aKeyTag)
 	{
-		return EngineStandIn_t.Answer<bc.DataFilterType_t>("ToDataFilterType", aKeyTag);
+		bc.DataFilterType_t[] vFilters = { bc.DataFilterType_t.eWaypoint, bc.DataFilterType_t.eGeoCache, bc.DataFilterType_t.eGeotaggedPhoto, bc.DataFilterType_t.eRoute, bc.DataFilterType_t.eTrack, bc.DataFilterType_t.eKovl, bc.DataFilterType_t.eJovl };
+		return vFilters[(int)aKeyTag.Type];
 	}
 
+	/// <summary>The data list's key kind of a user data key's kind (both list the kinds in one order).</summary>
 	internal static bc.FolderDataListCache_t.KeyType_t ToKeyType(bc.UserDataKey_t.Type_t aArg1)
 	{
-		return EngineStandIn_t.Answer<bc.FolderDataListCache_t.KeyType_t>("ToKeyType", aArg1);
+		return (bc.FolderDataListCache_t.KeyType_t)(int)aArg1;
 	}
 
 	internal static unsafe void* ToNativeProduct(tdb.ProductSelection_t* aArg1)
@@ -3321,7 +3339,7 @@ internal partial class Module1
 
 	internal static string UtcOffsetToString(System.TimeSpan aArg1)
 	{
-		return EngineStandIn_t.Answer<string>("UtcOffsetToString", aArg1);
+		return "UTC" + (aArg1 < System.TimeSpan.Zero ? "-" : "+") + aArg1.Duration().ToString("hh\\:mm");
 	}
 
 	internal static unsafe void uye(bc.RubberPolylineImpl_t* aArg1, geo.Position_t* aPosition)
@@ -3354,7 +3372,7 @@ internal partial class Module1
 
 	internal static System.Uri ValidateURL(string aValue)
 	{
-		return EngineStandIn_t.Answer<System.Uri>("ValidateURL", aValue);
+		return ParseLinkUri(aValue);
 	}
 
 	internal static unsafe plt.ConverterType_t* ValueBaseGetType(App.Core.ValueBase* aArg1)
