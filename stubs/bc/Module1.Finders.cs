@@ -1371,12 +1371,16 @@ internal unsafe partial class Module1
 		InsertMediaWaypoint(aPosition, null, 16, string.Empty);
 	}
 
-	/// <summary>The waypoint with its type in its id (at 52) and its file's path where GetWaypointImagePath reads it (264).</summary>
+	/// <summary>The waypoint with its type in its id (at 52) and its file's path where GetWaypointImagePath reads it (264), and as its link.</summary>
 	private static void InsertMediaWaypoint(geo.Position_t* aPosition, string aName, int aType, string aPath)
 	{
 		UserItem_t vItem = NewUserItem("Waypoints", UniqueName(GetSelection().DataStore(), "Waypoints", aName));
 		vItem.Position = *(long*)aPosition;
 		*(int*)((byte*)vItem.Id + 52) = aType;
+		if (aPath.Length > 0)
+		{
+			vItem.Links.Add(aPath);
+		}
 		fixed (char* vChars = aPath)
 		{
 			AssignCharacters(ClearString((Standard.NativeString*)((byte*)vItem.Item + 264)), vChars, (uint)aPath.Length);

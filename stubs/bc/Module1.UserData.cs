@@ -42,6 +42,8 @@ internal sealed class UserItem_t
 	internal DisplayModeTag_t DisplayMode;
 	internal string Notes = string.Empty;
 	internal gdb.Color_t Color;
+	/// <summary>A waypoint's links (addresses or file paths).</summary>
+	internal List<string> Links = new List<string>();
 }
 
 internal unsafe partial class Module1
@@ -446,6 +448,7 @@ internal unsafe partial class Module1
 			vCopy.DisplayMode = vSource.DisplayMode;
 			vCopy.Notes = vSource.Notes;
 			vCopy.Color = vSource.Color;
+			vCopy.Links.AddRange(vSource.Links);
 		}
 		CountPoints(vCopy);
 		return vCopy;
@@ -555,6 +558,7 @@ internal unsafe partial class Module1
 			aTag.Altitude = vItem.Altitude;
 			aTag.Symbol = vItem.Symbol;
 			aTag.Description = vItem.Notes;
+			aTag.Links = new List<string>(vItem.Links);
 			aTag.DisplayMode = vItem.DisplayMode ?? DisplayModeTag_t.DisplayMode(gdb.DisplayMode_t.SymbolAndName);
 		}
 	}
@@ -571,6 +575,7 @@ internal unsafe partial class Module1
 			vItem.Altitude = aTag.Altitude;
 			vItem.Symbol = aTag.Symbol;
 			vItem.Notes = aTag.Description;
+			vItem.Links = new List<string>(aTag.Links);
 			vItem.DisplayMode = aTag.DisplayMode;
 			SaveName(vItem, aTag.Name, aId);
 			Updated(vItem);

@@ -164,8 +164,10 @@ namespace Tests.bc {
 					ListView vResults = (ListView)vDialog.ResultsPage.Controls.Find("mGeoTagResults", true).Single();
 					Assert.Equal(new[] { 500000500L, 500001000L }, bcapp::Module1.GeoTagPhotos(vDialog.GeoTaggedPhotos).Select(aPhoto => aPhoto.Position));
 					Assert.Equal(new[] { "a.jpg: ", "b.jpg: " }, vResults.Items.Cast<ListViewItem>().Select(aItem => aItem.Text.Substring(0, 7)));
-					// Each tagged photo has its photo waypoint.
+					// Each tagged photo has its photo waypoint, which offers a geotagged photo of it.
 					Assert.Equal(Path.Combine(vFolder, "b.jpg"), WaypointTag_t.Waypoint("b").PhotoWaypoint.FilePath);
+					aSelection.Set(WaypointTag_t.Waypoint("b"));
+					Assert.True(bcapp::Module1.GetUserDataEditor().CreateGeotaggedPhotoFromActiveWaypointVisible());
 				}
 			}));
 			Directory.Delete(vFolder, true);
