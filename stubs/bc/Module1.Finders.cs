@@ -442,15 +442,16 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// The adventure the recipe makes (a native block with its id, a wide string, at 960), named
 	/// as its track, which is its main track and in its database; the manager adds its group,
-	/// ready, under Adventures and the display shows it.
+	/// ready, under Adventures and the display shows it. A recipe makes its adventure once (Back
+	/// and Next again give the same one).
 	/// </summary>
 	internal static bc.Adventure_t CreateAdventure(adv.AdventureRecipe_t* aRecipe)
 	{
 		gdb.TrackId_t* vTrack = (gdb.TrackId_t*)EngineStandIn_t.Answer<IntPtr>("RecipeTrack", (IntPtr)aRecipe);
 		UserItem_t vItem = UserItemOf(vTrack);
-		if (vItem == null)
+		if (vItem == null || EngineStandIn_t.Answer<bc.Adventure_t>("RecipeAdventure", (IntPtr)aRecipe) != null)
 		{
-			return null;
+			return EngineStandIn_t.Answer<bc.Adventure_t>("RecipeAdventure", (IntPtr)aRecipe);
 		}
 		adv.Adventure_t* vAdventure = (adv.Adventure_t*)@new((uint)sizeof(adv.Adventure_t));
 		memset(vAdventure, 0, sizeof(adv.Adventure_t));
@@ -467,6 +468,7 @@ internal unsafe partial class Module1
 		bc.Adventure_t vGroup = GetAdventureManager().Add((App.Core.NativeHandle5*)&vHandle);
 		vGroup.SetIsReady(true);
 		EngineStandIn_t.Keep("AdventureGroup", (IntPtr)vAdventure, vGroup);
+		EngineStandIn_t.Keep("RecipeAdventure", (IntPtr)aRecipe, vGroup);
 		GetDisplayGroupManager().AddDisplayGroup(vGroup, true);
 		return vGroup;
 	}
