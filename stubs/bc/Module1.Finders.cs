@@ -442,15 +442,16 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// The adventure the recipe makes (a native block with its id, a wide string, at 960), named
 	/// as its track, which is its main track and in its database; the manager adds its group,
-	/// ready, under Adventures and the display shows it.
+	/// ready, under Adventures and the display shows it. A recipe makes its adventure once (Back
+	/// and Next again give the same one).
 	/// </summary>
 	internal static bc.Adventure_t CreateAdventure(adv.AdventureRecipe_t* aRecipe)
 	{
 		gdb.TrackId_t* vTrack = (gdb.TrackId_t*)EngineStandIn_t.Answer<IntPtr>("RecipeTrack", (IntPtr)aRecipe);
 		UserItem_t vItem = UserItemOf(vTrack);
-		if (vItem == null)
+		if (vItem == null || EngineStandIn_t.Answer<bc.Adventure_t>("RecipeAdventure", (IntPtr)aRecipe) != null)
 		{
-			return null;
+			return EngineStandIn_t.Answer<bc.Adventure_t>("RecipeAdventure", (IntPtr)aRecipe);
 		}
 		adv.Adventure_t* vAdventure = (adv.Adventure_t*)@new((uint)sizeof(adv.Adventure_t));
 		memset(vAdventure, 0, sizeof(adv.Adventure_t));
@@ -467,6 +468,7 @@ internal unsafe partial class Module1
 		bc.Adventure_t vGroup = GetAdventureManager().Add((App.Core.NativeHandle5*)&vHandle);
 		vGroup.SetIsReady(true);
 		EngineStandIn_t.Keep("AdventureGroup", (IntPtr)vAdventure, vGroup);
+		EngineStandIn_t.Keep("RecipeAdventure", (IntPtr)aRecipe, vGroup);
 		GetDisplayGroupManager().AddDisplayGroup(vGroup, true);
 		return vGroup;
 	}
@@ -1371,12 +1373,16 @@ internal unsafe partial class Module1
 		InsertMediaWaypoint(aPosition, null, 16, string.Empty);
 	}
 
-	/// <summary>The waypoint with its type in its id (at 52) and its file's path where GetWaypointImagePath reads it (264).</summary>
+	/// <summary>The waypoint with its type in its id (at 52) and its file's path where GetWaypointImagePath reads it (264), and as its link.</summary>
 	private static void InsertMediaWaypoint(geo.Position_t* aPosition, string aName, int aType, string aPath)
 	{
 		UserItem_t vItem = NewUserItem("Waypoints", UniqueName(GetSelection().DataStore(), "Waypoints", aName));
 		vItem.Position = *(long*)aPosition;
 		*(int*)((byte*)vItem.Id + 52) = aType;
+		if (aPath.Length > 0)
+		{
+			vItem.Links.Add(aPath);
+		}
 		fixed (char* vChars = aPath)
 		{
 			AssignCharacters(ClearString((Standard.NativeString*)((byte*)vItem.Item + 264)), vChars, (uint)aPath.Length);
