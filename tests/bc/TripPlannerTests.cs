@@ -91,6 +91,9 @@ namespace Tests.bc {
 					ComboBox vTripType = Find<ComboBox>(vPanel, "mTripTypeCombo");
 					vTripType.SelectedIndex = vTripType.Items.Count - 1;
 					Assert.NotNull(vPanel.ActivityProfile);
+					// Add To Trip lies under the place boxes, inside the panel (Mono gives each hidden page a cell of its own).
+					Func<string, System.Drawing.Rectangle> vBounds = aName => vPanel.RectangleToClient(Find<Control>(vPanel, aName).RectangleToScreen(Find<Control>(vPanel, aName).ClientRectangle));
+					Assert.True(vBounds("mAddToTripButton").Top > vBounds("mDestinationTextBox").Bottom && vPanel.ClientRectangle.Contains(vBounds("mAddToTripButton")));
 					Find<Button>(vPanel, "mAddToTripButton").PerformClick();
 					Assert.Equal(0, vAsked);
 
