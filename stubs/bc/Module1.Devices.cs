@@ -6,7 +6,8 @@
 // The unit's transfers: a receive reads the file (Module1.Gpx.cs) into the device's database (the
 // first one becomes it; later ones replace its items with the notices), a send writes the device's
 // database to the file; the device hears the end through the main window's queue, as from the
-// engine's transfer thread. The device's store (user-data store, Module1.UserData.cs) is its
+// engine's transfer thread. A file that can't be read or written ends the transfer with its error,
+// which goes to the error log; a unit whose file can't be read is an empty unit, as one with none. The device's store (user-data store, Module1.UserData.cs) is its
 // database; a change to it asks the device for a send (DataDevice_t.UpdateDatabase).
 using System;
 using System.Collections.Generic;
@@ -66,7 +67,7 @@ internal unsafe partial class Module1
 		return (win.UniqueDeviceId_t*)EmptyBlock("MassStorageUniqueDeviceId", (IntPtr)aUnit, 64u);
 	}
 
-	/// <summary>A device's details for the device information window: its name, software version and, for a unit, its drive's free and total space.</summary>
+	/// <summary>A device's details for the device information window: its name, software version and, for a unit, its drive's free and total space in MB.</summary>
 	internal static void myw(DataDevice_t aDataDevice, ref string aName, ref string aSoftwareVersion, ref ulong? aFreeSpace, ref ulong? aTotalSpace)
 	{
 		aName = aDataDevice.DeviceName ?? string.Empty;
@@ -78,9 +79,57 @@ internal unsafe partial class Module1
 		if (vFile != null)
 		{
 			DriveInfo vDrive = new DriveInfo(Path.GetPathRoot(vFile));
-			aFreeSpace = (ulong)vDrive.AvailableFreeSpace;
-			aTotalSpace = (ulong)vDrive.TotalSize;
+			aFreeSpace = (ulong)vDrive.AvailableFreeSpace / 1048576;
+			aTotalSpace = (ulong)vDrive.TotalSize / 1048576;
 		}
+	}
+
+	// ---- The device registry (Device Transfer Settings): an entry of 732 bytes for each device found
+	// that has a unit id, its unit id at 188 and its name kept for it; its transfer settings are
+	// slots at 284, 372, 460, 548 and 636 (each value at 80 in its slot, as GetBoolValue reads), as
+	// the entry held them when it was last let go for that unit.
+
+	internal static Standard.DeviceEntry* xja(Standard.DeviceEntry* aEntries)
+	{
+		List<Device_t> vDevices = GetDeviceManager().Devices.FindAll(aDevice => aDevice.HasUnitId);
+		byte* vFirst = vDevices.Count == 0 ? null : (byte*)memset(@new((uint)(732 * vDevices.Count)), 0, 732 * vDevices.Count);
+		for (int vIndex = 0; vIndex < vDevices.Count; vIndex++)
+		{
+			byte* vEntry = vFirst + 732 * vIndex;
+			byte[] vKept = EngineStandIn_t.Answer<byte[]>("DeviceRegistry", vDevices[vIndex].UnitId());
+			if (vKept != null)
+			{
+				System.Runtime.InteropServices.Marshal.Copy(vKept, 0, (IntPtr)vEntry, 732);
+			}
+			*(uint*)(vEntry + 188) = vDevices[vIndex].UnitId();
+			EngineStandIn_t.Keep("DeviceRegistryName", (IntPtr)vEntry, vDevices[vIndex].Name);
+		}
+		((int*)aEntries)[0] = (int)vFirst;
+		((int*)aEntries)[1] = ((int*)aEntries)[2] = (int)(vFirst + 732 * vDevices.Count);
+		return aEntries;
+	}
+
+	internal static string GetDeviceRegistryName(gdx.DeviceRegistry_t* aDevice)
+	{
+		return EngineStandIn_t.Answer<string>("DeviceRegistryName", (IntPtr)aDevice);
+	}
+
+	/// <summary>An entry let go: its settings are kept for its unit.</summary>
+	internal static void myk(gdx.DeviceRegistry_t* aDevice)
+	{
+		byte[] vEntry = new byte[732];
+		System.Runtime.InteropServices.Marshal.Copy((IntPtr)aDevice, vEntry, 0, 732);
+		EngineStandIn_t.Keep("DeviceRegistry", *(uint*)((byte*)aDevice + 188), vEntry);
+	}
+
+	internal static byte* mnd(win.BoolSettingView* aSetting)
+	{
+		return (byte*)aSetting + 80;
+	}
+
+	internal static int* nqs(win.IntSettingView* aSetting)
+	{
+		return (int*)((byte*)aSetting + 80);
 	}
 
 	/// <summary>The unit's device file pointer holder (a zeroed pointer: no device file).</summary>
@@ -136,20 +185,7 @@ internal unsafe partial class Module1
 	internal static JournaledDeviceDataStore_t* ConstructDeviceDataStore(JournaledDeviceDataStore_t* aPtr, gfi.Database_t* aDatabase, DataDevice_t aDevice)
 	{
 		EngineStandIn_t.Keep("StoreDatabase", (IntPtr)aPtr, (IntPtr)(*(gdb.Database_t**)((byte*)aDatabase + 76)));
-		Action vChanged = () => { if (!sReceiving) aDevice.UpdateDatabase(); };
-		DatabaseEventsImpl_t vEvents = new DatabaseEventsImpl_t();
-		vEvents.WaypointInsert += (aId, aItem) => vChanged();
-		vEvents.RouteInsert += (aId, aItem) => vChanged();
-		vEvents.TrackInsert += (aId, aItem) => vChanged();
-		vEvents.WaypointUpdate += (aId, aItem) => vChanged();
-		vEvents.RouteUpdate += (aId, aItem) => vChanged();
-		vEvents.TrackUpdate += (aId, aItem) => vChanged();
-		vEvents.WaypointChangeKey += (aOld, aNew) => vChanged();
-		vEvents.RouteChangeKey += (aOld, aNew) => vChanged();
-		vEvents.TrackChangeKey += (aOld, aNew) => vChanged();
-		vEvents.WaypointErase += aId => vChanged();
-		vEvents.RouteErase += aId => vChanged();
-		vEvents.TrackErase += aId => vChanged();
+		DatabaseEventsImpl_t vEvents = SavingEvents(() => { if (!sReceiving) aDevice.UpdateDatabase(); });
 		ConstructDatabaseEventsObserver(null, vEvents, (DataStore_t*)aPtr);
 		return aPtr;
 	}
@@ -175,19 +211,35 @@ internal unsafe partial class Module1
 		}
 		catch (Exception vException) when (vException is IOException || vException is InvalidDataException || vException is UnauthorizedAccessException)
 		{
+			AppLifeCycle.Errors.LogNonFatalError(vException, (aSending ? "Sending to " : "Receiving from ") + vFile + " failed.");
 			vFinished = aSending ? (Action)vDevice.FinishedSendingWithError : vDevice.FinishedReceivingWithError;
 		}
 		GetApplication().MainWindowHandle.BeginInvoke(vFinished);
 	}
 
+	private static void GiveDatabase(DataDevice_t aDevice, gdb.Database_t* aData)
+	{
+		gfi.Database_t* vDatabase = (gfi.Database_t*)memset(@new(276u), 0, 276);
+		*(gdb.Database_t**)((byte*)vDatabase + 76) = aData;
+		aDevice.Database(new NativeInterop.DatabasePointer(vDatabase));
+	}
+
 	private static void ReceiveUnitFile(DataDevice_t aDevice, string aFile)
 	{
-		gdb.Database_t* vRead = File.Exists(aFile) ? ReadGpxDatabase(aFile) : ConstructDatabase((gdb.Database_t*)@new(SizeOfDatabase()));
+		gdb.Database_t* vRead;
+		try
+		{
+			vRead = File.Exists(aFile) ? ReadGpxDatabase(aFile) : ConstructDatabase((gdb.Database_t*)@new(SizeOfDatabase()));
+		}
+		catch (Exception) when (aDevice.GdbDatabase() == null)
+		{
+			// A unit whose file can't be read still gets its own (empty) store, as with no file.
+			GiveDatabase(aDevice, ConstructDatabase((gdb.Database_t*)@new(SizeOfDatabase())));
+			throw;
+		}
 		if (aDevice.GdbDatabase() == null)
 		{
-			gfi.Database_t* vDatabase = (gfi.Database_t*)memset(@new(276u), 0, 276);
-			*(gdb.Database_t**)((byte*)vDatabase + 76) = vRead;
-			aDevice.Database(new NativeInterop.DatabasePointer(vDatabase));
+			GiveDatabase(aDevice, vRead);
 			return;
 		}
 		sReceiving = true;

@@ -1776,11 +1776,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("mlr", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe byte* mnd(win.BoolSettingView* aArg1)
-	{
-		return (byte*)EngineStandIn_t.Answer<IntPtr>("mnd", (IntPtr)aArg1);
-	}
-
 	internal static unsafe int* mne(win.ProfileStatus* aArg1)
 	{
 		return (int*)EmptyBlock("mne", (IntPtr)aArg1, 4u);
@@ -1881,11 +1876,6 @@ internal partial class Module1
 	internal static unsafe int mwu(Standard.wy* aA)
 	{
 		return EngineStandIn_t.Answer<int>("mwu", (IntPtr)aA);
-	}
-
-	internal static unsafe void myk(gdx.DeviceRegistry_t* aSPtr)
-	{
-		EngineStandIn_t.Keep("myk", (IntPtr)aSPtr, null);
 	}
 
 	internal static unsafe uint* mza(App.Core.lr* aAv)
@@ -2021,11 +2011,6 @@ internal partial class Module1
 	internal static unsafe void nqr(win.IntSettingSlot* aPtr5)
 	{
 		EngineStandIn_t.Keep("nqr", (IntPtr)aPtr5, null);
-	}
-
-	internal static unsafe int* nqs(win.IntSettingView* aArg1)
-	{
-		return (int*)EngineStandIn_t.Answer<IntPtr>("nqs", (IntPtr)aArg1);
 	}
 
 	/// <summary>The int stored at the address (a device entry's unit id).</summary>
@@ -3264,9 +3249,10 @@ internal partial class Module1
 		EngineStandIn_t.Keep("UnregisterJournalDatabase", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
 	}
 
+	/// <summary>The device updater's action, as the folder list's menu names it.</summary>
 	internal static string UpdateDeviceActionString()
 	{
-		return EngineStandIn_t.Answer<string>("UpdateDeviceActionString", null);
+		return "Update Device";
 	}
 
 	internal static unsafe void UpdateMapOverlays(bc.MapDisplayCollection_t aMaps, Standard.aih* aChangedTiles)
@@ -3399,15 +3385,25 @@ internal partial class Module1
 		EngineStandIn_t.Keep("vqu", (IntPtr)aA, new object[] { (IntPtr)aArg3, aFindResult });
 	}
 
-	/// <summary>The device updater's block: its word at 16, zero, offers no device update outside the website.</summary>
+	/// <summary>The device updater's block: its word at 16 is set, as the updater's stand-in (vsl) is there to offer device updates.</summary>
 	internal static unsafe byte* vsj()
 	{
-		return (byte*)EmptyBlock("vsj", null, 20u);
+		byte* vBlock = (byte*)EmptyBlock("vsj", null, 20u);
+		*(int*)(vBlock + 16) = 1;
+		return vBlock;
 	}
 
+	/// <summary>
+	/// The device updater (the maker's own program, not part of this one): it keeps the device it
+	/// was asked to update (with none given, the selected group's device) and says so to the user.
+	/// </summary>
 	internal static void vsl(bc.Device_t aDevice_t)
 	{
-		EngineStandIn_t.Keep("vsl", aDevice_t, null);
+		bc.GroupTag_t vGroup = FindGroupTagForDisplay(GetSelection().SelectedDisplayGroup());
+		bc.Device_t vDevice = aDevice_t ?? (vGroup == null ? null : vGroup.Device);
+		EngineStandIn_t.Keep("vsl", null, vDevice);
+		System.Windows.Forms.MessageBox.Show(GetApplication().MainWindowHandle, vDevice == null ? "The device updater was asked for no device."
+			: "The device updater was asked to update " + vDevice.Name + (vDevice.HasUnitId ? " (unit id " + vDevice.UnitId() + ")." : "."), "Device Updater");
 	}
 
 	internal static int vtc(bc.DisplayGroup_t aCurrent)
@@ -3716,13 +3712,6 @@ internal partial class Module1
 	internal static unsafe void xiz(win.RegKey_t* aArg1, Standard.NativeString* aArg2, uint aArg3, void* aValue2, uint aArg5)
 	{
 		EngineStandIn_t.Keep("xiz", (IntPtr)aArg1, new object[] { (IntPtr)aArg2, aArg3, (IntPtr)aValue2, aArg5 });
-	}
-
-	/// <summary>Constructs the device entry list in the memory handed in (empty) and answers it.</summary>
-	internal static unsafe Standard.DeviceEntry* xja(Standard.DeviceEntry* aEntries)
-	{
-		EngineStandIn_t.Keep("xja", (IntPtr)aEntries, null);
-		return aEntries;
 	}
 
 	internal static unsafe void* xjx()

@@ -35,6 +35,15 @@ namespace Tests.bc {
 			return new[] { "Waypoints", "Routes", "Tracks" }.SelectMany(aTable => bcapp::Module1.UserTable(aTable, bcapp::Module1.StoreDatabase(aGroup.DataStore)).Keys.Select(aId => bcapp::Module1.UserItemName((void*)aId))).OrderBy(aName => aName).ToArray();
 		}
 
+		/// <summary>Runs aCommand while a timer hands each form of type T that it opens to aAnswer.</summary>
+		private static void Answering<T>(Action<T> aAnswer, Action aCommand) where T : Form {
+			using (System.Windows.Forms.Timer vTimer = new System.Windows.Forms.Timer { Interval = 100 }) {
+				vTimer.Tick += (aSender, aArgs) => Array.ForEach(Application.OpenForms.OfType<T>().ToArray(), aAnswer);
+				vTimer.Start();
+				aCommand();
+			}
+		}
+
 		/// <summary>Runs aCommand while a timer answers its selection dialog with the choice it made (the lone unit).</summary>
 		private static void AnsweringTheDialog(Action aCommand) {
 			using (System.Windows.Forms.Timer vTimer = new System.Windows.Forms.Timer { Interval = 100 }) {
@@ -166,7 +175,8 @@ namespace Tests.bc {
 				Assert.Same(vUnit.Parent, bcapp::Module1.FindGroupTagForDisplay(vUnit));
 				global::DeviceInfoUI.Model.DeviceInfo_t vInfo = bcapp::Module1.BuildDeviceInfo(vUnit);
 				Assert.Equal(Path.GetFileName(aFolder), vInfo.DeviceName);
-				Assert.Equal((ulong)new DriveInfo(Path.GetPathRoot(aFolder)).TotalSize, vInfo.TotalSpace);
+				// In MB, as the window shows them.
+				Assert.Equal((ulong)new DriveInfo(Path.GetPathRoot(aFolder)).TotalSize / 1048576, vInfo.TotalSpace);
 				Assert.True(vInfo.FreeSpace > 0);
 
 				var vViewModel = new global::DeviceInfoUI.ViewModel.DeviceInfoViewModel_t();
@@ -178,6 +188,61 @@ namespace Tests.bc {
 				uint vUnitId = vUnit.UnitId();
 				Assert.Equal(new[] { vUnit }, bcapp::Module1.GetDeviceManager().DevicesWithUnitId(&vUnitId));
 				Assert.Equal(new[] { vUnitId }, vUpdated);
+			});
+		}
+
+		[Fact]
+		public void AUnitWhoseFileCantBeReadIsAnEmptyUnitThatASendWritesAndTheErrorIsLogged() {
+			WithUnit((aMainForm, aFolder) => {
+				long vPosition = (44L << 32) | 9L;
+				bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Home cairn", (bcapp::geo.Position_t*)&vPosition);
+				DataDevice_t vUnit = (DataDevice_t)bcapp::Module1.GetDeviceManager().Devices.Single();
+				Assert.Empty(Names(vUnit));
+				Assert.Contains(Path.Combine(aFolder, "UserData.gpx") + " failed.", File.ReadAllText(global::AppLifeCycle.Errors.LogFilePath()));
+
+				string[] vLibrary = Names(bcapp::Module1.qvp().AllData);
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				AnsweringTheDialog(() => bcapp::Module1.GetUserDataEditor().SendDisplayGroupToDevice());
+				Assert.True(WaitFor(() => File.ReadAllText(Path.Combine(aFolder, "UserData.gpx")).Contains("<name>Home cairn</name>")));
+				Assert.Equal(vLibrary, Names(vUnit));
+				Assert.Equal(vLibrary, Names(bcapp::Module1.qvp().AllData));
+			}, "not GPX");
+		}
+
+		[Fact]
+		public void UpdateDeviceAndDeviceInformationAreOfferedOnlyForASelectedUnitAndTheUpdaterIsAskedForIt() {
+			WithUnit((aMainForm, aFolder) => {
+				ToolStripMenuItem vDeviceMenu = ((MenuStrip)aMainForm.Controls.Find("mMainMenuStrip", true).Single()).Items.OfType<ToolStripMenuItem>().Single(aMenu => aMenu.DropDownItems.Find("mUpdateDeviceMenuItem", false).Length > 0);
+				ToolStripItem vUpdate = vDeviceMenu.DropDownItems.Find("mUpdateDeviceMenuItem", false).Single();
+				Func<bool[]> vEnabled = () => {
+					vDeviceMenu.ShowDropDown();
+					vDeviceMenu.HideDropDown();
+					return new[] { vUpdate.Enabled, vDeviceMenu.DropDownItems.Find("mDeviceInformationMenuItem", false).Single().Enabled };
+				};
+				DataDevice_t vUnit = (DataDevice_t)bcapp::Module1.GetDeviceManager().Devices.Single();
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				Assert.Equal(new[] { false, false }, vEnabled());
+				bcapp::Module1.GetSelection().SelectDisplayGroup(vUnit.Id);
+				Assert.Equal(new[] { true, true }, vEnabled());
+				Answering<Form>(aForm => { if (aForm.Text == "Device Updater") aForm.Close(); }, () => vUpdate.PerformClick());
+				Assert.Same(vUnit, bcapp::EngineStandIn_t.Answer<Device_t>("vsl", null));
+			});
+		}
+
+		[Fact]
+		public void DeviceTransferSettingsListsTheUnitAndOpensOnIt() {
+			WithUnit((aMainForm, aFolder) => {
+				DataDevice_t vUnit = (DataDevice_t)bcapp::Module1.GetDeviceManager().Devices.Single();
+				bcapp::Module1.GetSelection().SelectDisplayGroup(vUnit.Id);
+				FolderList_t vFolderList = (FolderList_t)aMainForm.Controls.Find("mFolderList", true).Single();
+				ToolStripItem vSettings = (ToolStripItem)typeof(FolderList_t).GetField("mDeviceTransferSettings", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(vFolderList);
+				string vListed = null;
+				Answering<OptionsForm_t>(aForm => {
+					ComboBox vDevices = (ComboBox)aForm.Controls.Find("mDeviceCombo", true).Single();
+					vListed = string.Join("|", vDevices.Items.Cast<object>()) + " " + vDevices.SelectedIndex;
+					aForm.Close();
+				}, () => vSettings.PerformClick());
+				Assert.Equal(vUnit.Name + " 0", vListed);
 			});
 		}
 

@@ -398,6 +398,18 @@ namespace bc
             return mSelectedDeviceIndex < (*(int*)((byte*)current + 4) - *(int*)current) / 732;
         }
 
+        /// <summary>
+        /// The listed devices' names, in the list's order.
+        /// </summary>
+        public string[] DeviceNames()
+        {
+            var devices = mDevices.op_MemberSelection();
+            var names = new string[(*(int*)((byte*)devices + 4) - *(int*)devices) / 732];
+            for (var index = 0; index < names.Length; ++index)
+                names[index] = Module1.GetDeviceRegistryName(GetDevice(index));
+            return names;
+        }
+
         public Standard.DeviceEntry* DeviceList
         {
             get { return NativeInterop.NativeWrapper.op_PointerDereference(mDevices); }

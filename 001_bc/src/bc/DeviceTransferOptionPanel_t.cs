@@ -3,8 +3,8 @@ namespace bc
 	internal partial class DeviceTransferOptionPanel_t
 	{
 		/// <summary>
-		/// The panel over the transfer settings of the known devices, the given one selected (else
-		/// the first).
+		/// The panel over the transfer settings of the known devices, listed by name, the given one
+		/// selected (else the first).
 		/// </summary>
 		public DeviceTransferOptionPanel_t(uint? aUnitId)
 		{
@@ -12,6 +12,8 @@ namespace bc
 			InitializeComponent();
 			Register();
 			mController.Initialize(aUnitId);
+			mDeviceCombo.Items.AddRange(mController.DeviceNames());
+			HandleSelectedDeviceChanged();
 		}
 	}
 }

@@ -20,6 +20,11 @@ namespace bc {
             this.mSendSelectionMenuItem.Enabled = editor.CanSendData();
             this.mSendToDeviceMenuItem.Enabled = this.mSendLibraryMenuItem.Enabled || this.mSendSelectionMenuItem.Enabled;
             this.mReceiveFromDeviceMenuItem.Enabled = editor.CanAddData();
+            // As in the folder list's menu: an update for a selected unit, its information for a
+            // selected device's group.
+            this.mDeviceUpdateSeparator.Visible = this.mUpdateDeviceMenuItem.Visible = Module1.CanUpdateDevice();
+            this.mUpdateDeviceMenuItem.Enabled = Module1.IsDeviceGroupSelectable();
+            this.mDeviceInformationMenuItem.Enabled = Module1.HasSelectedGroupDeviceCheck();
         }
     }
 
