@@ -63,10 +63,47 @@ internal unsafe partial class Module1
 		}
 	}
 
-	/// <summary>The profile keeps the route preferences last handed out for it to edit.</summary>
+	/// <summary>The profiles' route preferences, kept beside Library.gpx: each profile's 136-byte block in Base64.</summary>
+	private static string RoutePreferencesFile()
+	{
+		return System.IO.Path.Combine(GetAppDataPath(), "RoutePreferences.xml");
+	}
+
+	private static System.Xml.Linq.XElement RoutePreferences()
+	{
+		return System.IO.File.Exists(RoutePreferencesFile()) ? System.Xml.Linq.XElement.Load(RoutePreferencesFile()) : new System.Xml.Linq.XElement("RoutePreferences");
+	}
+
+	/// <summary>The profile's kept route preferences (none kept: all zero) copied into aBlock.</summary>
+	internal static void ReadProfileRouteCalculationData(int aProfileId, void* aBlock)
+	{
+		memset(aBlock, 0, 136);
+		foreach (System.Xml.Linq.XElement vProfile in RoutePreferences().Elements("Profile"))
+		{
+			if ((int)vProfile.Attribute("Id") == aProfileId)
+			{
+				byte[] vData = Convert.FromBase64String(vProfile.Value);
+				System.Runtime.InteropServices.Marshal.Copy(vData, 0, (IntPtr)aBlock, Math.Min(vData.Length, 136));
+			}
+		}
+	}
+
+	/// <summary>The profile keeps the route preferences last handed out for it to edit (written to the file).</summary>
 	internal static void SaveProfileRouteCalculationData(void* aController, int aProfileId)
 	{
-		memmove(EmptyBlock("ProfileRouteCalculationData", aProfileId, 136u), EmptyBlock("ProfileRouteCalculationDataEdited", aProfileId, 136u), 136u);
+		byte[] vData = new byte[136];
+		System.Runtime.InteropServices.Marshal.Copy((IntPtr)EmptyBlock("ProfileRouteCalculationDataEdited", aProfileId, 136u), vData, 0, 136);
+		System.Xml.Linq.XElement vPreferences = RoutePreferences();
+		foreach (System.Xml.Linq.XElement vProfile in new List<System.Xml.Linq.XElement>(vPreferences.Elements("Profile")))
+		{
+			if ((int)vProfile.Attribute("Id") == aProfileId)
+			{
+				vProfile.Remove();
+			}
+		}
+		vPreferences.Add(new System.Xml.Linq.XElement("Profile", new System.Xml.Linq.XAttribute("Id", aProfileId), Convert.ToBase64String(vData)));
+		System.IO.Directory.CreateDirectory(GetAppDataPath());
+		vPreferences.Save(RoutePreferencesFile());
 	}
 
 	/// <summary>The current profile's id is written where mne reads it; its listeners hear of a change.</summary>
@@ -113,16 +150,32 @@ internal unsafe partial class Module1
 		return vTrips.Count > 0;
 	}
 
-	/// <summary>The trip planner opens unless an objection was kept.</summary>
+	/// <summary>The trip planner needs a detailed map: while one is needed the program's map-purchase message shows and the planner stays shut.</summary>
 	internal static bool OkayToOpenTripPlanner()
 	{
-		return EngineStandIn_t.Answer<string>("TripPlannerObjection", null) == null;
+		if (!IsDetailedMapNeeded())
+		{
+			return true;
+		}
+		using (TripPlannerMapPurchaseDialog_t vDialog = new TripPlannerMapPurchaseDialog_t())
+		{
+			vDialog.Text = asep().GetString("Trip Planner");
+			vDialog.Label.Text = asep().GetString("The Trip Planner needs a detailed map: purchase one to plan trips.");
+			vDialog.ShowDialog(GetApplication().MainWindowHandle);
+		}
+		return false;
 	}
 
-	/// <summary>A detailed map is needed while none is installed.</summary>
+	/// <summary>A detailed map is needed while none is installed (no map product is installed here).</summary>
 	internal static bool IsDetailedMapNeeded()
 	{
 		return EngineStandIn_t.Answer<object>("InstalledDetailedMap", null) == null;
+	}
+
+	/// <summary>Keeps a detailed map in the stand-in: only a test's (or a try's) own call does; nothing in the program calls it.</summary>
+	internal static void KeepDetailedMapForTests()
+	{
+		EngineStandIn_t.Keep("InstalledDetailedMap", null, true);
 	}
 
 	/// <summary>Whether the library holds a track (adventures are made from tracks).</summary>

@@ -36,10 +36,14 @@ internal sealed class UserItem_t
 	internal List<long> Points = new List<long>();
 	/// <summary>A track's point times (UTC) where known, one a point.</summary>
 	internal List<DateTime> Times = new List<DateTime>();
+	/// <summary>A track's points (their positions) that begin a segment after the first.</summary>
+	internal HashSet<long> SegmentStarts = new HashSet<long>();
 	internal gdb.Symbol_t Symbol;
 	internal DisplayModeTag_t DisplayMode;
 	internal string Notes = string.Empty;
 	internal gdb.Color_t Color;
+	/// <summary>A waypoint's links (addresses or file paths).</summary>
+	internal List<string> Links = new List<string>();
 }
 
 internal unsafe partial class Module1
@@ -439,10 +443,12 @@ internal unsafe partial class Module1
 			vCopy.Altitude = vSource.Altitude;
 			vCopy.Points.AddRange(vSource.Points);
 			vCopy.Times.AddRange(vSource.Times);
+			vCopy.SegmentStarts.UnionWith(vSource.SegmentStarts);
 			vCopy.Symbol = vSource.Symbol;
 			vCopy.DisplayMode = vSource.DisplayMode;
 			vCopy.Notes = vSource.Notes;
 			vCopy.Color = vSource.Color;
+			vCopy.Links.AddRange(vSource.Links);
 		}
 		CountPoints(vCopy);
 		return vCopy;
@@ -552,6 +558,7 @@ internal unsafe partial class Module1
 			aTag.Altitude = vItem.Altitude;
 			aTag.Symbol = vItem.Symbol;
 			aTag.Description = vItem.Notes;
+			aTag.Links = new List<string>(vItem.Links);
 			aTag.DisplayMode = vItem.DisplayMode ?? DisplayModeTag_t.DisplayMode(gdb.DisplayMode_t.SymbolAndName);
 		}
 	}
@@ -568,6 +575,7 @@ internal unsafe partial class Module1
 			vItem.Altitude = aTag.Altitude;
 			vItem.Symbol = aTag.Symbol;
 			vItem.Notes = aTag.Description;
+			vItem.Links = new List<string>(aTag.Links);
 			vItem.DisplayMode = aTag.DisplayMode;
 			SaveName(vItem, aTag.Name, aId);
 			Updated(vItem);

@@ -98,16 +98,7 @@ namespace Tests.bc {
 
 				// A click selects the row (Mono then raises every row as deselected); a left click on
 				// the selected row opens the edit box once a double-click's time has passed.
-				Action<MouseButtons> vClick = aButton => {
-					Control vRows = (Control)typeof(ListView).GetField("item_control", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(vList);
-					Rectangle vRow = vList.Items[Array.IndexOf(Listed(vList), vName + " 1")].Bounds;
-					MouseEventArgs vPress = new MouseEventArgs(aButton, 1, vRow.X + 40, vRow.Y + vRow.Height / 2, 0);
-					Cursor.Position = vRows.PointToScreen(vPress.Location);
-					Raise(vRows, "OnMouseDown", vPress);
-					Raise(vRows, "OnMouseUp", vPress);
-					System.Threading.Thread.Sleep(SystemInformation.DoubleClickTime + 100);
-					Application.DoEvents();
-				};
+				Action<MouseButtons> vClick = aButton => ClickRow(vList, Array.IndexOf(Listed(vList), vName + " 1"), aButton);
 				vClick(MouseButtons.Left);
 				Assert.Equal(1u, vSelection.size());
 				vClick(MouseButtons.Right);
@@ -168,6 +159,18 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>A press and release on a list's row, as Mono's list takes them, then a double-click's time.</summary>
+		internal static void ClickRow(ListView aList, int aIndex, MouseButtons aButton) {
+			Control vRows = (Control)typeof(ListView).GetField("item_control", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(aList);
+			Rectangle vRow = aList.Items[aIndex].Bounds;
+			MouseEventArgs vPress = new MouseEventArgs(aButton, 1, vRow.X + 40, vRow.Y + vRow.Height / 2, 0);
+			Cursor.Position = vRows.PointToScreen(vPress.Location);
+			Raise(vRows, "OnMouseDown", vPress);
+			Raise(vRows, "OnMouseUp", vPress);
+			System.Threading.Thread.Sleep(SystemInformation.DoubleClickTime + 100);
+			Application.DoEvents();
+		}
+
 			private static void Raise(Control aControl, string aMethod, EventArgs aArgs) {
 			aControl.GetType().GetMethod(aMethod, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { aArgs.GetType() }, null).Invoke(aControl, new object[] { aArgs });
 		}
@@ -185,6 +188,7 @@ namespace Tests.bc {
 				Raise(vList, "OnKeyDown", new KeyEventArgs(Keys.Return));
 				Form vDialog = Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == vName);
 				try {
+					Assert.Equal(new[] { "Properties", "Directions", "Route Options", "Profile", "Notes" }, vDialog.Controls.OfType<TabControl>().Single().TabPages.Cast<TabPage>().Select(aPage => aPage.Text));
 					Control vTab = vDialog.Controls.Find("RoutePropertiesTab_t", true).Single();
 					Assert.Equal("Summary", vTab.Controls.Find("mSummaryGroupBox", true).Single().Text);
 					fixed (long* vPoint = vPoints) {
@@ -259,6 +263,17 @@ namespace Tests.bc {
 					Assert.Equal(vTime.ToLocalTime().ToString(), vFirst.SubItems[7].Text);
 					Assert.Equal("N00 00.000 E000 00.000", vFirst.SubItems[8].Text);
 					Assert.Equal(string.Empty, vPoints.Items[2].SubItems[3].Text);
+
+					// A right click on the column header gets the header menu in place of the row menu.
+					ToolStripDropDown vHeaderMenu = (ToolStripDropDown)typeof(TrackPointsList_t).GetField("mHeaderContextMenu", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(vPoints);
+					foreach (int vY in new[] { 3, vPoints.GetItemRect(1).Top + 2 }) {
+						Cursor.Position = vPoints.PointToScreen(new Point(5, vY));
+						System.ComponentModel.CancelEventArgs vOpening = new System.ComponentModel.CancelEventArgs();
+						Raise(vPoints.ContextMenuStrip, "OnOpening", vOpening);
+						Assert.Equal(vY == 3, vOpening.Cancel);
+						Assert.Equal(vY == 3, vHeaderMenu.Visible);
+						vHeaderMenu.Close();
+					}
 				}
 				finally {
 					ClosePropertiesWindow();
