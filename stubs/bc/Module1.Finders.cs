@@ -1300,9 +1300,6 @@ internal unsafe partial class Module1
 		}
 	}
 
-	// ---- Track edits from the lists: kept for the track.
-
-	internal static void DivideTrackAt(gdb.Track_t* aTrack, int aIndex) { EngineStandIn_t.Keep("TrackDividedAt", (IntPtr)aTrack, aIndex); }
 
 	/// <summary>The waypoint kept for the position (latitude and longitude as one value); none, null.</summary>
 	internal static Database.WaypointId_t* WaypointAtPosition(geo.Position_t* aPosition, MapDisplay.NearestSearchIntf_t* aSearch)
@@ -1451,12 +1448,18 @@ internal unsafe partial class Module1
 	internal static void AddPointToSelectedRoute(string aName, PositionTag_t aPosition) { EngineStandIn_t.Keep("PointAddedToRoute", aPosition, aName); }
 	internal static void PrintPoint(string aName, PositionTag_t aPosition, string aText) { EngineStandIn_t.Keep("PointPrinted", aPosition, new string[] { aName, aText }); }
 
-	// ---- The map's nearest-item search: the items kept for the search ("NearestResults": first
-	// the item, second its name) and the tooltip kept for a position; none otherwise.
+	// ---- The map's nearest-item search: the library's waypoints within the pick distance of the
+	// position on the search's display (first the waypoint's tag, second its name), nearest first;
+	// the tooltip kept for a position, none otherwise.
 
 	internal static void GetNearestResults(MapDisplay.NearestSearchIntf_t* aSearch, geo.Position_t* aPosition, List<NativeInterop.TagPair> aResults)
 	{
-		aResults.AddRange(EngineStandIn_t.Answer<IEnumerable<NativeInterop.TagPair>>("NearestResults", (IntPtr)aSearch) ?? new NativeInterop.TagPair[0]);
+		PointF vAt = ScreenOf(aSearch, *(long*)aPosition);
+		Func<UserItem_t, double> vPixels = aWaypoint => { PointF vPoint = ScreenOf(aSearch, aWaypoint.Position); return Math.Sqrt((vPoint.X - vAt.X) * (vPoint.X - vAt.X) + (vPoint.Y - vAt.Y) * (vPoint.Y - vAt.Y)); };
+		foreach (UserItem_t vWaypoint in System.Linq.Enumerable.OrderBy(LibraryWaypoints().FindAll(aWaypoint => vPixels(aWaypoint) <= gcPickPixels), vPixels))
+		{
+			aResults.Add(new NativeInterop.TagPair(WaypointTag_t.Waypoint((gdb.WaypointId_t*)vWaypoint.Id), UserItemName((void*)vWaypoint.Id)));
+		}
 	}
 
 	internal static NativeInterop.MapTooltipIntf_t CreateNearestTooltip(geo.Position_t* aPosition, Tool_t.ToolTarget_t aTarget)
@@ -1464,14 +1467,26 @@ internal unsafe partial class Module1
 		return EngineStandIn_t.Answer<NativeInterop.MapTooltipIntf_t>("NearestTooltip", *(long*)aPosition);
 	}
 
+	/// <summary>The nearest item's properties (a double click on the map).</summary>
 	internal static void DisplayNearestProperties(MapDisplay.NearestSearchIntf_t* aSearch, geo.Position_t* aPosition)
 	{
-		EngineStandIn_t.Keep("NearestPropertiesShown", (IntPtr)aSearch, *(long*)aPosition);
+		List<NativeInterop.TagPair> vResults = new List<NativeInterop.TagPair>();
+		GetNearestResults(aSearch, aPosition, vResults);
+		if (vResults.Count > 0)
+		{
+			DisplayNearestResultProperties(vResults[0].First);
+		}
 	}
 
+	/// <summary>The picked waypoint becomes the selection and its properties show.</summary>
 	internal static void DisplayNearestResultProperties(object aItem)
 	{
-		EngineStandIn_t.Keep("NearestResultPropertiesShown", null, aItem);
+		WaypointTag_t vWaypoint = aItem as WaypointTag_t;
+		if (vWaypoint != null)
+		{
+			GetSelection().Set(vWaypoint);
+			GetUserDataEditor().ShowProperties();
+		}
 	}
 
 	// ---- Photo waypoints on the map: the map's scale factor and the photo waypoints and their

@@ -117,7 +117,7 @@ internal unsafe partial class Module1
 	internal static App.Core.DivisionLineResult* RouteDivisionLine(App.Core.DivisionLineResult* aResult, gdb.Route_t* aRoute, Geometry.Position_t* aSearchPosition, MapDisplay.NearestSearchIntf_t* aSearch) { return DivisionLine(aResult, LineItem("Routes", aRoute), aSearchPosition, aSearch); }
 	internal static App.Core.DivisionLineResult* TrackDivisionLine(App.Core.DivisionLineResult* aResult, gdb.Track_t* aTrack, Geometry.Position_t* aSearchPosition, MapDisplay.NearestSearchIntf_t* aSearch) { return DivisionLine(aResult, LineItem("Tracks", aTrack), aSearchPosition, aSearch); }
 
-	/// <summary>The item ends at the point; the points from it on make a new item of the same name in the selected group's store.</summary>
+	/// <summary>The item ends at the point; the points from it on (with their times) make a new item of the same name in the selected group's store.</summary>
 	private static void Divide(UserItem_t aItem, geo.Position_t* aPosition)
 	{
 		int vIndex = IndexOf(aItem, aPosition);
@@ -126,13 +126,30 @@ internal unsafe partial class Module1
 			return;
 		}
 		List<long> vRest = aItem.Points.GetRange(vIndex, aItem.Points.Count - vIndex);
+		List<DateTime> vRestTimes = aItem.Times.Count == aItem.Points.Count ? aItem.Times.GetRange(vIndex, aItem.Times.Count - vIndex) : new List<DateTime>();
 		aItem.Points.RemoveRange(vIndex + 1, aItem.Points.Count - vIndex - 1);
+		aItem.Times.RemoveRange(Math.Min(vIndex + 1, aItem.Times.Count), vRestTimes.Count > 0 ? vRestTimes.Count - 1 : 0);
 		PointsChanged(aItem);
-		InsertLine(GetSelection().DataStore(), aItem.Table, UserItemName((void*)aItem.Id), vRest);
+		UserItem_t vNew = NewUserItem(aItem.Table, UniqueName(GetSelection().DataStore(), aItem.Table, UserItemName((void*)aItem.Id)));
+		vNew.Points.AddRange(vRest);
+		vNew.Times.AddRange(vRestTimes);
+		CountPoints(vNew);
+		InsertItem(GetSelection().DataStore(), aItem.Table, vNew.Id, vNew.Item);
 	}
 
 	internal static void DivideRoute(gdb.Route_t* aRoute, Geometry.Position_t* aPosition) { Divide(LineItem("Routes", aRoute), aPosition); }
 	internal static void DivideTrack(gdb.Track_t* aTrack, Geometry.Position_t* aPosition) { Divide(LineItem("Tracks", aTrack), aPosition); }
+
+	/// <summary>The track points list's Divide: at the point of that index.</summary>
+	internal static void DivideTrackAt(gdb.Track_t* aTrack, int aIndex)
+	{
+		UserItem_t vTrack = LineItem("Tracks", aTrack);
+		if (vTrack != null && aIndex >= 0 && aIndex < vTrack.Points.Count)
+		{
+			long vAt = vTrack.Points[aIndex];
+			Divide(vTrack, (geo.Position_t*)&vAt);
+		}
+	}
 
 	// ---- Erase: the points from the one under the press to the one under the release.
 

@@ -228,7 +228,7 @@ namespace Tests.bc {
 		/// The window stops following the active data and goes as it goes when its owner closes
 		/// (Windows closes owned forms; Mono leaves them), so the next main window makes its own.
 		/// </summary>
-		private static void ClosePropertiesWindow() {
+		internal static void ClosePropertiesWindow() {
 			// The lists paint what is still pending while their item is there.
 			Application.DoEvents();
 			PageManager_t vPages = bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance;
@@ -274,10 +274,18 @@ namespace Tests.bc {
 						Assert.Equal(vY == 3, vHeaderMenu.Visible);
 						vHeaderMenu.Close();
 					}
+
+					// Divide at the middle point: the track ends there, the rest (with its times) is a new track.
+					vPoints.SelectedIndices.Clear();
+					vPoints.SelectedIndices.Add(1);
+					typeof(TrackPointsList_t).GetMethod("HandleDivideClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(vPoints, new object[] { null, EventArgs.Empty });
+					Assert.Equal(new[] { vStart, vNorth }, bcapp::Module1.UserItemOf(vId).Points);
+					Assert.Equal(new[] { vTime.AddMinutes(10), vTime.AddMinutes(20) }, bcapp::Module1.UserItemOf(bcapp::Module1.FindTrackId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Timed 1")).Times);
 				}
 				finally {
 					ClosePropertiesWindow();
 					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vId);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)bcapp::Module1.FindTrackId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Timed 1"));
 				}
 			});
 		}

@@ -81,6 +81,40 @@ namespace Tests.bc {
 			});
 		}
 
+		private static IEnumerable<ListBox> ListBoxes(Control aParent) {
+			return aParent.Controls.Cast<Control>().SelectMany(aChild => (aChild is ListBox ? new[] { (ListBox)aChild } : new ListBox[0]).Concat(ListBoxes(aChild)));
+		}
+
+		[Fact]
+		public void TheMapsClickListNamesTheWaypointClickedAndPickingItShowsItsProperties() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				MapView2d_t vView = View(aMainForm);
+				bcapp::DisplayView_t vDisplay = Display(aMainForm);
+				int vX = vDisplay.Size.Width / 2, vY = vDisplay.Size.Height / 2;
+				long vAt = At(vDisplay, vX + 3, vY);
+				System.IntPtr vId = (System.IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Clicked spring", (bcapp::geo.Position_t*)&vAt);
+				try {
+					// A click where the pointer rests, then another on the same spot, opens the list.
+					Cursor.Position = vView.PointToScreen(new System.Drawing.Point(vX, vY));
+					Mouse(vView, "MouseClick", vX, vY);
+					Mouse(vView, "MouseClick", vX, vY);
+					ListBox vList = Application.OpenForms.Cast<Form>().SelectMany(ListBoxes).Single(aList => aList.Items.OfType<bcapp::NativeInterop.TagPair>().Any());
+					Assert.Equal(new[] { "Clicked spring" }, vList.Items.Cast<bcapp::NativeInterop.TagPair>().Select(aItem => aItem.Second));
+
+					vList.SelectedIndex = 0;
+					typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vList, new object[] { System.EventArgs.Empty });
+					Assert.Equal(new[] { "Clicked spring" }, bcapp::Module1.UserTable("Waypoints", bcapp::Module1.GetSelection().Wpts()).Keys.Select(aKey => bcapp::Module1.UserItemName((void*)aKey)));
+					Assert.Contains(Application.OpenForms.Cast<Form>(), aForm => aForm.Text == "Clicked spring");
+				}
+				finally {
+					LibraryDataTests.ClosePropertiesWindow();
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
+					bcapp::Module1.GetSelection().Clear();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vId);
+				}
+			});
+		}
+
 		[Fact]
 		public void FileNewRouteAndClicksMakeTheActiveRouteThroughTheClickedPoints() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
