@@ -802,6 +802,9 @@ internal unsafe partial class Module1
 		NotifyBeforeSelectionChanged(aImpl);
 		SelectedItems(aImpl).Clear();
 		SelectedItems(aImpl).AddRange(aItems);
+		// Another active route or track has none of the old one's points sub-selected.
+		if (vChanged.Contains("Route")) EngineStandIn_t.Keep("RouteSubSelection", (IntPtr)aImpl, false);
+		if (vChanged.Contains("Track")) EngineStandIn_t.Keep("TrackSubSelection", (IntPtr)aImpl, false);
 		NotifySelectionChanged(aImpl);
 		if (vChanged.Contains("Waypoint")) vActive.OnActiveWaypointChanged();
 		if (vChanged.Contains("Route")) vActive.OnActiveRouteChanged();
