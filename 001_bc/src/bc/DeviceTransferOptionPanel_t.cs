@@ -6,8 +6,8 @@ namespace bc
 		public override string Description { get { return "Device Transfer"; } }
 
 		/// <summary>
-		/// The panel over the transfer settings of the known devices, the given one selected (else
-		/// the first).
+		/// The panel over the transfer settings of the known devices, listed by name, the given one
+		/// selected (else the first).
 		/// </summary>
 		public DeviceTransferOptionPanel_t(uint? aUnitId)
 		{
@@ -15,6 +15,8 @@ namespace bc
 			InitializeComponent();
 			Register();
 			mController.Initialize(aUnitId);
+			mDeviceCombo.Items.AddRange(mController.DeviceNames());
+			HandleSelectedDeviceChanged();
 		}
 	}
 }
