@@ -984,9 +984,13 @@ internal partial class Module1
 		EngineStandIn_t.Keep("FlushPending", (IntPtr)aArg1, null);
 	}
 
+	/// <summary>The unit's free space as myw tells it (in megabytes); unknown, empty.</summary>
 	internal static string FormatFreeSpace(bc.DataDevice_t aDevice)
 	{
-		return EngineStandIn_t.Answer<string>("FormatFreeSpace", aDevice);
+		string vName = null, vVersion = null;
+		ulong? vFree = null, vTotal = null;
+		myw(aDevice, ref vName, ref vVersion, ref vFree, ref vTotal);
+		return vFree == null ? string.Empty : FormatFileSize(vFree.Value * 1024 * 1024);
 	}
 
 	internal static unsafe void FreeAfiBuffer(Standard.NativeRecord* aRecord)
@@ -1218,9 +1222,10 @@ internal partial class Module1
 		return (tdb.Product_t*)EngineStandIn_t.Answer<IntPtr>("InstalledMapProduct", null);
 	}
 
+	/// <summary>The Install Maps item's text: the engine's when it keeps one, else the item's own caption.</summary>
 	internal static string GetInstallMapsMenuText()
 	{
-		return EngineStandIn_t.Answer<string>("InstallMapsMenuText", null);
+		return EngineStandIn_t.Answer<string>("InstallMapsMenuText", null) ?? new System.ComponentModel.ComponentResourceManager(typeof(MapsMenu_t)).GetString("mInstallMapsMenuItem.Text");
 	}
 
 	internal static unsafe void* GetJournalManager()
@@ -1240,7 +1245,7 @@ internal partial class Module1
 
 	internal static uint GetLinkCount(System.Collections.Generic.List<string> aArg1)
 	{
-		return EngineStandIn_t.Answer<uint>("LinkCount", aArg1);
+		return aArg1 == null ? 0u : (uint)aArg1.Count;
 	}
 
 	internal static unsafe Standard.StringVector* GetLinksValue(App.Core.LinksHolder* aArg1)
@@ -1322,13 +1327,14 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The profile's route preferences (a 136-byte block, empty at first) as a copy to edit: what the
-	/// panel changes in it is the profile's only once SaveProfileRouteCalculationData keeps it.
+	/// The profile's route preferences (a 136-byte block, empty at first) as a copy to edit, read
+	/// from what SaveProfileRouteCalculationData kept on disk: what the panel changes in it is the
+	/// profile's only once it is saved.
 	/// </summary>
 	internal static unsafe void* GetProfileRouteCalculationData(void* aArg1, int aArg2)
 	{
 		void* vEdited = EmptyBlock("ProfileRouteCalculationDataEdited", aArg2, 136u);
-		memmove(vEdited, EmptyBlock("ProfileRouteCalculationData", aArg2, 136u), 136u);
+		ReadProfileRouteCalculationData(aArg2, vEdited);
 		return vEdited;
 	}
 
@@ -1463,7 +1469,21 @@ internal partial class Module1
 
 	internal static bool HasHeader(bc.TrackPointsList_t aArg1, System.Drawing.Point aClientMousePosition)
 	{
-		return EngineStandIn_t.Answer<bool>("Header", aArg1);
+		return IsOverListHeader(aArg1, aClientMousePosition);
+	}
+
+	/// <summary>
+	/// Whether the screen point is over the list's column header: the band across a details list
+	/// above its first shown row (without rows, as high as the header Mono draws: the font's and 5).
+	/// </summary>
+	private static bool IsOverListHeader(System.Windows.Forms.ListView aList, System.Drawing.Point aScreenPoint)
+	{
+		System.Drawing.Point vAt = aList.PointToClient(aScreenPoint);
+		if (aList.View != System.Windows.Forms.View.Details || aList.HeaderStyle == System.Windows.Forms.ColumnHeaderStyle.None || vAt.X < 0 || vAt.X >= aList.ClientSize.Width || vAt.Y < 0)
+		{
+			return false;
+		}
+		return vAt.Y < (aList.Items.Count > 0 && aList.TopItem != null ? aList.GetItemRect(aList.TopItem.Index).Top : aList.Font.Height + 5);
 	}
 
 	internal static unsafe bool HasHeartrate(gdb.Track_t* aTrack)
@@ -1585,7 +1605,7 @@ internal partial class Module1
 
 	internal static bool IsColumnHeaderHit(bc.RouteDirectionsList_t aArg1, System.Drawing.Point aArg2)
 	{
-		return EngineStandIn_t.Answer<bool>("ColumnHeaderHit", aArg1);
+		return IsOverListHeader(aArg1, aArg2);
 	}
 
 	internal static unsafe bool IsCreatingYelpQueryTask(fnd.Manager_t* aArg1)
@@ -1595,7 +1615,15 @@ internal partial class Module1
 
 	internal static bool IsCurrentUiCulture(System.Globalization.CultureInfo aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("CurrentUiCulture", aArg1);
+		// The program's language is the culture or a more specific one of it.
+		for (System.Globalization.CultureInfo vCulture = System.Globalization.CultureInfo.CurrentUICulture; !vCulture.Equals(System.Globalization.CultureInfo.InvariantCulture); vCulture = vCulture.Parent)
+		{
+			if (vCulture.Equals(aArg1))
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	internal static unsafe bool IsCustomTrackAttribute(gdb.Track_t* aTrack)
@@ -1618,12 +1646,7 @@ internal partial class Module1
 
 	internal static bool IsInHeaderRegion(bc.BaseStationContactsList_t aArg1, System.Drawing.Point aLCurrentPos)
 	{
-		return EngineStandIn_t.Answer<bool>("InHeaderRegion", aArg1);
-	}
-
-	internal static unsafe bool IsLowerScore(fnd.ScoredResult_t* aFind0, fnd.ScoredResult_t* aFind1)
-	{
-		return EngineStandIn_t.Answer<bool>("LowerScore", (IntPtr)aFind0);
+		return IsOverListHeader(aArg1, aLCurrentPos);
 	}
 
 	internal static bool IsMapMoving(object aArg1)
@@ -1643,7 +1666,7 @@ internal partial class Module1
 
 	internal static bool IsOverColumnHeader(bc.RouteStopsListCtrl_t aArg1, System.Drawing.Point aMousePosition)
 	{
-		return EngineStandIn_t.Answer<bool>("OverColumnHeader", aArg1);
+		return IsOverListHeader(aArg1, aMousePosition);
 	}
 
 	internal static unsafe bool IsOverlayUnlockedForUnit(gdb.JnxOverlayData_t* aOverlay, uint aArg2)
@@ -1653,7 +1676,8 @@ internal partial class Module1
 
 	internal static unsafe bool IsPhotoWaypointType(void* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("PhotoWaypointType", (IntPtr)aArg1);
+		// The waypoint id's type (WaypointTag_t): 14 is a geotagged photo.
+		return aArg1 != null && *(int*)aArg1 == 14;
 	}
 
 	internal static unsafe bool IsPoiWaypointType(gdb.WaypointType_t* aArg1)
@@ -1776,11 +1800,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("mlr", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe byte* mnd(win.BoolSettingView* aArg1)
-	{
-		return (byte*)EngineStandIn_t.Answer<IntPtr>("mnd", (IntPtr)aArg1);
-	}
-
 	internal static unsafe int* mne(win.ProfileStatus* aArg1)
 	{
 		return (int*)EmptyBlock("mne", (IntPtr)aArg1, 4u);
@@ -1881,11 +1900,6 @@ internal partial class Module1
 	internal static unsafe int mwu(Standard.wy* aA)
 	{
 		return EngineStandIn_t.Answer<int>("mwu", (IntPtr)aA);
-	}
-
-	internal static unsafe void myk(gdx.DeviceRegistry_t* aSPtr)
-	{
-		EngineStandIn_t.Keep("myk", (IntPtr)aSPtr, null);
 	}
 
 	internal static unsafe uint* mza(App.Core.lr* aAv)
@@ -2021,11 +2035,6 @@ internal partial class Module1
 	internal static unsafe void nqr(win.IntSettingSlot* aPtr5)
 	{
 		EngineStandIn_t.Keep("nqr", (IntPtr)aPtr5, null);
-	}
-
-	internal static unsafe int* nqs(win.IntSettingView* aArg1)
-	{
-		return (int*)EngineStandIn_t.Answer<IntPtr>("nqs", (IntPtr)aArg1);
 	}
 
 	/// <summary>The int stored at the address (a device entry's unit id).</summary>
@@ -2291,9 +2300,16 @@ internal partial class Module1
 		return gcs.SubscriptionType_t.NONE;
 	}
 
+	/// <summary>The text as a link: an absolute address or path, or a web address without its scheme; otherwise none.</summary>
 	internal static System.Uri ParseLinkUri(string aURLData)
 	{
-		return EngineStandIn_t.Answer<System.Uri>("ParseLinkUri", aURLData);
+		System.Uri vUri;
+		string vText = (aURLData ?? string.Empty).Trim();
+		if (System.Uri.TryCreate(vText, System.UriKind.Absolute, out vUri) || (vText.Contains(".") && vText.IndexOfAny(new[] { ' ', '\t' }) < 0 && System.Uri.TryCreate("http://" + vText, System.UriKind.Absolute, out vUri)))
+		{
+			return vUri;
+		}
+		return null;
 	}
 
 	internal static bool PasteTrackpointsToActiveTrack_Enabled()
@@ -2569,19 +2585,35 @@ internal partial class Module1
 		EngineStandIn_t.Keep("qma", (IntPtr)aPtr, new object[] { aArg2 });
 	}
 
+	/// <summary>The image file's picture scaled to fit the size; none when System.Drawing cannot read it.</summary>
 	internal static void qmg(ref NativeInterop.IconData aOut2, System.IO.FileInfo aFileInfo, int aMaxThumbnailSize)
 	{
-		EngineStandIn_t.Keep("qmg", null, new object[] { aFileInfo, aMaxThumbnailSize });
+		aOut2 = new NativeInterop.IconData();
+		try
+		{
+			using (System.Drawing.Image vImage = System.Drawing.Image.FromFile(aFileInfo.FullName))
+			{
+				double vScale = Math.Min(1.0, (double)aMaxThumbnailSize / Math.Max(vImage.Width, vImage.Height));
+				aOut2.Reset(new System.Drawing.Bitmap(vImage, Math.Max(1, (int)(vImage.Width * vScale)), Math.Max(1, (int)(vImage.Height * vScale))));
+			}
+		}
+		catch (Exception vException) when (vException is OutOfMemoryException || vException is ArgumentException || vException is System.IO.IOException)
+		{
+			// Not an image System.Drawing reads: the other loaders are asked.
+		}
 	}
 
+	/// <summary>The shell's thumbnail: no shell here, none.</summary>
 	internal static void qmk(ref NativeInterop.IconData aOut3, System.IO.FileInfo aFileInfo, int aMaxThumbnailSize)
 	{
-		EngineStandIn_t.Keep("qmk", null, new object[] { aFileInfo, aMaxThumbnailSize });
+		aOut3 = new NativeInterop.IconData();
 	}
 
+	/// <summary>The last resort, the file type's icon: no shell icons here, a blank one of the size (a missing photo too).</summary>
 	internal static void qml(ref NativeInterop.IconData aOut4, System.IO.FileInfo aFileInfo, int aMaxThumbnailSize)
 	{
-		EngineStandIn_t.Keep("qml", null, new object[] { aFileInfo, aMaxThumbnailSize });
+		aOut4 = new NativeInterop.IconData();
+		aOut4.Reset(new System.Drawing.Bitmap(aMaxThumbnailSize, aMaxThumbnailSize));
 	}
 
 	internal static unsafe void qoj(boost.multi_index.detail.abo* aArg1, boost.multi_index.detail.abo* aArg2, bjx* aMap)
@@ -2823,7 +2855,7 @@ internal partial class Module1
 
 	internal static unsafe void ReverseTrack(gdb.Track_t* aTrack)
 	{
-		EngineStandIn_t.Keep("ReversedTrack", (IntPtr)aTrack, !EngineStandIn_t.Answer<bool>("ReversedTrack", (IntPtr)aTrack));
+		InvertTrack(aTrack);
 	}
 
 	internal static bool riq(string aArg1)
@@ -3219,14 +3251,17 @@ internal partial class Module1
 		EngineStandIn_t.Keep("tna", (IntPtr)aArg1, new object[] { aYSeriesType });
 	}
 
+	/// <summary>The data list filter that shows the key's kind (KeyType_t's order).</summary>
 	internal static bc.DataFilterType_t ToDataFilterType(bc.FolderDataListCache_t.KeyTag_t aKeyTag)
 	{
-		return EngineStandIn_t.Answer<bc.DataFilterType_t>("ToDataFilterType", aKeyTag);
+		bc.DataFilterType_t[] vFilters = { bc.DataFilterType_t.eWaypoint, bc.DataFilterType_t.eGeoCache, bc.DataFilterType_t.eGeotaggedPhoto, bc.DataFilterType_t.eRoute, bc.DataFilterType_t.eTrack, bc.DataFilterType_t.eKovl, bc.DataFilterType_t.eJovl };
+		return vFilters[(int)aKeyTag.Type];
 	}
 
+	/// <summary>The data list's key kind of a user data key's kind (both list the kinds in one order).</summary>
 	internal static bc.FolderDataListCache_t.KeyType_t ToKeyType(bc.UserDataKey_t.Type_t aArg1)
 	{
-		return EngineStandIn_t.Answer<bc.FolderDataListCache_t.KeyType_t>("ToKeyType", aArg1);
+		return (bc.FolderDataListCache_t.KeyType_t)(int)aArg1;
 	}
 
 	internal static unsafe void* ToNativeProduct(tdb.ProductSelection_t* aArg1)
@@ -3264,9 +3299,10 @@ internal partial class Module1
 		EngineStandIn_t.Keep("UnregisterJournalDatabase", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
 	}
 
+	/// <summary>The device updater's action, as the folder list's menu names it.</summary>
 	internal static string UpdateDeviceActionString()
 	{
-		return EngineStandIn_t.Answer<string>("UpdateDeviceActionString", null);
+		return "Update Device";
 	}
 
 	internal static unsafe void UpdateMapOverlays(bc.MapDisplayCollection_t aMaps, Standard.aih* aChangedTiles)
@@ -3291,7 +3327,7 @@ internal partial class Module1
 
 	internal static string UtcOffsetToString(System.TimeSpan aArg1)
 	{
-		return EngineStandIn_t.Answer<string>("UtcOffsetToString", aArg1);
+		return "UTC" + (aArg1 < System.TimeSpan.Zero ? "-" : "+") + aArg1.Duration().ToString("hh\\:mm");
 	}
 
 	internal static unsafe void uye(bc.RubberPolylineImpl_t* aArg1, geo.Position_t* aPosition)
@@ -3324,7 +3360,7 @@ internal partial class Module1
 
 	internal static System.Uri ValidateURL(string aValue)
 	{
-		return EngineStandIn_t.Answer<System.Uri>("ValidateURL", aValue);
+		return ParseLinkUri(aValue);
 	}
 
 	internal static unsafe plt.ConverterType_t* ValueBaseGetType(App.Core.ValueBase* aArg1)
@@ -3399,15 +3435,25 @@ internal partial class Module1
 		EngineStandIn_t.Keep("vqu", (IntPtr)aA, new object[] { (IntPtr)aArg3, aFindResult });
 	}
 
-	/// <summary>The device updater's block: its word at 16, zero, offers no device update outside the website.</summary>
+	/// <summary>The device updater's block: its word at 16 is set, as the updater's stand-in (vsl) is there to offer device updates.</summary>
 	internal static unsafe byte* vsj()
 	{
-		return (byte*)EmptyBlock("vsj", null, 20u);
+		byte* vBlock = (byte*)EmptyBlock("vsj", null, 20u);
+		*(int*)(vBlock + 16) = 1;
+		return vBlock;
 	}
 
+	/// <summary>
+	/// The device updater (the maker's own program, not part of this one): it keeps the device it
+	/// was asked to update (with none given, the selected group's device) and says so to the user.
+	/// </summary>
 	internal static void vsl(bc.Device_t aDevice_t)
 	{
-		EngineStandIn_t.Keep("vsl", aDevice_t, null);
+		bc.GroupTag_t vGroup = FindGroupTagForDisplay(GetSelection().SelectedDisplayGroup());
+		bc.Device_t vDevice = aDevice_t ?? (vGroup == null ? null : vGroup.Device);
+		EngineStandIn_t.Keep("vsl", null, vDevice);
+		System.Windows.Forms.MessageBox.Show(GetApplication().MainWindowHandle, vDevice == null ? "The device updater was asked for no device."
+			: "The device updater was asked to update " + vDevice.Name + (vDevice.HasUnitId ? " (unit id " + vDevice.UnitId() + ")." : "."), "Device Updater");
 	}
 
 	internal static int vtc(bc.DisplayGroup_t aCurrent)
@@ -3718,13 +3764,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("xiz", (IntPtr)aArg1, new object[] { (IntPtr)aArg2, aArg3, (IntPtr)aValue2, aArg5 });
 	}
 
-	/// <summary>Constructs the device entry list in the memory handed in (empty) and answers it.</summary>
-	internal static unsafe Standard.DeviceEntry* xja(Standard.DeviceEntry* aEntries)
-	{
-		EngineStandIn_t.Keep("xja", (IntPtr)aEntries, null);
-		return aEntries;
-	}
-
 	internal static unsafe void* xjx()
 	{
 		return (void*)EngineStandIn_t.Answer<IntPtr>("xjx", null);
@@ -3961,9 +4000,10 @@ internal partial class Module1
 		EngineStandIn_t.Keep("PlaybackSpeed", (IntPtr)aAnimator, PlaybackSpeed(aAnimator) / 2.0);
 	}
 
+	/// <summary>A photo waypoint is shown with its photo when it has its photo's path (at 264).</summary>
 	internal static unsafe bool xqt(gdb.Waypoint_t* aWaypoint)
 	{
-		return EngineStandIn_t.Answer<bool>("xqt", (IntPtr)aWaypoint);
+		return ToManagedString((Standard.NativeString*)((byte*)aWaypoint + 264)).Length > 0;
 	}
 
 	/// <summary>An adventure can be played along its main track: one with a main track can.</summary>

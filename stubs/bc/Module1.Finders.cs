@@ -442,15 +442,16 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// The adventure the recipe makes (a native block with its id, a wide string, at 960), named
 	/// as its track, which is its main track and in its database; the manager adds its group,
-	/// ready, under Adventures and the display shows it.
+	/// ready, under Adventures and the display shows it. A recipe makes its adventure once (Back
+	/// and Next again give the same one).
 	/// </summary>
 	internal static bc.Adventure_t CreateAdventure(adv.AdventureRecipe_t* aRecipe)
 	{
 		gdb.TrackId_t* vTrack = (gdb.TrackId_t*)EngineStandIn_t.Answer<IntPtr>("RecipeTrack", (IntPtr)aRecipe);
 		UserItem_t vItem = UserItemOf(vTrack);
-		if (vItem == null)
+		if (vItem == null || EngineStandIn_t.Answer<bc.Adventure_t>("RecipeAdventure", (IntPtr)aRecipe) != null)
 		{
-			return null;
+			return EngineStandIn_t.Answer<bc.Adventure_t>("RecipeAdventure", (IntPtr)aRecipe);
 		}
 		adv.Adventure_t* vAdventure = (adv.Adventure_t*)@new((uint)sizeof(adv.Adventure_t));
 		memset(vAdventure, 0, sizeof(adv.Adventure_t));
@@ -467,6 +468,7 @@ internal unsafe partial class Module1
 		bc.Adventure_t vGroup = GetAdventureManager().Add((App.Core.NativeHandle5*)&vHandle);
 		vGroup.SetIsReady(true);
 		EngineStandIn_t.Keep("AdventureGroup", (IntPtr)vAdventure, vGroup);
+		EngineStandIn_t.Keep("RecipeAdventure", (IntPtr)aRecipe, vGroup);
 		GetDisplayGroupManager().AddDisplayGroup(vGroup, true);
 		return vGroup;
 	}
@@ -1105,7 +1107,7 @@ internal unsafe partial class Module1
 	private static readonly string[] sFindTables = { "Waypoints", "Routes", "Tracks" };
 	private static readonly UserDataKey_t.Type_t[] sFindKeyTypes = { UserDataKey_t.Type_t.eWaypoint, UserDataKey_t.Type_t.eRoute, UserDataKey_t.Type_t.eTrack };
 
-	/// <summary>A result block for each of the library's items whose name holds aText (any case).</summary>
+	/// <summary>A result block for each of the library's items whose name holds aText (any case), best first (NameScore).</summary>
 	private static List<IntPtr> FindUserData(string aText)
 	{
 		List<IntPtr> vResults = new List<IntPtr>();
@@ -1130,7 +1132,7 @@ internal unsafe partial class Module1
 				vResults.Add(vResult);
 			}
 		}
-		return vResults;
+		return System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(vResults, aResult => NameScore(EngineStandIn_t.Answer<string>("ResultName", aResult), aText ?? string.Empty, EngineStandIn_t.Answer<long>("ResultPosition", aResult), EngineStandIn_t.Answer<long>("FindCenter", null))));
 	}
 
 	internal static gdb.Database_t* GetUserDataResultDatabase(Native.UserDataResult_t* aResult) { return (gdb.Database_t*)EngineStandIn_t.Answer<IntPtr>("ResultDatabase", (IntPtr)aResult); }
@@ -1298,9 +1300,6 @@ internal unsafe partial class Module1
 		}
 	}
 
-	// ---- Track edits from the lists: kept for the track.
-
-	internal static void DivideTrackAt(gdb.Track_t* aTrack, int aIndex) { EngineStandIn_t.Keep("TrackDividedAt", (IntPtr)aTrack, aIndex); }
 
 	/// <summary>The waypoint kept for the position (latitude and longitude as one value); none, null.</summary>
 	internal static Database.WaypointId_t* WaypointAtPosition(geo.Position_t* aPosition, MapDisplay.NearestSearchIntf_t* aSearch)
@@ -1359,16 +1358,33 @@ internal unsafe partial class Module1
 		}
 	}
 
-	/// <summary>A waypoint named after the photo at the position, in the selected list.</summary>
+	/// <summary>A photo waypoint (type 14) named after the photo at the position, in the selected list.</summary>
 	internal static void CreatePhotoWaypointAtPosition(geo.Position_t* aPosition, string aPhotoPath)
 	{
-		EngineStandIn_t.Keep("PhotoWaypointRequestedAt", null, new object[] { *(long*)aPosition, aPhotoPath });
-		InsertWaypoint(GetSelection().DataStore(), System.IO.Path.GetFileNameWithoutExtension(aPhotoPath), aPosition);
+		InsertMediaWaypoint(aPosition, System.IO.Path.GetFileNameWithoutExtension(aPhotoPath), 14, aPhotoPath);
 	}
 
+	/// <summary>A video waypoint (type 16) at the position; its video is set in its properties.</summary>
 	internal static void CreateVideoWaypointAtPosition(geo.Position_t* aPosition)
 	{
-		EngineStandIn_t.Keep("VideoWaypointRequestedAt", null, *(long*)aPosition);
+		InsertMediaWaypoint(aPosition, null, 16, string.Empty);
+	}
+
+	/// <summary>The waypoint with its type in its id (at 52) and its file's path where GetWaypointImagePath reads it (264), and as its link.</summary>
+	private static void InsertMediaWaypoint(geo.Position_t* aPosition, string aName, int aType, string aPath)
+	{
+		UserItem_t vItem = NewUserItem("Waypoints", UniqueName(GetSelection().DataStore(), "Waypoints", aName));
+		vItem.Position = *(long*)aPosition;
+		*(int*)((byte*)vItem.Id + 52) = aType;
+		if (aPath.Length > 0)
+		{
+			vItem.Links.Add(aPath);
+		}
+		fixed (char* vChars = aPath)
+		{
+			AssignCharacters(ClearString((Standard.NativeString*)((byte*)vItem.Item + 264)), vChars, (uint)aPath.Length);
+		}
+		InsertItem(GetSelection().DataStore(), "Waypoints", vItem.Id, vItem.Item);
 	}
 
 	/// <summary>The product's use restrictions as kept for it ("ProductRestrictions"); none otherwise.</summary>
@@ -1432,12 +1448,18 @@ internal unsafe partial class Module1
 	internal static void AddPointToSelectedRoute(string aName, PositionTag_t aPosition) { EngineStandIn_t.Keep("PointAddedToRoute", aPosition, aName); }
 	internal static void PrintPoint(string aName, PositionTag_t aPosition, string aText) { EngineStandIn_t.Keep("PointPrinted", aPosition, new string[] { aName, aText }); }
 
-	// ---- The map's nearest-item search: the items kept for the search ("NearestResults": first
-	// the item, second its name) and the tooltip kept for a position; none otherwise.
+	// ---- The map's nearest-item search: the library's waypoints within the pick distance of the
+	// position on the search's display (first the waypoint's tag, second its name), nearest first;
+	// the tooltip kept for a position, none otherwise.
 
 	internal static void GetNearestResults(MapDisplay.NearestSearchIntf_t* aSearch, geo.Position_t* aPosition, List<NativeInterop.TagPair> aResults)
 	{
-		aResults.AddRange(EngineStandIn_t.Answer<IEnumerable<NativeInterop.TagPair>>("NearestResults", (IntPtr)aSearch) ?? new NativeInterop.TagPair[0]);
+		PointF vAt = ScreenOf(aSearch, *(long*)aPosition);
+		Func<UserItem_t, double> vPixels = aWaypoint => { PointF vPoint = ScreenOf(aSearch, aWaypoint.Position); return Math.Sqrt((vPoint.X - vAt.X) * (vPoint.X - vAt.X) + (vPoint.Y - vAt.Y) * (vPoint.Y - vAt.Y)); };
+		foreach (UserItem_t vWaypoint in System.Linq.Enumerable.OrderBy(LibraryWaypoints().FindAll(aWaypoint => vPixels(aWaypoint) <= gcPickPixels), vPixels))
+		{
+			aResults.Add(new NativeInterop.TagPair(WaypointTag_t.Waypoint((gdb.WaypointId_t*)vWaypoint.Id), UserItemName((void*)vWaypoint.Id)));
+		}
 	}
 
 	internal static NativeInterop.MapTooltipIntf_t CreateNearestTooltip(geo.Position_t* aPosition, Tool_t.ToolTarget_t aTarget)
@@ -1445,14 +1467,26 @@ internal unsafe partial class Module1
 		return EngineStandIn_t.Answer<NativeInterop.MapTooltipIntf_t>("NearestTooltip", *(long*)aPosition);
 	}
 
+	/// <summary>The nearest item's properties (a double click on the map).</summary>
 	internal static void DisplayNearestProperties(MapDisplay.NearestSearchIntf_t* aSearch, geo.Position_t* aPosition)
 	{
-		EngineStandIn_t.Keep("NearestPropertiesShown", (IntPtr)aSearch, *(long*)aPosition);
+		List<NativeInterop.TagPair> vResults = new List<NativeInterop.TagPair>();
+		GetNearestResults(aSearch, aPosition, vResults);
+		if (vResults.Count > 0)
+		{
+			DisplayNearestResultProperties(vResults[0].First);
+		}
 	}
 
+	/// <summary>The picked waypoint becomes the selection and its properties show.</summary>
 	internal static void DisplayNearestResultProperties(object aItem)
 	{
-		EngineStandIn_t.Keep("NearestResultPropertiesShown", null, aItem);
+		WaypointTag_t vWaypoint = aItem as WaypointTag_t;
+		if (vWaypoint != null)
+		{
+			GetSelection().Set(vWaypoint);
+			GetUserDataEditor().ShowProperties();
+		}
 	}
 
 	// ---- Photo waypoints on the map: the map's scale factor and the photo waypoints and their

@@ -45,6 +45,8 @@ internal sealed class UserItem_t
 	internal DisplayModeTag_t DisplayMode;
 	internal string Notes = string.Empty;
 	internal gdb.Color_t Color;
+	/// <summary>A waypoint's links (addresses or file paths).</summary>
+	internal List<string> Links = new List<string>();
 }
 
 internal unsafe partial class Module1
@@ -451,6 +453,7 @@ internal unsafe partial class Module1
 			vCopy.DisplayMode = vSource.DisplayMode;
 			vCopy.Notes = vSource.Notes;
 			vCopy.Color = vSource.Color;
+			vCopy.Links.AddRange(vSource.Links);
 		}
 		CountPoints(vCopy);
 		return vCopy;
@@ -560,6 +563,7 @@ internal unsafe partial class Module1
 			aTag.Altitude = vItem.Altitude;
 			aTag.Symbol = vItem.Symbol;
 			aTag.Description = vItem.Notes;
+			aTag.Links = new List<string>(vItem.Links);
 			aTag.DisplayMode = vItem.DisplayMode ?? DisplayModeTag_t.DisplayMode(gdb.DisplayMode_t.SymbolAndName);
 		}
 	}
@@ -576,6 +580,7 @@ internal unsafe partial class Module1
 			vItem.Altitude = aTag.Altitude;
 			vItem.Symbol = aTag.Symbol;
 			vItem.Notes = aTag.Description;
+			vItem.Links = new List<string>(aTag.Links);
 			vItem.DisplayMode = aTag.DisplayMode;
 			SaveName(vItem, aTag.Name, aId);
 			Updated(vItem);
@@ -802,6 +807,9 @@ internal unsafe partial class Module1
 		NotifyBeforeSelectionChanged(aImpl);
 		SelectedItems(aImpl).Clear();
 		SelectedItems(aImpl).AddRange(aItems);
+		// Another active route or track has none of the old one's points sub-selected.
+		if (vChanged.Contains("Route")) EngineStandIn_t.Keep("RouteSubSelection", (IntPtr)aImpl, false);
+		if (vChanged.Contains("Track")) EngineStandIn_t.Keep("TrackSubSelection", (IntPtr)aImpl, false);
 		NotifySelectionChanged(aImpl);
 		if (vChanged.Contains("Waypoint")) vActive.OnActiveWaypointChanged();
 		if (vChanged.Contains("Route")) vActive.OnActiveRouteChanged();
