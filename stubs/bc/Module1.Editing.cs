@@ -189,7 +189,53 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void PasteTrackPoints(gdb.Track_t* aTrack) { Edit("PasteTrackPoints", aTrack, null); }
+	/// <summary>The copied track points go in before the first sub-selected point (at the end without one); their times too where both have times.</summary>
+	internal static unsafe void PasteTrackPoints(gdb.Track_t* aTrack)
+	{
+		List<long> vPoints = new List<long>();
+		List<DateTime> vTimes = new List<DateTime>();
+		UserItem_t vTrack = LineOf("Tracks", aTrack);
+		int vFirst, vLast;
+		if (vTrack != null && ClipboardTrackPoints(vPoints, vTimes))
+		{
+			int vAt = GetActiveTrackSubSelection(out vFirst, out vLast) ? Math.Min(vFirst, vTrack.Points.Count) : vTrack.Points.Count;
+			bool vTimed = vTrack.Times.Count == vTrack.Points.Count && vTimes.Count == vPoints.Count;
+			vTrack.Points.InsertRange(vAt, vPoints);
+			if (vTimed) vTrack.Times.InsertRange(vAt, vTimes);
+			else vTrack.Times.Clear();
+			LineChanged(vTrack);
+		}
+	}
+
+	/// <summary>
+	/// The track points in the clipboard's text as the track points list copies them (a row a
+	/// line, tab-separated cells): each row's position, and its time where the row has one.
+	/// </summary>
+	internal static unsafe bool ClipboardTrackPoints(List<long> aPoints, List<DateTime> aTimes)
+	{
+		string vTimeFormat = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.LongTimePattern;
+		string vText = System.Windows.Forms.Clipboard.ContainsText() ? System.Windows.Forms.Clipboard.GetText() : string.Empty;
+		foreach (string vLine in vText.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+		{
+			string[] vCells = vLine.Split('\t');
+			string vPosition = vCells.FirstOrDefault(aCell => sHemispherePosition.IsMatch(aCell));
+			if (vPosition == null)
+			{
+				continue;
+			}
+			aPoints.Add(*(long*)ParsePosition(vPosition).NativePosition);
+			foreach (string vCell in vCells)
+			{
+				DateTime vTime;
+				if (DateTime.TryParseExact(vCell, vTimeFormat, System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.AssumeLocal, out vTime))
+				{
+					aTimes.Add(vTime.ToUniversalTime());
+					break;
+				}
+			}
+		}
+		return aPoints.Count > 0;
+	}
 	internal static unsafe void SetTrackToMapElevation(gdb.Track_t* aTrack) { Edit("SetTrackToMapElevation", aTrack, null); }
 	internal static unsafe void InvertRoute(gdb.Route_t* aRoute) { Invert(LineOf("Routes", aRoute)); }
 	internal static unsafe void InvertTrack(gdb.Track_t* aTrack) { Invert(LineOf("Tracks", aTrack)); }

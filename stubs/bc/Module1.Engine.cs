@@ -2329,7 +2329,7 @@ internal partial class Module1
 
 	internal static bool PasteTrackpointsToActiveTrack_Enabled()
 	{
-		return EngineStandIn_t.Answer<bool>("PasteTrackpointsToActiveTrack_Enabled", null);
+		return ClipboardTrackPoints(new System.Collections.Generic.List<long>(), new System.Collections.Generic.List<DateTime>());
 	}
 
 	internal static unsafe void* pfl(App.Core.lz* aArg1)

@@ -275,12 +275,23 @@ namespace Tests.bc {
 						vHeaderMenu.Close();
 					}
 
-					// Divide at the middle point: the track ends there, the rest (with its times) is a new track.
+					// The first point copied and pasted before the third, with its time.
+					System.Reflection.BindingFlags vPrivate = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+					vPoints.SelectedIndices.Clear();
+					vPoints.SelectedIndices.Add(0);
+					typeof(TrackPointsList_t).GetMethod("OnCopy", vPrivate).Invoke(vPoints, null);
+					vPoints.SelectedIndices.Clear();
+					vPoints.SelectedIndices.Add(2);
+					typeof(TrackPointsList_t).GetMethod("OnPaste", vPrivate).Invoke(vPoints, null);
+					Assert.Equal(new[] { vStart, vNorth, vStart, vNorthEast }, bcapp::Module1.UserItemOf(vId).Points);
+					Assert.Equal(vTime, bcapp::Module1.UserItemOf(vId).Times[2]);
+
+					// Divide at the second point: the track ends there, the rest (with its times) is a new track.
 					vPoints.SelectedIndices.Clear();
 					vPoints.SelectedIndices.Add(1);
-					typeof(TrackPointsList_t).GetMethod("HandleDivideClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(vPoints, new object[] { null, EventArgs.Empty });
+					typeof(TrackPointsList_t).GetMethod("HandleDivideClicked", vPrivate).Invoke(vPoints, new object[] { null, EventArgs.Empty });
 					Assert.Equal(new[] { vStart, vNorth }, bcapp::Module1.UserItemOf(vId).Points);
-					Assert.Equal(new[] { vTime.AddMinutes(10), vTime.AddMinutes(20) }, bcapp::Module1.UserItemOf(bcapp::Module1.FindTrackId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Timed 1")).Times);
+					Assert.Equal(new[] { vTime.AddMinutes(10), vTime, vTime.AddMinutes(20) }, bcapp::Module1.UserItemOf(bcapp::Module1.FindTrackId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Timed 1")).Times);
 				}
 				finally {
 					ClosePropertiesWindow();
