@@ -88,10 +88,12 @@ namespace Tests.bc {
 			List<string> vRows = new List<string>();
 			using (Timer vTimer = new Timer { Interval = 100 }) {
 				vTimer.Tick += delegate {
+					// Answered on every tick while it is up (the modal loop's start clears an answer given earlier).
 					FeatureJoinDialog_t vDialog = Application.OpenForms.OfType<FeatureJoinDialog_t>().FirstOrDefault();
-					if (vDialog != null) {
-						vTimer.Stop();
-						vRows.AddRange(((ListBox)vDialog.Controls.Find("mFeatureView", true).Single()).Items.Cast<object>().Select(aRow => aRow.ToString()));
+					if (vDialog != null && vDialog.Modal) {
+						if (vRows.Count == 0) {
+							vRows.AddRange(((ListBox)vDialog.Controls.Find("mFeatureView", true).Single()).Items.Cast<object>().Select(aRow => aRow.ToString()));
+						}
 						vDialog.DialogResult = DialogResult.OK;
 					}
 				};
