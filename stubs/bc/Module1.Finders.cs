@@ -449,9 +449,10 @@ internal unsafe partial class Module1
 	{
 		gdb.TrackId_t* vTrack = (gdb.TrackId_t*)EngineStandIn_t.Answer<IntPtr>("RecipeTrack", (IntPtr)aRecipe);
 		UserItem_t vItem = UserItemOf(vTrack);
-		if (vItem == null || EngineStandIn_t.Answer<bc.Adventure_t>("RecipeAdventure", (IntPtr)aRecipe) != null)
+		bc.Adventure_t vMade = EngineStandIn_t.Answer<bc.Adventure_t>("RecipeAdventure", (IntPtr)aRecipe);
+		if (vItem == null || vMade != null)
 		{
-			return EngineStandIn_t.Answer<bc.Adventure_t>("RecipeAdventure", (IntPtr)aRecipe);
+			return vMade;
 		}
 		adv.Adventure_t* vAdventure = (adv.Adventure_t*)@new((uint)sizeof(adv.Adventure_t));
 		memset(vAdventure, 0, sizeof(adv.Adventure_t));

@@ -128,13 +128,12 @@ internal unsafe partial class Module1
 		List<long> vRest = aItem.Points.GetRange(vIndex, aItem.Points.Count - vIndex);
 		List<DateTime> vRestTimes = aItem.Times.Count == aItem.Points.Count ? aItem.Times.GetRange(vIndex, aItem.Times.Count - vIndex) : new List<DateTime>();
 		aItem.Points.RemoveRange(vIndex + 1, aItem.Points.Count - vIndex - 1);
-		aItem.Times.RemoveRange(Math.Min(vIndex + 1, aItem.Times.Count), vRestTimes.Count > 0 ? vRestTimes.Count - 1 : 0);
+		if (vRestTimes.Count > 0)
+		{
+			aItem.Times.RemoveRange(vIndex + 1, vRestTimes.Count - 1);
+		}
 		PointsChanged(aItem);
-		UserItem_t vNew = NewUserItem(aItem.Table, UniqueName(GetSelection().DataStore(), aItem.Table, UserItemName((void*)aItem.Id)));
-		vNew.Points.AddRange(vRest);
-		vNew.Times.AddRange(vRestTimes);
-		CountPoints(vNew);
-		InsertItem(GetSelection().DataStore(), aItem.Table, vNew.Id, vNew.Item);
+		InsertLine(GetSelection().DataStore(), aItem.Table, UserItemName((void*)aItem.Id), vRest, vRestTimes);
 	}
 
 	internal static void DivideRoute(gdb.Route_t* aRoute, Geometry.Position_t* aPosition) { Divide(LineItem("Routes", aRoute), aPosition); }

@@ -426,10 +426,11 @@ internal unsafe partial class Module1
 		return (gdb.TrackId_t*)InsertLine(aStore, "Tracks", aName ?? "Track", aPoints);
 	}
 
-	private static IntPtr InsertLine(bc.DataStore_t* aStore, string aTable, string aName, IList<long> aPoints)
+	private static IntPtr InsertLine(bc.DataStore_t* aStore, string aTable, string aName, IList<long> aPoints, IList<DateTime> aTimes = null)
 	{
 		UserItem_t vItem = NewUserItem(aTable, UniqueName(aStore, aTable, aName));
 		vItem.Points.AddRange(aPoints);
+		vItem.Times.AddRange(aTimes ?? new DateTime[0]);
 		CountPoints(vItem);
 		InsertItem(aStore, aTable, vItem.Id, vItem.Item);
 		return vItem.Id;
