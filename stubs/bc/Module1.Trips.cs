@@ -33,7 +33,7 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static int CreateTrip(TripPlannerAddToTripTag_t aArgs)
 	{
-		ListFolderTag_t vTrip = NewTripFolder(-1, GetFeatures().AllData, aArgs.TripName, "Trip");
+		ListFolderTag_t vTrip = (ListFolderTag_t)NewTripFolder(-1, GetFeatures().AllData, aArgs.TripName, "Trip");
 		AddDestinationToTrip(vTrip.ListFolderId, aArgs);
 		KeptList<ListFolderTag_t>("RecentTrips", null).Insert(0, vTrip);
 		return vTrip.ListFolderId;
@@ -41,37 +41,42 @@ internal unsafe partial class Module1
 
 	/// <summary>
 	/// A hub named after the destination joins the trip after its others, with a list per day
-	/// asked for ("Day 1", ...; by dates, a day per date of the stay); the first day holds the
-	/// start and the destination.
+	/// asked for (by dates, a day per date of the stay), named on from the trip's days before it
+	/// ("Day 1", ...); the first day holds the start and the destination.
 	/// </summary>
 	internal static void AddDestinationToTrip(int aFolderId, TripPlannerAddToTripTag_t aArgs)
 	{
 		ListFolderTag_t vTrip = GetFeatures().ListFolder(aFolderId);
 		string vName = aArgs.Destination != null ? UserItemName(aArgs.Destination) : aArgs.DestinationResult != null ? aArgs.DestinationResult.DisplayName() : null;
-		ListFolderTag_t vHub = NewTripFolder(aFolderId, vTrip, vName, "Hub");
-		EngineStandIn_t.Keep("TripHubIndex", new KeyValuePair<IntPtr, int>((IntPtr)vTrip.FolderDatabase, vHub.ListFolderId), vTrip.Children.Count);
-		vTrip.SortChildren();
+		int vDaysBefore = 0;
+		vTrip.Children.ForEach(aHub => vDaysBefore += aHub.Children.FindAll(aDay => aDay is ListTag_t).Count);
+		ListFolderTag_t vHub = (ListFolderTag_t)NewTripFolder(aFolderId, vTrip, vName, "Hub", vTrip.Children.Count + 1);
 		int vDays = aArgs.UseDates ? (aArgs.ReturnDate.Date - aArgs.DepartureDate.Date).Days + 1 : (int)aArgs.NumberOfDays;
 		for (int vDay = 1; vDay <= Math.Max(1, vDays); vDay++)
 		{
-			ListTag_t vList = (ListTag_t)vHub.CreateList(true, "Day " + vDay);
-			EngineStandIn_t.Keep("TripDayIndex", new KeyValuePair<IntPtr, int>((IntPtr)vHub.FolderDatabase, vList.ListId), vDay);
+			ListTag_t vList = (ListTag_t)NewTripFolder(vHub.ListFolderId, vHub, "Day " + (vDaysBefore + vDay), null, vDay);
 			if (vDay == 1)
 			{
 				PutPlace(vList, aArgs.StartingLocation, aArgs.StartingLocationResult);
 				PutPlace(vList, aArgs.Destination, aArgs.DestinationResult);
 			}
 		}
-		vHub.SortChildren();
 	}
 
-	/// <summary>A list folder of the trip (aKind "Trip" or "Hub") under aParent, registered as the folder list's are.</summary>
-	private static ListFolderTag_t NewTripFolder(int aParentId, DisplayGroup_t aParent, string aName, string aKind)
+	/// <summary>
+	/// A list folder of the trip (aKind "Trip" or "Hub"), or a day list (no kind), under aParent,
+	/// registered as the folder list's are, at its place aIndex among its hubs or days.
+	/// </summary>
+	private static DisplayGroup_t NewTripFolder(int aParentId, DisplayGroup_t aParent, string aName, string aKind, int aIndex = 0)
 	{
 		FolderDatabaseImpl_t* vDatabase = (FolderDatabaseImpl_t*)EngineStandIn_t.Answer<IntPtr>("FolderDatabaseImpl", null);
-		int vId = CreateFolderListFolder(vDatabase, aParentId, aName);
-		EngineStandIn_t.Keep("TripFolderKind", new KeyValuePair<IntPtr, int>((IntPtr)vDatabase, vId), aKind);
-		ListFolderTag_t vFolder = GetFeatures().ListFolder(vId);
+		int vId = aKind == null ? CreateFolderList(vDatabase, aParentId, aName) : CreateFolderListFolder(vDatabase, aParentId, aName);
+		if (aKind != null)
+		{
+			EngineStandIn_t.Keep("TripFolderKind", new KeyValuePair<IntPtr, int>((IntPtr)vDatabase, vId), aKind);
+		}
+		EngineStandIn_t.Keep(aKind == null ? "TripDayIndex" : "TripHubIndex", new KeyValuePair<IntPtr, int>((IntPtr)aParent.FolderDatabase, vId), aIndex);
+		DisplayGroup_t vFolder = aKind == null ? (DisplayGroup_t)GetFeatures().List(vId) : GetFeatures().ListFolder(vId);
 		vFolder.SetParent(aParent);
 		GetDisplayGroupManager().AddDisplayGroup(vFolder, true);
 		return vFolder;

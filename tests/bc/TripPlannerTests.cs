@@ -230,6 +230,8 @@ namespace Tests.bc {
 				Assert.Equal(new[] { "Day 1", "Day 2" }, vHub.Children.Select(aDay => aDay.Name));
 				Assert.Equal(new[] { "Harbor", "Lake" }, bcapp::Module1.GetItineraryWaypoints(((ListTag_t)vHub.Children[0]).ListId).Select(aId => bcapp::Module1.UserItemName((void*)aId)));
 				Assert.Single(Hubs(aMainForm));
+				// The itinerary's first day lists its stops.
+				Assert.Equal(new[] { "Harbor", "Lake" }, aMainForm.Controls.Find("mDataPanel", true).SelectMany(aPanel => aPanel.Controls.OfType<UserListWaypointItem_t>()).Select(aStop => aStop.NameLabel.Text));
 				Assert.True(bcapp::Module1.HasRecentTrips());
 
 				ClickPlannerMenu(aMainForm, "mDeleteTripMenuItem");
@@ -251,6 +253,8 @@ namespace Tests.bc {
 				Find<Button>(vPanel, "mAddToTripButton").PerformClick();
 
 				Assert.Equal(new[] { "Lake", "Harbor" }, aTrip.Children.Select(aHub => aHub.Name));
+				// The second hub's day is named on from the first hub's two, as the itinerary numbers it.
+				Assert.Equal(new[] { "Day 3" }, aTrip.Children[1].Children.Select(aDay => aDay.Name));
 				Assert.Equal(2, Hubs(aMainForm).Length);
 			});
 		}
@@ -275,7 +279,7 @@ namespace Tests.bc {
 				FolderList_t vFolders = (FolderList_t)aMainForm.Controls.Find("mFolderList", true).Single();
 				Func<ListViewItem[]> vTripRows = () => vFolders.Items.Cast<ListViewItem>().Where(aRow => aRow.Tag == aTrip || aTrip.Children.Any(aHub => aRow.Tag == aHub || aHub.Children.Contains(aRow.Tag))).ToArray();
 				ListViewItem[] vRows = vTripRows();
-				Assert.Equal(4, vRows.Length);
+				Assert.Equal(new[] { "Lake Trip", "Lake", "Day 1", "Day 2" }, vRows.Select(aRow => aRow.Text));
 
 				// A click selects the trip's row, then the double-click there opens it.
 				Control vItems = (Control)typeof(ListView).GetField("item_control", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(vFolders);
@@ -289,6 +293,9 @@ namespace Tests.bc {
 
 				ClickPlannerMenu(aMainForm, "mDeleteTripMenuItem");
 				Assert.Empty(vFolders.Items.Cast<ListViewItem>().Intersect(vRows));
+				// The selection leaves the deleted trip for All Data, its row and the data list's header.
+				Assert.Same(bcapp::Module1.qvp().AllData, bcapp::Module1.GetSelection().SelectedDisplayGroup());
+				Assert.Same(bcapp::Module1.qvp().AllData, vFolders.SelectedItems.Cast<ListViewItem>().Single().Tag);
 			});
 		}
 

@@ -123,7 +123,8 @@ namespace bc
 
 		/// <summary>
 		/// Forgets the group and its descendants, takes it out of its parent and tells the listeners
-		/// of each descendant, children first, then of the group.
+		/// of each descendant, children first, then of the group. A selection in the group first
+		/// goes to what the folder list shows next: its parent, else All Data.
 		/// </summary>
 		public void RemoveDisplayGroupComplete(DisplayGroup_t aGroup)
 		{
@@ -131,9 +132,29 @@ namespace bc
 			{
 				return;
 			}
+			if (IsWithin(Module1.GetSelection().SelectedDisplayGroup(), aGroup))
+			{
+				DisplayGroup_t vNext = aGroup.Parent != null && aGroup.Parent.CanBeSelected ? aGroup.Parent : Module1.qvp().AllData;
+				if (vNext != null && !IsWithin(vNext, aGroup))
+				{
+					Module1.GetSelection().SelectDisplayGroup(vNext.Id);
+				}
+			}
 			Unregister(aGroup);
 			aGroup.SetParent(null);
 			RaiseRemoved(aGroup);
+		}
+
+		private static bool IsWithin(DisplayGroup_t aGroup, DisplayGroup_t aAncestor)
+		{
+			for (DisplayGroup_t vGroup = aGroup; vGroup != null; vGroup = vGroup.Parent)
+			{
+				if (vGroup == aAncestor)
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 
 		private void RaiseRemoved(DisplayGroup_t aGroup)

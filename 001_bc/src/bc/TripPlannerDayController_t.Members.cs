@@ -28,6 +28,20 @@ namespace bc
         }
 
         /// <summary>
+        /// The day shows a row for each stop of its itinerary, in order.
+        /// </summary>
+        public override void Refresh()
+        {
+            mView.ClearAllChildren();
+            DisposeChildren();
+            System.IntPtr[] lStops = Module1.GetItineraryWaypoints(mDayListId).ToArray();
+            for (int i = 0; i < lStops.Length; i++)
+            {
+                AddChild(new TripPlannerWaypointItemController_t(mDayListId, (WaypointId_t*)lStops[i], i, lStops.Length), mView);
+            }
+        }
+
+        /// <summary>
         /// A stop dragged from a day, or a find result, joins the day where it was dropped.
         /// </summary>
         private void HandleItemDropped(object aItem)

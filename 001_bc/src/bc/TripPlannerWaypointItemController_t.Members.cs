@@ -5,6 +5,36 @@ namespace bc
     unsafe partial class TripPlannerWaypointItemController_t
     {
         /// <summary>
+        /// The stop at anItineraryIndex of the aCount stops of the day list aListId, with its row:
+        /// picking the row selects the stop, its menu opens the stop's properties.
+        /// </summary>
+        public TripPlannerWaypointItemController_t(int aListId, gdb.WaypointId_t* aWaypoint, int anItineraryIndex, int aCount)
+        {
+            mListId = aListId;
+            mItineraryIndex = anItineraryIndex;
+            mRouteViaIndex = anItineraryIndex;
+            mPos = aCount == 1 ? ViaPointPositionInRoute.eOnly : anItineraryIndex == 0 ? ViaPointPositionInRoute.eFront : anItineraryIndex == aCount - 1 ? ViaPointPositionInRoute.eBack : ViaPointPositionInRoute.eMiddle;
+            mWaypointId = new NativeInterop.WaypointIdHandle(Module1.CloneWaypointId(aWaypoint));
+            mRouteId = new NativeInterop.NativeRouteIdHandle();
+            mImageOwner = new NativeInterop.IconData();
+            mActivityProfileListener = new ActivityProfileListener();
+            mView = new UserListWaypointItem_t(this);
+            mView.SelectionChanged += delegate { HandleSelectionStateChanged(mView.IsSelected); };
+            mView.ItemContextMenuStrip.Opening += HandleContextMenuOpening;
+            mView.PropertiesMenuItem.Click += HandlePropertiesClicked;
+            HandleExpandedStateChanged(false);
+        }
+
+        /// <summary>
+        /// The row shows the stop's name.
+        /// </summary>
+        public override void Refresh()
+        {
+            mName = Module1.UserItemName(mWaypointId.Get());
+            mView.NameLabel.Text = mName;
+        }
+
+        /// <summary>
         /// The clock change on arriving, e.g. 3600 gives "+1:00", -1800 gives "-0:30"; no change
         /// gives no text.
         /// </summary>
