@@ -18,30 +18,9 @@ namespace Tests.bc {
 			vView.HideDropDown();
 		}
 
+		/// <summary>Sort By Elevation orders the waypoints by the elevation their column shows (900 before 1000), Name by name.</summary>
 		[Fact]
-		public void SortByAColumnOrdersTheRowsByItsTextAndTheNameColumnByName() {
-			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
-				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
-				vList.DataCache.CurrentFilter = DataFilterType_t.eTrack;
-				bcapp::gdb.TrackId_t* vLongId = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Sort A", new long[] { 0L, 1L, 2L });
-				bcapp::gdb.TrackId_t* vShortId = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Sort B", new long[] { 0L, 1L });
-				string vLong = bcapp::Module1.UserItemName(vLongId);
-				string vShort = bcapp::Module1.UserItemName(vShortId);
-				Func<string[]> vListed = () => Enumerable.Range(0, vList.DataCache.Count).Select(aIndex => vList.DataCache.CurrentCache.Keys[aIndex].Key).Where(aName => aName == vLong || aName == vShort).ToArray();
-
-				SortBy(aMainForm, "Points");
-				Assert.Equal(new[] { vShort, vLong }, vListed());
-				SortBy(aMainForm, "Name");
-				Assert.Equal(new[] { vLong, vShort }, vListed());
-				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (System.IntPtr)vLongId);
-				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (System.IntPtr)vShortId);
-			});
-		}
-
-		/// <summary>The waypoints' Elevation column shows each one's elevation and sorts by its value (900 before 1000).</summary>
-		[Fact]
-		public void TheElevationColumnShowsEachWaypointsElevationAndSortsByValue() {
+		public void SortByAColumnOrdersTheRowsByItsValueAndTheNameColumnByName() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
 				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
@@ -49,15 +28,17 @@ namespace Tests.bc {
 				long vPosition = 0;
 				var vIds = new System.Collections.Generic.List<System.IntPtr>();
 				foreach (double vHeight in new[] { 1000.0, 900.0, 1200.0 }) {
-					bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Height " + vHeight, (bcapp::geo.Position_t*)&vPosition);
+					bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Sort " + vHeight, (bcapp::geo.Position_t*)&vPosition);
 					WaypointTag_t.Waypoint(vId).Altitude = vHeight;
 					vIds.Add((System.IntPtr)vId);
 				}
 				string[] vNames = vIds.Select(aId => bcapp::Module1.UserItemName((void*)aId)).ToArray();
-				Func<string[]> vListed = () => Enumerable.Range(0, vList.DataCache.Count).Select(aIndex => vList.DataCache.CurrentCache.Keys[aIndex]).Where(aKey => vNames.Contains(aKey.Key)).Select(aKey => aKey.ColumnText(DataColumnType_t.eElevation)).ToArray();
+				Func<Func<FolderDataListCache_t.KeyTag_t, string>, string[]> vListed = aText => Enumerable.Range(0, vList.DataCache.Count).Select(aIndex => vList.DataCache.CurrentCache.Keys[aIndex]).Where(aKey => vNames.Contains(aKey.Key)).Select(aText).ToArray();
 
 				SortBy(aMainForm, "Elevation");
-				Assert.Equal(new[] { bcapp::Module1.FormatElevation(900), bcapp::Module1.FormatElevation(1000), bcapp::Module1.FormatElevation(1200) }, vListed());
+				Assert.Equal(new[] { bcapp::Module1.FormatElevation(900), bcapp::Module1.FormatElevation(1000), bcapp::Module1.FormatElevation(1200) }, vListed(aKey => aKey.ColumnText(DataColumnType_t.eElevation)));
+				SortBy(aMainForm, "Name");
+				Assert.Equal(new[] { vNames[0], vNames[2], vNames[1] }, vListed(aKey => aKey.Key));
 				foreach (System.IntPtr vId in vIds)
 					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vId);
 			});

@@ -218,12 +218,6 @@ namespace Tests.bc {
 			});
 		}
 
-		/// <summary>
-		/// Move To offers a list of another folder database outside the devices (a data device's
-		/// outside the device manager, as a cloud storage account is; the engine finds and fills
-		/// none here) and moves a library list there: its items go into that database and the list
-		/// leaves the library.
-		/// </summary>
 		/// <summary>Edit > Move To is offered only where the folder list's own menu offers it: not for All Data.</summary>
 		[Fact]
 		public void EditMoveToIsOfferedOnlyWhereTheFolderListsMenuOffersIt() {
@@ -237,6 +231,12 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>
+		/// Move To offers a list of another folder database outside the devices (a data device's
+		/// outside the device manager, as a cloud storage account is; the engine finds and fills
+		/// none here) and moves a library list there: its items go into that database and the list
+		/// leaves the library.
+		/// </summary>
 		[Fact]
 		public void MoveToMovesAListIntoAnotherFolderDatabase() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {

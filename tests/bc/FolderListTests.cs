@@ -27,8 +27,7 @@ namespace Tests.bc {
 
 		/// <summary>
 		/// A click that gives the list focus opens no rename box; a second click on the selected row
-		/// opens it a double-click's time later, and a right click opens none (Mono's edit inside the
-		/// press lost the pressed row and ended the program).
+		/// opens it a double-click's time later, and a right click opens none.
 		/// </summary>
 		[Fact]
 		public void ASecondClickOnTheSelectedRowRenamesItAndARightClickDoesNot() {

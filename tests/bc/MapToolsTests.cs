@@ -187,14 +187,15 @@ namespace Tests.bc {
 				// Insert: a click on the third leg puts a point into it.
 				Click(aMainForm, "mInsertToolMenuItem");
 				Press(vView, 350, 101);
+				Press(vView, 350, 50);
 				Escape(vView);
-				Assert.Equal(new[] { At(vDisplay, 300, 100), At(vDisplay, 350, 101), At(vDisplay, 400, 100) }, Points(vTrack).Skip(2));
+				Assert.Equal(new[] { At(vDisplay, 300, 100), At(vDisplay, 350, 101), At(vDisplay, 350, 50), At(vDisplay, 400, 100) }, Points(vTrack).Skip(2));
 
-				// Erase: a drag from the third point to the inserted one takes both out.
+				// Erase: a drag from the third point to the last inserted one takes all three out.
 				Click(aMainForm, "mEraseToolMenuItem");
 				Mouse(vView, "MouseDown", 300, 100);
-				Mouse(vView, "MouseMove", 350, 101);
-				Mouse(vView, "MouseUp", 350, 101);
+				Mouse(vView, "MouseMove", 350, 50);
+				Mouse(vView, "MouseUp", 350, 50);
 				Assert.Equal(new[] { At(vDisplay, 100, 100), At(vDisplay, 200, 150), At(vDisplay, 400, 100) }, Points(vTrack));
 
 				// Divide at the moved point: the track ends there and the rest is a new track.
@@ -294,20 +295,6 @@ namespace Tests.bc {
 				Press(View(aMainForm), 150, 150);
 				Assert.Equal(new[] { At(vDisplay, 100, 100), At(vDisplay, 150, 101), At(vDisplay, 150, 150), At(vDisplay, 200, 100) }, Points(vTrack).Take(4));
 				Assert.Equal(ToolType_t.eHand, bcapp::Module1.vbv().SelectedType);
-				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
-			});
-		}
-
-		[Fact]
-		public void EveryClickOfATrackInsertGoesIntoTheClickedLeg() {
-			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				bcapp::DisplayView_t vDisplay = Display(aMainForm);
-				System.IntPtr vTrack = DrawLine(aMainForm, "mTrackToolMenuItem", "Tracks", 100, new HashSet<System.IntPtr>(Library("Tracks").Keys));
-				Click(aMainForm, "mInsertToolMenuItem");
-				Press(View(aMainForm), 250, 101);
-				Press(View(aMainForm), 250, 50);
-				Escape(View(aMainForm));
-				Assert.Equal(new[] { At(vDisplay, 200, 100), At(vDisplay, 250, 101), At(vDisplay, 250, 50), At(vDisplay, 300, 100) }, Points(vTrack).Skip(1).Take(4));
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
 			});
 		}

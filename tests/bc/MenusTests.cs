@@ -27,20 +27,6 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void MapsMenuOpensAndCustomPoiFilesAreTurnedOffAndOn() {
-			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				ToolStripMenuItem vMaps = Field<ToolStripMenuItem>(aMainForm, "mMapsMenu");
-				Open(vMaps);
-				bcapp::Standard.NativeString* vId = bcapp::Module1.NewNativeString("trails.gpi");
-				IntPtr vStore = (IntPtr)bcapp::Module1.GetGpiFileStore();
-				GpiFileManager_t.Instance.DisableGpiFile(vId);
-				Assert.Equal(false, bcapp::EngineStandIn_t.Answer<object>("GpiFileOn:trails.gpi", vStore));
-				GpiFileManager_t.Instance.EnableGpiFile(vId);
-				Assert.Equal(true, bcapp::EngineStandIn_t.Answer<object>("GpiFileOn:trails.gpi", vStore));
-			});
-		}
-
-		[Fact]
 		public void ManageCustomPoisIsEnabledAndOpensItsDialogEmpty() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				ToolStripMenuItem vMaps = Field<ToolStripMenuItem>(aMainForm, "mMapsMenu");

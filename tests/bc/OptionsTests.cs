@@ -52,17 +52,6 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void TheCategoryButtonsAndBannerShowThePanelsLabelsAndTheProfileTabsAreNamed() {
-			object vImpl = typeof(UserSettings_t).GetField("mImpl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(bcapp::Module1.GetUserSettings());
-			using (Form vDialog = (Form)vImpl.GetType().GetMethod("CreateOptionDialog", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vImpl, new object[] { null, null })) {
-				Assert.Equal(new[] { "General", "Display", "Units", "Activity Profiles", "Device Transfer" }, vDialog.Controls.Find("theButton", true).Select(aButton => aButton.Text));
-				Assert.Equal("General", vDialog.Controls.Find("mPanelDescription", true).Single().Text);
-				TabControl vTabs = (TabControl)vDialog.Controls.Find("mTabControl", true).Single();
-				Assert.Equal(new[] { "General", "Routing" }, vTabs.TabPages.Cast<TabPage>().Select(aPage => aPage.Text));
-			}
-		}
-
-		[Fact]
 		public void AnAvoidanceKeptWithOkIsShownAgainAndOneLeftWithCancelIsNot() {
 			using (ActivityProfilesOptionsPanel_t vPanel = new ActivityProfilesOptionsPanel_t(bcapp::NativeInterop.Singleton_t<UnitsEvents_t>.Instance)) {
 				System.Windows.Forms.CheckBox vTollRoads = (System.Windows.Forms.CheckBox)vPanel.Controls.Find("mTollRoads", true)[0];

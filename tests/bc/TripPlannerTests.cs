@@ -278,11 +278,7 @@ namespace Tests.bc {
 				Assert.Equal(4, vRows.Length);
 
 				// A click selects the trip's row, then the double-click there opens it.
-				Control vItems = (Control)typeof(ListView).GetField("item_control", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(vFolders);
-				MouseEventArgs vPress = new MouseEventArgs(MouseButtons.Left, 1, vRows[0].Bounds.X + 20, vRows[0].Bounds.Y + vRows[0].Bounds.Height / 2, 0);
-				Cursor.Position = vItems.PointToScreen(vPress.Location);
-				Raise(vItems, "OnMouseDown", vPress);
-				Raise(vItems, "OnMouseUp", vPress);
+				LibraryDataTests.ClickRow(vFolders, vRows[0].Index, MouseButtons.Left);
 				Raise(vFolders, "OnDoubleClick", EventArgs.Empty);
 				Assert.Equal(aTrip.ListFolderId, TripPlannerManager_t.Instance.CurrentTripFolderId);
 				Assert.Contains("<h1>Lake Trip</h1>", PrintItinerary(aMainForm));
