@@ -3123,10 +3123,19 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ssz", (IntPtr)aDownloads, new object[] { aArg2 });
 	}
 
-	/// <summary>The animator runs (its state bits at 0).</summary>
+	/// <summary>The animator runs (its state bits at 1); its listeners hear it.</summary>
 	internal static unsafe void StartAnimation(adv.AdventureModeAnimator_t* aAnimator)
 	{
 		aAnimator->state = bc.AnimatorStateBits_t.Running;
+		foreach (bc.AdventureModeAnimatorEvents_t vListener in AnimatorListeners(aAnimator))
+		{
+			vListener.OnAdventureModeAnimatorStarted();
+		}
+	}
+
+	private static unsafe System.Collections.Generic.List<bc.AdventureModeAnimatorEvents_t> AnimatorListeners(adv.AdventureModeAnimator_t* aAnimator)
+	{
+		return new System.Collections.Generic.List<bc.AdventureModeAnimatorEvents_t>(EngineStandIn_t.Answer<System.Collections.Generic.List<bc.AdventureModeAnimatorEvents_t>>("AnimatorListeners", (IntPtr)aAnimator) ?? new System.Collections.Generic.List<bc.AdventureModeAnimatorEvents_t>());
 	}
 
 	internal static void StartProcess(string aArg1)
@@ -3149,9 +3158,14 @@ internal partial class Module1
 		EngineStandIn_t.Keep("stf", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
 	}
 
+	/// <summary>The animator stops; its listeners hear it.</summary>
 	internal static unsafe void StopAnimation(adv.AdventureModeAnimator_t* aAnimator)
 	{
 		aAnimator->state = 0;
+		foreach (bc.AdventureModeAnimatorEvents_t vListener in AnimatorListeners(aAnimator))
+		{
+			vListener.OnAdventureModeAnimatorStopped();
+		}
 	}
 
 	internal static unsafe gdb.KmlGroundOverlay_t.Icon_t* sts(gdb.KmlGroundOverlay_t.Icon_t* aMemory, gdb.KmlGroundOverlay_t.Icon_t* aArg2)

@@ -89,7 +89,7 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void AdventuresMenuOffersItsCommandsAndCreateAdventureMakesOneToPlayFromTheTrack() {
+		public void AdventuresMenuOffersItsCommandsAndCreateAdventureMakesOneThatPlaysAndStops() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				ToolStripMenuItem vAdventures = Field<ToolStripMenuItem>(aMainForm, "mAdventuresMenu");
 				Open(vAdventures);
@@ -132,6 +132,22 @@ namespace Tests.bc {
 					bcapp::Module1.GetSelection().SelectDisplayGroup(vAdventure.Id);
 					Open(vAdventures);
 					Assert.True(vAdventures.DropDownItems[3].Enabled);
+					// Play Adventure gives the window to the map and plays once the map has drawn;
+					// Close on its playback bar stops it and gives the window back.
+					vAdventures.DropDownItems[3].PerformClick();
+					AdventureModePlaybackForm_t vPlayback = Application.OpenForms.OfType<AdventureModePlaybackForm_t>().Single();
+					Assert.False(Field<MenuStrip>(aMainForm, "mMainMenuStrip").Visible);
+					for (int vTry = 0; vTry < 250 && AdventureModeController_t.Instance.AdventureModeAnimator->State != PlayerState_t.ePlaying; vTry++) {
+						Application.DoEvents();
+						System.Threading.Thread.Sleep(20);
+					}
+					Assert.Equal(PlayerState_t.ePlaying, AdventureModeController_t.Instance.AdventureModeAnimator->State);
+					Field<Button>(vPlayback, "mCloseButton").PerformClick();
+					for (int vTry = 0; vTry < 250 && IsOpen("AdventureModePlaybackForm_t"); vTry++) {
+						Application.DoEvents();
+					}
+					Assert.False(IsOpen("AdventureModePlaybackForm_t"));
+					Assert.True(Field<MenuStrip>(aMainForm, "mMainMenuStrip").Visible);
 				}
 				finally {
 					foreach (DisplayGroup_t vAdventure in vAdventuresGroup.Children.ToArray()) {

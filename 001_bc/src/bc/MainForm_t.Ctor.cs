@@ -127,6 +127,12 @@ namespace bc
             // list (made above) shows; the device adventure notifier gets its worker.
             Module1.qvp().Initialize();
             Module1.GetAdventureManager().Initialize(this, mFolderList);
+            // Play Adventure shows its playback bar over the map views and gives the window over to them.
+            AdventureModeController_t vAdventureMode = Module1.GetAdventureModeController();
+            vAdventureMode.Initialize(this, mMapViewSplitter, mMapView2d, mMapView3d);
+            vAdventureMode.AdventureModeStart += HandleAdventureModeStart;
+            vAdventureMode.AdventureModeEnd += HandleAdventureModeEnd;
+            Disposed += (aSender, aArgs) => { vAdventureMode.AdventureModeStart -= HandleAdventureModeStart; vAdventureMode.AdventureModeEnd -= HandleAdventureModeEnd; };
             CloudStorageManager_t.Instance.Initialize();
             DeviceAdventureNotifier_t.Instance.Initialize();
 

@@ -16,6 +16,12 @@ namespace bc
 
 		private bool mEnabled;
 
+		/// <summary>Its view controller (enabled and disabled with the other views) has no display to move.</summary>
+		public unsafe MapView3d_t()
+		{
+			mViewController = new ViewController_t(this, null, null);
+		}
+
 		public override unsafe DisplayIntf_t* Display()
 		{
 			return null;
