@@ -167,11 +167,11 @@ internal partial class Module1
 	{
 		if (aSource != null && aSource.Points.Count > 0)
 		{
-			InsertLine(aStore, aTable, UserItemName((void*)aSource.Id), aSource.Points);
+			InsertLine(aStore, aTable, UserItemName((void*)aSource.Id), aSource.At(0, aSource.Points.Count));
 		}
 	}
 
-	/// <summary>The track's sub-selected points (and their times) leave it; nothing is sub-selected then.</summary>
+	/// <summary>The track's sub-selected points (and their times, elevations and names) leave it; nothing is sub-selected then.</summary>
 	internal static unsafe void DeleteSelectedTrackPoints(gdb.Track_t* aTrack)
 	{
 		int vFirst, vLast;
@@ -179,11 +179,7 @@ internal partial class Module1
 		if (vTrack != null && GetActiveTrackSubSelection(out vFirst, out vLast) && vFirst < vTrack.Points.Count)
 		{
 			int vCount = Math.Min(vLast, vTrack.Points.Count - 1) - vFirst + 1;
-			vTrack.Points.RemoveRange(vFirst, vCount);
-			if (vTrack.Times.Count >= vFirst + vCount)
-			{
-				vTrack.Times.RemoveRange(vFirst, vCount);
-			}
+			vTrack.TakePoints(vTrack.At(Enumerable.Range(0, vTrack.Points.Count).Where(aIndex => aIndex < vFirst || aIndex >= vFirst + vCount)));
 			EngineStandIn_t.Keep("TrackSubSelection", (IntPtr)GetSelectionImpl(), false);
 			LineChanged(vTrack);
 		}
@@ -199,10 +195,8 @@ internal partial class Module1
 		if (vTrack != null && ClipboardTrackPoints(vPoints, vTimes))
 		{
 			int vAt = GetActiveTrackSubSelection(out vFirst, out vLast) ? Math.Min(vFirst, vTrack.Points.Count) : vTrack.Points.Count;
-			bool vTimed = vTrack.Times.Count == vTrack.Points.Count && vTimes.Count == vPoints.Count;
-			vTrack.Points.InsertRange(vAt, vPoints);
-			if (vTimed) vTrack.Times.InsertRange(vAt, vTimes);
-			else vTrack.Times.Clear();
+			UserItem_t vCopied = new UserItem_t { Points = vPoints, Times = vTimes };
+			vTrack.TakePoints(vTrack.At(0, vAt).Concat(vCopied.At(0, vPoints.Count)).Concat(vTrack.At(vAt, vTrack.Points.Count - vAt)).ToList());
 			LineChanged(vTrack);
 		}
 	}
@@ -240,13 +234,12 @@ internal partial class Module1
 	internal static unsafe void InvertRoute(gdb.Route_t* aRoute) { Invert(LineOf("Routes", aRoute)); }
 	internal static unsafe void InvertTrack(gdb.Track_t* aTrack) { Invert(LineOf("Tracks", aTrack)); }
 
-	/// <summary>The points (and times) in the other order.</summary>
+	/// <summary>The points (and their times, elevations and names) in the other order.</summary>
 	private static void Invert(UserItem_t aLine)
 	{
 		if (aLine != null)
 		{
-			aLine.Points.Reverse();
-			aLine.Times.Reverse();
+			aLine.TakePoints(aLine.At(Enumerable.Range(0, aLine.Points.Count).Reverse()));
 			LineChanged(aLine);
 		}
 	}
@@ -546,7 +539,8 @@ internal partial class Module1
 			if (vRoute.Value == (IntPtr)aRoute)
 			{
 				UserItem_t vItem = UserItemOf((void*)vRoute.Key);
-				vItem.Points.AddRange(PolylinePoints(aPolyline));
+				UserItem_t vNew = new UserItem_t { Points = PolylinePoints(aPolyline) };
+				vItem.TakePoints(vItem.At(0, vItem.Points.Count).Concat(vNew.At(0, vNew.Points.Count)).ToList());
 				CountPoints(vItem);
 				Updated(vItem);
 				return true;
@@ -633,7 +627,7 @@ internal partial class Module1
 		UserItem_t vSource = LineOf(aTable, aBlock);
 		if (vClone != null && vSource != null)
 		{
-			EngineStandIn_t.Keep("LineCopy", (IntPtr)vClone, new UserItem_t { Table = aTable, Id = vSource.Id, Item = (IntPtr)vClone, Points = new List<long>(vSource.Points), Times = new List<DateTime>(vSource.Times) });
+			EngineStandIn_t.Keep("LineCopy", (IntPtr)vClone, new UserItem_t { Table = aTable, Id = vSource.Id, Item = (IntPtr)vClone, Points = new List<long>(vSource.Points), Times = new List<DateTime>(vSource.Times), Elevations = new List<double?>(vSource.Elevations), PointNames = new List<string>(vSource.PointNames) });
 		}
 		return vClone;
 	}
@@ -655,8 +649,7 @@ internal partial class Module1
 			return IntPtr.Zero;
 		}
 		UserItem_t vNew = vJoined ?? NewUserItem(aTable, UniqueName(GetSelection().DataStore(), aTable, aTable == "Routes" ? "Route" : "Track"));
-		vNew.Points = vLines.SelectMany(aLine => aLine.Points).ToList();
-		vNew.Times = vLines.TrueForAll(aLine => aLine.Times.Count == aLine.Points.Count) ? vLines.SelectMany(aLine => aLine.Times).ToList() : new List<DateTime>();
+		vNew.TakePoints(vLines.SelectMany(aLine => aLine.At(0, aLine.Points.Count)).ToList());
 		if (vJoined != null)
 		{
 			LineChanged(vJoined);

@@ -7,6 +7,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 
 internal unsafe partial class Module1
 {
@@ -117,7 +118,7 @@ internal unsafe partial class Module1
 	internal static App.Core.DivisionLineResult* RouteDivisionLine(App.Core.DivisionLineResult* aResult, gdb.Route_t* aRoute, Geometry.Position_t* aSearchPosition, MapDisplay.NearestSearchIntf_t* aSearch) { return DivisionLine(aResult, LineItem("Routes", aRoute), aSearchPosition, aSearch); }
 	internal static App.Core.DivisionLineResult* TrackDivisionLine(App.Core.DivisionLineResult* aResult, gdb.Track_t* aTrack, Geometry.Position_t* aSearchPosition, MapDisplay.NearestSearchIntf_t* aSearch) { return DivisionLine(aResult, LineItem("Tracks", aTrack), aSearchPosition, aSearch); }
 
-	/// <summary>The item ends at the point; the points from it on (with their times) make a new item of the same name in the selected group's store.</summary>
+	/// <summary>The item ends at the point; the points from it on (with their times, elevations and names) make a new item of the same name in the selected group's store.</summary>
 	private static void Divide(UserItem_t aItem, geo.Position_t* aPosition)
 	{
 		int vIndex = IndexOf(aItem, aPosition);
@@ -125,15 +126,11 @@ internal unsafe partial class Module1
 		{
 			return;
 		}
-		List<long> vRest = aItem.Points.GetRange(vIndex, aItem.Points.Count - vIndex);
-		List<DateTime> vRestTimes = aItem.Times.Count == aItem.Points.Count ? aItem.Times.GetRange(vIndex, aItem.Times.Count - vIndex) : new List<DateTime>();
-		aItem.Points.RemoveRange(vIndex + 1, aItem.Points.Count - vIndex - 1);
-		if (vRestTimes.Count > 0)
-		{
-			aItem.Times.RemoveRange(vIndex + 1, vRestTimes.Count - 1);
-		}
+		UserItem_t vRest = new UserItem_t();
+		vRest.TakePoints(aItem.At(vIndex, aItem.Points.Count - vIndex));
+		aItem.TakePoints(aItem.At(0, vIndex + 1));
 		PointsChanged(aItem);
-		InsertLine(GetSelection().DataStore(), aItem.Table, UserItemName((void*)aItem.Id), vRest, vRestTimes);
+		InsertLine(GetSelection().DataStore(), aItem.Table, UserItemName((void*)aItem.Id), vRest.At(0, vRest.Points.Count));
 	}
 
 	internal static void DivideRoute(gdb.Route_t* aRoute, Geometry.Position_t* aPosition) { Divide(LineItem("Routes", aRoute), aPosition); }
@@ -177,7 +174,7 @@ internal unsafe partial class Module1
 		int vStop = IndexOf(aItem, aStop);
 		if (vStart >= 0 && vStop >= 0)
 		{
-			aItem.Points.RemoveRange(Math.Min(vStart, vStop), Math.Abs(vStop - vStart) + 1);
+			aItem.TakePoints(aItem.At(0, Math.Min(vStart, vStop)).Concat(aItem.At(Math.Max(vStart, vStop) + 1, aItem.Points.Count - Math.Max(vStart, vStop) - 1)).ToList());
 			PointsChanged(aItem);
 		}
 	}
@@ -220,11 +217,7 @@ internal unsafe partial class Module1
 		int vIndex = vTrack == null ? -1 : NearestPoint(vTrack.Points, aPosition, aSearch);
 		if (vIndex >= 0)
 		{
-			if (vTrack.Times.Count == vTrack.Points.Count)
-			{
-				vTrack.Times.RemoveAt(vIndex);
-			}
-			vTrack.Points.RemoveAt(vIndex);
+			vTrack.TakePoints(vTrack.At(0, vIndex).Concat(vTrack.At(vIndex + 1, vTrack.Points.Count - vIndex - 1)).ToList());
 			PointsChanged(vTrack);
 		}
 	}
@@ -297,7 +290,8 @@ internal unsafe partial class Module1
 		{
 			return 0;
 		}
-		aItem.Points.InsertRange(aIndex, vPoints);
+		UserItem_t vNew = new UserItem_t { Points = vPoints };
+		aItem.TakePoints(aItem.At(0, aIndex).Concat(vNew.At(0, vPoints.Count)).Concat(aItem.At(aIndex, aItem.Points.Count - aIndex)).ToList());
 		return vPoints.Count;
 	}
 

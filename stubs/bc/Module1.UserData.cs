@@ -22,6 +22,7 @@
 //   follows from them. A polyline is 12 bytes with its points' first and last pointers at 4 and 8.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using bc;
 
 /// <summary>An item's fields as the store keeps them for the tags to load.</summary>
@@ -47,6 +48,35 @@ internal sealed class UserItem_t
 	internal gdb.Color_t Color;
 	/// <summary>A waypoint's links (addresses or file paths).</summary>
 	internal List<string> Links = new List<string>();
+
+	/// <summary>This item's points at the indexes, for TakePoints.</summary>
+	internal List<(UserItem_t Item, int Index)> At(IEnumerable<int> aIndexes)
+	{
+		return aIndexes.Select(aIndex => (this, aIndex)).ToList();
+	}
+
+	internal List<(UserItem_t Item, int Index)> At(int aFirst, int aCount)
+	{
+		return At(Enumerable.Range(aFirst, aCount));
+	}
+
+	/// <summary>
+	/// Every edit of a line's points: they become the points listed (each an item, this one too,
+	/// and a point's index), in that order, and the lists kept one a point follow them: the times
+	/// where every item listed keeps one for each of its points (else none), each elevation and
+	/// name where its item keeps them (else null; none kept where no point has one).
+	/// </summary>
+	internal void TakePoints(List<(UserItem_t Item, int Index)> aPoints)
+	{
+		List<long> vPoints = aPoints.ConvertAll(aPoint => aPoint.Item.Points[aPoint.Index]);
+		List<DateTime> vTimes = aPoints.TrueForAll(aPoint => aPoint.Item.Times.Count == aPoint.Item.Points.Count) ? aPoints.ConvertAll(aPoint => aPoint.Item.Times[aPoint.Index]) : new List<DateTime>();
+		List<double?> vElevations = aPoints.ConvertAll(aPoint => aPoint.Item.Elevations.Count == aPoint.Item.Points.Count ? aPoint.Item.Elevations[aPoint.Index] : null);
+		List<string> vNames = aPoints.ConvertAll(aPoint => aPoint.Item.PointNames.Count == aPoint.Item.Points.Count ? aPoint.Item.PointNames[aPoint.Index] : null);
+		Points = vPoints;
+		Times = vTimes;
+		Elevations = vElevations.Any(aElevation => aElevation != null) ? vElevations : new List<double?>();
+		PointNames = vNames.Any(aName => aName != null) ? vNames : new List<string>();
+	}
 }
 
 internal unsafe partial class Module1
@@ -428,9 +458,15 @@ internal unsafe partial class Module1
 
 	private static IntPtr InsertLine(bc.DataStore_t* aStore, string aTable, string aName, IList<long> aPoints, IList<DateTime> aTimes = null)
 	{
+		UserItem_t vSource = new UserItem_t { Points = new List<long>(aPoints), Times = new List<DateTime>(aTimes ?? new DateTime[0]) };
+		return InsertLine(aStore, aTable, aName, vSource.At(0, aPoints.Count));
+	}
+
+	/// <summary>A new route or track of the points listed (see UserItem_t.TakePoints) in the store.</summary>
+	private static IntPtr InsertLine(bc.DataStore_t* aStore, string aTable, string aName, List<(UserItem_t Item, int Index)> aPoints)
+	{
 		UserItem_t vItem = NewUserItem(aTable, UniqueName(aStore, aTable, aName));
-		vItem.Points.AddRange(aPoints);
-		vItem.Times.AddRange(aTimes ?? new DateTime[0]);
+		vItem.TakePoints(aPoints);
 		CountPoints(vItem);
 		InsertItem(aStore, aTable, vItem.Id, vItem.Item);
 		return vItem.Id;
@@ -1076,7 +1112,8 @@ internal unsafe partial class Module1
 			if (vTrack.Value == (IntPtr)aTrack)
 			{
 				UserItem_t vItem = UserItemOf((void*)vTrack.Key);
-				vItem.Points.AddRange(PolylinePoints((geo.Polyline_t*)aPolyline));
+				UserItem_t vNew = new UserItem_t { Points = PolylinePoints((geo.Polyline_t*)aPolyline) };
+				vItem.TakePoints(vItem.At(0, vItem.Points.Count).Concat(vNew.At(0, vNew.Points.Count)).ToList());
 				CountPoints(vItem);
 				Updated(vItem);
 				return true;

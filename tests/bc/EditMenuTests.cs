@@ -68,9 +68,13 @@ namespace Tests.bc {
 		public void InvertSelectedTrackReversesItsPoints() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => InList("Out", aSelection => {
 				bcapp::gdb.TrackId_t* vId = bcapp::Module1.InsertTrack(aSelection.DataStore(), "Out and back", new List<long> { 1L, 2L, 3L });
+				bcapp::Module1.UserItemOf(vId).Elevations.AddRange(new double?[] { 10, null, 30 });
+				bcapp::Module1.UserItemOf(vId).PointNames.AddRange(new[] { "Out", "Turn", "Back" });
 				aSelection.Set(vId);
 				Click(aMainForm, "HandleInvertTrackClicked");
 				Assert.Equal(new[] { 3L, 2L, 1L }, bcapp::Module1.UserItemOf(vId).Points);
+				Assert.Equal(new double?[] { 30, null, 10 }, bcapp::Module1.UserItemOf(vId).Elevations);
+				Assert.Equal(new[] { "Back", "Turn", "Out" }, bcapp::Module1.UserItemOf(vId).PointNames);
 			}));
 		}
 
