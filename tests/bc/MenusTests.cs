@@ -75,7 +75,7 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void AdventuresMenuOffersItsCommandsAndCreateAdventureMakesOneThatPlaysAndStops() {
+		public void AdventuresMenuOffersItsCommandsAndCreateAdventureMakesOneToPlayFromTheTrack() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				ToolStripMenuItem vAdventures = Field<ToolStripMenuItem>(aMainForm, "mAdventuresMenu");
 				Open(vAdventures);
