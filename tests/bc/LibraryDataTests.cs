@@ -213,6 +213,28 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>Closing the window after another track's properties were shown in it renames neither track.</summary>
+		[Fact]
+		public void ClosingThePropertiesWindowRenamesNothing() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				string[] vBefore = Listed(vList);
+				bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Lake Loop", new long[] { 0L, 1L << 20 });
+				bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Ridge Walk", new long[] { 1L << 20, 0L });
+				try {
+					OpenProperties(vList, "Lake Loop").Controls.OfType<Button>().Single().PerformClick();
+					OpenProperties(vList, "Ridge Walk").Controls.OfType<Button>().Single().PerformClick();
+					Assert.Equal(new[] { "Lake Loop", "Ridge Walk" }, Listed(vList).Except(vBefore));
+				}
+				finally {
+					ClosePropertiesWindow();
+					foreach (string vName in Listed(vList).Except(vBefore)) {
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)bcapp::Module1.FindTrackId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), vName));
+					}
+				}
+			});
+		}
+
 		/// <summary>The item's properties window opened with Enter on its row.</summary>
 		private static Form OpenProperties(FolderDataList_t aList, string aName) {
 			// Another test may have left the window suspended: it follows the active data again.
@@ -248,6 +270,7 @@ namespace Tests.bc {
 				bcapp::gdb.TrackId_t* vId = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Timed", new long[] { vStart, vNorth, vNorthEast });
 				DateTime vTime = new DateTime(2024, 5, 1, 10, 0, 0, DateTimeKind.Utc);
 				bcapp::Module1.UserItemOf(vId).Times.AddRange(new[] { vTime, vTime.AddMinutes(10), vTime.AddMinutes(20) });
+				bcapp::Module1.UserItemOf(vId).Elevations.AddRange(new double?[] { 1, 2, 3 });
 				try {
 					Form vDialog = OpenProperties(vList, "Timed");
 					// Length leg by leg; the area of the right triangle that the track closes.
@@ -285,6 +308,7 @@ namespace Tests.bc {
 					typeof(TrackPointsList_t).GetMethod("OnPaste", vPrivate).Invoke(vPoints, null);
 					Assert.Equal(new[] { vStart, vNorth, vStart, vNorthEast }, bcapp::Module1.UserItemOf(vId).Points);
 					Assert.Equal(vTime, bcapp::Module1.UserItemOf(vId).Times[2]);
+					Assert.Equal(new double?[] { 1, 2, null, 3 }, bcapp::Module1.UserItemOf(vId).Elevations);
 
 					// Divide at the second point: the track ends there, the rest (with its times) is a new track.
 					vPoints.SelectedIndices.Clear();
@@ -292,6 +316,7 @@ namespace Tests.bc {
 					typeof(TrackPointsList_t).GetMethod("HandleDivideClicked", vPrivate).Invoke(vPoints, new object[] { null, EventArgs.Empty });
 					Assert.Equal(new[] { vStart, vNorth }, bcapp::Module1.UserItemOf(vId).Points);
 					Assert.Equal(new[] { vTime.AddMinutes(10), vTime, vTime.AddMinutes(20) }, bcapp::Module1.UserItemOf(bcapp::Module1.FindTrackId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Timed 1")).Times);
+					Assert.Equal(new double?[] { 2, null, 3 }, bcapp::Module1.UserItemOf(bcapp::Module1.FindTrackId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Timed 1")).Elevations);
 				}
 				finally {
 					ClosePropertiesWindow();
