@@ -636,10 +636,26 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ConstructTrackId", (IntPtr)aId, null);
 	}
 
+	/// <summary>The units events (one) observe the units options.</summary>
 	internal static unsafe UnitsEventsObserver_t* ConstructUnitsEventsObserver(UnitsEventsObserver_t* aMemory, bc.UnitsEvents_t aArg2)
 	{
 		EngineStandIn_t.Keep("ConstructUnitsEventsObserver", (IntPtr)aMemory, new object[] { aArg2 });
+		EngineStandIn_t.Keep("UnitsObserver", "units", aArg2);
 		return aMemory;
+	}
+
+	/// <summary>The units options: when they change, their observer hears the new units and then that the units were updated.</summary>
+	internal static void SetUnitsOptions(measurement.AreaUnits_t aArea, measurement.DepthUnits_t aDepth, measurement.DistUnitsTypes_t aDistance, measurement.ElevationUnits_t aElevation, measurement.TemperatureUnits_t aTemperature, measurement.PressureUnits_t aPressure)
+	{
+		string vUnits = string.Join(",", aArea, aDepth, aDistance, aElevation, aTemperature, aPressure);
+		string vKept = EngineStandIn_t.Answer<string>("UnitsOptions", "units");
+		EngineStandIn_t.Keep("UnitsOptions", "units", vUnits);
+		bc.UnitsEvents_t vObserver = EngineStandIn_t.Answer<bc.UnitsEvents_t>("UnitsObserver", "units");
+		if (vKept != null && vKept != vUnits && vObserver != null)
+		{
+			vObserver.raise_UnitsOptionsChanged(aArea, aDepth, aDistance, aElevation, default(measurement.LiquidVolumeUnits_t), aTemperature, default(measurement.WeightUnitsTypes_t), aPressure);
+			vObserver.raise_UnitsUpdated();
+		}
 	}
 
 	internal static unsafe void ConstructWaypoint(gdb.RouteWaypoint_t* aTarget, gdb.RouteWaypoint_t* aSource)

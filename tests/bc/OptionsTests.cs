@@ -51,6 +51,45 @@ namespace Tests.bc {
 			}
 		}
 
+		private static void KeepUnits(SystemType_t aSystem) {
+			using (UnitsOptionPanel_t vPanel = new UnitsOptionPanel_t()) {
+				vPanel.MeasurementOptions.MeasurementSystem = aSystem;
+				vPanel.UpdateAppOptions(bcapp::Module1.GetUserSettings().ApplicationOptions, new CancelEventArgs());
+			}
+		}
+
+		/// <summary>Units changed with OK: the data list's rows made before and the status bar show the new units at once.</summary>
+		[Fact]
+		public void UnitsKeptWithOkReachTheDataListRowsAndTheStatusBarAtOnce() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				FolderDataList_t vRows = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				vRows.DataCache.CurrentFilter = DataFilterType_t.eRoute;
+				bcapp::gdb.RouteId_t* vId = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Creek", new long[] { 0L, 1L << 32 << 20 });
+				System.Func<string[]> vShown = () => {
+					ListViewItem vRow = vRows.DataCache.GetItem(Enumerable.Range(0, vRows.DataCache.Count).Single(aIndex => vRows.DataCache.CurrentCache.Keys[aIndex].Key == bcapp::Module1.UserItemName(vId)));
+					string vStatus = ((StatusStrip)aMainForm.Controls.Find("mStatusStrip", true).Single()).Items["mStatusLabel"].Text;
+					string vLength = bcapp::Module1.FormatDistance(RouteTag_t.Route(vId).Length);
+					return new[] { vRow.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(aCell => aCell.Text == vLength) + " " + vStatus.Contains(vLength), vLength.Split(' ').Last() };
+				};
+				string vKept = bcapp::Module1.GetUserSettings().ApplicationOptions.MeasurementUnits;
+				bool vMetric = bcapp::Module1.UnitsAreMetric;
+				try {
+					KeepUnits(SystemType_t.eMetric);
+					vRows.SelectedIndices.Add(Enumerable.Range(0, vRows.DataCache.Count).Single(aIndex => vRows.DataCache.CurrentCache.Keys[aIndex].Key == bcapp::Module1.UserItemName(vId)));
+					Assert.Equal(new[] { "True True", "km" }, vShown());
+					KeepUnits(SystemType_t.eStatute);
+					Assert.Equal(new[] { "True True", "mi" }, vShown());
+				}
+				finally {
+					KeepUnits(vMetric ? SystemType_t.eMetric : SystemType_t.eStatute);
+					bcapp::Module1.GetUserSettings().ApplicationOptions.MeasurementUnits = vKept;
+					bcapp::Module1.GetSelection().Clear();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (System.IntPtr)vId);
+				}
+			});
+		}
+
 		[Fact]
 		public void AnAvoidanceKeptWithOkIsShownAgainAndOneLeftWithCancelIsNot() {
 			using (ActivityProfilesOptionsPanel_t vPanel = new ActivityProfilesOptionsPanel_t(bcapp::NativeInterop.Singleton_t<UnitsEvents_t>.Instance)) {

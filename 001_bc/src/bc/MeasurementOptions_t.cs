@@ -200,7 +200,7 @@ namespace bc
 		}
 
 		/// <summary>
-		/// The program's units follow each unit (speeds the distance unit).
+		/// The program's units follow each unit (speeds the distance unit), and the engine's units options.
 		/// </summary>
 		internal void Apply()
 		{
@@ -209,6 +209,7 @@ namespace bc
 			Module1.DepthIsMetric = mDepth == DepthUnits_t.eMetric;
 			Module1.AreaIsMetric = mArea == AreaUnits_t.eMetric;
 			Module1.TemperatureIsMetric = mTemperature == TemperatureUnits_t.eMetric;
+			Module1.SetUnitsOptions(mArea, mDepth, mDistance, mElevation, mTemperature, mPressure);
 		}
 
 		private void ChangedEnabled()

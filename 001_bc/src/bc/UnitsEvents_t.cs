@@ -32,7 +32,7 @@ namespace bc
         }
 
         [SpecialName]
-        protected void raise_UnitsUpdated()
+        protected internal void raise_UnitsUpdated()
         {
                 UnitsUpdatedHandler_t handler = mUnitsUpdated;
                 if (handler != null)
@@ -63,7 +63,7 @@ namespace bc
         /// volume, temperature, weight, pressure.
         /// </summary>
         [SpecialName]
-        protected virtual void raise_UnitsOptionsChanged(AreaUnits_t value0, DepthUnits_t value1, DistUnitsTypes_t value2, ElevationUnits_t value3, LiquidVolumeUnits_t value4, TemperatureUnits_t value5, WeightUnitsTypes_t value6, PressureUnits_t value7)
+        protected internal virtual void raise_UnitsOptionsChanged(AreaUnits_t value0, DepthUnits_t value1, DistUnitsTypes_t value2, ElevationUnits_t value3, LiquidVolumeUnits_t value4, TemperatureUnits_t value5, WeightUnitsTypes_t value6, PressureUnits_t value7)
         {
                 UnitsOptionsChangedHandler_t handler = mUnitsOptionsChanged;
                 if (handler != null)
