@@ -6,7 +6,8 @@
 // The unit's transfers: a receive reads the file (Module1.Gpx.cs) into the device's database (the
 // first one becomes it; later ones replace its items with the notices), a send writes the device's
 // database to the file; the device hears the end through the main window's queue, as from the
-// engine's transfer thread. A file that can't be read or written ends the transfer with its error,
+// engine's transfer thread; a send applies the unit's transfer settings (Simplify Tracks: each track
+// keeps at most the maximum track points). A file that can't be read or written ends the transfer with its error,
 // which goes to the error log; a unit whose file can't be read is an empty unit, as one with none. The device's store (user-data store, Module1.UserData.cs) is its
 // database; a change to it asks the device for a send (DataDevice_t.UpdateDatabase).
 using System;
@@ -200,7 +201,7 @@ internal unsafe partial class Module1
 		{
 			if (aSending)
 			{
-				WriteGpxDatabase(vFile, vDevice.GdbDatabase());
+				WriteGpxDatabase(vFile, vDevice.GdbDatabase(), SentTrackPoints(vDevice));
 				vFinished = vDevice.FinishedSending;
 			}
 			else
@@ -215,6 +216,13 @@ internal unsafe partial class Module1
 			vFinished = aSending ? (Action)vDevice.FinishedSendingWithError : vDevice.FinishedReceivingWithError;
 		}
 		GetApplication().MainWindowHandle.BeginInvoke(vFinished);
+	}
+
+	/// <summary>The most points a track sent to the unit keeps: with Simplify Tracks on in the settings kept for its unit (slot 548), their maximum track points (slot 636); else no limit (0).</summary>
+	private static int SentTrackPoints(DataDevice_t aDevice)
+	{
+		byte[] vSettings = aDevice.HasUnitId ? EngineStandIn_t.Answer<byte[]>("DeviceRegistry", aDevice.UnitId()) : null;
+		return vSettings == null || vSettings[548 + 80] == 0 ? 0 : BitConverter.ToInt32(vSettings, 636 + 80);
 	}
 
 	private static void GiveDatabase(DataDevice_t aDevice, gdb.Database_t* aData)

@@ -277,7 +277,29 @@ internal partial class Module1
 	internal static unsafe void OptimizeRoute(gdb.Route_t* aRoute) { Edit("OptimizeRoute", aRoute, null); }
 	internal static unsafe void RecalculateRoutes(boost.multi_index.detail.RouteIndex* aRoutes) { Edit("RecalculateRoutes", aRoutes, null); }
 	internal static unsafe void RemoveShapingPoints(boost.multi_index.detail.RouteIndex* aRoutes) { Edit("RemoveShapingPoints", aRoutes, null); }
-	internal static unsafe void PrintDatabase(gdb.Database_t* aData) { Edit("PrintDatabase", aData, null); }
+
+	/// <summary>The data is printed as File > Print prints the map (PrintSystem_t checks for a printer first), centred on the data's positions where it has any.</summary>
+	internal static unsafe void PrintDatabase(gdb.Database_t* aData)
+	{
+		List<long> vPositions = DataPositions(aData);
+		int* vBox = stackalloc int[5];
+		using (PrintSystem_t vPrint = new PrintSystem_t())
+		{
+			if (vPositions.Count == 0) vPrint.Print();
+			else vPrint.Print((geo.Box_t*)PositionsBox(vPositions, vBox));
+		}
+	}
+
+	/// <summary>The box around the positions, written to aBox: not empty, the north-west corner at 4, the south-east corner at 12 (latitude in a position's low word, longitude in its high one).</summary>
+	private static unsafe int* PositionsBox(List<long> aPositions, int* aBox)
+	{
+		aBox[0] = 0;
+		aBox[1] = aPositions.Max(aPosition => (int)aPosition);
+		aBox[2] = aPositions.Min(aPosition => (int)(aPosition >> 32));
+		aBox[3] = aPositions.Min(aPosition => (int)aPosition);
+		aBox[4] = aPositions.Max(aPosition => (int)(aPosition >> 32));
+		return aBox;
+	}
 
 	/// <summary>
 	/// The engine hands the request on to the program's BirdsEye wizard, named after the data and
@@ -291,15 +313,8 @@ internal partial class Module1
 			GetApplicationFeatures().LaunchBirdsEyeWizard(null, aDevice, aName);
 			return;
 		}
-		// The box: not empty, the north-west corner at 4, the south-east corner at 12 (latitude in a
-		// position's low word, longitude in its high one).
 		int* vBox = stackalloc int[5];
-		vBox[0] = 0;
-		vBox[1] = vPositions.Max(aPosition => (int)aPosition);
-		vBox[2] = vPositions.Min(aPosition => (int)(aPosition >> 32));
-		vBox[3] = vPositions.Min(aPosition => (int)aPosition);
-		vBox[4] = vPositions.Max(aPosition => (int)(aPosition >> 32));
-		GetApplicationFeatures().LaunchBirdsEyeWizard((geo.Box_t*)vBox, aDevice, aName);
+		GetApplicationFeatures().LaunchBirdsEyeWizard((geo.Box_t*)PositionsBox(vPositions, vBox), aDevice, aName);
 	}
 
 	/// <summary>Any data fits a group, unless an incompatibility was kept for that group.</summary>

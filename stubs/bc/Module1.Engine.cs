@@ -3739,9 +3739,12 @@ internal partial class Module1
 		return (tdb.Product_t*)EngineStandIn_t.Answer<IntPtr>("xgq", (IntPtr)aArg1);
 	}
 
+	/// <summary>The program's database: the library's (its store's database at 76), made on first use.</summary>
 	internal static unsafe gfi.Database_t* xgt()
 	{
-		return (gfi.Database_t*)EngineStandIn_t.Answer<IntPtr>("xgt", null);
+		gfi.Database_t* vDatabase = (gfi.Database_t*)EmptyBlock("AppDatabase", null, 276u);
+		*(gdb.Database_t**)((byte*)vDatabase + 76) = StoreDatabase(GetDataStore());
+		return vDatabase;
 	}
 
 	internal static unsafe mpl.SearchParameters_t* xie()
@@ -4089,9 +4092,10 @@ internal partial class Module1
 		EngineStandIn_t.Keep("yli", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe bool ylm(gfi.Database_t* aArg1)
+	/// <summary>Whether the database holds changes that were not saved: the library's, changed while its changes are not written (SaveLibraryChanges).</summary>
+	internal static unsafe bool ylm(gfi.Database_t* aDatabase)
 	{
-		return EngineStandIn_t.Answer<bool>("ylm", (IntPtr)aArg1);
+		return aDatabase == xgt() && EngineStandIn_t.Answer<bool>("LibraryChanged", null);
 	}
 
 	/// <summary>Base map only is set in the settings block, where View > Basemap Only reads it.</summary>

@@ -9,6 +9,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using bc;
 
 /// <summary>A city of a map product's city index, as the stand-in keeps it.</summary>
@@ -251,22 +252,29 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>
-	/// Filters the track's points (or its selected points) by distance: a point stays when it lies
-	/// at least aValue metres from the last point kept, and the range's last point always stays. The
-	/// original is kept as a copy first when asked. The other filters need point times and the
-	/// engine's smoothing, which this store does not have: they are only kept.
+	/// Filters the track's points (or its selected points), keeping each point's time, elevation and
+	/// name with it; the range's first and last points always stay. Distance keeps a point that lies
+	/// at least aValue metres from the last point kept, Time one at least aValue seconds after it (a
+	/// track with times only); Maximum Points keeps the aValue points that the track's shape needs
+	/// most (ShapePoints), Auto the points that stray from the line between their neighbours by more
+	/// than the range's extent over 2^(aValue + 3) (level 0, Fewer, keeps the fewest). The original
+	/// is kept as a copy first when asked.
 	/// </summary>
 	internal static void FilterTrack(gdb.Track_t* aTrack, int aType, double aValue, bool aSelectedOnly, bool aSaveOriginal)
 	{
 		EngineStandIn_t.Keep("TrackFilter", (IntPtr)aTrack, new object[] { aType, aValue, aSelectedOnly, aSaveOriginal });
 		UserItem_t vTrack = UserItemOfBlock("Tracks", aTrack);
-		if (vTrack == null || aType != (int)bc.TrackFilterDialog_t.FilterType_t.eDistance || vTrack.Points.Count < 3)
+		bc.TrackFilterDialog_t.FilterType_t vType = (bc.TrackFilterDialog_t.FilterType_t)aType;
+		if (vTrack == null || vTrack.Points.Count < 3 || (vType == bc.TrackFilterDialog_t.FilterType_t.eTime && vTrack.Times.Count != vTrack.Points.Count))
 		{
 			return;
 		}
 		if (aSaveOriginal)
 		{
-			UserItemOf(InsertTrack(GetDataStore(), UserItemName((void*)vTrack.Id), vTrack.Points)).Times.AddRange(vTrack.Times);
+			UserItem_t vCopy = UserItemOf(InsertTrack(GetDataStore(), UserItemName((void*)vTrack.Id), vTrack.Points));
+			vCopy.Times.AddRange(vTrack.Times);
+			vCopy.Elevations.AddRange(vTrack.Elevations);
+			vCopy.PointNames.AddRange(vTrack.PointNames);
 		}
 		int vFirst = 0;
 		int vLast = vTrack.Points.Count - 1;
@@ -274,19 +282,99 @@ internal unsafe partial class Module1
 		{
 			return;
 		}
-		long vKept = vTrack.Points[vFirst];
-		for (int vCandidates = vLast - vFirst - 1; vCandidates > 0; vCandidates--)
+		List<long> vPoints = vTrack.Points;
+		HashSet<int> vKept;
+		switch (vType)
 		{
-			long vNext = vTrack.Points[vFirst + 1];
-			if (PositionDistance((geo.Position_t*)&vKept, (geo.Position_t*)&vNext) >= aValue) vKept = vTrack.Points[++vFirst];
-			else
-			{
-				if (vTrack.Times.Count == vTrack.Points.Count) vTrack.Times.RemoveAt(vFirst + 1);
-				vTrack.Points.RemoveAt(vFirst + 1);
-			}
+			case bc.TrackFilterDialog_t.FilterType_t.eDistance:
+				vKept = SpacedPoints(vFirst, vLast, (aKept, aNext) => { long vFrom = vPoints[aKept], vTo = vPoints[aNext]; return PositionDistance((geo.Position_t*)&vFrom, (geo.Position_t*)&vTo) >= aValue; });
+				break;
+			case bc.TrackFilterDialog_t.FilterType_t.eTime:
+				vKept = SpacedPoints(vFirst, vLast, (aKept, aNext) => (vTrack.Times[aNext] - vTrack.Times[aKept]).TotalSeconds >= aValue);
+				break;
+			case bc.TrackFilterDialog_t.FilterType_t.eAuto:
+				List<long> vRange = vPoints.GetRange(vFirst, vLast - vFirst + 1);
+				double vExtent = Math.Sqrt(Math.Pow(vRange.Max(aPoint => (double)(int)aPoint) - vRange.Min(aPoint => (double)(int)aPoint), 2) + Math.Pow(vRange.Max(aPoint => (double)(int)(aPoint >> 32)) - vRange.Min(aPoint => (double)(int)(aPoint >> 32)), 2));
+				vKept = ShapePoints(vPoints, vFirst, vLast, int.MaxValue, Math.Max(vExtent / Math.Pow(2.0, aValue + 3), double.Epsilon));
+				break;
+			default:
+				vKept = ShapePoints(vPoints, vFirst, vLast, (int)aValue, 0.0);
+				break;
 		}
+		KeepPoints(vTrack, aIndex => aIndex < vFirst || aIndex > vLast || vKept.Contains(aIndex));
 		CountPoints(vTrack);
 		Updated(vTrack);
+	}
+
+	/// <summary>The range's first and last points, and each point between for which aFarEnough(the last point kept, it) holds.</summary>
+	private static HashSet<int> SpacedPoints(int aFirst, int aLast, Func<int, int, bool> aFarEnough)
+	{
+		HashSet<int> vKept = new HashSet<int> { aFirst, aLast };
+		for (int vIndex = aFirst + 1, vLastKept = aFirst; vIndex < aLast; vIndex++)
+		{
+			if (aFarEnough(vLastKept, vIndex))
+			{
+				vKept.Add(vIndex);
+				vLastKept = vIndex;
+			}
+		}
+		return vKept;
+	}
+
+	/// <summary>
+	/// The points of the range that its shape needs most: its first and last, then, while fewer than
+	/// aMaximum are kept, the point farthest from the line between the kept points around it, as
+	/// long as it lies at least aTolerance (semicircles) from that line.
+	/// </summary>
+	internal static HashSet<int> ShapePoints(List<long> aPoints, int aFirst, int aLast, int aMaximum, double aTolerance)
+	{
+		List<int> vKept = new List<int> { aFirst, aLast };
+		while (vKept.Count < aMaximum)
+		{
+			int vBest = -1;
+			double vFarthest = aTolerance;
+			for (int vGap = 1; vGap < vKept.Count; vGap++)
+			{
+				for (int vIndex = vKept[vGap - 1] + 1; vIndex < vKept[vGap]; vIndex++)
+				{
+					double vOff = OffLine(aPoints[vKept[vGap - 1]], aPoints[vKept[vGap]], aPoints[vIndex]);
+					if (vBest < 0 ? vOff >= vFarthest : vOff > vFarthest)
+					{
+						vBest = vIndex;
+						vFarthest = vOff;
+					}
+				}
+			}
+			if (vBest < 0)
+			{
+				break;
+			}
+			vKept.Insert(~vKept.BinarySearch(vBest), vBest);
+		}
+		return new HashSet<int>(vKept);
+	}
+
+	/// <summary>How far the point lies from the line between aFrom and aTo (in semicircles, latitude and longitude taken as plane coordinates).</summary>
+	private static double OffLine(long aFrom, long aTo, long aPoint)
+	{
+		double vX = (int)(aTo >> 32) - (double)(int)(aFrom >> 32), vY = (int)aTo - (double)(int)aFrom;
+		double vPx = (int)(aPoint >> 32) - (double)(int)(aFrom >> 32), vPy = (int)aPoint - (double)(int)aFrom;
+		double vLength = vX * vX + vY * vY;
+		double vAlong = vLength == 0.0 ? 0.0 : Math.Max(0.0, Math.Min(1.0, (vPx * vX + vPy * vY) / vLength));
+		return Math.Sqrt(Math.Pow(vPx - vAlong * vX, 2) + Math.Pow(vPy - vAlong * vY, 2));
+	}
+
+	/// <summary>Keeps the line's points whose index aKeep takes, with their times, elevations and names (each list that has one a point).</summary>
+	private static void KeepPoints(UserItem_t aLine, Func<int, bool> aKeep)
+	{
+		int vCount = aLine.Points.Count;
+		foreach (System.Collections.IList vList in new System.Collections.IList[] { aLine.Points, aLine.Times, aLine.Elevations, aLine.PointNames })
+		{
+			for (int vIndex = vList.Count == vCount ? vCount - 1 : -1; vIndex >= 0; vIndex--)
+			{
+				if (!aKeep(vIndex)) vList.RemoveAt(vIndex);
+			}
+		}
 	}
 
 	/// <summary>The number of track points in the selection's sub-selection; none without one.</summary>

@@ -90,7 +90,8 @@ internal unsafe partial class Module1
 		return vData;
 	}
 
-	internal static void WriteGpxDatabase(string aFile, gdb.Database_t* aData)
+	/// <summary>Writes the data's items as GPX; a track of more than aMaxTrackPoints points (0: no limit) keeps those its shape needs most (ShapePoints, as Filter Track's Maximum Points).</summary>
+	internal static void WriteGpxDatabase(string aFile, gdb.Database_t* aData, int aMaxTrackPoints = 0)
 	{
 		GpxFile vGpx = new GpxFile();
 		foreach (IntPtr vId in UserTable("Waypoints", aData).Keys)
@@ -106,9 +107,14 @@ internal unsafe partial class Module1
 		foreach (IntPtr vId in UserTable("Tracks", aData).Keys)
 		{
 			UserItem_t vItem = UserItemOf((void*)vId);
+			HashSet<int> vKept = aMaxTrackPoints > 0 && vItem.Points.Count > aMaxTrackPoints ? ShapePoints(vItem.Points, 0, vItem.Points.Count - 1, aMaxTrackPoints, 0.0) : null;
 			List<List<GpxWaypoint>> vSegments = new List<List<GpxWaypoint>> { new List<GpxWaypoint>() };
 			for (int vIndex = 0; vIndex < vItem.Points.Count; vIndex++)
 			{
+				if (vKept != null && !vKept.Contains(vIndex))
+				{
+					continue;
+				}
 				if (vIndex > 0 && vItem.SegmentStarts.Contains(vItem.Points[vIndex]))
 				{
 					vSegments.Add(new List<GpxWaypoint>());
@@ -171,8 +177,30 @@ internal unsafe partial class Module1
 		return vEvents;
 	}
 
+	/// <summary>With aSave false (/AllowMultipleInstances: MainForm_t hands the switch on) the library's changes are not written from the start on, and a change is kept as unsaved (ylm) instead.</summary>
+	internal static void SaveLibraryChanges(bool aSave)
+	{
+		EngineStandIn_t.Keep("LibraryNotSaved", null, !aSave);
+		EngineStandIn_t.Keep("LibraryChanged", null, false);
+	}
+
+	/// <summary>Whether a change to the library (its items, Library.gpx, or its lists, Lists.xml) is written; one that is not is kept as unsaved.</summary>
+	private static bool LibraryWritten()
+	{
+		bool vNotSaved = EngineStandIn_t.Answer<bool>("LibraryNotSaved", null);
+		if (vNotSaved)
+		{
+			EngineStandIn_t.Keep("LibraryChanged", null, true);
+		}
+		return !vNotSaved;
+	}
+
 	private static void SaveLibraryFile()
 	{
+		if (!LibraryWritten())
+		{
+			return;
+		}
 		lock (sLibraryFileLock)
 		{
 			WriteGpxDatabase(LibraryFile(), StoreDatabase(GetDataStore()));

@@ -2,7 +2,8 @@
 // folders (not trips) are kept in Lists.xml beside Library.gpx, each with its parent, its name and,
 // for a list, the names of the library items it holds. The folder database's population reads the
 // file (the start-up check has read the library's items by then); from then on each list or folder
-// added, renamed or removed, and each item put into, taken out of or renamed in a list, writes it.
+// added, renamed or removed, and each item put into, taken out of or renamed in a list, writes it
+// (not while the library's changes are not saved: Module1.Gpx.cs, SaveLibraryChanges).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -71,13 +72,18 @@ internal unsafe partial class Module1
 		return aGroup is ListTag_t ? ((ListTag_t)aGroup).ListId : ((ListFolderTag_t)aGroup).ListFolderId;
 	}
 
+	/// <summary>Writes the lists where they changed (the program's own groups, added at the start, change nothing kept here).</summary>
 	private static void SaveListsFile()
 	{
 		XElement vFile = new XElement("Lists");
 		AddListEntries(vFile, GetFeatures().AllData);
 		lock (sLibraryFileLock)
 		{
-			vFile.Save(ListsFile());
+			bool vUnchanged = File.Exists(ListsFile()) ? XNode.DeepEquals(XDocument.Load(ListsFile()).Root, vFile) : !vFile.HasElements;
+			if (!vUnchanged && LibraryWritten())
+			{
+				vFile.Save(ListsFile());
+			}
 		}
 	}
 

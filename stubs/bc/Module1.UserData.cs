@@ -541,17 +541,24 @@ internal unsafe partial class Module1
 		else if (aTable == "Tracks") TrackTag_t.HandleTrackErase((gdb.TrackId_t*)aId);
 	}
 
-	/// <summary>The tags made for the item reload first, then the stores holding it hear of the update.</summary>
+	/// <summary>The tags made for the item reload first, then the stores holding it hear of the update, then the active item's listeners; last, the stores' listeners hear that the transaction is complete (its table's change bit: waypoints 0, routes 1, tracks 2).</summary>
 	private static void Updated(UserItem_t aItem)
 	{
 		if (aItem.Table == "Waypoints") WaypointTag_t.HandleWaypointUpdate((gdb.WaypointId_t*)aItem.Id, (gdb.Waypoint_t*)aItem.Item);
 		else if (aItem.Table == "Routes") RouteTag_t.HandleRouteUpdate((gdb.RouteId_t*)aItem.Id, (gdb.Route_t*)aItem.Item);
 		else if (aItem.Table == "Tracks") TrackTag_t.HandleTrackUpdate((gdb.TrackId_t*)aItem.Id, (gdb.Track_t*)aItem.Item);
+		List<DatabaseEventsImpl_t> vListeners = new List<DatabaseEventsImpl_t>();
 		foreach (IntPtr vStore in StoresHolding(aItem.Table, aItem.Id))
 		{
 			NotifyUpdate((bc.DataStore_t*)vStore, aItem.Table, aItem.Id, aItem.Item);
+			vListeners.AddRange(Listeners((bc.DataStore_t*)vStore).FindAll(aListener => !vListeners.Contains(aListener)));
 		}
 		NotifyActive(aItem.Table, aItem.Id, "Updated");
+		Standard.TableChanges vChanges = new Standard.TableChanges { mFlags = 1 << Array.IndexOf(UserTables, aItem.Table) };
+		foreach (DatabaseEventsImpl_t vEvents in vListeners)
+		{
+			vEvents.OnTransactionComplete(&vChanges);
+		}
 	}
 
 	internal static void LoadWaypointTag(WaypointTag_t aTag, gdb.WaypointId_t* aId, gdb.Waypoint_t* aWaypoint)

@@ -64,6 +64,34 @@ namespace Tests.bc {
 				Assert.Equal(5, TrackTag_t.Track("Filtered ride").Points);
 			}));
 		}
+
+		[Fact]
+		public void FilterTrackByTimeAndByMaximumPointsThinsTheTrackWithItsPointData() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => InList("Timed", aSelection => {
+				Action<string, string, decimal> vFilter = (aOption, aBox, aValue) => {
+					using (TrackFilterDialog_t vDialog = new TrackFilterDialog_t(aMainForm)) {
+						((RadioButton)vDialog.Controls.Find(aOption, true).Single()).Checked = true;
+						((NumericTextBox_t)vDialog.Controls.Find(aBox, true).Single()).Value = aValue;
+						Click(vDialog, "HandleOkClicked");
+					}
+				};
+				// Four points 600 s apart: at least 900 s after the last kept, the 3rd stays, the 2nd goes.
+				bcapp::gdb.TrackId_t* vId = bcapp::Module1.InsertTrack(aSelection.DataStore(), "Timed ride", Enumerable.Range(0, 4).Select(aIndex => (long)(500000000 + aIndex * 1073)).ToList());
+				bcapp::UserItem_t vTrack = bcapp::Module1.UserItemOf(vId);
+				vTrack.Times.AddRange(Enumerable.Range(0, 4).Select(aIndex => new DateTime(2024, 5, 1, 8, 0, 0).AddSeconds(600 * aIndex)));
+				vTrack.Elevations.AddRange(new double?[] { 100, 101, 102, 103 });
+				aSelection.Set(vId);
+				vFilter("mTimeOption", "mTime", 900);
+				Assert.Equal(new double?[] { 100, 102, 103 }, vTrack.Elevations);
+				Assert.Equal(3, vTrack.Times.Count);
+
+				// Six points with a bend at the 4th: three points keep the ends and the bend.
+				vId = bcapp::Module1.InsertTrack(aSelection.DataStore(), "Bent ride", new List<long> { 0L, 1000L, 2000L, 3000L, 3000L + (1000L << 32), 3000L + (2000L << 32) });
+				aSelection.Set(vId);
+				vFilter("mDouglasFilterOption", "mDouglasFilterPoints", 3);
+				Assert.Equal(new[] { 0L, 3000L, 3000L + (2000L << 32) }, bcapp::Module1.UserItemOf(vId).Points);
+			}));
+		}
 		[Fact]
 		public void InvertSelectedTrackReversesItsPoints() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => InList("Out", aSelection => {

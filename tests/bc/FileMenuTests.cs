@@ -35,7 +35,7 @@ namespace Tests.bc {
 		}
 
 		/// <summary>Runs aJob while a timer hands each dialog it opens to aAnswer until that returns true.</summary>
-		private static void WithDialogs(Action aJob, Func<Form, bool> aAnswer) {
+		internal static void WithDialogs(Action aJob, Func<Form, bool> aAnswer) {
 			var vDone = Application.OpenForms.Cast<Form>().ToList();
 			using (var vTimer = new System.Windows.Forms.Timer { Interval = 100 }) {
 				vTimer.Tick += delegate {
@@ -270,6 +270,27 @@ namespace Tests.bc {
 					return true;
 				});
 				Assert.Equal(new[] { "Print" }, vTexts);
+			});
+		}
+
+		[Fact]
+		public void WithAllowMultipleInstancesAChangeIsNotWrittenAndExitAsksFirst() {
+			string vLibrary = Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx");
+			Assert.True(bcapp::Module1.CheckGfiDatabase(null));
+			LibraryListsTests.WithMainWindow(new[] { "/AllowMultipleInstances" }, aMainForm => {
+				long vPosition = 0L;
+				IntPtr vId = (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Unsaved", (bcapp::geo.Position_t*)&vPosition);
+				try {
+					Assert.False(File.Exists(vLibrary) && File.ReadAllText(vLibrary).Contains("Unsaved"));
+					string vAsked = null;
+					WithDialogs(() => aMainForm.Close(), aForm => { vAsked = aForm.Text; aForm.DialogResult = DialogResult.No; return false; });
+					Assert.Equal("Multiple instance warning", vAsked);
+					Assert.False(aMainForm.IsDisposed);
+				}
+				finally {
+					bcapp::Module1.SaveLibraryChanges(true);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vId);
+				}
 			});
 		}
 

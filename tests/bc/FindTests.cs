@@ -74,6 +74,11 @@ namespace Tests.bc {
 					Selection_t vSelection = bcapp::Module1.GetSelection();
 					Assert.Equal(new[] { "Lake Trailhead" }, bcapp::Module1.UserTable("Waypoints", vSelection.Wpts()).Keys.Select(aId => bcapp::Module1.UserItemName((void*)aId)));
 
+					// Print goes as File > Print goes: no printer is installed here, and the program says so.
+					List<string> vMessages = new List<string>();
+					FileMenuTests.WithDialogs(() => vPanel.PrintMenuItem.PerformClick(), aForm => { vMessages.Add(aForm.Text); aForm.Close(); return true; });
+					Assert.Equal(new[] { "Print" }, vMessages);
+
 					// The result's menu (the top results list's own) acts on it: Show On Map centres the
 					// map there and Create Waypoint makes a waypoint there.
 					Assert.Same(vPanel.ResultsContextMenu, vPanel.Controls.Find("mResultsList", true).Single().ContextMenuStrip);

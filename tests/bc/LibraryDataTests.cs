@@ -316,6 +316,10 @@ namespace Tests.bc {
 					Assert.Equal(string.Empty, vStops.Items[0].SubItems[2].Text);
 					Assert.Equal(bcapp::Module1.FormatDistance(bcapp::Module1.PositionDistance((bcapp::geo.Position_t*)&vStart, (bcapp::geo.Position_t*)&vNorth)), vStops.Items[1].SubItems[2].Text);
 					Assert.Equal("0\u00b0", vStops.Items[1].SubItems[6].Text);
+
+					// Invert Route with the window open: the list follows the new order.
+					aMainForm.GetType().GetMethod("HandleInvertRouteClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(aMainForm, new object[] { null, EventArgs.Empty });
+					Assert.Equal("Camp", vStops.Items[0].SubItems[1].Text);
 				}
 				finally {
 					ClosePropertiesWindow();

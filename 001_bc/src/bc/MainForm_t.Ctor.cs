@@ -48,6 +48,8 @@ namespace bc
                 mMapView3d = null;
             }
             Module1.GetDeviceManager().AddMapsFromFile(aCommandLineInfo.MapsFromFile, aCommandLineInfo.BaseMapsFromFile);
+            // With /AllowMultipleInstances the user data's changes are not saved (asked on closing).
+            Module1.SaveLibraryChanges(!aCommandLineInfo.AllowMultipleInstances);
 
             // The folder filters sit in a panel that a display group with its own UI takes over.
             mDisplayGroupContentPanel = new Panel();
