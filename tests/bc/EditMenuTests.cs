@@ -96,9 +96,13 @@ namespace Tests.bc {
 		public void InvertSelectedTrackReversesItsPoints() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => InList("Out", aSelection => {
 				bcapp::gdb.TrackId_t* vId = bcapp::Module1.InsertTrack(aSelection.DataStore(), "Out and back", new List<long> { 1L, 2L, 3L });
+				bcapp::Module1.UserItemOf(vId).Elevations.AddRange(new double?[] { 10, null, 30 });
+				bcapp::Module1.UserItemOf(vId).PointNames.AddRange(new[] { "Out", "Turn", "Back" });
 				aSelection.Set(vId);
 				Click(aMainForm, "HandleInvertTrackClicked");
 				Assert.Equal(new[] { 3L, 2L, 1L }, bcapp::Module1.UserItemOf(vId).Points);
+				Assert.Equal(new double?[] { 30, null, 10 }, bcapp::Module1.UserItemOf(vId).Elevations);
+				Assert.Equal(new[] { "Back", "Turn", "Out" }, bcapp::Module1.UserItemOf(vId).PointNames);
 			}));
 		}
 
@@ -246,12 +250,6 @@ namespace Tests.bc {
 			});
 		}
 
-		/// <summary>
-		/// Move To offers a list of another folder database outside the devices (a data device's
-		/// outside the device manager, as a cloud storage account is; the engine finds and fills
-		/// none here) and moves a library list there: its items go into that database and the list
-		/// leaves the library.
-		/// </summary>
 		/// <summary>Edit > Move To is offered only where the folder list's own menu offers it: not for All Data.</summary>
 		[Fact]
 		public void EditMoveToIsOfferedOnlyWhereTheFolderListsMenuOffersIt() {
@@ -265,6 +263,12 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>
+		/// Move To offers a list of another folder database outside the devices (a data device's
+		/// outside the device manager, as a cloud storage account is; the engine finds and fills
+		/// none here) and moves a library list there: its items go into that database and the list
+		/// leaves the library.
+		/// </summary>
 		[Fact]
 		public void MoveToMovesAListIntoAnotherFolderDatabase() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
