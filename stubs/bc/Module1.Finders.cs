@@ -271,10 +271,7 @@ internal unsafe partial class Module1
 		}
 		if (aSaveOriginal)
 		{
-			UserItem_t vCopy = UserItemOf(InsertTrack(GetDataStore(), UserItemName((void*)vTrack.Id), vTrack.Points));
-			vCopy.Times.AddRange(vTrack.Times);
-			vCopy.Elevations.AddRange(vTrack.Elevations);
-			vCopy.PointNames.AddRange(vTrack.PointNames);
+			InsertLine(GetDataStore(), "Tracks", UserItemName((void*)vTrack.Id), vTrack.At(0, vTrack.Points.Count));
 		}
 		int vFirst = 0;
 		int vLast = vTrack.Points.Count - 1;
@@ -301,7 +298,7 @@ internal unsafe partial class Module1
 				vKept = ShapePoints(vPoints, vFirst, vLast, (int)aValue, 0.0);
 				break;
 		}
-		KeepPoints(vTrack, aIndex => aIndex < vFirst || aIndex > vLast || vKept.Contains(aIndex));
+		vTrack.TakePoints(vTrack.At(Enumerable.Range(0, vPoints.Count).Where(aIndex => aIndex < vFirst || aIndex > vLast || vKept.Contains(aIndex))));
 		CountPoints(vTrack);
 		Updated(vTrack);
 	}
@@ -362,19 +359,6 @@ internal unsafe partial class Module1
 		double vLength = vX * vX + vY * vY;
 		double vAlong = vLength == 0.0 ? 0.0 : Math.Max(0.0, Math.Min(1.0, (vPx * vX + vPy * vY) / vLength));
 		return Math.Sqrt(Math.Pow(vPx - vAlong * vX, 2) + Math.Pow(vPy - vAlong * vY, 2));
-	}
-
-	/// <summary>Keeps the line's points whose index aKeep takes, with their times, elevations and names (each list that has one a point).</summary>
-	private static void KeepPoints(UserItem_t aLine, Func<int, bool> aKeep)
-	{
-		int vCount = aLine.Points.Count;
-		foreach (System.Collections.IList vList in new System.Collections.IList[] { aLine.Points, aLine.Times, aLine.Elevations, aLine.PointNames })
-		{
-			for (int vIndex = vList.Count == vCount ? vCount - 1 : -1; vIndex >= 0; vIndex--)
-			{
-				if (!aKeep(vIndex)) vList.RemoveAt(vIndex);
-			}
-		}
 	}
 
 	/// <summary>The number of track points in the selection's sub-selection; none without one.</summary>

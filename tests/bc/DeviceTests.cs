@@ -151,6 +151,26 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public void ASendAppliesTheUnitsTransferSettingsSimplifyingEachTrackToItsMaximumPoints() {
+			WithUnit((aMainForm, aFolder) => {
+				DataDevice_t vUnit = (DataDevice_t)bcapp::Module1.GetDeviceManager().Devices.Single();
+				using (DeviceTransferOptionPanelController_t vSettings = new DeviceTransferOptionPanelController_t()) {
+					vSettings.Initialize(vUnit.UnitId());
+					vSettings.SimplifyTracks = true;
+					vSettings.MaximumTrackPoints = 2;
+					vSettings.SaveSettings();
+				}
+				long vPosition = (45L << 32) | 7L;
+				bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Simplified climb", new List<long> { vPosition, vPosition + 1000, vPosition + 2000 });
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				AnsweringTheDialog(() => bcapp::Module1.GetUserDataEditor().SendDisplayGroupToDevice());
+				string vFile = Path.Combine(aFolder, "UserData.gpx");
+				Assert.True(WaitFor(() => File.Exists(vFile) && File.ReadAllText(vFile).Contains("Simplified climb")));
+				Assert.Equal(2, NetTopologySuite.IO.GpxFile.Parse(File.ReadAllText(vFile), null).Tracks.Single(aTrack => aTrack.Name == "Simplified climb").Segments.Sum(aSegment => aSegment.Waypoints.Count));
+			});
+		}
+
+		[Fact]
 		public void ReceiveFromDeviceCopiesTheUnitsItemsIntoTheSelectedList() {
 			const string cUnitFile = "<?xml version=\"1.0\"?><gpx version=\"1.1\" creator=\"unit\" xmlns=\"http://www.topografix.com/GPX/1/1\">"
 				+ "<wpt lat=\"45.5\" lon=\"-122.6\"><name>Unit cache</name></wpt><rte><name>Unit route</name><rtept lat=\"45.5\" lon=\"-122.6\"/><rtept lat=\"45.6\" lon=\"-122.5\"/></rte></gpx>";

@@ -78,7 +78,7 @@ namespace Tests.bc {
 				// Four points 600 s apart: at least 900 s after the last kept, the 3rd stays, the 2nd goes.
 				bcapp::gdb.TrackId_t* vId = bcapp::Module1.InsertTrack(aSelection.DataStore(), "Timed ride", Enumerable.Range(0, 4).Select(aIndex => (long)(500000000 + aIndex * 1073)).ToList());
 				bcapp::UserItem_t vTrack = bcapp::Module1.UserItemOf(vId);
-				vTrack.Times.AddRange(Enumerable.Range(0, 4).Select(aIndex => new DateTime(2024, 5, 1, 8, 0, 0).AddSeconds(600 * aIndex)));
+				vTrack.Times.AddRange(Enumerable.Range(0, 4).Select(aIndex => new DateTime(2024, 5, 1, 8, 0, 0, DateTimeKind.Utc).AddSeconds(600 * aIndex)));
 				vTrack.Elevations.AddRange(new double?[] { 100, 101, 102, 103 });
 				aSelection.Set(vId);
 				vFilter("mTimeOption", "mTime", 900);
