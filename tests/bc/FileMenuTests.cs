@@ -275,13 +275,11 @@ namespace Tests.bc {
 
 		[Fact]
 		public void WithAllowMultipleInstancesAChangeIsNotWrittenAndExitAsksFirst() {
-			string vLibrary = Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx");
-			Assert.True(bcapp::Module1.CheckGfiDatabase(null));
+			string vLists = Path.Combine(bcapp::Module1.GetAppDataPath(), "Lists.xml");
 			LibraryListsTests.WithMainWindow(new[] { "/AllowMultipleInstances" }, aMainForm => {
-				long vPosition = 0L;
-				IntPtr vId = (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Unsaved", (bcapp::geo.Position_t*)&vPosition);
+				DisplayGroup_t vList = ((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild("Unsaved");
 				try {
-					Assert.False(File.Exists(vLibrary) && File.ReadAllText(vLibrary).Contains("Unsaved"));
+					Assert.False(File.Exists(vLists) && File.ReadAllText(vLists).Contains("Unsaved"));
 					string vAsked = null;
 					WithDialogs(() => aMainForm.Close(), aForm => { vAsked = aForm.Text; aForm.DialogResult = DialogResult.No; return false; });
 					Assert.Equal("Multiple instance warning", vAsked);
@@ -289,7 +287,7 @@ namespace Tests.bc {
 				}
 				finally {
 					bcapp::Module1.SaveLibraryChanges(true);
-					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vId);
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
 				}
 			});
 		}
