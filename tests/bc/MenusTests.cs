@@ -123,6 +123,8 @@ namespace Tests.bc {
 					vControl("mNewTagTextBox").Text = "hill";
 					((Button)vControl("mAddTagButton")).PerformClick();
 					vWizard.NextBtn.PerformClick();
+					// The user data page's Annotation, Photo and Video buttons lie side by side.
+					Assert.Equal(3, new[] { "mAnnotationButton", "mPhotoButton", "mVideoButton" }.Select(aName => vControl(aName).Left).Distinct().Count());
 					vWizard.NextBtn.PerformClick();
 					Assert.False(IsOpen("SizableWizardDialog_t"));
 

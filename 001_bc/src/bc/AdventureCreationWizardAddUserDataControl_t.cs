@@ -139,6 +139,7 @@ namespace bc
          mMainLayout.ResumeLayout(false);
          mMainLayout.PerformLayout();
          mButtonLayout.ResumeLayout(false);
+         mButtonLayout.PerformLayout();
          this.ResumeLayout(false);
       }
 

@@ -307,6 +307,7 @@ namespace bc {
             this.mSendDisplayGroupToDeviceButton.ImageTransparentColor = global::System.Drawing.Color.Magenta;
             this.mSendDisplayGroupToDeviceButton.Name = "mSendDisplayGroupToDeviceButton";
             this.mSendDisplayGroupToDeviceButton.Size = new global::System.Drawing.Size(23, 22);
+            this.mSendDisplayGroupToDeviceButton.ToolTipText = resources.GetString("mSendDisplayGroupToDeviceButton.ToolTipText");
             this.mSendDisplayGroupToDeviceButton.Click += new global::System.EventHandler(this.HandleSendDisplayGroupToDeviceClicked);
             this.mRecieveFromDeviceButton.DisplayStyle = global::System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this.mRecieveFromDeviceButton.Image = ((global::System.Drawing.Image)(resources.GetObject("mRecieveFromDeviceButton.Image")));
@@ -314,6 +315,7 @@ namespace bc {
             this.mRecieveFromDeviceButton.ImageTransparentColor = global::System.Drawing.Color.Magenta;
             this.mRecieveFromDeviceButton.Name = "mRecieveFromDeviceButton";
             this.mRecieveFromDeviceButton.Size = new global::System.Drawing.Size(23, 22);
+            this.mRecieveFromDeviceButton.ToolTipText = resources.GetString("mRecieveFromDeviceButton.ToolTipText");
             this.mRecieveFromDeviceButton.Click += new global::System.EventHandler(this.HandleRecieveFromDeviceClicked);
             this.ImageScalingSize = new global::System.Drawing.Size(19, 19);
             this.Items.AddRange(new global::System.Windows.Forms.ToolStripItem[] {
