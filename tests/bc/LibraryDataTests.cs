@@ -183,10 +183,7 @@ namespace Tests.bc {
 				long[] vPoints = { 0L, 1L << 20, (1L << 52) | (1L << 20) };
 				bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Loop", vPoints);
 				string vName = Listed(vList).Except(vBefore).Single();
-				vList.SelectedIndices.Clear();
-				vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), vName));
-				Raise(vList, "OnKeyDown", new KeyEventArgs(Keys.Return));
-				Form vDialog = Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == vName);
+				Form vDialog = OpenProperties(vList, vName);
 				try {
 					Assert.Equal(new[] { "Properties", "Directions", "Route Options", "Profile", "Notes" }, vDialog.Controls.OfType<TabControl>().Single().TabPages.Cast<TabPage>().Select(aPage => aPage.Text));
 					Control vTab = vDialog.Controls.Find("RoutePropertiesTab_t", true).Single();
@@ -231,6 +228,27 @@ namespace Tests.bc {
 					foreach (string vName in Listed(vList).Except(vBefore)) {
 						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)bcapp::Module1.FindTrackId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), vName));
 					}
+				}
+			});
+		}
+
+		/// <summary>Track rows pasted into a waypoint's elevation are refused when they are written: the waypoint keeps its elevation.</summary>
+		[Fact]
+		public void APastedElevationThatDoesNotParseIsRefused() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				long vPosition = 0L;
+				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Camp", (bcapp::geo.Position_t*)&vPosition);
+				bcapp::Module1.UserItemOf(vId).Altitude = 50;
+				try {
+					TextBox vElevation = (TextBox)OpenProperties(LibraryList(aMainForm), "Camp").Controls.Find("mElevation", true).Single();
+					vElevation.Text = "0.0 m1\t\t\t136 m\t0:10:00";
+					Raise(vElevation, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V));
+					typeof(DelayedBinding_t).GetMethod("HandleTimerTick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(bcapp::Module1.GetDelayedBinding(), new object[] { null, EventArgs.Empty });
+					Assert.Equal(50, bcapp::Module1.UserItemOf(vId).Altitude);
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vId);
 				}
 			});
 		}

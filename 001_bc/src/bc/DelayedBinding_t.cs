@@ -52,7 +52,7 @@ namespace bc {
                     selectionStart = container.SelectionStart;
 
                 foreach( Binding binding in aControl.DataBindings )
-                    binding.WriteValue();
+                    WriteValue(binding);
 
                 if( container != null )
                     container.SelectionStart = selectionStart;
@@ -88,6 +88,18 @@ namespace bc {
         private void ReleaseResources() {
         }
 
+        /// <summary>
+        /// A value that does not parse is refused and the data keeps its own (the framework
+        /// reports the parse error as the binding's; Mono lets it out of WriteValue).
+        /// </summary>
+        private static void WriteValue(Binding aBinding) {
+            try {
+                aBinding.WriteValue();
+            }
+            catch( FormatException ) {
+            }
+        }
+
     void HandleTimerTick(object sender, System.EventArgs e) {
             // The timer fires only once per pause in typing; the next key press or validation
             // restarts it.
@@ -107,7 +119,7 @@ namespace bc {
                     selectionStart = container.SelectionStart;
 
                 foreach( Binding binding in control.DataBindings )
-                    binding.WriteValue();
+                    WriteValue(binding);
 
                 if( container != null )
                     container.SelectionStart = selectionStart;
