@@ -160,6 +160,27 @@ internal partial class Module1
 		return vDisplay != null && ViewOf(vDisplay).Shows(DataPositions(aData));
 	}
 
+	/// <summary>
+	/// The on-screen control's observer of the display that aScale belongs to (a block of its own, freed
+	/// with delete; the control is held in both its handles): it hears each change of the display's aspect.
+	/// </summary>
+	internal static unsafe bc.OnscreenControlObserver_t* CreateOnscreenControlObserver(bc.OnscreenControl_t aControl, map.ScaleIntf_t* aScale)
+	{
+		bc.OnscreenControlObserver_t* vObserver = (bc.OnscreenControlObserver_t*)@new(12u);
+		*(int*)&vObserver->parent = (int)System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(aControl));
+		*(int*)&vObserver->owner = (int)System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(aControl));
+		IntPtr vDisplay = DisplayOfView(aScale);
+		List<IntPtr> vObservers = EngineStandIn_t.Answer<List<IntPtr>>("ControlObservers", vDisplay) ?? new List<IntPtr>();
+		vObservers.Add((IntPtr)vObserver);
+		EngineStandIn_t.Keep("ControlObservers", vDisplay, vObservers);
+		return vObserver;
+	}
+
+	internal static unsafe uint GetScaleZoomLevel(map.ScaleIntf_t* aScale)
+	{
+		return ViewOf(aScale).ZoomLevel;
+	}
+
 	/// <summary>The display's zoom levels, 0 (the widest) to gcMaxZoomLevel.</summary>
 	internal static uint GetZoomLevelCount()
 	{

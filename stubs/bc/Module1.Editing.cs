@@ -387,7 +387,7 @@ internal partial class Module1
 		return vObservers;
 	}
 
-	/// <summary>The display's aspect changed: its observers hear it (and of a new scale or screen size).</summary>
+	/// <summary>The display's aspect changed: its observers hear it (and of a new scale or screen size), its on-screen controls too.</summary>
 	private static unsafe void DisplayAspectChanged(IntPtr aDisplay, bool aScaleChanged, bool aSizeChanged)
 	{
 		map.Aspect_t* vAspect = (map.Aspect_t*)EmptyBlock("DisplayAspect", aDisplay, 4u);
@@ -402,6 +402,10 @@ internal partial class Module1
 				vEvents.OnScreenSizeChanged();
 			}
 			vEvents.OnUpdateAspect(vAspect);
+		}
+		foreach (IntPtr vObserver in (EngineStandIn_t.Answer<List<IntPtr>>("ControlObservers", aDisplay) ?? new List<IntPtr>()).ToArray())
+		{
+			NotifyAspectChanged((bc.OnscreenControlObserver_t*)vObserver);
 		}
 	}
 
@@ -430,6 +434,7 @@ internal partial class Module1
 		EngineStandIn_t.Keep("MapDisplay", (IntPtr)vDisplay, new object[] { (IntPtr)aProductSelection, (IntPtr)aMapFactory, (IntPtr)aMapCache, aOrientation });
 		EngineStandIn_t.Keep("DisplayView", (IntPtr)vDisplay, new DisplayView_t());
 		EngineStandIn_t.Keep("DisplayObservers", (IntPtr)vDisplay, null);
+		EngineStandIn_t.Keep("ControlObservers", (IntPtr)vDisplay, null);
 	}
 
 	internal static unsafe map.ScaleIntf_t* DisplayScale(map.DisplayIntf_t* aDisplay)

@@ -417,6 +417,24 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public void TheOnScreenControlsSliderFollowsTheViewsZoomAndItsPlusZoomsInOneLevel() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				UserSettingsOnScreenControl_t vControl = View(aMainForm).Controls.OfType<UserSettingsOnScreenControl_t>().Single();
+				bcapp::DisplayView_t vDisplay = Display(aMainForm);
+				Click(aMainForm, "mOnScreenOnMenutItem");
+				bcapp::NativeInterop.SliderBar_t vSlider = (bcapp::NativeInterop.SliderBar_t)vControl.GetChildAtPoint(new System.Drawing.Point(50, 175));
+				Assert.Equal((int)vDisplay.ZoomLevel, vSlider.SelectedIndex);
+				Mouse(View(aMainForm), "MouseWheel", 10, 10, 120, MouseButtons.None);
+				Mouse(View(aMainForm), "MouseWheel", 10, 10, 120, MouseButtons.None);
+				uint vLevel = vDisplay.ZoomLevel;
+				Assert.Equal((int)vLevel, vSlider.SelectedIndex);
+				((Button)vSlider.Controls.Find("mIncreaseButton", false).Single()).PerformClick();
+				Assert.Equal(vLevel + 1, vDisplay.ZoomLevel);
+				Assert.Equal((int)vLevel + 1, vSlider.SelectedIndex);
+			});
+		}
+
+		[Fact]
 		public void BasemapOnlyTogglesTheDisplaySetting() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				byte* vSettings = (byte*)bcapp::Module1.xgo();

@@ -73,6 +73,17 @@ namespace bc
 			mZoomSlider = new SliderBar_t();
 			mZoomSlider.Bounds = new Rectangle((gcRingSize - gcSliderBreadth) / 2, vTop, gcSliderBreadth, gcSliderLength);
 			FillZoomLevels();
+			// The map view paints no background under transparent children: the slider's track is
+			// opaque, so that its thumb is drawn once.
+			Bitmap vTrack = new Bitmap(gcSliderBreadth, gcSliderLength);
+			using (Graphics vGraphics = Graphics.FromImage(vTrack))
+			{
+				vGraphics.Clear(Color.Gainsboro);
+			}
+			mZoomSlider.BackgroundImage = vTrack;
+			mZoomSlider.ThumbImage = DrawDisk(12, Color.FromArgb(220, 40, 40, 40));
+			mZoomSlider.IncreaseImage = DrawSign(true);
+			mZoomSlider.DecreaseImage = DrawSign(false);
 			mZoomSlider.SelectedIndexChanged += new EventHandler(HandleZoomIndexChanged);
 			Controls.Add(mUpButton);
 			Controls.Add(mDownButton);
@@ -89,13 +100,23 @@ namespace bc
 			mViewController.ParentControl.MouseEnter += new EventHandler(HandleParentMouseEnter);
 			mViewController.ParentControl.MouseLeave += new EventHandler(HandleParentMouseLeave);
 			UpdateControlVisibility();
+			unsafe
+			{
+				mObserver.Reset(mViewController.CreateObserver(this));
+			}
+			AspectChanged();
 		}
 
 		/// <summary>
-		/// The map's bearing or pitch changed: the ring is drawn again.
+		/// The map's zoom, bearing or pitch changed: the zoom slider shows the view's level (without
+		/// zooming again) and the ring is drawn again.
 		/// </summary>
 		public void AspectChanged()
 		{
+			using (new Detach_t(mZoomSlider, "SelectedIndexChanged", new EventHandler(HandleZoomIndexChanged)))
+			{
+				mZoomSlider.SelectedIndex = (int)mViewController.ZoomLevel();
+			}
 			Invalidate(true);
 		}
 
@@ -146,6 +167,22 @@ namespace bc
 			return vButton;
 		}
 
+		/// <summary>The zoom slider's "+" (in) or "-" (out).</summary>
+		private static Image DrawSign(bool aPlus)
+		{
+			Bitmap vImage = new Bitmap(12, 12);
+			using (Graphics vGraphics = Graphics.FromImage(vImage))
+			using (Pen vPen = new Pen(Color.Black, 2f))
+			{
+				vGraphics.DrawLine(vPen, 1, 6, 11, 6);
+				if (aPlus)
+				{
+					vGraphics.DrawLine(vPen, 6, 1, 6, 11);
+				}
+			}
+			return vImage;
+		}
+
 		private static Image DrawDisk(int aSize, Color aColor)
 		{
 			Bitmap vImage = new Bitmap(aSize, aSize);
@@ -166,6 +203,18 @@ namespace bc
 		public void SetPitch(int aPitch)
 		{
 			Rotate(0f, (float)(aPitch - mPitchAngle));
+		}
+
+		/// <summary>The view's zoom level (0 is the widest).</summary>
+		public unsafe uint ZoomLevel()
+		{
+			return Module1.GetScaleZoomLevel(mScaleControl);
+		}
+
+		/// <summary>An observer of the view's display for aControl: the control hears when the display's aspect changes.</summary>
+		public unsafe OnscreenControlObserver_t* CreateObserver(OnscreenControl_t aControl)
+		{
+			return Module1.CreateOnscreenControlObserver(aControl, mScaleControl);
 		}
 	}
 }
