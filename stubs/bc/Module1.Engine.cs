@@ -636,10 +636,26 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ConstructTrackId", (IntPtr)aId, null);
 	}
 
+	/// <summary>The units events (one) observe the units options.</summary>
 	internal static unsafe UnitsEventsObserver_t* ConstructUnitsEventsObserver(UnitsEventsObserver_t* aMemory, bc.UnitsEvents_t aArg2)
 	{
 		EngineStandIn_t.Keep("ConstructUnitsEventsObserver", (IntPtr)aMemory, new object[] { aArg2 });
+		EngineStandIn_t.Keep("UnitsObserver", "units", aArg2);
 		return aMemory;
+	}
+
+	/// <summary>The units options: when they change, their observer hears the new units and then that the units were updated.</summary>
+	internal static void SetUnitsOptions(measurement.AreaUnits_t aArea, measurement.DepthUnits_t aDepth, measurement.DistUnitsTypes_t aDistance, measurement.ElevationUnits_t aElevation, measurement.TemperatureUnits_t aTemperature, measurement.PressureUnits_t aPressure)
+	{
+		string vUnits = string.Join(",", aArea, aDepth, aDistance, aElevation, aTemperature, aPressure);
+		string vKept = EngineStandIn_t.Answer<string>("UnitsOptions", "units");
+		EngineStandIn_t.Keep("UnitsOptions", "units", vUnits);
+		bc.UnitsEvents_t vObserver = EngineStandIn_t.Answer<bc.UnitsEvents_t>("UnitsObserver", "units");
+		if (vKept != null && vKept != vUnits && vObserver != null)
+		{
+			vObserver.raise_UnitsOptionsChanged(aArea, aDepth, aDistance, aElevation, default(measurement.LiquidVolumeUnits_t), aTemperature, default(measurement.WeightUnitsTypes_t), aPressure);
+			vObserver.raise_UnitsUpdated();
+		}
 	}
 
 	internal static unsafe void ConstructWaypoint(gdb.RouteWaypoint_t* aTarget, gdb.RouteWaypoint_t* aSource)
@@ -3123,10 +3139,19 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ssz", (IntPtr)aDownloads, new object[] { aArg2 });
 	}
 
-	/// <summary>The animator runs (its state bits at 0).</summary>
+	/// <summary>The animator runs (its state bits at 1); its listeners hear it.</summary>
 	internal static unsafe void StartAnimation(adv.AdventureModeAnimator_t* aAnimator)
 	{
 		aAnimator->state = bc.AnimatorStateBits_t.Running;
+		foreach (bc.AdventureModeAnimatorEvents_t vListener in AnimatorListeners(aAnimator))
+		{
+			vListener.OnAdventureModeAnimatorStarted();
+		}
+	}
+
+	private static unsafe System.Collections.Generic.List<bc.AdventureModeAnimatorEvents_t> AnimatorListeners(adv.AdventureModeAnimator_t* aAnimator)
+	{
+		return new System.Collections.Generic.List<bc.AdventureModeAnimatorEvents_t>(EngineStandIn_t.Answer<System.Collections.Generic.List<bc.AdventureModeAnimatorEvents_t>>("AnimatorListeners", (IntPtr)aAnimator) ?? new System.Collections.Generic.List<bc.AdventureModeAnimatorEvents_t>());
 	}
 
 	internal static void StartProcess(string aArg1)
@@ -3149,9 +3174,14 @@ internal partial class Module1
 		EngineStandIn_t.Keep("stf", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
 	}
 
+	/// <summary>The animator stops; its listeners hear it.</summary>
 	internal static unsafe void StopAnimation(adv.AdventureModeAnimator_t* aAnimator)
 	{
 		aAnimator->state = 0;
+		foreach (bc.AdventureModeAnimatorEvents_t vListener in AnimatorListeners(aAnimator))
+		{
+			vListener.OnAdventureModeAnimatorStopped();
+		}
 	}
 
 	internal static unsafe gdb.KmlGroundOverlay_t.Icon_t* sts(gdb.KmlGroundOverlay_t.Icon_t* aMemory, gdb.KmlGroundOverlay_t.Icon_t* aArg2)
@@ -3739,9 +3769,12 @@ internal partial class Module1
 		return (tdb.Product_t*)EngineStandIn_t.Answer<IntPtr>("xgq", (IntPtr)aArg1);
 	}
 
+	/// <summary>The program's database: the library's (its store's database at 76), made on first use.</summary>
 	internal static unsafe gfi.Database_t* xgt()
 	{
-		return (gfi.Database_t*)EngineStandIn_t.Answer<IntPtr>("xgt", null);
+		gfi.Database_t* vDatabase = (gfi.Database_t*)EmptyBlock("AppDatabase", null, 276u);
+		*(gdb.Database_t**)((byte*)vDatabase + 76) = StoreDatabase(GetDataStore());
+		return vDatabase;
 	}
 
 	internal static unsafe mpl.SearchParameters_t* xie()
@@ -4089,9 +4122,10 @@ internal partial class Module1
 		EngineStandIn_t.Keep("yli", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe bool ylm(gfi.Database_t* aArg1)
+	/// <summary>Whether the database holds changes that were not saved: the library's, changed while its changes are not written (SaveLibraryChanges).</summary>
+	internal static unsafe bool ylm(gfi.Database_t* aDatabase)
 	{
-		return EngineStandIn_t.Answer<bool>("ylm", (IntPtr)aArg1);
+		return aDatabase == xgt() && EngineStandIn_t.Answer<bool>("LibraryChanged", null);
 	}
 
 	/// <summary>Base map only is set in the settings block, where View > Basemap Only reads it.</summary>

@@ -52,13 +52,19 @@ namespace bc {
                     selectionStart = container.SelectionStart;
 
                 foreach( Binding binding in aControl.DataBindings )
-                    binding.WriteValue();
+                    WriteValue(binding);
 
                 if( container != null )
                     container.SelectionStart = selectionStart;
 
                 mChangedControls.Remove(aControl);
             }
+
+            // Mono keeps a binding cleared from its control hooked to the control's Validating and
+            // change events, where it would go on writing the control's value into the item it
+            // showed before (a name box renamed that item): the bindings write nothing more.
+            foreach( Binding binding in aControl.DataBindings )
+                binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
 
             aControl.KeyDown -= new System.Windows.Forms.KeyEventHandler(HandleControlKeyDown);
             aControl.Validating -= new System.ComponentModel.CancelEventHandler(HandleControlValidating);
@@ -82,6 +88,18 @@ namespace bc {
         private void ReleaseResources() {
         }
 
+        /// <summary>
+        /// A value that does not parse is refused and the data keeps its own (the framework
+        /// reports the parse error as the binding's; Mono lets it out of WriteValue).
+        /// </summary>
+        private static void WriteValue(Binding aBinding) {
+            try {
+                aBinding.WriteValue();
+            }
+            catch( FormatException ) {
+            }
+        }
+
     void HandleTimerTick(object sender, System.EventArgs e) {
             // The timer fires only once per pause in typing; the next key press or validation
             // restarts it.
@@ -101,7 +119,7 @@ namespace bc {
                     selectionStart = container.SelectionStart;
 
                 foreach( Binding binding in control.DataBindings )
-                    binding.WriteValue();
+                    WriteValue(binding);
 
                 if( container != null )
                     container.SelectionStart = selectionStart;

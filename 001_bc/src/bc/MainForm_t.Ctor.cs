@@ -48,6 +48,8 @@ namespace bc
                 mMapView3d = null;
             }
             Module1.GetDeviceManager().AddMapsFromFile(aCommandLineInfo.MapsFromFile, aCommandLineInfo.BaseMapsFromFile);
+            // With /AllowMultipleInstances the user data's changes are not saved (asked on closing).
+            Module1.SaveLibraryChanges(!aCommandLineInfo.AllowMultipleInstances);
 
             // The folder filters sit in a panel that a display group with its own UI takes over.
             mDisplayGroupContentPanel = new Panel();
@@ -127,6 +129,12 @@ namespace bc
             // list (made above) shows; the device adventure notifier gets its worker.
             Module1.qvp().Initialize();
             Module1.GetAdventureManager().Initialize(this, mFolderList);
+            // Play Adventure shows its playback bar over the map views and gives the window over to them.
+            AdventureModeController_t vAdventureMode = Module1.GetAdventureModeController();
+            vAdventureMode.Initialize(this, mMapViewSplitter, mMapView2d, mMapView3d);
+            vAdventureMode.AdventureModeStart += HandleAdventureModeStart;
+            vAdventureMode.AdventureModeEnd += HandleAdventureModeEnd;
+            Disposed += (aSender, aArgs) => { vAdventureMode.AdventureModeStart -= HandleAdventureModeStart; vAdventureMode.AdventureModeEnd -= HandleAdventureModeEnd; };
             CloudStorageManager_t.Instance.Initialize();
             DeviceAdventureNotifier_t.Instance.Initialize();
 
