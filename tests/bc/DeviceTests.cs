@@ -271,6 +271,8 @@ namespace Tests.bc {
 			WithUnit((aMainForm, aFolder) => {
 				ToolStrip vToolbar = (ToolStrip)aMainForm.Controls.Find("mDeviceTransferToolStrip", true).Single();
 				Func<bool[]> vEnabled = () => vToolbar.Items.Cast<ToolStripItem>().Select(aItem => aItem.Enabled).ToArray();
+				// The unit, found after the start selected All Data, can take it at once.
+				Assert.Equal(new[] { true, true }, vEnabled());
 				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.GetDeviceManager().Group.Id);
 				Assert.Equal(new[] { false, false }, vEnabled());
 				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);

@@ -45,6 +45,8 @@ namespace bc {
         {
             Module1.GetSelection().Events().DisplayGroupSelectionChanged -= new SelectedDisplayGroupChangedHandler_t(HandleDisplayGroupSelectionChanged);
             Module1.GetTripView().IteniraryShown -= new EventHandler(this.HandleTripIteniraryShown);
+            Module1.GetDisplayGroupManager().DisplayGroupReadyStateChanged -= new DisplayGroupReadyStateChangedHandler_t(HandleDisplayGroupSelectionChanged);
+            Module1.GetDisplayGroupManager().DisplayGroupRemoved -= new DisplayGroupRemovedHandler_t(HandleDisplayGroupSelectionChanged);
             if (components != null)
             {
                 ((IDisposable)components).Dispose();

@@ -290,6 +290,9 @@ namespace bc {
             ;
 
             Module1.GetTripView().IteniraryShown += new global::System.EventHandler(this.HandleTripIteniraryShown);
+            // A device's group that gets ready (a unit found and read) or goes changes where the group can be sent.
+            Module1.GetDisplayGroupManager().DisplayGroupReadyStateChanged += new DisplayGroupReadyStateChangedHandler_t(HandleDisplayGroupSelectionChanged);
+            Module1.GetDisplayGroupManager().DisplayGroupRemoved += new DisplayGroupRemovedHandler_t(HandleDisplayGroupSelectionChanged);
             // Brings the buttons in line with the current state before any event has fired.
             UpdateButtons();
         }
