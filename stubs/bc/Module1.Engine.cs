@@ -644,8 +644,8 @@ internal partial class Module1
 		return aMemory;
 	}
 
-	/// <summary>The units options: when they change, their observer hears the new units and then that the units were updated.</summary>
-	internal static void SetUnitsOptions(measurement.AreaUnits_t aArea, measurement.DepthUnits_t aDepth, measurement.DistUnitsTypes_t aDistance, measurement.ElevationUnits_t aElevation, measurement.TemperatureUnits_t aTemperature, measurement.PressureUnits_t aPressure)
+	/// <summary>The units options: when they change, their observer hears the new units and then that the units were updated, and so do the main view's on-screen controls.</summary>
+	internal static unsafe void SetUnitsOptions(measurement.AreaUnits_t aArea, measurement.DepthUnits_t aDepth, measurement.DistUnitsTypes_t aDistance, measurement.ElevationUnits_t aElevation, measurement.TemperatureUnits_t aTemperature, measurement.PressureUnits_t aPressure)
 	{
 		string vUnits = string.Join(",", aArea, aDepth, aDistance, aElevation, aTemperature, aPressure);
 		string vKept = EngineStandIn_t.Answer<string>("UnitsOptions", "units");
@@ -655,6 +655,12 @@ internal partial class Module1
 		{
 			vObserver.raise_UnitsOptionsChanged(aArea, aDepth, aDistance, aElevation, default(measurement.LiquidVolumeUnits_t), aTemperature, default(measurement.WeightUnitsTypes_t), aPressure);
 			vObserver.raise_UnitsUpdated();
+			// The main view's on-screen controls name their zoom levels in the new units (none once the view is gone).
+			MapView_t vView = MapDisplayCollection_t.InstanceExists ? MapDisplayCollection_t.Instance.GetMapView() : null;
+			foreach (IntPtr vControl in (vView == null || vView.IsDisposed ? null : EngineStandIn_t.Answer<System.Collections.Generic.List<IntPtr>>("ControlObservers", (IntPtr)MasterDisplay())) ?? new System.Collections.Generic.List<IntPtr>())
+			{
+				NotifyUnitsUpdated((bc.OnscreenControlObserver_t*)vControl);
+			}
 		}
 	}
 

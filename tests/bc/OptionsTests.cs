@@ -58,7 +58,7 @@ namespace Tests.bc {
 			}
 		}
 
-		/// <summary>Units changed with OK: the data list's rows made before and the status bar show the new units at once.</summary>
+		/// <summary>Units changed with OK: the data list's rows made before, the status bar and the on-screen control's zoom levels show the new units at once.</summary>
 		[Fact]
 		public void UnitsKeptWithOkReachTheDataListRowsAndTheStatusBarAtOnce() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
@@ -66,20 +66,21 @@ namespace Tests.bc {
 				FolderDataList_t vRows = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
 				vRows.DataCache.CurrentFilter = DataFilterType_t.eRoute;
 				bcapp::gdb.RouteId_t* vId = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Creek", new long[] { 0L, 1L << 32 << 20 });
+				bcapp::NativeInterop.SliderBar_t vZoom = aMainForm.Controls.Find("mMapView2d", true).Single().Controls.OfType<UserSettingsOnScreenControl_t>().Single().Controls.OfType<bcapp::NativeInterop.SliderBar_t>().Last();
 				System.Func<string[]> vShown = () => {
 					ListViewItem vRow = vRows.DataCache.GetItem(Enumerable.Range(0, vRows.DataCache.Count).Single(aIndex => vRows.DataCache.CurrentCache.Keys[aIndex].Key == bcapp::Module1.UserItemName(vId)));
 					string vStatus = ((StatusStrip)aMainForm.Controls.Find("mStatusStrip", true).Single()).Items["mStatusLabel"].Text;
 					string vLength = bcapp::Module1.FormatDistance(RouteTag_t.Route(vId).Length);
-					return new[] { vRow.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(aCell => aCell.Text == vLength) + " " + vStatus.Contains(vLength), vLength.Split(' ').Last() };
+					return new[] { vRow.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(aCell => aCell.Text == vLength) + " " + vStatus.Contains(vLength), vLength.Split(' ').Last() + " " + vZoom.List[0].ToString().Split(' ').Last() };
 				};
 				string vKept = bcapp::Module1.GetUserSettings().ApplicationOptions.MeasurementUnits;
 				bool vMetric = bcapp::Module1.UnitsAreMetric;
 				try {
 					KeepUnits(SystemType_t.eMetric);
 					vRows.SelectedIndices.Add(Enumerable.Range(0, vRows.DataCache.Count).Single(aIndex => vRows.DataCache.CurrentCache.Keys[aIndex].Key == bcapp::Module1.UserItemName(vId)));
-					Assert.Equal(new[] { "True True", "km" }, vShown());
+					Assert.Equal(new[] { "True True", "km km" }, vShown());
 					KeepUnits(SystemType_t.eStatute);
-					Assert.Equal(new[] { "True True", "mi" }, vShown());
+					Assert.Equal(new[] { "True True", "mi mi" }, vShown());
 				}
 				finally {
 					KeepUnits(vMetric ? SystemType_t.eMetric : SystemType_t.eStatute);
