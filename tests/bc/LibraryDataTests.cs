@@ -253,6 +253,29 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>A waypoint's street, written on every change, stays its own when the window shows another waypoint.</summary>
+		[Fact]
+		public void ShowingAnotherWaypointLeavesTheFirstOnesStreet() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vPosition = 0;
+				IntPtr vCairn = (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Street Cairn", (bcapp::geo.Position_t*)&vPosition);
+				IntPtr vSpring = (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Street Spring", (bcapp::geo.Position_t*)&vPosition);
+				try {
+					Form vDialog = OpenProperties(vList, "Street Cairn");
+					vDialog.Controls.Find("mStreet", true).Single().Text = "Elm";
+					vDialog.Controls.OfType<Button>().Single().PerformClick();
+					OpenProperties(vList, "Street Spring").Controls.OfType<Button>().Single().PerformClick();
+					Assert.Equal("Elm", OpenProperties(vList, "Street Cairn").Controls.Find("mStreet", true).Single().Text);
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vCairn);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vSpring);
+				}
+			});
+		}
+
 		/// <summary>The item's properties window opened with Enter on its row.</summary>
 		private static Form OpenProperties(FolderDataList_t aList, string aName) {
 			// Another test may have left the window suspended: it follows the active data again.

@@ -60,12 +60,6 @@ namespace bc {
                 mChangedControls.Remove(aControl);
             }
 
-            // Mono keeps a binding cleared from its control hooked to the control's Validating and
-            // change events, where it would go on writing the control's value into the item it
-            // showed before (a name box renamed that item): the bindings write nothing more.
-            foreach( Binding binding in aControl.DataBindings )
-                binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
-
             aControl.KeyDown -= new System.Windows.Forms.KeyEventHandler(HandleControlKeyDown);
             aControl.Validating -= new System.ComponentModel.CancelEventHandler(HandleControlValidating);
 
