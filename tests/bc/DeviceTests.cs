@@ -268,10 +268,11 @@ namespace Tests.bc {
 
 		[Fact]
 		public void TheSendAndReceiveButtonsFollowTheSelectedGroup() {
+			bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
 			WithUnit((aMainForm, aFolder) => {
 				ToolStrip vToolbar = (ToolStrip)aMainForm.Controls.Find("mDeviceTransferToolStrip", true).Single();
 				Func<bool[]> vEnabled = () => vToolbar.Items.Cast<ToolStripItem>().Select(aItem => aItem.Enabled).ToArray();
-				// The unit, found after the start selected All Data, can take it at once.
+				// The unit, found after All Data was selected, can take it at once.
 				Assert.Equal(new[] { true, true }, vEnabled());
 				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.GetDeviceManager().Group.Id);
 				Assert.Equal(new[] { false, false }, vEnabled());
