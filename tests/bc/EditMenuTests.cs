@@ -64,13 +64,45 @@ namespace Tests.bc {
 				Assert.Equal(5, TrackTag_t.Track("Filtered ride").Points);
 			}));
 		}
+
+		[Fact]
+		public void FilterTrackByTimeAndByMaximumPointsThinsTheTrackWithItsPointData() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => InList("Timed", aSelection => {
+				Action<string, string, decimal> vFilter = (aOption, aBox, aValue) => {
+					using (TrackFilterDialog_t vDialog = new TrackFilterDialog_t(aMainForm)) {
+						((RadioButton)vDialog.Controls.Find(aOption, true).Single()).Checked = true;
+						((NumericTextBox_t)vDialog.Controls.Find(aBox, true).Single()).Value = aValue;
+						Click(vDialog, "HandleOkClicked");
+					}
+				};
+				// Four points 600 s apart: at least 900 s after the last kept, the 3rd stays, the 2nd goes.
+				bcapp::gdb.TrackId_t* vId = bcapp::Module1.InsertTrack(aSelection.DataStore(), "Timed ride", Enumerable.Range(0, 4).Select(aIndex => (long)(500000000 + aIndex * 1073)).ToList());
+				bcapp::UserItem_t vTrack = bcapp::Module1.UserItemOf(vId);
+				vTrack.Times.AddRange(Enumerable.Range(0, 4).Select(aIndex => new DateTime(2024, 5, 1, 8, 0, 0, DateTimeKind.Utc).AddSeconds(600 * aIndex)));
+				vTrack.Elevations.AddRange(new double?[] { 100, 101, 102, 103 });
+				aSelection.Set(vId);
+				vFilter("mTimeOption", "mTime", 900);
+				Assert.Equal(new double?[] { 100, 102, 103 }, vTrack.Elevations);
+				Assert.Equal(3, vTrack.Times.Count);
+
+				// Six points with a bend at the 4th: three points keep the ends and the bend.
+				vId = bcapp::Module1.InsertTrack(aSelection.DataStore(), "Bent ride", new List<long> { 0L, 1000L, 2000L, 3000L, 3000L + (1000L << 32), 3000L + (2000L << 32) });
+				aSelection.Set(vId);
+				vFilter("mDouglasFilterOption", "mDouglasFilterPoints", 3);
+				Assert.Equal(new[] { 0L, 3000L, 3000L + (2000L << 32) }, bcapp::Module1.UserItemOf(vId).Points);
+			}));
+		}
 		[Fact]
 		public void InvertSelectedTrackReversesItsPoints() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => InList("Out", aSelection => {
 				bcapp::gdb.TrackId_t* vId = bcapp::Module1.InsertTrack(aSelection.DataStore(), "Out and back", new List<long> { 1L, 2L, 3L });
+				bcapp::Module1.UserItemOf(vId).Elevations.AddRange(new double?[] { 10, null, 30 });
+				bcapp::Module1.UserItemOf(vId).PointNames.AddRange(new[] { "Out", "Turn", "Back" });
 				aSelection.Set(vId);
 				Click(aMainForm, "HandleInvertTrackClicked");
 				Assert.Equal(new[] { 3L, 2L, 1L }, bcapp::Module1.UserItemOf(vId).Points);
+				Assert.Equal(new double?[] { 30, null, 10 }, bcapp::Module1.UserItemOf(vId).Elevations);
+				Assert.Equal(new[] { "Back", "Turn", "Out" }, bcapp::Module1.UserItemOf(vId).PointNames);
 			}));
 		}
 
@@ -218,12 +250,6 @@ namespace Tests.bc {
 			});
 		}
 
-		/// <summary>
-		/// Move To offers a list of another folder database outside the devices (a data device's
-		/// outside the device manager, as a cloud storage account is; the engine finds and fills
-		/// none here) and moves a library list there: its items go into that database and the list
-		/// leaves the library.
-		/// </summary>
 		/// <summary>Edit > Move To is offered only where the folder list's own menu offers it: not for All Data.</summary>
 		[Fact]
 		public void EditMoveToIsOfferedOnlyWhereTheFolderListsMenuOffersIt() {
@@ -237,6 +263,12 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>
+		/// Move To offers a list of another folder database outside the devices (a data device's
+		/// outside the device manager, as a cloud storage account is; the engine finds and fills
+		/// none here) and moves a library list there: its items go into that database and the list
+		/// leaves the library.
+		/// </summary>
 		[Fact]
 		public void MoveToMovesAListIntoAnotherFolderDatabase() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {

@@ -183,10 +183,7 @@ namespace Tests.bc {
 				long[] vPoints = { 0L, 1L << 20, (1L << 52) | (1L << 20) };
 				bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Loop", vPoints);
 				string vName = Listed(vList).Except(vBefore).Single();
-				vList.SelectedIndices.Clear();
-				vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), vName));
-				Raise(vList, "OnKeyDown", new KeyEventArgs(Keys.Return));
-				Form vDialog = Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == vName);
+				Form vDialog = OpenProperties(vList, vName);
 				try {
 					Assert.Equal(new[] { "Properties", "Directions", "Route Options", "Profile", "Notes" }, vDialog.Controls.OfType<TabControl>().Single().TabPages.Cast<TabPage>().Select(aPage => aPage.Text));
 					Control vTab = vDialog.Controls.Find("RoutePropertiesTab_t", true).Single();
@@ -209,6 +206,72 @@ namespace Tests.bc {
 					// The window and its pages outlive this test's main window: they stop following
 					// the active data, as the program does while a feature is joined.
 					ClosePropertiesWindow();
+				}
+			});
+		}
+
+		/// <summary>Closing the window after another track's properties were shown in it renames neither track.</summary>
+		[Fact]
+		public void ClosingThePropertiesWindowRenamesNothing() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				string[] vBefore = Listed(vList);
+				bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Lake Loop", new long[] { 0L, 1L << 20 });
+				bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Ridge Walk", new long[] { 1L << 20, 0L });
+				try {
+					OpenProperties(vList, "Lake Loop").Controls.OfType<Button>().Single().PerformClick();
+					OpenProperties(vList, "Ridge Walk").Controls.OfType<Button>().Single().PerformClick();
+					Assert.Equal(new[] { "Lake Loop", "Ridge Walk" }, Listed(vList).Except(vBefore));
+				}
+				finally {
+					ClosePropertiesWindow();
+					foreach (string vName in Listed(vList).Except(vBefore)) {
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)bcapp::Module1.FindTrackId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), vName));
+					}
+				}
+			});
+		}
+
+		/// <summary>Track rows pasted into a waypoint's elevation are refused when they are written: the waypoint keeps its elevation.</summary>
+		[Fact]
+		public void APastedElevationThatDoesNotParseIsRefused() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				long vPosition = 0L;
+				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Camp", (bcapp::geo.Position_t*)&vPosition);
+				bcapp::Module1.UserItemOf(vId).Altitude = 50;
+				try {
+					TextBox vElevation = (TextBox)OpenProperties(LibraryList(aMainForm), "Camp").Controls.Find("mElevation", true).Single();
+					vElevation.Text = "0.0 m1\t\t\t136 m\t0:10:00";
+					Raise(vElevation, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V));
+					typeof(DelayedBinding_t).GetMethod("HandleTimerTick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(bcapp::Module1.GetDelayedBinding(), new object[] { null, EventArgs.Empty });
+					Assert.Equal(50, bcapp::Module1.UserItemOf(vId).Altitude);
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vId);
+				}
+			});
+		}
+
+		/// <summary>A waypoint's street, written on every change, stays its own when the window shows another waypoint.</summary>
+		[Fact]
+		public void ShowingAnotherWaypointLeavesTheFirstOnesStreet() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vPosition = 0;
+				IntPtr vCairn = (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Street Cairn", (bcapp::geo.Position_t*)&vPosition);
+				IntPtr vSpring = (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Street Spring", (bcapp::geo.Position_t*)&vPosition);
+				try {
+					Form vDialog = OpenProperties(vList, "Street Cairn");
+					vDialog.Controls.Find("mStreet", true).Single().Text = "Elm";
+					vDialog.Controls.OfType<Button>().Single().PerformClick();
+					OpenProperties(vList, "Street Spring").Controls.OfType<Button>().Single().PerformClick();
+					Assert.Equal("Elm", OpenProperties(vList, "Street Cairn").Controls.Find("mStreet", true).Single().Text);
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vCairn);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vSpring);
 				}
 			});
 		}
@@ -248,6 +311,7 @@ namespace Tests.bc {
 				bcapp::gdb.TrackId_t* vId = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Timed", new long[] { vStart, vNorth, vNorthEast });
 				DateTime vTime = new DateTime(2024, 5, 1, 10, 0, 0, DateTimeKind.Utc);
 				bcapp::Module1.UserItemOf(vId).Times.AddRange(new[] { vTime, vTime.AddMinutes(10), vTime.AddMinutes(20) });
+				bcapp::Module1.UserItemOf(vId).Elevations.AddRange(new double?[] { 1, 2, 3 });
 				try {
 					Form vDialog = OpenProperties(vList, "Timed");
 					// Length leg by leg; the area of the right triangle that the track closes.
@@ -285,6 +349,7 @@ namespace Tests.bc {
 					typeof(TrackPointsList_t).GetMethod("OnPaste", vPrivate).Invoke(vPoints, null);
 					Assert.Equal(new[] { vStart, vNorth, vStart, vNorthEast }, bcapp::Module1.UserItemOf(vId).Points);
 					Assert.Equal(vTime, bcapp::Module1.UserItemOf(vId).Times[2]);
+					Assert.Equal(new double?[] { 1, 2, null, 3 }, bcapp::Module1.UserItemOf(vId).Elevations);
 
 					// Divide at the second point: the track ends there, the rest (with its times) is a new track.
 					vPoints.SelectedIndices.Clear();
@@ -292,6 +357,7 @@ namespace Tests.bc {
 					typeof(TrackPointsList_t).GetMethod("HandleDivideClicked", vPrivate).Invoke(vPoints, new object[] { null, EventArgs.Empty });
 					Assert.Equal(new[] { vStart, vNorth }, bcapp::Module1.UserItemOf(vId).Points);
 					Assert.Equal(new[] { vTime.AddMinutes(10), vTime, vTime.AddMinutes(20) }, bcapp::Module1.UserItemOf(bcapp::Module1.FindTrackId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Timed 1")).Times);
+					Assert.Equal(new double?[] { 2, null, 3 }, bcapp::Module1.UserItemOf(bcapp::Module1.FindTrackId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Timed 1")).Elevations);
 				}
 				finally {
 					ClosePropertiesWindow();
@@ -316,6 +382,10 @@ namespace Tests.bc {
 					Assert.Equal(string.Empty, vStops.Items[0].SubItems[2].Text);
 					Assert.Equal(bcapp::Module1.FormatDistance(bcapp::Module1.PositionDistance((bcapp::geo.Position_t*)&vStart, (bcapp::geo.Position_t*)&vNorth)), vStops.Items[1].SubItems[2].Text);
 					Assert.Equal("0\u00b0", vStops.Items[1].SubItems[6].Text);
+
+					// Invert Route with the window open: the list follows the new order.
+					aMainForm.GetType().GetMethod("HandleInvertRouteClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(aMainForm, new object[] { null, EventArgs.Empty });
+					Assert.Equal("Camp", vStops.Items[0].SubItems[1].Text);
 				}
 				finally {
 					ClosePropertiesWindow();
