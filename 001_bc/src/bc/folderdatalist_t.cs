@@ -287,6 +287,21 @@ namespace bc
             base.OnSearchForVirtualItem(aArgs);
         }
 
+        /// <summary>
+        /// Mono stacks the rows over the column header of a list refilled while it was hidden: the
+        /// header is laid out again when the list shows.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs aArgs)
+        {
+            base.OnVisibleChanged(aArgs);
+            if (Visible && HeaderStyle != ColumnHeaderStyle.None)
+            {
+                ColumnHeaderStyle style = HeaderStyle;
+                HeaderStyle = ColumnHeaderStyle.None;
+                HeaderStyle = style;
+            }
+        }
+
         protected override void OnSizeChanged(EventArgs aArgs)
         {
             Invalidate();
