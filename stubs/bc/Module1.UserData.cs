@@ -33,6 +33,8 @@ internal sealed class UserItem_t
 	internal long Position;
 	/// <summary>A waypoint's elevation in metres.</summary>
 	internal double Altitude;
+	/// <summary>A waypoint's depth and proximity (metres) and temperature (°C), NaN where unknown.</summary>
+	internal double Depth = double.NaN, Proximity = double.NaN, Temperature = double.NaN;
 	internal List<long> Points = new List<long>();
 	/// <summary>A track's point times (UTC) where known, one a point.</summary>
 	internal List<DateTime> Times = new List<DateTime>();
@@ -445,6 +447,9 @@ internal unsafe partial class Module1
 		{
 			vCopy.Position = vSource.Position;
 			vCopy.Altitude = vSource.Altitude;
+			vCopy.Depth = vSource.Depth;
+			vCopy.Proximity = vSource.Proximity;
+			vCopy.Temperature = vSource.Temperature;
 			vCopy.Points.AddRange(vSource.Points);
 			vCopy.Times.AddRange(vSource.Times);
 			vCopy.SegmentStarts.UnionWith(vSource.SegmentStarts);
@@ -562,6 +567,9 @@ internal unsafe partial class Module1
 			long vPosition = vItem.Position;
 			aTag.Position = new PositionTag_t((geo.Position_t*)&vPosition);
 			aTag.Altitude = vItem.Altitude;
+			aTag.Depth = vItem.Depth;
+			aTag.Proximity = vItem.Proximity;
+			aTag.Temperature = vItem.Temperature;
 			aTag.Symbol = vItem.Symbol;
 			aTag.Description = vItem.Notes;
 			aTag.Links = new List<string>(vItem.Links);
@@ -579,6 +587,9 @@ internal unsafe partial class Module1
 				vItem.Position = *(long*)aTag.Position.NativePosition;
 			}
 			vItem.Altitude = aTag.Altitude;
+			vItem.Depth = aTag.Depth;
+			vItem.Proximity = aTag.Proximity;
+			vItem.Temperature = aTag.Temperature;
 			vItem.Symbol = aTag.Symbol;
 			vItem.Notes = aTag.Description;
 			vItem.Links = new List<string>(aTag.Links);

@@ -63,6 +63,62 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>The cell the data list shows for the named item in the column of that title.</summary>
+		private static string Cell(FolderDataList_t aList, string aName, string aColumn) {
+			ColumnHeader vColumn = aList.Columns.Cast<ColumnHeader>().Single(aHeader => aHeader.Text == aColumn);
+			return Enumerable.Range(0, aList.DataCache.Count).Select(aIndex => aList.DataCache.CurrentCache.Keys[aIndex]).Single(aKey => aKey.Key == aName).ColumnText((DataColumnType_t)vColumn.Tag);
+		}
+
+		[Fact]
+		public void AllDatasTypeColumnNamesEachItemsKind() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				vList.DataCache.CurrentFilter = DataFilterType_t.eAll;
+				long vPosition = 0;
+				System.IntPtr[] vIds = { (System.IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Kind W", (bcapp::geo.Position_t*)&vPosition), (System.IntPtr)bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Kind R", new long[] { 0L, 1L }), (System.IntPtr)bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Kind T", new long[] { 0L, 1L }) };
+				Assert.Equal(new[] { "Waypoint", "Route", "Track" }, vIds.Select(aId => Cell(vList, bcapp::Module1.UserItemName((void*)aId), "Type")));
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vIds[0]);
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", vIds[1]);
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vIds[2]);
+			});
+		}
+
+		[Fact]
+		public void ATracksStartTimeColumnShowsItsFirstPointsTime() {
+			string vFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N") + ".gpx");
+			System.IO.File.WriteAllText(vFile, "<?xml version=\"1.0\"?><gpx version=\"1.1\" creator=\"test\" xmlns=\"http://www.topografix.com/GPX/1/1\"><trk><name>Dawn</name><trkseg>"
+				+ "<trkpt lat=\"47.6\" lon=\"-122.3\"><time>2026-06-01T08:00:00Z</time></trkpt><trkpt lat=\"47.7\" lon=\"-122.4\"><time>2026-06-01T08:10:00Z</time></trkpt></trkseg></trk></gpx>");
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				vList.DataCache.CurrentFilter = DataFilterType_t.eTrack;
+				var vBefore = bcapp::Module1.UserTable("Tracks", bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore())).Keys.ToArray();
+				bcapp::Module1.MergeDatabase(bcapp::Module1.GetDataStore(), bcapp::Module1.ReadGpxDatabase(vFile));
+				System.IntPtr vId = bcapp::Module1.UserTable("Tracks", bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore())).Keys.Except(vBefore).Single();
+				Assert.Equal(new System.DateTime(2026, 6, 1, 8, 0, 0, System.DateTimeKind.Utc).ToLocalTime().ToString(System.Globalization.CultureInfo.CurrentCulture), Cell(vList, bcapp::Module1.UserItemName((void*)vId), "Start Time"));
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vId);
+			});
+			System.IO.File.Delete(vFile);
+		}
+
+		/// <summary>A waypoint with no depth, proximity or temperature shows them empty; a depth given is kept and shown.</summary>
+		[Fact]
+		public void UnknownDepthProximityAndTemperatureShowEmpty() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				vList.DataCache.CurrentFilter = DataFilterType_t.eWaypoint;
+				long vPosition = 0;
+				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Dry", (bcapp::geo.Position_t*)&vPosition);
+				string vName = bcapp::Module1.UserItemName(vId);
+				Assert.Equal(new[] { "", "", "" }, new[] { "Depth", "Proximity", "Temperature" }.Select(aColumn => Cell(vList, vName, aColumn)));
+				WaypointTag_t.Waypoint(vId).Depth = 5.0;
+				Assert.Equal(bcapp::Module1.FormatDepth(5.0), Cell(vList, vName, "Depth"));
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (System.IntPtr)vId);
+			});
+		}
+
 		[Fact]
 		public void EditSelectAllIsOfferedOnlyWhileTheShownListHoldsData() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {

@@ -27,23 +27,34 @@ namespace Tests.bc {
 
 		/// <summary>
 		/// A click that gives the list focus opens no rename box; a second click on the selected row
-		/// opens it a double-click's time later, and a right click opens none (Mono's edit inside the
-		/// press lost the pressed row and ended the program).
+		/// opens it a double-click's time later where the group can be renamed (a list, not All Data),
+		/// and a right click opens none (Mono's edit inside the press lost the pressed row and ended
+		/// the program).
 		/// </summary>
 		[Fact]
 		public void ASecondClickOnTheSelectedRowRenamesItAndARightClickDoesNot() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				FolderList_t vFolders = (FolderList_t)aMainForm.Controls.Find("mFolderList", true).Single();
-				int vAllData = vFolders.Items.Cast<ListViewItem>().Single(aItem => aItem.Tag == bcapp::Module1.qvp().AllData).Index;
-				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
-				vFolders.Focus();
-				LibraryDataTests.ClickRow(vFolders, vAllData, MouseButtons.Left);
-				Assert.Empty(vFolders.Controls.OfType<TextBox>());
-				LibraryDataTests.ClickRow(vFolders, vAllData, MouseButtons.Right);
-				Assert.Empty(vFolders.Controls.OfType<TextBox>());
-				LibraryDataTests.ClickRow(vFolders, vAllData, MouseButtons.Left);
-				Assert.Equal("All Data", vFolders.Controls.OfType<TextBox>().Single().Text);
-				Assert.True(aMainForm.Visible);
+				DisplayGroup_t vList = ((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild("Walks");
+				try {
+					Func<DisplayGroup_t, string[]> vBoxes = aGroup => {
+						int vRow = vFolders.Items.Cast<ListViewItem>().Single(aItem => aItem.Tag == aGroup).Index;
+						bcapp::Module1.GetSelection().SelectDisplayGroup(aGroup.Id);
+						vFolders.Focus();
+						LibraryDataTests.ClickRow(vFolders, vRow, MouseButtons.Left);
+						Assert.Empty(vFolders.Controls.OfType<TextBox>());
+						LibraryDataTests.ClickRow(vFolders, vRow, MouseButtons.Right);
+						Assert.Empty(vFolders.Controls.OfType<TextBox>());
+						LibraryDataTests.ClickRow(vFolders, vRow, MouseButtons.Left);
+						return vFolders.Controls.OfType<TextBox>().Select(aBox => aBox.Text).ToArray();
+					};
+					Assert.Empty(vBoxes(bcapp::Module1.qvp().AllData));
+					Assert.Equal(new[] { "Walks" }, vBoxes(vList));
+					Assert.True(aMainForm.Visible);
+				}
+				finally {
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+				}
 			});
 		}
 

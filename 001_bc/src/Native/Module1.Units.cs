@@ -24,9 +24,10 @@ internal partial class Module1
 	internal static bool AreaIsMetric = UnitsAreMetric;
 	internal static bool TemperatureIsMetric = UnitsAreMetric;
 
+	/// <summary>The value in the format with its unit; an unknown value (NaN) reads empty.</summary>
 	private static string Measure(double aValue, string aFormat, string aUnit)
 	{
-		return aValue.ToString(aFormat, CultureInfo.CurrentCulture) + " " + aUnit;
+		return double.IsNaN(aValue) ? string.Empty : aValue.ToString(aFormat, CultureInfo.CurrentCulture) + " " + aUnit;
 	}
 
 	/// <summary>Metres as metres or kilometres, or feet or miles (from a tenth of a mile).</summary>

@@ -126,7 +126,8 @@ namespace bc
 		/// <summary>
 		/// The list's own label editor gives way to mEditTextBox over the selected row; Enter or
 		/// leaving the box renames (HandleEditTextBoxKeyPress, HandleEditTextBoxValidating). A click
-		/// that only gave the list focus (suspend timer running) opens no editor. The first focus
+		/// that only gave the list focus (suspend timer running), or on a group that can't be renamed
+		/// (All Data, Library), opens no editor. The first focus
 		/// closes the list's own editor where it is already open (Mono) before the box's handlers
 		/// are attached, so that closing does not rename with the old text.
 		/// </summary>
@@ -134,7 +135,7 @@ namespace bc
 		{
 			base.OnBeforeLabelEdit(aArgs);
 			aArgs.CancelEdit = true;
-			if (mEditTextBox == null || mSelectedItem == null || mIsEditing || mSuspendLabelEditTimer.Enabled)
+			if (mEditTextBox == null || mSelectedItem == null || mIsEditing || mSuspendLabelEditTimer.Enabled || !(mSelectedItem.Tag is DisplayGroup_t vGroup && vGroup.CanRename))
 			{
 				return;
 			}

@@ -82,6 +82,7 @@ internal class WaypointKey_t : FolderDataListCache_t.KeyTag_t
 	{
 		switch (aColumn)
 		{
+			case DataColumnType_t.eDataType: return Module1.asep().GetString("Waypoint");
 			case DataColumnType_t.eNotes: return mDescription;
 			case DataColumnType_t.ePosition: return mPosition;
 			case DataColumnType_t.eElevation: return Measure(mElevation, Module1.FormatElevation);
@@ -232,6 +233,7 @@ internal class GeoCacheKey_t : FolderDataListCache_t.KeyTag_t
 	{
 		switch (aColumn)
 		{
+			case DataColumnType_t.eDataType: return Module1.asep().GetString("Geocache");
 			case DataColumnType_t.eType: return mCacheType;
 			case DataColumnType_t.eLocation: return mLocation;
 			case DataColumnType_t.ePlacedBy: return mPlacedBy;
@@ -327,6 +329,7 @@ internal class RouteKey_t : FolderDataListCache_t.KeyTag_t
 	{
 		switch (aColumn)
 		{
+			case DataColumnType_t.eDataType: return Module1.asep().GetString("Route");
 			case DataColumnType_t.eNotes: return mDescription;
 			case DataColumnType_t.eActivityProfileType: return mProfileName;
 			case DataColumnType_t.eViaPoints: return mViaPointCount.ToString();
@@ -358,7 +361,7 @@ internal class TrackKey_t : FolderDataListCache_t.KeyTag_t
 
 	private uint mPointCount;
 
-	private aae mStartTime;
+	private string mStartTime = string.Empty;
 
 	private System.TimeSpan mElapsedTime;
 
@@ -385,6 +388,7 @@ internal class TrackKey_t : FolderDataListCache_t.KeyTag_t
 		mPointCount = (uint)tag.Points;
 		mLength = tag.Length;
 		mElapsedTime = tag.ElapsedTime;
+		mStartTime = Module1.GetTimeText(Module1.GetTrackpoint(aTrack, 0));
 		mArea = tag.Area;
 		mAvgSpeed = tag.AvgSpeed;
 		mColor = tag.Color;
@@ -434,8 +438,10 @@ internal class TrackKey_t : FolderDataListCache_t.KeyTag_t
 	{
 		switch (aColumn)
 		{
+			case DataColumnType_t.eDataType: return Module1.asep().GetString("Track");
 			case DataColumnType_t.eNotes: return mDescription;
 			case DataColumnType_t.ePoints: return mPointCount.ToString();
+			case DataColumnType_t.eStartTime: return mStartTime;
 			case DataColumnType_t.eElapsedTime: return Module1.GetLayoverTimeString(mElapsedTime);
 			case DataColumnType_t.eLength: return Module1.FormatDistance(mLength);
 			case DataColumnType_t.eArea: return Module1.FormatArea(mArea);
