@@ -167,11 +167,11 @@ internal partial class Module1
 	{
 		if (aSource != null && aSource.Points.Count > 0)
 		{
-			InsertLine(aStore, aTable, UserItemName((void*)aSource.Id), aSource.Points);
+			InsertLine(aStore, aTable, UserItemName((void*)aSource.Id), aSource.At(0, aSource.Points.Count));
 		}
 	}
 
-	/// <summary>The track's sub-selected points (and their times) leave it; nothing is sub-selected then.</summary>
+	/// <summary>The track's sub-selected points (and their times, elevations and names) leave it; nothing is sub-selected then.</summary>
 	internal static unsafe void DeleteSelectedTrackPoints(gdb.Track_t* aTrack)
 	{
 		int vFirst, vLast;
@@ -179,11 +179,7 @@ internal partial class Module1
 		if (vTrack != null && GetActiveTrackSubSelection(out vFirst, out vLast) && vFirst < vTrack.Points.Count)
 		{
 			int vCount = Math.Min(vLast, vTrack.Points.Count - 1) - vFirst + 1;
-			vTrack.Points.RemoveRange(vFirst, vCount);
-			if (vTrack.Times.Count >= vFirst + vCount)
-			{
-				vTrack.Times.RemoveRange(vFirst, vCount);
-			}
+			vTrack.TakePoints(vTrack.At(Enumerable.Range(0, vTrack.Points.Count).Where(aIndex => aIndex < vFirst || aIndex >= vFirst + vCount)));
 			EngineStandIn_t.Keep("TrackSubSelection", (IntPtr)GetSelectionImpl(), false);
 			LineChanged(vTrack);
 		}
@@ -199,10 +195,8 @@ internal partial class Module1
 		if (vTrack != null && ClipboardTrackPoints(vPoints, vTimes))
 		{
 			int vAt = GetActiveTrackSubSelection(out vFirst, out vLast) ? Math.Min(vFirst, vTrack.Points.Count) : vTrack.Points.Count;
-			bool vTimed = vTrack.Times.Count == vTrack.Points.Count && vTimes.Count == vPoints.Count;
-			vTrack.Points.InsertRange(vAt, vPoints);
-			if (vTimed) vTrack.Times.InsertRange(vAt, vTimes);
-			else vTrack.Times.Clear();
+			UserItem_t vCopied = new UserItem_t { Points = vPoints, Times = vTimes };
+			vTrack.TakePoints(vTrack.At(0, vAt).Concat(vCopied.At(0, vPoints.Count)).Concat(vTrack.At(vAt, vTrack.Points.Count - vAt)).ToList());
 			LineChanged(vTrack);
 		}
 	}
@@ -240,13 +234,12 @@ internal partial class Module1
 	internal static unsafe void InvertRoute(gdb.Route_t* aRoute) { Invert(LineOf("Routes", aRoute)); }
 	internal static unsafe void InvertTrack(gdb.Track_t* aTrack) { Invert(LineOf("Tracks", aTrack)); }
 
-	/// <summary>The points (and times) in the other order.</summary>
+	/// <summary>The points (and their times, elevations and names) in the other order.</summary>
 	private static void Invert(UserItem_t aLine)
 	{
 		if (aLine != null)
 		{
-			aLine.Points.Reverse();
-			aLine.Times.Reverse();
+			aLine.TakePoints(aLine.At(Enumerable.Range(0, aLine.Points.Count).Reverse()));
 			LineChanged(aLine);
 		}
 	}
@@ -277,7 +270,29 @@ internal partial class Module1
 	internal static unsafe void OptimizeRoute(gdb.Route_t* aRoute) { Edit("OptimizeRoute", aRoute, null); }
 	internal static unsafe void RecalculateRoutes(boost.multi_index.detail.RouteIndex* aRoutes) { Edit("RecalculateRoutes", aRoutes, null); }
 	internal static unsafe void RemoveShapingPoints(boost.multi_index.detail.RouteIndex* aRoutes) { Edit("RemoveShapingPoints", aRoutes, null); }
-	internal static unsafe void PrintDatabase(gdb.Database_t* aData) { Edit("PrintDatabase", aData, null); }
+
+	/// <summary>The data is printed as File > Print prints the map (PrintSystem_t checks for a printer first), centred on the data's positions where it has any.</summary>
+	internal static unsafe void PrintDatabase(gdb.Database_t* aData)
+	{
+		List<long> vPositions = DataPositions(aData);
+		int* vBox = stackalloc int[5];
+		using (PrintSystem_t vPrint = new PrintSystem_t())
+		{
+			if (vPositions.Count == 0) vPrint.Print();
+			else vPrint.Print((geo.Box_t*)PositionsBox(vPositions, vBox));
+		}
+	}
+
+	/// <summary>The box around the positions, written to aBox: not empty, the north-west corner at 4, the south-east corner at 12 (latitude in a position's low word, longitude in its high one).</summary>
+	private static unsafe int* PositionsBox(List<long> aPositions, int* aBox)
+	{
+		aBox[0] = 0;
+		aBox[1] = aPositions.Max(aPosition => (int)aPosition);
+		aBox[2] = aPositions.Min(aPosition => (int)(aPosition >> 32));
+		aBox[3] = aPositions.Min(aPosition => (int)aPosition);
+		aBox[4] = aPositions.Max(aPosition => (int)(aPosition >> 32));
+		return aBox;
+	}
 
 	/// <summary>
 	/// The engine hands the request on to the program's BirdsEye wizard, named after the data and
@@ -291,15 +306,8 @@ internal partial class Module1
 			GetApplicationFeatures().LaunchBirdsEyeWizard(null, aDevice, aName);
 			return;
 		}
-		// The box: not empty, the north-west corner at 4, the south-east corner at 12 (latitude in a
-		// position's low word, longitude in its high one).
 		int* vBox = stackalloc int[5];
-		vBox[0] = 0;
-		vBox[1] = vPositions.Max(aPosition => (int)aPosition);
-		vBox[2] = vPositions.Min(aPosition => (int)(aPosition >> 32));
-		vBox[3] = vPositions.Min(aPosition => (int)aPosition);
-		vBox[4] = vPositions.Max(aPosition => (int)(aPosition >> 32));
-		GetApplicationFeatures().LaunchBirdsEyeWizard((geo.Box_t*)vBox, aDevice, aName);
+		GetApplicationFeatures().LaunchBirdsEyeWizard((geo.Box_t*)PositionsBox(vPositions, vBox), aDevice, aName);
 	}
 
 	/// <summary>Any data fits a group, unless an incompatibility was kept for that group.</summary>
@@ -379,7 +387,7 @@ internal partial class Module1
 		return vObservers;
 	}
 
-	/// <summary>The display's aspect changed: its observers hear it (and of a new scale or screen size).</summary>
+	/// <summary>The display's aspect changed: its observers hear it (and of a new scale or screen size), its on-screen controls too.</summary>
 	private static unsafe void DisplayAspectChanged(IntPtr aDisplay, bool aScaleChanged, bool aSizeChanged)
 	{
 		map.Aspect_t* vAspect = (map.Aspect_t*)EmptyBlock("DisplayAspect", aDisplay, 4u);
@@ -394,6 +402,10 @@ internal partial class Module1
 				vEvents.OnScreenSizeChanged();
 			}
 			vEvents.OnUpdateAspect(vAspect);
+		}
+		foreach (IntPtr vObserver in (EngineStandIn_t.Answer<List<IntPtr>>("ControlObservers", aDisplay) ?? new List<IntPtr>()).ToArray())
+		{
+			NotifyAspectChanged((bc.OnscreenControlObserver_t*)vObserver);
 		}
 	}
 
@@ -422,6 +434,7 @@ internal partial class Module1
 		EngineStandIn_t.Keep("MapDisplay", (IntPtr)vDisplay, new object[] { (IntPtr)aProductSelection, (IntPtr)aMapFactory, (IntPtr)aMapCache, aOrientation });
 		EngineStandIn_t.Keep("DisplayView", (IntPtr)vDisplay, new DisplayView_t());
 		EngineStandIn_t.Keep("DisplayObservers", (IntPtr)vDisplay, null);
+		EngineStandIn_t.Keep("ControlObservers", (IntPtr)vDisplay, null);
 	}
 
 	internal static unsafe map.ScaleIntf_t* DisplayScale(map.DisplayIntf_t* aDisplay)
@@ -546,7 +559,8 @@ internal partial class Module1
 			if (vRoute.Value == (IntPtr)aRoute)
 			{
 				UserItem_t vItem = UserItemOf((void*)vRoute.Key);
-				vItem.Points.AddRange(PolylinePoints(aPolyline));
+				UserItem_t vNew = new UserItem_t { Points = PolylinePoints(aPolyline) };
+				vItem.TakePoints(vItem.At(0, vItem.Points.Count).Concat(vNew.At(0, vNew.Points.Count)).ToList());
 				CountPoints(vItem);
 				Updated(vItem);
 				return true;
@@ -633,7 +647,7 @@ internal partial class Module1
 		UserItem_t vSource = LineOf(aTable, aBlock);
 		if (vClone != null && vSource != null)
 		{
-			EngineStandIn_t.Keep("LineCopy", (IntPtr)vClone, new UserItem_t { Table = aTable, Id = vSource.Id, Item = (IntPtr)vClone, Points = new List<long>(vSource.Points), Times = new List<DateTime>(vSource.Times) });
+			EngineStandIn_t.Keep("LineCopy", (IntPtr)vClone, new UserItem_t { Table = aTable, Id = vSource.Id, Item = (IntPtr)vClone, Points = new List<long>(vSource.Points), Times = new List<DateTime>(vSource.Times), Elevations = new List<double?>(vSource.Elevations), PointNames = new List<string>(vSource.PointNames) });
 		}
 		return vClone;
 	}
@@ -655,8 +669,7 @@ internal partial class Module1
 			return IntPtr.Zero;
 		}
 		UserItem_t vNew = vJoined ?? NewUserItem(aTable, UniqueName(GetSelection().DataStore(), aTable, aTable == "Routes" ? "Route" : "Track"));
-		vNew.Points = vLines.SelectMany(aLine => aLine.Points).ToList();
-		vNew.Times = vLines.TrueForAll(aLine => aLine.Times.Count == aLine.Points.Count) ? vLines.SelectMany(aLine => aLine.Times).ToList() : new List<DateTime>();
+		vNew.TakePoints(vLines.SelectMany(aLine => aLine.At(0, aLine.Points.Count)).ToList());
 		if (vJoined != null)
 		{
 			LineChanged(vJoined);

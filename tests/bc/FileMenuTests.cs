@@ -35,7 +35,7 @@ namespace Tests.bc {
 		}
 
 		/// <summary>Runs aJob while a timer hands each dialog it opens to aAnswer until that returns true.</summary>
-		private static void WithDialogs(Action aJob, Func<Form, bool> aAnswer) {
+		internal static void WithDialogs(Action aJob, Func<Form, bool> aAnswer) {
 			var vDone = Application.OpenForms.Cast<Form>().ToList();
 			using (var vTimer = new System.Windows.Forms.Timer { Interval = 100 }) {
 				vTimer.Tick += delegate {
@@ -270,6 +270,25 @@ namespace Tests.bc {
 					return true;
 				});
 				Assert.Equal(new[] { "Print" }, vTexts);
+			});
+		}
+
+		[Fact]
+		public void WithAllowMultipleInstancesAChangeIsNotWrittenAndExitAsksFirst() {
+			string vLists = Path.Combine(bcapp::Module1.GetAppDataPath(), "Lists.xml");
+			LibraryListsTests.WithMainWindow(new[] { "/AllowMultipleInstances" }, aMainForm => {
+				DisplayGroup_t vList = ((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild("Unsaved");
+				try {
+					Assert.False(File.Exists(vLists) && File.ReadAllText(vLists).Contains("Unsaved"));
+					string vAsked = null;
+					WithDialogs(() => aMainForm.Close(), aForm => { vAsked = aForm.Text; aForm.DialogResult = DialogResult.No; return false; });
+					Assert.Equal("Multiple instance warning", vAsked);
+					Assert.False(aMainForm.IsDisposed);
+				}
+				finally {
+					bcapp::Module1.SaveLibraryChanges(true);
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+				}
 			});
 		}
 

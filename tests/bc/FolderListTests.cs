@@ -28,8 +28,7 @@ namespace Tests.bc {
 		/// <summary>
 		/// A click that gives the list focus opens no rename box; a second click on the selected row
 		/// opens it a double-click's time later where the group can be renamed (a list, not All Data),
-		/// and a right click opens none (Mono's edit inside the press lost the pressed row and ended
-		/// the program).
+		/// and a right click opens none.
 		/// </summary>
 		[Fact]
 		public void ASecondClickOnTheSelectedRowRenamesItAndARightClickDoesNot() {
