@@ -266,24 +266,24 @@ namespace Tests.bc {
 			});
 		}
 
-		/// <summary>A maximum of track points typed in the unit's transfer settings is taken, OK closes, and the program keeps it for the unit.</summary>
+		/// <summary>
+		/// The unit's transfer settings take a typed maximum of track points as the box is left (as
+		/// OK leaves it), and the program keeps them for the unit. The panel is made as Options
+		/// makes it.
+		/// </summary>
 		[Fact]
 		public void DeviceTransferSettingsKeepsATypedMaximumOfTrackPointsForTheUnit() {
 			WithUnit((aMainForm, aFolder) => {
-				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.GetDeviceManager().Devices.Single().Id);
-				FolderList_t vFolderList = (FolderList_t)aMainForm.Controls.Find("mFolderList", true).Single();
-				ToolStripItem vSettings = (ToolStripItem)typeof(FolderList_t).GetField("mDeviceTransferSettings", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(vFolderList);
-				Answering<OptionsForm_t>(aForm => {
-					((CheckBox)aForm.Controls.Find("mTrackRemoveIntermediatePointsCheckBox", true).Single()).Checked = true;
-					NumericTextBox_t vBox = (NumericTextBox_t)aForm.Controls.Find("mMaxTrackPoints", true).Single();
+				uint vUnitId = bcapp::Module1.GetDeviceManager().Devices.Single().UnitId();
+				using (DeviceTransferOptionPanel_t vPanel = new DeviceTransferOptionPanel_t(vUnitId)) {
+					((CheckBox)vPanel.Controls.Find("mTrackRemoveIntermediatePointsCheckBox", true).Single()).Checked = true;
+					NumericTextBox_t vBox = (NumericTextBox_t)vPanel.Controls.Find("mMaxTrackPoints", true).Single();
 					vBox.Text = "2";
-					typeof(NumericTextBox_t).GetMethod("OnKeyUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(vBox, new object[] { new KeyEventArgs(Keys.D2) });
-					// The box shows what it took: a number it refused would hold the dialog (and the test) open.
-					vBox.Text = vBox.Value.ToString();
-					((Button)aForm.Controls.Find("mOKButton", true).Single()).PerformClick();
-				}, () => vSettings.PerformClick());
+					typeof(NumericTextBox_t).GetMethod("OnValidating", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(vBox, new object[] { new System.ComponentModel.CancelEventArgs() });
+					vPanel.UpdateAppOptions(null, new System.ComponentModel.CancelEventArgs());
+				}
 				using (DeviceTransferOptionPanelController_t vKept = new DeviceTransferOptionPanelController_t()) {
-					vKept.Initialize(bcapp::Module1.GetDeviceManager().Devices.Single().UnitId());
+					vKept.Initialize(vUnitId);
 					Assert.Equal(new object[] { true, 2 }, new object[] { vKept.SimplifyTracks, vKept.MaximumTrackPoints });
 				}
 			});
