@@ -7,7 +7,7 @@
 //   Module1.WriteGpxDatabase(aPath, aData);                // writes aData's items as GPX 1.1
 //   GpxFile vGpx = Module1.ReadGpxFile(aPath); Module1.WriteGpxFile(aPath, vGpx); // the file itself
 // Names, positions (semicircles to degrees), route and track points (with their elevations, names
-// and times) and a waypoint's elevation and notes (the GPX description) go across; a track's
+// and times) and a waypoint's elevation, notes (the GPX description) and links go across; a track's
 // segments are one line of points whose later segments' first points are kept
 // (UserItem_t.SegmentStarts) and begin a segment again on writing.
 // The library's items are kept on disk the same way: Library.gpx in the program's data folder (the
@@ -76,7 +76,7 @@ internal unsafe partial class Module1
 		gdb.Database_t* vData = ConstructDatabase((gdb.Database_t*)@new(SizeOfDatabase()));
 		foreach (GpxWaypoint vWaypoint in vGpx.Waypoints)
 		{
-			AddGpxItem(vData, "Waypoints", vWaypoint.Name ?? "Waypoint", new GpxWaypoint[0], vWaypoint, vWaypoint.Description);
+			AddGpxItem(vData, "Waypoints", vWaypoint.Name ?? "Waypoint", new GpxWaypoint[0], vWaypoint, vWaypoint.Description).Links.AddRange(vWaypoint.Links.Select(aLink => aLink.HrefString));
 		}
 		foreach (GpxRoute vRoute in vGpx.Routes)
 		{
@@ -97,7 +97,7 @@ internal unsafe partial class Module1
 		foreach (IntPtr vId in UserTable("Waypoints", aData).Keys)
 		{
 			UserItem_t vItem = UserItemOf((void*)vId);
-			vGpx.Waypoints.Add(ToGpxPoint(vItem.Position).WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithElevationInMeters(vItem.Altitude != 0.0 ? vItem.Altitude : (double?)null));
+			vGpx.Waypoints.Add(ToGpxPoint(vItem.Position).WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithElevationInMeters(vItem.Altitude != 0.0 ? vItem.Altitude : (double?)null).WithLinks(vItem.Links.Select(aLink => new GpxWebLink(aLink, null, null)).ToImmutableArray()));
 		}
 		foreach (IntPtr vId in UserTable("Routes", aData).Keys)
 		{

@@ -51,7 +51,7 @@ namespace Tests.bc {
 		}
 
 		/// <summary>Mono's file dialog: the file name goes in its second combo box, then Save or Open.</summary>
-		private static bool AnswerFileDialog(Form aForm, string aFile) {
+		internal static bool AnswerFileDialog(Form aForm, string aFile) {
 			ComboBox vName = aForm.Controls.OfType<ComboBox>().Where(aBox => !(aBox.GetType().Name == "DirComboBox")).Last();
 			vName.Text = aFile;
 			aForm.Controls.OfType<Button>().Single(aButton => aButton.Text == "Save" || aButton.Text == "Open").PerformClick();

@@ -460,6 +460,41 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>A web link and a file link added with the Notes page's buttons are the waypoint's own and listed again on reopening.</summary>
+		[Fact]
+		public void AWaypointsNotesPageAddsAWebAndAFileLinkListedAgainOnReopening() {
+			System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vPosition = 0L;
+				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Linked", (bcapp::geo.Position_t*)&vPosition);
+				string vFile = System.IO.Path.GetTempFileName();
+				try {
+					Form vDialog = OpenProperties(vList, "Linked");
+					TabControl vTabs = vDialog.Controls.OfType<TabControl>().Single();
+					vTabs.SelectedTab = vTabs.TabPages.Cast<TabPage>().Single(aPage => aPage.Controls.Find("mWebLinkButton", true).Length > 0);
+					Application.DoEvents();
+					FileMenuTests.WithDialogs(() => ((Button)vDialog.Controls.Find("mWebLinkButton", true).Single()).PerformClick(), aForm => {
+						aForm.Controls.Find("mResult", true).Single().Text = "www.example.com";
+						aForm.DialogResult = DialogResult.OK;
+						return false;
+					});
+					FileMenuTests.WithDialogs(() => ((Button)vDialog.Controls.Find("mFileLinkButton", true).Single()).PerformClick(), aForm => FileMenuTests.AnswerFileDialog(aForm, vFile));
+					Assert.Equal(new[] { "http://www.example.com/", vFile }, bcapp::Module1.UserItemOf(vId).Links);
+					ClosePropertiesWindow();
+					ListView vLinks = (ListView)OpenProperties(vList, "Linked").Controls.Find("mUserData", true).Single();
+					for (DateTime vEnd = DateTime.Now.AddSeconds(10); vLinks.Items.Count < 2 && DateTime.Now < vEnd; Application.DoEvents()) {
+					}
+					Assert.Equal(new[] { "http://www.example.com/", System.IO.Path.GetFileName(vFile) }, vLinks.Items.Cast<ListViewItem>().Select(aItem => aItem.Text));
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vId);
+					System.IO.File.Delete(vFile);
+				}
+			});
+		}
+
 		/// <summary>Several waypoints open together on the bulk page, and an edited elevation reaches each.</summary>
 		[Fact]
 		public void SeveralSelectedWaypointsOpenTogetherAndAnEditedElevationReachesEach() {

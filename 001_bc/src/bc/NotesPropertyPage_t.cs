@@ -215,6 +215,9 @@ namespace bc
             this.SuspendLayout();
 
             resources.ApplyResources( mOuterLayout, "mOuterLayout" );
+            mOuterLayout.RowStyles.Add( new RowStyle( SizeType.Percent, 50F ) );
+            mOuterLayout.RowStyles.Add( new RowStyle( SizeType.Percent, 50F ) );
+            mOuterLayout.RowStyles.Add( new RowStyle( SizeType.AutoSize ) );
             mOuterLayout.Controls.Add( this.mTextBox, 0, 0 );
             mOuterLayout.Controls.Add( this.mUserData, 0, 1 );
             mOuterLayout.Controls.Add( this.mFileLinkButton, 0, 2 );
@@ -290,10 +293,11 @@ namespace bc
 
         /// <summary>
         /// A list bound to a waypoint tells of an added file only through this event: the list
-        /// has changed all the same.
+        /// has changed all the same, and the waypoint takes it.
         /// </summary>
         private void HandleLinkListFileLinkAdded( Object aSender, EventArgs aArgs )
         {
+            mUserData.DataBindings[ "List" ].WriteValue();
             HandleLinkListChanged( aSender, aArgs );
         }
 
