@@ -277,7 +277,7 @@ namespace Tests.bc {
 		}
 
 		/// <summary>The item's properties window opened with Enter on its row.</summary>
-		private static Form OpenProperties(FolderDataList_t aList, string aName) {
+		internal static Form OpenProperties(FolderDataList_t aList, string aName) {
 			// Another test may have left the window suspended: it follows the active data again.
 			bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
 			bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();

@@ -58,7 +58,7 @@ namespace Tests.bc {
 			}
 		}
 
-		/// <summary>Units changed with OK: the data list's rows made before, the status bar and the on-screen control's zoom levels show the new units at once.</summary>
+		/// <summary>Units changed with OK: the data list's rows made before, the status bar and the on-screen control's zoom levels show the new units at once; a closed route window's stops list follows without a fault.</summary>
 		[Fact]
 		public void UnitsKeptWithOkReachTheDataListRowsAndTheStatusBarAtOnce() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
@@ -81,8 +81,17 @@ namespace Tests.bc {
 					Assert.Equal(new[] { "True True", "km km" }, vShown());
 					KeepUnits(SystemType_t.eStatute);
 					Assert.Equal(new[] { "True True", "mi mi" }, vShown());
+					// The route's properties window closed and no route active: its stops list, a virtual list left empty, follows OK too.
+					Form vDialog = LibraryDataTests.OpenProperties(vRows, "Creek");
+					RouteStopsListCtrl_t vStops = (RouteStopsListCtrl_t)vDialog.Controls.Find("mRouteStopsList", true).Single();
+					vDialog.Controls.OfType<Button>().Single().PerformClick();
+					bcapp::Module1.GetSelection().Clear();
+					KeepUnits(SystemType_t.eMetric);
+					Assert.Equal(0, vStops.VirtualListSize);
 				}
 				finally {
+					LibraryDataTests.ClosePropertiesWindow();
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
 					KeepUnits(vMetric ? SystemType_t.eMetric : SystemType_t.eStatute);
 					bcapp::Module1.GetUserSettings().ApplicationOptions.MeasurementUnits = vKept;
 					bcapp::Module1.GetSelection().Clear();

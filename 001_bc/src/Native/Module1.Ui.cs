@@ -63,10 +63,10 @@ internal partial class Module1
 		}
 	}
 
-	/// <summary>Fits the column to its contents; GrowOnly never makes it narrower.</summary>
+	/// <summary>Fits the column to its contents; GrowOnly never makes it narrower. An empty virtual list keeps its widths (Mono measures its rows by enumerating them, which it refuses).</summary>
 	internal static void AutoSizeColumn(ColumnHeader aColumn, AutoSizeMode aMode)
 	{
-		if (aColumn.ListView == null)
+		if (aColumn.ListView == null || aColumn.ListView.VirtualMode && aColumn.ListView.VirtualListSize == 0)
 		{
 			return;
 		}
