@@ -644,7 +644,7 @@ internal partial class Module1
 		return aMemory;
 	}
 
-	/// <summary>The units options: when they change, their observer hears the new units and then that the units were updated, and so do the main view's on-screen controls.</summary>
+	/// <summary>The units options: when they change, the route tags' stops are made again, their observer hears the new units and then that the units were updated, and so do the main view's on-screen controls.</summary>
 	internal static unsafe void SetUnitsOptions(measurement.AreaUnits_t aArea, measurement.DepthUnits_t aDepth, measurement.DistUnitsTypes_t aDistance, measurement.ElevationUnits_t aElevation, measurement.TemperatureUnits_t aTemperature, measurement.PressureUnits_t aPressure)
 	{
 		string vUnits = string.Join(",", aArea, aDepth, aDistance, aElevation, aTemperature, aPressure);
@@ -653,6 +653,11 @@ internal partial class Module1
 		bc.UnitsEvents_t vObserver = EngineStandIn_t.Answer<bc.UnitsEvents_t>("UnitsObserver", "units");
 		if (vKept != null && vKept != vUnits && vObserver != null)
 		{
+			// The routes' stops, made in the old units, are made again (their tags reload).
+			foreach (System.Collections.Generic.KeyValuePair<IntPtr, IntPtr> vRoute in UserTable("Routes", StoreDatabase(GetDataStore())))
+			{
+				bc.RouteTag_t.HandleRouteUpdate((gdb.RouteId_t*)vRoute.Key, (gdb.Route_t*)vRoute.Value);
+			}
 			vObserver.raise_UnitsOptionsChanged(aArea, aDepth, aDistance, aElevation, default(measurement.LiquidVolumeUnits_t), aTemperature, default(measurement.WeightUnitsTypes_t), aPressure);
 			vObserver.raise_UnitsUpdated();
 			// The main view's on-screen controls name their zoom levels in the new units (none once the view is gone).

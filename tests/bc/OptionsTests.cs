@@ -58,7 +58,7 @@ namespace Tests.bc {
 			}
 		}
 
-		/// <summary>Units changed with OK: the data list's rows made before, the status bar and the on-screen control's zoom levels show the new units at once; a closed route window's stops list follows without a fault.</summary>
+		/// <summary>Units changed with OK: the data list's rows made before, the status bar and the on-screen control's zoom levels show the new units at once; a closed route window's stops list follows without a fault, and the route's stops are made again in the new units.</summary>
 		[Fact]
 		public void UnitsKeptWithOkReachTheDataListRowsAndTheStatusBarAtOnce() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
@@ -88,6 +88,7 @@ namespace Tests.bc {
 					bcapp::Module1.GetSelection().Clear();
 					KeepUnits(SystemType_t.eMetric);
 					Assert.Equal(0, vStops.VirtualListSize);
+					Assert.EndsWith(" km", RouteTag_t.Route(vId).GetStopDisplayItem(1).LegLengthString);
 				}
 				finally {
 					LibraryDataTests.ClosePropertiesWindow();
