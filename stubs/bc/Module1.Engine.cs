@@ -771,11 +771,6 @@ internal partial class Module1
 		DeleteLinearScaleParam((uint)aParam, (int)aArg2);
 	}
 
-	internal static void DeleteObject(IntPtr aHfont)
-	{
-		EngineStandIn_t.Keep("DeleteObject", aHfont, null);
-	}
-
 	internal static unsafe void DestroyCallbackTimer(bc.CallbackTimer_t* aArg1)
 	{
 		EngineStandIn_t.Keep("DestroyCallbackTimer", (IntPtr)aArg1, null);

@@ -91,6 +91,31 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>Display > Select Font twice with OK (a collection between): no failure, and OK hands the map the font picked.</summary>
+		[Fact]
+		public void AFontPickedTwiceGoesToTheMapWithOk() {
+			using (Form vForm = new Form())
+			using (DisplayOptionPanel_t vPanel = new DisplayOptionPanel_t())
+			using (var vTimer = new System.Windows.Forms.Timer { Interval = 100 }) {
+				vForm.Controls.Add(vPanel);
+				vForm.Show();
+				vTimer.Tick += delegate {
+					foreach (Form vDialog in Application.OpenForms.Cast<Form>().Where(aForm => aForm.Text == "Font").ToArray()) {
+						vDialog.DialogResult = DialogResult.OK;
+					}
+				};
+				vTimer.Start();
+				Button vSelectFont = (Button)vPanel.Controls.Find("mFontButton", true)[0];
+				vSelectFont.PerformClick();
+				System.GC.Collect();
+				System.GC.WaitForPendingFinalizers();
+				vSelectFont.PerformClick();
+				vPanel.UpdateAppOptions(bcapp::Module1.GetUserSettings().ApplicationOptions, new CancelEventArgs());
+				System.IntPtr vFont = (System.IntPtr)bcapp::EngineStandIn_t.Answer<object[]>("MapDisplayOptions", null)[5];
+				Assert.Equal(Control.DefaultFont.Name, new string((char*)((byte*)bcapp::Module1.GetLogFont((void*)vFont) + 28)));
+			}
+		}
+
 		[Fact]
 		public void AnAvoidanceKeptWithOkIsShownAgainAndOneLeftWithCancelIsNot() {
 			using (ActivityProfilesOptionsPanel_t vPanel = new ActivityProfilesOptionsPanel_t(bcapp::NativeInterop.Singleton_t<UnitsEvents_t>.Instance)) {

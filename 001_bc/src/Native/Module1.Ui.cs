@@ -98,10 +98,47 @@ internal partial class Module1
 		aComboBox.AutoSize = true;
 	}
 
+	/// <summary>
+	/// The fonts behind the handles handed out, kept until DeleteObject: under Mono a handle is the
+	/// Font's own native font, freed with it, and Font.FromHfont always fails (libgdiplus 6.1).
+	/// </summary>
+	private static readonly System.Collections.Generic.Dictionary<IntPtr, Font> sFonts = new System.Collections.Generic.Dictionary<IntPtr, Font>();
+
 	/// <summary>The program's default font as a font handle.</summary>
 	internal static unsafe void* GetDefaultFont()
 	{
+		sFonts[Control.DefaultFont.ToHfont()] = Control.DefaultFont;
 		return (void*)Control.DefaultFont.ToHfont();
+	}
+
+	/// <summary>A handle to a copy of the font, valid until DeleteObject.</summary>
+	internal static IntPtr ToHfont(Font aFont)
+	{
+		Font vFont = (Font)aFont.Clone();
+		sFonts[vFont.ToHfont()] = vFont;
+		return vFont.ToHfont();
+	}
+
+	/// <summary>A copy of the font behind a handle; ArgumentException for a handle that names none.</summary>
+	internal static Font FromHfont(IntPtr aFont)
+	{
+		Font vFont;
+		if (!sFonts.TryGetValue(aFont, out vFont))
+		{
+			throw new ArgumentException("Not a font handle.");
+		}
+		return (Font)vFont.Clone();
+	}
+
+	/// <summary>Frees the font behind the handle (the default font stays).</summary>
+	internal static void DeleteObject(IntPtr aHfont)
+	{
+		Font vFont;
+		if (sFonts.TryGetValue(aHfont, out vFont) && vFont != Control.DefaultFont)
+		{
+			sFonts.Remove(aHfont);
+			vFont.Dispose();
+		}
 	}
 
 	/// <summary>The LOGFONTW of a font handle, in native memory that the caller may free with delete.</summary>
@@ -120,7 +157,12 @@ internal partial class Module1
 			return IntPtr.Zero;
 		}
 		LogFont_t vLogFont = (LogFont_t)Marshal.PtrToStructure((IntPtr)aLogFont, typeof(LogFont_t));
-		return Font.FromLogFont(vLogFont).ToHfont();
+		// Mono's Font.FromLogFont takes only its own LOGFONT: the font is made from the fields (96 dpi).
+		FontStyle vStyle = (vLogFont.lfWeight >= 700 ? FontStyle.Bold : 0) | (vLogFont.lfItalic != 0 ? FontStyle.Italic : 0) | (vLogFont.lfUnderline != 0 ? FontStyle.Underline : 0) | (vLogFont.lfStrikeOut != 0 ? FontStyle.Strikeout : 0);
+		using (Font vFont = new Font(vLogFont.lfFaceName, Math.Abs(vLogFont.lfHeight) * 72f / 96f, vStyle))
+		{
+			return ToHfont(vFont);
+		}
 	}
 
 	/// <summary>Writes up to aC bytes of the font handle's LOGFONTW to aPv; returns the bytes written (0 for no font).</summary>
@@ -131,9 +173,10 @@ internal partial class Module1
 			return 0;
 		}
 		LogFont_t vLogFont = new LogFont_t();
-		using (Font vFont = Font.FromHfont((IntPtr)aH))
+		using (Font vFont = FromHfont((IntPtr)aH))
 		{
 			vFont.ToLogFont(vLogFont);
+			vLogFont.lfFaceName = vFont.Name;
 		}
 		int vSize = Marshal.SizeOf(typeof(LogFont_t));
 		if (aPv == null)

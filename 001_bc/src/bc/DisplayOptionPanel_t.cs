@@ -48,7 +48,7 @@ namespace bc
                         {
                         // An unusable handle throws ArgumentException here; the dialog then keeps
                         // its own default font.
-                        tFontDialog.Font = System.Drawing.Font.FromHfont(mHfont);
+                        tFontDialog.Font = Module1.FromHfont(mHfont);
                         }
                     catch (System.ArgumentException)
                         { //Just use the current font, don't display the error message.
@@ -56,7 +56,7 @@ namespace bc
                     }
                 if (tFontDialog.ShowDialog() == DialogResult.OK)
                 {
-                    IntPtr tNewFontHandle = tFontDialog.Font.ToHfont();
+                    IntPtr tNewFontHandle = Module1.ToHfont(tFontDialog.Font);
                     //ShowDialog seems to return OK if THE USER HITS THE RESET BUTTON
                     //even though we set FontMustExist.  This will display the current
                     //font in that case.
