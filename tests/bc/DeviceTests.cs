@@ -266,6 +266,29 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>
+		/// The unit's transfer settings take a typed maximum of track points as the box is left (as
+		/// OK leaves it), and the program keeps them for the unit. The panel is made as Options
+		/// makes it.
+		/// </summary>
+		[Fact]
+		public void DeviceTransferSettingsKeepsATypedMaximumOfTrackPointsForTheUnit() {
+			WithUnit((aMainForm, aFolder) => {
+				uint vUnitId = bcapp::Module1.GetDeviceManager().Devices.Single().UnitId();
+				using (DeviceTransferOptionPanel_t vPanel = new DeviceTransferOptionPanel_t(vUnitId)) {
+					((CheckBox)vPanel.Controls.Find("mTrackRemoveIntermediatePointsCheckBox", true).Single()).Checked = true;
+					NumericTextBox_t vBox = (NumericTextBox_t)vPanel.Controls.Find("mMaxTrackPoints", true).Single();
+					vBox.Text = "2";
+					typeof(NumericTextBox_t).GetMethod("OnValidating", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(vBox, new object[] { new System.ComponentModel.CancelEventArgs() });
+					vPanel.UpdateAppOptions(null, new System.ComponentModel.CancelEventArgs());
+				}
+				using (DeviceTransferOptionPanelController_t vKept = new DeviceTransferOptionPanelController_t()) {
+					vKept.Initialize(vUnitId);
+					Assert.Equal(new object[] { true, 2 }, new object[] { vKept.SimplifyTracks, vKept.MaximumTrackPoints });
+				}
+			});
+		}
+
 		[Fact]
 		public void TheSendAndReceiveButtonsFollowTheSelectedGroup() {
 			bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);

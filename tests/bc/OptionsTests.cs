@@ -58,7 +58,7 @@ namespace Tests.bc {
 			}
 		}
 
-		/// <summary>Units changed with OK: the data list's rows made before, the status bar and the on-screen control's zoom levels show the new units at once.</summary>
+		/// <summary>Units changed with OK: the data list's rows made before, the status bar and the on-screen control's zoom levels show the new units at once; a closed route window's stops list follows without a fault, and the route's stops are made again in the new units.</summary>
 		[Fact]
 		public void UnitsKeptWithOkReachTheDataListRowsAndTheStatusBarAtOnce() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
@@ -81,14 +81,49 @@ namespace Tests.bc {
 					Assert.Equal(new[] { "True True", "km km" }, vShown());
 					KeepUnits(SystemType_t.eStatute);
 					Assert.Equal(new[] { "True True", "mi mi" }, vShown());
+					// The route's properties window closed and no route active: its stops list, a virtual list left empty, follows OK too.
+					Form vDialog = LibraryDataTests.OpenProperties(vRows, "Creek");
+					RouteStopsListCtrl_t vStops = (RouteStopsListCtrl_t)vDialog.Controls.Find("mRouteStopsList", true).Single();
+					vDialog.Controls.OfType<Button>().Single().PerformClick();
+					bcapp::Module1.GetSelection().Clear();
+					KeepUnits(SystemType_t.eMetric);
+					Assert.Equal(0, vStops.VirtualListSize);
+					Assert.EndsWith(" km", RouteTag_t.Route(vId).GetStopDisplayItem(1).LegLengthString);
 				}
 				finally {
+					LibraryDataTests.ClosePropertiesWindow();
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
 					KeepUnits(vMetric ? SystemType_t.eMetric : SystemType_t.eStatute);
 					bcapp::Module1.GetUserSettings().ApplicationOptions.MeasurementUnits = vKept;
 					bcapp::Module1.GetSelection().Clear();
 					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (System.IntPtr)vId);
 				}
 			});
+		}
+
+		/// <summary>Display > Select Font twice with OK (a collection between): no failure, and OK hands the map the font picked.</summary>
+		[Fact]
+		public void AFontPickedTwiceGoesToTheMapWithOk() {
+			using (Form vForm = new Form())
+			using (DisplayOptionPanel_t vPanel = new DisplayOptionPanel_t())
+			using (var vTimer = new System.Windows.Forms.Timer { Interval = 100 }) {
+				vForm.Controls.Add(vPanel);
+				vForm.Show();
+				vTimer.Tick += delegate {
+					foreach (Form vDialog in Application.OpenForms.Cast<Form>().Where(aForm => aForm.Text == "Font").ToArray()) {
+						vDialog.DialogResult = DialogResult.OK;
+					}
+				};
+				vTimer.Start();
+				Button vSelectFont = (Button)vPanel.Controls.Find("mFontButton", true)[0];
+				vSelectFont.PerformClick();
+				System.GC.Collect();
+				System.GC.WaitForPendingFinalizers();
+				vSelectFont.PerformClick();
+				vPanel.UpdateAppOptions(bcapp::Module1.GetUserSettings().ApplicationOptions, new CancelEventArgs());
+				System.IntPtr vFont = (System.IntPtr)bcapp::EngineStandIn_t.Answer<object[]>("MapDisplayOptions", null)[5];
+				Assert.Equal(Control.DefaultFont.Name, new string((char*)((byte*)bcapp::Module1.GetLogFont((void*)vFont) + 28)));
+			}
 		}
 
 		[Fact]
