@@ -61,7 +61,7 @@ internal unsafe partial class Module1
 		if (aPosition != null)
 		{
 			vItem.Position = ToPosition(aPosition);
-			vItem.Altitude = aPosition.ElevationInMeters ?? 0.0;
+			vItem.Altitude = aPosition.ElevationInMeters ?? double.NaN;
 		}
 		vItem.Notes = aNotes ?? string.Empty;
 		CountPoints(vItem);
@@ -97,7 +97,7 @@ internal unsafe partial class Module1
 		foreach (IntPtr vId in UserTable("Waypoints", aData).Keys)
 		{
 			UserItem_t vItem = UserItemOf((void*)vId);
-			vGpx.Waypoints.Add(ToGpxPoint(vItem.Position).WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithElevationInMeters(vItem.Altitude != 0.0 ? vItem.Altitude : (double?)null).WithLinks(vItem.Links.Select(aLink => new GpxWebLink(aLink, null, null)).ToImmutableArray()));
+			vGpx.Waypoints.Add(ToGpxPoint(vItem.Position).WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithElevationInMeters(double.IsNaN(vItem.Altitude) ? (double?)null : vItem.Altitude).WithLinks(vItem.Links.Select(aLink => new GpxWebLink(aLink, null, null)).ToImmutableArray()));
 		}
 		foreach (IntPtr vId in UserTable("Routes", aData).Keys)
 		{

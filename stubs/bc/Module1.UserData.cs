@@ -32,8 +32,8 @@ internal sealed class UserItem_t
 	internal IntPtr Id;
 	internal IntPtr Item;
 	internal long Position;
-	/// <summary>A waypoint's elevation in metres.</summary>
-	internal double Altitude;
+	/// <summary>A waypoint's elevation in metres, NaN where unknown.</summary>
+	internal double Altitude = double.NaN;
 	/// <summary>A waypoint's depth and proximity (metres) and temperature (°C), NaN where unknown.</summary>
 	internal double Depth = double.NaN, Proximity = double.NaN, Temperature = double.NaN;
 	internal List<long> Points = new List<long>();

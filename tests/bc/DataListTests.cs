@@ -83,7 +83,7 @@ namespace Tests.bc {
 			System.IO.File.Delete(vFile);
 		}
 
-		/// <summary>A waypoint with no depth, proximity or temperature shows them empty; a depth given is kept and shown.</summary>
+		/// <summary>A waypoint with no elevation, depth, proximity or temperature shows them empty; a depth given is kept and shown.</summary>
 		[Fact]
 		public void UnknownDepthProximityAndTemperatureShowEmpty() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
@@ -93,7 +93,7 @@ namespace Tests.bc {
 				long vPosition = 0;
 				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Dry", (bcapp::geo.Position_t*)&vPosition);
 				string vName = bcapp::Module1.UserItemName(vId);
-				Assert.Equal(new[] { "", "", "" }, new[] { "Depth", "Proximity", "Temperature" }.Select(aColumn => Cell(vList, vName, aColumn)));
+				Assert.Equal(new[] { "", "", "", "" }, new[] { "Elevation", "Depth", "Proximity", "Temperature" }.Select(aColumn => Cell(vList, vName, aColumn)));
 				WaypointTag_t.Waypoint(vId).Depth = 5.0;
 				Assert.Equal(bcapp::Module1.FormatDepth(5.0), Cell(vList, vName, "Depth"));
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (System.IntPtr)vId);
