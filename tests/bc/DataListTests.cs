@@ -83,7 +83,7 @@ namespace Tests.bc {
 			System.IO.File.Delete(vFile);
 		}
 
-		/// <summary>A waypoint with no elevation, depth, proximity or temperature shows them empty; a depth given is kept and shown.</summary>
+		/// <summary>A waypoint with no elevation, depth, proximity or temperature shows them empty (its properties' empty boxes are valid); a depth given is kept and shown.</summary>
 		[Fact]
 		public void UnknownDepthProximityAndTemperatureShowEmpty() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
@@ -94,6 +94,12 @@ namespace Tests.bc {
 				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Dry", (bcapp::geo.Position_t*)&vPosition);
 				string vName = bcapp::Module1.UserItemName(vId);
 				Assert.Equal(new[] { "", "", "", "" }, new[] { "Elevation", "Depth", "Proximity", "Temperature" }.Select(aColumn => Cell(vList, vName, aColumn)));
+				// Its properties' empty boxes are taken as they read (the window can be closed from them).
+				Form vWindow = LibraryDataTests.OpenProperties(vList, vName);
+				vWindow.Controls.Find("mDepth", true).Single().Focus();
+				Assert.True(vWindow.ValidateChildren());
+				LibraryDataTests.ClosePropertiesWindow();
+				bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
 				WaypointTag_t.Waypoint(vId).Depth = 5.0;
 				Assert.Equal(bcapp::Module1.FormatDepth(5.0), Cell(vList, vName, "Depth"));
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (System.IntPtr)vId);

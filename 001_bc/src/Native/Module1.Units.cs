@@ -149,9 +149,14 @@ internal partial class Module1
 		}
 	}
 
-	/// <summary>The number in the current culture and the unit after it (lower case), or null without one.</summary>
+	/// <summary>The number in the current culture and the unit after it (lower case), or null without one; an empty text is an unknown value (NaN), as it reads.</summary>
 	private static double ParseMeasurement(string aText, out string aUnit)
 	{
+		aUnit = null;
+		if (string.IsNullOrWhiteSpace(aText))
+		{
+			return double.NaN;
+		}
 		Match vMatch = mMeasurement.Match(aText ?? string.Empty);
 		double vValue;
 		if (!vMatch.Success || !double.TryParse(vMatch.Groups[1].Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out vValue))
