@@ -78,8 +78,36 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep(aKind == null ? "TripDayIndex" : "TripHubIndex", new KeyValuePair<IntPtr, int>((IntPtr)aParent.FolderDatabase, vId), aIndex);
 		DisplayGroup_t vFolder = aKind == null ? (DisplayGroup_t)GetFeatures().List(vId) : GetFeatures().ListFolder(vId);
 		vFolder.SetParent(aParent);
+		EngineStandIn_t.Keep("TripOfGroup", vFolder, aKind == "Trip" ? vFolder : EngineStandIn_t.Answer<DisplayGroup_t>("TripOfGroup", aParent));
+		DisplayGroupManager_t vManager = GetDisplayGroupManager();
+		if (!EngineStandIn_t.Answer<bool>("TripDaysNamedOn", vManager))
+		{
+			EngineStandIn_t.Keep("TripDaysNamedOn", vManager, true);
+			vManager.DisplayGroupRemoved += NameTripDaysOn;
+		}
 		GetDisplayGroupManager().AddDisplayGroup(vFolder, true);
 		return vFolder;
+	}
+
+	/// <summary>
+	/// A hub or day gone from a trip that stays: the trip's day lists are named on through its
+	/// hubs again ("Day 1", ...), as the itinerary numbers them.
+	/// </summary>
+	private static void NameTripDaysOn(DisplayGroup_t aGone)
+	{
+		DisplayGroup_t vTrip = EngineStandIn_t.Answer<DisplayGroup_t>("TripOfGroup", aGone);
+		if (vTrip == null || vTrip == aGone || vTrip.Parent == null)
+		{
+			return;
+		}
+		int vDay = 0;
+		foreach (DisplayGroup_t vHub in vTrip.Children.FindAll(aHub => aHub is ListFolderTag_t))
+		{
+			foreach (DisplayGroup_t vList in vHub.Children.FindAll(aDay => aDay is ListTag_t))
+			{
+				GetDisplayGroupManager().RenameDisplayGroup(vList, "Day " + ++vDay);
+			}
+		}
 	}
 
 	/// <summary>

@@ -240,22 +240,61 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>Add Hub, as a user adds the trip's second hub: from Lake to Harbor.</summary>
+		static void AddHub(Form aMainForm) {
+			ClickPlannerMenu(aMainForm, "mAddHubMenuItem");
+			TripPlannerAssistantPanel_t vPanel = FindAll<TripPlannerAssistantPanel_t>(aMainForm);
+			Assert.True(Find<Button>(vPanel, "mCancelButton").Visible);
+			ComboBox vTripType = Find<ComboBox>(vPanel, "mTripTypeCombo");
+			vTripType.SelectedIndex = vTripType.Items.Count - 1;
+			PickPlace(vPanel, "mStartingLocationTextBox", "Lake");
+			PickPlace(vPanel, "mDestinationTextBox", "Harbor");
+			Find<Button>(vPanel, "mAddToTripButton").PerformClick();
+		}
+
+		/// <summary>A left press on the control, as a click begins.</summary>
+		static void Press(Control aControl) {
+			Raise(aControl, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+		}
+
 		[Fact]
 		public void AddHubAddsTheDestinationPickedToTheTripAsItsNextHub() {
 			WithTrip((aMainForm, aTrip) => {
-				ClickPlannerMenu(aMainForm, "mAddHubMenuItem");
-				TripPlannerAssistantPanel_t vPanel = FindAll<TripPlannerAssistantPanel_t>(aMainForm);
-				Assert.True(Find<Button>(vPanel, "mCancelButton").Visible);
-				ComboBox vTripType = Find<ComboBox>(vPanel, "mTripTypeCombo");
-				vTripType.SelectedIndex = vTripType.Items.Count - 1;
-				PickPlace(vPanel, "mStartingLocationTextBox", "Lake");
-				PickPlace(vPanel, "mDestinationTextBox", "Harbor");
-				Find<Button>(vPanel, "mAddToTripButton").PerformClick();
-
+				AddHub(aMainForm);
 				Assert.Equal(new[] { "Lake", "Harbor" }, aTrip.Children.Select(aHub => aHub.Name));
 				// The second hub's day is named on from the first hub's two, as the itinerary numbers it.
 				Assert.Equal(new[] { "Day 3" }, aTrip.Children[1].Children.Select(aDay => aDay.Name));
 				Assert.Equal(2, Hubs(aMainForm).Length);
+			});
+		}
+
+		[Fact]
+		public void AClickPicksAStopADayOrAHubAndDeleteHubDeletesTheHubPicked() {
+			WithTrip((aMainForm, aTrip) => {
+				AddHub(aMainForm);
+				UserListWaypointItem_t vStop = aMainForm.Controls.Find("mDataPanel", true).SelectMany(aPanel => aPanel.Controls.OfType<UserListWaypointItem_t>()).First();
+				// The stop's name is picked, not edited, by the first click.
+				Press(vStop.NameLabel.Controls.Find("mTheLabel", true).Single());
+				Assert.True(TripPlannerManager_t.Instance.IsWaypointSelected() && vStop.IsSelected);
+				Assert.False(vStop.NameLabel.IsInEditMode);
+				Press(aMainForm.Controls.Find("mDayLabel", true).Single(aLabel => aLabel.Text == "2"));
+				Assert.True(TripPlannerManager_t.Instance.IsDaySelected());
+
+				Press(Hubs(aMainForm)[1].Controls.Find("mHubName", true).Single().Controls.Find("mTheLabel", true).Single());
+				Assert.True(TripPlannerManager_t.Instance.IsHubSelected());
+				ClickPlannerMenu(aMainForm, "mDeleteHubMenuItem");
+				Assert.Equal(new[] { "Lake" }, aTrip.Children.Select(aHub => aHub.Name));
+			});
+		}
+
+		[Fact]
+		public void AfterTheFirstHubIsDeletedTheRemainingDayIsDay1InTheFolderListAndThePrintedPage() {
+			WithTrip((aMainForm, aTrip) => {
+				AddHub(aMainForm);
+				Press(Hubs(aMainForm)[0].Controls.Find("mNumDaysLabel", true).Single());
+				ClickPlannerMenu(aMainForm, "mDeleteHubMenuItem");
+				Assert.Equal("Day 1", aTrip.Children.Single().Children.Single().Name);
+				Assert.Contains("<h2>Harbor</h2><h3>Day 1</h3>", PrintItinerary(aMainForm));
 			});
 		}
 

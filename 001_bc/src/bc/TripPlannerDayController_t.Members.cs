@@ -6,7 +6,8 @@ namespace bc
     {
         /// <summary>
         /// The day of the trip kept as the list aDayListId, with its row in the itinerary: the
-        /// row's menu, route slider, search box and drops act on the day.
+        /// row's menu, route slider, search box and drops act on the day; picking the row selects
+        /// the day's list.
         /// </summary>
         public TripPlannerDayController_t(int aDayListId)
         {
@@ -21,6 +22,8 @@ namespace bc
             mView.OptimizeDayMenuItem.Click += HandleOptimizeDayClicked;
             mView.ShowOnMapMenuItem.Click += HandleShowOnMapClicked;
             mView.PasteMenuItem.Click += HandlePasteClicked;
+            mView.DeleteMenuItem.Click += delegate { Delete(); };
+            mView.SelectionStateChanged += HandleSelectionStateChanged;
             mView.AddPOIControl.RouteTrackBarValueChanged += HandleRouteTrackBarValueChanged;
             mView.AddPOIControl.SearchAlongRouteChanged += HandleSearchAlongRouteChanged;
             mView.AddPOIControl.SearchNearCityTextBox.Enter += HandleLocationTextBoxEnter;
@@ -39,6 +42,27 @@ namespace bc
             {
                 AddChild(new TripPlannerWaypointItemController_t(mDayListId, (WaypointId_t*)lStops[i], i, lStops.Length), mView);
             }
+        }
+
+        /// <summary>
+        /// The day picked in the itinerary selects its list, as a picked hub or stop selects theirs.
+        /// </summary>
+        private void HandleSelectionStateChanged(bool aIsSelected)
+        {
+            ListTag_t lList = Module1.GetFeatures().List(mDayListId);
+            if (aIsSelected && lList != null && Module1.GetSelection().SelectedDisplayGroup() != lList)
+            {
+                Module1.GetSelection().SelectDisplayGroup(lList.Id);
+            }
+        }
+
+        /// <summary>
+        /// Deleting the day (its menu's Delete, or Delete while it is picked) asks the planner.
+        /// </summary>
+        public override void Delete()
+        {
+            int lDayListId = mDayListId;
+            HandleDeleteDay(&lDayListId);
         }
 
         /// <summary>

@@ -88,6 +88,11 @@ namespace bc
             lNameBinding.Parse += new ConvertEventHandler(this.HandleParseHubName);
             mHubName.DataBindings.Add(lNameBinding);
             mNumDaysLabel.DataBindings.Add(new Binding("Text", aController, "NumDays", true));
+            // A press on the hub's heading picks the hub; its name is edited only once it is picked.
+            AddClickHandler(mContentPanel);
+            AddClickHandler(mHubName);
+            AddClickHandler(mNumDaysLabel);
+            mHubName.EditableRequested += delegate { mHubName.Editable = IsSelected; };
         }
         #endregion
 

@@ -158,6 +158,16 @@ namespace bc
       SelectFirstDayIfNoSelection();
     }
 
+    /// <summary>
+    /// A day deleted from the itinerary goes with its list, and the itinerary is shown again.
+    /// </summary>
+    protected override void HandleDeleteDay(int* aTripDayListId)
+    {
+      Module1.GetDisplayGroupManager().DeleteDisplayGroup(Module1.GetDatabase().List(*aTripDayListId));
+      mItineraryController.Refresh();
+      SelectFirstDayIfNoSelection();
+    }
+
     private void HandleOpenRecentTrip(object aSender, EventArgs aArgs)
     {
       ListFolderTag_t lTrip = aSender as ListFolderTag_t;

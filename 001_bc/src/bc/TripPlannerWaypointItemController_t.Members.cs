@@ -6,7 +6,8 @@ namespace bc
     {
         /// <summary>
         /// The stop at anItineraryIndex of the aCount stops of the day list aListId, with its row:
-        /// picking the row selects the stop, its menu opens the stop's properties.
+        /// picking the row selects the stop (its name is edited only once it is picked), its menu
+        /// opens the stop's properties.
         /// </summary>
         public TripPlannerWaypointItemController_t(int aListId, gdb.WaypointId_t* aWaypoint, int anItineraryIndex, int aCount)
         {
@@ -19,10 +20,19 @@ namespace bc
             mImageOwner = new NativeInterop.IconData();
             mActivityProfileListener = new ActivityProfileListener();
             mView = new UserListWaypointItem_t(this);
-            mView.SelectionChanged += delegate { HandleSelectionStateChanged(mView.IsSelected); };
+            mView.SelectionChanged += delegate
+            {
+                if (mView.IsSelected != mIsSelected)
+                {
+                    HandleSelectionStateChanged(mView.IsSelected);
+                }
+            };
+            mView.NameLabel.EditableRequested += HandleEditableRequested;
+            mView.DescriptionLabel.EditableRequested += HandleEditableRequested;
             mView.ItemContextMenuStrip.Opening += HandleContextMenuOpening;
             mView.PropertiesMenuItem.Click += HandlePropertiesClicked;
             HandleExpandedStateChanged(false);
+            UpdateViewForSelection();
         }
 
         /// <summary>

@@ -50,6 +50,12 @@ namespace bc
 			{
 				vLayout.Controls.Add(vColumn[vRow], 1, vRow);
 			}
+			// A press anywhere on the row picks the stop (the name's edit box opens only on a picked stop).
+			AddClickHandler(vLayout);
+			foreach (Control vPart in vLayout.Controls)
+			{
+				AddClickHandler(vPart);
+			}
 			AutoSize = true;
 			Controls.Add(vLayout);
 			Tag = aController;
@@ -89,6 +95,15 @@ namespace bc
 		public void StartRename()
 		{
 			mNameLabel.PerformClick();
+		}
+
+		/// <summary>
+		/// Each broadcast of the itinerary's pick tells the controller whether the stop is still picked.
+		/// </summary>
+		protected override void HandleBroadcast(object aSender, ControlListEventArgs aArgs)
+		{
+			base.HandleBroadcast(aSender, aArgs);
+			raise_SelectionChanged(this, System.EventArgs.Empty);
 		}
 
 		/// <summary>
