@@ -287,6 +287,23 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public void TheMapMenusBeginTrackStartsTheTrackAtTheRightClickAndLaterClicksFollowIt() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				bcapp::DisplayView_t vDisplay = Display(aMainForm);
+				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Tracks").Keys);
+				// The track tool has seen no move over the map yet, as after the program's start.
+				typeof(FeatureInsertTool_t).GetField("mCanInsert", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(bcapp::Module1.vbv().GetTool(ToolType_t.eTrackCreate), false);
+				MapMenu(aMainForm, 100, 100, "mBeginTrackItem");
+				Press(View(aMainForm), 200, 100);
+				Press(View(aMainForm), 300, 100);
+				Escape(View(aMainForm));
+				System.IntPtr vTrack = Library("Tracks").Keys.Single(aId => !vBefore.Contains(aId));
+				Assert.Equal(new[] { At(vDisplay, 100, 100), At(vDisplay, 200, 100), At(vDisplay, 300, 100) }, Points(vTrack));
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
+			});
+		}
+
+		[Fact]
 		public void TheMapMenusInsertPointInsertsAtTheRightClickAndTheNextClickThenGivesThePanToolBack() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				bcapp::DisplayView_t vDisplay = Display(aMainForm);

@@ -596,7 +596,9 @@ namespace bc
     }
 
     /// <summary>
-    /// Keeps the map position of the press; the release inserts there.
+    /// Keeps the map position of the press; the release inserts there. Before drawing starts,
+    /// whether the feature can take points there is worked out at the press, as a move does (a
+    /// click handed on from the map's menu comes with no move).
     /// </summary>
     private unsafe void PerformInsertMouseDownLogic(Panel aControl, MouseEventArgs aArgs)
     {
@@ -605,6 +607,11 @@ namespace bc
       Position_t* vPosition = (Position_t*)Module1.@new(8);
       Module1.ScreenToPosition(mTargets[aControl].NearestSearch, aArgs.X, aArgs.Y, vPosition);
       mStartPosition.Reset((App.Core.AnchorHandle*)vPosition);
+      if(!mStarted)
+      {
+        Polyline_t vInsertLine = default(Polyline_t);
+        mCanInsert = mFeatureInsert.CanInsert(vPosition, &vInsertLine, mTargets[aControl]);
+      }
     }
 
     /// <summary>
