@@ -396,6 +396,30 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public void AdvancedViewTurnedOnAndTheWindowsInvertShowTheStopsListsColumns() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				bcapp::gdb.RouteId_t* vId = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Turned", new long[] { 0L, 1L << 20 });
+				bool vAdvanced = bcapp::Module1.GetUserSettings().RoutesAdvancedView;
+				try {
+					bcapp::Module1.GetUserSettings().RoutesAdvancedView = false;
+					Form vDialog = OpenProperties(vList, "Turned");
+					RouteStopsListCtrl_t vStops = (RouteStopsListCtrl_t)vDialog.Controls.Find("mRouteStopsList", true).Single();
+					// As the window's Advanced View box does; both size the columns while the list is being updated.
+					bcapp::Module1.GetUserSettings().RoutesAdvancedView = true;
+					((Button)vDialog.Controls.Find("mInvertButton", true).Single()).PerformClick();
+					// Distance, Total Distance, Heading and Position are shown.
+					Assert.All(new[] { 2, 4, 6, 7 }, aColumn => Assert.True(vStops.Columns[aColumn].Width > 0));
+				}
+				finally {
+					bcapp::Module1.GetUserSettings().RoutesAdvancedView = vAdvanced;
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vId);
+				}
+			});
+		}
+
+		[Fact]
 		public void ATracksColourIsChosenFromTheNamedColoursKeptAndShownOnReopening() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				FolderDataList_t vList = LibraryList(aMainForm);

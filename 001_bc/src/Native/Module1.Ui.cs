@@ -63,19 +63,30 @@ internal partial class Module1
 		}
 	}
 
-	/// <summary>Fits the column to its contents; GrowOnly never makes it narrower. An empty virtual list keeps its widths (Mono measures its rows by enumerating them, which it refuses).</summary>
+	/// <summary>
+	/// Fits the column to its header and its rows' texts; GrowOnly never makes it narrower. The
+	/// texts are measured here: lists are fitted while they are refilled, and between BeginUpdate
+	/// and EndUpdate Mono's AutoResize only marks the column (its Width reads -1 or -2). An empty
+	/// virtual list keeps its widths.
+	/// </summary>
 	internal static void AutoSizeColumn(ColumnHeader aColumn, AutoSizeMode aMode)
 	{
-		if (aColumn.ListView == null || aColumn.ListView.VirtualMode && aColumn.ListView.VirtualListSize == 0)
+		ListView vList = aColumn.ListView;
+		if (vList == null || vList.VirtualMode && vList.VirtualListSize == 0)
 		{
 			return;
 		}
-		int vOld = aColumn.Width;
-		aColumn.AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
-		int vContent = aColumn.Width;
-		aColumn.AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);
-		int vWidth = Math.Max(vContent, aColumn.Width);
-		aColumn.Width = aMode == AutoSizeMode.GrowOnly ? Math.Max(vOld, vWidth) : vWidth;
+		int vWidth = TextRenderer.MeasureText(aColumn.Text, vList.Font).Width;
+		for (int vRow = 0; vRow < vList.Items.Count; vRow++)
+		{
+			ListViewItem vItem = vList.Items[vRow];
+			if (aColumn.Index < vItem.SubItems.Count)
+			{
+				vWidth = Math.Max(vWidth, TextRenderer.MeasureText(vItem.SubItems[aColumn.Index].Text, vItem.Font).Width);
+			}
+		}
+		vWidth += 8;
+		aColumn.Width = aMode == AutoSizeMode.GrowOnly ? Math.Max(aColumn.Width, vWidth) : vWidth;
 	}
 
 	/// <summary>Widens the drop-down list to its widest item (never below the box itself).</summary>
