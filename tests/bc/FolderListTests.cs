@@ -57,6 +57,32 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>The click that follows on a box opened by a click on the row lands in it: its text is still selected after it.</summary>
+		[Fact]
+		public void AClickThatFollowsOnTheRowsRenameBoxLeavesItsTextSelected() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderList_t vFolders = (FolderList_t)aMainForm.Controls.Find("mFolderList", true).Single();
+				DisplayGroup_t vList = ((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild("New List");
+				try {
+					int vRow = vFolders.Items.Cast<ListViewItem>().Single(aItem => aItem.Tag == vList).Index;
+					bcapp::Module1.GetSelection().SelectDisplayGroup(vList.Id);
+					aMainForm.Controls.Find("mFolderDataList", true).Single().Focus();
+					vFolders.Focus();
+					LibraryDataTests.ClickRow(vFolders, vRow, MouseButtons.Left);
+					LibraryDataTests.ClickRow(vFolders, vRow, MouseButtons.Left);
+					TextBox vBox = vFolders.Controls.OfType<TextBox>().Single();
+					foreach (string vEvent in new[] { "OnMouseDown", "OnMouseUp" }) {
+						typeof(Control).GetMethod(vEvent, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vBox, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 12, vBox.Height / 2, 0) });
+					}
+					Assert.Equal("New List", vBox.SelectedText);
+				}
+				finally {
+					vFolders.CancelPendingEdits();
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+				}
+			});
+		}
+
 		[Fact]
 		public void TheLibrarysListsAndTheirItemsAreWrittenToTheDataFolderWhenTheyChange() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {

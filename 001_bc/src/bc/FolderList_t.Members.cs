@@ -148,6 +148,24 @@ namespace bc
 			mIsEditing = true;
 			mEditTextBox.Focus();
 			mEditTextBox.SelectAll();
+			mSelectAfterClick = mPendingEditItem != null;
+		}
+
+		/// <summary>Set while a box opened by a click on the row waits for the click that may follow.</summary>
+		private bool mSelectAfterClick;
+
+		/// <summary>
+		/// A box opened by a click on the selected row opens under the pointer, where the click that
+		/// follows (a second click on the row) lands and, under Mono, puts the caret: the text is
+		/// selected again once that click is over, while nothing has been typed.
+		/// </summary>
+		private void HandleEditTextBoxMouseUp(object sender, MouseEventArgs e)
+		{
+			if (mSelectAfterClick && mSelectedItem != null && mEditTextBox.Text == mSelectedItem.Text)
+			{
+				mEditTextBox.SelectAll();
+			}
+			mSelectAfterClick = false;
 		}
 
 		/// <summary>

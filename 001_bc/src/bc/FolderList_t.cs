@@ -69,6 +69,7 @@ namespace bc
             mImportController = aImportController;
             mEditTextBox = new TextBox();
             mEditTextBox.BorderStyle = BorderStyle.FixedSingle;
+            mEditTextBox.MouseUp += new MouseEventHandler(HandleEditTextBoxMouseUp);
             Register();
             Fill();
         }
