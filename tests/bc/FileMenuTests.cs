@@ -22,6 +22,12 @@ namespace Tests.bc {
 			+ "<wpt lat=\"47.6062\" lon=\"-122.3321\"><name>Trailhead</name></wpt><wpt lat=\"47.6205\" lon=\"-122.3493\"><name>Summit</name></wpt>"
 			+ "<trk><name>Morning Hike</name><trkseg><trkpt lat=\"47.6062\" lon=\"-122.3321\"/><trkpt lat=\"47.6205\" lon=\"-122.3493\"/></trkseg></trk></gpx>";
 
+		/// <summary>Mono's file dialogs start in the folder the last one was in (kept in ~/.mono), else in the desktop folder; where
+		/// that is missing (a folder since deleted, a home without a desktop folder), Open and Save only say so. Here they start in the temp folder.</summary>
+		static FileMenuTests() {
+			typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue").Invoke(null, new object[] { "FileDialog", "LastFolder", Path.GetTempPath() });
+		}
+
 		public FileMenuTests() {
 			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 		}

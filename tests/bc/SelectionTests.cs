@@ -3,11 +3,6 @@ using System;
 using System.Collections.Generic;
 using Xunit;
 
-// The program's singletons and its windows have one thread: no test runs beside another. Run beside
-// the window tests, this test's group and selection events reached the open main window's handlers on
-// its own thread, and Windows Forms and GDI+ drew from two threads at once (double frees in libgdiplus).
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Tests.bc {
 	public class SelectionTests {
 		[Fact]
