@@ -198,6 +198,24 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("MapDisplayOptions", null, new object[] { aQuality, aLabelQuantity, aIconSize, aRouteWidth, aTrackWidth, aFont, aElevationExaggeration });
 	}
 
+	/// <summary>
+	/// The map display options last handed to SetMapDisplayOptions; false while none were. The font
+	/// comes as a handle of its own (a copy of the map's, zero for none), which the caller owns.
+	/// </summary>
+	internal static bool GetMapDisplayOptions(out int aQuality, out int aLabelQuantity, out int aIconSize, out int aRouteWidth, out int aTrackWidth, out IntPtr aFont, out double aElevationExaggeration)
+	{
+		object[] vKept = EngineStandIn_t.Answer<object[]>("MapDisplayOptions", null) ?? new object[] { 0, 0, 0, 0, 0, IntPtr.Zero, 0.0 };
+		aQuality = (int)vKept[0];
+		aLabelQuantity = (int)vKept[1];
+		aIconSize = (int)vKept[2];
+		aRouteWidth = (int)vKept[3];
+		aTrackWidth = (int)vKept[4];
+		System.Drawing.Font vFont;
+		aFont = sFonts.TryGetValue((IntPtr)vKept[5], out vFont) ? ToHfont(vFont) : IntPtr.Zero;
+		aElevationExaggeration = (double)vKept[6];
+		return EngineStandIn_t.Answer<object[]>("MapDisplayOptions", null) != null;
+	}
+
 	internal static void ZoomScaleToBox(map.ScaleIntf_t* aScale, int aLeft, int aTop, int aRight, int aBottom)
 	{
 		ViewOf(aScale).ZoomToBox(System.Drawing.Rectangle.FromLTRB(aLeft, aTop, aRight, aBottom));

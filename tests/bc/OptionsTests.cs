@@ -126,6 +126,28 @@ namespace Tests.bc {
 			}
 		}
 
+		/// <summary>Display options kept with OK (sliders, 3D exaggeration, font) are those the panel opens on next time.</summary>
+		[Fact]
+		public void DisplayOptionsKeptWithOkAreShownAgain() {
+			object[] vKept = bcapp::EngineStandIn_t.Answer<object[]>("MapDisplayOptions", null);
+			System.Reflection.FieldInfo vFont = typeof(DisplayOptionPanel_t).GetField("mHfont", BindingFlags.Instance | BindingFlags.NonPublic);
+			try {
+				using (DisplayOptionPanel_t vPanel = new DisplayOptionPanel_t()) {
+					((TrackBar)vPanel.Controls.Find("mQuality", true)[0]).Value = 7;
+					((TrackBar)vPanel.Controls.Find("mTrackWidth", true)[0]).Value = 4;
+					((NumericTextBox_t)vPanel.Controls.Find("m3DMeshElevationExaggeration", true)[0]).Value = 250;
+					vFont.SetValue(vPanel, bcapp::Module1.ToHfont(new System.Drawing.Font("DejaVu Serif", 11f)));
+					vPanel.UpdateAppOptions(bcapp::Module1.GetUserSettings().ApplicationOptions, new CancelEventArgs());
+				}
+				using (DisplayOptionPanel_t vPanel = new DisplayOptionPanel_t()) {
+					Assert.Equal(new object[] { 7, 4, 250m, "DejaVu Serif" }, new object[] { ((TrackBar)vPanel.Controls.Find("mQuality", true)[0]).Value, ((TrackBar)vPanel.Controls.Find("mTrackWidth", true)[0]).Value, ((NumericTextBox_t)vPanel.Controls.Find("m3DMeshElevationExaggeration", true)[0]).Value, bcapp::Module1.FromHfont((System.IntPtr)vFont.GetValue(vPanel)).Name });
+				}
+			}
+			finally {
+				bcapp::EngineStandIn_t.Keep("MapDisplayOptions", null, vKept);
+			}
+		}
+
 		[Fact]
 		public void AnAvoidanceKeptWithOkIsShownAgainAndOneLeftWithCancelIsNot() {
 			using (ActivityProfilesOptionsPanel_t vPanel = new ActivityProfilesOptionsPanel_t(bcapp::NativeInterop.Singleton_t<UnitsEvents_t>.Instance)) {
