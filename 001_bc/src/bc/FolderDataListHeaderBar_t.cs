@@ -126,6 +126,7 @@ namespace bc
 			this.mStripMenuItem.Text = "toolStripMenuItem1";
 			this.mStripMenuItem.TextAlign = ContentAlignment.TopCenter;
 			this.mStripMenuItem.TextDirection = ToolStripTextDirection.Horizontal;
+			this.mStripMenuItem.ToolTipText = resources.GetString("mStripMenuItem.ToolTipText");
 			this.mStripMenuItem.DropDownOpening += new EventHandler(this.HandleMenuDropDownOpening);
 			this.mSortByToolStripMenuItem.Image = (Image) resources.GetObject("mSortByToolStripMenuItem.Image");
 			this.mSortByToolStripMenuItem.Name = "mSortByToolStripMenuItem";
