@@ -102,6 +102,11 @@ internal unsafe partial class Module1
 			{
 				System.Runtime.InteropServices.Marshal.Copy(vKept, 0, (IntPtr)vEntry, 732);
 			}
+			else
+			{
+				// A unit's settings start with every option off and the most track points allowed.
+				*(int*)(vEntry + 636 + 80) = 10000;
+			}
 			*(uint*)(vEntry + 188) = vDevices[vIndex].UnitId();
 			EngineStandIn_t.Keep("DeviceRegistryName", (IntPtr)vEntry, vDevices[vIndex].Name);
 		}
@@ -201,7 +206,8 @@ internal unsafe partial class Module1
 		{
 			if (aSending)
 			{
-				WriteGpxDatabase(vFile, vDevice.GdbDatabase(), SentTrackPoints(vDevice));
+				bool vStrip = SettingOn(vDevice, 284);
+				WriteGpxDatabase(vFile, vDevice.GdbDatabase(), SentTrackPoints(vDevice), vStrip, vStrip && SettingOn(vDevice, 372));
 				vFinished = vDevice.FinishedSending;
 			}
 			else
@@ -221,8 +227,14 @@ internal unsafe partial class Module1
 	/// <summary>The most points a track sent to the unit keeps: with Simplify Tracks on in the settings kept for its unit (slot 548), their maximum track points (slot 636); else no limit (0).</summary>
 	private static int SentTrackPoints(DataDevice_t aDevice)
 	{
+		return SettingOn(aDevice, 548) ? BitConverter.ToInt32(EngineStandIn_t.Answer<byte[]>("DeviceRegistry", aDevice.UnitId()), 636 + 80) : 0;
+	}
+
+	/// <summary>Whether the on/off setting in the slot (284 Strip Shaping Points, 372 Also Send the Original Route, 548 Simplify Tracks) is on in the settings kept for the unit.</summary>
+	private static bool SettingOn(DataDevice_t aDevice, int aSlot)
+	{
 		byte[] vSettings = aDevice.HasUnitId ? EngineStandIn_t.Answer<byte[]>("DeviceRegistry", aDevice.UnitId()) : null;
-		return vSettings == null || vSettings[548 + 80] == 0 ? 0 : BitConverter.ToInt32(vSettings, 636 + 80);
+		return vSettings != null && vSettings[aSlot + 80] != 0;
 	}
 
 	private static void GiveDatabase(DataDevice_t aDevice, gdb.Database_t* aData)

@@ -1304,15 +1304,27 @@ internal unsafe partial class Module1
 		vStops.InsertRange(vAt, vMoved);
 	}
 
+	/// <summary>The route's points at the indices (its stops, one a point) become shaping points, or stops again; the route's holders hear of the update.</summary>
 	internal static void SetRouteStopsShaping(RouteTag_t aRoute, int[] aIndices, bool aShaping)
 	{
-		List<object> vStops = RouteStopList(aRoute);
+		UserItem_t vRoute = ResolveUserItem("Routes", aRoute.Id);
 		foreach (int vIndex in aIndices)
 		{
-			if (vIndex >= 0 && vIndex < vStops.Count)
+			if (vRoute != null && vIndex >= 0 && vIndex < vRoute.Points.Count)
 			{
-				EngineStandIn_t.Keep("RouteStopShaping", vStops[vIndex], aShaping);
+				if (aShaping)
+				{
+					vRoute.ShapingPoints.Add(vRoute.Points[vIndex]);
+				}
+				else
+				{
+					vRoute.ShapingPoints.Remove(vRoute.Points[vIndex]);
+				}
 			}
+		}
+		if (vRoute != null)
+		{
+			LineChanged(vRoute);
 		}
 	}
 

@@ -90,8 +90,8 @@ internal unsafe partial class Module1
 		return vData;
 	}
 
-	/// <summary>Writes the data's items as GPX; a track of more than aMaxTrackPoints points (0: no limit) keeps those its shape needs most (ShapePoints, as Filter Track's Maximum Points).</summary>
-	internal static void WriteGpxDatabase(string aFile, gdb.Database_t* aData, int aMaxTrackPoints = 0)
+	/// <summary>Writes the data's items as GPX; a track of more than aMaxTrackPoints points (0: no limit) keeps those its shape needs most (ShapePoints, as Filter Track's Maximum Points); with aStripShapingPoints a route with shaping points goes without them, and with aSendOriginalRoute also whole after that.</summary>
+	internal static void WriteGpxDatabase(string aFile, gdb.Database_t* aData, int aMaxTrackPoints = 0, bool aStripShapingPoints = false, bool aSendOriginalRoute = false)
 	{
 		GpxFile vGpx = new GpxFile();
 		foreach (IntPtr vId in UserTable("Waypoints", aData).Keys)
@@ -102,7 +102,12 @@ internal unsafe partial class Module1
 		foreach (IntPtr vId in UserTable("Routes", aData).Keys)
 		{
 			UserItem_t vItem = UserItemOf((void*)vId);
-			vGpx.Routes.Add(new GpxRoute().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithWaypoints(vItem.Points.Select((aPoint, aIndex) => ToGpxPoint(vItem, aIndex))));
+			List<int> vAll = Enumerable.Range(0, vItem.Points.Count).ToList();
+			List<int> vStops = vAll.FindAll(aIndex => !vItem.ShapingPoints.Contains(vItem.Points[aIndex]));
+			foreach (List<int> vSent in !aStripShapingPoints || vStops.Count == vAll.Count ? new[] { vAll } : aSendOriginalRoute ? new[] { vStops, vAll } : new[] { vStops })
+			{
+				vGpx.Routes.Add(new GpxRoute().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithWaypoints(vSent.Select(aIndex => ToGpxPoint(vItem, aIndex))));
+			}
 		}
 		foreach (IntPtr vId in UserTable("Tracks", aData).Keys)
 		{

@@ -41,6 +41,8 @@ internal sealed class UserItem_t
 	internal List<DateTime> Times = new List<DateTime>();
 	/// <summary>A track's points (their positions) that begin a segment after the first.</summary>
 	internal HashSet<long> SegmentStarts = new HashSet<long>();
+	/// <summary>A route's points (their positions) made shaping points, which are no stops of their own.</summary>
+	internal HashSet<long> ShapingPoints = new HashSet<long>();
 	/// <summary>A route's or track's point elevations (metres, null where none) and names, one a point.</summary>
 	internal List<double?> Elevations = new List<double?>();
 	internal List<string> PointNames = new List<string>();
@@ -489,6 +491,7 @@ internal unsafe partial class Module1
 			vCopy.Points.AddRange(vSource.Points);
 			vCopy.Times.AddRange(vSource.Times);
 			vCopy.SegmentStarts.UnionWith(vSource.SegmentStarts);
+			vCopy.ShapingPoints.UnionWith(vSource.ShapingPoints);
 			vCopy.Elevations.AddRange(vSource.Elevations);
 			vCopy.PointNames.AddRange(vSource.PointNames);
 			vCopy.Symbol = vSource.Symbol;
@@ -791,7 +794,8 @@ internal unsafe partial class Module1
 
 	/// <summary>
 	/// The route's stops, one a point: named as the library's waypoint at that position, else by
-	/// the position; each with the leg that reaches it (length, course) and the distance so far.
+	/// the position; each with the leg that reaches it (length, course) and the distance so far,
+	/// and whether it was made a shaping point.
 	/// </summary>
 	internal static List<RouteStopItem_t> RouteStops(gdb.RouteId_t* aRouteId)
 	{
@@ -809,7 +813,7 @@ internal unsafe partial class Module1
 			UserItem_t vWaypoint = vWaypoints.Find(aWaypoint => aWaypoint.Position == vAt);
 			string vName = vWaypoint == null ? null : UserItemName((void*)vWaypoint.Id);
 			string vPositionText = FormatPositionWithGeoSettings(vPosition);
-			vStops.Add(new RouteStopItem_t(vIndex, vName ?? vPositionText, vPosition, vPositionText, vIndex == 0 ? string.Empty : FormatDistance(vLeg), FormatDistance(vTotal), vIndex == 0 ? string.Empty : CourseText((geo.Position_t*)&vPrevious, (geo.Position_t*)&vPoint)));
+			vStops.Add(new RouteStopItem_t(vIndex, vName ?? vPositionText, vPosition, vPositionText, vIndex == 0 ? string.Empty : FormatDistance(vLeg), FormatDistance(vTotal), vIndex == 0 ? string.Empty : CourseText((geo.Position_t*)&vPrevious, (geo.Position_t*)&vPoint), vRoute.ShapingPoints.Contains(vPoint)));
 		}
 		return vStops;
 	}

@@ -151,22 +151,29 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void ASendAppliesTheUnitsTransferSettingsSimplifyingEachTrackToItsMaximumPoints() {
+		public void ASendAppliesTheUnitsTransferSettingsSimplifyingEachTrackAndStrippingEachRoutesShapingPoints() {
 			WithUnit((aMainForm, aFolder) => {
 				DataDevice_t vUnit = (DataDevice_t)bcapp::Module1.GetDeviceManager().Devices.Single();
 				using (DeviceTransferOptionPanelController_t vSettings = new DeviceTransferOptionPanelController_t()) {
 					vSettings.Initialize(vUnit.UnitId());
 					vSettings.SimplifyTracks = true;
 					vSettings.MaximumTrackPoints = 2;
+					vSettings.StripShapingPoints = true;
+					vSettings.SendOriginalRoute = true;
 					vSettings.SaveSettings();
 				}
 				long vPosition = (45L << 32) | 7L;
 				bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Simplified climb", new List<long> { vPosition, vPosition + 1000, vPosition + 2000 });
+				// The route's middle point made a shaping point: the route goes without it, then whole.
+				bcapp::gdb.RouteId_t* vRoute = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Shaped ridge", new long[] { vPosition, vPosition + 1000, vPosition + 2000 });
+				bcapp::Module1.SetRouteStopsShaping(RouteTag_t.Route(vRoute), new[] { 1 }, true);
 				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
 				AnsweringTheDialog(() => bcapp::Module1.GetUserDataEditor().SendDisplayGroupToDevice());
 				string vFile = Path.Combine(aFolder, "UserData.gpx");
 				Assert.True(WaitFor(() => File.Exists(vFile) && File.ReadAllText(vFile).Contains("Simplified climb")));
-				Assert.Equal(2, NetTopologySuite.IO.GpxFile.Parse(File.ReadAllText(vFile), null).Tracks.Single(aTrack => aTrack.Name == "Simplified climb").Segments.Sum(aSegment => aSegment.Waypoints.Count));
+				NetTopologySuite.IO.GpxFile vSent = NetTopologySuite.IO.GpxFile.Parse(File.ReadAllText(vFile), null);
+				Assert.Equal(2, vSent.Tracks.Single(aTrack => aTrack.Name == "Simplified climb").Segments.Sum(aSegment => aSegment.Waypoints.Count));
+				Assert.Equal(new[] { 2, 3 }, vSent.Routes.Where(aRoute => aRoute.Name == "Shaped ridge").Select(aRoute => aRoute.Waypoints.Count));
 			});
 		}
 
@@ -278,6 +285,10 @@ namespace Tests.bc {
 				using (DeviceTransferOptionPanel_t vPanel = new DeviceTransferOptionPanel_t(vUnitId)) {
 					((CheckBox)vPanel.Controls.Find("mTrackRemoveIntermediatePointsCheckBox", true).Single()).Checked = true;
 					NumericTextBox_t vBox = (NumericTextBox_t)vPanel.Controls.Find("mMaxTrackPoints", true).Single();
+					// 0 is refused (1 to 10000).
+					vBox.Text = "0";
+					typeof(NumericTextBox_t).GetMethod("OnValidating", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(vBox, new object[] { new System.ComponentModel.CancelEventArgs() });
+					Assert.NotEqual(0m, vBox.Value);
 					vBox.Text = "2";
 					typeof(NumericTextBox_t).GetMethod("OnValidating", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(vBox, new object[] { new System.ComponentModel.CancelEventArgs() });
 					vPanel.UpdateAppOptions(null, new System.ComponentModel.CancelEventArgs());

@@ -172,6 +172,7 @@ namespace bc
 			mMaxTrackPoints.Anchor = AnchorStyles.Left;
 			mMaxTrackPoints.Location = new System.Drawing.Point(3, 6);
 			mMaxTrackPoints.Maximum = 10000;
+			mMaxTrackPoints.Minimum = 1;
 			mMaxTrackPoints.Name = "mMaxTrackPoints";
 			mMaxTrackPoints.Size = new System.Drawing.Size(106, 20);
 			mMaxTrackPoints.TabIndex = 0;

@@ -19,8 +19,9 @@ namespace bc {
         /// The stop at aViaIndex of the route with the leg that reaches it (none for the first);
         /// the times, elevations and trip data are left empty.
         /// </summary>
-        public RouteStopItem_t(int aViaIndex, string aText, PositionTag_t aPosition, string aPositionString, string aLegLengthString, string aTotalDistanceString, string aHeadingString) {
+        public RouteStopItem_t(int aViaIndex, string aText, PositionTag_t aPosition, string aPositionString, string aLegLengthString, string aTotalDistanceString, string aHeadingString, bool aIsShapingPoint) {
             this.mViaIndex = this.mRouteIndex = aViaIndex;
+            this.mIsShapingPoint = aIsShapingPoint;
             this.mText = aText;
             this.mPosition = aPosition;
             this.mPositionString = aPositionString;
