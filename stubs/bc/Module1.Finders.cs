@@ -255,7 +255,7 @@ internal unsafe partial class Module1
 	/// Filters the track's points (or its selected points), keeping each point's time, elevation and
 	/// name with it; the range's first and last points always stay. Distance keeps a point that lies
 	/// at least aValue metres from the last point kept, Time one at least aValue seconds after it (a
-	/// track with times only); Maximum Points keeps the aValue points that the track's shape needs
+	/// track with every point's time only); Maximum Points keeps the aValue points that the track's shape needs
 	/// most (ShapePoints), Auto the points that stray from the line between their neighbours by more
 	/// than the range's extent over 2^(aValue + 3) (level 0, Fewer, keeps the fewest). The original
 	/// is kept as a copy first when asked.
@@ -265,7 +265,7 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("TrackFilter", (IntPtr)aTrack, new object[] { aType, aValue, aSelectedOnly, aSaveOriginal });
 		UserItem_t vTrack = UserItemOfBlock("Tracks", aTrack);
 		bc.TrackFilterDialog_t.FilterType_t vType = (bc.TrackFilterDialog_t.FilterType_t)aType;
-		if (vTrack == null || vTrack.Points.Count < 3 || (vType == bc.TrackFilterDialog_t.FilterType_t.eTime && vTrack.Times.Count != vTrack.Points.Count))
+		if (vTrack == null || vTrack.Points.Count < 3 || (vType == bc.TrackFilterDialog_t.FilterType_t.eTime && (vTrack.Times.Count != vTrack.Points.Count || vTrack.Times.Contains(default(DateTime)))))
 		{
 			return;
 		}

@@ -106,7 +106,7 @@ internal unsafe partial class Module1
 			for (int vIndex = 0; vTrack != null && vIndex + 1 < Math.Min(vTrack.Times.Count, vTrack.Points.Count) && !vPhoto.Placed; vIndex++)
 			{
 				DateTime vFrom = vTrack.Times[vIndex], vTo = vTrack.Times[vIndex + 1];
-				if (vFrom <= vTime && vTime <= vTo)
+				if (vFrom.Ticks != 0 && vFrom <= vTime && vTime <= vTo)
 				{
 					double vShare = vTo > vFrom ? (vTime - vFrom).TotalSeconds / (vTo - vFrom).TotalSeconds : 0.0;
 					long vA = vTrack.Points[vIndex], vB = vTrack.Points[vIndex + 1];

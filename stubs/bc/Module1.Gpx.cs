@@ -39,11 +39,11 @@ internal unsafe partial class Module1
 		return new GpxWaypoint(new GpxLongitude((int)(aPosition >> 32) * cDegreesPerSemicircle), new GpxLatitude((int)aPosition * cDegreesPerSemicircle));
 	}
 
-	/// <summary>A route's or track's point with its time, elevation and name where the item keeps them for every point.</summary>
+	/// <summary>A route's or track's point with its time (where known), elevation and name where the item keeps them for every point.</summary>
 	private static GpxWaypoint ToGpxPoint(UserItem_t aItem, int aIndex)
 	{
 		GpxWaypoint vPoint = ToGpxPoint(aItem.Points[aIndex]);
-		vPoint = aItem.Times.Count == aItem.Points.Count ? vPoint.WithTimestampUtc(aItem.Times[aIndex]) : vPoint;
+		vPoint = aItem.Times.Count == aItem.Points.Count && aItem.Times[aIndex].Ticks != 0 ? vPoint.WithTimestampUtc(aItem.Times[aIndex]) : vPoint;
 		vPoint = aItem.Elevations.Count == aItem.Points.Count ? vPoint.WithElevationInMeters(aItem.Elevations[aIndex]) : vPoint;
 		return aItem.PointNames.Count == aItem.Points.Count ? vPoint.WithName(aItem.PointNames[aIndex]) : vPoint;
 	}
@@ -52,9 +52,9 @@ internal unsafe partial class Module1
 	{
 		UserItem_t vItem = NewUserItem(aTable, aName);
 		vItem.Points.AddRange(aPoints.Select(ToPosition));
-		if (aPoints.All(aPoint => aPoint.TimestampUtc.HasValue))
+		if (aPoints.Any(aPoint => aPoint.TimestampUtc.HasValue))
 		{
-			vItem.Times.AddRange(aPoints.Select(aPoint => aPoint.TimestampUtc.Value));
+			vItem.Times.AddRange(aPoints.Select(aPoint => aPoint.TimestampUtc ?? default(DateTime)));
 		}
 		vItem.Elevations.AddRange(aPoints.Select(aPoint => aPoint.ElevationInMeters));
 		vItem.PointNames.AddRange(aPoints.Select(aPoint => aPoint.Name));

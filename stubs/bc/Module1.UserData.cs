@@ -37,7 +37,7 @@ internal sealed class UserItem_t
 	/// <summary>A waypoint's depth and proximity (metres) and temperature (°C), NaN where unknown.</summary>
 	internal double Depth = double.NaN, Proximity = double.NaN, Temperature = double.NaN;
 	internal List<long> Points = new List<long>();
-	/// <summary>A track's point times (UTC) where known, one a point.</summary>
+	/// <summary>A track's point times (UTC; default, ticks 0, where unknown), one a point; none where no point has one.</summary>
 	internal List<DateTime> Times = new List<DateTime>();
 	/// <summary>A track's points (their positions) that begin a segment after the first.</summary>
 	internal HashSet<long> SegmentStarts = new HashSet<long>();
@@ -64,18 +64,18 @@ internal sealed class UserItem_t
 
 	/// <summary>
 	/// Every edit of a line's points: they become the points listed (each an item, this one too,
-	/// and a point's index), in that order, and the lists kept one a point follow them: the times
-	/// where every item listed keeps one for each of its points (else none), each elevation and
-	/// name where its item keeps them (else null; none kept where no point has one).
+	/// and a point's index), in that order, and the lists kept one a point follow them: each time,
+	/// elevation and name where its item keeps them (else unknown: a default time, null; none kept
+	/// where no point has one).
 	/// </summary>
 	internal void TakePoints(List<(UserItem_t Item, int Index)> aPoints)
 	{
 		List<long> vPoints = aPoints.ConvertAll(aPoint => aPoint.Item.Points[aPoint.Index]);
-		List<DateTime> vTimes = aPoints.TrueForAll(aPoint => aPoint.Item.Times.Count == aPoint.Item.Points.Count) ? aPoints.ConvertAll(aPoint => aPoint.Item.Times[aPoint.Index]) : new List<DateTime>();
+		List<DateTime> vTimes = aPoints.ConvertAll(aPoint => aPoint.Item.Times.Count == aPoint.Item.Points.Count ? aPoint.Item.Times[aPoint.Index] : default(DateTime));
 		List<double?> vElevations = aPoints.ConvertAll(aPoint => aPoint.Item.Elevations.Count == aPoint.Item.Points.Count ? aPoint.Item.Elevations[aPoint.Index] : null);
 		List<string> vNames = aPoints.ConvertAll(aPoint => aPoint.Item.PointNames.Count == aPoint.Item.Points.Count ? aPoint.Item.PointNames[aPoint.Index] : null);
 		Points = vPoints;
-		Times = vTimes;
+		Times = vTimes.Any(aTime => aTime.Ticks != 0) ? vTimes : new List<DateTime>();
 		Elevations = vElevations.Any(aElevation => aElevation != null) ? vElevations : new List<double?>();
 		PointNames = vNames.Any(aName => aName != null) ? vNames : new List<string>();
 	}
@@ -706,7 +706,8 @@ internal unsafe partial class Module1
 			double vLength = PathLength(vItem.Points);
 			aTag.Length = vLength;
 			aTag.Area = PathArea(vItem.Points);
-			aTag.ElapsedTime = vItem.Times.Count > 1 ? vItem.Times[vItem.Times.Count - 1] - vItem.Times[0] : TimeSpan.Zero;
+			List<DateTime> vTimes = vItem.Times.FindAll(aTime => aTime.Ticks != 0);
+			aTag.ElapsedTime = vTimes.Count > 1 ? vTimes[vTimes.Count - 1] - vTimes[0] : TimeSpan.Zero;
 			aTag.AvgSpeed = aTag.ElapsedTime.TotalSeconds > 0 ? vLength / aTag.ElapsedTime.TotalSeconds : 0.0;
 			BoundPoints(vItem.Points, aTag.BoundingBox);
 		}

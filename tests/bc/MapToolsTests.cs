@@ -214,6 +214,24 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public void InsertIntoATimedTrackKeepsEachPointsTimeInItsGpx() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				System.IntPtr vTrack = DrawLine(aMainForm, "mTrackToolMenuItem", "Tracks", 100, new HashSet<System.IntPtr>(Library("Tracks").Keys));
+				System.DateTime vTime = new System.DateTime(2026, 6, 1, 8, 0, 0, System.DateTimeKind.Utc);
+				bcapp::Module1.UserItemOf((void*)vTrack).Times.AddRange(Enumerable.Range(0, 4).Select(aIndex => vTime.AddMinutes(aIndex)));
+				Click(aMainForm, "mInsertToolMenuItem");
+				Press(View(aMainForm), 250, 101);
+				Escape(View(aMainForm));
+				string vFile = System.IO.Path.GetTempFileName();
+				bcapp::Module1.WriteGpxDatabase(vFile, bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()));
+				GpxTrack vWritten = bcapp::Module1.ReadGpxFile(vFile).Tracks.Single(aTrack => aTrack.Name == bcapp::Module1.UserItemName((void*)vTrack));
+				Assert.Equal(new System.DateTime?[] { vTime, vTime.AddMinutes(1), null, vTime.AddMinutes(2), vTime.AddMinutes(3) }, vWritten.Segments.Single().Waypoints.Select(aPoint => aPoint.TimestampUtc));
+				System.IO.File.Delete(vFile);
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
+			});
+		}
+
+		[Fact]
 		public void InsertEraseAndDivideEditTheActiveRoute() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				MapView2d_t vView = View(aMainForm);
