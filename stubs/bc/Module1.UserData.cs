@@ -791,8 +791,9 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>
-	/// The route's stops, one a point: named as the library's waypoint at that position, else by
-	/// the position; each with the leg that reaches it (length, course) and the distance so far.
+	/// The route's stops, one a point: named by the point's own name where it has one, else as the
+	/// library's waypoint at that position, else by the position; each with the leg that reaches it
+	/// (length, course) and the distance so far.
 	/// </summary>
 	internal static List<RouteStopItem_t> RouteStops(gdb.RouteId_t* aRouteId)
 	{
@@ -808,7 +809,7 @@ internal unsafe partial class Module1
 			PositionTag_t vPosition = new PositionTag_t((geo.Position_t*)&vPoint);
 			long vAt = vPoint;
 			UserItem_t vWaypoint = vWaypoints.Find(aWaypoint => aWaypoint.Position == vAt);
-			string vName = vWaypoint == null ? null : UserItemName((void*)vWaypoint.Id);
+			string vName = vRoute.PointNames.Count == vRoute.Points.Count && !string.IsNullOrEmpty(vRoute.PointNames[vIndex]) ? vRoute.PointNames[vIndex] : vWaypoint == null ? null : UserItemName((void*)vWaypoint.Id);
 			string vPositionText = FormatPositionWithGeoSettings(vPosition);
 			vStops.Add(new RouteStopItem_t(vIndex, vName ?? vPositionText, vPosition, vPositionText, vIndex == 0 ? string.Empty : FormatDistance(vLeg), FormatDistance(vTotal), vIndex == 0 ? string.Empty : CourseText((geo.Position_t*)&vPrevious, (geo.Position_t*)&vPoint)));
 		}

@@ -368,17 +368,18 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void ARoutesStopsListShowsEachPointNamedAsTheWaypointThereWithItsLeg() {
+		public void ARoutesStopsListShowsEachPointByItsOwnNameElseAsTheWaypointThereWithItsLeg() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				FolderDataList_t vList = LibraryList(aMainForm);
 				long vStart = 0L, vNorth = 1L << 20;
 				bcapp::gdb.WaypointId_t* vWaypoint = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Camp", (bcapp::geo.Position_t*)&vNorth);
 				bcapp::gdb.RouteId_t* vId = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Stops", new long[] { vStart, vNorth });
+				bcapp::Module1.UserItemOf(vId).PointNames.AddRange(new[] { "H1", null });
 				try {
 					Form vDialog = OpenProperties(vList, "Stops");
 					RouteStopsListCtrl_t vStops = (RouteStopsListCtrl_t)vDialog.Controls.Find("mRouteStopsList", true).Single();
 					Assert.Equal(2, vStops.VirtualListSize);
-					Assert.Equal(new[] { "N00 00.000 E000 00.000", "Camp" }, new[] { vStops.Items[0].SubItems[1].Text, vStops.Items[1].SubItems[1].Text });
+					Assert.Equal(new[] { "H1", "Camp" }, new[] { vStops.Items[0].SubItems[1].Text, vStops.Items[1].SubItems[1].Text });
 					Assert.Equal(string.Empty, vStops.Items[0].SubItems[2].Text);
 					Assert.Equal(bcapp::Module1.FormatDistance(bcapp::Module1.PositionDistance((bcapp::geo.Position_t*)&vStart, (bcapp::geo.Position_t*)&vNorth)), vStops.Items[1].SubItems[2].Text);
 					Assert.Equal("0\u00b0", vStops.Items[1].SubItems[6].Text);
