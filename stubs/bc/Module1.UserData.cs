@@ -730,18 +730,19 @@ internal unsafe partial class Module1
 	internal static gdb.TrackId_t* FindTrackId(gdb.Database_t* aDatabase, string aKey) { return (gdb.TrackId_t*)FindItemId(aDatabase, "Tracks", aKey); }
 
 	// ---- A track's points as the track points list reads them: a point is a block with its
-	// position at 0 and its time (UTC ticks, 0 when unknown) at 8, refreshed from the track's item.
+	// position at 0 and its time (UTC ticks, 0 when unknown) at 8, refreshed from the track's item
+	// in the store that holds it (the selected group's, a unit's too, or the library's).
 
 	/// <summary>Whether the track's points have times (the time, leg time and leg speed columns).</summary>
 	internal static bool ywd(gdb.Track_t* aTrackData)
 	{
-		UserItem_t vTrack = UserItemOfBlock("Tracks", aTrackData);
+		UserItem_t vTrack = LineOf("Tracks", aTrackData);
 		return vTrack != null && vTrack.Points.Count > 0 && vTrack.Times.Count == vTrack.Points.Count;
 	}
 
 	internal static gdb.Trackpoint_t* GetTrackpoint(gdb.Track_t* aTrack, uint aIndex)
 	{
-		UserItem_t vTrack = UserItemOfBlock("Tracks", aTrack);
+		UserItem_t vTrack = LineOf("Tracks", aTrack);
 		if (vTrack == null || aIndex >= vTrack.Points.Count)
 		{
 			return null;

@@ -45,7 +45,7 @@ namespace Tests.bc {
 		}
 
 		/// <summary>The cell the data list shows for the named item in the column of that title.</summary>
-		private static string Cell(FolderDataList_t aList, string aName, string aColumn) {
+		internal static string Cell(FolderDataList_t aList, string aName, string aColumn) {
 			ColumnHeader vColumn = aList.Columns.Cast<ColumnHeader>().Single(aHeader => aHeader.Text == aColumn);
 			return Enumerable.Range(0, aList.DataCache.Count).Select(aIndex => aList.DataCache.CurrentCache.Keys[aIndex]).Single(aKey => aKey.Key == aName).ColumnText((DataColumnType_t)vColumn.Tag);
 		}

@@ -189,6 +189,21 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public void AUnitsTrackShowsItsFirstPointsTimeAsItsStartTime() {
+			const string cUnitFile = "<?xml version=\"1.0\"?><gpx version=\"1.1\" creator=\"unit\" xmlns=\"http://www.topografix.com/GPX/1/1\"><trk><name>Unit walk</name><trkseg>"
+				+ "<trkpt lat=\"45.5\" lon=\"-122.6\"><time>2026-06-01T08:00:00Z</time></trkpt><trkpt lat=\"45.6\" lon=\"-122.5\"><time>2026-06-01T08:10:00Z</time></trkpt></trkseg></trk></gpx>";
+			WithUnit((aMainForm, aFolder) => {
+				FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				bcapp::Module1.GetSelection().SelectDisplayGroup(((DataDevice_t)bcapp::Module1.GetDeviceManager().Devices.Single()).Parent.Id);
+				vList.DataCache.CurrentFilter = DataFilterType_t.eTrack;
+				Assert.True(WaitFor(() => vList.DataCache.CurrentCache.Keys.Any(aKey => aKey.Key == "Unit walk")));
+				Assert.Equal(new DateTime(2026, 6, 1, 8, 0, 0, DateTimeKind.Utc).ToLocalTime().ToString(System.Globalization.CultureInfo.CurrentCulture), DataListTests.Cell(vList, "Unit walk", "Start Time"));
+				vList.DataCache.CurrentFilter = DataFilterType_t.eAll;
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+			}, cUnitFile);
+		}
+
+		[Fact]
 		public void DeviceInformationDescribesTheUnitAndItsRequestsNameItsUnitId() {
 			WithUnit((aMainForm, aFolder) => {
 				DataDevice_t vUnit = (DataDevice_t)bcapp::Module1.GetDeviceManager().Devices.Single();
