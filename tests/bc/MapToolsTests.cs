@@ -315,6 +315,8 @@ namespace Tests.bc {
 				Press(View(aMainForm), 200, 100);
 				Press(View(aMainForm), 300, 100);
 				Escape(View(aMainForm));
+				// The pan tool again: choosing the track tool that is still active would give the pan tool back.
+				Click(aMainForm, "mPanToolMenuItem");
 				System.IntPtr vTrack = Library("Tracks").Keys.Single(aId => !vBefore.Contains(aId));
 				Assert.Equal(new[] { At(vDisplay, 100, 100), At(vDisplay, 200, 100), At(vDisplay, 300, 100) }, Points(vTrack));
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
