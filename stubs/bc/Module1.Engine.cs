@@ -3146,14 +3146,24 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ssz", (IntPtr)aDownloads, new object[] { aArg2 });
 	}
 
-	/// <summary>The animator runs (its state bits at 1); its listeners hear it.</summary>
+	/// <summary>
+	/// The animator runs (its state bits at 1) from where it holds, from the start once it has
+	/// reached the end, and its timer moves it on; its listeners hear it, its speed and where it is.
+	/// </summary>
 	internal static unsafe void StartAnimation(adv.AdventureModeAnimator_t* aAnimator)
 	{
+		if (EngineStandIn_t.Answer<double>("PlaybackDistance", (IntPtr)aAnimator) >= GetAnimatorTotalDistance((bc.AdventureModeAnimator_t*)aAnimator))
+		{
+			EngineStandIn_t.Keep("PlaybackDistance", (IntPtr)aAnimator, 0.0);
+		}
 		aAnimator->state = bc.AnimatorStateBits_t.Running;
+		GetTimerFromHandle((ns*)((byte*)aAnimator + 220)).Start();
 		foreach (bc.AdventureModeAnimatorEvents_t vListener in AnimatorListeners(aAnimator))
 		{
 			vListener.OnAdventureModeAnimatorStarted();
+			vListener.OnAdventureModeAnimatorSpeedMultiplierChanged(PlaybackSpeed((bc.AdventureModeAnimator_t*)aAnimator));
 		}
+		TellAnimatorPosition((bc.AdventureModeAnimator_t*)aAnimator);
 	}
 
 	private static unsafe System.Collections.Generic.List<bc.AdventureModeAnimatorEvents_t> AnimatorListeners(adv.AdventureModeAnimator_t* aAnimator)
@@ -3181,10 +3191,11 @@ internal partial class Module1
 		EngineStandIn_t.Keep("stf", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
 	}
 
-	/// <summary>The animator stops; its listeners hear it.</summary>
+	/// <summary>The animator stops where it is; its listeners hear it.</summary>
 	internal static unsafe void StopAnimation(adv.AdventureModeAnimator_t* aAnimator)
 	{
 		aAnimator->state = 0;
+		GetTimerFromHandle((ns*)((byte*)aAnimator + 220)).Stop();
 		foreach (bc.AdventureModeAnimatorEvents_t vListener in AnimatorListeners(aAnimator))
 		{
 			vListener.OnAdventureModeAnimatorStopped();
@@ -3984,10 +3995,15 @@ internal partial class Module1
 		EngineStandIn_t.Keep("xpa", (IntPtr)aArg1, null);
 	}
 
-	/// <summary>Pauses the playback.</summary>
+	/// <summary>Pauses the playback where it is; its listeners hear it.</summary>
 	internal static unsafe void xpj(bc.AdventureModeAnimator_t* aAnimator)
 	{
-		StopAnimation((adv.AdventureModeAnimator_t*)aAnimator);
+		aAnimator->State = bc.PlayerState_t.eStopped;
+		GetTimerFromHandle((ns*)((byte*)aAnimator + 220)).Stop();
+		foreach (bc.AdventureModeAnimatorEvents_t vListener in AnimatorListeners((adv.AdventureModeAnimator_t*)aAnimator))
+		{
+			vListener.OnAdventureModeAnimatorPaused();
+		}
 	}
 
 	/// <summary>Plays (or resumes) the playback.</summary>
@@ -4022,10 +4038,19 @@ internal partial class Module1
 		EngineStandIn_t.Keep("PauseForMedia", (IntPtr)aAnimator, aPauseForMedia);
 	}
 
-	/// <summary>Playback twice as fast.</summary>
+	/// <summary>Playback twice as fast; its listeners hear the new speed.</summary>
 	internal static unsafe void xqa(bc.AdventureModeAnimator_t* aAnimator)
 	{
-		EngineStandIn_t.Keep("PlaybackSpeed", (IntPtr)aAnimator, PlaybackSpeed(aAnimator) * 2.0);
+		SetPlaybackSpeed(aAnimator, PlaybackSpeed(aAnimator) * 2.0);
+	}
+
+	private static unsafe void SetPlaybackSpeed(bc.AdventureModeAnimator_t* aAnimator, double aSpeed)
+	{
+		EngineStandIn_t.Keep("PlaybackSpeed", (IntPtr)aAnimator, aSpeed);
+		foreach (bc.AdventureModeAnimatorEvents_t vListener in AnimatorListeners((adv.AdventureModeAnimator_t*)aAnimator))
+		{
+			vListener.OnAdventureModeAnimatorSpeedMultiplierChanged(aSpeed);
+		}
 	}
 
 	private static unsafe double PlaybackSpeed(bc.AdventureModeAnimator_t* aAnimator)
@@ -4034,10 +4059,10 @@ internal partial class Module1
 		return vSpeed == 0.0 ? 1.0 : vSpeed;
 	}
 
-	/// <summary>Playback half as fast.</summary>
+	/// <summary>Playback half as fast; its listeners hear the new speed.</summary>
 	internal static unsafe void xqb(bc.AdventureModeAnimator_t* aAnimator)
 	{
-		EngineStandIn_t.Keep("PlaybackSpeed", (IntPtr)aAnimator, PlaybackSpeed(aAnimator) / 2.0);
+		SetPlaybackSpeed(aAnimator, PlaybackSpeed(aAnimator) / 2.0);
 	}
 
 	/// <summary>A photo waypoint is shown with its photo when it has its photo's path (at 264).</summary>

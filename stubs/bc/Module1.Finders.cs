@@ -558,6 +558,14 @@ internal unsafe partial class Module1
 		return vDatabase;
 	}
 
+	/// <summary>The adventure's own store, made once: its database is the adventure's.</summary>
+	internal static bc.DataStore_t* GetAdventureDataStore(adv.Adventure_t* aAdventure)
+	{
+		bc.DataStore_t* vStore = (bc.DataStore_t*)EmptyBlock("AdventureDataStore", (IntPtr)aAdventure, 4u);
+		EngineStandIn_t.Keep("StoreDatabase", (IntPtr)vStore, (IntPtr)GetAdventureDatabase(aAdventure));
+		return vStore;
+	}
+
 	internal static void SetAdventureMainTrack(adv.Adventure_t* aAdventure, gdb.TrackId_t* aTrack)
 	{
 		EngineStandIn_t.Keep("AdventureMainTrack", (IntPtr)aAdventure, (IntPtr)aTrack);
@@ -617,8 +625,153 @@ internal unsafe partial class Module1
 		{
 			((byte*)vAnimator)[vIndex] = 0;
 		}
+		// The heap hands out freed blocks again: what was kept for an earlier animator goes.
+		foreach (string vKept in new[] { "AnimatorListeners", "PlaybackSpeed", "PlaybackDistance" })
+		{
+			EngineStandIn_t.Keep(vKept, (IntPtr)vAnimator, null);
+		}
 		EngineStandIn_t.Keep("AnimatorAdventure", (IntPtr)vAnimator, aAdventure);
+		UserItem_t vTrack = AnimatorTrack(vAnimator);
+		EngineStandIn_t.Keep("AnimatorTotalDistance", (IntPtr)vAnimator, vTrack == null ? 0.0 : PathLength(vTrack.Points));
+		// Its timer (a GC handle at 220) steps it on the thread of the object that
+		// SetAnimatorSynchronizingObject hands it; a tick queued before a stop is dropped.
+		System.Timers.Timer vTimer = new System.Timers.Timer(gcAnimatorStep * 1000.0);
+		IntPtr vHandle = (IntPtr)vAnimator;
+		vTimer.Elapsed += (aSender, aArgs) => { if (vTimer.Enabled) AdvanceAnimation(vHandle, gcAnimatorStep); };
+		*(int*)((byte*)vAnimator + 220) = (int)System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(vTimer));
 		return vAnimator;
+	}
+
+	/// <summary>The seconds between two steps of a running animator, which plays its track in a minute at 1x.</summary>
+	private const double gcAnimatorStep = 0.1;
+
+	/// <summary>The played adventure's main track, as the store keeps it.</summary>
+	private static UserItem_t AnimatorTrack(bc.AdventureModeAnimator_t* aAnimator)
+	{
+		bc.Adventure_t vAdventure = EngineStandIn_t.Answer<bc.Adventure_t>("AnimatorAdventure", (IntPtr)aAnimator);
+		IntPtr vTrack = vAdventure == null ? IntPtr.Zero : EngineStandIn_t.Answer<IntPtr>("AdventureMainTrack", (IntPtr)vAdventure.Adventure);
+		return vTrack == IntPtr.Zero ? null : UserItemOf((void*)vTrack);
+	}
+
+	/// <summary>
+	/// A running animator moves on by the seconds at its playback speed and tells its listeners
+	/// where it is; at the end of the track it stops.
+	/// </summary>
+	private static void AdvanceAnimation(IntPtr aAnimator, double aSeconds)
+	{
+		adv.AdventureModeAnimator_t* vAnimator = (adv.AdventureModeAnimator_t*)aAnimator;
+		if (vAnimator->state != AnimatorStateBits_t.Running)
+		{
+			return;
+		}
+		double vTotal = GetAnimatorTotalDistance((bc.AdventureModeAnimator_t*)vAnimator);
+		double vStep = vTotal / 60.0 * PlaybackSpeed((bc.AdventureModeAnimator_t*)vAnimator) * aSeconds;
+		EngineStandIn_t.Keep("PlaybackDistance", aAnimator, Math.Min(vTotal, EngineStandIn_t.Answer<double>("PlaybackDistance", aAnimator) + vStep));
+		TellAnimatorPosition((bc.AdventureModeAnimator_t*)vAnimator);
+		if (EngineStandIn_t.Answer<double>("PlaybackDistance", aAnimator) >= vTotal)
+		{
+			StopAnimation(vAnimator);
+		}
+	}
+
+	/// <summary>
+	/// The listeners hear the point at the played distance along the track (on its leg, in a
+	/// straight line), the leg's course and speed, and the track's time there.
+	/// </summary>
+	private static void TellAnimatorPosition(bc.AdventureModeAnimator_t* aAnimator)
+	{
+		UserItem_t vTrack = AnimatorTrack(aAnimator);
+		if (vTrack == null || vTrack.Points.Count == 0)
+		{
+			return;
+		}
+		double vDistance = EngineStandIn_t.Answer<double>("PlaybackDistance", (IntPtr)aAnimator);
+		double vBefore = 0.0, vLeg = 0.0;
+		int vIndex = 1;
+		for (; vIndex < vTrack.Points.Count; vIndex++)
+		{
+			vLeg = PathLength(vTrack.Points.GetRange(vIndex - 1, 2));
+			if (vBefore + vLeg >= vDistance) break;
+			vBefore += vLeg;
+		}
+		vIndex = Math.Min(vIndex, vTrack.Points.Count - 1);
+		int vFrom = Math.Max(0, vIndex - 1);
+		long vStart = vTrack.Points[vFrom], vEnd = vTrack.Points[vIndex];
+		double vPart = vLeg > 0.0 ? Math.Min(1.0, (vDistance - vBefore) / vLeg) : 0.0;
+		int vLatitude = (int)((int)vStart + vPart * ((int)vEnd - (int)vStart));
+		int vLongitude = (int)((int)(vStart >> 32) + vPart * ((int)(vEnd >> 32) - (int)(vStart >> 32)));
+		long vPosition = (uint)vLatitude | ((long)vLongitude << 32);
+		bool vTimed = vTrack.Times.Count == vTrack.Points.Count;
+		TimeSpan vLegTime = vTimed ? vTrack.Times[vIndex] - vTrack.Times[vFrom] : TimeSpan.Zero;
+		string vTime = vTimed ? (vTrack.Times[vFrom] + TimeSpan.FromSeconds(Math.Round(vLegTime.TotalSeconds * vPart))).ToLocalTime().ToString(System.Globalization.CultureInfo.CurrentCulture) : string.Empty;
+		Standard.NativeString* vText = NewNativeString(vTime);
+		foreach (AdventureModeAnimatorEvents_t vListener in AnimatorListeners((adv.AdventureModeAnimator_t*)aAnimator))
+		{
+			vListener.OnAdventureModeAnimatorPositionUpdated(vDistance, (geo.Position_t*)&vPosition, Course((geo.Position_t*)&vStart, (geo.Position_t*)&vEnd));
+			vListener.OnAdventureModeAnimatorDistanceChanged(vDistance);
+			vListener.OnAdventureModeAnimatorSpeedChanged(vLegTime.TotalSeconds > 0.0 ? vLeg / vLegTime.TotalSeconds : 0.0);
+			vListener.OnAdventureModeAnimatorAdventureModeTimeChanged(vText);
+		}
+		TidyString(vText, true, 0u);
+		delete(vText);
+	}
+
+	/// <summary>
+	/// A map view's adventure mode view controller (a native block of its own; the 2D and the 3D
+	/// view each have one). It listens to the animator and, once told a position, draws over its
+	/// view the played track, fitted to the view with north up, and a marker at the animator's
+	/// position, until adventure mode ends.
+	/// </summary>
+	internal static void* CreateAdventureModeViewController(bc.AdventureModeAnimator_t* aAnimator, MapView_t aView)
+	{
+		void* vController = @new(4u);
+		*(int*)vController = 0;
+		UserItem_t vTrack = AnimatorTrack(aAnimator);
+		long? vAt = null;
+		AdventureModeAnimatorEvents_t vEvents = new AdventureModeAnimatorEvents_t();
+		vEvents.AdventureModeAnimatorPositionUpdated += (aDistance, aPosition, aBearing) =>
+		{
+			vAt = *(long*)aPosition;
+			aView.Invalidate();
+		};
+		System.Windows.Forms.PaintEventHandler vPaint = (aSender, aArgs) =>
+		{
+			if (vAt.HasValue) PaintAdventure(aArgs.Graphics, aView.ClientRectangle, vTrack.Points, vAt.Value);
+		};
+		aView.Paint += vPaint;
+		AdventureModeController_t.AdventureModeEndHandler_t vEnd = null;
+		vEnd = () =>
+		{
+			aView.Paint -= vPaint;
+			aView.Invalidate();
+			GetAdventureModeController().AdventureModeEnd -= vEnd;
+		};
+		GetAdventureModeController().AdventureModeEnd += vEnd;
+		AddAnimatorListener(aAnimator, vEvents);
+		return vController;
+	}
+
+	/// <summary>The track's points fitted into the bounds (a plain background under them) and a marker at the position.</summary>
+	private static void PaintAdventure(Graphics aGraphics, Rectangle aBounds, List<long> aPoints, long aAt)
+	{
+		List<long> vAll = new List<long>(aPoints) { aAt };
+		double vNorth = vAll.Max(aPoint => DisplayView_t.LatitudeOf((geo.Position_t*)&aPoint)), vSouth = vAll.Min(aPoint => DisplayView_t.LatitudeOf((geo.Position_t*)&aPoint));
+		double vEast = vAll.Max(aPoint => DisplayView_t.LongitudeOf((geo.Position_t*)&aPoint)), vWest = vAll.Min(aPoint => DisplayView_t.LongitudeOf((geo.Position_t*)&aPoint));
+		double vWidth = Math.Cos((vNorth + vSouth) / 2.0 * Math.PI / 180.0);
+		double vScale = Math.Min((aBounds.Width - 40) / Math.Max(1e-9, (vEast - vWest) * vWidth), (aBounds.Height - 40) / Math.Max(1e-9, vNorth - vSouth));
+		Func<long, PointF> vScreen = aPoint => new PointF(
+			(float)(aBounds.Left + aBounds.Width / 2.0 + (DisplayView_t.LongitudeOf((geo.Position_t*)&aPoint) - (vEast + vWest) / 2.0) * vWidth * vScale),
+			(float)(aBounds.Top + aBounds.Height / 2.0 - (DisplayView_t.LatitudeOf((geo.Position_t*)&aPoint) - (vNorth + vSouth) / 2.0) * vScale));
+		aGraphics.Clear(Color.FromArgb(230, 232, 220));
+		aGraphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+		if (aPoints.Count > 1)
+		{
+			aGraphics.DrawLines(Pens.DarkMagenta, aPoints.Select(vScreen).ToArray());
+		}
+		PointF vAt = vScreen(aAt);
+		RectangleF vMark = new RectangleF(vAt.X - 6, vAt.Y - 6, 12, 12);
+		aGraphics.FillEllipse(Brushes.White, vMark);
+		aGraphics.DrawEllipse(Pens.DarkBlue, vMark);
 	}
 
 	// ---- The BirdsEye imagery service: no service here. Sessions, metadata requests and
@@ -1737,6 +1890,7 @@ internal unsafe partial class Module1
 	internal static void SeekAnimation(bc.AdventureModeAnimator_t* aAnimator, double aDistance)
 	{
 		EngineStandIn_t.Keep("PlaybackDistance", (IntPtr)aAnimator, aDistance);
+		TellAnimatorPosition(aAnimator);
 	}
 
 	/// <summary>The media image kept for the media point's waypoints; none, null.</summary>

@@ -782,11 +782,17 @@ internal unsafe partial class Module1
 	/// <summary>The initial great-circle course from one position to the other, in whole degrees true.</summary>
 	private static string CourseText(geo.Position_t* aFrom, geo.Position_t* aTo)
 	{
+		return Math.Round(Course(aFrom, aTo)) % 360.0 + "\u00b0";
+	}
+
+	/// <summary>The initial great-circle course from one position to the other, in degrees true (0 to 360).</summary>
+	private static double Course(geo.Position_t* aFrom, geo.Position_t* aTo)
+	{
 		double vLat1 = DisplayView_t.LatitudeOf(aFrom) * Math.PI / 180.0;
 		double vLat2 = DisplayView_t.LatitudeOf(aTo) * Math.PI / 180.0;
 		double vDLon = (DisplayView_t.LongitudeOf(aTo) - DisplayView_t.LongitudeOf(aFrom)) * Math.PI / 180.0;
 		double vCourse = Math.Atan2(Math.Sin(vDLon) * Math.Cos(vLat2), Math.Cos(vLat1) * Math.Sin(vLat2) - Math.Sin(vLat1) * Math.Cos(vLat2) * Math.Cos(vDLon)) * 180.0 / Math.PI;
-		return Math.Round((vCourse + 360.0) % 360.0) % 360.0 + "\u00b0";
+		return (vCourse + 360.0) % 360.0;
 	}
 
 	/// <summary>

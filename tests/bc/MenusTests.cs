@@ -86,12 +86,13 @@ namespace Tests.bc {
 
 				DataStore_t* vLibrary = bcapp::Module1.GetDataStore();
 				bcapp::gdb.TrackId_t* vTrack = bcapp::Module1.InsertTrack(vLibrary, "Trail", new long[] { (45L << 32) | 7L, (46L << 32) | 7L });
+				bcapp::gdb.TrackId_t* vRoad = bcapp::Module1.InsertTrack(vLibrary, "Road", new long[] { (47L << 32) | 7L, (48L << 32) | 7L });
 				DisplayGroup_t vAdventuresGroup = bcapp::Module1.GetAdventureManager().Group;
 				try {
 					Open(vAdventures);
 					Assert.True(vAdventures.DropDownItems[0].Enabled);
 					vAdventures.DropDownItems[0].PerformClick();
-					// The track makes one possible adventure, named as it; Next makes it and the
+					// Each track makes one possible adventure, named as it; Next makes Trail's and the
 					// description's pages go on to the end.
 					SizableWizardDialog_t vWizard = Application.OpenForms.OfType<SizableWizardDialog_t>().Single();
 					Func<string, Control> vControl = aName => vWizard.Controls.Find(aName, true).Single();
@@ -100,8 +101,8 @@ namespace Tests.bc {
 						Application.DoEvents();
 						System.Threading.Thread.Sleep(20);
 					}
-					Assert.Equal(1, vChoices.VirtualListSize);
-					vChoices.SelectedIndices.Add(0);
+					Assert.Equal(2, vChoices.VirtualListSize);
+					vChoices.SelectedIndices.Add(1);
 					vWizard.NextBtn.PerformClick();
 					Assert.Equal("Trail", vControl("mNameTextBox").Text);
 					vControl("mDescriptionTextbox").Text = "Up the hill";
@@ -114,10 +115,11 @@ namespace Tests.bc {
 					vWizard.NextBtn.PerformClick();
 					Assert.False(IsOpen("SizableWizardDialog_t"));
 
-					// The adventure is under Adventures; selected, it can be played.
+					// The adventure is under Adventures; selected, it lists its own track and can be played.
 					DisplayGroup_t vAdventure = vAdventuresGroup.Children.Single();
 					Assert.Equal("Trail", vAdventure.Name);
 					bcapp::Module1.GetSelection().SelectDisplayGroup(vAdventure.Id);
+					Assert.Equal(new[] { "Trail" }, Listed(Field<FolderDataList_t>(aMainForm, "mFolderDataList")));
 					Open(vAdventures);
 					Assert.True(vAdventures.DropDownItems[3].Enabled);
 					// Play Adventure gives the window to the map and plays once the map has drawn;
@@ -130,6 +132,28 @@ namespace Tests.bc {
 						System.Threading.Thread.Sleep(20);
 					}
 					Assert.Equal(PlayerState_t.ePlaying, AdventureModeController_t.Instance.AdventureModeAnimator->State);
+					// Playing, it moves along the track (the seek bar, the time), at 1x; paused, it
+					// holds; played from near the end, it stops at the end.
+					bcapp::NativeInterop.SeekBar_t vSeekBar = Field<bcapp::NativeInterop.SeekBar_t>(vPlayback, "mSeekbar");
+					Func<Func<bool>, int, bool> vWait = (aDone, aTries) => {
+						for (int vTry = 0; vTry < aTries && !aDone(); vTry++) {
+							Application.DoEvents();
+							System.Threading.Thread.Sleep(20);
+						}
+						return aDone();
+					};
+					Assert.True(vWait(() => vSeekBar.Value > 0.0, 250));
+					Assert.Equal("1x", Field<Label>(vPlayback, "mSpeedLabel").Text);
+					Assert.NotEqual("Time", Field<Label>(vPlayback, "mTimeLabel").Text);
+					MethodInfo vClick = typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic);
+					Control vPlayPause = Field<Control>(vPlayback, "mPlayPauseButton");
+					vClick.Invoke(vPlayPause, new object[] { EventArgs.Empty });
+					double vHeld = vSeekBar.Value;
+					Assert.False(vWait(() => vSeekBar.Value != vHeld, 25));
+					vSeekBar.Value = vSeekBar.Maximum * 0.99;
+					vClick.Invoke(vPlayPause, new object[] { EventArgs.Empty });
+					Assert.True(vWait(() => vSeekBar.Value == vSeekBar.Maximum, 250));
+					Assert.Equal(PlayerState_t.eStopped, AdventureModeController_t.Instance.AdventureModeAnimator->State);
 					Field<Button>(vPlayback, "mCloseButton").PerformClick();
 					for (int vTry = 0; vTry < 250 && IsOpen("AdventureModePlaybackForm_t"); vTry++) {
 						Application.DoEvents();
@@ -142,6 +166,7 @@ namespace Tests.bc {
 						bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroupComplete(vAdventure);
 					}
 					bcapp::Module1.EraseItem(vLibrary, "Tracks", (IntPtr)vTrack);
+					bcapp::Module1.EraseItem(vLibrary, "Tracks", (IntPtr)vRoad);
 				}
 			});
 		}

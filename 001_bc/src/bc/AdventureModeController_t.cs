@@ -82,7 +82,13 @@ namespace bc
 			mAdventureModeAnimator.Reset(Module1.CreateAdventureModeAnimator(Module1.GetSelection().SelectedDisplayGroup() as Adventure_t));
 			if (mAdventureModeAnimator.Get() != null)
 			{
+				Module1.SetAnimatorSynchronizingObject(mAdventureModeAnimator.Get(), mOwner);
 				Module1.AddAnimatorListener(mAdventureModeAnimator.Get(), AnimatorEvents);
+				m2dAdventureModeViewController.Reset((map.AdventureModeViewController_t*)Module1.CreateAdventureModeViewController(mAdventureModeAnimator.Get(), m2dView));
+				if (m3dView != null)
+				{
+					m3dAdventureModeViewController.Reset((ogl.AdventureModeViewController_t*)Module1.CreateAdventureModeViewController(mAdventureModeAnimator.Get(), m3dView));
+				}
 			}
 			raise_AdventureModeStart();
 			ShowAdventureModePlaybackControl();
@@ -105,6 +111,8 @@ namespace bc
 			}
 			HideShowAdventureModeMediaControl();
 			HideShowAdventureModePlaybackControl();
+			m3dAdventureModeViewController.Reset(null);
+			m2dAdventureModeViewController.Reset(null);
 			mAdventureModeAnimator.Reset(null);
 			mInAdventureMode = false;
 			raise_AdventureModeEnd();

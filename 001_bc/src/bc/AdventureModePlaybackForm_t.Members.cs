@@ -18,6 +18,8 @@ namespace bc
         {
             InitializeComponent();
             mSeekbar = new NativeInterop.SeekBar_t();
+            mSeekbar.BackgroundImage = Resources.AdventureMode.SeekBar.Get();
+            mSeekbar.ThumbImage = Resources.AdventureMode.SeekThumb.Get();
             mSeekbar.Enabled = false;
             // The seek span is the played adventure's length.
             unsafe

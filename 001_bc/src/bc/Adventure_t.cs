@@ -22,6 +22,15 @@ namespace bc
 			get { return mAdventure; }
 		}
 
+		/// <summary>
+		/// The adventure's own data: the store over its database (its main track and the data
+		/// the wizard added), which the data list shows while the adventure is selected.
+		/// </summary>
+		public override unsafe DataStore_t* DataStore
+		{
+			get { return Module1.GetAdventureDataStore(mAdventure); }
+		}
+
 		public override unsafe string Name
 		{
 			get { return Module1.ToManagedString(Module1.GetMetadataName(&mAdventure->Metadata)); }

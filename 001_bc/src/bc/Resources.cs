@@ -9,7 +9,7 @@ namespace bc
 	/// </summary>
 	internal static class Resources
 	{
-		internal enum Glyph_t { ePlay, ePause, ePhotoStack, eVideo, eBadge, eLoading }
+		internal enum Glyph_t { ePlay, ePause, ePhotoStack, eVideo, eBadge, eLoading, eSeekBar }
 
 		internal sealed class Image_t
 		{
@@ -51,6 +51,9 @@ namespace bc
 						case Glyph_t.eBadge:
 							vGraphics.FillEllipse(vBrush, 0, 0, 19, 19);
 							break;
+						case Glyph_t.eSeekBar:
+							vGraphics.FillRectangle(vBrush, 0, 8, 20, 4);
+							break;
 						case Glyph_t.eLoading:
 							for (int vArc = 0; vArc < 8; vArc += 2)
 							{
@@ -74,7 +77,8 @@ namespace bc
 		}
 
 		/// <summary>
-		/// The adventure playback's buttons (normal, hover and pressed) and its media marks.
+		/// The adventure playback's buttons (normal, hover and pressed), its seek bar's track and
+		/// thumb and its media marks.
 		/// </summary>
 		internal static class AdventureMode
 		{
@@ -86,6 +90,8 @@ namespace bc
 			public static readonly Image_t PauseDown = new Image_t(Glyph_t.ePause, SystemColors.ControlDark);
 			public static readonly Image_t PhotoStack = new Image_t(Glyph_t.ePhotoStack, SystemColors.Window);
 			public static readonly Image_t VideoIcon = new Image_t(Glyph_t.eVideo, SystemColors.Window);
+			public static readonly Image_t SeekBar = new Image_t(Glyph_t.eSeekBar, SystemColors.ControlLight);
+			public static readonly Image_t SeekThumb = new Image_t(Glyph_t.eBadge, SystemColors.Window);
 		}
 	}
 }
