@@ -37,7 +37,7 @@ internal sealed class UserItem_t
 	/// <summary>A waypoint's depth and proximity (metres) and temperature (°C), NaN where unknown.</summary>
 	internal double Depth = double.NaN, Proximity = double.NaN, Temperature = double.NaN;
 	internal List<long> Points = new List<long>();
-	/// <summary>A track's point times (UTC) where known, one a point.</summary>
+	/// <summary>A track's point times (UTC; default, ticks 0, where unknown), one a point; none where no point has one.</summary>
 	internal List<DateTime> Times = new List<DateTime>();
 	/// <summary>A track's points (their positions) that begin a segment after the first.</summary>
 	internal HashSet<long> SegmentStarts = new HashSet<long>();
@@ -64,18 +64,18 @@ internal sealed class UserItem_t
 
 	/// <summary>
 	/// Every edit of a line's points: they become the points listed (each an item, this one too,
-	/// and a point's index), in that order, and the lists kept one a point follow them: the times
-	/// where every item listed keeps one for each of its points (else none), each elevation and
-	/// name where its item keeps them (else null; none kept where no point has one).
+	/// and a point's index), in that order, and the lists kept one a point follow them: each time,
+	/// elevation and name where its item keeps them (else unknown: a default time, null; none kept
+	/// where no point has one).
 	/// </summary>
 	internal void TakePoints(List<(UserItem_t Item, int Index)> aPoints)
 	{
 		List<long> vPoints = aPoints.ConvertAll(aPoint => aPoint.Item.Points[aPoint.Index]);
-		List<DateTime> vTimes = aPoints.TrueForAll(aPoint => aPoint.Item.Times.Count == aPoint.Item.Points.Count) ? aPoints.ConvertAll(aPoint => aPoint.Item.Times[aPoint.Index]) : new List<DateTime>();
+		List<DateTime> vTimes = aPoints.ConvertAll(aPoint => aPoint.Item.Times.Count == aPoint.Item.Points.Count ? aPoint.Item.Times[aPoint.Index] : default(DateTime));
 		List<double?> vElevations = aPoints.ConvertAll(aPoint => aPoint.Item.Elevations.Count == aPoint.Item.Points.Count ? aPoint.Item.Elevations[aPoint.Index] : null);
 		List<string> vNames = aPoints.ConvertAll(aPoint => aPoint.Item.PointNames.Count == aPoint.Item.Points.Count ? aPoint.Item.PointNames[aPoint.Index] : null);
 		Points = vPoints;
-		Times = vTimes;
+		Times = vTimes.Any(aTime => aTime.Ticks != 0) ? vTimes : new List<DateTime>();
 		Elevations = vElevations.Any(aElevation => aElevation != null) ? vElevations : new List<double?>();
 		PointNames = vNames.Any(aName => aName != null) ? vNames : new List<string>();
 	}
@@ -706,7 +706,8 @@ internal unsafe partial class Module1
 			double vLength = PathLength(vItem.Points);
 			aTag.Length = vLength;
 			aTag.Area = PathArea(vItem.Points);
-			aTag.ElapsedTime = vItem.Times.Count > 1 ? vItem.Times[vItem.Times.Count - 1] - vItem.Times[0] : TimeSpan.Zero;
+			List<DateTime> vTimes = vItem.Times.FindAll(aTime => aTime.Ticks != 0);
+			aTag.ElapsedTime = vTimes.Count > 1 ? vTimes[vTimes.Count - 1] - vTimes[0] : TimeSpan.Zero;
 			aTag.AvgSpeed = aTag.ElapsedTime.TotalSeconds > 0 ? vLength / aTag.ElapsedTime.TotalSeconds : 0.0;
 			BoundPoints(vItem.Points, aTag.BoundingBox);
 		}
@@ -729,18 +730,19 @@ internal unsafe partial class Module1
 	internal static gdb.TrackId_t* FindTrackId(gdb.Database_t* aDatabase, string aKey) { return (gdb.TrackId_t*)FindItemId(aDatabase, "Tracks", aKey); }
 
 	// ---- A track's points as the track points list reads them: a point is a block with its
-	// position at 0 and its time (UTC ticks, 0 when unknown) at 8, refreshed from the track's item.
+	// position at 0 and its time (UTC ticks, 0 when unknown) at 8, refreshed from the track's item
+	// in the store that holds it (the selected group's, a unit's too, or the library's).
 
 	/// <summary>Whether the track's points have times (the time, leg time and leg speed columns).</summary>
 	internal static bool ywd(gdb.Track_t* aTrackData)
 	{
-		UserItem_t vTrack = UserItemOfBlock("Tracks", aTrackData);
+		UserItem_t vTrack = LineOf("Tracks", aTrackData);
 		return vTrack != null && vTrack.Points.Count > 0 && vTrack.Times.Count == vTrack.Points.Count;
 	}
 
 	internal static gdb.Trackpoint_t* GetTrackpoint(gdb.Track_t* aTrack, uint aIndex)
 	{
-		UserItem_t vTrack = UserItemOfBlock("Tracks", aTrack);
+		UserItem_t vTrack = LineOf("Tracks", aTrack);
 		if (vTrack == null || aIndex >= vTrack.Points.Count)
 		{
 			return null;
@@ -796,8 +798,9 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>
-	/// The route's stops, one a point: named as the library's waypoint at that position, else by
-	/// the position; each with the leg that reaches it (length, course) and the distance so far.
+	/// The route's stops, one a point: named by the point's own name where it has one, else as the
+	/// library's waypoint at that position, else by the position; each with the leg that reaches it
+	/// (length, course) and the distance so far.
 	/// </summary>
 	internal static List<RouteStopItem_t> RouteStops(gdb.RouteId_t* aRouteId)
 	{
@@ -813,7 +816,7 @@ internal unsafe partial class Module1
 			PositionTag_t vPosition = new PositionTag_t((geo.Position_t*)&vPoint);
 			long vAt = vPoint;
 			UserItem_t vWaypoint = vWaypoints.Find(aWaypoint => aWaypoint.Position == vAt);
-			string vName = vWaypoint == null ? null : UserItemName((void*)vWaypoint.Id);
+			string vName = vRoute.PointNames.Count == vRoute.Points.Count && !string.IsNullOrEmpty(vRoute.PointNames[vIndex]) ? vRoute.PointNames[vIndex] : vWaypoint == null ? null : UserItemName((void*)vWaypoint.Id);
 			string vPositionText = FormatPositionWithGeoSettings(vPosition);
 			vStops.Add(new RouteStopItem_t(vIndex, vName ?? vPositionText, vPosition, vPositionText, vIndex == 0 ? string.Empty : FormatDistance(vLeg), FormatDistance(vTotal), vIndex == 0 ? string.Empty : CourseText((geo.Position_t*)&vPrevious, (geo.Position_t*)&vPoint)));
 		}
