@@ -736,7 +736,10 @@ internal unsafe partial class Module1
 		};
 		System.Windows.Forms.PaintEventHandler vPaint = (aSender, aArgs) =>
 		{
-			if (vAt.HasValue) PaintAdventure(aArgs.Graphics, aView.ClientRectangle, vTrack.Points, vAt.Value);
+			// The track keeps clear of the band at the bottom where the playback bar sits.
+			Rectangle vArea = aView.ClientRectangle;
+			vArea.Height = Math.Max(41, vArea.Height - 120);
+			if (vAt.HasValue) PaintAdventure(aArgs.Graphics, vArea, vTrack.Points, vAt.Value);
 		};
 		aView.Paint += vPaint;
 		AdventureModeController_t.AdventureModeEndHandler_t vEnd = null;
@@ -758,7 +761,7 @@ internal unsafe partial class Module1
 		double vNorth = vAll.Max(aPoint => DisplayView_t.LatitudeOf((geo.Position_t*)&aPoint)), vSouth = vAll.Min(aPoint => DisplayView_t.LatitudeOf((geo.Position_t*)&aPoint));
 		double vEast = vAll.Max(aPoint => DisplayView_t.LongitudeOf((geo.Position_t*)&aPoint)), vWest = vAll.Min(aPoint => DisplayView_t.LongitudeOf((geo.Position_t*)&aPoint));
 		double vWidth = Math.Cos((vNorth + vSouth) / 2.0 * Math.PI / 180.0);
-		double vScale = Math.Min((aBounds.Width - 40) / Math.Max(1e-9, (vEast - vWest) * vWidth), (aBounds.Height - 40) / Math.Max(1e-9, vNorth - vSouth));
+		double vScale = Math.Min(Math.Max(1, aBounds.Width - 40) / Math.Max(1e-9, (vEast - vWest) * vWidth), (aBounds.Height - 40) / Math.Max(1e-9, vNorth - vSouth));
 		Func<long, PointF> vScreen = aPoint => new PointF(
 			(float)(aBounds.Left + aBounds.Width / 2.0 + (DisplayView_t.LongitudeOf((geo.Position_t*)&aPoint) - (vEast + vWest) / 2.0) * vWidth * vScale),
 			(float)(aBounds.Top + aBounds.Height / 2.0 - (DisplayView_t.LatitudeOf((geo.Position_t*)&aPoint) - (vNorth + vSouth) / 2.0) * vScale));
