@@ -39,11 +39,11 @@ internal unsafe partial class Module1
 		return new GpxWaypoint(new GpxLongitude((int)(aPosition >> 32) * cDegreesPerSemicircle), new GpxLatitude((int)aPosition * cDegreesPerSemicircle));
 	}
 
-	/// <summary>A route's or track's point with its time, elevation and name where the item keeps them for every point.</summary>
+	/// <summary>A route's or track's point with its time (where known), elevation and name where the item keeps them for every point.</summary>
 	private static GpxWaypoint ToGpxPoint(UserItem_t aItem, int aIndex)
 	{
 		GpxWaypoint vPoint = ToGpxPoint(aItem.Points[aIndex]);
-		vPoint = aItem.Times.Count == aItem.Points.Count ? vPoint.WithTimestampUtc(aItem.Times[aIndex]) : vPoint;
+		vPoint = aItem.Times.Count == aItem.Points.Count && aItem.Times[aIndex].Ticks != 0 ? vPoint.WithTimestampUtc(aItem.Times[aIndex]) : vPoint;
 		vPoint = aItem.Elevations.Count == aItem.Points.Count ? vPoint.WithElevationInMeters(aItem.Elevations[aIndex]) : vPoint;
 		return aItem.PointNames.Count == aItem.Points.Count ? vPoint.WithName(aItem.PointNames[aIndex]) : vPoint;
 	}
@@ -52,9 +52,9 @@ internal unsafe partial class Module1
 	{
 		UserItem_t vItem = NewUserItem(aTable, aName);
 		vItem.Points.AddRange(aPoints.Select(ToPosition));
-		if (aPoints.All(aPoint => aPoint.TimestampUtc.HasValue))
+		if (aPoints.Any(aPoint => aPoint.TimestampUtc.HasValue))
 		{
-			vItem.Times.AddRange(aPoints.Select(aPoint => aPoint.TimestampUtc.Value));
+			vItem.Times.AddRange(aPoints.Select(aPoint => aPoint.TimestampUtc ?? default(DateTime)));
 		}
 		vItem.Elevations.AddRange(aPoints.Select(aPoint => aPoint.ElevationInMeters));
 		vItem.PointNames.AddRange(aPoints.Select(aPoint => aPoint.Name));
@@ -90,8 +90,8 @@ internal unsafe partial class Module1
 		return vData;
 	}
 
-	/// <summary>Writes the data's items as GPX; a track of more than aMaxTrackPoints points (0: no limit) keeps those its shape needs most (ShapePoints, as Filter Track's Maximum Points).</summary>
-	internal static void WriteGpxDatabase(string aFile, gdb.Database_t* aData, int aMaxTrackPoints = 0)
+	/// <summary>Writes the data's items as GPX; a track of more than aMaxTrackPoints points (0: no limit) keeps those its shape needs most (ShapePoints, as Filter Track's Maximum Points); with aStripShapingPoints a route with shaping points goes without them, and with aSendOriginalRoute also whole after that.</summary>
+	internal static void WriteGpxDatabase(string aFile, gdb.Database_t* aData, int aMaxTrackPoints = 0, bool aStripShapingPoints = false, bool aSendOriginalRoute = false)
 	{
 		GpxFile vGpx = new GpxFile();
 		foreach (IntPtr vId in UserTable("Waypoints", aData).Keys)
@@ -102,7 +102,12 @@ internal unsafe partial class Module1
 		foreach (IntPtr vId in UserTable("Routes", aData).Keys)
 		{
 			UserItem_t vItem = UserItemOf((void*)vId);
-			vGpx.Routes.Add(new GpxRoute().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithWaypoints(vItem.Points.Select((aPoint, aIndex) => ToGpxPoint(vItem, aIndex))));
+			List<int> vAll = Enumerable.Range(0, vItem.Points.Count).ToList();
+			List<int> vStops = vAll.FindAll(aIndex => !vItem.ShapingPoints.Contains(vItem.Points[aIndex]));
+			foreach (List<int> vSent in !aStripShapingPoints || vStops.Count == vAll.Count ? new[] { vAll } : aSendOriginalRoute ? new[] { vStops, vAll } : new[] { vStops })
+			{
+				vGpx.Routes.Add(new GpxRoute().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithWaypoints(vSent.Select(aIndex => ToGpxPoint(vItem, aIndex))));
+			}
 		}
 		foreach (IntPtr vId in UserTable("Tracks", aData).Keys)
 		{

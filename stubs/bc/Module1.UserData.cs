@@ -37,10 +37,12 @@ internal sealed class UserItem_t
 	/// <summary>A waypoint's depth and proximity (metres) and temperature (°C), NaN where unknown.</summary>
 	internal double Depth = double.NaN, Proximity = double.NaN, Temperature = double.NaN;
 	internal List<long> Points = new List<long>();
-	/// <summary>A track's point times (UTC) where known, one a point.</summary>
+	/// <summary>A track's point times (UTC; default, ticks 0, where unknown), one a point; none where no point has one.</summary>
 	internal List<DateTime> Times = new List<DateTime>();
 	/// <summary>A track's points (their positions) that begin a segment after the first.</summary>
 	internal HashSet<long> SegmentStarts = new HashSet<long>();
+	/// <summary>A route's points (their positions) made shaping points, which are no stops of their own.</summary>
+	internal HashSet<long> ShapingPoints = new HashSet<long>();
 	/// <summary>A route's or track's point elevations (metres, null where none) and names, one a point.</summary>
 	internal List<double?> Elevations = new List<double?>();
 	internal List<string> PointNames = new List<string>();
@@ -64,18 +66,18 @@ internal sealed class UserItem_t
 
 	/// <summary>
 	/// Every edit of a line's points: they become the points listed (each an item, this one too,
-	/// and a point's index), in that order, and the lists kept one a point follow them: the times
-	/// where every item listed keeps one for each of its points (else none), each elevation and
-	/// name where its item keeps them (else null; none kept where no point has one).
+	/// and a point's index), in that order, and the lists kept one a point follow them: each time,
+	/// elevation and name where its item keeps them (else unknown: a default time, null; none kept
+	/// where no point has one).
 	/// </summary>
 	internal void TakePoints(List<(UserItem_t Item, int Index)> aPoints)
 	{
 		List<long> vPoints = aPoints.ConvertAll(aPoint => aPoint.Item.Points[aPoint.Index]);
-		List<DateTime> vTimes = aPoints.TrueForAll(aPoint => aPoint.Item.Times.Count == aPoint.Item.Points.Count) ? aPoints.ConvertAll(aPoint => aPoint.Item.Times[aPoint.Index]) : new List<DateTime>();
+		List<DateTime> vTimes = aPoints.ConvertAll(aPoint => aPoint.Item.Times.Count == aPoint.Item.Points.Count ? aPoint.Item.Times[aPoint.Index] : default(DateTime));
 		List<double?> vElevations = aPoints.ConvertAll(aPoint => aPoint.Item.Elevations.Count == aPoint.Item.Points.Count ? aPoint.Item.Elevations[aPoint.Index] : null);
 		List<string> vNames = aPoints.ConvertAll(aPoint => aPoint.Item.PointNames.Count == aPoint.Item.Points.Count ? aPoint.Item.PointNames[aPoint.Index] : null);
 		Points = vPoints;
-		Times = vTimes;
+		Times = vTimes.Any(aTime => aTime.Ticks != 0) ? vTimes : new List<DateTime>();
 		Elevations = vElevations.Any(aElevation => aElevation != null) ? vElevations : new List<double?>();
 		PointNames = vNames.Any(aName => aName != null) ? vNames : new List<string>();
 	}
@@ -489,6 +491,7 @@ internal unsafe partial class Module1
 			vCopy.Points.AddRange(vSource.Points);
 			vCopy.Times.AddRange(vSource.Times);
 			vCopy.SegmentStarts.UnionWith(vSource.SegmentStarts);
+			vCopy.ShapingPoints.UnionWith(vSource.ShapingPoints);
 			vCopy.Elevations.AddRange(vSource.Elevations);
 			vCopy.PointNames.AddRange(vSource.PointNames);
 			vCopy.Symbol = vSource.Symbol;
@@ -706,7 +709,8 @@ internal unsafe partial class Module1
 			double vLength = PathLength(vItem.Points);
 			aTag.Length = vLength;
 			aTag.Area = PathArea(vItem.Points);
-			aTag.ElapsedTime = vItem.Times.Count > 1 ? vItem.Times[vItem.Times.Count - 1] - vItem.Times[0] : TimeSpan.Zero;
+			List<DateTime> vTimes = vItem.Times.FindAll(aTime => aTime.Ticks != 0);
+			aTag.ElapsedTime = vTimes.Count > 1 ? vTimes[vTimes.Count - 1] - vTimes[0] : TimeSpan.Zero;
 			aTag.AvgSpeed = aTag.ElapsedTime.TotalSeconds > 0 ? vLength / aTag.ElapsedTime.TotalSeconds : 0.0;
 			BoundPoints(vItem.Points, aTag.BoundingBox);
 		}
@@ -729,18 +733,19 @@ internal unsafe partial class Module1
 	internal static gdb.TrackId_t* FindTrackId(gdb.Database_t* aDatabase, string aKey) { return (gdb.TrackId_t*)FindItemId(aDatabase, "Tracks", aKey); }
 
 	// ---- A track's points as the track points list reads them: a point is a block with its
-	// position at 0 and its time (UTC ticks, 0 when unknown) at 8, refreshed from the track's item.
+	// position at 0 and its time (UTC ticks, 0 when unknown) at 8, refreshed from the track's item
+	// in the store that holds it (the selected group's, a unit's too, or the library's).
 
 	/// <summary>Whether the track's points have times (the time, leg time and leg speed columns).</summary>
 	internal static bool ywd(gdb.Track_t* aTrackData)
 	{
-		UserItem_t vTrack = UserItemOfBlock("Tracks", aTrackData);
+		UserItem_t vTrack = LineOf("Tracks", aTrackData);
 		return vTrack != null && vTrack.Points.Count > 0 && vTrack.Times.Count == vTrack.Points.Count;
 	}
 
 	internal static gdb.Trackpoint_t* GetTrackpoint(gdb.Track_t* aTrack, uint aIndex)
 	{
-		UserItem_t vTrack = UserItemOfBlock("Tracks", aTrack);
+		UserItem_t vTrack = LineOf("Tracks", aTrack);
 		if (vTrack == null || aIndex >= vTrack.Points.Count)
 		{
 			return null;
@@ -782,16 +787,23 @@ internal unsafe partial class Module1
 	/// <summary>The initial great-circle course from one position to the other, in whole degrees true.</summary>
 	private static string CourseText(geo.Position_t* aFrom, geo.Position_t* aTo)
 	{
+		return Math.Round(Course(aFrom, aTo)) % 360.0 + "\u00b0";
+	}
+
+	/// <summary>The initial great-circle course from one position to the other, in degrees true (0 to 360).</summary>
+	private static double Course(geo.Position_t* aFrom, geo.Position_t* aTo)
+	{
 		double vLat1 = DisplayView_t.LatitudeOf(aFrom) * Math.PI / 180.0;
 		double vLat2 = DisplayView_t.LatitudeOf(aTo) * Math.PI / 180.0;
 		double vDLon = (DisplayView_t.LongitudeOf(aTo) - DisplayView_t.LongitudeOf(aFrom)) * Math.PI / 180.0;
 		double vCourse = Math.Atan2(Math.Sin(vDLon) * Math.Cos(vLat2), Math.Cos(vLat1) * Math.Sin(vLat2) - Math.Sin(vLat1) * Math.Cos(vLat2) * Math.Cos(vDLon)) * 180.0 / Math.PI;
-		return Math.Round((vCourse + 360.0) % 360.0) % 360.0 + "\u00b0";
+		return (vCourse + 360.0) % 360.0;
 	}
 
 	/// <summary>
-	/// The route's stops, one a point: named as the library's waypoint at that position, else by
-	/// the position; each with the leg that reaches it (length, course) and the distance so far.
+	/// The route's stops, one a point: named by the point's own name where it has one, else as the
+	/// library's waypoint at that position, else by the position; each with the leg that reaches it
+	/// (length, course) and the distance so far, and whether it was made a shaping point.
 	/// </summary>
 	internal static List<RouteStopItem_t> RouteStops(gdb.RouteId_t* aRouteId)
 	{
@@ -807,9 +819,9 @@ internal unsafe partial class Module1
 			PositionTag_t vPosition = new PositionTag_t((geo.Position_t*)&vPoint);
 			long vAt = vPoint;
 			UserItem_t vWaypoint = vWaypoints.Find(aWaypoint => aWaypoint.Position == vAt);
-			string vName = vWaypoint == null ? null : UserItemName((void*)vWaypoint.Id);
+			string vName = vRoute.PointNames.Count == vRoute.Points.Count && !string.IsNullOrEmpty(vRoute.PointNames[vIndex]) ? vRoute.PointNames[vIndex] : vWaypoint == null ? null : UserItemName((void*)vWaypoint.Id);
 			string vPositionText = FormatPositionWithGeoSettings(vPosition);
-			vStops.Add(new RouteStopItem_t(vIndex, vName ?? vPositionText, vPosition, vPositionText, vIndex == 0 ? string.Empty : FormatDistance(vLeg), FormatDistance(vTotal), vIndex == 0 ? string.Empty : CourseText((geo.Position_t*)&vPrevious, (geo.Position_t*)&vPoint)));
+			vStops.Add(new RouteStopItem_t(vIndex, vName ?? vPositionText, vPosition, vPositionText, vIndex == 0 ? string.Empty : FormatDistance(vLeg), FormatDistance(vTotal), vIndex == 0 ? string.Empty : CourseText((geo.Position_t*)&vPrevious, (geo.Position_t*)&vPoint), vRoute.ShapingPoints.Contains(vPoint)));
 		}
 		return vStops;
 	}
