@@ -702,11 +702,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("CopyRouteWaypoint", (IntPtr)aSlot, new object[] { (IntPtr)aSource });
 	}
 
-	internal static void CopySomeVias(int[] aRouteIndexArray, bc.RouteTag_t aRouteTag)
-	{
-		EngineStandIn_t.Keep("CopySomeVias", aRouteIndexArray, new object[] { aRouteTag });
-	}
-
 	internal static unsafe win.UniqueDeviceId_t* CopyUniqueDeviceId(win.UniqueDeviceId_t* aArg1, win.UniqueDeviceId_t* aValue)
 	{
 		EngineStandIn_t.Keep("CopyUniqueDeviceId", (IntPtr)aArg1, new object[] { (IntPtr)aValue });
@@ -1091,9 +1086,12 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<object>("Converter", (IntPtr)aArg1);
 	}
 
+	/// <summary>The user's record, whose database (a pointer at 76) is the library's.</summary>
 	internal static unsafe byte* GetCurrentUser()
 	{
-		return (byte*)EngineStandIn_t.Answer<IntPtr>("CurrentUser", null);
+		byte* vUser = (byte*)EmptyBlock("CurrentUser", null, 84u);
+		*(gdb.Database_t**)(vUser + 76) = StoreDatabase(GetDataStore());
+		return vUser;
 	}
 
 	internal static unsafe int* GetDefaultActivityProfileId(win.ActivityProfileStore_t* aArg1)

@@ -1,6 +1,7 @@
 // Stand-in for the native engine's trip planner store (a trip is a list folder of the library with
 // a folder per destination, its hub, and a list per day, holding the trip's places as waypoints of
-// the library's store; routing between them is the engine's and is not here), route stepping,
+// the library's store; a day of two or more stops is a route through them in their order, straight
+// legs as the store's other routes, made again whenever the day's stops change), route stepping,
 // flight status service, removable media scan, geocache visits, Loran tables, adventure file
 // intake, result geometry and map unlock store (see README). It keeps what the code hands it
 // (EngineStandIn_t) and answers from that: no trip, flight, Loran chain or result
@@ -55,6 +56,7 @@ internal unsafe partial class Module1
 		for (int vDay = 1; vDay <= Math.Max(1, vDays); vDay++)
 		{
 			ListTag_t vList = (ListTag_t)NewTripFolder(vHub.ListFolderId, vHub, "Day " + (vDaysBefore + vDay), null, vDay);
+			EngineStandIn_t.Keep("DayActivityProfile", vList.ListId, aArgs.ActivityProfile is int ? (int)aArgs.ActivityProfile : 0);
 			if (vDay == 1)
 			{
 				PutPlace(vList, aArgs.StartingLocation, aArgs.StartingLocationResult);
@@ -95,6 +97,11 @@ internal unsafe partial class Module1
 	/// </summary>
 	private static void NameTripDaysOn(DisplayGroup_t aGone)
 	{
+		IntPtr vRoute = aGone is ListTag_t ? EngineStandIn_t.Answer<IntPtr>("DayRoute", ((ListTag_t)aGone).ListId) : IntPtr.Zero;
+		if (vRoute != IntPtr.Zero)
+		{
+			EraseItem(GetDataStore(), "Routes", vRoute);
+		}
 		DisplayGroup_t vTrip = EngineStandIn_t.Answer<DisplayGroup_t>("TripOfGroup", aGone);
 		if (vTrip == null || vTrip == aGone || vTrip.Parent == null)
 		{
@@ -158,6 +165,7 @@ internal unsafe partial class Module1
 	{
 		List<IntPtr> vItinerary = KeptList<IntPtr>("Itinerary", aDayListId);
 		vItinerary.Insert(Math.Max(0, Math.Min(aIndex, vItinerary.Count)), (IntPtr)aWaypoint);
+		MakeDayRoute(aDayListId);
 	}
 
 	internal static void RemoveWaypointFromItinerary(int aDayListId, int aIndex, gdb.Database_t* aDatabase)
@@ -166,6 +174,90 @@ internal unsafe partial class Module1
 		if (aIndex >= 0 && aIndex < vItinerary.Count)
 		{
 			vItinerary.RemoveAt(aIndex);
+			MakeDayRoute(aDayListId);
+		}
+	}
+
+	/// <summary>
+	/// The day's route ("DayRoute") made again through its stops in order, named as the day and kept
+	/// in its list: the old one is erased, a new one made when the day has two or more stops (with
+	/// the trip's activity profile and folder kept by its name), and the library's listeners hear
+	/// the transaction complete.
+	/// </summary>
+	private static void MakeDayRoute(int aDayListId)
+	{
+		IntPtr vOld = EngineStandIn_t.Answer<IntPtr>("DayRoute", aDayListId);
+		if (vOld != IntPtr.Zero)
+		{
+			EraseItem(GetDataStore(), "Routes", vOld);
+		}
+		List<IntPtr> vStops = GetItineraryWaypoints(aDayListId);
+		ListTag_t vDay = GetFeatures().List(aDayListId);
+		IntPtr vRoute = IntPtr.Zero;
+		if (vStops.Count >= 2 && vDay != null)
+		{
+			UserItem_t vVias = new UserItem_t { Points = vStops.ConvertAll(aStop => UserItemOf((void*)aStop).Position), PointNames = vStops.ConvertAll(aStop => UserItemName((void*)aStop)) };
+			vRoute = InsertLine(vDay.DataStore, "Routes", vDay.Name, vVias.At(0, vStops.Count));
+			string vName = UserItemName((void*)vRoute);
+			EngineStandIn_t.Keep("DayOfRoute", vName, aDayListId);
+			EngineStandIn_t.Keep("RouteActivityProfile", vName, EngineStandIn_t.Answer<int>("DayActivityProfile", aDayListId));
+			DisplayGroup_t vTrip = EngineStandIn_t.Answer<DisplayGroup_t>("TripOfGroup", vDay);
+			EngineStandIn_t.Keep("TripFolderOfRoute", vName, vTrip is ListFolderTag_t ? (object)((ListFolderTag_t)vTrip).ListFolderId : null);
+		}
+		EngineStandIn_t.Keep("DayRoute", aDayListId, vRoute);
+		Standard.TableChanges vChanges = new Standard.TableChanges { mFlags = 1 << Array.IndexOf(UserTables, "Routes") };
+		foreach (DatabaseEventsImpl_t vEvents in Listeners(GetDataStore()))
+		{
+			vEvents.OnTransactionComplete(&vChanges);
+		}
+	}
+
+	/// <summary>The day's route as the store keeps it; none, null.</summary>
+	internal static gdb.RouteId_t* GetTripDayRoute(int aDayListId)
+	{
+		return (gdb.RouteId_t*)EngineStandIn_t.Answer<IntPtr>("DayRoute", aDayListId);
+	}
+
+	/// <summary>
+	/// The vias at the indexes of the route go to the clipboard: a trip day's stops, its route's
+	/// vias, as the library's waypoints (a paste brings each itself).
+	/// </summary>
+	internal static void CopySomeVias(int[] aRouteIndexArray, RouteTag_t aRouteTag)
+	{
+		object vDay = aRouteTag != null ? EngineStandIn_t.Answer<object>("DayOfRoute", UserItemName(aRouteTag.Id)) : null;
+		if (!(vDay is int))
+		{
+			return;
+		}
+		List<IntPtr> vStops = GetItineraryWaypoints((int)vDay);
+		gdb.Database_t* vVias = ConstructDatabase((gdb.Database_t*)EmptyBlock("CopiedVias", null, SizeOfDatabase()));
+		foreach (int vIndex in aRouteIndexArray)
+		{
+			if (vIndex >= 0 && vIndex < vStops.Count)
+			{
+				UserTable("Waypoints", vVias)[vStops[vIndex]] = UserItemOf((void*)vStops[vIndex]).Item;
+			}
+		}
+		CountItems(vVias, "Waypoints");
+		CopyToClipboard(vVias, null);
+	}
+
+	/// <summary>
+	/// The clipboard's waypoints join the day's list and its itinerary at aIndex, in order (a
+	/// library waypoint itself, another as the copy the paste makes).
+	/// </summary>
+	internal static void PasteInItinerary(int aDayListId, int aIndex)
+	{
+		ListTag_t vDay = GetFeatures().List(aDayListId);
+		gdb.Database_t* vPasted = ConstructDatabase((gdb.Database_t*)EmptyBlock("PastedVias", null, SizeOfDatabase()));
+		if (vDay == null || !PasteFromClipboard(vPasted))
+		{
+			return;
+		}
+		foreach (KeyValuePair<IntPtr, IntPtr> vWaypoint in new List<KeyValuePair<IntPtr, IntPtr>>(UserTable("Waypoints", vPasted)))
+		{
+			InsertItem(vDay.DataStore, "Waypoints", vWaypoint.Key, vWaypoint.Value);
+			InsertWaypointInItinerary(aDayListId, (gdb.WaypointId_t*)vWaypoint.Key, aIndex++, null);
 		}
 	}
 
@@ -174,22 +266,42 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("RouteViaActivityProfile", new KeyValuePair<IntPtr, int>((IntPtr)aRouteId, aViaIndex), aProfileId);
 	}
 
+	/// <summary>The speed the engine routes an activity's straight legs at (its default for other roads).</summary>
+	private const double cDirectSpeedKph = 72.0;
+
 	/// <summary>
-	/// The point aStep of aSteps along the route's kept points ("RoutePositions", semicircles);
-	/// with none kept, 0,0. The time, distance and nearby city are those kept for the point.
+	/// The point aStep of aSteps along the route's legs, with the distance to it from the route's
+	/// start and, where the route keeps an activity profile (a trip day keeps its trip's), the time
+	/// to it at the activity's speed; no nearby city, as no map data is installed.
 	/// </summary>
 	internal static void GetRoutePositionAtStep(gdb.RouteId_t* aRouteId, int aStep, int aSteps, geo.Position_t* aPosition, out string aTimeAndDistance, out string aNearbyCity)
 	{
-		List<long> vPoints = KeptList<long>("RoutePositions", (IntPtr)aRouteId);
-		long vPoint = 0;
-		if (vPoints.Count > 0)
+		UserItem_t vRoute = ResolveUserItem("Routes", aRouteId);
+		List<long> vPoints = vRoute != null ? vRoute.Points : new List<long>();
+		double vAlong = aSteps <= 0 ? 0.0 : PathLength(vPoints) * Math.Max(0, Math.Min(aStep, aSteps)) / aSteps;
+		long vPoint = vPoints.Count > 0 ? vPoints[vPoints.Count - 1] : 0;
+		double vLeft = vAlong;
+		for (int vIndex = 1; vIndex < vPoints.Count; vIndex++)
 		{
-			int vIndex = aSteps <= 0 ? 0 : (int)((long)Math.Max(0, Math.Min(aStep, aSteps)) * (vPoints.Count - 1) / aSteps);
-			vPoint = vPoints[vIndex];
+			long vFrom = vPoints[vIndex - 1], vTo = vPoints[vIndex];
+			double vLeg = PositionDistance((geo.Position_t*)&vFrom, (geo.Position_t*)&vTo);
+			if (vLeft <= vLeg && vLeg > 0.0)
+			{
+				double vShare = vLeft / vLeg;
+				int vLatitude = (int)vFrom + (int)Math.Round(((long)(int)vTo - (int)vFrom) * vShare);
+				int vLongitude = (int)(vFrom >> 32) + (int)Math.Round(((long)(int)(vTo >> 32) - (int)(vFrom >> 32)) * vShare);
+				vPoint = (long)(uint)vLatitude | ((long)vLongitude << 32);
+				break;
+			}
+			vLeft -= vLeg;
 		}
 		*(long*)aPosition = vPoint;
-		aTimeAndDistance = EngineStandIn_t.Answer<string>("RoutePointTimeAndDistance", vPoint) ?? string.Empty;
-		aNearbyCity = EngineStandIn_t.Answer<string>("RoutePointNearbyCity", vPoint) ?? string.Empty;
+		aTimeAndDistance = FormatDistance(vAlong);
+		if (EngineStandIn_t.Answer<int>("RouteActivityProfile", UserItemName(aRouteId)) != 0)
+		{
+			aTimeAndDistance = TimeSpan.FromHours(vAlong / 1000.0 / cDirectSpeedKph).ToString("h\\:mm") + "  " + aTimeAndDistance;
+		}
+		aNearbyCity = string.Empty;
 	}
 
 	/// <summary>The flight status service is not here: the request is kept and none is pending (null).</summary>

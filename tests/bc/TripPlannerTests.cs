@@ -173,12 +173,12 @@ namespace Tests.bc {
 		}
 
 		/// <summary>
-		/// The library's waypoints Harbor and Lake, which go again after the test.
+		/// The library's waypoints Harbor and Lake (some 40 km north of it), which go again after the test.
 		/// </summary>
 		static unsafe void WithPlaces(Action<MainForm_t> aTest) {
 			WithPlanner(aMainForm => {
-				long vPosition = 0;
-				IntPtr[] vPlaces = { (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Harbor", (bcapp::geo.Position_t*)&vPosition), (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Lake", (bcapp::geo.Position_t*)&vPosition) };
+				long vPosition = 0, vNorth = 1L << 22;
+				IntPtr[] vPlaces = { (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Harbor", (bcapp::geo.Position_t*)&vPosition), (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Lake", (bcapp::geo.Position_t*)&vNorth) };
 				try {
 					aTest(aMainForm);
 				}
@@ -295,6 +295,73 @@ namespace Tests.bc {
 				ClickPlannerMenu(aMainForm, "mDeleteHubMenuItem");
 				Assert.Equal("Day 1", aTrip.Children.Single().Children.Single().Name);
 				Assert.Contains("<h2>Harbor</h2><h3>Day 1</h3>", PrintItinerary(aMainForm));
+			});
+		}
+
+		/// <summary>The itinerary's stop rows and the day rows by their number.</summary>
+		static UserListWaypointItem_t Stop(Form aMainForm, string aDay, string aName) {
+			return Day(aMainForm, aDay).Controls.Find("mDataPanel", true).Single().Controls.OfType<UserListWaypointItem_t>().Single(aStop => aStop.NameLabel.Text == aName);
+		}
+
+		static TripPlannerDayList_t Day(Form aMainForm, string aDay) {
+			Control vDay = aMainForm.Controls.Find("mDayLabel", true).Single(aLabel => aLabel.Text == aDay);
+			while (!(vDay is TripPlannerDayList_t)) {
+				vDay = vDay.Parent;
+			}
+			return (TripPlannerDayList_t)vDay;
+		}
+
+		static unsafe string[] Stops(ListTag_t aDay) {
+			return bcapp::Module1.GetItineraryWaypoints(aDay.ListId).Select(aId => bcapp::Module1.UserItemName((void*)aId)).ToArray();
+		}
+
+		[Fact]
+		public void AStopsMenuCopiesCutsAndDeletesItAndPasteOnAStopOrDayPutsItThere() {
+			WithTrip((aMainForm, aTrip) => {
+				ListTag_t vFirst = (ListTag_t)aTrip.Children[0].Children[0], vSecond = (ListTag_t)aTrip.Children[0].Children[1];
+				Press(Stop(aMainForm, "1", "Lake").Controls[0]);
+				Stop(aMainForm, "1", "Lake").CopyMenuItem.PerformClick();
+				Press(Day(aMainForm, "2").Controls.Find("mDayLabel", true).Single());
+				Day(aMainForm, "2").PasteMenuItem.PerformClick();
+				Assert.Equal(new[] { "Lake" }, Stops(vSecond));
+
+				Press(Stop(aMainForm, "1", "Harbor").Controls[0]);
+				Stop(aMainForm, "1", "Harbor").CutMenuItem.PerformClick();
+				Press(Stop(aMainForm, "2", "Lake").Controls[0]);
+				Stop(aMainForm, "2", "Lake").PasteMenuItem.PerformClick();
+				Assert.Equal(new[] { "Lake" }, Stops(vFirst));
+				Assert.Equal(new[] { "Lake", "Harbor" }, Stops(vSecond));
+
+				Press(Stop(aMainForm, "2", "Lake").Controls[0]);
+				Stop(aMainForm, "2", "Lake").DeleteMenuItem.PerformClick();
+				Assert.Equal(new[] { "Harbor" }, Stops(vSecond));
+				Assert.Single(Day(aMainForm, "2").Controls.Find("mDataPanel", true).Single().Controls.OfType<UserListWaypointItem_t>());
+			});
+		}
+
+		[Fact]
+		public void ADaysRouteOpensWithItsStopsAndItsSliderShowsTimeAndDistanceGrowingAlongIt() {
+			WithTrip((aMainForm, aTrip) => {
+				RouteTraversalPanel_t vSlider = Day(aMainForm, "1").AddPOIControl;
+				// The time (minutes) and distance at a step of the slider.
+				Func<int, double[]> vAt = aStep => {
+					vSlider.RouteTrackBarValue = aStep;
+					System.Text.RegularExpressions.Match vText = System.Text.RegularExpressions.Regex.Match(vSlider.LocationTimeAndDistance, @"^(\d+):(\d\d)  ([\d.]+) \S+$");
+					Assert.True(vText.Success, vSlider.LocationTimeAndDistance);
+					return new[] { int.Parse(vText.Groups[1].Value) * 60.0 + int.Parse(vText.Groups[2].Value), double.Parse(vText.Groups[3].Value, System.Globalization.CultureInfo.InvariantCulture) };
+				};
+				double[] vHalf = vAt(vSlider.RouteTrackBarSteps / 2), vEnd = vAt(vSlider.RouteTrackBarSteps);
+				Assert.True(vHalf[0] > 0 && vHalf[0] < vEnd[0] && vHalf[1] < vEnd[1]);
+
+				Press(Day(aMainForm, "1").Controls.Find("mDayLabel", true).Single());
+				try {
+					Day(aMainForm, "1").AdvancedMenuItem.PerformClick();
+					RouteStopsListCtrl_t vStops = (RouteStopsListCtrl_t)Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == "Day 1").Controls.Find("mRouteStopsList", true).Single();
+					Assert.Equal(new[] { "Harbor", "Lake" }, new[] { vStops.Items[0].SubItems[1].Text, vStops.Items[1].SubItems[1].Text });
+				}
+				finally {
+					LibraryDataTests.ClosePropertiesWindow();
+				}
 			});
 		}
 

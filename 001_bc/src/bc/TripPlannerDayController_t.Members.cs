@@ -31,16 +31,32 @@ namespace bc
         }
 
         /// <summary>
-        /// The day shows a row for each stop of its itinerary, in order.
+        /// The day shows a row for each stop of its itinerary, in order, and holds the route through
+        /// them that the store keeps, whose slider then shows from its first stop to its last.
         /// </summary>
         public override void Refresh()
         {
             mView.ClearAllChildren();
             DisposeChildren();
+            mRouteId.Reset(Module1.CloneRouteId(Module1.GetTripDayRoute(mDayListId)));
             System.IntPtr[] lStops = Module1.GetItineraryWaypoints(mDayListId).ToArray();
             for (int i = 0; i < lStops.Length; i++)
             {
                 AddChild(new TripPlannerWaypointItemController_t(mDayListId, (WaypointId_t*)lStops[i], i, lStops.Length), mView);
+            }
+            if (mRouteId.Get() != null)
+            {
+                mView.AddPOIControl.StartCity = Module1.UserItemName((void*)lStops[0]);
+                mView.AddPOIControl.EndCity = Module1.UserItemName((void*)lStops[lStops.Length - 1]);
+                geo.Position_t lEnd;
+                string lAtEnd;
+                string lCity;
+                Module1.GetRoutePositionAtStep(mRouteId.Get(), 0, 1, &lEnd, out lAtEnd, out lCity);
+                mView.AddPOIControl.StartTime = lAtEnd;
+                Module1.GetRoutePositionAtStep(mRouteId.Get(), 1, 1, &lEnd, out lAtEnd, out lCity);
+                mView.AddPOIControl.EndTime = lAtEnd;
+                mView.AddPOIControl.ShowTrackBar();
+                RefreshSlider(false);
             }
         }
 

@@ -7,7 +7,7 @@ namespace bc
 {
   /// <summary>
   /// The trip commands of the main menu while the itinerary shows: paste the copied stops after the
-  /// selected stop (a cut stop moves), open the selected day's or stop's route properties, and
+  /// selected stop or in the selected day (a cut stop moves), open the selected day's or stop's route properties, and
   /// print the itinerary through a browser page written for it.
   /// </summary>
   unsafe partial class TripPlannerManager_t
@@ -15,20 +15,31 @@ namespace bc
     private const string cPageSetupKey = @"Software\Microsoft\Internet Explorer\PageSetup";
 
     /// <summary>
-    /// Paste the copied waypoints after the selected waypoint of its day's route.
+    /// Paste the copied stops after the selected stop, or at the end of the selected day; a cut stop
+    /// moves (it leaves its day first). The day then shows its stops again.
     /// </summary>
     public void Paste()
     {
-      TripPlannerWaypointItemController_t lWaypointController = GetSelectedItem() as TripPlannerWaypointItemController_t;
-      if (lWaypointController == null || lWaypointController.RouteId == null)
+      TripPlannerItineraryItemControllerBase_t lItem = GetSelectedItem();
+      TripPlannerWaypointItemController_t lStop = lItem as TripPlannerWaypointItemController_t;
+      TripPlannerDayController_t lDay = (lStop != null ? lStop.Parent : lItem) as TripPlannerDayController_t;
+      if (lDay == null)
       {
         return;
       }
-      TripPlannerItineraryItemControllerBase_t lCutItem = GetCutItem();
-      Module1.PasteSomeVias(lWaypointController.RouteViaIndex + 1, RouteTag_t.Route(lWaypointController.RouteId));
-      if (lCutItem != null && lCutItem != lWaypointController)
+      int lDayListId = lDay.ListId;
+      int lIndex = lStop != null ? lStop.RouteViaIndex + 1 : Module1.GetItineraryWaypoints(lDayListId).Count;
+      TripPlannerWaypointItemController_t lCutItem = GetCutItem() as TripPlannerWaypointItemController_t;
+      if (lCutItem != null && lCutItem != lStop)
       {
+        lIndex -= lCutItem.ListId == lDayListId && lCutItem.RouteViaIndex < lIndex ? 1 : 0;
         lCutItem.Delete();
+      }
+      Module1.PasteInItinerary(lDayListId, lIndex);
+      lDay = GetTripPlannerDayController(&lDayListId);
+      if (lDay != null)
+      {
+        lDay.Refresh();
       }
     }
 

@@ -5,9 +5,10 @@ namespace bc
     unsafe partial class TripPlannerWaypointItemController_t
     {
         /// <summary>
-        /// The stop at anItineraryIndex of the aCount stops of the day list aListId, with its row:
-        /// picking the row selects the stop (its name is edited only once it is picked), its menu
-        /// opens the stop's properties.
+        /// The stop at anItineraryIndex of the aCount stops of the day list aListId, on the day's
+        /// route, with its row: picking the row selects the stop (its name is edited only once it is
+        /// picked); its menu opens the stop's or the route's properties, cuts, copies, pastes after
+        /// it and deletes it.
         /// </summary>
         public TripPlannerWaypointItemController_t(int aListId, gdb.WaypointId_t* aWaypoint, int anItineraryIndex, int aCount)
         {
@@ -16,7 +17,7 @@ namespace bc
             mRouteViaIndex = anItineraryIndex;
             mPos = aCount == 1 ? ViaPointPositionInRoute.eOnly : anItineraryIndex == 0 ? ViaPointPositionInRoute.eFront : anItineraryIndex == aCount - 1 ? ViaPointPositionInRoute.eBack : ViaPointPositionInRoute.eMiddle;
             mWaypointId = new NativeInterop.WaypointIdHandle(Module1.CloneWaypointId(aWaypoint));
-            mRouteId = new NativeInterop.NativeRouteIdHandle();
+            mRouteId = new NativeInterop.NativeRouteIdHandle(Module1.CloneRouteId(Module1.GetTripDayRoute(aListId)));
             mImageOwner = new NativeInterop.IconData();
             mActivityProfileListener = new ActivityProfileListener();
             mView = new UserListWaypointItem_t(this);
@@ -31,6 +32,13 @@ namespace bc
             mView.DescriptionLabel.EditableRequested += HandleEditableRequested;
             mView.ItemContextMenuStrip.Opening += HandleContextMenuOpening;
             mView.PropertiesMenuItem.Click += HandlePropertiesClicked;
+            mView.AdvancedMenuItem.Click += HandleAdvancedMenuItemClicked;
+            mView.CutMenuItem.Click += HandleCut;
+            mView.CopyMenuItem.Click += HandleCopy;
+            mView.PasteMenuItem.Click += HandlePaste;
+            mView.DeleteMenuItem.Click += HandleDelete;
+            // Advanced, Cut and Copy act on the day's route, which a day of one stop has not.
+            mView.AdvancedMenuItem.Enabled = mView.CutMenuItem.Enabled = mView.CopyMenuItem.Enabled = mRouteId.Get() != null;
             HandleExpandedStateChanged(false);
             UpdateViewForSelection();
         }
@@ -87,12 +95,18 @@ namespace bc
         }
 
         /// <summary>
-        /// The stop leaves its day's route.
+        /// The stop leaves its day's route, and the day shows its stops again (its route made again
+        /// refreshes it; a day that had none is refreshed here).
         /// </summary>
         private void DeleteWaypoint()
         {
+            TripPlannerItineraryItemControllerBase_t lDay = mParent;
             gdb.Database_t* lDatabase = *(gdb.Database_t**)((byte*)Module1.GetCurrentUser() + 76);
             Module1.RemoveWaypointFromItinerary(mListId, mRouteViaIndex, lDatabase);
+            if (lDay != null && mParent != null)
+            {
+                lDay.Refresh();
+            }
         }
 
         /// <summary>
