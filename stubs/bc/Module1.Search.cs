@@ -54,7 +54,8 @@ internal unsafe partial class Module1
 				EngineStandIn_t.Keep("ResultLabel", vResult, "Waypoint");
 				EngineStandIn_t.Keep("ResultPosition", vResult, UserItemOf((void*)vId).Position);
 				EngineStandIn_t.Keep("ResultWaypoint", vResult, vId);
-				EngineStandIn_t.Keep("ResultScore", vResult, NameScore(vName, aText, UserItemOf((void*)vId).Position, *(long*)aCenter));
+				long vPosition = UserItemOf((void*)vId).Position;
+				EngineStandIn_t.Keep("ResultScore", vResult, NameScore(vName, aText, vPosition, aRoute != null ? NearestOnRoute(aRoute, vPosition) : *(long*)aCenter));
 				vClient.UserDataFound((Native.UserDataResult_t*)vResult);
 			}
 		}

@@ -304,6 +304,30 @@ internal unsafe partial class Module1
 		aNearbyCity = string.Empty;
 	}
 
+	/// <summary>
+	/// The point of the route's legs nearest to aPosition (legs straight in latitude and longitude),
+	/// for a search along the route; a route with no points, aPosition itself.
+	/// </summary>
+	internal static long NearestOnRoute(gdb.RouteId_t* aRouteId, long aPosition)
+	{
+		UserItem_t vRoute = ResolveUserItem("Routes", aRouteId);
+		List<long> vPoints = vRoute != null ? vRoute.Points : new List<long>();
+		long vNearest = vPoints.Count > 0 ? vPoints[0] : aPosition;
+		for (int vIndex = 1; vIndex < vPoints.Count; vIndex++)
+		{
+			double vFromLatitude = (int)vPoints[vIndex - 1], vFromLongitude = (int)(vPoints[vIndex - 1] >> 32);
+			double vLatitude = (int)vPoints[vIndex] - vFromLatitude, vLongitude = (int)(vPoints[vIndex] >> 32) - vFromLongitude;
+			double vSquare = vLatitude * vLatitude + vLongitude * vLongitude;
+			double vShare = vSquare > 0.0 ? Math.Max(0.0, Math.Min(1.0, (((int)aPosition - vFromLatitude) * vLatitude + ((int)(aPosition >> 32) - vFromLongitude) * vLongitude) / vSquare)) : 0.0;
+			long vPoint = (long)(uint)(int)Math.Round(vFromLatitude + vLatitude * vShare) | ((long)(int)Math.Round(vFromLongitude + vLongitude * vShare) << 32);
+			if (PositionDistance((geo.Position_t*)&vPoint, (geo.Position_t*)&aPosition) < PositionDistance((geo.Position_t*)&vNearest, (geo.Position_t*)&aPosition))
+			{
+				vNearest = vPoint;
+			}
+		}
+		return vNearest;
+	}
+
 	/// <summary>The flight status service is not here: the request is kept and none is pending (null).</summary>
 	internal static gcs.FlightStatusSyncRequest_t* RequestFlightStatus(string aAirline, string aFlightNumber, ComboBox aDepartures, ComboBox aArrivals)
 	{

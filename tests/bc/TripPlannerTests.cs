@@ -366,6 +366,30 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public unsafe void SearchAlongADaysRouteFindsThePlacesNearerTheRouteFirst() {
+			WithTrip((aMainForm, aTrip) => {
+				// Meadow lies some 10 km east of Harbor, Midway halfway along the route to Lake.
+				long vEast = 1L << 52, vHalfway = 1L << 21;
+				IntPtr[] vPlaces = { (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Meadow", (bcapp::geo.Position_t*)&vEast), (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Midway", (bcapp::geo.Position_t*)&vHalfway) };
+				try {
+					RouteTraversalPanel_t vPanel = Day(aMainForm, "1").AddPOIControl;
+					aMainForm.Activate();
+					Assert.True(vPanel.SearchNearCityTextBox.Focus());
+					vPanel.SearchAlongRoute = true;
+					vPanel.SearchNearCityTextBox.Text = "M";
+					Raise(vPanel.SearchNearCityTextBox, "OnKeyUp", new KeyEventArgs(Keys.Return));
+					SuggestionListBox_t vList = Application.OpenForms.OfType<SuggestionList_t>().Single().Controls.OfType<SuggestionListBox_t>().Single();
+					Assert.Equal(new[] { "Midway", "Meadow" }, vList.Items.Cast<object>().Take(2).Select(aItem => aItem.ToString().Split(' ')[0]));
+				}
+				finally {
+					foreach (IntPtr vPlace in vPlaces) {
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vPlace);
+					}
+				}
+			});
+		}
+
+		[Fact]
 		public void PrintItineraryWritesTheTripsPageWithItsHubsDaysAndStops() {
 			WithTrip((aMainForm, aTrip) => {
 				Assert.Contains("<h1>Lake Trip</h1><h2>Lake</h2><h3>Day 1</h3><ol><li>Harbor</li><li>Lake</li></ol><h3>Day 2</h3>", PrintItinerary(aMainForm));
