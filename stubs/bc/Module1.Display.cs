@@ -162,7 +162,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// The on-screen control's observer of the display that aScale belongs to (a block of its own, freed
-	/// with delete; the control is held in both its handles): it hears each change of the display's aspect.
+	/// with DeleteOnscreenControlObserver; the control is held in both its handles): it hears each change of the display's aspect.
 	/// </summary>
 	internal static unsafe bc.OnscreenControlObserver_t* CreateOnscreenControlObserver(bc.OnscreenControl_t aControl, map.ScaleIntf_t* aScale)
 	{
@@ -173,7 +173,17 @@ internal partial class Module1
 		List<IntPtr> vObservers = EngineStandIn_t.Answer<List<IntPtr>>("ControlObservers", vDisplay) ?? new List<IntPtr>();
 		vObservers.Add((IntPtr)vObserver);
 		EngineStandIn_t.Keep("ControlObservers", vDisplay, vObservers);
+		EngineStandIn_t.Keep("ControlObserverDisplay", (IntPtr)vObserver, vDisplay);
 		return vObserver;
+	}
+
+	/// <summary>The observer goes with its control: it leaves its display's observers, lets go of the control and its block is freed.</summary>
+	internal static unsafe void DeleteOnscreenControlObserver(bc.OnscreenControlObserver_t* aObserver)
+	{
+		EngineStandIn_t.Answer<List<IntPtr>>("ControlObservers", EngineStandIn_t.Answer<IntPtr>("ControlObserverDisplay", (IntPtr)aObserver))?.Remove((IntPtr)aObserver);
+		FreeOnscreenControlHandle(&aObserver->parent);
+		FreeOnscreenControlHandle(&aObserver->owner);
+		delete(aObserver);
 	}
 
 	internal static unsafe uint GetScaleZoomLevel(map.ScaleIntf_t* aScale)

@@ -387,7 +387,7 @@ internal partial class Module1
 		return vObservers;
 	}
 
-	/// <summary>The display's aspect changed: its observers hear it (and of a new scale or screen size), its on-screen controls too.</summary>
+	/// <summary>The display's aspect changed: its observers hear it (and of a new scale or screen size), its on-screen controls too; then it draws again.</summary>
 	private static unsafe void DisplayAspectChanged(IntPtr aDisplay, bool aScaleChanged, bool aSizeChanged)
 	{
 		map.Aspect_t* vAspect = (map.Aspect_t*)EmptyBlock("DisplayAspect", aDisplay, 4u);
@@ -407,6 +407,35 @@ internal partial class Module1
 		{
 			NotifyAspectChanged((bc.OnscreenControlObserver_t*)vObserver);
 		}
+		DrawDisplay(aDisplay);
+	}
+
+	/// <summary>
+	/// The display draws (nothing, here) in its own time, as the engine's drawing thread does: once it has finished, its
+	/// observers hear so, and the map collection's too for its master display. Changes made meanwhile are in the same drawing.
+	/// </summary>
+	private static unsafe void DrawDisplay(IntPtr aDisplay)
+	{
+		if (EngineStandIn_t.Answer<bool>("DisplayDrawing", aDisplay))
+		{
+			return;
+		}
+		EngineStandIn_t.Keep("DisplayDrawing", aDisplay, true);
+		System.Windows.Forms.Timer vDrawing = new System.Windows.Forms.Timer { Interval = 1 };
+		vDrawing.Tick += delegate
+		{
+			vDrawing.Dispose();
+			EngineStandIn_t.Keep("DisplayDrawing", aDisplay, false);
+			foreach (MapEvents_t vEvents in DisplayObservers(aDisplay))
+			{
+				vEvents.OnMapFinishedDrawing();
+			}
+			if (aDisplay == (IntPtr)MasterDisplay())
+			{
+				bc.MapDisplayCollection_t.Instance.Events()?.OnMapFinishedDrawing();
+			}
+		};
+		vDrawing.Start();
 	}
 
 	/// <summary>The display a scale or projector belongs to.</summary>
@@ -435,6 +464,7 @@ internal partial class Module1
 		EngineStandIn_t.Keep("DisplayView", (IntPtr)vDisplay, new DisplayView_t());
 		EngineStandIn_t.Keep("DisplayObservers", (IntPtr)vDisplay, null);
 		EngineStandIn_t.Keep("ControlObservers", (IntPtr)vDisplay, null);
+		EngineStandIn_t.Keep("DisplayDrawing", (IntPtr)vDisplay, false);
 	}
 
 	internal static unsafe map.ScaleIntf_t* DisplayScale(map.DisplayIntf_t* aDisplay)

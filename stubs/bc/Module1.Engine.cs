@@ -660,9 +660,8 @@ internal partial class Module1
 			}
 			vObserver.raise_UnitsOptionsChanged(aArea, aDepth, aDistance, aElevation, default(measurement.LiquidVolumeUnits_t), aTemperature, default(measurement.WeightUnitsTypes_t), aPressure);
 			vObserver.raise_UnitsUpdated();
-			// The main view's on-screen controls name their zoom levels in the new units (none once the view is gone).
-			MapView_t vView = MapDisplayCollection_t.InstanceExists ? MapDisplayCollection_t.Instance.GetMapView() : null;
-			foreach (IntPtr vControl in (vView == null || vView.IsDisposed ? null : EngineStandIn_t.Answer<System.Collections.Generic.List<IntPtr>>("ControlObservers", (IntPtr)MasterDisplay())) ?? new System.Collections.Generic.List<IntPtr>())
+			// The main view's on-screen controls name their zoom levels in the new units.
+			foreach (IntPtr vControl in EngineStandIn_t.Answer<System.Collections.Generic.List<IntPtr>>("ControlObservers", (IntPtr)MasterDisplay()) ?? new System.Collections.Generic.List<IntPtr>())
 			{
 				NotifyUnitsUpdated((bc.OnscreenControlObserver_t*)vControl);
 			}

@@ -618,6 +618,11 @@ internal unsafe partial class Module1
 			((byte*)vAnimator)[vIndex] = 0;
 		}
 		EngineStandIn_t.Keep("AnimatorAdventure", (IntPtr)vAnimator, aAdventure);
+		// The adventure goes on the map, which the main view's display draws (nothing, here) again.
+		if (MasterDisplay() != null)
+		{
+			DrawDisplay((IntPtr)MasterDisplay());
+		}
 		return vAnimator;
 	}
 

@@ -210,24 +210,27 @@ namespace Tests.bc {
 			});
 		}
 
-		/// <summary>Closing the window after another track's properties were shown in it renames neither track.</summary>
+		/// <summary>Closing the window after another waypoint's properties were shown in it renames neither, and the first keeps its street (written on every change).</summary>
 		[Fact]
-		public void ClosingThePropertiesWindowRenamesNothing() {
+		public void ClosingThePropertiesWindowRenamesNothingAndShowingAnotherWaypointLeavesTheFirstOnesStreet() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				FolderDataList_t vList = LibraryList(aMainForm);
 				string[] vBefore = Listed(vList);
-				bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Lake Loop", new long[] { 0L, 1L << 20 });
-				bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Ridge Walk", new long[] { 1L << 20, 0L });
+				long vPosition = 0;
+				IntPtr vCairn = (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Street Cairn", (bcapp::geo.Position_t*)&vPosition);
+				IntPtr vSpring = (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Street Spring", (bcapp::geo.Position_t*)&vPosition);
 				try {
-					OpenProperties(vList, "Lake Loop").Controls.OfType<Button>().Single().PerformClick();
-					OpenProperties(vList, "Ridge Walk").Controls.OfType<Button>().Single().PerformClick();
-					Assert.Equal(new[] { "Lake Loop", "Ridge Walk" }, Listed(vList).Except(vBefore));
+					Form vDialog = OpenProperties(vList, "Street Cairn");
+					vDialog.Controls.Find("mStreet", true).Single().Text = "Elm";
+					vDialog.Controls.OfType<Button>().Single().PerformClick();
+					OpenProperties(vList, "Street Spring").Controls.OfType<Button>().Single().PerformClick();
+					Assert.Equal(new[] { "Street Cairn", "Street Spring" }, Listed(vList).Except(vBefore));
+					Assert.Equal("Elm", OpenProperties(vList, "Street Cairn").Controls.Find("mStreet", true).Single().Text);
 				}
 				finally {
 					ClosePropertiesWindow();
-					foreach (string vName in Listed(vList).Except(vBefore)) {
-						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)bcapp::Module1.FindTrackId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), vName));
-					}
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vCairn);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vSpring);
 				}
 			});
 		}
@@ -249,29 +252,6 @@ namespace Tests.bc {
 				finally {
 					ClosePropertiesWindow();
 					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vId);
-				}
-			});
-		}
-
-		/// <summary>A waypoint's street, written on every change, stays its own when the window shows another waypoint.</summary>
-		[Fact]
-		public void ShowingAnotherWaypointLeavesTheFirstOnesStreet() {
-			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				FolderDataList_t vList = LibraryList(aMainForm);
-				long vPosition = 0;
-				IntPtr vCairn = (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Street Cairn", (bcapp::geo.Position_t*)&vPosition);
-				IntPtr vSpring = (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Street Spring", (bcapp::geo.Position_t*)&vPosition);
-				try {
-					Form vDialog = OpenProperties(vList, "Street Cairn");
-					vDialog.Controls.Find("mStreet", true).Single().Text = "Elm";
-					vDialog.Controls.OfType<Button>().Single().PerformClick();
-					OpenProperties(vList, "Street Spring").Controls.OfType<Button>().Single().PerformClick();
-					Assert.Equal("Elm", OpenProperties(vList, "Street Cairn").Controls.Find("mStreet", true).Single().Text);
-				}
-				finally {
-					ClosePropertiesWindow();
-					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vCairn);
-					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vSpring);
 				}
 			});
 		}

@@ -417,7 +417,7 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void TheOnScreenControlsPanButtonsLieAboveTheRingAndMoveTheCentreAndItsSliderSetsTheZoomLevel() {
+		public void TheOnScreenControlsPanButtonsLieAboveTheRingAndMoveTheCentreAndItsSliderSetsAndFollowsTheZoomLevelAndItsPlusZoomsInOneLevel() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				UserSettingsOnScreenControl_t vControl = View(aMainForm).Controls.OfType<UserSettingsOnScreenControl_t>().Single();
 				bcapp::DisplayView_t vDisplay = Display(aMainForm);
@@ -427,21 +427,12 @@ namespace Tests.bc {
 				Assert.True(vDisplay.Latitude > vLatitude);
 
 				bcapp::NativeInterop.SliderBar_t vSlider = (bcapp::NativeInterop.SliderBar_t)vControl.GetChildAtPoint(new System.Drawing.Point(50, 175));
+				Assert.Equal((int)vDisplay.ZoomLevel, vSlider.SelectedIndex);
 				Mouse(vSlider, "MouseMove", 10, 75, 0, MouseButtons.None);
 				Mouse(vSlider, "MouseUp", 10, 75);
 				Assert.NotEqual(2u, vDisplay.ZoomLevel);
 				Assert.Equal(((bcapp::da.ZoomTag_t)vSlider.Value).ZoomLevel, vDisplay.ZoomLevel);
-			});
-		}
 
-		[Fact]
-		public void TheOnScreenControlsSliderFollowsTheViewsZoomAndItsPlusZoomsInOneLevel() {
-			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				UserSettingsOnScreenControl_t vControl = View(aMainForm).Controls.OfType<UserSettingsOnScreenControl_t>().Single();
-				bcapp::DisplayView_t vDisplay = Display(aMainForm);
-				Click(aMainForm, "mOnScreenOnMenutItem");
-				bcapp::NativeInterop.SliderBar_t vSlider = (bcapp::NativeInterop.SliderBar_t)vControl.GetChildAtPoint(new System.Drawing.Point(50, 175));
-				Assert.Equal((int)vDisplay.ZoomLevel, vSlider.SelectedIndex);
 				Mouse(View(aMainForm), "MouseWheel", 10, 10, 120, MouseButtons.None);
 				Mouse(View(aMainForm), "MouseWheel", 10, 10, 120, MouseButtons.None);
 				uint vLevel = vDisplay.ZoomLevel;

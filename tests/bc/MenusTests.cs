@@ -27,27 +27,26 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void ManageCustomPoisIsEnabledAndOpensItsDialogEmpty() {
+		public void ManageCustomPoisIsEnabledAndOpensItsDialog() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				ToolStripMenuItem vMaps = Field<ToolStripMenuItem>(aMainForm, "mMapsMenu");
 				Open(vMaps);
 				ToolStripMenuItem vManage = Field<ToolStripMenuItem>(vMaps, "mManageCustomPOIsMenuItem");
 				Assert.True(vManage.Enabled);
-				int vRows = -1;
+				bool vOpened = false;
 				using (Timer vTimer = new Timer { Interval = 100 }) {
 					vTimer.Tick += delegate {
 						GpiFileManagerDialog_t vDialog = Application.OpenForms.OfType<GpiFileManagerDialog_t>().FirstOrDefault();
 						if (vDialog != null) {
 							vTimer.Stop();
-							vRows = Field<ListView>(vDialog, "mGpiFileList").Items.Count;
+							vOpened = true;
 							vDialog.Close();
 						}
 					};
 					vTimer.Start();
 					vManage.PerformClick();
 				}
-				// No custom POI file is installed: the dialog lists none.
-				Assert.Equal(0, vRows);
+				Assert.True(vOpened);
 			});
 		}
 

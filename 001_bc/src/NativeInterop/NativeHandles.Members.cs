@@ -422,7 +422,7 @@ namespace NativeInterop
 	{
 		private void ReleaseManaged() { Reset(null); }
 		private void ReleaseUnmanaged() { Reset((global::bc.OnscreenControlObserver_t*)mcFinalizedPtr); }
-		public void Reset(global::bc.OnscreenControlObserver_t* aPtr) { global::bc.OnscreenControlObserver_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.delete(vOld); }
+		public void Reset(global::bc.OnscreenControlObserver_t* aPtr) { global::bc.OnscreenControlObserver_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null && vOld != mcFinalizedPtr) Module1.DeleteOnscreenControlObserver(vOld); }
 	}
 	unsafe partial class NativeOverlay
 	{

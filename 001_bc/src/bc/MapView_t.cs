@@ -39,13 +39,6 @@ namespace bc
 			return mEvents;
 		}
 
-		/// <summary>The engine draws nothing here: once a view has painted, the map has finished drawing.</summary>
-		protected override void OnPaint(PaintEventArgs aArgs)
-		{
-			base.OnPaint(aArgs);
-			Module1.GetMapDisplayCollection().Events().OnMapFinishedDrawing();
-		}
-
 		public ViewController_t ViewController()
 		{
 			return mViewController;
