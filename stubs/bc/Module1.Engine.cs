@@ -701,11 +701,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("CopyRouteWaypoint", (IntPtr)aSlot, new object[] { (IntPtr)aSource });
 	}
 
-	internal static void CopySomeVias(int[] aRouteIndexArray, bc.RouteTag_t aRouteTag)
-	{
-		EngineStandIn_t.Keep("CopySomeVias", aRouteIndexArray, new object[] { aRouteTag });
-	}
-
 	internal static unsafe win.UniqueDeviceId_t* CopyUniqueDeviceId(win.UniqueDeviceId_t* aArg1, win.UniqueDeviceId_t* aValue)
 	{
 		EngineStandIn_t.Keep("CopyUniqueDeviceId", (IntPtr)aArg1, new object[] { (IntPtr)aValue });
@@ -1090,9 +1085,12 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<object>("Converter", (IntPtr)aArg1);
 	}
 
+	/// <summary>The user's record, whose database (a pointer at 76) is the library's.</summary>
 	internal static unsafe byte* GetCurrentUser()
 	{
-		return (byte*)EngineStandIn_t.Answer<IntPtr>("CurrentUser", null);
+		byte* vUser = (byte*)EmptyBlock("CurrentUser", null, 84u);
+		*(gdb.Database_t**)(vUser + 76) = StoreDatabase(GetDataStore());
+		return vUser;
 	}
 
 	internal static unsafe int* GetDefaultActivityProfileId(win.ActivityProfileStore_t* aArg1)
@@ -3145,14 +3143,24 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ssz", (IntPtr)aDownloads, new object[] { aArg2 });
 	}
 
-	/// <summary>The animator runs (its state bits at 1); its listeners hear it.</summary>
+	/// <summary>
+	/// The animator runs (its state bits at 1) from where it holds, from the start once it has
+	/// reached the end, and its timer moves it on; its listeners hear it, its speed and where it is.
+	/// </summary>
 	internal static unsafe void StartAnimation(adv.AdventureModeAnimator_t* aAnimator)
 	{
+		if (EngineStandIn_t.Answer<double>("PlaybackDistance", (IntPtr)aAnimator) >= GetAnimatorTotalDistance((bc.AdventureModeAnimator_t*)aAnimator))
+		{
+			EngineStandIn_t.Keep("PlaybackDistance", (IntPtr)aAnimator, 0.0);
+		}
 		aAnimator->state = bc.AnimatorStateBits_t.Running;
+		GetTimerFromHandle((ns*)((byte*)aAnimator + 220)).Start();
 		foreach (bc.AdventureModeAnimatorEvents_t vListener in AnimatorListeners(aAnimator))
 		{
 			vListener.OnAdventureModeAnimatorStarted();
+			vListener.OnAdventureModeAnimatorSpeedMultiplierChanged(PlaybackSpeed((bc.AdventureModeAnimator_t*)aAnimator));
 		}
+		TellAnimatorPosition((bc.AdventureModeAnimator_t*)aAnimator);
 	}
 
 	private static unsafe System.Collections.Generic.List<bc.AdventureModeAnimatorEvents_t> AnimatorListeners(adv.AdventureModeAnimator_t* aAnimator)
@@ -3180,10 +3188,11 @@ internal partial class Module1
 		EngineStandIn_t.Keep("stf", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
 	}
 
-	/// <summary>The animator stops; its listeners hear it.</summary>
+	/// <summary>The animator stops where it is; its listeners hear it.</summary>
 	internal static unsafe void StopAnimation(adv.AdventureModeAnimator_t* aAnimator)
 	{
 		aAnimator->state = 0;
+		GetTimerFromHandle((ns*)((byte*)aAnimator + 220)).Stop();
 		foreach (bc.AdventureModeAnimatorEvents_t vListener in AnimatorListeners(aAnimator))
 		{
 			vListener.OnAdventureModeAnimatorStopped();
@@ -3983,10 +3992,15 @@ internal partial class Module1
 		EngineStandIn_t.Keep("xpa", (IntPtr)aArg1, null);
 	}
 
-	/// <summary>Pauses the playback.</summary>
+	/// <summary>Pauses the playback where it is; its listeners hear it.</summary>
 	internal static unsafe void xpj(bc.AdventureModeAnimator_t* aAnimator)
 	{
-		StopAnimation((adv.AdventureModeAnimator_t*)aAnimator);
+		aAnimator->State = bc.PlayerState_t.eStopped;
+		GetTimerFromHandle((ns*)((byte*)aAnimator + 220)).Stop();
+		foreach (bc.AdventureModeAnimatorEvents_t vListener in AnimatorListeners((adv.AdventureModeAnimator_t*)aAnimator))
+		{
+			vListener.OnAdventureModeAnimatorPaused();
+		}
 	}
 
 	/// <summary>Plays (or resumes) the playback.</summary>
@@ -4021,10 +4035,19 @@ internal partial class Module1
 		EngineStandIn_t.Keep("PauseForMedia", (IntPtr)aAnimator, aPauseForMedia);
 	}
 
-	/// <summary>Playback twice as fast.</summary>
+	/// <summary>Playback twice as fast; its listeners hear the new speed.</summary>
 	internal static unsafe void xqa(bc.AdventureModeAnimator_t* aAnimator)
 	{
-		EngineStandIn_t.Keep("PlaybackSpeed", (IntPtr)aAnimator, PlaybackSpeed(aAnimator) * 2.0);
+		SetPlaybackSpeed(aAnimator, PlaybackSpeed(aAnimator) * 2.0);
+	}
+
+	private static unsafe void SetPlaybackSpeed(bc.AdventureModeAnimator_t* aAnimator, double aSpeed)
+	{
+		EngineStandIn_t.Keep("PlaybackSpeed", (IntPtr)aAnimator, aSpeed);
+		foreach (bc.AdventureModeAnimatorEvents_t vListener in AnimatorListeners((adv.AdventureModeAnimator_t*)aAnimator))
+		{
+			vListener.OnAdventureModeAnimatorSpeedMultiplierChanged(aSpeed);
+		}
 	}
 
 	private static unsafe double PlaybackSpeed(bc.AdventureModeAnimator_t* aAnimator)
@@ -4033,10 +4056,10 @@ internal partial class Module1
 		return vSpeed == 0.0 ? 1.0 : vSpeed;
 	}
 
-	/// <summary>Playback half as fast.</summary>
+	/// <summary>Playback half as fast; its listeners hear the new speed.</summary>
 	internal static unsafe void xqb(bc.AdventureModeAnimator_t* aAnimator)
 	{
-		EngineStandIn_t.Keep("PlaybackSpeed", (IntPtr)aAnimator, PlaybackSpeed(aAnimator) / 2.0);
+		SetPlaybackSpeed(aAnimator, PlaybackSpeed(aAnimator) / 2.0);
 	}
 
 	/// <summary>A photo waypoint is shown with its photo when it has its photo's path (at 264).</summary>

@@ -6,7 +6,8 @@ namespace bc
     {
         /// <summary>
         /// The day of the trip kept as the list aDayListId, with its row in the itinerary: the
-        /// row's menu, route slider, search box and drops act on the day.
+        /// row's menu, route slider, search box and drops act on the day; picking the row selects
+        /// the day's list.
         /// </summary>
         public TripPlannerDayController_t(int aDayListId)
         {
@@ -21,6 +22,8 @@ namespace bc
             mView.OptimizeDayMenuItem.Click += HandleOptimizeDayClicked;
             mView.ShowOnMapMenuItem.Click += HandleShowOnMapClicked;
             mView.PasteMenuItem.Click += HandlePasteClicked;
+            mView.DeleteMenuItem.Click += delegate { Delete(); };
+            mView.SelectionStateChanged += HandleSelectionStateChanged;
             mView.AddPOIControl.RouteTrackBarValueChanged += HandleRouteTrackBarValueChanged;
             mView.AddPOIControl.SearchAlongRouteChanged += HandleSearchAlongRouteChanged;
             mView.AddPOIControl.SearchNearCityTextBox.Enter += HandleLocationTextBoxEnter;
@@ -28,17 +31,54 @@ namespace bc
         }
 
         /// <summary>
-        /// The day shows a row for each stop of its itinerary, in order.
+        /// The day shows a row for each stop of its itinerary, in order, and holds the route through
+        /// them that the store keeps, whose slider then shows from its first stop to its last.
         /// </summary>
         public override void Refresh()
         {
             mView.ClearAllChildren();
             DisposeChildren();
+            mRouteId.Reset(Module1.CloneRouteId(Module1.GetTripDayRoute(mDayListId)));
             System.IntPtr[] lStops = Module1.GetItineraryWaypoints(mDayListId).ToArray();
             for (int i = 0; i < lStops.Length; i++)
             {
                 AddChild(new TripPlannerWaypointItemController_t(mDayListId, (WaypointId_t*)lStops[i], i, lStops.Length), mView);
             }
+            if (mRouteId.Get() != null)
+            {
+                mView.AddPOIControl.StartCity = Module1.UserItemName((void*)lStops[0]);
+                mView.AddPOIControl.EndCity = Module1.UserItemName((void*)lStops[lStops.Length - 1]);
+                geo.Position_t lEnd;
+                string lAtEnd;
+                string lCity;
+                Module1.GetRoutePositionAtStep(mRouteId.Get(), 0, 1, &lEnd, out lAtEnd, out lCity);
+                mView.AddPOIControl.StartTime = lAtEnd;
+                Module1.GetRoutePositionAtStep(mRouteId.Get(), 1, 1, &lEnd, out lAtEnd, out lCity);
+                mView.AddPOIControl.EndTime = lAtEnd;
+                mView.AddPOIControl.ShowTrackBar();
+                RefreshSlider(false);
+            }
+        }
+
+        /// <summary>
+        /// The day picked in the itinerary selects its list, as a picked hub or stop selects theirs.
+        /// </summary>
+        private void HandleSelectionStateChanged(bool aIsSelected)
+        {
+            ListTag_t lList = Module1.GetFeatures().List(mDayListId);
+            if (aIsSelected && lList != null && Module1.GetSelection().SelectedDisplayGroup() != lList)
+            {
+                Module1.GetSelection().SelectDisplayGroup(lList.Id);
+            }
+        }
+
+        /// <summary>
+        /// Deleting the day (its menu's Delete, or Delete while it is picked) asks the planner.
+        /// </summary>
+        public override void Delete()
+        {
+            int lDayListId = mDayListId;
+            HandleDeleteDay(&lDayListId);
         }
 
         /// <summary>
