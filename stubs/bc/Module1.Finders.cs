@@ -639,6 +639,11 @@ internal unsafe partial class Module1
 		IntPtr vHandle = (IntPtr)vAnimator;
 		vTimer.Elapsed += (aSender, aArgs) => { if (vTimer.Enabled) AdvanceAnimation(vHandle, gcAnimatorStep); };
 		*(int*)((byte*)vAnimator + 220) = (int)System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(vTimer));
+		// The adventure goes on the map, which the main view's display draws (nothing, here) again.
+		if (MasterDisplay() != null)
+		{
+			DrawDisplay((IntPtr)MasterDisplay());
+		}
 		return vAnimator;
 	}
 
