@@ -235,7 +235,11 @@ namespace Tests.bc {
 			});
 		}
 
-		/// <summary>Track rows pasted into a waypoint's elevation are refused when they are written: the waypoint keeps its elevation.</summary>
+		/// <summary>
+		/// Track rows pasted into a waypoint's elevation are refused when they are written: the waypoint keeps its elevation.
+		/// (Their columns are spaced here: a tab in a Mono text box overruns a heap block in libgdiplus 6.1's text
+		/// measuring, which corrupts the test host's heap.)
+		/// </summary>
 		[Fact]
 		public void APastedElevationThatDoesNotParseIsRefused() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
@@ -244,7 +248,7 @@ namespace Tests.bc {
 				bcapp::Module1.UserItemOf(vId).Altitude = 50;
 				try {
 					TextBox vElevation = (TextBox)OpenProperties(LibraryList(aMainForm), "Camp").Controls.Find("mElevation", true).Single();
-					vElevation.Text = "0.0 m1\t\t\t136 m\t0:10:00";
+					vElevation.Text = "0.0 m1   136 m 0:10:00";
 					Raise(vElevation, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V));
 					typeof(DelayedBinding_t).GetMethod("HandleTimerTick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(bcapp::Module1.GetDelayedBinding(), new object[] { null, EventArgs.Empty });
 					Assert.Equal(50, bcapp::Module1.UserItemOf(vId).Altitude);
