@@ -339,6 +339,29 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>The Edit menu's item as the menu opens it.</summary>
+		static ToolStripItem EditItem(Form aMainForm, string aItem) {
+			ToolStripMenuItem vEdit = (ToolStripMenuItem)aMainForm.MainMenuStrip.Items.Find("mEditMenu", false).Single();
+			vEdit.ShowDropDown();
+			vEdit.HideDropDown();
+			return vEdit.DropDownItems.Find(aItem, false).Single();
+		}
+
+		[Fact]
+		public void EditCopyCopiesAStopOfADaysRouteAndEditCutAndCopyAreOffForTheOnlyStopOfADay() {
+			WithTrip((aMainForm, aTrip) => {
+				Press(Stop(aMainForm, "1", "Lake").Controls[0]);
+				EditItem(aMainForm, "mEditCopyMenuItem").PerformClick();
+				Press(Day(aMainForm, "2").Controls.Find("mDayLabel", true).Single());
+				Day(aMainForm, "2").PasteMenuItem.PerformClick();
+				Assert.Equal(new[] { "Lake" }, Stops((ListTag_t)aTrip.Children[0].Children[1]));
+
+				Press(Stop(aMainForm, "2", "Lake").Controls[0]);
+				Assert.False(EditItem(aMainForm, "mEditCutMenuItem").Enabled);
+				Assert.False(EditItem(aMainForm, "mEditCopyMenuItem").Enabled);
+			});
+		}
+
 		[Fact]
 		public void ADaysRouteOpensWithItsStopsAndItsSliderShowsTimeAndDistanceGrowingAlongIt() {
 			WithTrip((aMainForm, aTrip) => {

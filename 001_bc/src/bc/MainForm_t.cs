@@ -4223,17 +4223,21 @@ namespace bc
         }
 
         /// <summary>
-        /// The edit buttons follow what the itinerary or the user data editor can do now.
+        /// The edit buttons follow what the itinerary or the user data editor can do now. A stop
+        /// picked in the itinerary is cut or copied from its day's route, which a day of one stop
+        /// has not: as in the stop's own menu, Cut and Copy are then off.
         /// </summary>
-        private void UpdateEditToolbarState()
+        private unsafe void UpdateEditToolbarState()
         {
             UserDataEditor_t vEditor = Module1.GetUserDataEditor();
             bool vItinerary = Module1.wbq().IsShowingItinerary();
             bool vFolder = mFolderList.ContainsFocus;
+            TripPlannerWaypointItemController_t vStop = vItinerary ? Module1.wbq().GetSelectedItem() as TripPlannerWaypointItemController_t : null;
+            bool vOnRoute = vStop == null || vStop.RouteId != null;
             mUndoButton.Enabled = vEditor.UndoEnabled();
             mRedoButton.Enabled = vEditor.RedoEnabled();
-            mCutButton.Enabled = vItinerary || (vFolder ? vEditor.CutFolderEnabled() : vEditor.CutEnabled());
-            mCopyButton.Enabled = vItinerary || (vFolder ? vEditor.CopyFolderEnabled() : vEditor.CopyEnabled());
+            mCutButton.Enabled = vItinerary ? vOnRoute : vFolder ? vEditor.CutFolderEnabled() : vEditor.CutEnabled();
+            mCopyButton.Enabled = vItinerary ? vOnRoute : vFolder ? vEditor.CopyFolderEnabled() : vEditor.CopyEnabled();
             mPasteButton.Enabled = vItinerary || vEditor.PasteEnabled();
             mDeleteButton.Enabled = vItinerary || (vFolder ? vEditor.RemoveFolderAndDeleteDataEnabled() : vEditor.DeleteEnabled());
             mRemoveButton.Enabled = vFolder ? vEditor.RemoveFolderEnabled() : vEditor.RemoveEnabled();
