@@ -691,21 +691,11 @@ internal unsafe partial class Module1
 			return;
 		}
 		double vDistance = EngineStandIn_t.Answer<double>("PlaybackDistance", (IntPtr)aAnimator);
-		double vBefore = 0.0, vLeg = 0.0;
-		int vIndex = 1;
-		for (; vIndex < vTrack.Points.Count; vIndex++)
-		{
-			vLeg = PathLength(vTrack.Points.GetRange(vIndex - 1, 2));
-			if (vBefore + vLeg >= vDistance) break;
-			vBefore += vLeg;
-		}
+		long vPosition = PointAlong(vTrack.Points, vDistance, out int vIndex, out double vPart);
 		vIndex = Math.Min(vIndex, vTrack.Points.Count - 1);
 		int vFrom = Math.Max(0, vIndex - 1);
 		long vStart = vTrack.Points[vFrom], vEnd = vTrack.Points[vIndex];
-		double vPart = vLeg > 0.0 ? Math.Min(1.0, (vDistance - vBefore) / vLeg) : 0.0;
-		int vLatitude = (int)((int)vStart + vPart * ((int)vEnd - (int)vStart));
-		int vLongitude = (int)((int)(vStart >> 32) + vPart * ((int)(vEnd >> 32) - (int)(vStart >> 32)));
-		long vPosition = (uint)vLatitude | ((long)vLongitude << 32);
+		double vLeg = PositionDistance((geo.Position_t*)&vStart, (geo.Position_t*)&vEnd);
 		bool vTimed = vTrack.Times.Count == vTrack.Points.Count;
 		TimeSpan vLegTime = vTimed ? vTrack.Times[vIndex] - vTrack.Times[vFrom] : TimeSpan.Zero;
 		string vTime = vTimed ? (vTrack.Times[vFrom] + TimeSpan.FromSeconds(Math.Round(vLegTime.TotalSeconds * vPart))).ToLocalTime().ToString(System.Globalization.CultureInfo.CurrentCulture) : string.Empty;

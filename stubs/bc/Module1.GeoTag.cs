@@ -109,10 +109,7 @@ internal unsafe partial class Module1
 				if (vFrom.Ticks != 0 && vFrom <= vTime && vTime <= vTo)
 				{
 					double vShare = vTo > vFrom ? (vTime - vFrom).TotalSeconds / (vTo - vFrom).TotalSeconds : 0.0;
-					long vA = vTrack.Points[vIndex], vB = vTrack.Points[vIndex + 1];
-					int vLatitude = (int)Math.Round((int)vA + ((int)vB - (int)vA) * vShare);
-					int vLongitude = (int)Math.Round((int)(vA >> 32) + ((int)(vB >> 32) - (int)(vA >> 32)) * vShare);
-					vPhoto.Position = (uint)vLatitude | ((long)vLongitude << 32);
+					vPhoto.Position = Between(vTrack.Points[vIndex], vTrack.Points[vIndex + 1], vShare);
 					vPhoto.Placed = true;
 				}
 			}

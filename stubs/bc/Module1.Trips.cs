@@ -279,23 +279,7 @@ internal unsafe partial class Module1
 		UserItem_t vRoute = ResolveUserItem("Routes", aRouteId);
 		List<long> vPoints = vRoute != null ? vRoute.Points : new List<long>();
 		double vAlong = aSteps <= 0 ? 0.0 : PathLength(vPoints) * Math.Max(0, Math.Min(aStep, aSteps)) / aSteps;
-		long vPoint = vPoints.Count > 0 ? vPoints[vPoints.Count - 1] : 0;
-		double vLeft = vAlong;
-		for (int vIndex = 1; vIndex < vPoints.Count; vIndex++)
-		{
-			long vFrom = vPoints[vIndex - 1], vTo = vPoints[vIndex];
-			double vLeg = PositionDistance((geo.Position_t*)&vFrom, (geo.Position_t*)&vTo);
-			if (vLeft <= vLeg && vLeg > 0.0)
-			{
-				double vShare = vLeft / vLeg;
-				int vLatitude = (int)vFrom + (int)Math.Round(((long)(int)vTo - (int)vFrom) * vShare);
-				int vLongitude = (int)(vFrom >> 32) + (int)Math.Round(((long)(int)(vTo >> 32) - (int)(vFrom >> 32)) * vShare);
-				vPoint = (long)(uint)vLatitude | ((long)vLongitude << 32);
-				break;
-			}
-			vLeft -= vLeg;
-		}
-		*(long*)aPosition = vPoint;
+		*(long*)aPosition = PointAlong(vPoints, vAlong, out int vLeg, out double vShare);
 		aTimeAndDistance = FormatDistance(vAlong);
 		if (EngineStandIn_t.Answer<int>("RouteActivityProfile", UserItemName(aRouteId)) != 0)
 		{
@@ -319,7 +303,7 @@ internal unsafe partial class Module1
 			double vLatitude = (int)vPoints[vIndex] - vFromLatitude, vLongitude = (int)(vPoints[vIndex] >> 32) - vFromLongitude;
 			double vSquare = vLatitude * vLatitude + vLongitude * vLongitude;
 			double vShare = vSquare > 0.0 ? Math.Max(0.0, Math.Min(1.0, (((int)aPosition - vFromLatitude) * vLatitude + ((int)(aPosition >> 32) - vFromLongitude) * vLongitude) / vSquare)) : 0.0;
-			long vPoint = (long)(uint)(int)Math.Round(vFromLatitude + vLatitude * vShare) | ((long)(int)Math.Round(vFromLongitude + vLongitude * vShare) << 32);
+			long vPoint = Between(vPoints[vIndex - 1], vPoints[vIndex], vShare);
 			if (PositionDistance((geo.Position_t*)&vPoint, (geo.Position_t*)&aPosition) < PositionDistance((geo.Position_t*)&vNearest, (geo.Position_t*)&aPosition))
 			{
 				vNearest = vPoint;

@@ -659,6 +659,40 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>The length of the path through the points, leg by leg.</summary>
+	/// <summary>The point the share of the way from aFrom to aTo (straight in latitude and longitude).</summary>
+	private static long Between(long aFrom, long aTo, double aShare)
+	{
+		int vLatitude = (int)Math.Round((int)aFrom + ((long)(int)aTo - (int)aFrom) * aShare);
+		int vLongitude = (int)Math.Round((int)(aFrom >> 32) + ((long)(int)(aTo >> 32) - (int)(aFrom >> 32)) * aShare);
+		return (uint)vLatitude | ((long)vLongitude << 32);
+	}
+
+	/// <summary>
+	/// The point aDistance metres along the path: aLeg is the index of the end of the leg it lies on
+	/// (the last leg past the end), aShare the part of that leg behind it; a path of one point, that point.
+	/// </summary>
+	private static long PointAlong(List<long> aPoints, double aDistance, out int aLeg, out double aShare)
+	{
+		aLeg = 1;
+		aShare = 0.0;
+		if (aPoints.Count < 2)
+		{
+			return aPoints.Count > 0 ? aPoints[0] : 0;
+		}
+		for (double vLeft = aDistance; aLeg < aPoints.Count; aLeg++)
+		{
+			long vFrom = aPoints[aLeg - 1], vTo = aPoints[aLeg];
+			double vLeg = PositionDistance((geo.Position_t*)&vFrom, (geo.Position_t*)&vTo);
+			if (vLeft <= vLeg || aLeg == aPoints.Count - 1)
+			{
+				aShare = vLeg > 0.0 ? Math.Max(0.0, Math.Min(1.0, vLeft / vLeg)) : 0.0;
+				break;
+			}
+			vLeft -= vLeg;
+		}
+		return Between(aPoints[aLeg - 1], aPoints[aLeg], aShare);
+	}
+
 	private static double PathLength(List<long> aPoints)
 	{
 		double vLength = 0.0;
