@@ -906,9 +906,10 @@ internal partial class Module1
 		EngineStandIn_t.Keep("DrawImageUnscaled", aGraphics, new object[] { (IntPtr)aArg2, aArg3, aArg4 });
 	}
 
-	internal static void DrawInsertionMarker(System.Drawing.Rectangle aRect, System.Drawing.Graphics aArg2)
+	/// <summary>The drop marker: a bar over the box (between two rows, where the stop would go).</summary>
+	internal static void DrawInsertionMarker(System.Drawing.Rectangle aRect, System.Drawing.Graphics aGraphics)
 	{
-		EngineStandIn_t.Keep("DrawInsertionMarker", aRect, new object[] { aArg2 });
+		aGraphics.FillRectangle(System.Drawing.SystemBrushes.Highlight, aRect);
 	}
 
 	/// <summary>
@@ -1848,11 +1849,6 @@ internal partial class Module1
 	internal static unsafe void MoveCell(App.Core.NativeCell* aArg1, App.Core.NativeCell* aArg2)
 	{
 		EngineStandIn_t.Keep("MoveCell", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
-	}
-
-	internal static unsafe void MoveWaypointInItinerary(int aLNewDayListId, object aArg2, int aLWptIndex, gdb.Database_t* aLDatabase)
-	{
-		EngineStandIn_t.Keep("MoveWaypointInItinerary", aLNewDayListId, new object[] { aArg2, aLWptIndex, (IntPtr)aLDatabase });
 	}
 
 	internal static unsafe gdb.JnxDeviceUnlock_t* mpf(gdb.JnxDeviceUnlock_t* aMemory, gdb.JnxDeviceUnlock_t* aValue)
@@ -3322,11 +3318,6 @@ internal partial class Module1
 	internal static unsafe void TransferToDevice(bc.GpiFileTransfer_t* aTransfer, bc.DataDevice_t aDevice)
 	{
 		EngineStandIn_t.Keep("TransferToDevice", (IntPtr)aTransfer, new object[] { aDevice });
-	}
-
-	internal static unsafe void TransferWaypointToItinerary(object aArg1, object aArg2, int aLNewDayListId, int aLWptIndex, gdb.Database_t* aLDatabase)
-	{
-		EngineStandIn_t.Keep("TransferWaypointToItinerary", aArg1, new object[] { aArg2, aLNewDayListId, aLWptIndex, (IntPtr)aLDatabase });
 	}
 
 	internal static unsafe void UndoLastAction(void* aArg1)

@@ -86,6 +86,7 @@ internal unsafe partial class Module1
 		{
 			EngineStandIn_t.Keep("TripDaysNamedOn", vManager, true);
 			vManager.DisplayGroupRemoved += NameTripDaysOn;
+			vManager.DisplayGroupRenamed += NameDayRoute;
 		}
 		GetDisplayGroupManager().AddDisplayGroup(vFolder, true);
 		return vFolder;
@@ -97,24 +98,71 @@ internal unsafe partial class Module1
 	/// </summary>
 	private static void NameTripDaysOn(DisplayGroup_t aGone)
 	{
-		IntPtr vRoute = aGone is ListTag_t ? EngineStandIn_t.Answer<IntPtr>("DayRoute", ((ListTag_t)aGone).ListId) : IntPtr.Zero;
-		if (vRoute != IntPtr.Zero)
+		if (aGone is ListTag_t)
 		{
-			EraseItem(GetDataStore(), "Routes", vRoute);
+			EraseDayRoute(((ListTag_t)aGone).ListId);
 		}
 		DisplayGroup_t vTrip = EngineStandIn_t.Answer<DisplayGroup_t>("TripOfGroup", aGone);
-		if (vTrip == null || vTrip == aGone || vTrip.Parent == null)
+		if (vTrip != null && vTrip != aGone && vTrip.Parent != null)
 		{
-			return;
+			NameTripDays(vTrip, false);
 		}
-		int vDay = 0;
-		foreach (DisplayGroup_t vHub in vTrip.Children.FindAll(aHub => aHub is ListFolderTag_t))
+	}
+
+	/// <summary>
+	/// The trip's day lists in order through its hubs, named "Day 1", ... (aFromLast: the last
+	/// first, so that each day route takes a name that its day's next one has left).
+	/// </summary>
+	private static void NameTripDays(DisplayGroup_t aTrip, bool aFromLast)
+	{
+		List<ListTag_t> vDays = TripDays(aTrip);
+		for (int vIndex = 0; vIndex < vDays.Count; vIndex++)
 		{
-			foreach (DisplayGroup_t vList in vHub.Children.FindAll(aDay => aDay is ListTag_t))
-			{
-				GetDisplayGroupManager().RenameDisplayGroup(vList, "Day " + ++vDay);
-			}
+			int vDay = aFromLast ? vDays.Count - 1 - vIndex : vIndex;
+			GetDisplayGroupManager().RenameDisplayGroup(vDays[vDay], "Day " + (vDay + 1));
 		}
+	}
+
+	private static List<ListTag_t> TripDays(DisplayGroup_t aTrip)
+	{
+		List<ListTag_t> vDays = new List<ListTag_t>();
+		foreach (DisplayGroup_t vHub in aTrip.Children.FindAll(aHub => aHub is ListFolderTag_t))
+		{
+			vDays.AddRange(vHub.Children.FindAll(aDay => aDay is ListTag_t).ConvertAll(aDay => (ListTag_t)aDay));
+		}
+		return vDays;
+	}
+
+	/// <summary>A day named (by the trip or by the user): its route takes its name.</summary>
+	private static void NameDayRoute(DisplayGroup_t aGroup)
+	{
+		IntPtr vRoute = aGroup is ListTag_t ? DayRouteOf((ListTag_t)aGroup) : IntPtr.Zero;
+		if (vRoute != IntPtr.Zero && UserItemName((void*)vRoute) != aGroup.Name)
+		{
+			SaveName(UserItemOf((void*)vRoute), aGroup.Name, (void*)vRoute);
+		}
+	}
+
+	/// <summary>
+	/// An empty day joins the hub at aIndex among its days (past the last, after them), with the
+	/// trip's activity profile, and the trip's days are named on again. Answers its list id.
+	/// </summary>
+	internal static int InsertTripDay(int aHubFolderId, int aIndex)
+	{
+		ListFolderTag_t vHub = GetFeatures().ListFolder(aHubFolderId);
+		DisplayGroup_t vTrip = EngineStandIn_t.Answer<DisplayGroup_t>("TripOfGroup", vHub);
+		List<DisplayGroup_t> vDays = vHub.Children.FindAll(aDay => aDay is ListTag_t);
+		aIndex = Math.Max(0, Math.Min(aIndex, vDays.Count));
+		for (int vDay = 0; vDay < vDays.Count; vDay++)
+		{
+			EngineStandIn_t.Keep("TripDayIndex", new KeyValuePair<IntPtr, int>((IntPtr)vHub.FolderDatabase, ((ListTag_t)vDays[vDay]).ListId), vDay + (vDay < aIndex ? 1 : 2));
+		}
+		int vProfile = TripDays(vTrip).ConvertAll(aDay => EngineStandIn_t.Answer<int>("DayActivityProfile", aDay.ListId)).Find(aProfile => aProfile != 0);
+		ListTag_t vList = (ListTag_t)NewTripFolder(aHubFolderId, vHub, "Day", null, aIndex + 1);
+		EngineStandIn_t.Keep("DayActivityProfile", vList.ListId, vProfile);
+		vHub.SortChildren();
+		NameTripDays(vTrip, true);
+		return vList.ListId;
 	}
 
 	/// <summary>
@@ -154,11 +202,30 @@ internal unsafe partial class Module1
 		return KeptList<IntPtr>("Itinerary", aDayListId);
 	}
 
-	/// <summary>The trip folder kept for the route's name ("TripFolderOfRoute"); none, -1.</summary>
+	/// <summary>The trip folder of the day whose route the id stands for; none, -1.</summary>
 	internal static int GetTripFolderOfRoute(gdb.RouteId_t* aRouteId)
 	{
-		object vFolder = EngineStandIn_t.Answer<object>("TripFolderOfRoute", ToManagedString((Standard.NativeString*)((byte*)aRouteId + 28)));
-		return vFolder is int ? (int)vFolder : -1;
+		ListTag_t vDay = GetFeatures().List(DayOfRoute(aRouteId));
+		ListFolderTag_t vTrip = vDay != null ? EngineStandIn_t.Answer<DisplayGroup_t>("TripOfGroup", vDay) as ListFolderTag_t : null;
+		return vTrip != null ? vTrip.ListFolderId : -1;
+	}
+
+	/// <summary>
+	/// The day list whose route the id stands for, found by the route's own id in the library
+	/// (which a new name keeps), while the day holds that route; none, -1.
+	/// </summary>
+	private static int DayOfRoute(void* aRouteId)
+	{
+		IntPtr vRoute = aRouteId != null ? StoreId("Routes", StoreDatabase(GetDataStore()), aRouteId) : IntPtr.Zero;
+		object vDay = vRoute != IntPtr.Zero ? EngineStandIn_t.Answer<object>("DayOfRoute", vRoute) : null;
+		return vDay is int && DayRouteOf(GetFeatures().List((int)vDay)) == vRoute ? (int)vDay : -1;
+	}
+
+	/// <summary>The day's route ("DayRoute") while its list holds it; none, zero.</summary>
+	private static IntPtr DayRouteOf(ListTag_t aDay)
+	{
+		IntPtr vRoute = aDay != null ? EngineStandIn_t.Answer<IntPtr>("DayRoute", aDay.ListId) : IntPtr.Zero;
+		return vRoute != IntPtr.Zero && UserTable("Routes", StoreDatabase(aDay.DataStore)).ContainsKey(vRoute) ? vRoute : IntPtr.Zero;
 	}
 
 	internal static void InsertWaypointInItinerary(int aDayListId, gdb.WaypointId_t* aWaypoint, int aIndex, gdb.Database_t* aDatabase)
@@ -179,18 +246,57 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>
-	/// The day's route ("DayRoute") made again through its stops in order, named as the day and kept
-	/// in its list: the old one is erased, a new one made when the day has two or more stops (with
-	/// the trip's activity profile and folder kept by its name), and the library's listeners hear
-	/// the transaction complete.
+	/// The stop at aFromIndex of a day leaves it for the day aToDayListId at aToIndex (the library's
+	/// waypoint joins that day's list); both days' routes are made again.
 	/// </summary>
-	private static void MakeDayRoute(int aDayListId)
+	internal static void TransferWaypointToItinerary(int aFromDayListId, int aFromIndex, int aToDayListId, int aToIndex, gdb.Database_t* aDatabase)
+	{
+		List<IntPtr> vFrom = GetItineraryWaypoints(aFromDayListId);
+		ListTag_t vTo = GetFeatures().List(aToDayListId);
+		if (aFromIndex >= 0 && aFromIndex < vFrom.Count && vTo != null)
+		{
+			IntPtr vStop = vFrom[aFromIndex];
+			RemoveWaypointFromItinerary(aFromDayListId, aFromIndex, aDatabase);
+			InsertItem(vTo.DataStore, "Waypoints", vStop, UserItemOf((void*)vStop).Item);
+			InsertWaypointInItinerary(aToDayListId, (gdb.WaypointId_t*)vStop, aToIndex, aDatabase);
+		}
+	}
+
+	/// <summary>
+	/// The stop at aFromIndex of the day goes to aToIndex of its stops without it (a drop within
+	/// the day, Move Up and Move Down); the day's route is made again.
+	/// </summary>
+	internal static void MoveWaypointInItinerary(int aDayListId, int aFromIndex, int aToIndex, gdb.Database_t* aDatabase)
+	{
+		List<IntPtr> vItinerary = GetItineraryWaypoints(aDayListId);
+		if (aFromIndex >= 0 && aFromIndex < vItinerary.Count && aToIndex >= 0 && aToIndex < vItinerary.Count && aToIndex != aFromIndex)
+		{
+			IntPtr vStop = vItinerary[aFromIndex];
+			vItinerary.RemoveAt(aFromIndex);
+			vItinerary.Insert(aToIndex, vStop);
+			MakeDayRoute(aDayListId);
+		}
+	}
+
+	/// <summary>The day's route, if it has one, is erased and the day holds none.</summary>
+	private static void EraseDayRoute(int aDayListId)
 	{
 		IntPtr vOld = EngineStandIn_t.Answer<IntPtr>("DayRoute", aDayListId);
+		EngineStandIn_t.Keep("DayRoute", aDayListId, IntPtr.Zero);
 		if (vOld != IntPtr.Zero)
 		{
 			EraseItem(GetDataStore(), "Routes", vOld);
 		}
+	}
+
+	/// <summary>
+	/// The day's route ("DayRoute") made again through its stops in order, named as the day and kept
+	/// in its list (and its day kept for its id): the old one is erased, a new one made when the day
+	/// has two or more stops, and the library's listeners hear the transaction complete.
+	/// </summary>
+	private static void MakeDayRoute(int aDayListId)
+	{
+		EraseDayRoute(aDayListId);
 		List<IntPtr> vStops = GetItineraryWaypoints(aDayListId);
 		ListTag_t vDay = GetFeatures().List(aDayListId);
 		IntPtr vRoute = IntPtr.Zero;
@@ -198,11 +304,7 @@ internal unsafe partial class Module1
 		{
 			UserItem_t vVias = new UserItem_t { Points = vStops.ConvertAll(aStop => UserItemOf((void*)aStop).Position), PointNames = vStops.ConvertAll(aStop => UserItemName((void*)aStop)) };
 			vRoute = InsertLine(vDay.DataStore, "Routes", vDay.Name, vVias.At(0, vStops.Count));
-			string vName = UserItemName((void*)vRoute);
-			EngineStandIn_t.Keep("DayOfRoute", vName, aDayListId);
-			EngineStandIn_t.Keep("RouteActivityProfile", vName, EngineStandIn_t.Answer<int>("DayActivityProfile", aDayListId));
-			DisplayGroup_t vTrip = EngineStandIn_t.Answer<DisplayGroup_t>("TripOfGroup", vDay);
-			EngineStandIn_t.Keep("TripFolderOfRoute", vName, vTrip is ListFolderTag_t ? (object)((ListFolderTag_t)vTrip).ListFolderId : null);
+			EngineStandIn_t.Keep("DayOfRoute", vRoute, aDayListId);
 		}
 		EngineStandIn_t.Keep("DayRoute", aDayListId, vRoute);
 		Standard.TableChanges vChanges = new Standard.TableChanges { mFlags = 1 << Array.IndexOf(UserTables, "Routes") };
@@ -224,12 +326,12 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static void CopySomeVias(int[] aRouteIndexArray, RouteTag_t aRouteTag)
 	{
-		object vDay = aRouteTag != null ? EngineStandIn_t.Answer<object>("DayOfRoute", UserItemName(aRouteTag.Id)) : null;
-		if (!(vDay is int))
+		int vDay = aRouteTag != null ? DayOfRoute(aRouteTag.Id) : -1;
+		if (vDay < 0)
 		{
 			return;
 		}
-		List<IntPtr> vStops = GetItineraryWaypoints((int)vDay);
+		List<IntPtr> vStops = GetItineraryWaypoints(vDay);
 		gdb.Database_t* vVias = ConstructDatabase((gdb.Database_t*)EmptyBlock("CopiedVias", null, SizeOfDatabase()));
 		foreach (int vIndex in aRouteIndexArray)
 		{
@@ -281,7 +383,7 @@ internal unsafe partial class Module1
 		double vAlong = aSteps <= 0 ? 0.0 : PathLength(vPoints) * Math.Max(0, Math.Min(aStep, aSteps)) / aSteps;
 		*(long*)aPosition = PointAlong(vPoints, vAlong, out int vLeg, out double vShare);
 		aTimeAndDistance = FormatDistance(vAlong);
-		if (EngineStandIn_t.Answer<int>("RouteActivityProfile", UserItemName(aRouteId)) != 0)
+		if (EngineStandIn_t.Answer<int>("DayActivityProfile", DayOfRoute(aRouteId)) != 0)
 		{
 			aTimeAndDistance = TimeSpan.FromHours(vAlong / 1000.0 / cDirectSpeedKph).ToString("h\\:mm") + "  " + aTimeAndDistance;
 		}

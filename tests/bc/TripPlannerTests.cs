@@ -448,6 +448,132 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>
+		/// The stop dragged over the control (at aY in it) and dropped there, as the day list takes a
+		/// drag; before the drop, the day's stops panel paints the drop marker at aMarkerY, if given.
+		/// </summary>
+		static void Drop(UserListWaypointItem_t aStop, Control aOnto, int aY, int aMarkerY = -1) {
+			Control vDay = aOnto;
+			while (!(vDay is TripPlannerDayList_t)) {
+				vDay = vDay.Parent;
+			}
+			System.Drawing.Point vAt = aOnto.PointToScreen(new System.Drawing.Point(4, aY));
+			DragEventArgs vArgs = new DragEventArgs(new DataObject(aStop), 1, vAt.X, vAt.Y, DragDropEffects.All, DragDropEffects.None);
+			Raise(vDay, "OnDragOver", vArgs);
+			Assert.Equal(DragDropEffects.Move, vArgs.Effect);
+			if (aMarkerY >= 0) {
+				Control vPanel = vDay.Controls.Find("mDataPanel", true).Single();
+				using (System.Drawing.Bitmap vImage = new System.Drawing.Bitmap(vPanel.Width, vPanel.Height))
+				using (System.Drawing.Graphics vGraphics = System.Drawing.Graphics.FromImage(vImage)) {
+					Raise(vPanel, "OnPaint", new PaintEventArgs(vGraphics, vPanel.ClientRectangle));
+					Assert.Equal(System.Drawing.SystemColors.Highlight.ToArgb(), vImage.GetPixel(8, aMarkerY).ToArgb());
+				}
+			}
+			Raise(vDay, "OnDragDrop", vArgs);
+		}
+
+		static unsafe string[] RouteStops(ListTag_t aDay) {
+			return bcapp::Module1.UserItemOf(bcapp::Module1.GetTripDayRoute(aDay.ListId)).PointNames.ToArray();
+		}
+
+		[Fact]
+		public void AStopDroppedInItsDayOrOnAnotherDayMovesThereAndAReopenedTripKeepsTheOrder() {
+			WithTrip((aMainForm, aTrip) => {
+				ListTag_t vFirst = (ListTag_t)aTrip.Children[0].Children[0], vSecond = (ListTag_t)aTrip.Children[0].Children[1];
+				// Over the lower half of Lake the marker shows below it, where Harbor goes.
+				UserListWaypointItem_t vLake = Stop(aMainForm, "1", "Lake");
+				Drop(Stop(aMainForm, "1", "Harbor"), vLake, vLake.Height - 3, vLake.Bottom);
+				Assert.Equal(new[] { "Lake", "Harbor" }, Stops(vFirst));
+				Assert.Equal(new[] { "Lake", "Harbor" }, RouteStops(vFirst));
+				Assert.True(Stop(aMainForm, "1", "Harbor").IsSelected);
+
+				// The empty second day takes Harbor, dropped on its date.
+				Drop(Stop(aMainForm, "1", "Harbor"), Day(aMainForm, "2").Controls.Find("mDayLabel", true).Single(), 2);
+				Assert.Equal(new[] { "Lake" }, Stops(vFirst));
+				Assert.Equal(new[] { "Harbor" }, Stops(vSecond));
+
+				ClickPlannerMenu(aMainForm, "mExitTripPlannerMenuItem");
+				TripPlannerManager_t.Instance.OpenTrip(aTrip);
+				Stop(aMainForm, "1", "Lake");
+				Stop(aMainForm, "2", "Harbor");
+			});
+		}
+
+		[Fact]
+		public void MoveUpAndMoveDownSwapAStopWithItsNeighbourAndTheDaysRouteFollows() {
+			WithTrip((aMainForm, aTrip) => {
+				ListTag_t vFirst = (ListTag_t)aTrip.Children[0].Children[0];
+				Assert.False(Stop(aMainForm, "1", "Harbor").MoveUpMenuItem.Enabled || Stop(aMainForm, "1", "Lake").MoveDownMenuItem.Enabled);
+				Assert.True(Stop(aMainForm, "1", "Harbor").MoveDownMenuItem.Enabled && Stop(aMainForm, "1", "Lake").MoveUpButton.Enabled);
+				Stop(aMainForm, "1", "Harbor").MoveDownMenuItem.PerformClick();
+				Assert.Equal(new[] { "Lake", "Harbor" }, Stops(vFirst));
+				Assert.Equal(new[] { "Lake", "Harbor" }, RouteStops(vFirst));
+
+				// The picked stop's own button moves it back up.
+				Press(Stop(aMainForm, "1", "Harbor").Controls[0]);
+				Stop(aMainForm, "1", "Harbor").MoveUpButton.PerformClick();
+				Assert.Equal(new[] { "Harbor", "Lake" }, RouteStops(vFirst));
+				Assert.True(Stop(aMainForm, "1", "Harbor").IsSelected);
+			});
+		}
+
+		[Fact]
+		public void AddDayAndAddDayBeforeOrAfterAddAnEmptyDayThereThatTakesAStopAndTheDaysAreNamedOn() {
+			WithTrip((aMainForm, aTrip) => {
+				ListTag_t vFirst = (ListTag_t)aTrip.Children[0].Children[0];
+				Hubs(aMainForm)[0].AddDayButton.PerformClick();
+				Day(aMainForm, "1").AddDayBeforeMenuItem.PerformClick();
+				Day(aMainForm, "2").AddDayAfterMenuItem.PerformClick();
+				Assert.Equal(new[] { "Day 1", "Day 2", "Day 3", "Day 4", "Day 5" }, aTrip.Children[0].Children.Select(aDay => aDay.Name));
+				Assert.Same(vFirst, aTrip.Children[0].Children[1]);
+				Assert.Equal(new[] { "1", "2", "3", "4", "5" }, aMainForm.Controls.Find("mDayLabel", true).Select(aLabel => aLabel.Text));
+				Assert.Contains("<h3>Day 1</h3><ol></ol><h3>Day 2</h3><ol><li>Harbor</li><li>Lake</li></ol><h3>Day 3</h3><ol></ol>", PrintItinerary(aMainForm));
+				Assert.Equal(new[] { "Day 1", "Day 2", "Day 3", "Day 4", "Day 5" }, ((FolderList_t)aMainForm.Controls.Find("mFolderList", true).Single()).Items.Cast<ListViewItem>().Select(aRow => aRow.Text).Where(aText => aText.StartsWith("Day ")));
+
+				Press(Stop(aMainForm, "2", "Lake").Controls[0]);
+				Stop(aMainForm, "2", "Lake").CopyMenuItem.PerformClick();
+				Press(Day(aMainForm, "3").Controls.Find("mDayLabel", true).Single());
+				Day(aMainForm, "3").PasteMenuItem.PerformClick();
+				Assert.Equal(new[] { "Lake" }, Stops((ListTag_t)aTrip.Children[0].Children[2]));
+			});
+		}
+
+		[Fact]
+		public unsafe void ADaysRouteIsNamedAfterItsDayAndRenamedInItsPropertiesKeepsItsDay() {
+			WithTrip((aMainForm, aTrip) => {
+				AddHub(aMainForm);
+				Press(Hubs(aMainForm)[0].Controls.Find("mNumDaysLabel", true).Single());
+				ClickPlannerMenu(aMainForm, "mDeleteHubMenuItem");
+				ListTag_t vDay = (ListTag_t)aTrip.Children.Single().Children.Single();
+				Assert.Equal("Day 1", bcapp::Module1.UserItemName(bcapp::Module1.GetTripDayRoute(vDay.ListId)));
+
+				Press(Day(aMainForm, "1").Controls.Find("mDayLabel", true).Single());
+				// Another test may have left the properties window suspended: it follows the active data again.
+				bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
+				bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
+				try {
+					Day(aMainForm, "1").AdvancedMenuItem.PerformClick();
+					TextBox vName = (TextBox)Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == "Day 1").Controls.Find("mName", true).Single();
+					vName.Text = "Scenic";
+					Raise(vName, "OnValidating", new System.ComponentModel.CancelEventArgs());
+				}
+				finally {
+					LibraryDataTests.ClosePropertiesWindow();
+				}
+				Assert.Equal("Scenic", bcapp::Module1.UserItemName(bcapp::Module1.GetTripDayRoute(vDay.ListId)));
+				RouteTraversalPanel_t vSlider = Day(aMainForm, "1").AddPOIControl;
+				vSlider.RouteTrackBarValue = vSlider.RouteTrackBarSteps;
+				Assert.Matches(@"^\d+:\d\d  ", vSlider.LocationTimeAndDistance);
+
+				Hubs(aMainForm)[0].AddDayButton.PerformClick();
+				Press(Stop(aMainForm, "1", "Harbor").Controls[0]);
+				Stop(aMainForm, "1", "Harbor").CopyMenuItem.PerformClick();
+				Press(Day(aMainForm, "2").Controls.Find("mDayLabel", true).Single());
+				Day(aMainForm, "2").PasteMenuItem.PerformClick();
+				Assert.Equal(new[] { "Harbor" }, Stops((ListTag_t)aTrip.Children[0].Children[1]));
+			});
+		}
+
 		static TripPlannerHubContainer_t[] Hubs(Control aParent) {
 			return aParent.Controls.Cast<Control>().SelectMany(aChild => aChild is TripPlannerHubContainer_t ? new[] { (TripPlannerHubContainer_t)aChild } : Hubs(aChild)).ToArray();
 		}

@@ -28,6 +28,37 @@ namespace bc
             mView.AddPOIControl.SearchAlongRouteChanged += HandleSearchAlongRouteChanged;
             mView.AddPOIControl.SearchNearCityTextBox.Enter += HandleLocationTextBoxEnter;
             mView.ItemDropped += HandleItemDropped;
+            mView.AddDayBeforeMenuItem.Click += HandleAddDayClicked;
+            mView.AddDayAfterMenuItem.Click += HandleAddDayClicked;
+        }
+
+        /// <summary>
+        /// The day's route under a new key (renamed in its properties) is the day's route still: the
+        /// day holds it again once the change is complete, as after a route erase.
+        /// </summary>
+        protected override void HandleRouteChangeKey(RouteId_t* aOldKey, RouteId_t* aNewKey)
+        {
+            if (mRouteId.Get() != null && Module1.AreStringsEqual((Standard.NativeString*)((byte*)mRouteId.Get() + 28), (Standard.NativeString*)((byte*)aOldKey + 28)))
+            {
+                mWaitForTransactionComplete = true;
+            }
+            base.HandleRouteChangeKey(aOldKey, aNewKey);
+        }
+
+        /// <summary>
+        /// Add Day Before and Add Day After ask the planner for a day beside this one.
+        /// </summary>
+        private void HandleAddDayClicked(object aSender, System.EventArgs aArgs)
+        {
+            int lDayListId = mDayListId;
+            if (aSender == mView.AddDayBeforeMenuItem)
+            {
+                HandleAddDayBefore(&lDayListId);
+            }
+            else
+            {
+                HandleAddDayAfter(&lDayListId);
+            }
         }
 
         /// <summary>

@@ -370,11 +370,20 @@ namespace bc
                 lWptIndex += !mView.DroppedOnTop ? 1 : 0;
 
                 // Transfer it to the day list.
+                TripPlannerItineraryItemControllerBase_t lFromDay = aWaypointItem.Controller.Parent;
                 Module1.TransferWaypointToItinerary(aWaypointItem.Controller.ListId,
                                                             aWaypointItem.Controller.RouteViaIndex,
                                                             lNewDayListId,
                                                             lWptIndex,
                                                             lDatabase);
+
+                // Both days show their stops again (a day that has no route before or after the
+                // move hears of no route change).
+                if (lFromDay != null)
+                {
+                    lFromDay.Refresh();
+                }
+                Refresh();
 
                 // select the item that is inserted.
                 SelectItineraryIndex(lWptIndex);
@@ -432,7 +441,7 @@ namespace bc
         #endregion
 
         #region SelectItineraryIndex
-        private void SelectItineraryIndex(int anItineraryIndex)
+        internal void SelectItineraryIndex(int anItineraryIndex)
         {
             List<TripPlannerItineraryItemControllerBase_t> lControllers = new List<TripPlannerItineraryItemControllerBase_t>();
             // Selects only the first waypoint controller with the index. Other controller kinds

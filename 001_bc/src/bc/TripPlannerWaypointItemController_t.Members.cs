@@ -37,6 +37,13 @@ namespace bc
             mView.CopyMenuItem.Click += HandleCopy;
             mView.PasteMenuItem.Click += HandlePaste;
             mView.DeleteMenuItem.Click += HandleDelete;
+            mView.MoveUpMenuItem.Click += HandleMoveUpClicked;
+            mView.MoveUpButton.Click += HandleMoveUpClicked;
+            mView.MoveDownMenuItem.Click += HandleMoveDownClicked;
+            mView.MoveDownButton.Click += HandleMoveDownClicked;
+            // The first stop moves no higher, the last no lower.
+            mView.MoveUpButton.Enabled = mView.MoveUpMenuItem.Enabled = mCanMoveUp = anItineraryIndex > 0;
+            mView.MoveDownButton.Enabled = mView.MoveDownMenuItem.Enabled = mCanMoveDown = anItineraryIndex < aCount - 1;
             // Advanced, Cut and Copy act on the day's route, which a day of one stop has not.
             mView.AdvancedMenuItem.Enabled = mView.CutMenuItem.Enabled = mView.CopyMenuItem.Enabled = mRouteId.Get() != null;
             HandleExpandedStateChanged(false);
@@ -92,6 +99,21 @@ namespace bc
             {
                 Module1.SetRouteViaActivityProfile(mRouteId.Get(), mRouteViaIndex, aProfileId);
             }
+        }
+
+        /// <summary>
+        /// Move Up and Move Down ask the planner to swap the stop with the one before or after it.
+        /// </summary>
+        private void HandleMoveUpClicked(object aSender, EventArgs aArgs)
+        {
+            int lListId = mListId;
+            HandleMoveWaypointUp(&lListId, mItineraryIndex, mRouteViaIndex);
+        }
+
+        private void HandleMoveDownClicked(object aSender, EventArgs aArgs)
+        {
+            int lListId = mListId;
+            HandleMoveWaypointDown(&lListId, mItineraryIndex, mRouteViaIndex);
         }
 
         /// <summary>

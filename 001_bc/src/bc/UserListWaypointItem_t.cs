@@ -50,11 +50,14 @@ namespace bc
 			{
 				vLayout.Controls.Add(vColumn[vRow], 1, vRow);
 			}
-			// A press anywhere on the row picks the stop (the name's edit box opens only on a picked stop).
+			// A press anywhere on the row picks the stop (the name's edit box opens only on a picked
+			// stop), and a press moved on from there drags the row.
 			AddClickHandler(vLayout);
+			AddDragHandler(vLayout);
 			foreach (Control vPart in vLayout.Controls)
 			{
 				AddClickHandler(vPart);
+				AddDragHandler(vPart);
 			}
 			AutoSize = true;
 			Controls.Add(vLayout);
