@@ -236,6 +236,12 @@ namespace Tests.bc {
 		public void TheLibrarysItemsAreReadFromTheDataFolderAtTheStartUpCheckAndWrittenThereWhenTheyChange() {
 			string vFile = Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx");
 			string vKept = "Kept " + Guid.NewGuid().ToString("N"), vMade = "Made " + Guid.NewGuid().ToString("N");
+			// The check opens the file once a run: where another test ran it first, the file is opened afresh, as at a start.
+			DatabaseEventsImpl_t vOpened = bcapp::EngineStandIn_t.Answer<DatabaseEventsImpl_t>("LibraryFileObserver", null);
+			if (vOpened != null) {
+				bcapp::EngineStandIn_t.Answer<List<DatabaseEventsImpl_t>>("StoreObservers", (IntPtr)bcapp::Module1.GetDataStore()).Remove(vOpened);
+				bcapp::EngineStandIn_t.Keep("LibraryFileObserver", null, null);
+			}
 			File.WriteAllText(vFile, cGpx.Replace("<name>Trailhead", "<ele>120</ele><name>" + vKept));
 			// A list built before the read hears each item read (the start-up check runs on a worker).
 			List<string> vHeard = new List<string>();

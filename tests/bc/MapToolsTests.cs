@@ -215,6 +215,8 @@ namespace Tests.bc {
 
 		[Fact]
 		public void InsertIntoATimedTrackKeepsEachPointsTimeInItsGpx() {
+			// The start-up check opens the library's file, written from then on as its items change.
+			Assert.True(bcapp::Module1.CheckGfiDatabase(null));
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				System.IntPtr vTrack = DrawLine(aMainForm, "mTrackToolMenuItem", "Tracks", 100, new HashSet<System.IntPtr>(Library("Tracks").Keys));
 				System.DateTime vTime = new System.DateTime(2026, 6, 1, 8, 0, 0, System.DateTimeKind.Utc);
@@ -222,11 +224,13 @@ namespace Tests.bc {
 				Click(aMainForm, "mInsertToolMenuItem");
 				Press(View(aMainForm), 250, 101);
 				Escape(View(aMainForm));
-				string vFile = System.IO.Path.GetTempFileName();
-				bcapp::Module1.WriteGpxDatabase(vFile, bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()));
-				GpxTrack vWritten = bcapp::Module1.ReadGpxFile(vFile).Tracks.Single(aTrack => aTrack.Name == bcapp::Module1.UserItemName((void*)vTrack));
+				// The library's file, written again as the insert changed the track.
+				GpxFile vLibrary;
+				using (System.Xml.XmlReader vReader = System.Xml.XmlReader.Create(System.IO.Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx"))) {
+					vLibrary = GpxFile.ReadFrom(vReader, null);
+				}
+				GpxTrack vWritten = vLibrary.Tracks.Single(aTrack => aTrack.Name == bcapp::Module1.UserItemName((void*)vTrack));
 				Assert.Equal(new System.DateTime?[] { vTime, vTime.AddMinutes(1), null, vTime.AddMinutes(2), vTime.AddMinutes(3) }, vWritten.Segments.Single().Waypoints.Select(aPoint => aPoint.TimestampUtc));
-				System.IO.File.Delete(vFile);
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
 			});
 		}

@@ -129,30 +129,6 @@ namespace Tests.bc {
 			});
 		}
 
-		[Fact]
-		public void TheItineraryShowsTheTripsHubsAndDaysAndDeleteHubRemovesOne() {
-			WithPlanner(aMainForm => {
-				ListFolderTag_t vTrip = ((ListTag_t)bcapp::Module1.qvp().AllData).CreateListFolder(true);
-				ListFolderTag_t vFirst = vTrip.CreateListFolder(true);
-				vFirst.CreateList(true, "Day A");
-				vFirst.CreateList(true, "Day B");
-				vTrip.CreateListFolder(true).CreateList(true, "Day C");
-
-				TripPlannerManager_t.Instance.OpenTrip(vTrip);
-				TripPlannerHubContainer_t[] vHubs = Hubs(aMainForm);
-				Assert.Equal(2, vHubs.Length);
-				Assert.Equal(3, aMainForm.Controls.Find("mDayLabel", true).Length);
-				Assert.True(TripPlannerManager_t.Instance.IsDaySelected());
-
-				TripPlannerManager_t.Instance.DeleteSelectedHub();
-				Assert.Single(Hubs(aMainForm));
-				Assert.Single(vTrip.Children);
-				Assert.Equal(new[] { "1" }, aMainForm.Controls.Find("mDayLabel", true).Select(aLabel => aLabel.Text));
-				TripPlannerManager_t.Instance.CloseTripPlanner();
-				bcapp::Module1.GetDisplayGroupManager().DeleteDisplayGroup(vTrip);
-			});
-		}
-
 		static void Raise(Control aControl, string aMethod, EventArgs aArgs) {
 			typeof(Control).GetMethod(aMethod, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { aArgs.GetType() }, null).Invoke(aControl, new object[] { aArgs });
 		}
@@ -288,11 +264,17 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void AfterTheFirstHubIsDeletedTheRemainingDayIsDay1InTheFolderListAndThePrintedPage() {
+		public void TheItineraryShowsTheTripsHubsAndDaysAndAfterTheFirstHubIsDeletedTheRemainingDayIsDay1InTheItineraryTheFolderListAndThePrintedPage() {
 			WithTrip((aMainForm, aTrip) => {
 				AddHub(aMainForm);
+				Assert.Equal(2, Hubs(aMainForm).Length);
+				Assert.Equal(3, aMainForm.Controls.Find("mDayLabel", true).Length);
+				Assert.True(TripPlannerManager_t.Instance.IsDaySelected());
+
 				Press(Hubs(aMainForm)[0].Controls.Find("mNumDaysLabel", true).Single());
 				ClickPlannerMenu(aMainForm, "mDeleteHubMenuItem");
+				Assert.Single(Hubs(aMainForm));
+				Assert.Equal(new[] { "1" }, aMainForm.Controls.Find("mDayLabel", true).Select(aLabel => aLabel.Text));
 				Assert.Equal("Day 1", aTrip.Children.Single().Children.Single().Name);
 				Assert.Contains("<h2>Harbor</h2><h3>Day 1</h3>", PrintItinerary(aMainForm));
 			});
@@ -315,8 +297,16 @@ namespace Tests.bc {
 			return bcapp::Module1.GetItineraryWaypoints(aDay.ListId).Select(aId => bcapp::Module1.UserItemName((void*)aId)).ToArray();
 		}
 
+		/// <summary>The Edit menu's item as the menu opens it.</summary>
+		static ToolStripItem EditItem(Form aMainForm, string aItem) {
+			ToolStripMenuItem vEdit = (ToolStripMenuItem)aMainForm.MainMenuStrip.Items.Find("mEditMenu", false).Single();
+			vEdit.ShowDropDown();
+			vEdit.HideDropDown();
+			return vEdit.DropDownItems.Find(aItem, false).Single();
+		}
+
 		[Fact]
-		public void AStopsMenuCopiesCutsAndDeletesItAndPasteOnAStopOrDayPutsItThere() {
+		public void AStopsMenuOrEditCopyCopiesItCutsAndDeletesItPasteOnAStopOrDayPutsItThereAndEditCutAndCopyAreOffForTheOnlyStopOfADay() {
 			WithTrip((aMainForm, aTrip) => {
 				ListTag_t vFirst = (ListTag_t)aTrip.Children[0].Children[0], vSecond = (ListTag_t)aTrip.Children[0].Children[1];
 				Press(Stop(aMainForm, "1", "Lake").Controls[0]);
@@ -332,31 +322,18 @@ namespace Tests.bc {
 				Assert.Equal(new[] { "Lake" }, Stops(vFirst));
 				Assert.Equal(new[] { "Lake", "Harbor" }, Stops(vSecond));
 
+				// Edit > Copy copies a stop of a day's route.
+				Press(Stop(aMainForm, "2", "Harbor").Controls[0]);
+				EditItem(aMainForm, "mEditCopyMenuItem").PerformClick();
+				Press(Day(aMainForm, "1").Controls.Find("mDayLabel", true).Single());
+				Day(aMainForm, "1").PasteMenuItem.PerformClick();
+				Assert.Equal(new[] { "Lake", "Harbor" }, Stops(vFirst));
+
 				Press(Stop(aMainForm, "2", "Lake").Controls[0]);
 				Stop(aMainForm, "2", "Lake").DeleteMenuItem.PerformClick();
 				Assert.Equal(new[] { "Harbor" }, Stops(vSecond));
 				Assert.Single(Day(aMainForm, "2").Controls.Find("mDataPanel", true).Single().Controls.OfType<UserListWaypointItem_t>());
-			});
-		}
-
-		/// <summary>The Edit menu's item as the menu opens it.</summary>
-		static ToolStripItem EditItem(Form aMainForm, string aItem) {
-			ToolStripMenuItem vEdit = (ToolStripMenuItem)aMainForm.MainMenuStrip.Items.Find("mEditMenu", false).Single();
-			vEdit.ShowDropDown();
-			vEdit.HideDropDown();
-			return vEdit.DropDownItems.Find(aItem, false).Single();
-		}
-
-		[Fact]
-		public void EditCopyCopiesAStopOfADaysRouteAndEditCutAndCopyAreOffForTheOnlyStopOfADay() {
-			WithTrip((aMainForm, aTrip) => {
-				Press(Stop(aMainForm, "1", "Lake").Controls[0]);
-				EditItem(aMainForm, "mEditCopyMenuItem").PerformClick();
-				Press(Day(aMainForm, "2").Controls.Find("mDayLabel", true).Single());
-				Day(aMainForm, "2").PasteMenuItem.PerformClick();
-				Assert.Equal(new[] { "Lake" }, Stops((ListTag_t)aTrip.Children[0].Children[1]));
-
-				Press(Stop(aMainForm, "2", "Lake").Controls[0]);
+				Press(Stop(aMainForm, "2", "Harbor").Controls[0]);
 				Assert.False(EditItem(aMainForm, "mEditCutMenuItem").Enabled);
 				Assert.False(EditItem(aMainForm, "mEditCopyMenuItem").Enabled);
 			});
