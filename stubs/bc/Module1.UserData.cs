@@ -658,7 +658,6 @@ internal unsafe partial class Module1
 		}
 	}
 
-	/// <summary>The length of the path through the points, leg by leg.</summary>
 	/// <summary>The point the share of the way from aFrom to aTo (straight in latitude and longitude).</summary>
 	private static long Between(long aFrom, long aTo, double aShare)
 	{
@@ -693,6 +692,7 @@ internal unsafe partial class Module1
 		return Between(aPoints[aLeg - 1], aPoints[aLeg], aShare);
 	}
 
+	/// <summary>The length of the path through the points, leg by leg.</summary>
 	private static double PathLength(List<long> aPoints)
 	{
 		double vLength = 0.0;
