@@ -83,6 +83,45 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>
+		/// File > New > New List, a name and Enter, then a click on the list's row (still selected)
+		/// selects it and throws nothing, also where the pointer has left the row before the press is
+		/// handled (Mono hands the press the pointer's place then) and the release comes meanwhile.
+		/// </summary>
+		[Fact]
+		public void AClickOnTheRowOfAListJustNamedSelectsItAndThrowsNothing() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderList_t vFolders = (FolderList_t)aMainForm.Controls.Find("mFolderList", true).Single();
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				ToolStripMenuItem vNew = (ToolStripMenuItem)typeof(MainForm_t).GetField("mFileNewMenuItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aMainForm);
+				vNew.ShowDropDown();
+				vNew.HideDropDown();
+				vNew.DropDownItems.Find("mFileNewListMenuItem", false).Single().PerformClick();
+				TextBox vBox = vFolders.Controls.OfType<TextBox>().Single();
+				DisplayGroup_t vList = bcapp::Module1.GetSelection().SelectedDisplayGroup();
+				try {
+					vBox.Text = "Hike";
+					typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vBox, new object[] { new KeyPressEventArgs('\r') });
+					Assert.Equal("Hike", vList.Name);
+
+					Control vRows = (Control)typeof(ListView).GetField("item_control", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(vFolders);
+					System.Drawing.Rectangle vRow = vFolders.Items.Cast<ListViewItem>().Single(aItem => aItem.Tag == vList).Bounds;
+					MouseEventArgs vPress = new MouseEventArgs(MouseButtons.Left, 1, vRow.X + 40, vRow.Y + vRow.Height / 2, 0);
+					Cursor.Position = new System.Drawing.Point(0, 0);
+					vRows.BeginInvoke(new Action(() => typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vRows, new object[] { vPress })));
+					typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vRows, new object[] { vPress });
+					Application.DoEvents();
+					Assert.Same(vList, vFolders.SelectedItems.Cast<ListViewItem>().Single().Tag);
+					Assert.Same(vList, bcapp::Module1.GetSelection().SelectedDisplayGroup());
+					Assert.Empty(vFolders.Controls.OfType<TextBox>());
+				}
+				finally {
+					vFolders.CancelPendingEdits();
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+				}
+			});
+		}
+
 		[Fact]
 		public void TheLibrarysListsAndTheirItemsAreWrittenToTheDataFolderWhenTheyChange() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {

@@ -12,5 +12,21 @@ namespace bc
 			InitializeComponent();
 			mContextMenuBoldFont = new System.Drawing.Font(mContextMenu.Font, System.Drawing.FontStyle.Bold);
 		}
+
+		/// <summary>
+		/// The list leaves the managers' events (Unregister) and its timers stop with it.
+		/// </summary>
+		protected override void Dispose(bool aDisposing)
+		{
+			if (aDisposing)
+			{
+				Unregister();
+				if (components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose(aDisposing);
+		}
 	}
 }

@@ -368,14 +368,17 @@ namespace bc
                 mDragDropBox = Rectangle.Empty;
             }
 
-            // Mono begins its label edit inside a press on a row, where its message loop loses the
-            // pressed row: the edit waits for a double-click's time after a left press on the
-            // selected row (HandleSuspendLabelEditTimerTick), as on Windows; OnMouseUp turns it on.
+            // Mono begins its label edit inside a press on the selected row, and the edit's end
+            // handles the release there, so the press then reads the row it has let go: the edit
+            // waits for a double-click's time after a left press on the selected row
+            // (HandleSuspendLabelEditTimerTick), as on Windows; OnMouseUp turns it on. Mono gives
+            // this press the pointer's place when it is handled, not where it was pressed (the
+            // pointer may have left the row): the edit is off for every press, on a row or not.
             mPendingEditItem = null;
-            if (lListViewItem != null && LabelEdit)
+            if (LabelEdit)
             {
                 LabelEdit = false;
-                if (e.Button == MouseButtons.Left && e.Clicks == 1 && lListViewItem == mSelectedItem && !mSuspendLabelEditTimer.Enabled)
+                if (lListViewItem != null && e.Button == MouseButtons.Left && e.Clicks == 1 && lListViewItem == mSelectedItem && !mSuspendLabelEditTimer.Enabled)
                 {
                     mPendingEditItem = lListViewItem;
                     mSuspendLabelEditTimer.Start();
