@@ -2980,9 +2980,10 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bc.DisplayGroup_t>("SelectedDisplayGroup", aDisplayGroup);
 	}
 
+	/// <summary>The application's selected profile is its current one (where mne reads it).</summary>
 	internal static unsafe int SelectedProfileId(void* aArg1)
 	{
-		return EngineStandIn_t.Answer<int>("SelectedProfileId", (IntPtr)aArg1);
+		return *mne(xdu());
 	}
 
 	internal static unsafe void SelectNext(bc.SelectionImpl_t* aImpl)

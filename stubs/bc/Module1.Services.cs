@@ -41,7 +41,7 @@ internal unsafe partial class Module1
 	internal static void PopulateActivityProfileDropDown(NativeInterop.ToolStripDropDownButton_t aDropDown, EventHandler aHandler)
 	{
 		aDropDown.DropDownItems.Clear();
-		foreach (KeyValuePair<int, string> vProfile in ActivityProfiles())
+		foreach (KeyValuePair<int, string> vProfile in new SortedDictionary<int, string>(ActivityProfiles()))
 		{
 			ToolStripMenuItem vItem = new ToolStripMenuItem(vProfile.Value);
 			vItem.Tag = vProfile.Key;
@@ -93,6 +93,15 @@ internal unsafe partial class Module1
 	{
 		byte[] vData = new byte[136];
 		System.Runtime.InteropServices.Marshal.Copy((IntPtr)EmptyBlock("ProfileRouteCalculationDataEdited", aProfileId, 136u), vData, 0, 136);
+		System.Xml.Linq.XElement vPreferences = RoutePreferencesWithout(aProfileId);
+		vPreferences.Add(new System.Xml.Linq.XElement("Profile", new System.Xml.Linq.XAttribute("Id", aProfileId), Convert.ToBase64String(vData)));
+		System.IO.Directory.CreateDirectory(GetAppDataPath());
+		vPreferences.Save(RoutePreferencesFile());
+	}
+
+	/// <summary>The kept route preferences less the profile's.</summary>
+	private static System.Xml.Linq.XElement RoutePreferencesWithout(int aProfileId)
+	{
 		System.Xml.Linq.XElement vPreferences = RoutePreferences();
 		foreach (System.Xml.Linq.XElement vProfile in new List<System.Xml.Linq.XElement>(vPreferences.Elements("Profile")))
 		{
@@ -101,9 +110,28 @@ internal unsafe partial class Module1
 				vProfile.Remove();
 			}
 		}
-		vPreferences.Add(new System.Xml.Linq.XElement("Profile", new System.Xml.Linq.XAttribute("Id", aProfileId), Convert.ToBase64String(vData)));
-		System.IO.Directory.CreateDirectory(GetAppDataPath());
-		vPreferences.Save(RoutePreferencesFile());
+		return vPreferences;
+	}
+
+	/// <summary>The profile leaves the store with its route preferences (a later profile may take its id); a current
+	/// profile no longer kept gives way to the lowest id left (0 with none); then the listeners hear of the removal.</summary>
+	internal static void DeleteActivityProfile(int aProfileId)
+	{
+		Dictionary<int, string> vProfiles = ActivityProfiles();
+		if (!vProfiles.Remove(aProfileId))
+		{
+			return;
+		}
+		if (System.IO.File.Exists(RoutePreferencesFile()))
+		{
+			RoutePreferencesWithout(aProfileId).Save(RoutePreferencesFile());
+		}
+		win.ProfileStatus* vStatus = (win.ProfileStatus*)xdu();
+		if (!vProfiles.ContainsKey(*mne(vStatus)))
+		{
+			SetCurrentActivityProfileId(vStatus, vProfiles.Count == 0 ? 0 : System.Linq.Enumerable.Min(vProfiles.Keys));
+		}
+		ActivityProfileListener.NotifyActivityProfileRemoved(aProfileId);
 	}
 
 	/// <summary>The current profile's id is written where mne reads it; its listeners hear of a change.</summary>

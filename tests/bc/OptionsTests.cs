@@ -164,5 +164,87 @@ namespace Tests.bc {
 				Assert.True(((System.Windows.Forms.CheckBox)vPanel.Controls.Find("mTollRoads", true)[0]).Checked);
 			}
 		}
+
+		private static ActivityProfilesOptionsToolBar_t ProfileToolBar(Control aPanel) {
+			return (ActivityProfilesOptionsToolBar_t)aPanel.Controls.Find("mActivityProfilesEditToolBar", true)[0];
+		}
+
+		private static System.Windows.Forms.CheckBox Avoidance(Control aPanel, string aName) {
+			return (System.Windows.Forms.CheckBox)aPanel.Controls.Find(aName, true)[0];
+		}
+
+		/// <summary>The profile's item clicked in the tool strip's drop-down.</summary>
+		private static void PickProfile(Control aPanel, int aProfileId) {
+			((ToolStripDropDownItem)ProfileToolBar(aPanel).Items["mToolStripDropDown"]).DropDownItems.Cast<ToolStripItem>().Single(aItem => (int)aItem.Tag == aProfileId).PerformClick();
+		}
+
+		/// <summary>Two profiles made with Add: a pick shows the picked one's avoidances, each keeps its own edits, and OK keeps both.</summary>
+		[Fact]
+		public void APickedProfileShowsItsOwnAvoidancesAndOkKeepsEachProfilesEdits() {
+			using (Form vForm = new Form())
+			using (ActivityProfilesOptionsPanel_t vPanel = new ActivityProfilesOptionsPanel_t(bcapp::NativeInterop.Singleton_t<UnitsEvents_t>.Instance)) {
+				vForm.Controls.Add(vPanel);
+				vForm.Show();
+				bcapp::Module1.SaveActivityProfile(0, "Hike", 0, string.Empty, false);
+				int vHike = ProfileToolBar(vPanel).SelectedActivityProfileId;
+				bcapp::Module1.SaveActivityProfile(0, "Bike", 0, string.Empty, false);
+				int vBike = ProfileToolBar(vPanel).SelectedActivityProfileId;
+				try {
+					Avoidance(vPanel, "mInterstates").Checked = true;
+					PickProfile(vPanel, vHike);
+					Assert.False(Avoidance(vPanel, "mInterstates").Checked);
+					Avoidance(vPanel, "mUnpavedRoads").Checked = true;
+					PickProfile(vPanel, vBike);
+					Assert.Equal(new[] { true, false }, new[] { Avoidance(vPanel, "mInterstates").Checked, Avoidance(vPanel, "mUnpavedRoads").Checked });
+					vPanel.UpdateAppOptions(bcapp::Module1.GetUserSettings().ApplicationOptions, new CancelEventArgs());
+					using (ActivityProfilesOptionsPanel_t vReopened = new ActivityProfilesOptionsPanel_t(bcapp::NativeInterop.Singleton_t<UnitsEvents_t>.Instance)) {
+						PickProfile(vReopened, vHike);
+						Assert.Equal(new[] { false, true }, new[] { Avoidance(vReopened, "mInterstates").Checked, Avoidance(vReopened, "mUnpavedRoads").Checked });
+						PickProfile(vReopened, vBike);
+						Assert.Equal(new[] { true, false }, new[] { Avoidance(vReopened, "mInterstates").Checked, Avoidance(vReopened, "mUnpavedRoads").Checked });
+					}
+				}
+				finally {
+					bcapp::Module1.DeleteActivityProfile(vHike);
+					bcapp::Module1.DeleteActivityProfile(vBike);
+				}
+			}
+		}
+
+		/// <summary>Remove takes the picked profile out (its unsaved edits with it): the drop-down refills and the panel shows the current profile; Remove is off for a profile that may not go.</summary>
+		[Fact]
+		public void RemoveTakesThePickedProfileOutAndThePanelShowsTheCurrentOne() {
+			int[] vIds = Enumerable.Range(1, 14).Where(aId => bcapp::Module1.GetActivityProfileName(aId) == string.Empty).Take(2).Concat(new[] { 1000 }).ToArray();
+			bcapp::win.ProfileStatus* vStatus = (bcapp::win.ProfileStatus*)bcapp::Module1.xdu();
+			int vCurrent = *bcapp::Module1.mne(vStatus);
+			using (Form vForm = new Form())
+			using (ActivityProfilesOptionsPanel_t vPanel = new ActivityProfilesOptionsPanel_t(bcapp::NativeInterop.Singleton_t<UnitsEvents_t>.Instance)) {
+				vForm.Controls.Add(vPanel);
+				vForm.Show();
+				try {
+					bcapp::Module1.SaveActivityProfile(vIds[0], "Walk", 0, string.Empty, false);
+					bcapp::Module1.SetCurrentActivityProfileId(vStatus, vIds[0]);
+					Avoidance(vPanel, "mUnpavedRoads").Checked = true;
+					bcapp::Module1.SaveActivityProfile(vIds[1], "Ride", 0, string.Empty, false);
+					Avoidance(vPanel, "mInterstates").Checked = true;
+					ToolStripItemCollection vItems = ProfileToolBar(vPanel).Items;
+					vItems["mRemoveButton"].PerformClick();
+
+					Assert.Equal(string.Empty, bcapp::Module1.GetActivityProfileName(vIds[1]));
+					Assert.DoesNotContain(vIds[1], ((ToolStripDropDownItem)vItems["mToolStripDropDown"]).DropDownItems.Cast<ToolStripItem>().Select(aItem => (int)aItem.Tag));
+					Assert.Equal(new object[] { vIds[0], "Walk", false, true }, new object[] { ProfileToolBar(vPanel).SelectedActivityProfileId, vItems["mToolStripDropDown"].Text, Avoidance(vPanel, "mInterstates").Checked, Avoidance(vPanel, "mUnpavedRoads").Checked });
+					Assert.True(vItems["mRemoveButton"].Enabled);
+
+					bcapp::Module1.SaveActivityProfile(vIds[2], "Kept", 0, string.Empty, false);
+					Assert.Equal(new[] { false, true }, new[] { vItems["mRemoveButton"].Enabled, vItems["mEditButton"].Enabled });
+				}
+				finally {
+					foreach (int vId in vIds) {
+						bcapp::Module1.DeleteActivityProfile(vId);
+					}
+					bcapp::Module1.SetCurrentActivityProfileId(vStatus, vCurrent);
+				}
+			}
+		}
 	}
 }

@@ -11,6 +11,7 @@ internal partial class ActivityProfilesOptionsPanel_t : OptionPanel_t {
    private AutoRouteOptionsPanel_t mAutoRoutePanel;
    private bool mRouteOptionsChanged = false;
    private bool mProfileOptionsChanged = false;
+   private int mShownProfileId;
    public override string Text { get { return "Activity Profiles"; } }
    public override string Description { get { return "Activity Profiles"; } }
 
@@ -65,6 +66,8 @@ internal partial class ActivityProfilesOptionsPanel_t : OptionPanel_t {
       mAutoRoutePanel.ShowAvoidancesToolStrip = Module1.GetUserSettings().AreaAvoidancesToolStripVisible;
       mAutoRoutePanel.OptionsChanged += new AutoRouteOptionsPanel_t.OptionsChangedHandler_t( HandleRouteOptionsChanged );
       mAutoRoutePanel.ProfileOptionsChanged += new EventHandler( HandleProfileOptionsChanged );
+      mShownProfileId = aProfileId;
+      mActivityProfilesEditToolBar.SelectedProfileChanged += new ActivityProfileChangedHandler_t( HandleSelectedProfileChanged );
       Controls.Add( mTabControl );
       Controls.Add( mActivityProfilesEditToolBar );
       Name = "ActivityProfilesOptionsPanel_t";
@@ -82,7 +85,10 @@ internal partial class ActivityProfilesOptionsPanel_t : OptionPanel_t {
    /// the routing preferences the routing panel edited.
    /// </summary>
    public override unsafe void UpdateAppOptions( ApplicationOptions_t aOptions, System.ComponentModel.CancelEventArgs e ){
-      int profileId = mActivityProfilesEditToolBar.SelectedActivityProfileId;
+      KeepEdits( mActivityProfilesEditToolBar.SelectedActivityProfileId );
+   }
+
+   private unsafe void KeepEdits( int profileId ){
       if ( mProfileOptionsChanged ) {
          UpdateProfileOptions( ref profileId );
          mProfileOptionsChanged = false;
@@ -99,6 +105,23 @@ internal partial class ActivityProfilesOptionsPanel_t : OptionPanel_t {
 
    private void HandleProfileOptionsChanged( Object sender, EventArgs aArgs ) {
       mProfileOptionsChanged = true;
+   }
+
+   /// <summary>
+   /// Another profile picked in the toolbar (by the user, or by the toolbar itself after Add or
+   /// Remove): the edits made so far stay with the profile they were made on while it is kept, and
+   /// both tabs show the picked profile's settings.
+   /// </summary>
+   private unsafe void HandleSelectedProfileChanged( int aNewProfileId )
+   {
+      if ( Module1.ContainsActivityProfile( Module1.GetActivityProfileStore(), mShownProfileId ) ) {
+         KeepEdits( mShownProfileId );
+      }
+      mRouteOptionsChanged = false;
+      mProfileOptionsChanged = false;
+      mShownProfileId = aNewProfileId;
+      mDisplayFeatureSettingsPanel.ChangeCurrentProfile( aNewProfileId );
+      HandleProfileReset();
    }
 
    private unsafe void HandleProfileReset()

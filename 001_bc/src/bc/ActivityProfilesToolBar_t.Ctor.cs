@@ -46,6 +46,7 @@ namespace bc
 			mAddButton.Click += new EventHandler(HandleActivityAddClicked);
 			mRemoveButton.Name = "mRemoveButton";
 			mRemoveButton.Text = "Remove";
+			mRemoveButton.Click += new EventHandler(HandleActivityRemoveClicked);
 			mEditButton.Name = "mEditButton";
 			mEditButton.Text = "Edit";
 			mEditButton.Click += new EventHandler(HandleActivityEditClicked);

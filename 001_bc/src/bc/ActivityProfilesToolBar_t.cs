@@ -180,7 +180,8 @@ namespace bc
 
         /// <summary>
         /// Shows the working profile's item on the drop-down button (its name only when names are
-        /// shown); with no item for it, the undefined item stands in when there is one.
+        /// shown); with no item for it, the undefined item stands in when there is one, else the
+        /// button shows none.
         /// </summary>
         protected void SelectWorkingInDropDown()
         {
@@ -201,6 +202,11 @@ namespace bc
                 {
                     mToolStripDropDown.Text = string.Empty;
                 }
+            }
+            else
+            {
+                mToolStripDropDown.Text = string.Empty;
+                mToolStripDropDown.Image = null;
             }
         }
 
@@ -299,6 +305,15 @@ namespace bc
             {
                 dialog.ShowDialog();
             }
+        }
+
+        /// <summary>
+        /// The picked profile leaves the store, whose notice refills the drop-down on the profile
+        /// now current.
+        /// </summary>
+        private void HandleActivityRemoveClicked( object sender, EventArgs e )
+        {
+            Module1.DeleteActivityProfile( SelectedActivityProfileId );
         }
 
         #endregion
