@@ -1246,7 +1246,8 @@ internal unsafe partial class Module1
 	}
 
 	// ---- Adventures' metadata set by the creation wizard, kept by the metadata's address where
-	// GetMetadataName, GetMetadataDescription, GetMetadataActivity and GetMetadataTags read it.
+	// GetMetadataName, GetMetadataDescription, GetMetadataActivity, GetMetadataTags and
+	// GetMetadataCoverPhoto read it.
 
 	private static void SetMetadataText(string aName, adv.Adventure_t* aAdventure, string aText)
 	{
@@ -1276,6 +1277,13 @@ internal unsafe partial class Module1
 	internal static void SetAdventureTags(adv.Adventure_t* aAdventure, List<string> aTags)
 	{
 		EngineStandIn_t.Keep("MetadataTags", (IntPtr)(&aAdventure->Metadata), new List<string>(aTags));
+	}
+
+	/// <summary>The photo file's path is kept as the cover, and the adventure's metadata listeners hear of it.</summary>
+	internal static void SetAdventureCoverPhoto(adv.Adventure_t* aAdventure, string aPath)
+	{
+		EngineStandIn_t.Keep("MetadataCoverPhoto", (IntPtr)(&aAdventure->Metadata), aPath);
+		((AdventureEventsImpl_t)GetAdventureManager().AdventureEvents).OnAdventureMetadataUpdated(aAdventure, adv.MetadataType_t.MetadataType_CoverPhoto);
 	}
 
 	// ---- Routes' directions: the items kept for the route id; its stops and via points: its points (Module1.UserData.cs).

@@ -118,6 +118,7 @@ namespace bc
 			mSelectPage = new AdventureCreationWizardSelectAdventureControl_t(mDialog);
 			mSelectPage.Initialize(mCache);
 			mDataEntryPage = new AdventureCreationWizardDataEntryControl_t(mDialog);
+			mDataEntryPage.ChangeCoverPhotoClick += HandleChangeCoverPhotoClick;
 			mAddUserDataPage = new AdventureCreationWizardAddUserDataControl_t(mDialog);
 			mAddUserDataPage.AddAnnotationClick += HandleAddAnnotationClick;
 			mAddUserDataPage.AddPhotoClick += HandleAddPhotoClick;
@@ -214,6 +215,23 @@ namespace bc
 			Module1.GetToolBelt().ForceSelect(ToolType_t.eVideoWaypointCreate);
 		}
 
+		/// <summary>
+		/// The image file picked becomes the adventure's cover photo, which its page then shows;
+		/// Cancel keeps the cover it has.
+		/// </summary>
+		private unsafe void HandleChangeCoverPhotoClick(object aSender, EventArgs aArgs)
+		{
+			using (OpenFileDialog vDialog = new OpenFileDialog())
+			{
+				vDialog.Filter = "Photos (*.jpg;*.jpeg;*.png;*.bmp;*.gif;*.tif;*.tiff)|*.jpg;*.jpeg;*.png;*.bmp;*.gif;*.tif;*.tiff|All files (*.*)|*.*";
+				vDialog.CheckFileExists = true;
+				if (vDialog.ShowDialog(mDialog) == DialogResult.OK)
+				{
+					Module1.SetAdventureCoverPhoto(mAdventure.Adventure, vDialog.FileName);
+				}
+			}
+		}
+
 		private void HandleDialogClosed(object aSender, FormClosedEventArgs aArgs)
 		{
 			Release();
@@ -235,6 +253,7 @@ namespace bc
 			vDialog.BackBtn.Click -= HandleBackClick;
 			vDialog.NextBtn.Click -= HandleNextClick;
 			vDialog.CloseBtn.Click -= HandleCloseClick;
+			mDataEntryPage.ChangeCoverPhotoClick -= HandleChangeCoverPhotoClick;
 			mAddUserDataPage.AddAnnotationClick -= HandleAddAnnotationClick;
 			mAddUserDataPage.AddPhotoClick -= HandleAddPhotoClick;
 			mAddUserDataPage.AddVideoClick -= HandleAddVideoClick;
