@@ -57,9 +57,9 @@ namespace Tests.bc {
 			});
 		}
 
-		/// <summary>The click that follows on a box opened by a click on the row lands in it: its text is still selected after it.</summary>
+		/// <summary>A box opened by a click on the row has its text selected; a later click in it places the caret.</summary>
 		[Fact]
-		public void AClickThatFollowsOnTheRowsRenameBoxLeavesItsTextSelected() {
+		public void ARenameBoxOpenedByAClickOnTheRowHasItsTextSelectedAndALaterClickInItPlacesTheCaret() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				FolderList_t vFolders = (FolderList_t)aMainForm.Controls.Find("mFolderList", true).Single();
 				DisplayGroup_t vList = ((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild("New List");
@@ -71,10 +71,11 @@ namespace Tests.bc {
 					LibraryDataTests.ClickRow(vFolders, vRow, MouseButtons.Left);
 					LibraryDataTests.ClickRow(vFolders, vRow, MouseButtons.Left);
 					TextBox vBox = vFolders.Controls.OfType<TextBox>().Single();
+					Assert.Equal("New List", vBox.SelectedText);
 					foreach (string vEvent in new[] { "OnMouseDown", "OnMouseUp" }) {
 						typeof(Control).GetMethod(vEvent, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vBox, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 12, vBox.Height / 2, 0) });
 					}
-					Assert.Equal("New List", vBox.SelectedText);
+					Assert.Equal(0, vBox.SelectionLength);
 				}
 				finally {
 					vFolders.CancelPendingEdits();

@@ -148,16 +148,17 @@ namespace bc
 			mIsEditing = true;
 			mEditTextBox.Focus();
 			mEditTextBox.SelectAll();
-			mSelectAfterClick = mPendingEditItem != null;
+			mSelectAfterClick = mPendingEditItem != null && MouseButtons != MouseButtons.None;
 		}
 
-		/// <summary>Set while a box opened by a click on the row waits for the click that may follow.</summary>
+		/// <summary>Set while the click on the row that opened the box is still held.</summary>
 		private bool mSelectAfterClick;
 
 		/// <summary>
-		/// A box opened by a click on the selected row opens under the pointer, where the click that
-		/// follows (a second click on the row) lands and, under Mono, puts the caret: the text is
-		/// selected again once that click is over, while nothing has been typed.
+		/// A box opened by a click on the selected row opens under the pointer, where the release of
+		/// that click, still held, may land and, under Mono, put the caret: the text is selected again
+		/// once that click is over, while nothing has been typed. That click's release on the list
+		/// (OnMouseUp) ends it too, so a later click in the box places the caret.
 		/// </summary>
 		private void HandleEditTextBoxMouseUp(object sender, MouseEventArgs e)
 		{

@@ -273,6 +273,7 @@ namespace bc
 
             mDragDropBox = Rectangle.Empty;
             LabelEdit = true;
+            mSelectAfterClick = false;
         }
 
         /// <summary>
