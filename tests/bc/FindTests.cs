@@ -102,6 +102,35 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public unsafe void AFoundItemsOpenShowsItsBalloonWithMoreInfoAloneWhichOpensItsProperties() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				long vPosition = (45L << 32) | 7L;
+				IntPtr vId = (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Lookout", (bcapp::geo.Position_t*)&vPosition);
+				try {
+					Find<ComboBox>(aMainForm, "mComboBox").Text = "lookout";
+					Find<Button>(aMainForm, "mSearchButton").PerformClick();
+					FindTopResultsPanel_t vPanel = (FindTopResultsPanel_t)Find<SplitContainer>(aMainForm, "mContentFindSplitter").Panel2.Controls[0];
+					FindResultListItem_t vItem = (FindResultListItem_t)((FindResultHeader_t)vPanel.ListForSearchType(SearchType_t.eUserData)).DataPanel.Controls[0];
+					vItem.IsSelected = true;
+					bcapp::Module1.GetSelection().Clear();
+
+					// Open (the menu's More Info) shows the result's balloon over the map, with More Info alone.
+					vPanel.MoreInfoMenuItem.PerformClick();
+					TextBalloonPanel_t vBalloon = bcapp::Module1.GetMapView().Controls.OfType<TextBalloonPanel_t>().Single();
+					Assert.Equal(new[] { "mMoreInfoButton" }, vBalloon.ActionButtons.Controls.Cast<Control>().Where(aButton => aButton.Visible).Select(aButton => aButton.Name));
+					vBalloon.ActionButtons.MoreInfoButton.PerformClick();
+					Form vProperties = Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == "Lookout");
+					vProperties.Close();
+					Assert.Equal(new[] { vId }, bcapp::Module1.UserTable("Waypoints", bcapp::Module1.GetSelection().Wpts()).Keys);
+					bcapp::Module1.GetSelection().Clear();
+				}
+				finally {
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vId);
+				}
+			});
+		}
+
+		[Fact]
 		public unsafe void FindMenuSearchesOpenTheirPanelsEndInNoResultsRefreshAndStopSearchCloses() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				SplitContainer vSplitter = Find<SplitContainer>(aMainForm, "mContentFindSplitter");

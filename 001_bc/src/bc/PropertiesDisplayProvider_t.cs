@@ -182,7 +182,7 @@ namespace bc
                         actionButtons.PrintButton.Click -= HandlePrintResultClicked;
 
 			        if (actionButtons.AddToTripButton.Visible)
-				        actionButtons.AddToTripButton.Click -= HandleCreateWaypointClicked;
+				        actionButtons.AddToTripButton.Click -= HandleAddToItineraryClicked;
 		        }
 
 		        // The balloon is removed before the Yelp result is released, so the control no

@@ -29,6 +29,27 @@ internal partial class UserResult_t : FindResult_t
 	} // ResultDatabase
 
 	/// <summary>
+	/// A found item has a balloon: its name at the result's position, with More Info.
+	/// </summary>
+	public override bool HasProperties
+	{
+		get														{ return true; }
+	} // HasProperties
+
+	public override unsafe void DisplayProperties()
+		{
+		HideProperties();
+		long vPosition;
+		Module1.GetResultPosition( NativeResult, (geo.Position_t*)&vPosition );
+		TextBalloonPanel_t vPanel = new TextBalloonPanel_t( mKey.Name );
+		vPanel.ActionButtons.MoreInfoButton.Visible = true;
+		vPanel.ActionButtons.MoreInfoButton.Click += HandleMoreInfoClicked;
+		mPropertiesBalloon = Module1.GetBalloonManager().AddControl( vPanel, new PositionTag_t( (geo.Position_t*)&vPosition ), BalloonPopupIntf_t.BalloonPriority_t.eSingleton );
+		mPropertiesBalloon.Closable = true;
+		mPropertiesBalloon.ShowPopup();
+		} // DisplayProperties
+
+	/// <summary>
 	/// Runs the base hide first, then removes our balloon from the manager and drops the reference,
 	/// so a second call does nothing.
 	/// </summary>
