@@ -118,9 +118,12 @@ namespace Tests.bc {
 					vPanel.MoreInfoMenuItem.PerformClick();
 					TextBalloonPanel_t vBalloon = bcapp::Module1.GetMapView().Controls.OfType<TextBalloonPanel_t>().Single();
 					Assert.Equal(new[] { "mMoreInfoButton" }, vBalloon.ActionButtons.Controls.Cast<Control>().Where(aButton => aButton.Visible).Select(aButton => aButton.Name));
+					// Another test may have left the properties window suspended: it follows the active data again.
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
 					vBalloon.ActionButtons.MoreInfoButton.PerformClick();
-					Form vProperties = Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == "Lookout");
-					vProperties.Close();
+					Assert.Single(Application.OpenForms.Cast<Form>(), aForm => aForm.Text == "Lookout");
+					LibraryDataTests.ClosePropertiesWindow();
 					Assert.Equal(new[] { vId }, bcapp::Module1.UserTable("Waypoints", bcapp::Module1.GetSelection().Wpts()).Keys);
 					bcapp::Module1.GetSelection().Clear();
 				}
