@@ -119,6 +119,10 @@ namespace Tests.bc {
 					Assert.Equal("Trail", vAdventure.Name);
 					bcapp::Module1.GetSelection().SelectDisplayGroup(vAdventure.Id);
 					Assert.Equal(new[] { "Trail" }, Listed(Field<FolderDataList_t>(aMainForm, "mFolderDataList")));
+					// The list header's info button, which edits it, shows with its image and tip.
+					ToolStripItem vInfo = Field<ToolStripItem>(Field<FolderDataListHeaderBar_t>(aMainForm, "mFolderDataListHeaderPanel"), "mInfoButton");
+					Assert.True(vInfo.Visible && vInfo.Image != null);
+					Assert.Equal("Edit Adventure", vInfo.ToolTipText);
 					Open(vAdventures);
 					Assert.True(vAdventures.DropDownItems[3].Enabled);
 					// Play Adventure gives the window to the map and plays once the map has drawn;

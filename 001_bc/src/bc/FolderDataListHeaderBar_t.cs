@@ -111,6 +111,7 @@ namespace bc
 			this.mInfoButton.Name = "mInfoButton";
 			this.mInfoButton.Padding = new Padding(2, 0, 2, 0);
 			this.mInfoButton.Size = new Size(0x18, 20);
+			this.mInfoButton.ToolTipText = resources.GetString("mInfoButton.ToolTipText");
 			this.mInfoButton.Click += new EventHandler(this.HandleInfoButtonClicked);
 			this.mStripMenuItem.Alignment = ToolStripItemAlignment.Right;
 			this.mStripMenuItem.DisplayStyle = ToolStripItemDisplayStyle.Image;
