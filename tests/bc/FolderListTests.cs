@@ -57,9 +57,9 @@ namespace Tests.bc {
 			});
 		}
 
-		/// <summary>The click that follows on a box opened by a click on the row lands in it: its text is still selected after it.</summary>
+		/// <summary>A box opened by a click on the row has its text selected; a later click in it places the caret.</summary>
 		[Fact]
-		public void AClickThatFollowsOnTheRowsRenameBoxLeavesItsTextSelected() {
+		public void ARenameBoxOpenedByAClickOnTheRowHasItsTextSelectedAndALaterClickInItPlacesTheCaret() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				FolderList_t vFolders = (FolderList_t)aMainForm.Controls.Find("mFolderList", true).Single();
 				DisplayGroup_t vList = ((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild("New List");
@@ -71,10 +71,50 @@ namespace Tests.bc {
 					LibraryDataTests.ClickRow(vFolders, vRow, MouseButtons.Left);
 					LibraryDataTests.ClickRow(vFolders, vRow, MouseButtons.Left);
 					TextBox vBox = vFolders.Controls.OfType<TextBox>().Single();
+					Assert.Equal("New List", vBox.SelectedText);
 					foreach (string vEvent in new[] { "OnMouseDown", "OnMouseUp" }) {
 						typeof(Control).GetMethod(vEvent, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vBox, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 12, vBox.Height / 2, 0) });
 					}
-					Assert.Equal("New List", vBox.SelectedText);
+					Assert.Equal(0, vBox.SelectionLength);
+				}
+				finally {
+					vFolders.CancelPendingEdits();
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+				}
+			});
+		}
+
+		/// <summary>
+		/// File > New > New List, a name and Enter, then a click on the list's row (still selected)
+		/// selects it and throws nothing, also where the pointer has left the row before the press is
+		/// handled (Mono hands the press the pointer's place then) and the release comes meanwhile.
+		/// </summary>
+		[Fact]
+		public void AClickOnTheRowOfAListJustNamedSelectsItAndThrowsNothing() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderList_t vFolders = (FolderList_t)aMainForm.Controls.Find("mFolderList", true).Single();
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				ToolStripMenuItem vNew = (ToolStripMenuItem)typeof(MainForm_t).GetField("mFileNewMenuItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aMainForm);
+				vNew.ShowDropDown();
+				vNew.HideDropDown();
+				vNew.DropDownItems.Find("mFileNewListMenuItem", false).Single().PerformClick();
+				TextBox vBox = vFolders.Controls.OfType<TextBox>().Single();
+				DisplayGroup_t vList = bcapp::Module1.GetSelection().SelectedDisplayGroup();
+				try {
+					vBox.Text = "Hike";
+					typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vBox, new object[] { new KeyPressEventArgs('\r') });
+					Assert.Equal("Hike", vList.Name);
+
+					Control vRows = (Control)typeof(ListView).GetField("item_control", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(vFolders);
+					System.Drawing.Rectangle vRow = vFolders.Items.Cast<ListViewItem>().Single(aItem => aItem.Tag == vList).Bounds;
+					MouseEventArgs vPress = new MouseEventArgs(MouseButtons.Left, 1, vRow.X + 40, vRow.Y + vRow.Height / 2, 0);
+					Cursor.Position = new System.Drawing.Point(0, 0);
+					vRows.BeginInvoke(new Action(() => typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vRows, new object[] { vPress })));
+					typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vRows, new object[] { vPress });
+					Application.DoEvents();
+					Assert.Same(vList, vFolders.SelectedItems.Cast<ListViewItem>().Single().Tag);
+					Assert.Same(vList, bcapp::Module1.GetSelection().SelectedDisplayGroup());
+					Assert.Empty(vFolders.Controls.OfType<TextBox>());
 				}
 				finally {
 					vFolders.CancelPendingEdits();

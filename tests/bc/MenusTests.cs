@@ -119,6 +119,10 @@ namespace Tests.bc {
 					Assert.Equal("Trail", vAdventure.Name);
 					bcapp::Module1.GetSelection().SelectDisplayGroup(vAdventure.Id);
 					Assert.Equal(new[] { "Trail" }, Listed(Field<FolderDataList_t>(aMainForm, "mFolderDataList")));
+					// The list header's info button, which edits it, shows with its image and tip.
+					ToolStripItem vInfo = Field<ToolStripItem>(Field<FolderDataListHeaderBar_t>(aMainForm, "mFolderDataListHeaderPanel"), "mInfoButton");
+					Assert.True(vInfo.Visible && vInfo.Image != null);
+					Assert.Equal("Edit Adventure", vInfo.ToolTipText);
 					Open(vAdventures);
 					Assert.True(vAdventures.DropDownItems[3].Enabled);
 					// Play Adventure gives the window to the map and plays once the map has drawn;
@@ -166,6 +170,54 @@ namespace Tests.bc {
 					}
 					bcapp::Module1.EraseItem(vLibrary, "Tracks", (IntPtr)vTrack);
 					bcapp::Module1.EraseItem(vLibrary, "Tracks", (IntPtr)vRoad);
+				}
+			});
+		}
+
+		[Fact]
+		public void CreateAdventuresCoverPhotoIsAPickedImageFileKeptForEditingAndTheWizardOffersNoOptions() {
+			string vPhoto = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+			using (var vImage = new System.Drawing.Bitmap(40, 30)) {
+				vImage.Save(vPhoto, System.Drawing.Imaging.ImageFormat.Png);
+			}
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				DataStore_t* vLibrary = bcapp::Module1.GetDataStore();
+				bcapp::gdb.TrackId_t* vTrack = bcapp::Module1.InsertTrack(vLibrary, "Ridge", new long[] { (45L << 32) | 7L, (46L << 32) | 7L });
+				DisplayGroup_t vAdventuresGroup = bcapp::Module1.GetAdventureManager().Group;
+				try {
+					ToolStripMenuItem vAdventures = Field<ToolStripMenuItem>(aMainForm, "mAdventuresMenu");
+					Open(vAdventures);
+					vAdventures.DropDownItems[0].PerformClick();
+					SizableWizardDialog_t vWizard = Application.OpenForms.OfType<SizableWizardDialog_t>().Single();
+					Assert.False(vWizard.OptionBtn.Visible);
+					ListView vChoices = (ListView)vWizard.Controls.Find("mList", true).Single();
+					for (int vTry = 0; vTry < 250 && vChoices.VirtualListSize == 0; vTry++) {
+						Application.DoEvents();
+						System.Threading.Thread.Sleep(20);
+					}
+					vChoices.SelectedIndices.Add(0);
+					vWizard.NextBtn.PerformClick();
+					Func<PictureBox> vCover = () => (PictureBox)Application.OpenForms.OfType<SizableWizardDialog_t>().Single().Controls.Find("mCoverPhoto", true).Single();
+					Action<Func<Form, bool>> vChange = aAnswer => FileMenuTests.WithDialogs(() => ((Button)vWizard.Controls.Find("mChangeCoverPhotoButton", true).Single()).PerformClick(), aAnswer);
+					// Cancel leaves the adventure without a cover; a picked file shows at once.
+					vChange(aForm => { aForm.Controls.OfType<Button>().Single(aButton => aButton.Text == "Cancel").PerformClick(); return true; });
+					Assert.Null(vCover().Image);
+					vChange(aForm => FileMenuTests.AnswerFileDialog(aForm, vPhoto));
+					Assert.Equal(new System.Drawing.Size(40, 30), vCover().Image.Size);
+					vWizard.CloseBtn.PerformClick();
+
+					// Edited again, the adventure shows its cover.
+					bcapp::Module1.GetAdventureEditor().EditAdventure((Adventure_t)vAdventuresGroup.Children.Single());
+					Assert.Equal(new System.Drawing.Size(40, 30), vCover().Image.Size);
+				}
+				finally {
+					foreach (SizableWizardDialog_t vOpen in Application.OpenForms.OfType<SizableWizardDialog_t>().ToArray()) {
+						vOpen.Close();
+					}
+					foreach (DisplayGroup_t vAdventure in vAdventuresGroup.Children.ToArray()) {
+						bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroupComplete(vAdventure);
+					}
+					bcapp::Module1.EraseItem(vLibrary, "Tracks", (IntPtr)vTrack);
 				}
 			});
 		}
