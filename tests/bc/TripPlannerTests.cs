@@ -172,6 +172,8 @@ namespace Tests.bc {
 		/// </summary>
 		static void WithTrip(Action<MainForm_t, TripFolderTag_t> aTest) {
 			WithPlaces(aMainForm => {
+				System.Collections.Generic.List<int> vProfiles = new System.Collections.Generic.List<int>();
+				bcapp::Module1.GetActivityProfileIds(vProfiles);
 				try {
 					bcapp::Module1.SaveActivityProfile(0, "Driving", 0, string.Empty, false);
 					TripPlannerManager_t.Instance.CreateNewTrip();
@@ -188,6 +190,12 @@ namespace Tests.bc {
 				finally {
 					TripPlannerManager_t.Instance.DeleteTrip();
 					TripPlannerManager_t.Instance.CloseTripPlanner();
+					// The profile goes too: the profiles' ids are few (other tests take free ones).
+					System.Collections.Generic.List<int> vAfter = new System.Collections.Generic.List<int>();
+					bcapp::Module1.GetActivityProfileIds(vAfter);
+					foreach (int vProfile in vAfter.Except(vProfiles)) {
+						bcapp::Module1.DeleteActivityProfile(vProfile);
+					}
 				}
 			});
 		}
