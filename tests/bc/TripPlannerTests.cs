@@ -559,6 +559,83 @@ namespace Tests.bc {
 			});
 		}
 
+		[Fact]
+		public unsafe void AStopsShowOnMapSelectsItsWaypointAndCentresTheMapOnIt() {
+			WithTrip((aMainForm, aTrip) => {
+				bcapp::geo.Position_t vCentre;
+				bcapp::Module1.GetMapCenter(&vCentre);
+				Assert.NotEqual(1 << 22, *(int*)&vCentre);
+				Stop(aMainForm, "1", "Lake").ShowOnMapMenuItem.PerformClick();
+				bcapp::Module1.GetMapCenter(&vCentre);
+				Assert.Equal(1 << 22, *(int*)&vCentre);
+				Assert.Equal("Lake", bcapp::Module1.UserItemName(bcapp::Module1.GetActiveData().ActiveWaypointId()));
+			});
+		}
+
+		/// <summary>The name typed in the picked stop's edit box, ended with Return.</summary>
+		static void TypeName(UserListWaypointItem_t aStop, string aName) {
+			aStop.StartRename();
+			TextBox vBox = Find<TextBox>(aStop.NameLabel, "mTheTextBox");
+			vBox.Text = aName;
+			Raise(vBox, "OnKeyDown", new KeyEventArgs(Keys.Return));
+		}
+
+		[Fact]
+		public void AStopsNameTypedInItsRowRenamesItsWaypointAndAnEmptyNameBringsTheOldOneBack() {
+			WithTrip((aMainForm, aTrip) => {
+				Press(Stop(aMainForm, "1", "Lake").Controls[0]);
+				TypeName(Stop(aMainForm, "1", "Lake"), "Lakeside");
+				Assert.Equal(new[] { "Harbor", "Lakeside" }, Stops((ListTag_t)aTrip.Children[0].Children[0]));
+				TypeName(Stop(aMainForm, "1", "Lakeside"), " ");
+				Assert.Equal("Lakeside", Stop(aMainForm, "1", "Lakeside").NameLabel.Text);
+			});
+		}
+
+		/// <summary>A key pressed while the control has the focus, as the window hands it up through its parents.</summary>
+		static void Key(Control aControl, Keys aKeys) {
+			object[] vArgs = { Message.Create(aControl.Handle, 0x100, (IntPtr)(aKeys & Keys.KeyCode), IntPtr.Zero), aKeys };
+			typeof(Control).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(aControl, vArgs);
+		}
+
+		[Fact]
+		public void TheItinerarysKeysCopyPasteCutCancelACutAndDeleteThePickedStopButLeaveATextBoxItsKeys() {
+			WithTrip((aMainForm, aTrip) => {
+				ListTag_t vFirst = (ListTag_t)aTrip.Children[0].Children[0];
+				Press(Stop(aMainForm, "1", "Lake").Controls[0]);
+				Key(Stop(aMainForm, "1", "Lake"), Keys.Control | Keys.C);
+				Control vDay2 = Day(aMainForm, "2").Controls.Find("mDayLabel", true).Single();
+				Press(vDay2);
+				Key(vDay2, Keys.Control | Keys.V);
+				Assert.Equal(new[] { "Lake" }, Stops((ListTag_t)aTrip.Children[0].Children[1]));
+
+				UserListWaypointItem_t vHarbor = Stop(aMainForm, "1", "Harbor");
+				Press(vHarbor.Controls[0]);
+				Key(vHarbor, Keys.Control | Keys.X);
+				Assert.True(vHarbor.IsCut);
+				Key(vHarbor, Keys.Escape);
+				Assert.False(vHarbor.IsCut);
+
+				vHarbor.StartRename();
+				Key(Find<TextBox>(vHarbor.NameLabel, "mTheTextBox"), Keys.Delete);
+				Assert.Equal(new[] { "Harbor", "Lake" }, Stops(vFirst));
+				Key(vHarbor, Keys.Delete);
+				Assert.Equal(new[] { "Lake" }, Stops(vFirst));
+			});
+		}
+
+		[Fact]
+		public void TheDaySearchsMoreRowReadsMoreResults() {
+			WithTrip((aMainForm, aTrip) => {
+				RouteTraversalPanel_t vPanel = Day(aMainForm, "1").AddPOIControl;
+				aMainForm.Activate();
+				Assert.True(vPanel.SearchNearCityTextBox.Focus());
+				vPanel.SearchNearCityTextBox.Text = "a";
+				Raise(vPanel.SearchNearCityTextBox, "OnKeyUp", new KeyEventArgs(Keys.Return));
+				SuggestionListBox_t vList = Application.OpenForms.OfType<SuggestionList_t>().Single().Controls.OfType<SuggestionListBox_t>().Single();
+				Assert.Equal("More results", vList.Items.Cast<object>().Last().ToString());
+			});
+		}
+
 		static TripPlannerHubContainer_t[] Hubs(Control aParent) {
 			return aParent.Controls.Cast<Control>().SelectMany(aChild => aChild is TripPlannerHubContainer_t ? new[] { (TripPlannerHubContainer_t)aChild } : Hubs(aChild)).ToArray();
 		}

@@ -5,8 +5,8 @@ namespace bc
 {
 	/// <summary>
 	/// The controller of the whole trip itinerary: it owns the itinerary panel (View), names the
-	/// trip after its list folder, and passes on the panel's exit and add destination buttons.
-	/// The hubs and days below it register as its children.
+	/// trip after its list folder, and passes on the panel's exit and add destination buttons and
+	/// its keys. The hubs and days below it register as its children.
 	/// </summary>
 	internal unsafe class TripPlannerItineraryController_t : TripPlannerItineraryItemControllerBase_t
 	{
@@ -19,6 +19,14 @@ namespace bc
 			mView.ExitButtonClicked += HandleExitButtonClicked;
 			mView.AddHubButton.Click += HandleAddDestinationClicked;
 			mView.RenameKeyPressed += HandleRenameKeyPressed;
+			// The keys act as the picked item's menu and Edit do.
+			mView.CopyKeyPressed += delegate { if (CanCutOrCopy()) HandleCopyWaypoint(); };
+			mView.CutKeyPressed += delegate { if (CanCutOrCopy()) HandleCutWaypoint(); };
+			mView.PasteKeyPressed += delegate { HandlePasteWaypoint(); };
+			mView.UndoKeyPressed += delegate { Module1.GetUserDataEditor().Undo(); };
+			mView.RedoKeyPressed += delegate { Module1.GetUserDataEditor().Redo(); };
+			mView.DeleteKeyPressed += HandleDeleteKeyPressed;
+			mView.CancelCutKeyPressed += HandleCancelCutKeyPressed;
 		}
 
 		public TripPlannerListPanel_t View
@@ -123,6 +131,40 @@ namespace bc
 		private void HandleRenameKeyPressed(object aSender, EventArgs aArgs)
 		{
 			Rename();
+		}
+
+		/// <summary>
+		/// Cut and Copy are on unless the stop picked has no route to take it from (the only stop
+		/// of its day), as in its menu and Edit.
+		/// </summary>
+		private bool CanCutOrCopy()
+		{
+			TripPlannerWaypointItemController_t vStop = GetSelectedItem() as TripPlannerWaypointItemController_t;
+			return vStop == null || vStop.RouteId != null;
+		}
+
+		/// <summary>
+		/// Delete deletes the item picked (stop, day or hub), as its menu's Delete does.
+		/// </summary>
+		private void HandleDeleteKeyPressed(object aSender, EventArgs aArgs)
+		{
+			TripPlannerItineraryItemControllerBase_t vItem = GetSelectedItem();
+			if (vItem != null)
+			{
+				vItem.Delete();
+			}
+		}
+
+		/// <summary>
+		/// Escape takes back a cut: the cut stop stays where it is.
+		/// </summary>
+		private void HandleCancelCutKeyPressed(object aSender, EventArgs aArgs)
+		{
+			TripPlannerItineraryItemControllerBase_t vItem = GetCutItem();
+			if (vItem != null)
+			{
+				vItem.IsCut = false;
+			}
 		}
 
 		private readonly TripPlannerListPanel_t mView;

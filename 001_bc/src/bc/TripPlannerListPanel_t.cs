@@ -494,12 +494,17 @@ namespace bc
         /// <summary>
         /// Handles the editing shortcuts here so they reach the panel's listeners before any child
         /// control, including the focused list, sees them. Each match returns true, which consumes
-        /// the key, so Delete or Ctrl+C never reaches a text box that has focus. Matching uses
-        /// exact equality, so Ctrl+Shift+C or Shift+Delete fall through to the base handler
-        /// unchanged.
+        /// the key; a text box typed in (a name being edited, a day's search) keeps its keys, so
+        /// Delete there deletes text, not the item picked. Matching uses exact equality, so
+        /// Ctrl+Shift+C or Shift+Delete fall through to the base handler unchanged.
         /// </summary>
         protected override bool ProcessCmdKey(ref Message aMessage, Keys aKeyData)
         {
+            if (Control.FromHandle(aMessage.HWnd) is TextBoxBase)
+            {
+                return base.ProcessCmdKey(ref aMessage, aKeyData);
+            }
+
             // Escape is reported as cancel-cut rather than a general cancel; listeners decide
             // whether a cut is pending.
             if (aKeyData == Keys.Escape)

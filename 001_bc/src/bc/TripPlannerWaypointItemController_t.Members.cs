@@ -7,8 +7,8 @@ namespace bc
         /// <summary>
         /// The stop at anItineraryIndex of the aCount stops of the day list aListId, on the day's
         /// route, with its row: picking the row selects the stop (its name is edited only once it is
-        /// picked); its menu opens the stop's or the route's properties, cuts, copies, pastes after
-        /// it and deletes it.
+        /// picked, and the name typed renames its waypoint); its menu opens the stop's or the
+        /// route's properties, shows it on the map, cuts, copies, pastes after it and deletes it.
         /// </summary>
         public TripPlannerWaypointItemController_t(int aListId, gdb.WaypointId_t* aWaypoint, int anItineraryIndex, int aCount)
         {
@@ -30,9 +30,11 @@ namespace bc
             };
             mView.NameLabel.EditableRequested += HandleEditableRequested;
             mView.DescriptionLabel.EditableRequested += HandleEditableRequested;
+            mView.NameLabel.PropertyChanged += HandleNameEdited;
             mView.ItemContextMenuStrip.Opening += HandleContextMenuOpening;
             mView.PropertiesMenuItem.Click += HandlePropertiesClicked;
             mView.AdvancedMenuItem.Click += HandleAdvancedMenuItemClicked;
+            mView.ShowOnMapMenuItem.Click += HandleShowOnMapClicked;
             mView.CutMenuItem.Click += HandleCut;
             mView.CopyMenuItem.Click += HandleCopy;
             mView.PasteMenuItem.Click += HandlePaste;
@@ -57,6 +59,48 @@ namespace bc
         {
             mName = Module1.UserItemName(mWaypointId.Get());
             mView.NameLabel.Text = mName;
+        }
+
+        /// <summary>
+        /// The name typed in the row renames the stop's waypoint, as the library's rename does; a
+        /// name it refuses (empty) gives the row its old name back.
+        /// </summary>
+        private void HandleNameEdited(object aSender, System.ComponentModel.PropertyChangedEventArgs aArgs)
+        {
+            string lName = mView.NameLabel.Text.Trim();
+            if (lName == mName)
+            {
+                return;
+            }
+            WaypointTag_t lWaypoint = lName.Length > 0 ? WaypointTag_t.Waypoint(mWaypointId.Get()) : null;
+            if (lWaypoint != null)
+            {
+                lWaypoint.Name = lName;
+            }
+            Refresh();
+        }
+
+        /// <summary>
+        /// The stop's waypoint, renamed anywhere, keeps its stop: the stop takes its new key.
+        /// </summary>
+        protected override void HandleWaypointChangeKey(gdb.WaypointId_t* aOldKey, gdb.WaypointId_t* aNewKey)
+        {
+            if (Module1.AreStringsEqual((Standard.NativeString*)((byte*)aOldKey + 28), (Standard.NativeString*)((byte*)mWaypointId.Get() + 28)))
+            {
+                mWaypointId.Reset(Module1.CloneWaypointId(aNewKey));
+                Refresh();
+            }
+            base.HandleWaypointChangeKey(aOldKey, aNewKey);
+        }
+
+        /// <summary>
+        /// Show on Map selects the stop's waypoint and zooms the map to it, as the day's zooms to
+        /// the selection.
+        /// </summary>
+        private void HandleShowOnMapClicked(object aSender, EventArgs aArgs)
+        {
+            Module1.GetSelection().Set(mWaypointId.Get());
+            Module1.GetUserDataEditor().ZoomToSelectedData();
         }
 
         /// <summary>
