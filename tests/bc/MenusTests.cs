@@ -119,10 +119,15 @@ namespace Tests.bc {
 					Assert.Equal("Trail", vAdventure.Name);
 					bcapp::Module1.GetSelection().SelectDisplayGroup(vAdventure.Id);
 					Assert.Equal(new[] { "Trail" }, Listed(Field<FolderDataList_t>(aMainForm, "mFolderDataList")));
-					// The list header's info button, which edits it, shows with its image and tip.
-					ToolStripItem vInfo = Field<ToolStripItem>(Field<FolderDataListHeaderBar_t>(aMainForm, "mFolderDataListHeaderPanel"), "mInfoButton");
+					// The list header's info button, which edits it, shows with its image and tip, beside
+					// the list options button (in one row, not stacked below the header's one row).
+					FolderDataListHeaderBar_t vHeader = Field<FolderDataListHeaderBar_t>(aMainForm, "mFolderDataListHeaderPanel");
+					ToolStripItem vInfo = Field<ToolStripItem>(vHeader, "mInfoButton");
 					Assert.True(vInfo.Visible && vInfo.Image != null);
 					Assert.Equal("Edit Adventure", vInfo.ToolTipText);
+					ToolStripItem vOptions = Field<ToolStripItem>(vHeader, "mStripMenuItem");
+					Assert.Equal(vInfo.Bounds.Top, vOptions.Bounds.Top);
+					Assert.True(vOptions.Bounds.Left >= vInfo.Bounds.Right);
 					Open(vAdventures);
 					Assert.True(vAdventures.DropDownItems[3].Enabled);
 					// Play Adventure gives the window to the map and plays once the map has drawn;

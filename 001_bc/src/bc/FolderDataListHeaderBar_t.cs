@@ -98,6 +98,8 @@ namespace bc
 			this.mMenuStrip.GripMargin = new Padding(0);
 			this.mMenuStrip.Items.AddRange(new ToolStripItem[] { this.mInfoButton, this.mStripMenuItem });
 			this.mMenuStrip.LayoutStyle = ToolStripLayoutStyle.Flow;
+			// One row of buttons: Mono's flow wraps an item that just fits the width the table gives.
+			((FlowLayoutSettings) this.mMenuStrip.LayoutSettings).WrapContents = false;
 			this.mMenuStrip.Location = new Point(0x8a, 0);
 			this.mMenuStrip.Name = "mMenuStrip";
 			this.mMenuStrip.Padding = new Padding(0);
