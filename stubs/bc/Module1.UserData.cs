@@ -887,10 +887,11 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>
-	/// The selection becomes aItems: the selection's listeners hear before and after, and the
-	/// active data's hear of each kind whose active (first selected) item changes.
+	/// The selection becomes aItems: the selection's listeners hear before (unless they have heard
+	/// already) and after, and the active data's hear of each kind whose active (first selected)
+	/// item changes.
 	/// </summary>
-	private static void ChangeSelection(SelectionImpl_t* aImpl, List<KeyValuePair<string, IntPtr>> aItems)
+	private static void ChangeSelection(SelectionImpl_t* aImpl, List<KeyValuePair<string, IntPtr>> aItems, bool aBeforeHeard = false)
 	{
 		bv.ActiveDataEventsImpl_t vActive = (bv.ActiveDataEventsImpl_t)GetActiveData().Events();
 		List<string> vChanged = new List<string>();
@@ -905,7 +906,10 @@ internal unsafe partial class Module1
 		if (vChanged.Contains("Waypoint")) vActive.OnBeforeActiveWaypointChange();
 		if (vChanged.Contains("Route")) vActive.OnBeforeActiveRouteChange();
 		if (vChanged.Contains("Track")) vActive.OnBeforeActiveTrackChange();
-		NotifyBeforeSelectionChanged(aImpl);
+		if (!aBeforeHeard)
+		{
+			GetSelectionEventsImpl((SelectionEventsHandle*)((byte*)aImpl + 116)).OnBeforeSelectionChanged();
+		}
 		SelectedItems(aImpl).Clear();
 		SelectedItems(aImpl).AddRange(aItems);
 		// Another active route or track has none of the old one's points sub-selected.

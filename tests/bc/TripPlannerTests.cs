@@ -623,6 +623,30 @@ namespace Tests.bc {
 			});
 		}
 
+		static Control Focused(Control aParent) {
+			return aParent.Focused ? aParent : aParent.Controls.Cast<Control>().Select(Focused).FirstOrDefault(aFound => aFound != null);
+		}
+
+		[Fact]
+		public void AClickOnAnotherDaysHeadingPicksThatDayEmptyOrNotAndTheKeysThenPasteACutStopIntoIt() {
+			WithTrip((aMainForm, aTrip) => {
+				ListTag_t vFirst = (ListTag_t)aTrip.Children[0].Children[0], vSecond = (ListTag_t)aTrip.Children[0].Children[1];
+				Press(Stop(aMainForm, "1", "Lake").Controls[0]);
+				Key(Focused(aMainForm), Keys.Control | Keys.C);
+				Press(Day(aMainForm, "2").Controls.Find("mDayLabel", true).Single());
+				Key(Focused(aMainForm), Keys.Control | Keys.V);
+				Assert.Equal(new[] { "Lake" }, Stops(vSecond));
+
+				Press(Stop(aMainForm, "1", "Harbor").Controls[0]);
+				Key(Focused(aMainForm), Keys.Control | Keys.X);
+				Press(Day(aMainForm, "2").Controls.Find("mDayLabel", true).Single());
+				Assert.True(TripPlannerManager_t.Instance.IsDaySelected());
+				Key(Focused(aMainForm), Keys.Control | Keys.V);
+				Assert.Equal(new[] { "Lake", "Harbor" }, Stops(vSecond));
+				Assert.Equal(new[] { "Lake" }, Stops(vFirst));
+			});
+		}
+
 		[Fact]
 		public void TheDaySearchsMoreRowReadsMoreResults() {
 			WithTrip((aMainForm, aTrip) => {

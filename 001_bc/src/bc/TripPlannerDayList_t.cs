@@ -106,10 +106,12 @@ namespace bc
                         // Deselecting just recolours.
                         if (mIsSelected)
                         {
+                            // The focus is taken before the click shows the day's search box, so it
+                            // rests on the day (or its first stop), where the itinerary's keys reach.
+                            this.Focus();
                             ControlListEventArgs aArgs = new ControlListEventArgs();
                             aArgs.Action = ControlListEventArgs.action.eCLICK;
                             OnNotify(this, aArgs);
-                            this.Focus();
                         }
 
                         if (oldValue != value)
