@@ -178,7 +178,7 @@ namespace Tests.bc {
 			((ToolStripDropDownItem)ProfileToolBar(aPanel).Items["mToolStripDropDown"]).DropDownItems.Cast<ToolStripItem>().Single(aItem => (int)aItem.Tag == aProfileId).PerformClick();
 		}
 
-		/// <summary>Two profiles made with Add: a pick shows the picked one's avoidances, each keeps its own edits, and OK keeps both.</summary>
+		/// <summary>Two profiles made with Add: a pick shows the picked one's avoidances, each keeps its own edits, and OK keeps both; a panel opened on a profile (a route's Edit) picks it in its tool strip.</summary>
 		[Fact]
 		public void APickedProfileShowsItsOwnAvoidancesAndOkKeepsEachProfilesEdits() {
 			using (Form vForm = new Form())
@@ -197,8 +197,8 @@ namespace Tests.bc {
 					PickProfile(vPanel, vBike);
 					Assert.Equal(new[] { true, false }, new[] { Avoidance(vPanel, "mInterstates").Checked, Avoidance(vPanel, "mUnpavedRoads").Checked });
 					vPanel.UpdateAppOptions(bcapp::Module1.GetUserSettings().ApplicationOptions, new CancelEventArgs());
-					using (ActivityProfilesOptionsPanel_t vReopened = new ActivityProfilesOptionsPanel_t(bcapp::NativeInterop.Singleton_t<UnitsEvents_t>.Instance)) {
-						PickProfile(vReopened, vHike);
+					using (ActivityProfilesOptionsPanel_t vReopened = new ActivityProfilesOptionsPanel_t(bcapp::NativeInterop.Singleton_t<UnitsEvents_t>.Instance, vHike)) {
+						Assert.Equal(vHike, ProfileToolBar(vReopened).SelectedActivityProfileId);
 						Assert.Equal(new[] { false, true }, new[] { Avoidance(vReopened, "mInterstates").Checked, Avoidance(vReopened, "mUnpavedRoads").Checked });
 						PickProfile(vReopened, vBike);
 						Assert.Equal(new[] { true, false }, new[] { Avoidance(vReopened, "mInterstates").Checked, Avoidance(vReopened, "mUnpavedRoads").Checked });

@@ -67,6 +67,7 @@ internal partial class ActivityProfilesOptionsPanel_t : OptionPanel_t {
       mAutoRoutePanel.OptionsChanged += new AutoRouteOptionsPanel_t.OptionsChangedHandler_t( HandleRouteOptionsChanged );
       mAutoRoutePanel.ProfileOptionsChanged += new EventHandler( HandleProfileOptionsChanged );
       mShownProfileId = aProfileId;
+      mActivityProfilesEditToolBar.StartOn( aProfileId );
       mActivityProfilesEditToolBar.SelectedProfileChanged += new ActivityProfileChangedHandler_t( HandleSelectedProfileChanged );
       Controls.Add( mTabControl );
       Controls.Add( mActivityProfilesEditToolBar );

@@ -57,6 +57,15 @@ namespace bc
 			SetSystemActivityProfileSelection(CurrentActivityProfileId());
 			UpdateManagementButtons();
 		}
+
+		/// <summary>
+		/// A panel opened on a given profile starts the drop-down and buttons on it.
+		/// </summary>
+		internal void StartOn(int aProfileId)
+		{
+			SetSystemActivityProfileSelection(aProfileId);
+			UpdateManagementButtons();
+		}
 	}
 
 	partial class ActivityProfilesSelectionToolBar_t
