@@ -636,6 +636,22 @@ namespace Tests.bc {
 			});
 		}
 
+		[Fact]
+		public void EmptyingTheDaySearchsTextClosesItsSuggestionList() {
+			WithTrip((aMainForm, aTrip) => {
+				TextBox vBox = Day(aMainForm, "1").AddPOIControl.SearchNearCityTextBox;
+				aMainForm.Activate();
+				Assert.True(vBox.Focus());
+				vBox.Text = "a";
+				Raise(vBox, "OnKeyUp", new KeyEventArgs(Keys.Return));
+				SuggestionList_t vList = Application.OpenForms.OfType<SuggestionList_t>().Single();
+				Assert.True(vList.Visible);
+				vBox.Text = string.Empty;
+				Raise(vBox, "OnKeyUp", new KeyEventArgs(Keys.Return));
+				Assert.False(vList.Visible);
+			});
+		}
+
 		static TripPlannerHubContainer_t[] Hubs(Control aParent) {
 			return aParent.Controls.Cast<Control>().SelectMany(aChild => aChild is TripPlannerHubContainer_t ? new[] { (TripPlannerHubContainer_t)aChild } : Hubs(aChild)).ToArray();
 		}

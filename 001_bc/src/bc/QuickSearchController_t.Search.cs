@@ -87,7 +87,7 @@ namespace bc
 
         /// <summary>
         /// Searches the box's text afresh: the finders stop, the old results go, and both finders
-        /// start around the map's centre. An empty text searches nothing.
+        /// start around the map's centre. An empty text searches nothing and closes the list.
         /// </summary>
         unsafe void StartSearch()
         {
@@ -104,6 +104,7 @@ namespace bc
             string text = mTextBox.Text.Trim();
             if (text.Length == 0)
             {
+                mSuggestionList.Hide();
                 return;
             }
             geo.Position_t* center = (geo.Position_t*)Module1.@new((uint)sizeof(geo.Position_t));
