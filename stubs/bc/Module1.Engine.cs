@@ -90,9 +90,14 @@ internal partial class Module1
 		EngineStandIn_t.Keep("AddRubberBandVias", (IntPtr)aRubberBandImpl, new object[] { (IntPtr)aPolyline });
 	}
 
+	/// <summary>A separator after the menu's last item, where it has items and doesn't end in one.</summary>
 	internal static void AddTrailingSeparator(System.Windows.Forms.ContextMenuStrip aContextMenu)
 	{
-		EngineStandIn_t.Keep("AddTrailingSeparator", aContextMenu, null);
+		int vCount = aContextMenu.Items.Count;
+		if (vCount > 0 && !(aContextMenu.Items[vCount - 1] is System.Windows.Forms.ToolStripSeparator))
+		{
+			aContextMenu.Items.Add(new System.Windows.Forms.ToolStripSeparator());
+		}
 	}
 
 	internal static unsafe void AdjustMergeDataForDevice(bc.DataDevice_t aArg1, gdb.Database_t* aData)
@@ -390,9 +395,12 @@ internal partial class Module1
 		GetDisplayGroupManager().AddDisplayGroup(vRoot, false);
 	}
 
+	/// <summary>The adventure's data list hears its store's notices (as its observers do) until ResetObserver.</summary>
 	internal static unsafe void AttachObserver(bc.AdventureUserDataListObserver_t* aArg1, Adventure_t aAdventure)
 	{
-		EngineStandIn_t.Keep("AttachObserver", (IntPtr)aArg1, new object[] { aAdventure });
+		ResetObserver(aArg1);
+		ConstructDatabaseEventsObserver(null, (DatabaseEventsImpl_t)GetObserverEvents(aArg1), aAdventure.DataStore);
+		EngineStandIn_t.Keep("AttachObserver", (IntPtr)aArg1, (IntPtr)aAdventure.DataStore);
 	}
 
 	internal static unsafe void* atyc(gcs.Provider_t* aProvider)
@@ -2758,9 +2766,14 @@ internal partial class Module1
 		}
 	}
 
+	/// <summary>The separator that ends the menu, if one does, is taken away.</summary>
 	internal static void RemoveTrailingSeparator(System.Windows.Forms.ContextMenuStrip aContextMenu)
 	{
-		EngineStandIn_t.Keep("RemoveTrailingSeparator", aContextMenu, null);
+		int vCount = aContextMenu.Items.Count;
+		if (vCount > 0 && aContextMenu.Items[vCount - 1] is System.Windows.Forms.ToolStripSeparator)
+		{
+			aContextMenu.Items.RemoveAt(vCount - 1);
+		}
 	}
 
 	internal static void RenderUtilItem_RenderListBranch(System.Drawing.Graphics aGraphics, ref System.Drawing.RectangleF aBounds, bc.RenderUtilItem_t aItem)
@@ -2845,7 +2858,8 @@ internal partial class Module1
 
 	internal static unsafe void ResetObserver(bc.AdventureUserDataListObserver_t* aArg1)
 	{
-		EngineStandIn_t.Keep("ResetObserver", (IntPtr)aArg1, null);
+		EngineStandIn_t.Answer<System.Collections.Generic.List<DatabaseEventsImpl_t>>("StoreObservers", EngineStandIn_t.Answer<IntPtr>("AttachObserver", (IntPtr)aArg1))?.Remove((DatabaseEventsImpl_t)GetObserverEvents(aArg1));
+		EngineStandIn_t.Keep("AttachObserver", (IntPtr)aArg1, IntPtr.Zero);
 	}
 
 	internal static unsafe void ResetOptionalDouble(App.Core.OptionalDoubleBase* aArg1)
@@ -2873,9 +2887,10 @@ internal partial class Module1
 		InvertTrack(aTrack);
 	}
 
+	/// <summary>Whether the folder is there.</summary>
 	internal static bool riq(string aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("riq", aArg1);
+		return System.IO.Directory.Exists(aArg1);
 	}
 
 	internal static unsafe void rln(App.Core.yf* aFirsta)
@@ -3007,9 +3022,10 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ActiveDevice", (IntPtr)aDatabase, aCurrentDevice);
 	}
 
+	/// <summary>Kept by the metadata's address, where GetMetadataDifficulty reads it.</summary>
 	internal static unsafe void SetAdventureDifficulty(adv.Adventure_t* aArg1, uint aNewDifficulty)
 	{
-		EngineStandIn_t.Keep("AdventureDifficulty", (IntPtr)aArg1, aNewDifficulty);
+		EngineStandIn_t.Keep("MetadataDifficulty", (IntPtr)(&aArg1->Metadata), (int)aNewDifficulty);
 	}
 
 	internal static unsafe void SetBoxCorners(geo.Box_t* aBox, geo.Position_t* aStartPoint, geo.Position_t* aEndPoint)

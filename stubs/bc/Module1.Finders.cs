@@ -514,8 +514,9 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// The adventure the recipe makes (a native block with its id, a wide string, at 960), named
 	/// as its track, which is its main track and in its database; the manager adds its group,
-	/// ready, under Adventures and the display shows it. A recipe makes its adventure once (Back
-	/// and Next again give the same one).
+	/// ready, under Adventures and the display shows it, selected (the wizard's photo, video and
+	/// annotation tools add to the selected group). A recipe makes its adventure once (Back and
+	/// Next again give the same one).
 	/// </summary>
 	internal static bc.Adventure_t CreateAdventure(adv.AdventureRecipe_t* aRecipe)
 	{
@@ -543,6 +544,7 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("AdventureGroup", (IntPtr)vAdventure, vGroup);
 		EngineStandIn_t.Keep("RecipeAdventure", (IntPtr)aRecipe, vGroup);
 		GetDisplayGroupManager().AddDisplayGroup(vGroup, true);
+		GetSelection().SelectDisplayGroup(vGroup.Id);
 		return vGroup;
 	}
 
@@ -1869,10 +1871,25 @@ internal unsafe partial class Module1
 		}
 	}
 
-	/// <summary>An annotation is asked for at the position with its name and description (the user data database is the engine's: the request is kept).</summary>
+	/// <summary>
+	/// An annotation waypoint at the position, named and described so (its notes), with the
+	/// annotation symbol in its id (where the properties page tests it) and as its symbol, in the
+	/// selected list, as InsertMediaWaypoint puts the photo and video waypoints there; the list's
+	/// listeners (the adventure wizard's list) then hear that the transaction is complete.
+	/// </summary>
 	internal static void CreateAnnotation(PositionTag_t aPosition, string aName, string aDescription)
 	{
-		EngineStandIn_t.Keep("AnnotationRequested", null, new object[] { *(long*)aPosition.NativePosition, aName, aDescription });
+		UserItem_t vItem = NewUserItem("Waypoints", UniqueName(GetSelection().DataStore(), "Waypoints", string.IsNullOrEmpty(aName) ? null : aName));
+		vItem.Position = *(long*)aPosition.NativePosition;
+		vItem.Notes = aDescription ?? string.Empty;
+		vItem.Symbol = (gdb.Symbol_t)DorlerenSymbol_t.BaseCamp_Annotation;
+		((gdb.WaypointId_t*)vItem.Id)->mSymbolId = (int)DorlerenSymbol_t.BaseCamp_Annotation;
+		InsertItem(GetSelection().DataStore(), "Waypoints", vItem.Id, vItem.Item);
+		Standard.TableChanges vChanges = new Standard.TableChanges { mFlags = 1 };
+		foreach (DatabaseEventsImpl_t vEvents in Listeners(GetSelection().DataStore()))
+		{
+			vEvents.OnTransactionComplete(&vChanges);
+		}
 	}
 
 	/// <summary>A copy of the waypoint id list: a 12-byte block of its own with the ids kept for the source.</summary>

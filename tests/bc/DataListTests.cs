@@ -106,6 +106,31 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>The data list's menu parts its groups of commands by one separator each, none first or last.</summary>
+		[Fact]
+		public void TheDataListsMenuPartsItsGroupsWithSeparators() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				Selection_t vSelection = bcapp::Module1.GetSelection();
+				vSelection.SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				long vPosition = 0;
+				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Parted", (bcapp::geo.Position_t*)&vPosition);
+				try {
+					vSelection.Set(WaypointTag_t.Waypoint(vId));
+					vList.ContextMenuStrip.Show();
+					bool[] vSeparators = vList.ContextMenuStrip.Items.Cast<ToolStripItem>().Select(aItem => aItem is ToolStripSeparator).ToArray();
+					vList.ContextMenuStrip.Close();
+					Assert.True(vSeparators.Count(aSeparator => aSeparator) >= 2);
+					Assert.False(vSeparators.First() || vSeparators.Last());
+					Assert.DoesNotContain(true, vSeparators.Zip(vSeparators.Skip(1), (aOne, aNext) => aOne && aNext));
+				}
+				finally {
+					vSelection.Clear();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (System.IntPtr)vId);
+				}
+			});
+		}
+
 		[Fact]
 		public void EditSelectAllIsOfferedOnlyWhileTheShownListHoldsData() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {

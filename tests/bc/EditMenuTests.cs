@@ -171,6 +171,35 @@ namespace Tests.bc {
 			File.WriteAllBytes(aFile, vImage.Take(2).Concat(new byte[] { 0xFF, 0xE1, (byte)(vLength >> 8), (byte)vLength }).Concat(Encoding.ASCII.GetBytes("Exif\0\0")).Concat(vTiff.ToArray()).Concat(vImage.Skip(2)).ToArray());
 		}
 
+		/// <summary>Browse opens the folder dialog on the typed folder, which is there, and Cancel keeps it in the box.</summary>
+		[Fact]
+		public void GeotagBrowseStartsInTheTypedFolderAndCancelKeepsIt() {
+			string vFolder = Path.Combine(Path.GetTempPath(), "geotag-" + Guid.NewGuid());
+			Directory.CreateDirectory(vFolder);
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				using (GeoTagDialog_t vDialog = new GeoTagDialog_t(aMainForm)) {
+					vDialog.Show();
+					Control vBox = vDialog.Controls.Find("mPathTextBox", true).Single();
+					vBox.Text = vFolder;
+					FolderBrowserDialog vBrowser = (FolderBrowserDialog)typeof(GeoTagLocationPage_t).GetField("mFolderBrowserDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(vDialog.LocationPage);
+					string vShownOn = null;
+					using (Timer vTimer = new Timer { Interval = 100 }) {
+						vTimer.Tick += delegate {
+							foreach (Form vForm in Application.OpenForms.Cast<Form>().Where(aForm => aForm.Text == "Browse For Folder").ToArray()) {
+								vShownOn = vBrowser.SelectedPath;
+								vForm.DialogResult = DialogResult.Cancel;
+							}
+						};
+						vTimer.Start();
+						Click(vDialog.LocationPage, "HandleBrowseClick");
+					}
+					Assert.Equal(vFolder, vShownOn);
+					Assert.Equal(vFolder, vBox.Text);
+				}
+			});
+			Directory.Delete(vFolder);
+		}
+
 		[Fact]
 		public void GeotagPlacesAFoldersPhotosOnTheTrackByTimeAndRefusesAnEmptyFolder() {
 			string vFolder = Path.Combine(Path.GetTempPath(), "geotag-" + Guid.NewGuid());

@@ -108,9 +108,31 @@ namespace Tests.bc {
 					vControl("mActivityTextBox").Text = "Hiking";
 					vControl("mNewTagTextBox").Text = "hill";
 					((Button)vControl("mAddTagButton")).PerformClick();
+					((ComboBox)vControl("mDifficultyComboBox")).SelectedIndex = 3;
 					vWizard.NextBtn.PerformClick();
 					// The user data page's Annotation, Photo and Video buttons lie side by side.
 					Assert.Equal(3, new[] { "mAnnotationButton", "mPhotoButton", "mVideoButton" }.Select(aName => vControl(aName).Left).Distinct().Count());
+					// The difficulty picked stays after Back and Next.
+					vWizard.BackBtn.PerformClick();
+					Assert.Equal(3, ((ComboBox)vControl("mDifficultyComboBox")).SelectedIndex);
+					vWizard.NextBtn.PerformClick();
+					// Annotation, a click on the map, a text and a name: the adventure's list holds the
+					// annotation under Notes, so named and described.
+					((Button)vControl("mAnnotationButton")).PerformClick();
+					using (Timer vTimer = new Timer { Interval = 100 }) {
+						vTimer.Tick += delegate {
+							foreach (AnnotationEditDialog_t vDialog in Application.OpenForms.OfType<AnnotationEditDialog_t>().ToArray()) {
+								vDialog.Controls.Find("mAnnotationTextBox", true).Single().Text = "Great view";
+								vDialog.Controls.Find("mNameTextbox", true).Single().Text = "Lookout";
+								vDialog.DialogResult = DialogResult.OK;
+							}
+						};
+						vTimer.Start();
+						typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<Control>(aMainForm, "mMapView2d"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0) });
+					}
+					ListViewItem vNote = ((ListView)vControl("mList")).Items.Cast<ListViewItem>().Single(aItem => aItem.Text == "Lookout");
+					Assert.Equal("Notes", vNote.Group.Header);
+					Assert.Equal("Great view", ((WaypointTag_t)vNote.Tag).Description);
 					vWizard.NextBtn.PerformClick();
 					Assert.False(IsOpen("SizableWizardDialog_t"));
 
@@ -118,7 +140,7 @@ namespace Tests.bc {
 					DisplayGroup_t vAdventure = vAdventuresGroup.Children.Single();
 					Assert.Equal("Trail", vAdventure.Name);
 					bcapp::Module1.GetSelection().SelectDisplayGroup(vAdventure.Id);
-					Assert.Equal(new[] { "Trail" }, Listed(Field<FolderDataList_t>(aMainForm, "mFolderDataList")));
+					Assert.Equal(new[] { "Lookout", "Trail" }, Listed(Field<FolderDataList_t>(aMainForm, "mFolderDataList")));
 					// The list header's info button, which edits it, shows with its image and tip, beside
 					// the list options button (in one row, not stacked below the header's one row).
 					FolderDataListHeaderBar_t vHeader = Field<FolderDataListHeaderBar_t>(aMainForm, "mFolderDataListHeaderPanel");

@@ -79,14 +79,10 @@ namespace bc
             mFolderMapSplitter.Panel2.Controls.Add(mRightSplitterButton);
 
             // The 2D view gets its display (the collection's master) and is the tool layer where
-            // the tools and the parts below draw; every tool works on it; the on-screen control
-            // lies over it.
+            // the tools and the parts below draw; every tool works on it (made its target once the
+            // adventure manager has added its tools, below); the on-screen control lies over it.
             mMapView2d.Initialize();
             List<ToolOverlayIntf_t> vMapViews = new List<ToolOverlayIntf_t> { mMapView2d };
-            unsafe
-            {
-                Module1.vbv().AddToolTarget(mMapView2d, mMapView2d, mMapView2d.ViewController(), (NearestSearchIntf_t*)mMapView2d.Display());
-            }
             mMapView2d.Controls.Add(new UserSettingsOnScreenControl_t(mMapView2d.ViewController()));
             mRecenterForm = new RecenterForm_t();
             mRecenterForm.Owner = this;
@@ -129,6 +125,10 @@ namespace bc
             // list (made above) shows; the device adventure notifier gets its worker.
             Module1.qvp().Initialize();
             Module1.GetAdventureManager().Initialize(this, mFolderList);
+            unsafe
+            {
+                Module1.vbv().AddToolTarget(mMapView2d, mMapView2d, mMapView2d.ViewController(), (NearestSearchIntf_t*)mMapView2d.Display());
+            }
             // Play Adventure shows its playback bar over the map views and gives the window over to them.
             AdventureModeController_t vAdventureMode = Module1.GetAdventureModeController();
             vAdventureMode.Initialize(this, mMapViewSplitter, mMapView2d, mMapView3d);
