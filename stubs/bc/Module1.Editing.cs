@@ -267,9 +267,112 @@ internal partial class Module1
 		return LineItem(aTable, aBlock) ?? EngineStandIn_t.Answer<UserItem_t>("LineCopy", (IntPtr)aBlock);
 	}
 
-	internal static unsafe void OptimizeRoute(gdb.Route_t* aRoute) { Edit("OptimizeRoute", aRoute, null); }
+	/// <summary>
+	/// The route's vias between its first and last point go in the order of the shortest length
+	/// (its legs are straight): a trip day's stops follow, and its route is made again.
+	/// </summary>
+	internal static unsafe void OptimizeRoute(gdb.Route_t* aRoute)
+	{
+		UserItem_t vRoute = LineOf("Routes", aRoute);
+		if (vRoute == null || vRoute.Points.Count < 4)
+		{
+			return;
+		}
+		List<int> vOrder = ShortestOrder(vRoute.Points);
+		int vDay = DayOfRoute((void*)vRoute.Id);
+		if (vDay >= 0 && GetItineraryWaypoints(vDay).Count == vOrder.Count)
+		{
+			List<IntPtr> vStops = GetItineraryWaypoints(vDay);
+			List<IntPtr> vOptimized = vOrder.ConvertAll(aIndex => vStops[aIndex]);
+			vStops.Clear();
+			vStops.AddRange(vOptimized);
+			MakeDayRoute(vDay);
+			return;
+		}
+		vRoute.TakePoints(vRoute.At(vOrder));
+		LineChanged(vRoute);
+	}
+
+	/// <summary>The points' order (their indexes) from the first to the last through all the others by the shortest path: exactly up to 10 between, else by reversing stretches while that shortens it.</summary>
+	private static unsafe List<int> ShortestOrder(List<long> aPoints)
+	{
+		int vCount = aPoints.Count;
+		double[,] vLegs = new double[vCount, vCount];
+		for (int vFrom = 0; vFrom < vCount; vFrom++)
+		{
+			for (int vTo = 0; vTo < vCount; vTo++)
+			{
+				long vA = aPoints[vFrom], vB = aPoints[vTo];
+				vLegs[vFrom, vTo] = PositionDistance((geo.Position_t*)&vA, (geo.Position_t*)&vB);
+			}
+		}
+		List<int> vOrder = Enumerable.Range(0, vCount).ToList();
+		int vVias = vCount - 2;
+		if (vVias <= 12)
+		{
+			// Held-Karp: the shortest way from the first point through the vias of a set, ending at a via of it.
+			double[,] vBest = new double[1 << vVias, vVias];
+			int[,] vBefore = new int[1 << vVias, vVias];
+			for (int vSet = 1; vSet < 1 << vVias; vSet++)
+			{
+				for (int vLast = 0; vLast < vVias; vLast++)
+				{
+					int vRest = vSet & ~(1 << vLast);
+					vBest[vSet, vLast] = vRest == 0 ? vLegs[0, vLast + 1] : double.MaxValue;
+					vBefore[vSet, vLast] = -1;
+					for (int vPrevious = 0; vRest != vSet && vPrevious < vVias; vPrevious++)
+					{
+						if ((vRest & (1 << vPrevious)) != 0 && vBest[vRest, vPrevious] + vLegs[vPrevious + 1, vLast + 1] < vBest[vSet, vLast])
+						{
+							vBest[vSet, vLast] = vBest[vRest, vPrevious] + vLegs[vPrevious + 1, vLast + 1];
+							vBefore[vSet, vLast] = vPrevious;
+						}
+					}
+				}
+			}
+			int vAll = (1 << vVias) - 1;
+			List<int> vPath = new List<int> { vCount - 1 };
+			for (int vSet = vAll, vAt = Enumerable.Range(0, vVias).OrderBy(aLast => vBest[vAll, aLast] + vLegs[aLast + 1, vCount - 1]).First(), vNext; vAt >= 0; vSet &= ~(1 << vAt), vAt = vNext)
+			{
+				vNext = vBefore[vSet, vAt];
+				vPath.Insert(0, vAt + 1);
+			}
+			vPath.Insert(0, 0);
+			return vPath;
+		}
+		for (bool vShorter = true; vShorter; )
+		{
+			vShorter = false;
+			for (int vFirst = 1; vFirst < vCount - 2; vFirst++)
+			{
+				for (int vLast = vFirst + 1; vLast < vCount - 1; vLast++)
+				{
+					if (vLegs[vOrder[vFirst - 1], vOrder[vLast]] + vLegs[vOrder[vFirst], vOrder[vLast + 1]] < vLegs[vOrder[vFirst - 1], vOrder[vFirst]] + vLegs[vOrder[vLast], vOrder[vLast + 1]] - 1e-6)
+					{
+						vOrder.Reverse(vFirst, vLast - vFirst + 1);
+						vShorter = true;
+					}
+				}
+			}
+		}
+		return vOrder;
+	}
+
 	internal static unsafe void RecalculateRoutes(boost.multi_index.detail.RouteIndex* aRoutes) { Edit("RecalculateRoutes", aRoutes, null); }
-	internal static unsafe void RemoveShapingPoints(boost.multi_index.detail.RouteIndex* aRoutes) { Edit("RemoveShapingPoints", aRoutes, null); }
+
+	/// <summary>Each route of the index loses its shaping points.</summary>
+	internal static unsafe void RemoveShapingPoints(boost.multi_index.detail.RouteIndex* aRoutes)
+	{
+		foreach (IntPtr vId in UserTable("Routes", aRoutes).Keys.ToList())
+		{
+			UserItem_t vRoute = UserItemOf((void*)vId);
+			if (vRoute != null && vRoute.ShapingPoints.Count > 0)
+			{
+				vRoute.TakePoints(vRoute.At(Enumerable.Range(0, vRoute.Points.Count).Where(aIndex => !vRoute.ShapingPoints.Contains(vRoute.Points[aIndex]))));
+				LineChanged(vRoute);
+			}
+		}
+	}
 
 	/// <summary>The data is printed as File > Print prints the map (PrintSystem_t checks for a printer first), centred on the data's positions where it has any.</summary>
 	internal static unsafe void PrintDatabase(gdb.Database_t* aData)

@@ -1178,12 +1178,6 @@ internal unsafe partial class Module1
 	internal static bool IsSmartList(NativeInterop.ListHandle aList) { return EngineStandIn_t.Answer<bool>("SmartList", (IntPtr)(gfi.List_t*)aList); }
 	internal static bool IsUnlistedList(NativeInterop.ListHandle aList) { return EngineStandIn_t.Answer<bool>("UnlistedList", (IntPtr)(gfi.List_t*)aList); }
 
-	/// <summary>Keeps the vias to paste into the route at the index (the clipboard's route points are the engine's).</summary>
-	internal static void PasteSomeVias(int aIndex, RouteTag_t aRoute)
-	{
-		EngineStandIn_t.Keep("PastedVias", aRoute, aIndex);
-	}
-
 	/// <summary>Writes the trip's itinerary page: the trip's name, its hubs, their days and each day's stops.</summary>
 	internal static void WriteTripItinerary(int aTripFolderId, string aPath)
 	{
@@ -1387,80 +1381,99 @@ internal unsafe partial class Module1
 		return vTypes != null && vTypes.Contains(aItem);
 	}
 
-	// ---- A route's stops as the stops list edits them: each stop is what it was made from (a
-	// waypoint id, a find result or a user data key), kept in order for the route.
+	// ---- A route's stops as the stops list edits them: the route's own points in the store (with
+	// their names, elevations and shaping marks), its holders hearing of each change.
 
-	private static List<object> RouteStopList(RouteTag_t aRoute)
+	/// <summary>The points of aPoints go in after the stop at aInsertAfter (-1: first; past the end: last).</summary>
+	private static void InsertRouteStops(RouteTag_t aRoute, int aInsertAfter, UserItem_t aPoints)
 	{
-		List<object> vStops = EngineStandIn_t.Answer<List<object>>("RouteStopList", aRoute);
-		if (vStops == null)
+		UserItem_t vRoute = ResolveUserItem("Routes", aRoute.Id);
+		if (vRoute != null && aPoints.Points.Count > 0)
 		{
-			vStops = new List<object>();
-			EngineStandIn_t.Keep("RouteStopList", aRoute, vStops);
+			vRoute.InsertPoints(Math.Max(0, Math.Min(aInsertAfter + 1, vRoute.Points.Count)), aPoints);
+			LineChanged(vRoute);
 		}
-		return vStops;
 	}
 
-	private static int InsertPosition(List<object> aStops, int aInsertAfter)
+	/// <summary>The waypoints of the keys, in order: in the selected group's store, else the library.</summary>
+	private static List<UserItem_t> KeyedWaypoints(IEnumerable<string> aNames)
 	{
-		return Math.Max(0, Math.Min(aInsertAfter + 1, aStops.Count));
+		List<UserItem_t> vWaypoints = new List<UserItem_t>();
+		foreach (string vName in aNames)
+		{
+			IntPtr vId = FindItemId(GetSelection().DisplayDatabase(), "Waypoints", vName);
+			vId = vId != IntPtr.Zero ? vId : FindItemId(StoreDatabase(GetDataStore()), "Waypoints", vName);
+			if (vId != IntPtr.Zero)
+			{
+				vWaypoints.Add(UserItemOf((void*)vId));
+			}
+		}
+		return vWaypoints;
 	}
 
 	internal static void InsertRouteStop(RouteTag_t aRoute, int aInsertAfter, gdb.WaypointId_t* aWaypoint)
 	{
-		List<object> vStops = RouteStopList(aRoute);
-		vStops.Insert(InsertPosition(vStops, aInsertAfter), (IntPtr)aWaypoint);
+		InsertRouteStops(aRoute, aInsertAfter, UserItem_t.Through(KeyedWaypoints(new[] { UserItemName(aWaypoint) })));
 	}
 
+	/// <summary>A found waypoint with its name and elevation; another place as a point at its position, named as the result.</summary>
 	internal static void InsertRouteStopFromResult(RouteTag_t aRoute, int aInsertAfter, FindResult_t aResult)
 	{
-		List<object> vStops = RouteStopList(aRoute);
-		vStops.Insert(InsertPosition(vStops, aInsertAfter), aResult);
+		UserDataKey_t vKey = EngineStandIn_t.Answer<UserDataKey_t>("ResultKey", (IntPtr)aResult.NativeResult);
+		IntPtr vFound = EngineStandIn_t.Answer<IntPtr>("ResultWaypoint", (IntPtr)aResult.NativeResult);
+		List<UserItem_t> vWaypoints = vFound != IntPtr.Zero && UserItemOf((void*)vFound) != null ? new List<UserItem_t> { UserItemOf((void*)vFound) } : KeyedWaypoints(vKey != null && vKey.Type == UserDataKey_t.Type_t.eWaypoint ? new[] { vKey.Name } : new string[0]);
+		UserItem_t vPoints = UserItem_t.Through(vWaypoints);
+		if (vWaypoints.Count == 0)
+		{
+			geo.Position_t vPosition;
+			GetResultPosition(aResult.NativeResult, &vPosition);
+			vPoints.Points.Add(*(long*)&vPosition);
+			vPoints.PointNames.Add(aResult.Name);
+		}
+		InsertRouteStops(aRoute, aInsertAfter, vPoints);
 	}
 
+	/// <summary>The waypoints among the data dropped, in order.</summary>
 	internal static void InsertRouteStopsFromData(RouteTag_t aRoute, int aInsertAfter, IList<UserDataKey_t> aData)
 	{
-		List<object> vStops = RouteStopList(aRoute);
-		int vAt = InsertPosition(vStops, aInsertAfter);
-		foreach (UserDataKey_t vKey in aData)
+		InsertRouteStops(aRoute, aInsertAfter, UserItem_t.Through(KeyedWaypoints(aData.Where(aKey => aKey.Type == UserDataKey_t.Type_t.eWaypoint).Select(aKey => aKey.Name))));
+	}
+
+	/// <summary>The clipboard's waypoints go in as stops from the index on, in order.</summary>
+	internal static void PasteSomeVias(int aIndex, RouteTag_t aRoute)
+	{
+		gdb.Database_t* vCopy = (gdb.Database_t*)EngineStandIn_t.Answer<IntPtr>("ClipboardData", null);
+		if (vCopy != null)
 		{
-			vStops.Insert(vAt++, vKey);
+			InsertRouteStops(aRoute, aIndex - 1, UserItem_t.Through(UserTable("Waypoints", vCopy).Keys.Select(aId => UserItemOf((void*)aId))));
 		}
 	}
 
 	internal static void DeleteRouteStops(RouteTag_t aRoute, int[] aIndices)
 	{
-		List<object> vStops = RouteStopList(aRoute);
-		List<int> vIndices = new List<int>(aIndices);
-		vIndices.Sort();
-		for (int vIndex = vIndices.Count - 1; vIndex >= 0; vIndex--)
+		UserItem_t vRoute = ResolveUserItem("Routes", aRoute.Id);
+		if (vRoute != null)
 		{
-			if (vIndices[vIndex] >= 0 && vIndices[vIndex] < vStops.Count)
-			{
-				vStops.RemoveAt(vIndices[vIndex]);
-			}
+			vRoute.TakePoints(vRoute.At(Enumerable.Range(0, vRoute.Points.Count).Where(aIndex => !aIndices.Contains(aIndex))));
+			LineChanged(vRoute);
 		}
 	}
 
 	/// <summary>Moves the stops at the indices (in their order) to follow the stop at aInsertAfter (-1: to the front).</summary>
 	internal static void MoveRouteStops(RouteTag_t aRoute, int[] aIndices, int aInsertAfter)
 	{
-		List<object> vStops = RouteStopList(aRoute);
-		List<object> vMoved = new List<object>();
-		object vAnchor = aInsertAfter >= 0 && aInsertAfter < vStops.Count ? vStops[aInsertAfter] : null;
-		foreach (int vIndex in aIndices)
+		UserItem_t vRoute = ResolveUserItem("Routes", aRoute.Id);
+		if (vRoute == null)
 		{
-			if (vIndex >= 0 && vIndex < vStops.Count)
-			{
-				vMoved.Add(vStops[vIndex]);
-			}
+			return;
 		}
-		foreach (object vStop in vMoved)
-		{
-			vStops.Remove(vStop);
-		}
-		int vAt = vAnchor == null ? (aInsertAfter < 0 ? 0 : vStops.Count) : (vMoved.Contains(vAnchor) ? Math.Min(aInsertAfter, vStops.Count) : vStops.IndexOf(vAnchor) + 1);
+		List<int> vStops = Enumerable.Range(0, vRoute.Points.Count).ToList();
+		List<int> vMoved = aIndices.Where(aIndex => aIndex >= 0 && aIndex < vStops.Count).Distinct().ToList();
+		vStops.RemoveAll(vMoved.Contains);
+		int vAt = aInsertAfter < 0 ? 0 : aInsertAfter >= vRoute.Points.Count ? vStops.Count : vMoved.Contains(aInsertAfter) ? Math.Min(aInsertAfter, vStops.Count) : vStops.IndexOf(aInsertAfter) + 1;
 		vStops.InsertRange(vAt, vMoved);
+		vRoute.TakePoints(vRoute.At(vStops));
+		LineChanged(vRoute);
 	}
 
 	/// <summary>The route's points at the indices (its stops, one a point) become shaping points, or stops again; the route's holders hear of the update.</summary>
@@ -1487,9 +1500,15 @@ internal unsafe partial class Module1
 		}
 	}
 
+	/// <summary>As the map's Divide: the route ends at the stop, a new route of its name goes on from it.</summary>
 	internal static void DivideRouteAtStop(RouteTag_t aRoute, int aIndex)
 	{
-		EngineStandIn_t.Keep("RouteDividedAt", aRoute, aIndex);
+		UserItem_t vRoute = ResolveUserItem("Routes", aRoute.Id);
+		if (vRoute != null && aIndex > 0 && aIndex < vRoute.Points.Count - 1)
+		{
+			long vAt = vRoute.Points[aIndex];
+			Divide(vRoute, (geo.Position_t*)&vAt);
+		}
 	}
 
 	/// <summary>The arrival time editor is the engine's: no time is edited here (false).</summary>

@@ -68,11 +68,12 @@ internal sealed class UserItem_t
 	/// Every edit of a line's points: they become the points listed (each an item, this one too,
 	/// and a point's index), in that order, and the lists kept one a point follow them: each time,
 	/// elevation and name where its item keeps them (else unknown: a default time, null; none kept
-	/// where no point has one).
+	/// where no point has one); a route's shaping points are those that were shaping points of their item.
 	/// </summary>
 	internal void TakePoints(List<(UserItem_t Item, int Index)> aPoints)
 	{
 		List<long> vPoints = aPoints.ConvertAll(aPoint => aPoint.Item.Points[aPoint.Index]);
+		HashSet<long> vShaping = new HashSet<long>(aPoints.Where(aPoint => aPoint.Item.ShapingPoints.Contains(aPoint.Item.Points[aPoint.Index])).Select(aPoint => aPoint.Item.Points[aPoint.Index]));
 		List<DateTime> vTimes = aPoints.ConvertAll(aPoint => aPoint.Item.Times.Count == aPoint.Item.Points.Count ? aPoint.Item.Times[aPoint.Index] : default(DateTime));
 		List<double?> vElevations = aPoints.ConvertAll(aPoint => aPoint.Item.Elevations.Count == aPoint.Item.Points.Count ? aPoint.Item.Elevations[aPoint.Index] : null);
 		List<string> vNames = aPoints.ConvertAll(aPoint => aPoint.Item.PointNames.Count == aPoint.Item.Points.Count ? aPoint.Item.PointNames[aPoint.Index] : null);
@@ -80,6 +81,26 @@ internal sealed class UserItem_t
 		Times = vTimes.Any(aTime => aTime.Ticks != 0) ? vTimes : new List<DateTime>();
 		Elevations = vElevations.Any(aElevation => aElevation != null) ? vElevations : new List<double?>();
 		PointNames = vNames.Any(aName => aName != null) ? vNames : new List<string>();
+		ShapingPoints = vShaping;
+	}
+
+	/// <summary>The points of aSource (with their names, elevations and shaping marks) go in before the point at aIndex.</summary>
+	internal void InsertPoints(int aIndex, UserItem_t aSource)
+	{
+		TakePoints(At(0, aIndex).Concat(aSource.At(0, aSource.Points.Count)).Concat(At(aIndex, Points.Count - aIndex)).ToList());
+	}
+
+	/// <summary>Points through the waypoints, in order, each named as its waypoint and at its elevation, for InsertPoints.</summary>
+	internal static unsafe UserItem_t Through(IEnumerable<UserItem_t> aWaypoints)
+	{
+		UserItem_t vPoints = new UserItem_t();
+		foreach (UserItem_t vWaypoint in aWaypoints)
+		{
+			vPoints.Points.Add(vWaypoint.Position);
+			vPoints.PointNames.Add(Module1.UserItemName((void*)vWaypoint.Id));
+			vPoints.Elevations.Add(double.IsNaN(vWaypoint.Altitude) ? (double?)null : vWaypoint.Altitude);
+		}
+		return vPoints;
 	}
 }
 

@@ -380,6 +380,97 @@ namespace Tests.bc {
 			});
 		}
 
+		private static string[] Stops(RouteStopsListCtrl_t aStops) {
+			return Enumerable.Range(0, aStops.VirtualListSize).Select(aIndex => aStops.Items[aIndex].SubItems[1].Text).ToArray();
+		}
+
+		/// <summary>A route through A, C, B, D (west to east A, B, C, D), each point named, in the library.</summary>
+		private static bcapp::gdb.RouteId_t* ZigRoute(string aName) {
+			long[] vPoints = { 0L, 2L << 52, 1L << 52, 3L << 52 };
+			bcapp::gdb.RouteId_t* vId = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), aName, vPoints);
+			bcapp::Module1.UserItemOf(vId).PointNames.AddRange(new[] { "A", "C", "B", "D" });
+			return vId;
+		}
+
+		[Fact]
+		public void TheStopsListsDeleteMoveInsertWaypointAndDivideChangeTheRoutesOwnPoints() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				System.Reflection.BindingFlags vPrivate = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vNorth = 1L << 20;
+				bcapp::gdb.WaypointId_t* vCamp = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Camp", (bcapp::geo.Position_t*)&vNorth);
+				bcapp::Module1.UserItemOf(vCamp).Altitude = 5;
+				bcapp::gdb.RouteId_t* vId = ZigRoute("Zig");
+				try {
+					RouteStopsListCtrl_t vStops = (RouteStopsListCtrl_t)OpenProperties(vList, "Zig").Controls.Find("mRouteStopsList", true).Single();
+					vStops.SelectedIndices.Add(1);
+					typeof(RouteStopsListCtrl_t).GetMethod("OnDelete", vPrivate).Invoke(vStops, null);
+					Assert.Equal(new[] { "A", "B", "D" }, Stops(vStops));
+					vStops.SelectedIndices.Add(1);
+					vStops.MoveSelectionDown();
+					Assert.Equal(new[] { "A", "D", "B" }, Stops(vStops));
+
+					// With no stop selected, the waypoint goes last, with its name and elevation.
+					vStops.SelectedIndices.Clear();
+					vStops.AddWaypoint(WaypointTag_t.Waypoint("Camp"));
+					Assert.Equal(new[] { "A", "D", "B", "Camp" }, Stops(vStops));
+					Assert.Equal(new double?[] { null, null, null, 5 }, bcapp::Module1.UserItemOf(vId).Elevations);
+
+					vStops.SelectedIndices.Add(1);
+					typeof(RouteStopsListCtrl_t).GetMethod("HandleDivideClicked", vPrivate).Invoke(vStops, new object[] { null, EventArgs.Empty });
+					Assert.Equal(new[] { "A", "D" }, Stops(vStops));
+					Assert.Equal(new[] { "D", "B", "Camp" }, bcapp::Module1.UserItemOf(bcapp::Module1.FindRouteId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Zig 1")).PointNames);
+					Assert.Contains("Zig 1", Listed(vList));
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vId);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)bcapp::Module1.FindRouteId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Zig 1"));
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vCamp);
+				}
+			});
+		}
+
+		[Fact]
+		public void OptimizeOrdersTheViasBetweenFirstAndLastByTheShortestLengthShown() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				bcapp::gdb.RouteId_t* vId = ZigRoute("Zig");
+				try {
+					Control vDialog = OpenProperties(vList, "Zig").Controls.Find("RoutePropertiesTab_t", true).Single();
+					Label vLength = (Label)vDialog.Controls.Find("mLength", true).Single();
+					string vBefore = vLength.Text;
+					((Button)vDialog.Controls.Find("mOptimizeButton", true).Single()).PerformClick();
+					Assert.Equal(new[] { "A", "B", "C", "D" }, Stops((RouteStopsListCtrl_t)vDialog.Controls.Find("mRouteStopsList", true).Single()));
+					long vFirst = 0L, vLast = 3L << 52;
+					Assert.Equal(bcapp::Module1.FormatDistance(bcapp::Module1.PositionDistance((bcapp::geo.Position_t*)&vFirst, (bcapp::geo.Position_t*)&vLast)), vLength.Text);
+					Assert.NotEqual(vBefore, vLength.Text);
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vId);
+				}
+			});
+		}
+
+		[Fact]
+		public void RemoveShapingPointsTakesTheStopsMadeShapingPointsOutOfTheRoute() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				bcapp::gdb.RouteId_t* vId = ZigRoute("Zig");
+				try {
+					bcapp::Module1.SetRouteStopsShaping(RouteTag_t.Route(vId), new[] { 2 }, true);
+					vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Zig"));
+					typeof(FolderDataList_t).GetMethod("HandleRemoveShapingPointsClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(vList, new object[] { null, EventArgs.Empty });
+					Assert.Equal(new[] { "A", "C", "D" }, bcapp::Module1.UserItemOf(vId).PointNames);
+					Assert.Equal(3, RouteTag_t.Route(vId).ViaCount);
+				}
+				finally {
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vId);
+				}
+			});
+		}
+
 		[Fact]
 		public void AdvancedViewTurnedOnAndTheWindowsInvertShowTheStopsListsColumns() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {

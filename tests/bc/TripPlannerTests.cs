@@ -503,6 +503,31 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public unsafe void OptimizeDayPutsTheDaysStopsInTheOrderOfTheShortestRoute() {
+			WithTrip((aMainForm, aTrip) => {
+				ListTag_t vFirst = (ListTag_t)aTrip.Children[0].Children[0];
+				// Between Harbor and Lake (due north), Far lies nearer Lake than Near does.
+				long vNear = 1L << 20, vFar = 3L << 20;
+				IntPtr[] vPlaces = { (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Near", (bcapp::geo.Position_t*)&vNear), (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Far", (bcapp::geo.Position_t*)&vFar) };
+				try {
+					foreach (IntPtr vPlace in vPlaces) {
+						bcapp::Module1.InsertWaypointInItinerary(vFirst.ListId, (bcapp::gdb.WaypointId_t*)vPlace, 1, null);
+					}
+					Assert.Equal(new[] { "Harbor", "Far", "Near", "Lake" }, Stops(vFirst));
+					bcapp::Module1.GetSelection().Set(RouteTag_t.Route(bcapp::Module1.GetTripDayRoute(vFirst.ListId)));
+					Day(aMainForm, "1").OptimizeDayMenuItem.PerformClick();
+					Assert.Equal(new[] { "Harbor", "Near", "Far", "Lake" }, Stops(vFirst));
+					Assert.Equal(new[] { "Harbor", "Near", "Far", "Lake" }, RouteStops(vFirst));
+				}
+				finally {
+					foreach (IntPtr vPlace in vPlaces) {
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vPlace);
+					}
+				}
+			});
+		}
+
+		[Fact]
 		public void AddDayAndAddDayBeforeOrAfterAddAnEmptyDayThereThatTakesAStopAndTheDaysAreNamedOn() {
 			WithTrip((aMainForm, aTrip) => {
 				ListTag_t vFirst = (ListTag_t)aTrip.Children[0].Children[0];
