@@ -2212,14 +2212,26 @@ internal partial class Module1
 		EngineStandIn_t.Keep("OpenFileLink", aArg1, null);
 	}
 
+	/// <summary>
+	/// A link that can be opened, an address that parses (ParseLinkUri) or a file or folder that is
+	/// there, is handed on as OpenUrl hands an address on; whether it could be opened.
+	/// </summary>
 	internal static bool OpenLink(string aLLinkData)
 	{
-		return EngineStandIn_t.Answer<bool>("OpenLink", aLLinkData);
+		System.Uri vUri = ParseLinkUri(aLLinkData);
+		string vText = (aLLinkData ?? string.Empty).Trim();
+		bool vOpens = System.IO.File.Exists(vText) || System.IO.Directory.Exists(vText) || (vUri != null && (!vUri.IsFile || System.IO.File.Exists(vUri.LocalPath) || System.IO.Directory.Exists(vUri.LocalPath)));
+		if (vOpens)
+		{
+			OpenUrl(vText);
+		}
+		return vOpens;
 	}
 
+	/// <summary>No browser here: the address is kept as handed on.</summary>
 	internal static void OpenUrl(string aArg1)
 	{
-		EngineStandIn_t.Keep("OpenUrl", aArg1, null);
+		EngineStandIn_t.Keep("OpenUrl", aArg1, true);
 	}
 
 	internal static string orb()
@@ -3352,9 +3364,25 @@ internal partial class Module1
 		EngineStandIn_t.Keep("UpdateSelectionPosition", (IntPtr)aSelection, new object[] { (IntPtr)aSelectorXValue, (IntPtr)aArg3 });
 	}
 
+	/// <summary>The track's duration, in seconds from its first to its last known point time (0 with fewer than two), is set.</summary>
 	internal static unsafe void UpdateTimestamps(gdb.Track_t* aTrack_t)
 	{
-		EngineStandIn_t.Keep("UpdateTimestamps", (IntPtr)aTrack_t, null);
+		UserItem_t vTrack = LineOf("Tracks", aTrack_t);
+		System.Collections.Generic.List<DateTime> vTimes = vTrack == null ? new System.Collections.Generic.List<DateTime>() : vTrack.Times.FindAll(aTime => aTime.Ticks != 0);
+		aTrack_t->Duration = vTimes.Count > 1 ? (vTimes[vTimes.Count - 1] - vTimes[0]).TotalSeconds : 0.0;
+		aTrack_t->DurationSet = true;
+	}
+
+	/// <summary>The point the share (0 to 1) of the track's length along it, where the map animator (AnimatorInstance_t) has played to; false for a track no store holds.</summary>
+	internal static unsafe bool PlayedTrackPosition(gdb.Track_t* aTrack, double aShare, geo.Position_t* aPosition)
+	{
+		UserItem_t vTrack = LineOf("Tracks", aTrack);
+		if (vTrack == null || vTrack.Points.Count == 0)
+		{
+			return false;
+		}
+		*(long*)aPosition = PointAlong(vTrack.Points, PathLength(vTrack.Points) * aShare, out int vLeg, out double vPart);
+		return true;
 	}
 
 	internal static unsafe void UpdateTrackCache(gdb.Track_t* aTrack)

@@ -1545,10 +1545,23 @@ internal unsafe partial class Module1
 	}
 
 
-	/// <summary>The waypoint kept for the position (latitude and longitude as one value); none, null.</summary>
+	/// <summary>
+	/// The waypoint at the position: the library's one that the nearest search finds there (without
+	/// a search, one exactly there), else a new one made there as the map menu's Create Waypoint
+	/// makes one (in the selected group's store, and selected).
+	/// </summary>
 	internal static Database.WaypointId_t* WaypointAtPosition(geo.Position_t* aPosition, MapDisplay.NearestSearchIntf_t* aSearch)
 	{
-		return (Database.WaypointId_t*)EngineStandIn_t.Answer<IntPtr>("WaypointAt", *(long*)aPosition);
+		List<UserItem_t> vWaypoints = LibraryWaypoints();
+		List<long> vPositions = vWaypoints.ConvertAll(aWaypoint => aWaypoint.Position);
+		int vIndex = aSearch == null ? vPositions.IndexOf(*(long*)aPosition) : NearestPoint(vPositions, aPosition, aSearch);
+		if (vIndex >= 0)
+		{
+			return (Database.WaypointId_t*)vWaypoints[vIndex].Id;
+		}
+		gdb.WaypointId_t* vMade = InsertWaypoint(GetSelection().DataStore(), null, aPosition);
+		GetSelection().Set(vMade);
+		return (Database.WaypointId_t*)vMade;
 	}
 
 	/// <summary>No map error report service here: the report is kept, nothing is sent.</summary>

@@ -363,13 +363,14 @@ internal unsafe partial class Module1
 		}
 	}
 
-	/// <summary>The point counts where the code reads them, and a track's bounds (at 152, known: 233 set).</summary>
+	/// <summary>The point counts where the code reads them, and a track's bounds (at 152, known: 233 set); its duration is worked out again.</summary>
 	private static void CountPoints(UserItem_t aItem)
 	{
 		if (aItem.Table == "Routes") ((gdb.Route_t*)aItem.Item)->Waypoints.Size = (uint)aItem.Points.Count;
 		else if (aItem.Table == "Tracks")
 		{
 			((gdb.Track_t*)aItem.Item)->Waypoints.Size = (uint)aItem.Points.Count;
+			((gdb.Track_t*)aItem.Item)->DurationSet = false;
 			BoundPoints(aItem.Points, (geo.Box_t*)((byte*)aItem.Item + 152));
 			*((byte*)aItem.Item + 233) = 1;
 		}

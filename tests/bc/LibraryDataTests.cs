@@ -351,6 +351,45 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>The data list offers Animate for a timed track only; once the track has played, its points list's Show on Map is enabled again.</summary>
+		[Fact]
+		public void AnimateIsOfferedForATimedTrackOnlyAndOnceItHasPlayedShowOnMapIsEnabledAgain() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long[] vPoints = { 0L, 1L << 20 };
+				bcapp::gdb.TrackId_t* vTimed = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Animated", vPoints);
+				bcapp::gdb.TrackId_t* vPlain = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Unanimated", vPoints);
+				DateTime vTime = new DateTime(2024, 5, 1, 8, 0, 0, DateTimeKind.Utc);
+				bcapp::Module1.UserItemOf(vTimed).Times.AddRange(new[] { vTime, vTime.AddMinutes(20) });
+				try {
+					foreach (string vName in new[] { "Unanimated", "Animated" }) {
+						vList.SelectedIndices.Clear();
+						vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), vName));
+						Raise(vList.ContextMenuStrip, "OnOpening", new System.ComponentModel.CancelEventArgs());
+						Assert.Equal(vName == "Animated", vList.ContextMenuStrip.Items.ContainsKey("mAnimate"));
+					}
+					TrackPointsList_t vPointsList = (TrackPointsList_t)OpenProperties(vList, "Animated").Controls.Find("mTrackPoints", true).Single();
+					Cursor.Position = vPointsList.PointToScreen(new Point(5, vPointsList.GetItemRect(0).Top + 2));
+					Func<string, bool> vEnabled = aItem => {
+						Raise(vPointsList.ContextMenuStrip, "OnOpening", new System.ComponentModel.CancelEventArgs());
+						return vPointsList.ContextMenuStrip.Items[aItem].Enabled;
+					};
+					Assert.True(vEnabled("mAnimateMenuItem"));
+					vPointsList.ContextMenuStrip.Items["mAnimateMenuItem"].PerformClick();
+					Assert.False(vEnabled("mShowOnMapMenuItem"));
+					for (DateTime vEnd = DateTime.Now.AddSeconds(20); bcapp::Module1.GetAnimatorInstance().IsRunning() && DateTime.Now < vEnd; Application.DoEvents()) {
+					}
+					Assert.True(vEnabled("mShowOnMapMenuItem"));
+				}
+				finally {
+					bcapp::Module1.GetAnimatorInstance().Stop();
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vTimed);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vPlain);
+				}
+			});
+		}
+
 		[Fact]
 		public void ARoutesStopsListShowsEachPointByItsOwnNameElseAsTheWaypointThereWithItsLeg() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {

@@ -293,6 +293,35 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>Behind the trip planner's gate, Start Trip From Here starts the wizard from the library's waypoint at the right click, and on an empty spot from one made there.</summary>
+		[Fact]
+		public void TheMapMenusStartTripFromHereStartsTheWizardFromTheWaypointThereElseFromOneMadeThere() {
+			typeof(TripPlannerManager_t).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				long vAt = At(Display(aMainForm), 100, 100);
+				System.IntPtr vWaypoint = (System.IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Trip Start", (bcapp::geo.Position_t*)&vAt);
+				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Waypoints").Keys);
+				bcapp::Module1.KeepDetailedMapForTests();
+				try {
+					MapMenu(aMainForm, 102, 101, "mStartTripFromHereItem");
+					TripPlannerAssistantPanel_t vWizard = (TripPlannerAssistantPanel_t)aMainForm.Controls.Find("TripPlannerAssistantPanel_t", true).Single();
+					Assert.Equal("Trip Start", WaypointTag_t.Waypoint(vWizard.StartingLocation).Name);
+					Assert.Equal(vBefore, Library("Waypoints").Keys);
+					MapMenu(aMainForm, 300, 300, "mStartTripFromHereItem");
+					System.IntPtr vMade = Library("Waypoints").Keys.Single(aId => !vBefore.Contains(aId));
+					Assert.Equal(At(Display(aMainForm), 300, 300), bcapp::Module1.UserItemOf((void*)vMade).Position);
+					Assert.Equal(bcapp::Module1.UserItemName((void*)vMade), WaypointTag_t.Waypoint(vWizard.StartingLocation).Name);
+				}
+				finally {
+					bcapp::EngineStandIn_t.Keep("InstalledDetailedMap", null, null);
+					bcapp::Module1.GetTripPlannerManager().CloseTripPlanner();
+					foreach (System.IntPtr vId in Library("Waypoints").Keys.Where(aId => aId == vWaypoint || !vBefore.Contains(aId)).ToList()) {
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vId);
+					}
+				}
+			});
+		}
+
 		[Fact]
 		public void TheMapMenusSplitTrackSegmentCutsTheActiveTracksSegmentAtTheRightClickedLegInItsGpx() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
