@@ -1055,11 +1055,6 @@ internal partial class Module1
 		return (win.ActivityProfileStore_t*)EngineStandIn_t.Answer<IntPtr>("ActivityProfileStore", null);
 	}
 
-	internal static unsafe string GetAltitudeText(Database.Trackpoint_t* aTrackpoint)
-	{
-		return EngineStandIn_t.Answer<string>("AltitudeText", (IntPtr)aTrackpoint);
-	}
-
 	internal static unsafe string GetAmbientPressureText(Database.Trackpoint_t* aTrackpoint)
 	{
 		return EngineStandIn_t.Answer<string>("AmbientPressureText", (IntPtr)aTrackpoint);
@@ -4206,11 +4201,6 @@ internal partial class Module1
 	internal static unsafe bool zal(gdb.Track_t* aTrackData)
 	{
 		return EngineStandIn_t.Answer<bool>("zal", (IntPtr)aTrackData);
-	}
-
-	internal static unsafe bool zam(gdb.Track_t* aTrackData)
-	{
-		return EngineStandIn_t.Answer<bool>("zam", (IntPtr)aTrackData);
 	}
 
 	internal static unsafe bool zan(gdb.Track_t* aTrackData)

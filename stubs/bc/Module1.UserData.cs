@@ -767,8 +767,9 @@ internal unsafe partial class Module1
 	internal static gdb.TrackId_t* FindTrackId(gdb.Database_t* aDatabase, string aKey) { return (gdb.TrackId_t*)FindItemId(aDatabase, "Tracks", aKey); }
 
 	// ---- A track's points as the track points list reads them: a point is a block with its
-	// position at 0 and its time (UTC ticks, 0 when unknown) at 8, refreshed from the track's item
-	// in the store that holds it (the selected group's, a unit's too, or the library's).
+	// position at 0, its time (UTC ticks, 0 when unknown) at 8 and its elevation (metres, NaN when
+	// unknown) at 16, refreshed from the track's item in the store that holds it (the selected
+	// group's, a unit's too, or the library's).
 
 	/// <summary>Whether the track's points have times (the time, leg time and leg speed columns).</summary>
 	internal static bool ywd(gdb.Track_t* aTrackData)
@@ -784,10 +785,23 @@ internal unsafe partial class Module1
 		{
 			return null;
 		}
-		long* vPoint = (long*)EmptyBlock("Trackpoint", new KeyValuePair<IntPtr, uint>((IntPtr)aTrack, aIndex), 16u);
+		long* vPoint = (long*)EmptyBlock("Trackpoint", new KeyValuePair<IntPtr, uint>((IntPtr)aTrack, aIndex), 24u);
 		vPoint[0] = vTrack.Points[(int)aIndex];
 		vPoint[1] = vTrack.Times.Count == vTrack.Points.Count ? vTrack.Times[(int)aIndex].Ticks : 0;
+		*(double*)(vPoint + 2) = vTrack.Elevations.Count == vTrack.Points.Count ? vTrack.Elevations[(int)aIndex] ?? double.NaN : double.NaN;
 		return (gdb.Trackpoint_t*)vPoint;
+	}
+
+	/// <summary>Whether any of the track's points has an elevation (the elevation column).</summary>
+	internal static bool zam(gdb.Track_t* aTrackData)
+	{
+		UserItem_t vTrack = LineOf("Tracks", aTrackData);
+		return vTrack != null && vTrack.Elevations.Count == vTrack.Points.Count && vTrack.Elevations.Any(aElevation => aElevation != null);
+	}
+
+	internal static string GetAltitudeText(gdb.Trackpoint_t* aTrackpoint)
+	{
+		return aTrackpoint == null ? string.Empty : FormatElevation(*(double*)((long*)aTrackpoint + 2));
 	}
 
 	internal static string GetTimeText(gdb.Trackpoint_t* aTrackpoint)

@@ -306,6 +306,7 @@ namespace Tests.bc {
 					Assert.Equal(3, vPoints.VirtualListSize);
 					ListViewItem vFirst = vPoints.Items[0];
 					Assert.Equal("1", vFirst.Text);
+					Assert.Equal(new[] { bcapp::Module1.FormatElevation(1), bcapp::Module1.FormatElevation(3) }, new[] { vFirst.SubItems[2].Text, vPoints.Items[2].SubItems[2].Text });
 					Assert.Equal("0:10:00", vFirst.SubItems[4].Text);
 					Assert.Equal("0\u00b0", vFirst.SubItems[6].Text);
 					Assert.Equal(vTime.ToLocalTime().ToString(), vFirst.SubItems[7].Text);
