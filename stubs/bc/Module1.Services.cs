@@ -423,10 +423,16 @@ internal unsafe partial class Module1
 	internal static void HandleLayer3dDisplayGroupSelectionChanged(AdventureSelectionDisplayLayer3d_t* aLayer, DisplayGroup_t aGroup) { EngineStandIn_t.Keep("Layer3dGroup", (IntPtr)aLayer, aGroup); }
 	internal static void HandleLayer3dDisplayGroupRenamed(AdventureSelectionDisplayLayer3d_t* aLayer, DisplayGroup_t aGroup) { EngineStandIn_t.Keep("Layer3dGroup", (IntPtr)aLayer, aGroup); }
 
-	internal static void AddPointsToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { EngineStandIn_t.Keep("AddedToRoute", aRoute, aData.UserDataList); }
-	internal static void AddRoutesToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { EngineStandIn_t.Keep("AddedToRoute", aRoute, aData.UserDataList); }
-	internal static void AddTracksToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { EngineStandIn_t.Keep("AddedToRoute", aRoute, aData.UserDataList); }
-	internal static void AddDataToTrack(TrackTag_t aTrack, DisplayGroupDataDragDrop_t aData) { EngineStandIn_t.Keep("AddedToTrack", aTrack, aData.UserDataList); }
+	// Rows dropped on a route's or a track's row: the dropped items' points (of the kinds each takes) become its last points.
+	internal static void AddPointsToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { AppendDroppedPoints(ResolveUserItem("Routes", aRoute.Id), aData, UserDataKey_t.Type_t.eWaypoint, UserDataKey_t.Type_t.eGeoCache, UserDataKey_t.Type_t.eGeotaggedPhoto); }
+	internal static void AddRoutesToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { AppendDroppedPoints(ResolveUserItem("Routes", aRoute.Id), aData, UserDataKey_t.Type_t.eRoute); }
+	internal static void AddTracksToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { AppendDroppedPoints(ResolveUserItem("Routes", aRoute.Id), aData, UserDataKey_t.Type_t.eTrack); }
+	internal static void AddDataToTrack(TrackTag_t aTrack, DisplayGroupDataDragDrop_t aData) { AppendDroppedPoints(ResolveUserItem("Tracks", aTrack.Id), aData, UserDataKey_t.Type_t.eWaypoint, UserDataKey_t.Type_t.eGeoCache, UserDataKey_t.Type_t.eGeotaggedPhoto, UserDataKey_t.Type_t.eRoute, UserDataKey_t.Type_t.eTrack); }
+
+	private static void AppendDroppedPoints(UserItem_t aLine, DisplayGroupDataDragDrop_t aData, params UserDataKey_t.Type_t[] aTypes)
+	{
+		InsertLinePoints(aLine, int.MaxValue, PointsOfData(new List<UserDataKey_t>(aData.UserDataList).FindAll(aKey => Array.IndexOf(aTypes, aKey.Type) >= 0)));
+	}
 
 	// ---- MTP units: what is kept for the unit's media (its identity, device file, visit log, sync).
 

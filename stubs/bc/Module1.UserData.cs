@@ -762,6 +762,45 @@ internal unsafe partial class Module1
 		}
 	}
 
+	// ---- Points taken from other items (rows dropped on a route or a track): each point with its name, elevation and time.
+
+	/// <summary>
+	/// The points of the items keyed (in the selected group's store, else the library's), in the
+	/// order given, for TakePoints: a waypoint's position with its name and elevation, a route's or
+	/// a track's points with their names, elevations and times.
+	/// </summary>
+	internal static List<(UserItem_t Item, int Index)> PointsOfData(IEnumerable<UserDataKey_t> aData)
+	{
+		List<(UserItem_t Item, int Index)> vPoints = new List<(UserItem_t Item, int Index)>();
+		foreach (UserDataKey_t vKey in aData)
+		{
+			string vTable = vKey.Type == UserDataKey_t.Type_t.eRoute ? "Routes" : vKey.Type == UserDataKey_t.Type_t.eTrack ? "Tracks" : "Waypoints";
+			IntPtr vId = FindItemId(GetSelection().DisplayDatabase(), vTable, vKey.Name);
+			UserItem_t vItem = UserItemOf((void*)(vId != IntPtr.Zero ? vId : FindItemId(StoreDatabase(GetDataStore()), vTable, vKey.Name)));
+			if (vItem != null && vTable == "Waypoints")
+			{
+				vPoints.Add((new UserItem_t { Points = { vItem.Position }, Elevations = { double.IsNaN(vItem.Altitude) ? (double?)null : vItem.Altitude }, PointNames = { vKey.Name } }, 0));
+			}
+			else if (vItem != null)
+			{
+				vPoints.AddRange(vItem.At(0, vItem.Points.Count));
+			}
+		}
+		return vPoints;
+	}
+
+	/// <summary>The points (see TakePoints) go into the route or track at the index; the stores holding it hear of the update.</summary>
+	internal static void InsertLinePoints(UserItem_t aLine, int aIndex, List<(UserItem_t Item, int Index)> aPoints)
+	{
+		if (aLine != null && aPoints.Count > 0)
+		{
+			aIndex = Math.Max(0, Math.Min(aIndex, aLine.Points.Count));
+			aLine.TakePoints(aLine.At(0, aIndex).Concat(aPoints).Concat(aLine.At(aIndex, aLine.Points.Count - aIndex)).ToList());
+			CountPoints(aLine);
+			Updated(aLine);
+		}
+	}
+
 	internal static gdb.WaypointId_t* FindWaypointId(gdb.Database_t* aDatabase, string aKey) { return (gdb.WaypointId_t*)FindItemId(aDatabase, "Waypoints", aKey); }
 	internal static gdb.RouteId_t* FindRouteId(gdb.Database_t* aDatabase, string aKey) { return (gdb.RouteId_t*)FindItemId(aDatabase, "Routes", aKey); }
 	internal static gdb.TrackId_t* FindTrackId(gdb.Database_t* aDatabase, string aKey) { return (gdb.TrackId_t*)FindItemId(aDatabase, "Tracks", aKey); }

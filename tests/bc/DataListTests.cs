@@ -131,6 +131,42 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>A waypoint dropped on a route's row becomes its last stop; a route dropped on a track's row adds its points with their times and elevations.</summary>
+		[Fact]
+		public void RowsDroppedOnARoutesOrATracksRowAddTheirPointsAtItsEnd() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				vList.DataCache.CurrentFilter = DataFilterType_t.eAll;
+				long vPosition = 5L << 20;
+				bcapp::gdb.WaypointId_t* vWaypoint = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Drop W", (bcapp::geo.Position_t*)&vPosition);
+				WaypointTag_t.Waypoint(vWaypoint).Altitude = 250;
+				bcapp::gdb.RouteId_t* vRoute = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Drop R", new long[] { 0L, 1L });
+				bcapp::gdb.TrackId_t* vTrack = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Drop T", new long[] { 2L });
+				Action<string, UserDataKey_t> vDrop = (aTarget, aKey) => {
+					int vIndex = Enumerable.Range(0, vList.DataCache.Count).Single(aIndex => vList.DataCache.CurrentCache.Keys[aIndex].Key == aTarget);
+					vList.EnsureVisible(vIndex);
+					System.Drawing.Point vAt = vList.PointToScreen(vList.GetItemRect(vIndex).Location + new System.Drawing.Size(20, 2));
+					DragEventArgs vArgs = new DragEventArgs(new DataObject(new DisplayGroupDataDragDrop_t(bcapp::Module1.qvp().AllData.Id, new System.Collections.Generic.List<UserDataKey_t> { aKey })), 0, vAt.X, vAt.Y, DragDropEffects.All, DragDropEffects.Link);
+					typeof(FolderDataList_t).GetMethod("OnDragDrop", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(vList, new object[] { vArgs });
+				};
+				try {
+					vDrop("Drop R", new UserDataKey_t("Drop W", UserDataKey_t.Type_t.eWaypoint));
+					Assert.Equal(new[] { 0L, 1L, vPosition }, bcapp::Module1.UserItemOf(vRoute).Points);
+					Assert.Equal(new double?[] { null, null, 250 }, bcapp::Module1.UserItemOf(vRoute).Elevations);
+					Assert.Equal(new[] { null, null, "Drop W" }, bcapp::Module1.UserItemOf(vRoute).PointNames);
+					vDrop("Drop T", new UserDataKey_t("Drop R", UserDataKey_t.Type_t.eRoute));
+					Assert.Equal(new[] { 2L, 0L, 1L, vPosition }, bcapp::Module1.UserItemOf(vTrack).Points);
+					Assert.Equal("Drop W", bcapp::Module1.UserItemOf(vTrack).PointNames[3]);
+				}
+				finally {
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (System.IntPtr)vRoute);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (System.IntPtr)vTrack);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (System.IntPtr)vWaypoint);
+				}
+			});
+		}
+
 		[Fact]
 		public void EditRemoveTakesTheSelectedItemOutOfItsListOnlyAndTheLibraryKeepsIt() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
