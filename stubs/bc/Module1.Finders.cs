@@ -371,21 +371,18 @@ internal unsafe partial class Module1
 
 	// ---- Activity profiles (kept with the others in ActivityProfiles()).
 
-	/// <summary>Stores the profile (a new one for id 0, numbered after the highest id) with its name, vehicle, image and hidden state.</summary>
+	/// <summary>Stores the profile (a new one for id 0, numbered after the highest id kept) with its name, vehicle, image and hidden state, also in its file.</summary>
 	internal static void SaveActivityProfile(int aProfileId, string aName, int aVehicleProfileId, string aImagePath, bool aHidden)
 	{
 		Dictionary<int, string> vProfiles = ActivityProfiles();
 		bool vAdded = aProfileId == 0;
 		if (vAdded)
 		{
-			foreach (int vId in vProfiles.Keys)
-			{
-				aProfileId = Math.Max(aProfileId, vId);
-			}
-			aProfileId++;
+			aProfileId = NewActivityProfileId();
 		}
 		vProfiles[aProfileId] = aName;
 		EngineStandIn_t.Keep("ActivityProfileDetails", aProfileId, new object[] { aVehicleProfileId, aImagePath, aHidden });
+		WriteActivityProfile(aProfileId, aName, aVehicleProfileId, aImagePath, aHidden);
 		if (vAdded)
 		{
 			ActivityProfileListener.NotifyActivityProfileAdded(aProfileId);

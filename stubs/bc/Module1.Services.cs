@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 using bc;
 
@@ -20,6 +21,7 @@ internal unsafe partial class Module1
 {
 	// ---- Activity profiles: the profiles kept by id, with their names.
 
+	/// <summary>The profiles by id, read on first use from RoutePreferences.xml (each with the details SaveActivityProfile kept).</summary>
 	private static Dictionary<int, string> ActivityProfiles()
 	{
 		Dictionary<int, string> vProfiles = EngineStandIn_t.Answer<Dictionary<int, string>>("ActivityProfiles", null);
@@ -27,8 +29,35 @@ internal unsafe partial class Module1
 		{
 			vProfiles = new Dictionary<int, string>();
 			EngineStandIn_t.Keep("ActivityProfiles", null, vProfiles);
+			foreach (System.Xml.Linq.XElement vProfile in RoutePreferences().Elements("Profile"))
+			{
+				if (vProfile.Attribute("Name") != null)
+				{
+					vProfiles[(int)vProfile.Attribute("Id")] = (string)vProfile.Attribute("Name");
+					EngineStandIn_t.Keep("ActivityProfileDetails", (int)vProfile.Attribute("Id"), new object[] { (int)vProfile.Attribute("Vehicle"), (string)vProfile.Attribute("Image"), (bool)vProfile.Attribute("Hidden") });
+				}
+			}
 		}
 		return vProfiles;
+	}
+
+	/// <summary>The id a new profile takes: after the highest kept, with or without a name (so it takes no one's route preferences).</summary>
+	private static int NewActivityProfileId()
+	{
+		IEnumerable<int> vIds = RoutePreferences().Elements("Profile").Select(aProfile => (int)aProfile.Attribute("Id")).Concat(ActivityProfiles().Keys);
+		return vIds.DefaultIfEmpty(0).Max() + 1;
+	}
+
+	/// <summary>The profile's name and details written beside its route preferences.</summary>
+	private static void WriteActivityProfile(int aProfileId, string aName, int aVehicleProfileId, string aImagePath, bool aHidden)
+	{
+		System.Xml.Linq.XElement vPreferences = RoutePreferences();
+		System.Xml.Linq.XElement vProfile = ProfileElement(vPreferences, aProfileId);
+		vProfile.SetAttributeValue("Name", aName);
+		vProfile.SetAttributeValue("Vehicle", aVehicleProfileId);
+		vProfile.SetAttributeValue("Image", aImagePath ?? string.Empty);
+		vProfile.SetAttributeValue("Hidden", aHidden);
+		SaveRoutePreferences(vPreferences);
 	}
 
 	internal static string GetActivityProfileName(int aProfileId)
@@ -63,7 +92,7 @@ internal unsafe partial class Module1
 		}
 	}
 
-	/// <summary>The profiles' route preferences, kept beside Library.gpx: each profile's 136-byte block in Base64.</summary>
+	/// <summary>The profiles, kept beside Library.gpx: each profile's id, name and details as attributes, its 136-byte block of route preferences in Base64.</summary>
 	private static string RoutePreferencesFile()
 	{
 		return System.IO.Path.Combine(GetAppDataPath(), "RoutePreferences.xml");
@@ -93,10 +122,27 @@ internal unsafe partial class Module1
 	{
 		byte[] vData = new byte[136];
 		System.Runtime.InteropServices.Marshal.Copy((IntPtr)EmptyBlock("ProfileRouteCalculationDataEdited", aProfileId, 136u), vData, 0, 136);
-		System.Xml.Linq.XElement vPreferences = RoutePreferencesWithout(aProfileId);
-		vPreferences.Add(new System.Xml.Linq.XElement("Profile", new System.Xml.Linq.XAttribute("Id", aProfileId), Convert.ToBase64String(vData)));
+		System.Xml.Linq.XElement vPreferences = RoutePreferences();
+		ProfileElement(vPreferences, aProfileId).Value = Convert.ToBase64String(vData);
+		SaveRoutePreferences(vPreferences);
+	}
+
+	/// <summary>The profile's element in the kept preferences (added where there is none).</summary>
+	private static System.Xml.Linq.XElement ProfileElement(System.Xml.Linq.XElement aPreferences, int aProfileId)
+	{
+		System.Xml.Linq.XElement vProfile = aPreferences.Elements("Profile").FirstOrDefault(aProfile => (int)aProfile.Attribute("Id") == aProfileId);
+		if (vProfile == null)
+		{
+			vProfile = new System.Xml.Linq.XElement("Profile", new System.Xml.Linq.XAttribute("Id", aProfileId));
+			aPreferences.Add(vProfile);
+		}
+		return vProfile;
+	}
+
+	private static void SaveRoutePreferences(System.Xml.Linq.XElement aPreferences)
+	{
 		System.IO.Directory.CreateDirectory(GetAppDataPath());
-		vPreferences.Save(RoutePreferencesFile());
+		aPreferences.Save(RoutePreferencesFile());
 	}
 
 	/// <summary>The kept route preferences less the profile's.</summary>

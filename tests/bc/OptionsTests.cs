@@ -246,5 +246,26 @@ namespace Tests.bc {
 				}
 			}
 		}
+
+		/// <summary>Profiles are kept in the program's data folder: read again as at a restart, a saved profile is there and a removed one is not, and a new profile takes an id after every kept one.</summary>
+		[Fact]
+		public void ProfilesAreAsLeftAfterARestartAndANewOneTakesAnIdAfterTheKeptOnes() {
+			System.Collections.Generic.List<int> vIds = new System.Collections.Generic.List<int>();
+			bcapp::Module1.SaveActivityProfile(0, "Hike", 0, string.Empty, false);
+			bcapp::Module1.SaveActivityProfile(0, "Bike", 0, string.Empty, false);
+			bcapp::Module1.GetActivityProfileIds(vIds);
+			int vBike = vIds.Max(), vHike = vIds.Where(aId => aId < vBike).Max();
+			try {
+				bcapp::Module1.DeleteActivityProfile(vBike);
+				bcapp::EngineStandIn_t.Keep("ActivityProfiles", null, null);
+				Assert.Equal(new[] { "Hike", string.Empty }, new[] { bcapp::Module1.GetActivityProfileName(vHike), bcapp::Module1.GetActivityProfileName(vBike) });
+				bcapp::Module1.SaveActivityProfile(0, "Run", 0, string.Empty, false);
+				Assert.Equal("Run", bcapp::Module1.GetActivityProfileName(vHike + 1));
+			}
+			finally {
+				bcapp::Module1.DeleteActivityProfile(vHike);
+				bcapp::Module1.DeleteActivityProfile(vHike + 1);
+			}
+		}
 	}
 }
