@@ -1920,13 +1920,10 @@ internal unsafe partial class Module1
 		return CreateInsertMarker();
 	}
 
-	/// <summary>The position grids offered (name to grid id), as kept ("GridTypes").</summary>
+	/// <summary>The position grids offered (name to grid id): the one format positions are shown in (FormatPositionWithGeoSettings), under the grid id the options keep.</summary>
 	internal static void GetGridTypes(Dictionary<string, int> aGrids)
 	{
-		foreach (KeyValuePair<string, int> vGrid in EngineStandIn_t.Answer<IEnumerable<KeyValuePair<string, int>>>("GridTypes", null) ?? new KeyValuePair<string, int>[0])
-		{
-			aGrids[vGrid.Key] = vGrid.Value;
-		}
+		aGrids["hddd\u00b0mm.mmm'"] = GetUserSettings().ApplicationOptions.LocalGridId;
 	}
 
 	/// <summary>The centre of the main view's display (latitude and longitude 0 before it has one).</summary>
@@ -1942,13 +1939,10 @@ internal unsafe partial class Module1
 		return EngineStandIn_t.Answer<IList<string>>("MediaPointImageFiles", (IntPtr)aMediaPoints) ?? new List<string>();
 	}
 
-	/// <summary>The datums offered (name to datum id), as kept ("DatumTypes").</summary>
+	/// <summary>The datums offered (name to datum id): the one positions are in, WGS 84, under the datum id the geo settings keep.</summary>
 	internal static void GetDatumTypes(Dictionary<string, int> aDatums)
 	{
-		foreach (KeyValuePair<string, int> vDatum in EngineStandIn_t.Answer<IEnumerable<KeyValuePair<string, int>>>("DatumTypes", null) ?? new KeyValuePair<string, int>[0])
-		{
-			aDatums[vDatum.Key] = vDatum.Value;
-		}
+		aDatums["WGS 84"] = geo.Global.Settings()->Position.Datum.Type;
 	}
 
 	// The grid and datum property sheets are the geodesy library's: the request is kept, nothing is shown.

@@ -354,19 +354,15 @@ internal unsafe partial class Module1
 		return vFormat(vPosition[0], 'N', 'S', 2) + " " + vFormat(vPosition[1], 'E', 'W', 3);
 	}
 
+	/// <summary>A position in a grid: the one grid offered (GetGridTypes) is the user's position format.</summary>
 	internal static string FormatPositionInGrid(PositionTag_t aPosition, geo.Grids_t aGrid)
 	{
-		return EngineStandIn_t.Answer<string>("PositionInGrid" + aGrid, aPosition);
+		return FormatPositionWithGeoSettings(aPosition);
 	}
 
 	internal static PositionTag_t ParsePositionInGrid(string aText, geo.Grids_t aGrid)
 	{
-		PositionTag_t vPosition = EngineStandIn_t.Answer<PositionTag_t>("Position" + aGrid, aText);
-		if (vPosition == null)
-		{
-			throw new FormatException("Not a position: " + aText);
-		}
-		return vPosition;
+		return ParsePosition(aText);
 	}
 
 	// ---- The address finder's data providers.

@@ -206,5 +206,30 @@ namespace Tests.bc {
 				Assert.Equal(vCenter, vAfter);
 			});
 		}
+
+		/// <summary>Options > Units offers the position format and datum in use; Locate Coordinates' local grid shows and takes positions in that format.</summary>
+		[Fact]
+		public unsafe void TheLocalGridIsThePositionFormatInUseInUnitsAndLocateCoordinates() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				using (UnitsOptionPanel_t vPanel = new UnitsOptionPanel_t()) {
+					Assert.Equal(new[] { "hddd\u00b0mm.mmm'", "WGS 84" }, new[] { Find<ComboBox>(vPanel, "mGridCombo").Text, Find<ComboBox>(vPanel, "mDatumCombo").Text });
+				}
+				FindMenuItem(aMainForm, "mLocateCoordinatesMenuItem").PerformClick();
+				RecenterForm_t vForm = Application.OpenForms.OfType<RecenterForm_t>().Single();
+				System.Reflection.BindingFlags vPrivate = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+				typeof(RecenterForm_t).GetMethod("HandleUseLocalGridSettings", vPrivate).Invoke(vForm, new object[] { null, EventArgs.Empty });
+				try {
+					TextBox vText = Find<TextBox>(vForm, "mPositionText");
+					Assert.Equal(bcapp::Module1.FormatPositionWithGeoSettings(vForm.Position), vText.Text);
+					vText.Text = "S12 15.000 E030 00.000";
+					Find<Button>(vForm, "mRecenterButton").PerformClick();
+					Assert.True(ParseSucceeded(vForm));
+					Assert.Equal("S12 15.000 E030 00.000", bcapp::Module1.FormatPositionWithGeoSettings(vForm.Position));
+				}
+				finally {
+					typeof(RecenterForm_t).GetMethod("HandleUseGlobalGridSettings", vPrivate).Invoke(vForm, new object[] { null, EventArgs.Empty });
+				}
+			});
+		}
 	}
 }

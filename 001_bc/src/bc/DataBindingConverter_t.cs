@@ -14,9 +14,10 @@ namespace bc
 	{
 		private readonly Dictionary<Control, string> mErrorValues = new Dictionary<Control, string>();
 
-		// Made by Singleton_t only.
+		// Made by Singleton_t only; the local grid starts as the options keep it.
 		protected DataBindingConverter_t()
 		{
+			Grid = (geo.Grids_t)Module1.GetUserSettings().ApplicationOptions.LocalGridId;
 		}
 
 		public static DataBindingConverter_t Instance
