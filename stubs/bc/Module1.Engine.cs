@@ -914,7 +914,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// The engine draws a data list's cells (the symbol's image and the text); the stand-in draws
-	/// each cell's text, in the highlight colours on a selected row (the images are the engine's).
+	/// each cell's image (DrawSubItemImage) and text, in the highlight colours on a selected row.
 	/// </summary>
 	internal static void DrawSubItem(System.Windows.Forms.DrawListViewSubItemEventArgs aArgs)
 	{
@@ -922,6 +922,12 @@ internal partial class Module1
 		if (vSelected)
 		{
 			aArgs.Graphics.FillRectangle(System.Drawing.SystemBrushes.Highlight, aArgs.Bounds);
+		}
+		// The symbol column's cell holds its image (the waypoint's symbol, none for no symbol; the item's kind).
+		bc.ImageSubItem_t vImage = aArgs.SubItem.Tag as bc.ImageSubItem_t;
+		if (vImage != null && (vImage.Image != null || vImage.ImageList != null))
+		{
+			DrawSubItemImage(aArgs.Graphics, aArgs.Bounds, vImage);
 		}
 		System.Windows.Forms.TextRenderer.DrawText(aArgs.Graphics, aArgs.SubItem.Text, aArgs.Item.ListView.Font, aArgs.Bounds, vSelected ? System.Drawing.SystemColors.HighlightText : aArgs.Item.ListView.ForeColor, System.Windows.Forms.TextFormatFlags.VerticalCenter | System.Windows.Forms.TextFormatFlags.EndEllipsis | System.Windows.Forms.TextFormatFlags.NoPrefix);
 	}

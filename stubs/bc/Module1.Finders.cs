@@ -189,6 +189,16 @@ internal unsafe partial class Module1
 		return vImage == null ? 0 : vImage.Height;
 	}
 
+	/// <summary>Draws the image kept for the DIB section (none kept: nothing) at aBounds' top left, at its size.</summary>
+	internal static void DrawDibSection(Graphics aGraphics, gdi.DibSection_t* aDib, Rectangle aBounds)
+	{
+		Image vImage = EngineStandIn_t.Answer<Image>("DibSectionImage", (IntPtr)aDib);
+		if (vImage != null)
+		{
+			aGraphics.DrawImage(vImage, aBounds.X, aBounds.Y, vImage.Width, vImage.Height);
+		}
+	}
+
 	/// <summary>The insert tools' marker: a DIB section of its own (freed with delete); the engine draws no image into it here.</summary>
 	internal static gdi.DibSection_t* CreateInsertMarker()
 	{
@@ -1083,10 +1093,62 @@ internal unsafe partial class Module1
 		return vImage;
 	}
 
-	/// <summary>The symbol's image as kept for it; none kept, none.</summary>
+	/// <summary>The symbol's image as kept for it, else a blank 16x16 placeholder (a frame, kept for it); no symbol (invalid), none.</summary>
 	internal static Image GetSymbolImage(gdb.Symbol_t aSymbol)
 	{
-		return EngineStandIn_t.Answer<Image>("SymbolImage", aSymbol);
+		Image vImage = EngineStandIn_t.Answer<Image>("SymbolImage", aSymbol);
+		if (vImage == null && aSymbol != gdb.Symbol_t.invalid)
+		{
+			vImage = new Bitmap(16, 16);
+			using (Graphics vGraphics = Graphics.FromImage(vImage))
+			{
+				vGraphics.DrawRectangle(Pens.Gray, 0, 0, 15, 15);
+			}
+			EngineStandIn_t.Keep("SymbolImage", aSymbol, vImage);
+		}
+		return vImage;
+	}
+
+	/// <summary>
+	/// The engine's waypoint symbols (no map product's symbol set is installed here) by group, each
+	/// with its name: symbol 1 is the first named, and so on in this order (0 is Symbol_t.invalid, no
+	/// symbol; 1 and 2 are the geocache symbols FINDTYPE and NOTFINDTYPE).
+	/// </summary>
+	private static readonly KeyValuePair<string, string[]>[] cWaypointSymbols =
+	{
+		new KeyValuePair<string, string[]>("Geocaches", new[] { "Geocache Found", "Geocache" }),
+		new KeyValuePair<string, string[]>("Markers", new[] { "Flag", "Pin", "Circle", "Square", "Triangle", "Diamond", "Star" }),
+		new KeyValuePair<string, string[]>("Places", new[] { "Residence", "Building", "Parking Area", "Gas Station", "Restaurant", "Lodging", "Shopping Center", "Hospital" }),
+		new KeyValuePair<string, string[]>("Outdoors", new[] { "Trail Head", "Summit", "Campground", "Picnic Area", "Drinking Water", "Scenic Area", "Fishing Area", "Boat Ramp" }),
+	};
+
+	/// <summary>The waypoint symbols of the image set by group: each group's name and its symbols with their names, in symbol order.</summary>
+	internal static List<KeyValuePair<string, List<KeyValuePair<gdb.Symbol_t, string>>>> WaypointSymbolGroups(gdb.WaypointImages_t* aImages)
+	{
+		List<KeyValuePair<string, List<KeyValuePair<gdb.Symbol_t, string>>>> vGroups = new List<KeyValuePair<string, List<KeyValuePair<gdb.Symbol_t, string>>>>();
+		int vSymbol = 1;
+		foreach (KeyValuePair<string, string[]> vGroup in cWaypointSymbols)
+		{
+			vGroups.Add(new KeyValuePair<string, List<KeyValuePair<gdb.Symbol_t, string>>>(vGroup.Key, vGroup.Value.Select(aName => new KeyValuePair<gdb.Symbol_t, string>(aImages->Symbol(vSymbol++), aName)).ToList()));
+		}
+		return vGroups;
+	}
+
+	/// <summary>The symbol's image as an image list item (one a symbol, kept) whose DIB section shows GetSymbolImage's image.</summary>
+	internal static gdi.DynamicImageListItem_t* GetSymbolImageItem(gdb.Symbol_t aSymbol)
+	{
+		IntPtr vItem = EngineStandIn_t.Answer<IntPtr>("SymbolImageItem", aSymbol);
+		if (vItem == IntPtr.Zero)
+		{
+			vItem = (IntPtr)@new(4u);
+			*(int*)vItem = 0;
+			IntPtr vDib = (IntPtr)@new(4u);
+			*(int*)vDib = 0;
+			EngineStandIn_t.Keep("SymbolImageItem", aSymbol, vItem);
+			EngineStandIn_t.Keep("DibSection", vItem, vDib);
+		}
+		EngineStandIn_t.Keep("DibSectionImage", EngineStandIn_t.Answer<IntPtr>("DibSection", vItem), GetSymbolImage(aSymbol));
+		return (gdi.DynamicImageListItem_t*)vItem;
 	}
 
 	/// <summary>The main view zooms to the positions.</summary>

@@ -7,7 +7,8 @@
 //   Module1.WriteGpxDatabase(aPath, aData);                // writes aData's items as GPX 1.1
 //   GpxFile vGpx = Module1.ReadGpxFile(aPath); Module1.WriteGpxFile(aPath, vGpx); // the file itself
 // Names, positions (semicircles to degrees), route and track points (with their elevations, names
-// and times) and a waypoint's elevation, notes (the GPX description) and links go across; a track's
+// and times) and a waypoint's elevation, notes (the GPX description), links, and address and phone
+// (its extensions: Street, City, State, Zip, Country, Phone elements) go across; a track's
 // segments are one line of points whose later segments' first points are kept
 // (UserItem_t.SegmentStarts) and begin a segment again on writing.
 // The library's items are kept on disk the same way: Library.gpx in the program's data folder (the
@@ -19,6 +20,7 @@ using System.Collections.Immutable;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using System.Xml.Linq;
 using bc;
 using NetTopologySuite.IO;
 
@@ -76,7 +78,9 @@ internal unsafe partial class Module1
 		gdb.Database_t* vData = ConstructDatabase((gdb.Database_t*)@new(SizeOfDatabase()));
 		foreach (GpxWaypoint vWaypoint in vGpx.Waypoints)
 		{
-			AddGpxItem(vData, "Waypoints", vWaypoint.Name ?? "Waypoint", new GpxWaypoint[0], vWaypoint, vWaypoint.Description).Links.AddRange(vWaypoint.Links.Select(aLink => aLink.HrefString));
+			UserItem_t vItem = AddGpxItem(vData, "Waypoints", vWaypoint.Name ?? "Waypoint", new GpxWaypoint[0], vWaypoint, vWaypoint.Description);
+			vItem.Links.AddRange(vWaypoint.Links.Select(aLink => aLink.HrefString));
+			ReadAddress(vItem, vWaypoint.Extensions as IEnumerable<XElement>);
 		}
 		foreach (GpxRoute vRoute in vGpx.Routes)
 		{
@@ -97,7 +101,7 @@ internal unsafe partial class Module1
 		foreach (IntPtr vId in UserTable("Waypoints", aData).Keys)
 		{
 			UserItem_t vItem = UserItemOf((void*)vId);
-			vGpx.Waypoints.Add(ToGpxPoint(vItem.Position).WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithElevationInMeters(double.IsNaN(vItem.Altitude) ? (double?)null : vItem.Altitude).WithLinks(vItem.Links.Select(aLink => new GpxWebLink(aLink, null, null)).ToImmutableArray()));
+			vGpx.Waypoints.Add(ToGpxPoint(vItem.Position).WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithElevationInMeters(double.IsNaN(vItem.Altitude) ? (double?)null : vItem.Altitude).WithLinks(vItem.Links.Select(aLink => new GpxWebLink(aLink, null, null)).ToImmutableArray()).WithExtensions(AddressExtensions(vItem)));
 		}
 		foreach (IntPtr vId in UserTable("Routes", aData).Keys)
 		{
@@ -129,6 +133,28 @@ internal unsafe partial class Module1
 			vGpx.Tracks.Add(new GpxTrack().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithSegments(vSegments.Select(aPoints => new GpxTrackSegment(new ImmutableGpxWaypointTable(aPoints), null)).ToImmutableArray()));
 		}
 		WriteGpxFile(aFile, vGpx);
+	}
+
+	private static readonly string[] cAddressFields = { "Street", "City", "State", "Zip", "Country", "Phone" };
+
+	/// <summary>A waypoint's address and phone as its GPX extensions, an element a field that it has (none: no extensions).</summary>
+	private static List<XElement> AddressExtensions(UserItem_t aItem)
+	{
+		string[] vValues = { aItem.Street, aItem.City, aItem.State, aItem.Zip, aItem.Country, aItem.Phone };
+		List<XElement> vElements = cAddressFields.Select((aField, aIndex) => new XElement(aField, vValues[aIndex])).Where(aElement => aElement.Value.Length > 0).ToList();
+		return vElements.Count > 0 ? vElements : null;
+	}
+
+	/// <summary>The address and phone read from a waypoint's GPX extensions.</summary>
+	private static void ReadAddress(UserItem_t aItem, IEnumerable<XElement> aExtensions)
+	{
+		Func<string, string> vValue = aField => aExtensions?.FirstOrDefault(aElement => aElement.Name.LocalName == aField)?.Value ?? string.Empty;
+		aItem.Street = vValue("Street");
+		aItem.City = vValue("City");
+		aItem.State = vValue("State");
+		aItem.Zip = vValue("Zip");
+		aItem.Country = vValue("Country");
+		aItem.Phone = vValue("Phone");
 	}
 
 	// ---- The library's items on disk.

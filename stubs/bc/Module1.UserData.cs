@@ -52,6 +52,8 @@ internal sealed class UserItem_t
 	internal gdb.Color_t Color;
 	/// <summary>A waypoint's links (addresses or file paths).</summary>
 	internal List<string> Links = new List<string>();
+	/// <summary>A waypoint's address and phone.</summary>
+	internal string Street = string.Empty, City = string.Empty, State = string.Empty, Zip = string.Empty, Country = string.Empty, Phone = string.Empty;
 
 	/// <summary>This item's points at the indexes, for TakePoints.</summary>
 	internal List<(UserItem_t Item, int Index)> At(IEnumerable<int> aIndexes)
@@ -499,6 +501,12 @@ internal unsafe partial class Module1
 			vCopy.Notes = vSource.Notes;
 			vCopy.Color = vSource.Color;
 			vCopy.Links.AddRange(vSource.Links);
+			vCopy.Street = vSource.Street;
+			vCopy.City = vSource.City;
+			vCopy.State = vSource.State;
+			vCopy.Zip = vSource.Zip;
+			vCopy.Country = vSource.Country;
+			vCopy.Phone = vSource.Phone;
 		}
 		CountPoints(vCopy);
 		return vCopy;
@@ -619,6 +627,12 @@ internal unsafe partial class Module1
 			aTag.Symbol = vItem.Symbol;
 			aTag.Description = vItem.Notes;
 			aTag.Links = new List<string>(vItem.Links);
+			aTag.Street = vItem.Street;
+			aTag.City = vItem.City;
+			aTag.State = vItem.State;
+			aTag.Zip = vItem.Zip;
+			aTag.Country = vItem.Country;
+			aTag.Phone = vItem.Phone;
 			aTag.DisplayMode = vItem.DisplayMode ?? DisplayModeTag_t.DisplayMode(gdb.DisplayMode_t.SymbolAndName);
 		}
 	}
@@ -639,6 +653,12 @@ internal unsafe partial class Module1
 			vItem.Symbol = aTag.Symbol;
 			vItem.Notes = aTag.Description;
 			vItem.Links = new List<string>(aTag.Links);
+			vItem.Street = aTag.Street;
+			vItem.City = aTag.City;
+			vItem.State = aTag.State;
+			vItem.Zip = aTag.Zip;
+			vItem.Country = aTag.Country;
+			vItem.Phone = aTag.Phone;
 			vItem.DisplayMode = aTag.DisplayMode;
 			SaveName(vItem, aTag.Name, aId);
 			Updated(vItem);
@@ -654,6 +674,9 @@ internal unsafe partial class Module1
 			aTag.Notes = vItem.Notes;
 			aTag.ViaCount = vItem.Points.Count;
 			aTag.Length = PathLength(vItem.Points);
+			// The course from the first point to the last, as the stops list shows a leg's.
+			long vFirst = vItem.Points.FirstOrDefault(), vLast = vItem.Points.LastOrDefault();
+			aTag.Heading = vItem.Points.Count > 1 ? CourseText((geo.Position_t*)&vFirst, (geo.Position_t*)&vLast) : string.Empty;
 			BoundPoints(vItem.Points, aTag.BoundingBox);
 		}
 	}

@@ -190,7 +190,8 @@ namespace Tests.bc {
 					Assert.Equal("Summary", vTab.Controls.Find("mSummaryGroupBox", true).Single().Text);
 					fixed (long* vPoint = vPoints) {
 						double vLength = bcapp::Module1.PositionDistance((bcapp::geo.Position_t*)vPoint, (bcapp::geo.Position_t*)(vPoint + 1)) + bcapp::Module1.PositionDistance((bcapp::geo.Position_t*)(vPoint + 1), (bcapp::geo.Position_t*)(vPoint + 2));
-						Assert.Equal(new[] { "3", bcapp::Module1.FormatDistance(vLength) }, new[] { "mViaPoints", "mLength" }.Select(aName => vTab.Controls.Find(aName, true).Single().Text));
+						// The course runs from the first point to the last (north-east), as a stop's leg shows it.
+						Assert.Equal(new[] { "3", bcapp::Module1.FormatDistance(vLength), "45\u00b0" }, new[] { "mViaPoints", "mLength", "mCourse" }.Select(aName => vTab.Controls.Find(aName, true).Single().Text));
 					}
 
 					// The name box renames the route when it is left; an empty name is refused.
@@ -504,6 +505,72 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>The symbol drop-down's images, group by group.</summary>
+		private static bcapp::NativeInterop.IndexedPictureBox_t[] SymbolImages(WaypointSymbolCombo_t aCombo) {
+			return aCombo.Control.Controls.OfType<bcapp::NativeInterop.ImageGroup_t>().SelectMany(aGroup => aGroup.Controls.OfType<bcapp::NativeInterop.IndexedPictureBox_t>()).ToArray();
+		}
+
+		/// <summary>
+		/// The Symbol drop-down offers every symbol's image in symbol order; a click picks one, which the
+		/// waypoint keeps, the closed box and the data list show, and the drop-down shows picked on reopening.
+		/// </summary>
+		[Fact]
+		public void AWaypointsSymbolIsPickedInTheDropDownKeptAndShownAgainOnReopening() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vPosition = 0L;
+				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Marked", (bcapp::geo.Position_t*)&vPosition);
+				try {
+					WaypointSymbolCombo_t vSymbol = (WaypointSymbolCombo_t)OpenProperties(vList, "Marked").Controls.Find("mSymbol", true).Single();
+					bcapp::NativeInterop.IndexedPictureBox_t[] vImages = SymbolImages(vSymbol);
+					Assert.Equal(Enumerable.Range(1, vImages.Length), vImages.Select(aImage => aImage.Index));
+					Assert.Equal(-1, vSymbol.ImageIndex);
+					Raise(vImages[6], "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+					Assert.Equal((bcapp::gdb.Symbol_t)7, bcapp::Module1.UserItemOf(vId).Symbol);
+					Assert.False(vSymbol.Control.Visible);
+					ListViewItem vRow = vList.Items[Array.IndexOf(Listed(vList), "Marked")];
+					Assert.Same(bcapp::Module1.GetSymbolImage((bcapp::gdb.Symbol_t)7), ((ImageSubItem_t)vRow.SubItems[0].Tag).Image);
+					ClosePropertiesWindow();
+					Assert.Equal(7, ((WaypointSymbolCombo_t)OpenProperties(vList, "Marked").Controls.Find("mSymbol", true).Single()).ImageIndex);
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vId);
+				}
+			});
+		}
+
+		/// <summary>A waypoint's street, city and phone stay with it after a rename and reopening, and in the library's file.</summary>
+		[Fact]
+		public void AWaypointsAddressAndPhoneStayAfterARenameAndInTheLibrarysFile() {
+			Assert.True(bcapp::Module1.CheckGfiDatabase(null));
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vPosition = 0L;
+				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Shop", (bcapp::geo.Position_t*)&vPosition);
+				string[] vFields = { "mStreet", "mCity", "mPhone" }, vValues = { "1 Elm Street", "Portland", "555 0100" };
+				try {
+					Form vDialog = OpenProperties(vList, "Shop");
+					for (int vIndex = 0; vIndex < vFields.Length; vIndex++) {
+						vDialog.Controls.Find(vFields[vIndex], true).Single().Text = vValues[vIndex];
+					}
+					TextBox vName = (TextBox)vDialog.Controls.Find("mNameText", true).Single();
+					vName.Text = "Corner Shop";
+					Raise(vName, "OnValidating", new System.ComponentModel.CancelEventArgs());
+					ClosePropertiesWindow();
+					vDialog = OpenProperties(vList, "Corner Shop");
+					Assert.Equal(vValues, vFields.Select(aField => vDialog.Controls.Find(aField, true).Single().Text));
+					bcapp::gdb.Database_t* vRead = bcapp::Module1.ReadGpxDatabase(System.IO.Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx"));
+					bcapp::UserItem_t vKept = bcapp::Module1.UserTable("Waypoints", vRead).Keys.Select(aId => bcapp::Module1.UserItemOf((void*)aId)).Single(aItem => bcapp::Module1.UserItemName((void*)aItem.Id) == "Corner Shop");
+					Assert.Equal(vValues, new[] { vKept.Street, vKept.City, vKept.Phone });
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vId);
+				}
+			});
+		}
+
 		/// <summary>Several waypoints open together on the bulk page, and an edited elevation reaches each.</summary>
 		[Fact]
 		public void SeveralSelectedWaypointsOpenTogetherAndAnEditedElevationReachesEach() {
@@ -524,6 +591,9 @@ namespace Tests.bc {
 					Raise(vBox("mElevation"), "OnValidating", new System.ComponentModel.CancelEventArgs());
 					Assert.Equal(300.0, bcapp::Module1.UserItemOf(vEast).Altitude, 0);
 					Assert.Equal(300.0, bcapp::Module1.UserItemOf(vWest).Altitude, 0);
+					// A symbol picked in the drop-down reaches each.
+					Raise(SymbolImages((WaypointSymbolCombo_t)vTab.Controls.Find("mSymbol", true).Single())[4], "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+					Assert.Equal(new[] { (bcapp::gdb.Symbol_t)5, (bcapp::gdb.Symbol_t)5 }, new[] { bcapp::Module1.UserItemOf(vEast).Symbol, bcapp::Module1.UserItemOf(vWest).Symbol });
 				}
 				finally {
 					ClosePropertiesWindow();

@@ -6,6 +6,30 @@ namespace NativeInterop
 {
     internal class ImageGroup_t : FlowLayoutPanel
     {
+        /// <summary>
+        /// A group of images under its name: the name's label takes a row of its own and the images
+        /// flow in rows under it, each with its tip.
+        /// </summary>
+        public ImageGroup_t(string aName)
+        {
+            mName = aName;
+            mLabel = new Label();
+            mLabel.Text = aName;
+            mToolTip = new ToolTip();
+            AutoSize = true;
+            AutoSizeMode = AutoSizeMode.GrowAndShrink;
+            Controls.Add(mLabel);
+        }
+
+        /// <summary>The image joins the group; the pointer over it and a press on it reach the group's listeners.</summary>
+        public void AddImage(IndexedPictureBox_t aImage, string aTip)
+        {
+            aImage.MouseEnter += HandleSymbolMouseEnter;
+            aImage.MouseDown += HandleSymbolMouseDown;
+            mToolTip.SetToolTip(aImage, aTip);
+            Controls.Add(aImage);
+        }
+
         #region Dtor
         /// <summary> 
         /// Clean up any resources being used.

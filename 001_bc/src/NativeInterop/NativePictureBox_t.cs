@@ -48,6 +48,12 @@ namespace NativeInterop {
             this.Width = mInternalPadding.Horizontal + mImageWidth;
         }
 
+        protected override unsafe void OnPaint(PaintEventArgs aArgs) {
+            base.OnPaint(aArgs);
+
+            NativeMethods.DrawDibSection(aArgs.Graphics, this.Image, new System.Drawing.Rectangle(mInternalPadding.Left, mInternalPadding.Top, mImageWidth, mImageHeight));
+        }
+
         public void ReleaseImageResources() {
         }
 

@@ -83,6 +83,7 @@ namespace bc
             mCountry.Text = mDefaultCountry = Shared(waypoints, waypoint => waypoint.Country, out mHasMultiCountry);
             mPhoneNumber.Text = mDefaultPhoneNumber = Shared(waypoints, waypoint => waypoint.Phone, out mHasMultiPhoneNumber);
             mHasMultiSymbol = waypoints.Count > 1 && !waypoints.TrueForAll(waypoint => waypoint.Symbol == waypoints[0].Symbol);
+            mSymbol.Symbol = (mHasMultiSymbol || waypoints.Count == 0) ? gdb.Symbol_t.invalid : waypoints[0].Symbol;
             mHasMultiDisplayMode = waypoints.Count > 1 && !waypoints.TrueForAll(waypoint => ReferenceEquals(waypoint.DisplayMode, waypoints[0].DisplayMode));
             mDisplayMode.SelectedItem = (mHasMultiDisplayMode || waypoints.Count == 0) ? null : waypoints[0].DisplayMode;
         }

@@ -82,6 +82,18 @@ namespace bc {
         #region Event Helpers
         // -----------------
 
+        /// <summary>The closed combo shows the panel's chosen image.</summary>
+        protected override unsafe void OnDrawItem(DrawItemEventArgs aArgs) {
+            aArgs.DrawBackground();
+
+            gdi.DibSection_t* image = mPanel.Image;
+
+            if( image != null )
+                Module1.DrawDibSection(aArgs.Graphics, image, System.Drawing.Rectangle.Inflate(aArgs.Bounds, -1, -1));
+
+            base.OnDrawItem(aArgs);
+        }
+
         protected virtual void HandleImageIndexChanged(object aSender, EventArgs aArgs) {
             this.Invalidate();
 

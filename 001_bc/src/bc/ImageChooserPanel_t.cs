@@ -111,6 +111,13 @@ namespace bc {
         #endregion
 
 
+        /// <summary>The group's images are offered here: a click on one picks it, the pointer over one highlights it.</summary>
+        public void AddImageGroup(NativeInterop.ImageGroup_t aGroup) {
+            aGroup.ImageClick += new EventHandler(HandleImageClick);
+            aGroup.ImageHover += new EventHandler(HandleImageHover);
+            this.Controls.Add(aGroup);
+        }
+
         #region Event Helpers
         // -----------------
 

@@ -268,6 +268,10 @@ namespace bc
 			{
 				return mHeading;
 			}
+			internal set
+			{
+				mHeading = value;
+			}
 		}
 		
 		public virtual unsafe geo.Box_t* BoundingBox

@@ -14,6 +14,20 @@ namespace bc {
             // The shared image set; its index order is the one used by the panel.
             gdb.ImageBroadcaster_t* broadcaster = gdb.WaypointImages_t.Instance;
             mWaypointImages = (gdb.WaypointImages_t*) broadcaster;
+
+            // The panel offers each symbol's image, by group.
+            foreach( var group in Module1.WaypointSymbolGroups( mWaypointImages ) ) {
+                NativeInterop.ImageGroup_t images = new NativeInterop.ImageGroup_t( group.Key );
+
+                foreach( var symbol in group.Value ) {
+                    using( NativeInterop.SharedImageHandle image = new NativeInterop.SharedImageHandle() ) {
+                        image.Set( Module1.GetSymbolImageItem( symbol.Key ) );
+                        images.AddImage( new NativeInterop.IndexedPictureBox_t( (int)symbol.Key, image ), symbol.Value );
+                    }
+                }
+
+                mPanel.AddImageGroup( images );
+            }
         }
 
         #region Properties
