@@ -2983,14 +2983,33 @@ internal partial class Module1
 		return *mne(xdu());
 	}
 
+	/// <summary>The item after (before) the first selected one, of its kind, in the sorted order the selection was given (the data list's, round from the last to the first) is selected alone.</summary>
 	internal static unsafe void SelectNext(bc.SelectionImpl_t* aImpl)
 	{
-		EngineStandIn_t.Keep("SelectNext", (IntPtr)aImpl, null);
+		SelectNeighbour(aImpl, true);
 	}
 
 	internal static unsafe void SelectPrevious(bc.SelectionImpl_t* aImpl)
 	{
-		EngineStandIn_t.Keep("SelectPrevious", (IntPtr)aImpl, null);
+		SelectNeighbour(aImpl, false);
+	}
+
+	private static unsafe void SelectNeighbour(bc.SelectionImpl_t* aImpl, bool aNext)
+	{
+		bc.SortedOrderIntf_t vOrder = GetSortedOrder((SortedOrderHandle*)((byte*)aImpl + 148));
+		System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, IntPtr>> vItems = SelectedItems(aImpl);
+		if (vOrder == null || vItems.Count == 0)
+		{
+			return;
+		}
+		IntPtr vId = vItems[0].Value;
+		bc.UserDataKey_t vKey = vItems[0].Key == "Waypoints" ? bc.UserDataKeyFactory_t.CreateKey(bc.WaypointTag_t.Waypoint((gdb.WaypointId_t*)vId))
+			: new bc.UserDataKey_t(UserItemName((void*)vId), vItems[0].Key == "Routes" ? bc.UserDataKey_t.Type_t.eRoute : bc.UserDataKey_t.Type_t.eTrack);
+		bc.UserDataKey_t vNeighbour = aNext ? vOrder.GetNextKey(vKey) : vOrder.GetPreviousKey(vKey);
+		if (vNeighbour != null)
+		{
+			SetSelectionFromTag(aImpl, vNeighbour);
+		}
 	}
 
 	internal static unsafe void SendMessageW(WindowHandle* aArg1, uint aArg2, uint aArg3, int aLParam)

@@ -131,6 +131,35 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>A photo's Next and Back (the selection's) step to the neighbouring item of its kind in the data list's order.</summary>
+		[Fact]
+		public void SelectNextAndPreviousStepInTheDataListsOrder() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				Selection_t vSelection = bcapp::Module1.GetSelection();
+				vSelection.SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				vList.DataCache.CurrentFilter = DataFilterType_t.eAll;
+				System.IntPtr[] vIds = new[] { "Step B", "Step A", "Step C" }.Select(aName => { long vPosition = 0; return (System.IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), aName, (bcapp::geo.Position_t*)&vPosition); }).ToArray();
+				Func<string> vSelected = () => ((WaypointTag_t)vSelection.SelectedTags().Single()).Name;
+				try {
+					SortBy(aMainForm, "Name");
+					vSelection.Set(WaypointTag_t.Waypoint("Step A"));
+					vSelection.SelectNext();
+					Assert.Equal("Step B", vSelected());
+					vSelection.SelectNext();
+					Assert.Equal("Step C", vSelected());
+					vSelection.SelectPrevious();
+					vSelection.SelectPrevious();
+					Assert.Equal("Step A", vSelected());
+				}
+				finally {
+					vSelection.Clear();
+					foreach (System.IntPtr vId in vIds)
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vId);
+				}
+			});
+		}
+
 		/// <summary>A waypoint dropped on a route's row becomes its last stop; a route dropped on a track's row adds its points with their times and elevations.</summary>
 		[Fact]
 		public void RowsDroppedOnARoutesOrATracksRowAddTheirPointsAtItsEnd() {

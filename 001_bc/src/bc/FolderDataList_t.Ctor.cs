@@ -17,6 +17,8 @@ namespace bc
 			mHeader = new FolderDataListHeader_t(this);
 			mCache = new FolderDataListCache_t(mHeader);
 			mHeader.DisplayFilter(mCache.CurrentFilter);
+			// The selection steps (a photo's Back and Next) through the rows in the list's order.
+			Module1.GetSelection().Init(mCache);
 			mCueLabel = new Label();
 			new System.ComponentModel.ComponentResourceManager(typeof(FolderDataList_t)).ApplyResources(mCueLabel, "mCueLabel");
 			mCueLabel.AutoSize = false;
