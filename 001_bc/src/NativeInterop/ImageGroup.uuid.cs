@@ -15,7 +15,9 @@ namespace NativeInterop
             mName = aName;
             mLabel = new Label();
             mLabel.Text = aName;
+            // The drop-down's form is never the active one: the tips show all the same.
             mToolTip = new ToolTip();
+            mToolTip.ShowAlways = true;
             AutoSize = true;
             AutoSizeMode = AutoSizeMode.GrowAndShrink;
             Controls.Add(mLabel);
@@ -36,6 +38,8 @@ namespace NativeInterop
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing && mToolTip != null)
+                mToolTip.Dispose();
             base.Dispose(disposing);
         }
         #endregion Dtor
