@@ -914,7 +914,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// The engine draws a data list's cells (the symbol's image and the text); the stand-in draws
-	/// each cell's text, in the highlight colours on a selected row (the images are the engine's).
+	/// each cell's image (DrawSubItemImage) and text, in the highlight colours on a selected row.
 	/// </summary>
 	internal static void DrawSubItem(System.Windows.Forms.DrawListViewSubItemEventArgs aArgs)
 	{
@@ -922,6 +922,12 @@ internal partial class Module1
 		if (vSelected)
 		{
 			aArgs.Graphics.FillRectangle(System.Drawing.SystemBrushes.Highlight, aArgs.Bounds);
+		}
+		// The symbol column's cell holds its image (the waypoint's symbol, none for no symbol; the item's kind).
+		bc.ImageSubItem_t vImage = aArgs.SubItem.Tag as bc.ImageSubItem_t;
+		if (vImage != null && (vImage.Image != null || vImage.ImageList != null))
+		{
+			DrawSubItemImage(aArgs.Graphics, aArgs.Bounds, vImage);
 		}
 		System.Windows.Forms.TextRenderer.DrawText(aArgs.Graphics, aArgs.SubItem.Text, aArgs.Item.ListView.Font, aArgs.Bounds, vSelected ? System.Drawing.SystemColors.HighlightText : aArgs.Item.ListView.ForeColor, System.Windows.Forms.TextFormatFlags.VerticalCenter | System.Windows.Forms.TextFormatFlags.EndEllipsis | System.Windows.Forms.TextFormatFlags.NoPrefix);
 	}
@@ -1053,11 +1059,6 @@ internal partial class Module1
 	internal static unsafe win.ActivityProfileStore_t* GetActivityProfileStore()
 	{
 		return (win.ActivityProfileStore_t*)EngineStandIn_t.Answer<IntPtr>("ActivityProfileStore", null);
-	}
-
-	internal static unsafe string GetAltitudeText(Database.Trackpoint_t* aTrackpoint)
-	{
-		return EngineStandIn_t.Answer<string>("AltitudeText", (IntPtr)aTrackpoint);
 	}
 
 	internal static unsafe string GetAmbientPressureText(Database.Trackpoint_t* aTrackpoint)
@@ -2994,14 +2995,33 @@ internal partial class Module1
 		return *mne(xdu());
 	}
 
+	/// <summary>The item after (before) the first selected one, of its kind, in the sorted order the selection was given (the data list's, round from the last to the first) is selected alone.</summary>
 	internal static unsafe void SelectNext(bc.SelectionImpl_t* aImpl)
 	{
-		EngineStandIn_t.Keep("SelectNext", (IntPtr)aImpl, null);
+		SelectNeighbour(aImpl, true);
 	}
 
 	internal static unsafe void SelectPrevious(bc.SelectionImpl_t* aImpl)
 	{
-		EngineStandIn_t.Keep("SelectPrevious", (IntPtr)aImpl, null);
+		SelectNeighbour(aImpl, false);
+	}
+
+	private static unsafe void SelectNeighbour(bc.SelectionImpl_t* aImpl, bool aNext)
+	{
+		bc.SortedOrderIntf_t vOrder = GetSortedOrder((SortedOrderHandle*)((byte*)aImpl + 148));
+		System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, IntPtr>> vItems = SelectedItems(aImpl);
+		if (vOrder == null || vItems.Count == 0)
+		{
+			return;
+		}
+		IntPtr vId = vItems[0].Value;
+		bc.UserDataKey_t vKey = vItems[0].Key == "Waypoints" ? bc.UserDataKeyFactory_t.CreateKey(bc.WaypointTag_t.Waypoint((gdb.WaypointId_t*)vId))
+			: new bc.UserDataKey_t(UserItemName((void*)vId), vItems[0].Key == "Routes" ? bc.UserDataKey_t.Type_t.eRoute : bc.UserDataKey_t.Type_t.eTrack);
+		bc.UserDataKey_t vNeighbour = aNext ? vOrder.GetNextKey(vKey) : vOrder.GetPreviousKey(vKey);
+		if (vNeighbour != null)
+		{
+			SetSelectionFromTag(aImpl, vNeighbour);
+		}
 	}
 
 	internal static unsafe void SendMessageW(WindowHandle* aArg1, uint aArg2, uint aArg3, int aLParam)
@@ -4234,11 +4254,6 @@ internal partial class Module1
 	internal static unsafe bool zal(gdb.Track_t* aTrackData)
 	{
 		return EngineStandIn_t.Answer<bool>("zal", (IntPtr)aTrackData);
-	}
-
-	internal static unsafe bool zam(gdb.Track_t* aTrackData)
-	{
-		return EngineStandIn_t.Answer<bool>("zam", (IntPtr)aTrackData);
 	}
 
 	internal static unsafe bool zan(gdb.Track_t* aTrackData)

@@ -52,6 +52,8 @@ internal sealed class UserItem_t
 	internal gdb.Color_t Color;
 	/// <summary>A waypoint's links (addresses or file paths).</summary>
 	internal List<string> Links = new List<string>();
+	/// <summary>A waypoint's address and phone.</summary>
+	internal string Street = string.Empty, City = string.Empty, State = string.Empty, Zip = string.Empty, Country = string.Empty, Phone = string.Empty;
 
 	/// <summary>This item's points at the indexes, for TakePoints.</summary>
 	internal List<(UserItem_t Item, int Index)> At(IEnumerable<int> aIndexes)
@@ -500,6 +502,12 @@ internal unsafe partial class Module1
 			vCopy.Notes = vSource.Notes;
 			vCopy.Color = vSource.Color;
 			vCopy.Links.AddRange(vSource.Links);
+			vCopy.Street = vSource.Street;
+			vCopy.City = vSource.City;
+			vCopy.State = vSource.State;
+			vCopy.Zip = vSource.Zip;
+			vCopy.Country = vSource.Country;
+			vCopy.Phone = vSource.Phone;
 		}
 		CountPoints(vCopy);
 		return vCopy;
@@ -620,6 +628,12 @@ internal unsafe partial class Module1
 			aTag.Symbol = vItem.Symbol;
 			aTag.Description = vItem.Notes;
 			aTag.Links = new List<string>(vItem.Links);
+			aTag.Street = vItem.Street;
+			aTag.City = vItem.City;
+			aTag.State = vItem.State;
+			aTag.Zip = vItem.Zip;
+			aTag.Country = vItem.Country;
+			aTag.Phone = vItem.Phone;
 			aTag.DisplayMode = vItem.DisplayMode ?? DisplayModeTag_t.DisplayMode(gdb.DisplayMode_t.SymbolAndName);
 		}
 	}
@@ -640,6 +654,12 @@ internal unsafe partial class Module1
 			vItem.Symbol = aTag.Symbol;
 			vItem.Notes = aTag.Description;
 			vItem.Links = new List<string>(aTag.Links);
+			vItem.Street = aTag.Street;
+			vItem.City = aTag.City;
+			vItem.State = aTag.State;
+			vItem.Zip = aTag.Zip;
+			vItem.Country = aTag.Country;
+			vItem.Phone = aTag.Phone;
 			vItem.DisplayMode = aTag.DisplayMode;
 			SaveName(vItem, aTag.Name, aId);
 			Updated(vItem);
@@ -655,6 +675,9 @@ internal unsafe partial class Module1
 			aTag.Notes = vItem.Notes;
 			aTag.ViaCount = vItem.Points.Count;
 			aTag.Length = PathLength(vItem.Points);
+			// The course from the first point to the last, as the stops list shows a leg's.
+			long vFirst = vItem.Points.FirstOrDefault(), vLast = vItem.Points.LastOrDefault();
+			aTag.Heading = vItem.Points.Count > 1 ? CourseText((geo.Position_t*)&vFirst, (geo.Position_t*)&vLast) : string.Empty;
 			BoundPoints(vItem.Points, aTag.BoundingBox);
 		}
 	}
@@ -763,13 +786,53 @@ internal unsafe partial class Module1
 		}
 	}
 
+	// ---- Points taken from other items (rows dropped on a route or a track): each point with its name, elevation and time.
+
+	/// <summary>
+	/// The points of the items keyed (in the selected group's store, else the library's), in the
+	/// order given, for TakePoints: a waypoint's position with its name and elevation, a route's or
+	/// a track's points with their names, elevations and times.
+	/// </summary>
+	internal static List<(UserItem_t Item, int Index)> PointsOfData(IEnumerable<UserDataKey_t> aData)
+	{
+		List<(UserItem_t Item, int Index)> vPoints = new List<(UserItem_t Item, int Index)>();
+		foreach (UserDataKey_t vKey in aData)
+		{
+			string vTable = vKey.Type == UserDataKey_t.Type_t.eRoute ? "Routes" : vKey.Type == UserDataKey_t.Type_t.eTrack ? "Tracks" : "Waypoints";
+			IntPtr vId = FindItemId(GetSelection().DisplayDatabase(), vTable, vKey.Name);
+			UserItem_t vItem = UserItemOf((void*)(vId != IntPtr.Zero ? vId : FindItemId(StoreDatabase(GetDataStore()), vTable, vKey.Name)));
+			if (vItem != null && vTable == "Waypoints")
+			{
+				vPoints.Add((new UserItem_t { Points = { vItem.Position }, Elevations = { double.IsNaN(vItem.Altitude) ? (double?)null : vItem.Altitude }, PointNames = { vKey.Name } }, 0));
+			}
+			else if (vItem != null)
+			{
+				vPoints.AddRange(vItem.At(0, vItem.Points.Count));
+			}
+		}
+		return vPoints;
+	}
+
+	/// <summary>The points (see TakePoints) go into the route or track at the index; the stores holding it hear of the update.</summary>
+	internal static void InsertLinePoints(UserItem_t aLine, int aIndex, List<(UserItem_t Item, int Index)> aPoints)
+	{
+		if (aLine != null && aPoints.Count > 0)
+		{
+			aIndex = Math.Max(0, Math.Min(aIndex, aLine.Points.Count));
+			aLine.TakePoints(aLine.At(0, aIndex).Concat(aPoints).Concat(aLine.At(aIndex, aLine.Points.Count - aIndex)).ToList());
+			CountPoints(aLine);
+			Updated(aLine);
+		}
+	}
+
 	internal static gdb.WaypointId_t* FindWaypointId(gdb.Database_t* aDatabase, string aKey) { return (gdb.WaypointId_t*)FindItemId(aDatabase, "Waypoints", aKey); }
 	internal static gdb.RouteId_t* FindRouteId(gdb.Database_t* aDatabase, string aKey) { return (gdb.RouteId_t*)FindItemId(aDatabase, "Routes", aKey); }
 	internal static gdb.TrackId_t* FindTrackId(gdb.Database_t* aDatabase, string aKey) { return (gdb.TrackId_t*)FindItemId(aDatabase, "Tracks", aKey); }
 
 	// ---- A track's points as the track points list reads them: a point is a block with its
-	// position at 0 and its time (UTC ticks, 0 when unknown) at 8, refreshed from the track's item
-	// in the store that holds it (the selected group's, a unit's too, or the library's).
+	// position at 0, its time (UTC ticks, 0 when unknown) at 8 and its elevation (metres, NaN when
+	// unknown) at 16, refreshed from the track's item in the store that holds it (the selected
+	// group's, a unit's too, or the library's).
 
 	/// <summary>Whether the track's points have times (the time, leg time and leg speed columns).</summary>
 	internal static bool ywd(gdb.Track_t* aTrackData)
@@ -785,10 +848,23 @@ internal unsafe partial class Module1
 		{
 			return null;
 		}
-		long* vPoint = (long*)EmptyBlock("Trackpoint", new KeyValuePair<IntPtr, uint>((IntPtr)aTrack, aIndex), 16u);
+		long* vPoint = (long*)EmptyBlock("Trackpoint", new KeyValuePair<IntPtr, uint>((IntPtr)aTrack, aIndex), 24u);
 		vPoint[0] = vTrack.Points[(int)aIndex];
 		vPoint[1] = vTrack.Times.Count == vTrack.Points.Count ? vTrack.Times[(int)aIndex].Ticks : 0;
+		*(double*)(vPoint + 2) = vTrack.Elevations.Count == vTrack.Points.Count ? vTrack.Elevations[(int)aIndex] ?? double.NaN : double.NaN;
 		return (gdb.Trackpoint_t*)vPoint;
+	}
+
+	/// <summary>Whether any of the track's points has an elevation (the elevation column).</summary>
+	internal static bool zam(gdb.Track_t* aTrackData)
+	{
+		UserItem_t vTrack = LineOf("Tracks", aTrackData);
+		return vTrack != null && vTrack.Elevations.Count == vTrack.Points.Count && vTrack.Elevations.Any(aElevation => aElevation != null);
+	}
+
+	internal static string GetAltitudeText(gdb.Trackpoint_t* aTrackpoint)
+	{
+		return aTrackpoint == null ? string.Empty : FormatElevation(*(double*)((long*)aTrackpoint + 2));
 	}
 
 	internal static string GetTimeText(gdb.Trackpoint_t* aTrackpoint)
