@@ -7,7 +7,8 @@
 //   Module1.WriteGpxDatabase(aPath, aData);                // writes aData's items as GPX 1.1
 //   GpxFile vGpx = Module1.ReadGpxFile(aPath); Module1.WriteGpxFile(aPath, vGpx); // the file itself
 // Names, positions (semicircles to degrees), route and track points (with their elevations, names
-// and times) and a waypoint's elevation, notes (the GPX description), links, and address and phone
+// and times), links (a waypoint's, route's or track's) and a waypoint's elevation, notes (the GPX
+// description), and address and phone
 // (its extensions: Street, City, State, Zip, Country, Phone elements) go across; a track's
 // segments are one line of points whose later segments' first points are kept
 // (UserItem_t.SegmentStarts) and begin a segment again on writing.
@@ -84,11 +85,12 @@ internal unsafe partial class Module1
 		}
 		foreach (GpxRoute vRoute in vGpx.Routes)
 		{
-			AddGpxItem(vData, "Routes", vRoute.Name ?? "Route", vRoute.Waypoints, null, vRoute.Description);
+			AddGpxItem(vData, "Routes", vRoute.Name ?? "Route", vRoute.Waypoints, null, vRoute.Description).Links.AddRange(vRoute.Links.Select(aLink => aLink.HrefString));
 		}
 		foreach (GpxTrack vTrack in vGpx.Tracks)
 		{
 			UserItem_t vItem = AddGpxItem(vData, "Tracks", vTrack.Name ?? "Track", vTrack.Segments.SelectMany(aSegment => aSegment.Waypoints), null, vTrack.Description);
+			vItem.Links.AddRange(vTrack.Links.Select(aLink => aLink.HrefString));
 			vItem.SegmentStarts.UnionWith(vTrack.Segments.Skip(1).Where(aSegment => aSegment.Waypoints.Count > 0).Select(aSegment => ToPosition(aSegment.Waypoints[0])));
 		}
 		return vData;
@@ -101,7 +103,7 @@ internal unsafe partial class Module1
 		foreach (IntPtr vId in UserTable("Waypoints", aData).Keys)
 		{
 			UserItem_t vItem = UserItemOf((void*)vId);
-			vGpx.Waypoints.Add(ToGpxPoint(vItem.Position).WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithElevationInMeters(double.IsNaN(vItem.Altitude) ? (double?)null : vItem.Altitude).WithLinks(vItem.Links.Select(aLink => new GpxWebLink(aLink, null, null)).ToImmutableArray()).WithExtensions(AddressExtensions(vItem)));
+			vGpx.Waypoints.Add(ToGpxPoint(vItem.Position).WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithElevationInMeters(double.IsNaN(vItem.Altitude) ? (double?)null : vItem.Altitude).WithLinks(GpxLinks(vItem)).WithExtensions(AddressExtensions(vItem)));
 		}
 		foreach (IntPtr vId in UserTable("Routes", aData).Keys)
 		{
@@ -110,7 +112,7 @@ internal unsafe partial class Module1
 			List<int> vStops = vAll.FindAll(aIndex => !vItem.ShapingPoints.Contains(vItem.Points[aIndex]));
 			foreach (List<int> vSent in !aStripShapingPoints || vStops.Count == vAll.Count ? new[] { vAll } : aSendOriginalRoute ? new[] { vStops, vAll } : new[] { vStops })
 			{
-				vGpx.Routes.Add(new GpxRoute().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithWaypoints(vSent.Select(aIndex => ToGpxPoint(vItem, aIndex))));
+				vGpx.Routes.Add(new GpxRoute().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithLinks(GpxLinks(vItem)).WithWaypoints(vSent.Select(aIndex => ToGpxPoint(vItem, aIndex))));
 			}
 		}
 		foreach (IntPtr vId in UserTable("Tracks", aData).Keys)
@@ -130,9 +132,14 @@ internal unsafe partial class Module1
 				}
 				vSegments[vSegments.Count - 1].Add(ToGpxPoint(vItem, vIndex));
 			}
-			vGpx.Tracks.Add(new GpxTrack().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithSegments(vSegments.Select(aPoints => new GpxTrackSegment(new ImmutableGpxWaypointTable(aPoints), null)).ToImmutableArray()));
+			vGpx.Tracks.Add(new GpxTrack().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithLinks(GpxLinks(vItem)).WithSegments(vSegments.Select(aPoints => new GpxTrackSegment(new ImmutableGpxWaypointTable(aPoints), null)).ToImmutableArray()));
 		}
 		WriteGpxFile(aFile, vGpx);
+	}
+
+	private static ImmutableArray<GpxWebLink> GpxLinks(UserItem_t aItem)
+	{
+		return aItem.Links.Select(aLink => new GpxWebLink(aLink, null, null)).ToImmutableArray();
 	}
 
 	private static readonly string[] cAddressFields = { "Street", "City", "State", "Zip", "Country", "Phone" };

@@ -50,7 +50,7 @@ internal sealed class UserItem_t
 	internal DisplayModeTag_t DisplayMode;
 	internal string Notes = string.Empty;
 	internal gdb.Color_t Color;
-	/// <summary>A waypoint's links (addresses or file paths).</summary>
+	/// <summary>A waypoint's, route's or track's links (addresses or file paths).</summary>
 	internal List<string> Links = new List<string>();
 	/// <summary>A waypoint's address and phone.</summary>
 	internal string Street = string.Empty, City = string.Empty, State = string.Empty, Zip = string.Empty, Country = string.Empty, Phone = string.Empty;
@@ -673,6 +673,7 @@ internal unsafe partial class Module1
 		{
 			aTag.Color = vItem.Color;
 			aTag.Notes = vItem.Notes;
+			aTag.Links = new List<string>(vItem.Links);
 			aTag.ViaCount = vItem.Points.Count;
 			aTag.Length = PathLength(vItem.Points);
 			// The course from the first point to the last, as the stops list shows a leg's.
@@ -751,6 +752,7 @@ internal unsafe partial class Module1
 		{
 			vItem.Color = aTag.Color;
 			vItem.Notes = aTag.Notes;
+			vItem.Links = new List<string>(aTag.Links);
 			SaveName(vItem, aTag.Name, aId);
 			Updated(vItem);
 		}
@@ -763,6 +765,7 @@ internal unsafe partial class Module1
 		{
 			aTag.Color = vItem.Color;
 			aTag.Notes = vItem.Notes;
+			aTag.Links = new List<string>(vItem.Links);
 			aTag.Points = vItem.Points.Count;
 			double vLength = PathLength(vItem.Points);
 			aTag.Length = vLength;
@@ -781,6 +784,7 @@ internal unsafe partial class Module1
 		{
 			vItem.Color = aTag.Color;
 			vItem.Notes = aTag.Notes;
+			vItem.Links = new List<string>(aTag.Links);
 			SaveName(vItem, aTag.Name, aId);
 			Updated(vItem);
 		}

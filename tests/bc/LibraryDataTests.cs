@@ -392,6 +392,53 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>
+		/// Two tracks' shared link (kept with them) shows in their links box, whose Open hands an existing
+		/// file on and marks a missing one red; What Is BirdsEye hands its address on.
+		/// </summary>
+		[Fact]
+		public void ALinksOpenOpensAnExistingFileAndMarksAMissingOneRedAndWhatIsBirdsEyeHandsItsAddressOn() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long[] vPoints = { 0L, 1L << 20 };
+				IntPtr[] vTracks = { (IntPtr)bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Linked One", vPoints), (IntPtr)bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Linked Two", vPoints) };
+				string vFile = System.IO.Path.GetTempFileName();
+				try {
+					foreach (string vLink in new[] { vFile, vFile + ".missing" }) {
+						TrackTag_t.Track("Linked One").Links = new List<string> { vLink };
+						TrackTag_t.Track("Linked Two").Links = new List<string> { vLink };
+						Assert.Equal(new[] { vLink }, bcapp::Module1.UserItemOf((void*)vTracks[1]).Links);
+						bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
+						vList.SelectedIndices.Clear();
+						vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Linked One"));
+						vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Linked Two"));
+						Raise(vList, "OnKeyDown", new KeyEventArgs(Keys.Return));
+						LinksControl_t vLinks = (LinksControl_t)Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == "2 selected").Controls.Find("mLinksControl", true).Single();
+						Control vText = vLinks.Controls.Find("mLinks", true).Single();
+						Assert.Equal(vLink, vText.Text);
+						typeof(LinksControl_t).GetMethod("HandleOpenLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(vLinks, new object[] { null, EventArgs.Empty });
+						Assert.Equal(vLink == vFile, vText.BackColor != Color.FromKnownColor(KnownColor.Tomato));
+						Assert.Equal(vLink == vFile, bcapp::EngineStandIn_t.Answer<bool>("OpenUrl", vLink));
+						ClosePropertiesWindow();
+					}
+					ToolStripMenuItem vBirdsEye = (ToolStripMenuItem)typeof(MainForm_t).GetField("mBirdsEyeMenu", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(aMainForm);
+					vBirdsEye.DropDownItems["theWhatIsBirdsEyeMenuItem"].PerformClick();
+					Assert.True(bcapp::EngineStandIn_t.Answer<bool>("OpenUrl", "https://www.mapvendor.example/birdseye"));
+				}
+				finally {
+					ClosePropertiesWindow();
+					// The properties pages outlive the window (Mono leaves their old bindings hooked): the tracks go without links.
+					foreach (string vName in new[] { "Linked One", "Linked Two" }) {
+						TrackTag_t.Track(vName).Links = new List<string>();
+					}
+					foreach (IntPtr vTrack in vTracks) {
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
+					}
+					System.IO.File.Delete(vFile);
+				}
+			});
+		}
+
 		[Fact]
 		public void ARoutesStopsListShowsEachPointByItsOwnNameElseAsTheWaypointThereWithItsLeg() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {

@@ -73,30 +73,6 @@ namespace Tests.bc {
 			});
 		}
 
-		/// <summary>A links box's Open hands an existing file on and marks a missing one red; What Is BirdsEye hands its address on.</summary>
-		[Fact]
-		public void ALinksOpenOpensAnExistingFileAndMarksAMissingOneRedAndWhatIsBirdsEyeHandsItsAddressOn() {
-			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				string vFile = System.IO.Path.GetTempFileName();
-				try {
-					using (LinksControl_t vLinks = new LinksControl_t()) {
-						Control vText = vLinks.Controls.Find("mLinks", true).Single();
-						foreach (string vLink in new[] { vFile, vFile + ".missing" }) {
-							vText.Text = vLink;
-							typeof(LinksControl_t).GetMethod("HandleOpenLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vLinks, new object[] { null, EventArgs.Empty });
-							Assert.Equal(vLink == vFile, vText.BackColor != System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.Tomato));
-							Assert.Equal(vLink == vFile, bcapp::EngineStandIn_t.Answer<bool>("OpenUrl", vLink));
-						}
-					}
-					Field<ToolStripMenuItem>(aMainForm, "mBirdsEyeMenu").DropDownItems["theWhatIsBirdsEyeMenuItem"].PerformClick();
-					Assert.True(bcapp::EngineStandIn_t.Answer<bool>("OpenUrl", "https://www.mapvendor.example/birdseye"));
-				}
-				finally {
-					System.IO.File.Delete(vFile);
-				}
-			});
-		}
-
 		[Fact]
 		public void AdventuresMenuOffersItsCommandsAndCreateAdventureMakesOneToPlayFromTheTrack() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
