@@ -3,19 +3,6 @@
 
 internal unsafe partial class Module1
 {
-/// <summary>
-/// The selection lets go of its items once its listeners have heard before (another group's items
-/// are not in the group selected next); the active data's listeners hear as for any change.
-/// </summary>
-[global::System.Security.SuppressUnmanagedCodeSecurity]
-internal unsafe static void ReleaseSelection(gdb.Selection_t* p0)
-{
-if (SelectedItems((bc.SelectionImpl_t*)p0).Count > 0)
-{
-ChangeSelection((bc.SelectionImpl_t*)p0, new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, System.IntPtr>>(), true);
-}
-}
-
   /// <summary>
   /// Each observer keeps its owning SelectionImpl_t pointer in the 4-byte slot at offset 4, so
   /// these forwarders assume a 32-bit layout. The observer itself is never read beyond that slot.

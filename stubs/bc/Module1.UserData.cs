@@ -925,6 +925,18 @@ internal unsafe partial class Module1
 		}
 	}
 
+	/// <summary>
+	/// The selection lets go of its items once its listeners have heard before (another group's items
+	/// are not in the group selected next); the active data's listeners hear as for any change.
+	/// </summary>
+	internal static void ReleaseSelection(gdb.Selection_t* p0)
+	{
+		if (SelectedItems((SelectionImpl_t*)p0).Count > 0)
+		{
+			ChangeSelection((SelectionImpl_t*)p0, new List<KeyValuePair<string, IntPtr>>(), true);
+		}
+	}
+
 	/// <summary>The active data's listeners hear of a change (Updated, Deleted, ChangedKey) to an active item.</summary>
 	private static void NotifyActive(string aTable, IntPtr aId, string aChange)
 	{
