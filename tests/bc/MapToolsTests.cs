@@ -213,6 +213,13 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>The track as the library's file, Library.gpx, holds it now.</summary>
+		private static GpxTrack LibraryGpxTrack(System.IntPtr aTrack) {
+			using (System.Xml.XmlReader vReader = System.Xml.XmlReader.Create(System.IO.Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx"))) {
+				return GpxFile.ReadFrom(vReader, null).Tracks.Single(aWritten => aWritten.Name == bcapp::Module1.UserItemName((void*)aTrack));
+			}
+		}
+
 		[Fact]
 		public void InsertIntoATimedTrackKeepsEachPointsTimeInItsGpx() {
 			// The start-up check opens the library's file, written from then on as its items change.
@@ -225,11 +232,7 @@ namespace Tests.bc {
 				Press(View(aMainForm), 250, 101);
 				Escape(View(aMainForm));
 				// The library's file, written again as the insert changed the track.
-				GpxFile vLibrary;
-				using (System.Xml.XmlReader vReader = System.Xml.XmlReader.Create(System.IO.Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx"))) {
-					vLibrary = GpxFile.ReadFrom(vReader, null);
-				}
-				GpxTrack vWritten = vLibrary.Tracks.Single(aTrack => aTrack.Name == bcapp::Module1.UserItemName((void*)vTrack));
+				GpxTrack vWritten = LibraryGpxTrack(vTrack);
 				Assert.Equal(new System.DateTime?[] { vTime, vTime.AddMinutes(1), null, vTime.AddMinutes(2), vTime.AddMinutes(3) }, vWritten.Segments.Single().Waypoints.Select(aPoint => aPoint.TimestampUtc));
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
 			});
@@ -295,15 +298,13 @@ namespace Tests.bc {
 
 		[Fact]
 		public void TheMapMenusSplitTrackSegmentCutsTheActiveTracksSegmentAtTheRightClickedLegInItsGpx() {
+			// The start-up check opens the library's file, written from then on as its items change.
+			Assert.True(bcapp::Module1.CheckGfiDatabase(null));
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				System.IntPtr vTrack = DrawLine(aMainForm, "mTrackToolMenuItem", "Tracks", 100, new HashSet<System.IntPtr>(Library("Tracks").Keys));
 				MapMenu(aMainForm, 250, 102, "mSplitTrackSegmentItem");
-				// The library's GPX (as Library.gpx is written) holds the track in two segments.
-				string vFile = System.IO.Path.GetTempFileName();
-				bcapp::Module1.WriteGpxDatabase(vFile, bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()));
-				GpxTrack vWritten = bcapp::Module1.ReadGpxFile(vFile).Tracks.Single(aTrack => aTrack.Name == bcapp::Module1.UserItemName((void*)vTrack));
-				Assert.Equal(new[] { 2, 2 }, vWritten.Segments.Select(aSegment => aSegment.Waypoints.Count));
-				System.IO.File.Delete(vFile);
+				// The library's file, written again as the split changed the track, holds it in two segments.
+				Assert.Equal(new[] { 2, 2 }, LibraryGpxTrack(vTrack).Segments.Select(aSegment => aSegment.Waypoints.Count));
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
 			});
 		}
