@@ -210,6 +210,36 @@ namespace Tests.bc {
 			});
 		}
 
+		[Fact]
+		public void ARoutesRouteOptionsPageShowsTheProfileChoiceAboveTheWholeOfItsRouteOptions() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				string[] vBefore = Listed(vList);
+				IntPtr vRoute = (IntPtr)bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Options Loop", new[] { 0L, 1L << 20 });
+				try {
+					Form vDialog = OpenProperties(vList, Listed(vList).Except(vBefore).Single());
+					TabControl vTabs = vDialog.Controls.OfType<TabControl>().Single();
+					TabPage vPage = vTabs.TabPages.Cast<TabPage>().Single(aPage => aPage.Text == "Route Options");
+					vTabs.SelectedTab = vPage;
+					Application.DoEvents();
+					Control vPanel = vPage.Controls.Find("RouteOptionsProfilePanel_t", false).Single();
+					Control vChoice = vPanel.Controls.Find("theProfilesChooserGroupBox", false).Single();
+					Control vOptions = vPanel.Controls.Find("AutoRouteOptionsPanel_t", false).Single();
+					// The choice's rows within its box, the route options below it, each as tall as its
+					// content, and the page scrolls to the last of them.
+					Assert.True(vChoice.Controls.Find("theTableLayout", false).Single().Bottom <= vChoice.Height);
+					Assert.True(vChoice.Bottom <= vOptions.Top);
+					Assert.True(vOptions.Controls.Find("mTable", false).Single().Bottom <= vOptions.Height);
+					Assert.True(vOptions.Bottom <= vPanel.Height);
+					Assert.True(vPanel.Height <= vPage.DisplayRectangle.Height);
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", vRoute);
+				}
+			});
+		}
+
 		/// <summary>Closing the window after another waypoint's properties were shown in it renames neither, and the first keeps its street (written on every change).</summary>
 		[Fact]
 		public void ClosingThePropertiesWindowRenamesNothingAndShowingAnotherWaypointLeavesTheFirstOnesStreet() {

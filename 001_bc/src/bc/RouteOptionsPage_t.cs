@@ -20,6 +20,7 @@ namespace bc
             {
                 BackColor = System.Drawing.SystemColors.Window;                
                 Text = "Route Options";
+                AutoScroll = true;
                 lClassInitialized = true;
             }
             finally

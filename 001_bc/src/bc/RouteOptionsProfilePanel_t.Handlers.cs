@@ -24,9 +24,14 @@ namespace bc
 			if (mAutoRoutePanel == null)
 			{
 				mAutoRoutePanel = new AutoRouteOptionsPanel_t();
+				// As tall as its options, docked after (so below) the profile chooser docked at the
+				// top by the .resx; the panel, auto-sized, holds both and the page scrolls to the last.
 				mAutoRoutePanel.Dock = DockStyle.Top;
+				mAutoRoutePanel.AutoSize = true;
+				mAutoRoutePanel.AutoSizeMode = AutoSizeMode.GrowAndShrink;
 				mAutoRoutePanel.SelectedVehicleChanged += new EventHandler(HandleSelectedVehicleChanged);
 				Controls.Add(mAutoRoutePanel);
+				mAutoRoutePanel.BringToFront();
 			}
 			mAutoRoutePanel.ChangeRoutePreferences(NativePointerHolder2.op_PointerDereference(mPreferences));
 			mDisplayingTruckOrRV = Module1.IsTruckOrRVVehicle(NativePointerHolder2.op_PointerDereference(mPreferences));
