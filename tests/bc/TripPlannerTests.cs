@@ -648,6 +648,22 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public void ADayJustAddedHasTheFocusAndTheKeysPasteACopiedStopIntoIt() {
+			WithTrip((aMainForm, aTrip) => {
+				Press(Stop(aMainForm, "1", "Lake").Controls[0]);
+				Key(Focused(aMainForm), Keys.Control | Keys.C);
+				Hubs(aMainForm)[0].AddDayButton.PerformClick();
+				Assert.IsNotType<TextBox>(Focused(aMainForm));
+				Key(Focused(aMainForm), Keys.Control | Keys.V);
+				Assert.Equal(new[] { "Lake" }, Stops((ListTag_t)aTrip.Children[0].Children[2]));
+
+				Day(aMainForm, "1").AddDayBeforeMenuItem.PerformClick();
+				Key(Focused(aMainForm), Keys.Control | Keys.V);
+				Assert.Equal(new[] { "Lake" }, Stops((ListTag_t)aTrip.Children[0].Children[0]));
+			});
+		}
+
+		[Fact]
 		public void TheDaySearchsMoreRowReadsMoreResults() {
 			WithTrip((aMainForm, aTrip) => {
 				RouteTraversalPanel_t vPanel = Day(aMainForm, "1").AddPOIControl;

@@ -46,6 +46,17 @@ namespace bc
         }
 
         /// <summary>
+        /// The day picked as a click on it picks it (a day just added): the day takes the focus
+        /// before the pick shows its search box (hidden until then, as on a day not yet picked), so
+        /// the focus rests on the day, where the itinerary's keys reach.
+        /// </summary>
+        internal void PickAsClicked()
+        {
+            mView.AddPOIControl.Visible = false;
+            IsSelected = true;
+        }
+
+        /// <summary>
         /// Add Day Before and Add Day After ask the planner for a day beside this one.
         /// </summary>
         private void HandleAddDayClicked(object aSender, System.EventArgs aArgs)

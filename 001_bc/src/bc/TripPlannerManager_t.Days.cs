@@ -61,7 +61,7 @@ namespace bc
 
     /// <summary>
     /// The hub gets an empty day at aIndex among its days (the trip's days named on again), and
-    /// the itinerary shows it picked.
+    /// the itinerary shows it picked, with the focus, as a click picks it.
     /// </summary>
     private void AddDay(int aHubFolderId, int aIndex)
     {
@@ -70,7 +70,7 @@ namespace bc
       TripPlannerDayController_t lDay = GetTripPlannerDayController(&lDayListId);
       if (lDay != null)
       {
-        lDay.IsSelected = true;
+        lDay.PickAsClicked();
       }
     }
   }
