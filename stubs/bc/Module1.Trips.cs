@@ -240,14 +240,21 @@ internal unsafe partial class Module1
 		List<IntPtr> vItinerary = KeptList<IntPtr>("Itinerary", aDayListId);
 		if (aIndex >= 0 && aIndex < vItinerary.Count)
 		{
+			IntPtr vStop = vItinerary[aIndex];
 			vItinerary.RemoveAt(aIndex);
+			// The day's list loses the waypoint too, unless the day stops there again.
+			ListTag_t vDay = GetFeatures().List(aDayListId);
+			if (vDay != null && !vItinerary.Contains(vStop))
+			{
+				EraseItem(vDay.DataStore, "Waypoints", vStop);
+			}
 			MakeDayRoute(aDayListId);
 		}
 	}
 
 	/// <summary>
 	/// The stop at aFromIndex of a day leaves it for the day aToDayListId at aToIndex (the library's
-	/// waypoint joins that day's list); both days' routes are made again.
+	/// waypoint leaves the day's list and joins that day's); both days' routes are made again.
 	/// </summary>
 	internal static void TransferWaypointToItinerary(int aFromDayListId, int aFromIndex, int aToDayListId, int aToIndex, gdb.Database_t* aDatabase)
 	{

@@ -664,6 +664,17 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public unsafe void AStopDeletedFromItsDayLeavesTheDaysList() {
+			WithTrip((aMainForm, aTrip) => {
+				ListTag_t vFirst = (ListTag_t)aTrip.Children[0].Children[0];
+				Press(Stop(aMainForm, "1", "Lake").Controls[0]);
+				Stop(aMainForm, "1", "Lake").DeleteMenuItem.PerformClick();
+				Assert.Equal(new[] { "Harbor" }, bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(vFirst.DataStore)).Keys.Select(aId => bcapp::Module1.UserItemName((void*)aId)));
+				Assert.NotEqual(IntPtr.Zero, (IntPtr)bcapp::Module1.FindWaypointId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Lake"));
+			});
+		}
+
+		[Fact]
 		public void TheDaySearchsMoreRowReadsMoreResults() {
 			WithTrip((aMainForm, aTrip) => {
 				RouteTraversalPanel_t vPanel = Day(aMainForm, "1").AddPOIControl;
