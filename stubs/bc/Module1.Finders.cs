@@ -393,13 +393,14 @@ internal unsafe partial class Module1
 		}
 	}
 
-	/// <summary>The profile the routes share (as SetRoutesActivityProfile kept it); 0 when they differ or have none.</summary>
+	/// <summary>The profile the routes share (as their tags hold it); 0 when they differ or have none.</summary>
 	internal static int GetRoutesActivityProfile(IList<UserDataKey_t> aRoutes)
 	{
 		int vShared = 0;
 		for (int vIndex = 0; aRoutes != null && vIndex < aRoutes.Count; vIndex++)
 		{
-			int vProfile = EngineStandIn_t.Answer<int>("RouteActivityProfile", aRoutes[vIndex]);
+			RouteTag_t vTag = RouteTag_t.Route(aRoutes[vIndex].Name);
+			int vProfile = vTag == null ? 0 : vTag.ProfileId;
 			if (vIndex > 0 && vProfile != vShared)
 			{
 				return 0;

@@ -7,9 +7,10 @@
 //   Module1.WriteGpxDatabase(aPath, aData);                // writes aData's items as GPX 1.1
 //   GpxFile vGpx = Module1.ReadGpxFile(aPath); Module1.WriteGpxFile(aPath, vGpx); // the file itself
 // Names, positions (semicircles to degrees), route and track points (with their elevations, names
-// and times) and a waypoint's elevation, notes (the GPX description) and links go across; a track's
-// segments are one line of points whose later segments' first points are kept
-// (UserItem_t.SegmentStarts) and begin a segment again on writing.
+// and times) and a waypoint's elevation, notes (the GPX description), links and symbol (its number as
+// GPX's sym) go across; a track's segments are one line of points whose later segments' first points
+// are kept (UserItem_t.SegmentStarts) and begin a segment again on writing. The item's fields that
+// GPX has no element for go in the item's extensions (sItemExtensions).
 // The library's items are kept on disk the same way: Library.gpx in the program's data folder (the
 // folder that Backup and Restore copy) is read at the start-up database check and written again
 // whenever the library's items change.
@@ -19,6 +20,7 @@ using System.Collections.Immutable;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using System.Xml.Linq;
 using bc;
 using NetTopologySuite.IO;
 
@@ -46,6 +48,49 @@ internal unsafe partial class Module1
 		vPoint = aItem.Times.Count == aItem.Points.Count && aItem.Times[aIndex].Ticks != 0 ? vPoint.WithTimestampUtc(aItem.Times[aIndex]) : vPoint;
 		vPoint = aItem.Elevations.Count == aItem.Points.Count ? vPoint.WithElevationInMeters(aItem.Elevations[aIndex]) : vPoint;
 		return aItem.PointNames.Count == aItem.Points.Count ? vPoint.WithName(aItem.PointNames[aIndex]) : vPoint;
+	}
+
+	// ---- The item's fields that GPX has no element for, in its <extensions>: one element a field (in
+	// cItemExtensions' namespace, named as below), written where the item keeps a value, read back by
+	// its name. Another field is one more line here.
+	private static readonly XNamespace cItemExtensions = "urn:bc:user-data";
+	private static readonly (string Name, Func<UserItem_t, string> Get, Action<UserItem_t, string> Set)[] sItemExtensions =
+	{
+		("Depth", aItem => ExtensionNumber(aItem.Depth), (aItem, aText) => aItem.Depth = ExtensionNumber(aText)),
+		("Proximity", aItem => ExtensionNumber(aItem.Proximity), (aItem, aText) => aItem.Proximity = ExtensionNumber(aText)),
+		("Temperature", aItem => ExtensionNumber(aItem.Temperature), (aItem, aText) => aItem.Temperature = ExtensionNumber(aText)),
+		("Color", aItem => aItem.Color == 0 ? null : ExtensionNumber((int)aItem.Color), (aItem, aText) => aItem.Color = (gdb.Color_t)ExtensionNumber(aText)),
+		("DisplayMode", aItem => aItem.DisplayMode == null ? null : ExtensionNumber((int)aItem.DisplayMode.Enum), (aItem, aText) => aItem.DisplayMode = DisplayModeTag_t.DisplayMode((gdb.DisplayMode_t)ExtensionNumber(aText))),
+		("ActivityProfile", aItem => aItem.ProfileId == 0 ? null : ExtensionNumber(aItem.ProfileId), (aItem, aText) => aItem.ProfileId = (int)ExtensionNumber(aText)),
+	};
+
+	private static string ExtensionNumber(double aValue)
+	{
+		return double.IsNaN(aValue) ? null : aValue.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	private static double ExtensionNumber(string aText)
+	{
+		return double.Parse(aText, System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>The item's extensions to write; none kept, null (no element).</summary>
+	private static XElement[] ItemExtensions(UserItem_t aItem)
+	{
+		XElement[] vElements = sItemExtensions.Where(aField => aField.Get(aItem) != null).Select(aField => new XElement(cItemExtensions + aField.Name, aField.Get(aItem))).ToArray();
+		return vElements.Length == 0 ? null : vElements;
+	}
+
+	/// <summary>The item takes the fields its extensions hold (as the GPX reader hands them: XElements).</summary>
+	private static void ReadItemExtensions(UserItem_t aItem, object aExtensions)
+	{
+		foreach (XElement vElement in aExtensions as IEnumerable<XElement> ?? Enumerable.Empty<XElement>())
+		{
+			foreach (var vField in sItemExtensions.Where(aField => vElement.Name == cItemExtensions + aField.Name))
+			{
+				vField.Set(aItem, vElement.Value);
+			}
+		}
 	}
 
 	private static UserItem_t AddGpxItem(gdb.Database_t* aData, string aTable, string aName, IEnumerable<GpxWaypoint> aPoints, GpxWaypoint aPosition, string aNotes)
@@ -76,15 +121,20 @@ internal unsafe partial class Module1
 		gdb.Database_t* vData = ConstructDatabase((gdb.Database_t*)@new(SizeOfDatabase()));
 		foreach (GpxWaypoint vWaypoint in vGpx.Waypoints)
 		{
-			AddGpxItem(vData, "Waypoints", vWaypoint.Name ?? "Waypoint", new GpxWaypoint[0], vWaypoint, vWaypoint.Description).Links.AddRange(vWaypoint.Links.Select(aLink => aLink.HrefString));
+			UserItem_t vItem = AddGpxItem(vData, "Waypoints", vWaypoint.Name ?? "Waypoint", new GpxWaypoint[0], vWaypoint, vWaypoint.Description);
+			vItem.Links.AddRange(vWaypoint.Links.Select(aLink => aLink.HrefString));
+			int vSymbol;
+			vItem.Symbol = int.TryParse(vWaypoint.SymbolText, System.Globalization.NumberStyles.None, System.Globalization.CultureInfo.InvariantCulture, out vSymbol) ? (gdb.Symbol_t)vSymbol : vItem.Symbol;
+			ReadItemExtensions(vItem, vWaypoint.Extensions);
 		}
 		foreach (GpxRoute vRoute in vGpx.Routes)
 		{
-			AddGpxItem(vData, "Routes", vRoute.Name ?? "Route", vRoute.Waypoints, null, vRoute.Description);
+			ReadItemExtensions(AddGpxItem(vData, "Routes", vRoute.Name ?? "Route", vRoute.Waypoints, null, vRoute.Description), vRoute.Extensions);
 		}
 		foreach (GpxTrack vTrack in vGpx.Tracks)
 		{
 			UserItem_t vItem = AddGpxItem(vData, "Tracks", vTrack.Name ?? "Track", vTrack.Segments.SelectMany(aSegment => aSegment.Waypoints), null, vTrack.Description);
+			ReadItemExtensions(vItem, vTrack.Extensions);
 			vItem.SegmentStarts.UnionWith(vTrack.Segments.Skip(1).Where(aSegment => aSegment.Waypoints.Count > 0).Select(aSegment => ToPosition(aSegment.Waypoints[0])));
 		}
 		return vData;
@@ -97,7 +147,8 @@ internal unsafe partial class Module1
 		foreach (IntPtr vId in UserTable("Waypoints", aData).Keys)
 		{
 			UserItem_t vItem = UserItemOf((void*)vId);
-			vGpx.Waypoints.Add(ToGpxPoint(vItem.Position).WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithElevationInMeters(double.IsNaN(vItem.Altitude) ? (double?)null : vItem.Altitude).WithLinks(vItem.Links.Select(aLink => new GpxWebLink(aLink, null, null)).ToImmutableArray()));
+			vGpx.Waypoints.Add(ToGpxPoint(vItem.Position).WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithElevationInMeters(double.IsNaN(vItem.Altitude) ? (double?)null : vItem.Altitude).WithLinks(vItem.Links.Select(aLink => new GpxWebLink(aLink, null, null)).ToImmutableArray())
+				.WithSymbolText(vItem.Symbol == 0 ? null : ExtensionNumber((int)vItem.Symbol)).WithExtensions(ItemExtensions(vItem)));
 		}
 		foreach (IntPtr vId in UserTable("Routes", aData).Keys)
 		{
@@ -106,7 +157,7 @@ internal unsafe partial class Module1
 			List<int> vStops = vAll.FindAll(aIndex => !vItem.ShapingPoints.Contains(vItem.Points[aIndex]));
 			foreach (List<int> vSent in !aStripShapingPoints || vStops.Count == vAll.Count ? new[] { vAll } : aSendOriginalRoute ? new[] { vStops, vAll } : new[] { vStops })
 			{
-				vGpx.Routes.Add(new GpxRoute().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithWaypoints(vSent.Select(aIndex => ToGpxPoint(vItem, aIndex))));
+				vGpx.Routes.Add(new GpxRoute().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithWaypoints(vSent.Select(aIndex => ToGpxPoint(vItem, aIndex))).WithExtensions(ItemExtensions(vItem)));
 			}
 		}
 		foreach (IntPtr vId in UserTable("Tracks", aData).Keys)
@@ -126,7 +177,7 @@ internal unsafe partial class Module1
 				}
 				vSegments[vSegments.Count - 1].Add(ToGpxPoint(vItem, vIndex));
 			}
-			vGpx.Tracks.Add(new GpxTrack().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithSegments(vSegments.Select(aPoints => new GpxTrackSegment(new ImmutableGpxWaypointTable(aPoints), null)).ToImmutableArray()));
+			vGpx.Tracks.Add(new GpxTrack().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithSegments(vSegments.Select(aPoints => new GpxTrackSegment(new ImmutableGpxWaypointTable(aPoints), null)).ToImmutableArray()).WithExtensions(ItemExtensions(vItem)));
 		}
 		WriteGpxFile(aFile, vGpx);
 	}

@@ -84,11 +84,16 @@ internal unsafe partial class Module1
 		return ActivityProfiles().ContainsKey(aProfileId);
 	}
 
+	/// <summary>Each route shown takes the profile through its tag, kept with the route's other fields (SaveRouteTag).</summary>
 	internal static void SetRoutesActivityProfile(IList<UserDataKey_t> aRoutes, int aProfileId)
 	{
 		foreach (UserDataKey_t vRoute in aRoutes)
 		{
-			EngineStandIn_t.Keep("RouteActivityProfile", vRoute, aProfileId);
+			RouteTag_t vTag = RouteTag_t.Route(vRoute.Name);
+			if (vTag != null)
+			{
+				vTag.ProfileId = aProfileId;
+			}
 		}
 	}
 

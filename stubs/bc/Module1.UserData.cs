@@ -50,6 +50,8 @@ internal sealed class UserItem_t
 	internal DisplayModeTag_t DisplayMode;
 	internal string Notes = string.Empty;
 	internal gdb.Color_t Color;
+	/// <summary>A route's activity profile (0: none, Custom).</summary>
+	internal int ProfileId;
 	/// <summary>A waypoint's links (addresses or file paths).</summary>
 	internal List<string> Links = new List<string>();
 
@@ -498,6 +500,7 @@ internal unsafe partial class Module1
 			vCopy.DisplayMode = vSource.DisplayMode;
 			vCopy.Notes = vSource.Notes;
 			vCopy.Color = vSource.Color;
+			vCopy.ProfileId = vSource.ProfileId;
 			vCopy.Links.AddRange(vSource.Links);
 		}
 		CountPoints(vCopy);
@@ -652,6 +655,7 @@ internal unsafe partial class Module1
 		{
 			aTag.Color = vItem.Color;
 			aTag.Notes = vItem.Notes;
+			aTag.ProfileId = vItem.ProfileId;
 			aTag.ViaCount = vItem.Points.Count;
 			aTag.Length = PathLength(vItem.Points);
 			BoundPoints(vItem.Points, aTag.BoundingBox);
@@ -727,6 +731,7 @@ internal unsafe partial class Module1
 		{
 			vItem.Color = aTag.Color;
 			vItem.Notes = aTag.Notes;
+			vItem.ProfileId = aTag.ProfileId;
 			SaveName(vItem, aTag.Name, aId);
 			Updated(vItem);
 		}

@@ -259,6 +259,33 @@ namespace Tests.bc {
 			Assert.Contains("<ele>120</ele>", File.ReadAllText(vFile));
 		}
 
+		/// <summary>The GPX that Library.gpx, exports and devices are written in keeps a waypoint's symbol (as sym), depth, proximity,
+		/// temperature and display mode, a route's colour and activity and a track's colour: written, they are read back.</summary>
+		[Fact]
+		public void GpxKeepsTheItemsSymbolDepthProximityTemperatureDisplayModeColourAndActivity() {
+			string vGpx = TempFile(".gpx", cGpx.Replace("</gpx>", "<rte><name>Ferry</name><rtept lat=\"47.6\" lon=\"-122.3\"/></rte></gpx>"));
+			bcapp::gdb.Database_t* vData = bcapp::Module1.ReadGpxDatabase(vGpx);
+			bcapp::UserItem_t vWaypoint = bcapp::Module1.UserItemOf((void*)bcapp::Module1.FindWaypointId(vData, "Summit"));
+			vWaypoint.Symbol = (bcapp::gdb.Symbol_t)7;
+			vWaypoint.Depth = 12.5;
+			vWaypoint.Proximity = 30.0;
+			vWaypoint.Temperature = -4.0;
+			vWaypoint.DisplayMode = DisplayModeTag_t.DisplayMode(bcapp::gdb.DisplayMode_t.SymbolOnly);
+			bcapp::UserItem_t vRoute = bcapp::Module1.UserItemOf((void*)bcapp::Module1.FindRouteId(vData, "Ferry"));
+			vRoute.Color = (bcapp::gdb.Color_t)3;
+			vRoute.ProfileId = 2;
+			bcapp::Module1.UserItemOf((void*)bcapp::Module1.FindTrackId(vData, "Morning Hike")).Color = (bcapp::gdb.Color_t)11;
+			bcapp::Module1.WriteGpxDatabase(vGpx, vData);
+
+			bcapp::gdb.Database_t* vRead = bcapp::Module1.ReadGpxDatabase(vGpx);
+			bcapp::UserItem_t vReadWaypoint = bcapp::Module1.UserItemOf((void*)bcapp::Module1.FindWaypointId(vRead, "Summit"));
+			Assert.Equal(new object[] { (bcapp::gdb.Symbol_t)7, 12.5, 30.0, -4.0, bcapp::gdb.DisplayMode_t.SymbolOnly }, new object[] { vReadWaypoint.Symbol, vReadWaypoint.Depth, vReadWaypoint.Proximity, vReadWaypoint.Temperature, vReadWaypoint.DisplayMode.Enum });
+			Assert.True(double.IsNaN(bcapp::Module1.UserItemOf((void*)bcapp::Module1.FindWaypointId(vRead, "Trailhead")).Depth));
+			bcapp::UserItem_t vReadRoute = bcapp::Module1.UserItemOf((void*)bcapp::Module1.FindRouteId(vRead, "Ferry"));
+			Assert.Equal(new[] { 3, 2, 11 }, new[] { (int)vReadRoute.Color, vReadRoute.ProfileId, (int)bcapp::Module1.UserItemOf((void*)bcapp::Module1.FindTrackId(vRead, "Morning Hike")).Color });
+			File.Delete(vGpx);
+		}
+
 		[Fact]
 		public void StartSwitchesLeaveNoThreeDViewAndHandTheMapFilesToTheDeviceManager() {
 			LibraryListsTests.WithMainWindow(new[] { "/Disable3D", "/MapFile", "maps.img", "/BaseMap", "base.img" }, aMainForm => {

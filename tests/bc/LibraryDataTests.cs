@@ -426,6 +426,29 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>A route's activity is one of its fields: the profile its tag takes (its Route Options) is what the bulk route tool bar reads, and a bulk pick reaches each route's tag.</summary>
+		[Fact]
+		public void ARoutesActivityIsKeptWithItsFieldsWhereItsOptionsAndTheBulkToolBarReadIt() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				LibraryList(aMainForm);
+				bcapp::gdb.RouteId_t* vHill = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Hill", new long[] { 0L, 1L << 20 });
+				bcapp::gdb.RouteId_t* vDale = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Dale", new long[] { 0L, 1L << 21 });
+				try {
+					List<UserDataKey_t> vRoutes = new List<UserDataKey_t> { new UserDataKey_t(bcapp::Module1.UserItemName(vHill), UserDataKey_t.Type_t.eRoute), new UserDataKey_t(bcapp::Module1.UserItemName(vDale), UserDataKey_t.Type_t.eRoute) };
+					RouteTag_t.Route(vHill).ProfileId = 5;
+					// A tag made afresh (as after a restart) loads the profile from the route's fields.
+					RouteTag_t.HandleRouteErase(vHill);
+					Assert.Equal(new[] { 5, 0 }, new[] { RouteTag_t.Route(vHill).ProfileId, bcapp::Module1.GetRoutesActivityProfile(vRoutes) });
+					bcapp::Module1.SetRoutesActivityProfile(vRoutes, 7);
+					Assert.Equal(new[] { 7, 7, 7 }, new[] { RouteTag_t.Route(vHill).ProfileId, RouteTag_t.Route(vDale).ProfileId, bcapp::Module1.GetRoutesActivityProfile(vRoutes) });
+				}
+				finally {
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vHill);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vDale);
+				}
+			});
+		}
+
 		[Fact]
 		public void AWaypointsPageShowsItsFieldsAndKeepsTheEditedNameElevationAndNotes() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
