@@ -7,10 +7,11 @@
 //   Module1.WriteGpxDatabase(aPath, aData);                // writes aData's items as GPX 1.1
 //   GpxFile vGpx = Module1.ReadGpxFile(aPath); Module1.WriteGpxFile(aPath, vGpx); // the file itself
 // Names, positions (semicircles to degrees), route and track points (with their elevations, names
-// and times) and a waypoint's elevation, notes (the GPX description), links and symbol (its number as
+// and times) and a waypoint's elevation, notes (the GPX description), links and symbol (its name as
 // GPX's sym) go across; a track's segments are one line of points whose later segments' first points
 // are kept (UserItem_t.SegmentStarts) and begin a segment again on writing. The item's fields that
-// GPX has no element for go in the item's extensions (sItemExtensions).
+// GPX has no element for (a waypoint's depth, address and phone, ...) go in the item's extensions
+// (sItemExtensions).
 // The library's items are kept on disk the same way: Library.gpx in the program's data folder (the
 // folder that Backup and Restore copy) is read at the start-up database check and written again
 // whenever the library's items change.
@@ -52,7 +53,7 @@ internal unsafe partial class Module1
 
 	// ---- The item's fields that GPX has no element for, in its <extensions>: one element a field (in
 	// cItemExtensions' namespace, named as below), written where the item keeps a value, read back by
-	// its name. Another field is one more line here.
+	// its name (in any namespace). Another field is one more line here.
 	private static readonly XNamespace cItemExtensions = "urn:bc:user-data";
 	private static readonly (string Name, Func<UserItem_t, string> Get, Action<UserItem_t, string> Set)[] sItemExtensions =
 	{
@@ -62,6 +63,12 @@ internal unsafe partial class Module1
 		("Color", aItem => aItem.Color == 0 ? null : ExtensionNumber((int)aItem.Color), (aItem, aText) => aItem.Color = (gdb.Color_t)ExtensionNumber(aText)),
 		("DisplayMode", aItem => aItem.DisplayMode == null ? null : ExtensionNumber((int)aItem.DisplayMode.Enum), (aItem, aText) => aItem.DisplayMode = DisplayModeTag_t.DisplayMode((gdb.DisplayMode_t)ExtensionNumber(aText))),
 		("ActivityProfile", aItem => aItem.ProfileId == 0 ? null : ExtensionNumber(aItem.ProfileId), (aItem, aText) => aItem.ProfileId = (int)ExtensionNumber(aText)),
+		("Street", aItem => ExtensionText(aItem.Street), (aItem, aText) => aItem.Street = aText),
+		("City", aItem => ExtensionText(aItem.City), (aItem, aText) => aItem.City = aText),
+		("State", aItem => ExtensionText(aItem.State), (aItem, aText) => aItem.State = aText),
+		("Zip", aItem => ExtensionText(aItem.Zip), (aItem, aText) => aItem.Zip = aText),
+		("Country", aItem => ExtensionText(aItem.Country), (aItem, aText) => aItem.Country = aText),
+		("Phone", aItem => ExtensionText(aItem.Phone), (aItem, aText) => aItem.Phone = aText),
 	};
 
 	private static string ExtensionNumber(double aValue)
@@ -69,9 +76,20 @@ internal unsafe partial class Module1
 		return double.IsNaN(aValue) ? null : aValue.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
 	}
 
+	private static string ExtensionText(string aText)
+	{
+		return aText.Length == 0 ? null : aText;
+	}
+
 	private static double ExtensionNumber(string aText)
 	{
 		return double.Parse(aText, System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>The waypoint symbols with their names, as GPX's sym names them.</summary>
+	private static IEnumerable<KeyValuePair<gdb.Symbol_t, string>> NamedSymbols()
+	{
+		return WaypointSymbolGroups((gdb.WaypointImages_t*)gdb.WaypointImages_t.Instance).SelectMany(aGroup => aGroup.Value);
 	}
 
 	/// <summary>The item's extensions to write; none kept, null (no element).</summary>
@@ -86,7 +104,7 @@ internal unsafe partial class Module1
 	{
 		foreach (XElement vElement in aExtensions as IEnumerable<XElement> ?? Enumerable.Empty<XElement>())
 		{
-			foreach (var vField in sItemExtensions.Where(aField => vElement.Name == cItemExtensions + aField.Name))
+			foreach (var vField in sItemExtensions.Where(aField => vElement.Name.LocalName == aField.Name))
 			{
 				vField.Set(aItem, vElement.Value);
 			}
@@ -123,8 +141,7 @@ internal unsafe partial class Module1
 		{
 			UserItem_t vItem = AddGpxItem(vData, "Waypoints", vWaypoint.Name ?? "Waypoint", new GpxWaypoint[0], vWaypoint, vWaypoint.Description);
 			vItem.Links.AddRange(vWaypoint.Links.Select(aLink => aLink.HrefString));
-			int vSymbol;
-			vItem.Symbol = int.TryParse(vWaypoint.SymbolText, System.Globalization.NumberStyles.None, System.Globalization.CultureInfo.InvariantCulture, out vSymbol) ? (gdb.Symbol_t)vSymbol : vItem.Symbol;
+			vItem.Symbol = NamedSymbols().FirstOrDefault(aSymbol => string.Equals(aSymbol.Value, vWaypoint.SymbolText, StringComparison.OrdinalIgnoreCase)).Key;
 			ReadItemExtensions(vItem, vWaypoint.Extensions);
 		}
 		foreach (GpxRoute vRoute in vGpx.Routes)
@@ -148,7 +165,7 @@ internal unsafe partial class Module1
 		{
 			UserItem_t vItem = UserItemOf((void*)vId);
 			vGpx.Waypoints.Add(ToGpxPoint(vItem.Position).WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithElevationInMeters(double.IsNaN(vItem.Altitude) ? (double?)null : vItem.Altitude).WithLinks(vItem.Links.Select(aLink => new GpxWebLink(aLink, null, null)).ToImmutableArray())
-				.WithSymbolText(vItem.Symbol == 0 ? null : ExtensionNumber((int)vItem.Symbol)).WithExtensions(ItemExtensions(vItem)));
+				.WithSymbolText(NamedSymbols().FirstOrDefault(aSymbol => aSymbol.Key == vItem.Symbol).Value).WithExtensions(ItemExtensions(vItem)));
 		}
 		foreach (IntPtr vId in UserTable("Routes", aData).Keys)
 		{
