@@ -914,7 +914,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// The engine draws a data list's cells (the symbol's image and the text); the stand-in draws
-	/// each cell's text, in the highlight colours on a selected row (the images are the engine's).
+	/// each cell's image (DrawSubItemImage) and text, in the highlight colours on a selected row.
 	/// </summary>
 	internal static void DrawSubItem(System.Windows.Forms.DrawListViewSubItemEventArgs aArgs)
 	{
@@ -922,6 +922,12 @@ internal partial class Module1
 		if (vSelected)
 		{
 			aArgs.Graphics.FillRectangle(System.Drawing.SystemBrushes.Highlight, aArgs.Bounds);
+		}
+		// The symbol column's cell holds its image (the waypoint's symbol, none for no symbol; the item's kind).
+		bc.ImageSubItem_t vImage = aArgs.SubItem.Tag as bc.ImageSubItem_t;
+		if (vImage != null && (vImage.Image != null || vImage.ImageList != null))
+		{
+			DrawSubItemImage(aArgs.Graphics, aArgs.Bounds, vImage);
 		}
 		System.Windows.Forms.TextRenderer.DrawText(aArgs.Graphics, aArgs.SubItem.Text, aArgs.Item.ListView.Font, aArgs.Bounds, vSelected ? System.Drawing.SystemColors.HighlightText : aArgs.Item.ListView.ForeColor, System.Windows.Forms.TextFormatFlags.VerticalCenter | System.Windows.Forms.TextFormatFlags.EndEllipsis | System.Windows.Forms.TextFormatFlags.NoPrefix);
 	}
@@ -1053,11 +1059,6 @@ internal partial class Module1
 	internal static unsafe win.ActivityProfileStore_t* GetActivityProfileStore()
 	{
 		return (win.ActivityProfileStore_t*)EngineStandIn_t.Answer<IntPtr>("ActivityProfileStore", null);
-	}
-
-	internal static unsafe string GetAltitudeText(Database.Trackpoint_t* aTrackpoint)
-	{
-		return EngineStandIn_t.Answer<string>("AltitudeText", (IntPtr)aTrackpoint);
 	}
 
 	internal static unsafe string GetAmbientPressureText(Database.Trackpoint_t* aTrackpoint)
@@ -2212,14 +2213,26 @@ internal partial class Module1
 		EngineStandIn_t.Keep("OpenFileLink", aArg1, null);
 	}
 
+	/// <summary>
+	/// A link that can be opened, an address that parses (ParseLinkUri) or a file or folder that is
+	/// there, is handed on as OpenUrl hands an address on; whether it could be opened.
+	/// </summary>
 	internal static bool OpenLink(string aLLinkData)
 	{
-		return EngineStandIn_t.Answer<bool>("OpenLink", aLLinkData);
+		System.Uri vUri = ParseLinkUri(aLLinkData);
+		string vText = (aLLinkData ?? string.Empty).Trim();
+		bool vOpens = System.IO.File.Exists(vText) || System.IO.Directory.Exists(vText) || (vUri != null && (!vUri.IsFile || System.IO.File.Exists(vUri.LocalPath) || System.IO.Directory.Exists(vUri.LocalPath)));
+		if (vOpens)
+		{
+			OpenUrl(vText);
+		}
+		return vOpens;
 	}
 
+	/// <summary>No browser here: the address is kept as handed on.</summary>
 	internal static void OpenUrl(string aArg1)
 	{
-		EngineStandIn_t.Keep("OpenUrl", aArg1, null);
+		EngineStandIn_t.Keep("OpenUrl", aArg1, true);
 	}
 
 	internal static string orb()
@@ -2982,14 +2995,33 @@ internal partial class Module1
 		return *mne(xdu());
 	}
 
+	/// <summary>The item after (before) the first selected one, of its kind, in the sorted order the selection was given (the data list's, round from the last to the first) is selected alone.</summary>
 	internal static unsafe void SelectNext(bc.SelectionImpl_t* aImpl)
 	{
-		EngineStandIn_t.Keep("SelectNext", (IntPtr)aImpl, null);
+		SelectNeighbour(aImpl, true);
 	}
 
 	internal static unsafe void SelectPrevious(bc.SelectionImpl_t* aImpl)
 	{
-		EngineStandIn_t.Keep("SelectPrevious", (IntPtr)aImpl, null);
+		SelectNeighbour(aImpl, false);
+	}
+
+	private static unsafe void SelectNeighbour(bc.SelectionImpl_t* aImpl, bool aNext)
+	{
+		bc.SortedOrderIntf_t vOrder = GetSortedOrder((SortedOrderHandle*)((byte*)aImpl + 148));
+		System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, IntPtr>> vItems = SelectedItems(aImpl);
+		if (vOrder == null || vItems.Count == 0)
+		{
+			return;
+		}
+		IntPtr vId = vItems[0].Value;
+		bc.UserDataKey_t vKey = vItems[0].Key == "Waypoints" ? bc.UserDataKeyFactory_t.CreateKey(bc.WaypointTag_t.Waypoint((gdb.WaypointId_t*)vId))
+			: new bc.UserDataKey_t(UserItemName((void*)vId), vItems[0].Key == "Routes" ? bc.UserDataKey_t.Type_t.eRoute : bc.UserDataKey_t.Type_t.eTrack);
+		bc.UserDataKey_t vNeighbour = aNext ? vOrder.GetNextKey(vKey) : vOrder.GetPreviousKey(vKey);
+		if (vNeighbour != null)
+		{
+			SetSelectionFromTag(aImpl, vNeighbour);
+		}
 	}
 
 	internal static unsafe void SendMessageW(WindowHandle* aArg1, uint aArg2, uint aArg3, int aLParam)
@@ -3352,9 +3384,25 @@ internal partial class Module1
 		EngineStandIn_t.Keep("UpdateSelectionPosition", (IntPtr)aSelection, new object[] { (IntPtr)aSelectorXValue, (IntPtr)aArg3 });
 	}
 
+	/// <summary>The track's duration, in seconds from its first to its last known point time (0 with fewer than two), is set.</summary>
 	internal static unsafe void UpdateTimestamps(gdb.Track_t* aTrack_t)
 	{
-		EngineStandIn_t.Keep("UpdateTimestamps", (IntPtr)aTrack_t, null);
+		UserItem_t vTrack = LineOf("Tracks", aTrack_t);
+		System.Collections.Generic.List<DateTime> vTimes = vTrack == null ? new System.Collections.Generic.List<DateTime>() : vTrack.Times.FindAll(aTime => aTime.Ticks != 0);
+		aTrack_t->Duration = vTimes.Count > 1 ? (vTimes[vTimes.Count - 1] - vTimes[0]).TotalSeconds : 0.0;
+		aTrack_t->DurationSet = true;
+	}
+
+	/// <summary>The point the share (0 to 1) of the track's length along it, where the map animator (AnimatorInstance_t) has played to; false for a track no store holds.</summary>
+	internal static unsafe bool PlayedTrackPosition(gdb.Track_t* aTrack, double aShare, geo.Position_t* aPosition)
+	{
+		UserItem_t vTrack = LineOf("Tracks", aTrack);
+		if (vTrack == null || vTrack.Points.Count == 0)
+		{
+			return false;
+		}
+		*(long*)aPosition = PointAlong(vTrack.Points, PathLength(vTrack.Points) * aShare, out int vLeg, out double vPart);
+		return true;
 	}
 
 	internal static unsafe void UpdateTrackCache(gdb.Track_t* aTrack)
@@ -4206,11 +4254,6 @@ internal partial class Module1
 	internal static unsafe bool zal(gdb.Track_t* aTrackData)
 	{
 		return EngineStandIn_t.Answer<bool>("zal", (IntPtr)aTrackData);
-	}
-
-	internal static unsafe bool zam(gdb.Track_t* aTrackData)
-	{
-		return EngineStandIn_t.Answer<bool>("zam", (IntPtr)aTrackData);
 	}
 
 	internal static unsafe bool zan(gdb.Track_t* aTrackData)

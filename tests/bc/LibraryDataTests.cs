@@ -190,7 +190,8 @@ namespace Tests.bc {
 					Assert.Equal("Summary", vTab.Controls.Find("mSummaryGroupBox", true).Single().Text);
 					fixed (long* vPoint = vPoints) {
 						double vLength = bcapp::Module1.PositionDistance((bcapp::geo.Position_t*)vPoint, (bcapp::geo.Position_t*)(vPoint + 1)) + bcapp::Module1.PositionDistance((bcapp::geo.Position_t*)(vPoint + 1), (bcapp::geo.Position_t*)(vPoint + 2));
-						Assert.Equal(new[] { "3", bcapp::Module1.FormatDistance(vLength) }, new[] { "mViaPoints", "mLength" }.Select(aName => vTab.Controls.Find(aName, true).Single().Text));
+						// The course runs from the first point to the last (north-east), as a stop's leg shows it.
+						Assert.Equal(new[] { "3", bcapp::Module1.FormatDistance(vLength), "45\u00b0" }, new[] { "mViaPoints", "mLength", "mCourse" }.Select(aName => vTab.Controls.Find(aName, true).Single().Text));
 					}
 
 					// The name box renames the route when it is left; an empty name is refused.
@@ -336,6 +337,7 @@ namespace Tests.bc {
 					Assert.Equal(3, vPoints.VirtualListSize);
 					ListViewItem vFirst = vPoints.Items[0];
 					Assert.Equal("1", vFirst.Text);
+					Assert.Equal(new[] { bcapp::Module1.FormatElevation(1), bcapp::Module1.FormatElevation(3) }, new[] { vFirst.SubItems[2].Text, vPoints.Items[2].SubItems[2].Text });
 					Assert.Equal("0:10:00", vFirst.SubItems[4].Text);
 					Assert.Equal("0\u00b0", vFirst.SubItems[6].Text);
 					Assert.Equal(vTime.ToLocalTime().ToString(), vFirst.SubItems[7].Text);
@@ -377,6 +379,45 @@ namespace Tests.bc {
 					ClosePropertiesWindow();
 					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vId);
 					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)bcapp::Module1.FindTrackId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Timed 1"));
+				}
+			});
+		}
+
+		/// <summary>The data list offers Animate for a timed track only; once the track has played, its points list's Show on Map is enabled again.</summary>
+		[Fact]
+		public void AnimateIsOfferedForATimedTrackOnlyAndOnceItHasPlayedShowOnMapIsEnabledAgain() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long[] vPoints = { 0L, 1L << 20 };
+				bcapp::gdb.TrackId_t* vTimed = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Animated", vPoints);
+				bcapp::gdb.TrackId_t* vPlain = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Unanimated", vPoints);
+				DateTime vTime = new DateTime(2024, 5, 1, 8, 0, 0, DateTimeKind.Utc);
+				bcapp::Module1.UserItemOf(vTimed).Times.AddRange(new[] { vTime, vTime.AddMinutes(20) });
+				try {
+					foreach (string vName in new[] { "Unanimated", "Animated" }) {
+						vList.SelectedIndices.Clear();
+						vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), vName));
+						Raise(vList.ContextMenuStrip, "OnOpening", new System.ComponentModel.CancelEventArgs());
+						Assert.Equal(vName == "Animated", vList.ContextMenuStrip.Items.ContainsKey("mAnimate"));
+					}
+					TrackPointsList_t vPointsList = (TrackPointsList_t)OpenProperties(vList, "Animated").Controls.Find("mTrackPoints", true).Single();
+					Cursor.Position = vPointsList.PointToScreen(new Point(5, vPointsList.GetItemRect(0).Top + 2));
+					Func<string, bool> vEnabled = aItem => {
+						Raise(vPointsList.ContextMenuStrip, "OnOpening", new System.ComponentModel.CancelEventArgs());
+						return vPointsList.ContextMenuStrip.Items[aItem].Enabled;
+					};
+					Assert.True(vEnabled("mAnimateMenuItem"));
+					vPointsList.ContextMenuStrip.Items["mAnimateMenuItem"].PerformClick();
+					Assert.False(vEnabled("mShowOnMapMenuItem"));
+					for (DateTime vEnd = DateTime.Now.AddSeconds(20); bcapp::Module1.GetAnimatorInstance().IsRunning() && DateTime.Now < vEnd; Application.DoEvents()) {
+					}
+					Assert.True(vEnabled("mShowOnMapMenuItem"));
+				}
+				finally {
+					bcapp::Module1.GetAnimatorInstance().Stop();
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vTimed);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vPlain);
 				}
 			});
 		}
@@ -451,6 +492,29 @@ namespace Tests.bc {
 				finally {
 					ClosePropertiesWindow();
 					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vId);
+				}
+			});
+		}
+
+		/// <summary>A route's activity is one of its fields: the profile its tag takes (its Route Options) is what the bulk route tool bar reads, and a bulk pick reaches each route's tag.</summary>
+		[Fact]
+		public void ARoutesActivityIsKeptWithItsFieldsWhereItsOptionsAndTheBulkToolBarReadIt() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				LibraryList(aMainForm);
+				bcapp::gdb.RouteId_t* vHill = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Hill", new long[] { 0L, 1L << 20 });
+				bcapp::gdb.RouteId_t* vDale = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Dale", new long[] { 0L, 1L << 21 });
+				try {
+					List<UserDataKey_t> vRoutes = new List<UserDataKey_t> { new UserDataKey_t(bcapp::Module1.UserItemName(vHill), UserDataKey_t.Type_t.eRoute), new UserDataKey_t(bcapp::Module1.UserItemName(vDale), UserDataKey_t.Type_t.eRoute) };
+					RouteTag_t.Route(vHill).ProfileId = 5;
+					// A tag made afresh (as after a restart) loads the profile from the route's fields.
+					RouteTag_t.HandleRouteErase(vHill);
+					Assert.Equal(new[] { 5, 0 }, new[] { RouteTag_t.Route(vHill).ProfileId, bcapp::Module1.GetRoutesActivityProfile(vRoutes) });
+					bcapp::Module1.SetRoutesActivityProfile(vRoutes, 7);
+					Assert.Equal(new[] { 7, 7, 7 }, new[] { RouteTag_t.Route(vHill).ProfileId, RouteTag_t.Route(vDale).ProfileId, bcapp::Module1.GetRoutesActivityProfile(vRoutes) });
+				}
+				finally {
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vHill);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vDale);
 				}
 			});
 		}
@@ -534,6 +598,72 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>The symbol drop-down's images, group by group.</summary>
+		private static bcapp::NativeInterop.IndexedPictureBox_t[] SymbolImages(WaypointSymbolCombo_t aCombo) {
+			return aCombo.Control.Controls.OfType<bcapp::NativeInterop.ImageGroup_t>().SelectMany(aGroup => aGroup.Controls.OfType<bcapp::NativeInterop.IndexedPictureBox_t>()).ToArray();
+		}
+
+		/// <summary>
+		/// The Symbol drop-down offers every symbol's image in symbol order; a click picks one, which the
+		/// waypoint keeps, the closed box and the data list show, and the drop-down shows picked on reopening.
+		/// </summary>
+		[Fact]
+		public void AWaypointsSymbolIsPickedInTheDropDownKeptAndShownAgainOnReopening() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vPosition = 0L;
+				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Marked", (bcapp::geo.Position_t*)&vPosition);
+				try {
+					WaypointSymbolCombo_t vSymbol = (WaypointSymbolCombo_t)OpenProperties(vList, "Marked").Controls.Find("mSymbol", true).Single();
+					bcapp::NativeInterop.IndexedPictureBox_t[] vImages = SymbolImages(vSymbol);
+					Assert.Equal(Enumerable.Range(1, vImages.Length), vImages.Select(aImage => aImage.Index));
+					Assert.Equal(-1, vSymbol.ImageIndex);
+					Raise(vImages[6], "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+					Assert.Equal((bcapp::gdb.Symbol_t)7, bcapp::Module1.UserItemOf(vId).Symbol);
+					Assert.False(vSymbol.Control.Visible);
+					ListViewItem vRow = vList.Items[Array.IndexOf(Listed(vList), "Marked")];
+					Assert.Same(bcapp::Module1.GetSymbolImage((bcapp::gdb.Symbol_t)7), ((ImageSubItem_t)vRow.SubItems[0].Tag).Image);
+					ClosePropertiesWindow();
+					Assert.Equal(7, ((WaypointSymbolCombo_t)OpenProperties(vList, "Marked").Controls.Find("mSymbol", true).Single()).ImageIndex);
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vId);
+				}
+			});
+		}
+
+		/// <summary>A waypoint's street, city and phone stay with it after a rename and reopening, and in the library's file.</summary>
+		[Fact]
+		public void AWaypointsAddressAndPhoneStayAfterARenameAndInTheLibrarysFile() {
+			Assert.True(bcapp::Module1.CheckGfiDatabase(null));
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vPosition = 0L;
+				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Shop", (bcapp::geo.Position_t*)&vPosition);
+				string[] vFields = { "mStreet", "mCity", "mPhone" }, vValues = { "1 Elm Street", "Portland", "555 0100" };
+				try {
+					Form vDialog = OpenProperties(vList, "Shop");
+					for (int vIndex = 0; vIndex < vFields.Length; vIndex++) {
+						vDialog.Controls.Find(vFields[vIndex], true).Single().Text = vValues[vIndex];
+					}
+					TextBox vName = (TextBox)vDialog.Controls.Find("mNameText", true).Single();
+					vName.Text = "Corner Shop";
+					Raise(vName, "OnValidating", new System.ComponentModel.CancelEventArgs());
+					ClosePropertiesWindow();
+					vDialog = OpenProperties(vList, "Corner Shop");
+					Assert.Equal(vValues, vFields.Select(aField => vDialog.Controls.Find(aField, true).Single().Text));
+					bcapp::gdb.Database_t* vRead = bcapp::Module1.ReadGpxDatabase(System.IO.Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx"));
+					bcapp::UserItem_t vKept = bcapp::Module1.UserTable("Waypoints", vRead).Keys.Select(aId => bcapp::Module1.UserItemOf((void*)aId)).Single(aItem => bcapp::Module1.UserItemName((void*)aItem.Id) == "Corner Shop");
+					Assert.Equal(vValues, new[] { vKept.Street, vKept.City, vKept.Phone });
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vId);
+				}
+			});
+		}
+
 		/// <summary>Several waypoints open together on the bulk page, and an edited elevation reaches each.</summary>
 		[Fact]
 		public void SeveralSelectedWaypointsOpenTogetherAndAnEditedElevationReachesEach() {
@@ -554,6 +684,9 @@ namespace Tests.bc {
 					Raise(vBox("mElevation"), "OnValidating", new System.ComponentModel.CancelEventArgs());
 					Assert.Equal(300.0, bcapp::Module1.UserItemOf(vEast).Altitude, 0);
 					Assert.Equal(300.0, bcapp::Module1.UserItemOf(vWest).Altitude, 0);
+					// A symbol picked in the drop-down reaches each.
+					Raise(SymbolImages((WaypointSymbolCombo_t)vTab.Controls.Find("mSymbol", true).Single())[4], "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+					Assert.Equal(new[] { (bcapp::gdb.Symbol_t)5, (bcapp::gdb.Symbol_t)5 }, new[] { bcapp::Module1.UserItemOf(vEast).Symbol, bcapp::Module1.UserItemOf(vWest).Symbol });
 				}
 				finally {
 					ClosePropertiesWindow();
