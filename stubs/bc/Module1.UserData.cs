@@ -50,6 +50,8 @@ internal sealed class UserItem_t
 	internal DisplayModeTag_t DisplayMode;
 	internal string Notes = string.Empty;
 	internal gdb.Color_t Color;
+	/// <summary>A route's activity profile (0: none, Custom).</summary>
+	internal int ProfileId;
 	/// <summary>A waypoint's, route's or track's links (addresses or file paths).</summary>
 	internal List<string> Links = new List<string>();
 	/// <summary>A waypoint's address and phone.</summary>
@@ -501,6 +503,7 @@ internal unsafe partial class Module1
 			vCopy.DisplayMode = vSource.DisplayMode;
 			vCopy.Notes = vSource.Notes;
 			vCopy.Color = vSource.Color;
+			vCopy.ProfileId = vSource.ProfileId;
 			vCopy.Links.AddRange(vSource.Links);
 			vCopy.Street = vSource.Street;
 			vCopy.City = vSource.City;
@@ -674,6 +677,7 @@ internal unsafe partial class Module1
 			aTag.Color = vItem.Color;
 			aTag.Notes = vItem.Notes;
 			aTag.Links = new List<string>(vItem.Links);
+			aTag.ProfileId = vItem.ProfileId;
 			aTag.ViaCount = vItem.Points.Count;
 			aTag.Length = PathLength(vItem.Points);
 			// The course from the first point to the last, as the stops list shows a leg's.
@@ -753,6 +757,7 @@ internal unsafe partial class Module1
 			vItem.Color = aTag.Color;
 			vItem.Notes = aTag.Notes;
 			vItem.Links = new List<string>(aTag.Links);
+			vItem.ProfileId = aTag.ProfileId;
 			SaveName(vItem, aTag.Name, aId);
 			Updated(vItem);
 		}
@@ -1003,6 +1008,18 @@ internal unsafe partial class Module1
 		if (vChanged.Count > 0)
 		{
 			vActive.OnActiveDataChanged();
+		}
+	}
+
+	/// <summary>
+	/// The selection lets go of its items once its listeners have heard before (another group's items
+	/// are not in the group selected next); the active data's listeners hear as for any change.
+	/// </summary>
+	internal static void ReleaseSelection(gdb.Selection_t* p0)
+	{
+		if (SelectedItems((SelectionImpl_t*)p0).Count > 0)
+		{
+			ChangeSelection((SelectionImpl_t*)p0, new List<KeyValuePair<string, IntPtr>>(), true);
 		}
 	}
 

@@ -211,6 +211,36 @@ namespace Tests.bc {
 			});
 		}
 
+		[Fact]
+		public void ARoutesRouteOptionsPageShowsTheProfileChoiceAboveTheWholeOfItsRouteOptions() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				string[] vBefore = Listed(vList);
+				IntPtr vRoute = (IntPtr)bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Options Loop", new[] { 0L, 1L << 20 });
+				try {
+					Form vDialog = OpenProperties(vList, Listed(vList).Except(vBefore).Single());
+					TabControl vTabs = vDialog.Controls.OfType<TabControl>().Single();
+					TabPage vPage = vTabs.TabPages.Cast<TabPage>().Single(aPage => aPage.Text == "Route Options");
+					vTabs.SelectedTab = vPage;
+					Application.DoEvents();
+					Control vPanel = vPage.Controls.Find("RouteOptionsProfilePanel_t", false).Single();
+					Control vChoice = vPanel.Controls.Find("theProfilesChooserGroupBox", false).Single();
+					Control vOptions = vPanel.Controls.Find("AutoRouteOptionsPanel_t", false).Single();
+					// The choice's rows within its box, the route options below it, each as tall as its
+					// content, and the page scrolls to the last of them.
+					Assert.True(vChoice.Controls.Find("theTableLayout", false).Single().Bottom <= vChoice.Height);
+					Assert.True(vChoice.Bottom <= vOptions.Top);
+					Assert.True(vOptions.Controls.Find("mTable", false).Single().Bottom <= vOptions.Height);
+					Assert.True(vOptions.Bottom <= vPanel.Height);
+					Assert.True(vPanel.Height <= vPage.DisplayRectangle.Height);
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", vRoute);
+				}
+			});
+		}
+
 		/// <summary>Closing the window after another waypoint's properties were shown in it renames neither, and the first keeps its street (written on every change).</summary>
 		[Fact]
 		public void ClosingThePropertiesWindowRenamesNothingAndShowingAnotherWaypointLeavesTheFirstOnesStreet() {
@@ -509,6 +539,29 @@ namespace Tests.bc {
 				finally {
 					ClosePropertiesWindow();
 					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vId);
+				}
+			});
+		}
+
+		/// <summary>A route's activity is one of its fields: the profile its tag takes (its Route Options) is what the bulk route tool bar reads, and a bulk pick reaches each route's tag.</summary>
+		[Fact]
+		public void ARoutesActivityIsKeptWithItsFieldsWhereItsOptionsAndTheBulkToolBarReadIt() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				LibraryList(aMainForm);
+				bcapp::gdb.RouteId_t* vHill = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Hill", new long[] { 0L, 1L << 20 });
+				bcapp::gdb.RouteId_t* vDale = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Dale", new long[] { 0L, 1L << 21 });
+				try {
+					List<UserDataKey_t> vRoutes = new List<UserDataKey_t> { new UserDataKey_t(bcapp::Module1.UserItemName(vHill), UserDataKey_t.Type_t.eRoute), new UserDataKey_t(bcapp::Module1.UserItemName(vDale), UserDataKey_t.Type_t.eRoute) };
+					RouteTag_t.Route(vHill).ProfileId = 5;
+					// A tag made afresh (as after a restart) loads the profile from the route's fields.
+					RouteTag_t.HandleRouteErase(vHill);
+					Assert.Equal(new[] { 5, 0 }, new[] { RouteTag_t.Route(vHill).ProfileId, bcapp::Module1.GetRoutesActivityProfile(vRoutes) });
+					bcapp::Module1.SetRoutesActivityProfile(vRoutes, 7);
+					Assert.Equal(new[] { 7, 7, 7 }, new[] { RouteTag_t.Route(vHill).ProfileId, RouteTag_t.Route(vDale).ProfileId, bcapp::Module1.GetRoutesActivityProfile(vRoutes) });
+				}
+				finally {
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vHill);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vDale);
 				}
 			});
 		}
