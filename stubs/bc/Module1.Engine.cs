@@ -302,7 +302,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("aqnq", aItem);
 	}
 
-
 	internal static void aqwt(System.Windows.Forms.Label aLength)
 	{
 		EngineStandIn_t.Keep("aqwt", aLength, null);
@@ -1065,7 +1064,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string>("AmbientPressureText", (IntPtr)aTrackpoint);
 	}
 
-
 	internal static unsafe string GetBarometricPressureText(Database.Trackpoint_t* aTrackpoint)
 	{
 		return EngineStandIn_t.Answer<string>("BarometricPressureText", (IntPtr)aTrackpoint);
@@ -1110,7 +1108,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string>("DepthText", (IntPtr)aTrackpoint);
 	}
 
-
 	internal static int GetDeviceFolderImageIndex(bc.Device_t aLDevice, System.Windows.Forms.ImageList aFolderImages, bool aArg3, bool aArg4)
 	{
 		return EngineStandIn_t.Answer<int>("DeviceFolderImageIndex", aLDevice);
@@ -1120,7 +1117,6 @@ internal partial class Module1
 	{
 		return EngineStandIn_t.Answer<int>("DeviceImageIndex", aVal);
 	}
-
 
 	internal static unsafe System.Collections.Generic.List<NativeInterop.AdventureItem> GetDirtyAdventures(bc.AdventureManagerImpl_t* aImpl)
 	{
@@ -1176,11 +1172,6 @@ internal partial class Module1
 	internal static bc.FindManager_t GetFindManager()
 	{
 		return EngineStandIn_t.Answer<bc.FindManager_t>("FindManager", null);
-	}
-
-	internal static object GetFocusedControl(bc.PropertiesForm_t aArg1)
-	{
-		return EngineStandIn_t.Answer<object>("FocusedControl", aArg1);
 	}
 
 	/// <summary>
@@ -1297,7 +1288,6 @@ internal partial class Module1
 	{
 		return (void*)EngineStandIn_t.Answer<IntPtr>("MapDataManager", null);
 	}
-
 
 	internal static unsafe Standard.NativeString* GetMetadataDescription(void* aArg1)
 	{
@@ -1430,11 +1420,6 @@ internal partial class Module1
 	internal static bc.TrialVersion_t GetTrialVersion()
 	{
 		return bc.TrialVersion_t.Instance;
-	}
-
-	internal static unsafe void* GetUndoManager()
-	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("UndoManager", null);
 	}
 
 	internal static unsafe uint* GetUnitIdPointer(App.Core.UnitIdHolder* aArg1)
@@ -1725,11 +1710,6 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("RecentTripsAllowed", null);
 	}
 
-	internal static unsafe bool IsRedoStackEmpty(void* aArg1)
-	{
-		return EngineStandIn_t.Answer<object>("RedoAction", (IntPtr)aArg1) == null;
-	}
-
 	internal static unsafe bool IsRestrictedProduct(tdb.Product_t* aProduct)
 	{
 		return EngineStandIn_t.Answer<bool>("RestrictedProduct", (IntPtr)aProduct);
@@ -1743,11 +1723,6 @@ internal partial class Module1
 	internal static unsafe bool IsTruckOrRVVehicle(gdb.RoutePreferencesIntf_t* aPreferences)
 	{
 		return EngineStandIn_t.Answer<bool>("TruckOrRVVehicle", (IntPtr)aPreferences);
-	}
-
-	internal static unsafe bool IsUndoStackEmpty(void* aArg1)
-	{
-		return EngineStandIn_t.Answer<object>("UndoAction", (IntPtr)aArg1) == null;
 	}
 
 	internal static void LaunchURL(string aLocation)
@@ -2672,11 +2647,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("quw", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void RedoLastAction(void* aArg1)
-	{
-		EngineStandIn_t.Keep("RedoLastAction", (IntPtr)aArg1, null);
-	}
-
 	/// <summary>The automatic route tools: draw, insert, divide and erase on the program's route workers.</summary>
 	internal static void RegisterAutoRouteTools(System.Collections.Generic.Dictionary<bc.ToolType_t, bc.Tool_t> aToolDictionary)
 	{
@@ -3319,11 +3289,6 @@ internal partial class Module1
 	internal static unsafe void TransferToDevice(bc.GpiFileTransfer_t* aTransfer, bc.DataDevice_t aDevice)
 	{
 		EngineStandIn_t.Keep("TransferToDevice", (IntPtr)aTransfer, new object[] { aDevice });
-	}
-
-	internal static unsafe void UndoLastAction(void* aArg1)
-	{
-		EngineStandIn_t.Keep("UndoLastAction", (IntPtr)aArg1, null);
 	}
 
 	internal static unsafe void UnregisterDisplay(MapDisplay.DisplayCollection_t* aArg1, MapDisplay.DisplayIntf_t* aDisplay)

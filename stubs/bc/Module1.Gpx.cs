@@ -147,6 +147,7 @@ internal unsafe partial class Module1
 		{
 			return;
 		}
+		using IDisposable vStartRead = PauseUndo();
 		if (File.Exists(LibraryFile()))
 		{
 			gdb.Database_t* vRead = ReadGpxDatabase(LibraryFile());

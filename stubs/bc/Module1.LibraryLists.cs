@@ -27,6 +27,7 @@ internal unsafe partial class Module1
 		{
 			return;
 		}
+		using IDisposable vStartRead = PauseUndo();
 		DatabaseEventsImpl_t vEvents = SavingEvents(SaveListsFile);
 		EngineStandIn_t.Keep("ListsFileObserver", null, vEvents);
 		Dictionary<string, DisplayGroup_t> vGroups = new Dictionary<string, DisplayGroup_t> { { "-1", GetFeatures().AllData } };

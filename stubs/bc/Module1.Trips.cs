@@ -136,6 +136,7 @@ internal unsafe partial class Module1
 	/// <summary>A day named (by the trip or by the user): its route takes its name.</summary>
 	private static void NameDayRoute(DisplayGroup_t aGroup)
 	{
+		using IDisposable vRebuild = PauseUndo();
 		IntPtr vRoute = aGroup is ListTag_t ? DayRouteOf((ListTag_t)aGroup) : IntPtr.Zero;
 		if (vRoute != IntPtr.Zero && UserItemName((void*)vRoute) != aGroup.Name)
 		{
@@ -281,6 +282,7 @@ internal unsafe partial class Module1
 	/// <summary>The day's route, if it has one, is erased and the day holds none.</summary>
 	private static void EraseDayRoute(int aDayListId)
 	{
+		using IDisposable vRebuild = PauseUndo();
 		IntPtr vOld = EngineStandIn_t.Answer<IntPtr>("DayRoute", aDayListId);
 		EngineStandIn_t.Keep("DayRoute", aDayListId, IntPtr.Zero);
 		if (vOld != IntPtr.Zero)
@@ -296,6 +298,8 @@ internal unsafe partial class Module1
 	/// </summary>
 	private static void MakeDayRoute(int aDayListId)
 	{
+		RecordItinerary(aDayListId);
+		using IDisposable vRebuild = PauseUndo();
 		EraseDayRoute(aDayListId);
 		List<IntPtr> vStops = GetItineraryWaypoints(aDayListId);
 		ListTag_t vDay = GetFeatures().List(aDayListId);

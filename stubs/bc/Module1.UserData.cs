@@ -416,6 +416,7 @@ internal unsafe partial class Module1
 			{
 				UserTable(aTable, vData)[aId] = aItem;
 				CountItems(vData, aTable);
+				RecordInsert(vStore, aTable, aId, aItem);
 				NotifyInsert((bc.DataStore_t*)vStore, aTable, aId, aItem);
 			}
 		}
@@ -433,9 +434,11 @@ internal unsafe partial class Module1
 		foreach (IntPtr vStore in vStores)
 		{
 			gdb.Database_t* vData = StoreDatabase((bc.DataStore_t*)vStore);
-			if (UserTable(aTable, vData).Remove(aId))
+			IntPtr vItem;
+			if (UserTable(aTable, vData).TryGetValue(aId, out vItem) && UserTable(aTable, vData).Remove(aId))
 			{
 				CountItems(vData, aTable);
+				RecordErase(vStore, aTable, aId, vItem);
 				NotifyErase((bc.DataStore_t*)vStore, aTable, aId);
 			}
 		}
@@ -574,6 +577,7 @@ internal unsafe partial class Module1
 		{
 			NotifyChangeKey((bc.DataStore_t*)vStore, aItem.Table, vOld.Id, aItem.Id);
 		}
+		RecordRename(aItem, vOldName);
 		NotifyActive(aItem.Table, aItem.Id, "ChangedKey");
 	}
 
@@ -588,6 +592,7 @@ internal unsafe partial class Module1
 	/// <summary>The tags made for the item reload first, then the stores holding it hear of the update, then the active item's listeners; last, the stores' listeners hear that the transaction is complete (its table's change bit: waypoints 0, routes 1, tracks 2).</summary>
 	private static void Updated(UserItem_t aItem)
 	{
+		RecordUpdate(aItem);
 		if (aItem.Table == "Waypoints") WaypointTag_t.HandleWaypointUpdate((gdb.WaypointId_t*)aItem.Id, (gdb.Waypoint_t*)aItem.Item);
 		else if (aItem.Table == "Routes") RouteTag_t.HandleRouteUpdate((gdb.RouteId_t*)aItem.Id, (gdb.Route_t*)aItem.Item);
 		else if (aItem.Table == "Tracks") TrackTag_t.HandleTrackUpdate((gdb.TrackId_t*)aItem.Id, (gdb.Track_t*)aItem.Item);

@@ -1,0 +1,281 @@
+// Stand-in for the native engine's undo manager (GetUndoManager, IsUndoStackEmpty, IsRedoStackEmpty,
+// UndoLastAction, RedoLastAction). It keeps an undo stack and a redo stack of steps, each the
+// changes one command of the user's (a click, a key, a menu item, a modal dialog's whole session)
+// made to the user-data store (Module1.UserData.cs), each change with its inverse:
+// - InsertItem and EraseItem record each store the item went into or left (inverse: EraseItem,
+//   InsertItem of that store); SaveName the old name (inverse: SaveName back, then Updated);
+// - Updated records the item's whole state (every UserItem_t field, copied by reflection, so fields
+//   added later come back too) as it stood at its last insert or update (inverse: that state back,
+//   then Updated);
+// - a trip day's route made again (MakeDayRoute) records the day's stops as they stood before
+//   (inverse: those stops back, and the day's route made again).
+// A step ends at the next Application.Idle while no modal dialog is up. Undo runs a step's inverses
+// in reverse order through those same store functions (so every view hears the same notices, the
+// transaction-complete notice last), and what they change is recorded as the step that Redo runs;
+// Redo does the same the other way. A new edit empties the redo stack. Reads that are no user's
+// edit record nothing (PauseUndo: the library's and the lists' files read at the start, a unit's
+// data received, a trip day's route made again).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using bc;
+
+internal unsafe partial class Module1
+{
+	/// <summary>A change to the store: its table, its item, the store it went into or left (zero where it is the item's fields), and how to undo it.</summary>
+	private sealed class UndoChange_t
+	{
+		internal string Table;
+		internal IntPtr Id;
+		internal IntPtr Store;
+		internal Action Inverse;
+	}
+
+	/// <summary>The undo manager's stacks: the steps done (the last one open while its command runs) and those undone.</summary>
+	private sealed class UndoManager_t
+	{
+		internal readonly List<List<UndoChange_t>> Undos = new List<List<UndoChange_t>>();
+		internal readonly List<List<UndoChange_t>> Redos = new List<List<UndoChange_t>>();
+		internal bool StepOpen;
+		/// <summary>While an undo or redo runs: what it changes.</summary>
+		internal List<UndoChange_t> Replay;
+		internal int Paused;
+		/// <summary>Each item's state as it stood at its last insert or update.</summary>
+		internal readonly Dictionary<UserItem_t, UserItem_t> Kept = new Dictionary<UserItem_t, UserItem_t>();
+		/// <summary>Each trip day's stops as its route was last made.</summary>
+		internal readonly Dictionary<int, List<IntPtr>> Itineraries = new Dictionary<int, List<IntPtr>>();
+	}
+
+	private static readonly UndoManager_t sUndo = new UndoManager_t();
+
+	internal static void* GetUndoManager()
+	{
+		return EmptyBlock("UndoManager", null, 4u);
+	}
+
+	internal static bool IsUndoStackEmpty(void* aManager)
+	{
+		return sUndo.Undos.Count == 0;
+	}
+
+	internal static bool IsRedoStackEmpty(void* aManager)
+	{
+		return sUndo.Redos.Count == 0;
+	}
+
+	internal static void UndoLastAction(void* aManager)
+	{
+		Replay(sUndo.Undos, sUndo.Redos);
+	}
+
+	internal static void RedoLastAction(void* aManager)
+	{
+		Replay(sUndo.Redos, sUndo.Undos);
+	}
+
+	/// <summary>The control that has the focus in the window (inside its containers); none, null.</summary>
+	internal static object GetFocusedControl(bc.PropertiesForm_t aForm)
+	{
+		Control vFocused = aForm.ActiveControl;
+		while (vFocused is ContainerControl && ((ContainerControl)vFocused).ActiveControl != null)
+		{
+			vFocused = ((ContainerControl)vFocused).ActiveControl;
+		}
+		return vFocused != null && vFocused.Focused ? vFocused : null;
+	}
+
+	/// <summary>
+	/// The last step of aFrom is undone (its inverses run in reverse order) and what that changes
+	/// becomes the last step of aTo; the stores' listeners then hear that the transaction is complete.
+	/// </summary>
+	private static void Replay(List<List<UndoChange_t>> aFrom, List<List<UndoChange_t>> aTo)
+	{
+		sUndo.StepOpen = false;
+		if (aFrom.Count == 0 || sUndo.Replay != null)
+		{
+			return;
+		}
+		List<UndoChange_t> vStep = aFrom[aFrom.Count - 1];
+		aFrom.RemoveAt(aFrom.Count - 1);
+		sUndo.Replay = new List<UndoChange_t>();
+		try
+		{
+			for (int vIndex = vStep.Count - 1; vIndex >= 0; vIndex--)
+			{
+				vStep[vIndex].Inverse();
+			}
+		}
+		finally
+		{
+			if (sUndo.Replay.Count > 0)
+			{
+				aTo.Add(sUndo.Replay);
+			}
+			sUndo.Replay = null;
+		}
+		CompleteTransaction(vStep);
+	}
+
+	/// <summary>The listeners of the stores the step changed hear that the transaction is complete (its tables' change bits).</summary>
+	private static void CompleteTransaction(List<UndoChange_t> aStep)
+	{
+		List<DatabaseEventsImpl_t> vListeners = new List<DatabaseEventsImpl_t>();
+		int vFlags = 0;
+		foreach (UndoChange_t vChange in aStep.FindAll(aChange => aChange.Table != null))
+		{
+			vFlags |= 1 << Array.IndexOf(UserTables, vChange.Table);
+			List<IntPtr> vStores = vChange.Store != IntPtr.Zero ? new List<IntPtr> { vChange.Store, (IntPtr)GetDataStore() } : StoresHolding(vChange.Table, vChange.Id);
+			foreach (IntPtr vStore in vStores)
+			{
+				vListeners.AddRange(Listeners((bc.DataStore_t*)vStore).FindAll(aListener => !vListeners.Contains(aListener)));
+			}
+		}
+		Standard.TableChanges vChanges = new Standard.TableChanges { mFlags = vFlags };
+		foreach (DatabaseEventsImpl_t vEvents in vListeners)
+		{
+			vEvents.OnTransactionComplete(&vChanges);
+		}
+	}
+
+	/// <summary>A change is recorded: into the undo or redo that runs, else into the open step of the user's command (a new one empties the redo stack).</summary>
+	private static void RecordUndo(UndoChange_t aChange)
+	{
+		if (sUndo.Paused > 0 || sReceiving)
+		{
+			return;
+		}
+		if (sUndo.Replay != null)
+		{
+			sUndo.Replay.Add(aChange);
+			return;
+		}
+		if (!sUndo.StepOpen)
+		{
+			if (sUndo.Undos.Count == 0 && sUndo.Redos.Count == 0)
+			{
+				Application.Idle += EndUndoStep;
+			}
+			sUndo.Undos.Add(new List<UndoChange_t>());
+			sUndo.Redos.Clear();
+			sUndo.StepOpen = true;
+		}
+		sUndo.Undos[sUndo.Undos.Count - 1].Add(aChange);
+	}
+
+	/// <summary>The command's step ends once the program is idle, unless a modal dialog (whose session is one step) is still up.</summary>
+	private static void EndUndoStep(object aSender, EventArgs aArgs)
+	{
+		if (!Application.OpenForms.Cast<Form>().Any(aForm => aForm.Modal && aForm.Visible))
+		{
+			sUndo.StepOpen = false;
+		}
+	}
+
+	/// <summary>While the answer is not disposed, changes to the store are no user's edit and are not recorded.</summary>
+	internal static IDisposable PauseUndo()
+	{
+		sUndo.Paused++;
+		return new UndoPause_t();
+	}
+
+	private sealed class UndoPause_t : IDisposable
+	{
+		private bool mDone;
+
+		public void Dispose()
+		{
+			if (!mDone)
+			{
+				mDone = true;
+				sUndo.Paused--;
+			}
+		}
+	}
+
+	/// <summary>The item went into the store (InsertItem); its state is kept from then on.</summary>
+	private static void RecordInsert(IntPtr aStore, string aTable, IntPtr aId, IntPtr aItem)
+	{
+		UserItem_t vItem = UserItemOf((void*)aId);
+		if (vItem != null && !sUndo.Kept.ContainsKey(vItem))
+		{
+			sUndo.Kept[vItem] = CopyItemState(vItem, new UserItem_t());
+		}
+		RecordUndo(new UndoChange_t { Table = aTable, Id = aId, Store = aStore, Inverse = () => EraseItem((bc.DataStore_t*)aStore, aTable, aId) });
+	}
+
+	/// <summary>The item left the store (EraseItem).</summary>
+	private static void RecordErase(IntPtr aStore, string aTable, IntPtr aId, IntPtr aItem)
+	{
+		RecordUndo(new UndoChange_t { Table = aTable, Id = aId, Store = aStore, Inverse = () => InsertItem((bc.DataStore_t*)aStore, aTable, aId, aItem) });
+	}
+
+	/// <summary>The item took a new name (SaveName).</summary>
+	private static void RecordRename(UserItem_t aItem, string aOldName)
+	{
+		RecordUndo(new UndoChange_t { Table = aItem.Table, Id = aItem.Id, Inverse = () => { SaveName(aItem, aOldName, (void*)aItem.Id); Updated(aItem); } });
+	}
+
+	/// <summary>The item's fields changed (Updated): its state before, where it differs, is recorded and the new one kept.</summary>
+	private static void RecordUpdate(UserItem_t aItem)
+	{
+		UserItem_t vBefore;
+		if (sUndo.Kept.TryGetValue(aItem, out vBefore) && !SameItemState(vBefore, aItem))
+		{
+			RecordUndo(new UndoChange_t { Table = aItem.Table, Id = aItem.Id, Inverse = () => { CopyItemState(vBefore, aItem); CountPoints(aItem); Updated(aItem); } });
+		}
+		sUndo.Kept[aItem] = CopyItemState(aItem, new UserItem_t());
+	}
+
+	/// <summary>A trip day's route is made again: its stops before, where they changed, are recorded and the new ones kept.</summary>
+	private static void RecordItinerary(int aDayListId)
+	{
+		List<IntPtr> vBefore, vStops = GetItineraryWaypoints(aDayListId);
+		if (!sUndo.Itineraries.TryGetValue(aDayListId, out vBefore))
+		{
+			vBefore = new List<IntPtr>();
+		}
+		if (!vBefore.SequenceEqual(vStops))
+		{
+			RecordUndo(new UndoChange_t { Inverse = () => { List<IntPtr> vNow = GetItineraryWaypoints(aDayListId); vNow.Clear(); vNow.AddRange(vBefore); MakeDayRoute(aDayListId); } });
+		}
+		sUndo.Itineraries[aDayListId] = new List<IntPtr>(vStops);
+	}
+
+	/// <summary>Every field of aFrom into aTo (lists and sets as copies of their own); answers aTo.</summary>
+	private static UserItem_t CopyItemState(UserItem_t aFrom, UserItem_t aTo)
+	{
+		foreach (FieldInfo vField in typeof(UserItem_t).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+		{
+			object vValue = vField.GetValue(aFrom);
+			if (vValue is Array)
+			{
+				vValue = ((Array)vValue).Clone();
+			}
+			else if (vValue is IEnumerable && !(vValue is string))
+			{
+				vValue = Activator.CreateInstance(vField.FieldType, vValue);
+			}
+			vField.SetValue(aTo, vValue);
+		}
+		return aTo;
+	}
+
+	private static bool SameItemState(UserItem_t aOne, UserItem_t aOther)
+	{
+		foreach (FieldInfo vField in typeof(UserItem_t).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+		{
+			object vOne = vField.GetValue(aOne), vOther = vField.GetValue(aOther);
+			bool vSame = vOne is IEnumerable && !(vOne is string) && vOther is IEnumerable
+				? (vOne is IDictionary || vOne.GetType().GetInterfaces().Any(aType => aType.IsGenericType && aType.GetGenericTypeDefinition() == typeof(ISet<>)) ? new HashSet<object>(((IEnumerable)vOne).Cast<object>()).SetEquals(((IEnumerable)vOther).Cast<object>()) : ((IEnumerable)vOne).Cast<object>().SequenceEqual(((IEnumerable)vOther).Cast<object>()))
+				: Equals(vOne, vOther);
+			if (!vSame)
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+}

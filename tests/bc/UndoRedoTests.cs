@@ -1,0 +1,116 @@
+extern alias bcapp;
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using bcapp::bc;
+using Xunit;
+
+namespace Tests.bc {
+	/// <summary>
+	/// Edit > Undo and Redo in the main window as the program starts it: each command's edits of the
+	/// library are one step, undone and made again through the store (Application.Idle ends a command).
+	/// </summary>
+	[Collection("AppLifeCycle")]
+	public unsafe class UndoRedoTests {
+		private static void Click(MainForm_t aMainForm, string aHandler) {
+			typeof(MainForm_t).GetMethod(aHandler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(aMainForm, new object[] { null, EventArgs.Empty });
+		}
+
+		private static string[] Listed(MainForm_t aMainForm) {
+			FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+			return Enumerable.Range(0, vList.DataCache.Count).Select(aIndex => vList.DataCache.CurrentCache.Keys[aIndex].Key).ToArray();
+		}
+
+		/// <summary>A waypoint of the library, shown in the data list, made as one command of its own.</summary>
+		private static WaypointTag_t Waypoint(string aName) {
+			bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+			Application.RaiseIdle(EventArgs.Empty);
+			long vPosition = (46L << 32) | 9L;
+			bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), aName, (bcapp::geo.Position_t*)&vPosition);
+			Application.RaiseIdle(EventArgs.Empty);
+			return WaypointTag_t.Waypoint(aName);
+		}
+
+		[Fact]
+		public void EditUndoBringsBackADeletedWaypointWithItsFieldsAndRedoDeletesItAgain() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				WaypointTag_t vTag = Waypoint("Undone spring");
+				vTag.Description = "cold water";
+				Application.RaiseIdle(EventArgs.Empty);
+				bcapp::Module1.GetSelection().Set(vTag);
+				bcapp::Module1.DeleteSelectedData(bcapp::Module1.GetDataStore(), bcapp::Module1.GetSelection().DisplayDatabase());
+				Application.RaiseIdle(EventArgs.Empty);
+				Assert.DoesNotContain("Undone spring", Listed(aMainForm));
+				UserDataEditor_t vEditor = bcapp::Module1.GetUserDataEditor();
+				Assert.True(vEditor.UndoEnabled());
+				Assert.False(vEditor.RedoEnabled());
+
+				Click(aMainForm, "HandleEditUndoClicked");
+				Assert.Contains("Undone spring", Listed(aMainForm));
+				Assert.Equal("cold water", WaypointTag_t.Waypoint("Undone spring").Description);
+				Assert.True(vEditor.RedoEnabled());
+
+				Click(aMainForm, "HandleEditRedoClicked");
+				Assert.DoesNotContain("Undone spring", Listed(aMainForm));
+				Assert.False(vEditor.RedoEnabled());
+			});
+		}
+
+		[Fact]
+		public void ACommandsEditsAreOneStepStepsUndoInReverseOrderAndANewEditEmptiesRedo() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				WaypointTag_t vTag = Waypoint("First name");
+				UserDataEditor_t vEditor = bcapp::Module1.GetUserDataEditor();
+				// One command: a new name and notes (a change of key and two updates).
+				vTag.Name = "Second name";
+				vTag.Description = "notes";
+				Application.RaiseIdle(EventArgs.Empty);
+				vTag.Altitude = 250;
+				Application.RaiseIdle(EventArgs.Empty);
+
+				vEditor.Undo();
+				Assert.True(double.IsNaN(WaypointTag_t.Waypoint("Second name").Altitude));
+				Assert.Equal("notes", WaypointTag_t.Waypoint("Second name").Description);
+				vEditor.Undo();
+				Assert.Contains("First name", Listed(aMainForm));
+				Assert.DoesNotContain("Second name", Listed(aMainForm));
+				Assert.Equal(string.Empty, WaypointTag_t.Waypoint("First name").Description);
+
+				vEditor.Redo();
+				Assert.Equal("notes", WaypointTag_t.Waypoint("Second name").Description);
+				Assert.True(vEditor.RedoEnabled());
+				WaypointTag_t.Waypoint("Second name").Name = "Third name";
+				Assert.False(vEditor.RedoEnabled());
+				vEditor.Undo();
+				Assert.Contains("Second name", Listed(aMainForm));
+			});
+		}
+
+		[Fact]
+		public void CtrlZInAPropertiesWindowsTextBoxIsTheBoxsAndElsewhereUndoesTheLastEdit() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				WaypointTag_t vTag = Waypoint("Typed over");
+				vTag.Name = "Typed again";
+				Application.RaiseIdle(EventArgs.Empty);
+				using (PropertiesForm_t vForm = new PropertiesForm_t()) {
+					TextBox vBox = new TextBox();
+					Button vButton = new Button();
+					vForm.Controls.Add(vBox);
+					vForm.Controls.Add(vButton);
+					vForm.Show();
+					Func<bool> vCtrlZ = () => {
+						Message vMessage = Message.Create(vForm.Handle, 0x100, (IntPtr)(Keys.Control | Keys.Z), IntPtr.Zero);
+						return (bool)typeof(PropertiesForm_t).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vForm, new object[] { vMessage, Keys.Control | Keys.Z });
+					};
+					vBox.Focus();
+					vCtrlZ();
+					Assert.Contains("Typed again", Listed(aMainForm));
+					vButton.Focus();
+					Assert.True(vCtrlZ());
+					Assert.Contains("Typed over", Listed(aMainForm));
+				}
+			});
+		}
+	}
+}
