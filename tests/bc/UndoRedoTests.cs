@@ -26,15 +26,31 @@ namespace Tests.bc {
 		private static WaypointTag_t Waypoint(string aName) {
 			bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
 			Application.RaiseIdle(EventArgs.Empty);
-			long vPosition = (46L << 32) | 9L;
+			long vPosition = cPosition;
 			bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), aName, (bcapp::geo.Position_t*)&vPosition);
 			Application.RaiseIdle(EventArgs.Empty);
 			return WaypointTag_t.Waypoint(aName);
 		}
 
+		/// <summary>The test in the main window; the waypoints it made (at Waypoint's position) go after it.</summary>
+		private static void WithMainWindow(Action<MainForm_t> aTest) {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				try {
+					aTest(aMainForm);
+				}
+				finally {
+					foreach (IntPtr vId in bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore())).Keys.Where(aId => bcapp::Module1.UserItemOf((void*)aId).Position == cPosition).ToList()) {
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vId);
+					}
+				}
+			});
+		}
+
+		private const long cPosition = (46L << 32) | 9L;
+
 		[Fact]
 		public void EditUndoBringsBackADeletedWaypointWithItsFieldsAndRedoDeletesItAgain() {
-			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+			WithMainWindow(aMainForm => {
 				WaypointTag_t vTag = Waypoint("Undone spring");
 				vTag.Description = "cold water";
 				Application.RaiseIdle(EventArgs.Empty);
@@ -59,7 +75,7 @@ namespace Tests.bc {
 
 		[Fact]
 		public void ACommandsEditsAreOneStepStepsUndoInReverseOrderAndANewEditEmptiesRedo() {
-			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+			WithMainWindow(aMainForm => {
 				WaypointTag_t vTag = Waypoint("First name");
 				UserDataEditor_t vEditor = bcapp::Module1.GetUserDataEditor();
 				// One command: a new name and notes (a change of key and two updates).
@@ -89,7 +105,7 @@ namespace Tests.bc {
 
 		[Fact]
 		public void CtrlZInAPropertiesWindowsTextBoxIsTheBoxsAndElsewhereUndoesTheLastEdit() {
-			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+			WithMainWindow(aMainForm => {
 				WaypointTag_t vTag = Waypoint("Typed over");
 				vTag.Name = "Typed again";
 				Application.RaiseIdle(EventArgs.Empty);
