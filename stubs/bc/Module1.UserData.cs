@@ -50,7 +50,9 @@ internal sealed class UserItem_t
 	internal DisplayModeTag_t DisplayMode;
 	internal string Notes = string.Empty;
 	internal gdb.Color_t Color;
-	/// <summary>A waypoint's links (addresses or file paths).</summary>
+	/// <summary>A route's activity profile (0: none, Custom).</summary>
+	internal int ProfileId;
+	/// <summary>A waypoint's, route's or track's links (addresses or file paths).</summary>
 	internal List<string> Links = new List<string>();
 	/// <summary>A waypoint's address and phone.</summary>
 	internal string Street = string.Empty, City = string.Empty, State = string.Empty, Zip = string.Empty, Country = string.Empty, Phone = string.Empty;
@@ -365,13 +367,14 @@ internal unsafe partial class Module1
 		}
 	}
 
-	/// <summary>The point counts where the code reads them, and a track's bounds (at 152, known: 233 set).</summary>
+	/// <summary>The point counts where the code reads them, and a track's bounds (at 152, known: 233 set); its duration is worked out again.</summary>
 	private static void CountPoints(UserItem_t aItem)
 	{
 		if (aItem.Table == "Routes") ((gdb.Route_t*)aItem.Item)->Waypoints.Size = (uint)aItem.Points.Count;
 		else if (aItem.Table == "Tracks")
 		{
 			((gdb.Track_t*)aItem.Item)->Waypoints.Size = (uint)aItem.Points.Count;
+			((gdb.Track_t*)aItem.Item)->DurationSet = false;
 			BoundPoints(aItem.Points, (geo.Box_t*)((byte*)aItem.Item + 152));
 			*((byte*)aItem.Item + 233) = 1;
 		}
@@ -503,6 +506,7 @@ internal unsafe partial class Module1
 			vCopy.DisplayMode = vSource.DisplayMode;
 			vCopy.Notes = vSource.Notes;
 			vCopy.Color = vSource.Color;
+			vCopy.ProfileId = vSource.ProfileId;
 			vCopy.Links.AddRange(vSource.Links);
 			vCopy.Street = vSource.Street;
 			vCopy.City = vSource.City;
@@ -677,6 +681,8 @@ internal unsafe partial class Module1
 		{
 			aTag.Color = vItem.Color;
 			aTag.Notes = vItem.Notes;
+			aTag.Links = new List<string>(vItem.Links);
+			aTag.ProfileId = vItem.ProfileId;
 			aTag.ViaCount = vItem.Points.Count;
 			aTag.Length = PathLength(vItem.Points);
 			// The course from the first point to the last, as the stops list shows a leg's.
@@ -755,6 +761,8 @@ internal unsafe partial class Module1
 		{
 			vItem.Color = aTag.Color;
 			vItem.Notes = aTag.Notes;
+			vItem.Links = new List<string>(aTag.Links);
+			vItem.ProfileId = aTag.ProfileId;
 			SaveName(vItem, aTag.Name, aId);
 			Updated(vItem);
 		}
@@ -767,6 +775,7 @@ internal unsafe partial class Module1
 		{
 			aTag.Color = vItem.Color;
 			aTag.Notes = vItem.Notes;
+			aTag.Links = new List<string>(vItem.Links);
 			aTag.Points = vItem.Points.Count;
 			double vLength = PathLength(vItem.Points);
 			aTag.Length = vLength;
@@ -785,6 +794,7 @@ internal unsafe partial class Module1
 		{
 			vItem.Color = aTag.Color;
 			vItem.Notes = aTag.Notes;
+			vItem.Links = new List<string>(aTag.Links);
 			SaveName(vItem, aTag.Name, aId);
 			Updated(vItem);
 		}
@@ -1003,6 +1013,18 @@ internal unsafe partial class Module1
 		if (vChanged.Count > 0)
 		{
 			vActive.OnActiveDataChanged();
+		}
+	}
+
+	/// <summary>
+	/// The selection lets go of its items once its listeners have heard before (another group's items
+	/// are not in the group selected next); the active data's listeners hear as for any change.
+	/// </summary>
+	internal static void ReleaseSelection(gdb.Selection_t* p0)
+	{
+		if (SelectedItems((SelectionImpl_t*)p0).Count > 0)
+		{
+			ChangeSelection((SelectionImpl_t*)p0, new List<KeyValuePair<string, IntPtr>>(), true);
 		}
 	}
 

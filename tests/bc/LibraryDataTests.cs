@@ -211,6 +211,36 @@ namespace Tests.bc {
 			});
 		}
 
+		[Fact]
+		public void ARoutesRouteOptionsPageShowsTheProfileChoiceAboveTheWholeOfItsRouteOptions() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				string[] vBefore = Listed(vList);
+				IntPtr vRoute = (IntPtr)bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Options Loop", new[] { 0L, 1L << 20 });
+				try {
+					Form vDialog = OpenProperties(vList, Listed(vList).Except(vBefore).Single());
+					TabControl vTabs = vDialog.Controls.OfType<TabControl>().Single();
+					TabPage vPage = vTabs.TabPages.Cast<TabPage>().Single(aPage => aPage.Text == "Route Options");
+					vTabs.SelectedTab = vPage;
+					Application.DoEvents();
+					Control vPanel = vPage.Controls.Find("RouteOptionsProfilePanel_t", false).Single();
+					Control vChoice = vPanel.Controls.Find("theProfilesChooserGroupBox", false).Single();
+					Control vOptions = vPanel.Controls.Find("AutoRouteOptionsPanel_t", false).Single();
+					// The choice's rows within its box, the route options below it, each as tall as its
+					// content, and the page scrolls to the last of them.
+					Assert.True(vChoice.Controls.Find("theTableLayout", false).Single().Bottom <= vChoice.Height);
+					Assert.True(vChoice.Bottom <= vOptions.Top);
+					Assert.True(vOptions.Controls.Find("mTable", false).Single().Bottom <= vOptions.Height);
+					Assert.True(vOptions.Bottom <= vPanel.Height);
+					Assert.True(vPanel.Height <= vPage.DisplayRectangle.Height);
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", vRoute);
+				}
+			});
+		}
+
 		/// <summary>Closing the window after another waypoint's properties were shown in it renames neither, and the first keeps its street (written on every change).</summary>
 		[Fact]
 		public void ClosingThePropertiesWindowRenamesNothingAndShowingAnotherWaypointLeavesTheFirstOnesStreet() {
@@ -353,6 +383,92 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>The data list offers Animate for a timed track only; once the track has played, its points list's Show on Map is enabled again.</summary>
+		[Fact]
+		public void AnimateIsOfferedForATimedTrackOnlyAndOnceItHasPlayedShowOnMapIsEnabledAgain() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long[] vPoints = { 0L, 1L << 20 };
+				bcapp::gdb.TrackId_t* vTimed = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Animated", vPoints);
+				bcapp::gdb.TrackId_t* vPlain = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Unanimated", vPoints);
+				DateTime vTime = new DateTime(2024, 5, 1, 8, 0, 0, DateTimeKind.Utc);
+				bcapp::Module1.UserItemOf(vTimed).Times.AddRange(new[] { vTime, vTime.AddMinutes(20) });
+				try {
+					foreach (string vName in new[] { "Unanimated", "Animated" }) {
+						vList.SelectedIndices.Clear();
+						vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), vName));
+						Raise(vList.ContextMenuStrip, "OnOpening", new System.ComponentModel.CancelEventArgs());
+						Assert.Equal(vName == "Animated", vList.ContextMenuStrip.Items.ContainsKey("mAnimate"));
+					}
+					TrackPointsList_t vPointsList = (TrackPointsList_t)OpenProperties(vList, "Animated").Controls.Find("mTrackPoints", true).Single();
+					Cursor.Position = vPointsList.PointToScreen(new Point(5, vPointsList.GetItemRect(0).Top + 2));
+					Func<string, bool> vEnabled = aItem => {
+						Raise(vPointsList.ContextMenuStrip, "OnOpening", new System.ComponentModel.CancelEventArgs());
+						return vPointsList.ContextMenuStrip.Items[aItem].Enabled;
+					};
+					Assert.True(vEnabled("mAnimateMenuItem"));
+					vPointsList.ContextMenuStrip.Items["mAnimateMenuItem"].PerformClick();
+					Assert.False(vEnabled("mShowOnMapMenuItem"));
+					for (DateTime vEnd = DateTime.Now.AddSeconds(20); bcapp::Module1.GetAnimatorInstance().IsRunning() && DateTime.Now < vEnd; Application.DoEvents()) {
+					}
+					Assert.True(vEnabled("mShowOnMapMenuItem"));
+				}
+				finally {
+					bcapp::Module1.GetAnimatorInstance().Stop();
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vTimed);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vPlain);
+				}
+			});
+		}
+
+		/// <summary>
+		/// Two tracks' shared link (kept with them) shows in their links box, whose Open hands an existing
+		/// file on and marks a missing one red; What Is BirdsEye hands its address on.
+		/// </summary>
+		[Fact]
+		public void ALinksOpenOpensAnExistingFileAndMarksAMissingOneRedAndWhatIsBirdsEyeHandsItsAddressOn() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long[] vPoints = { 0L, 1L << 20 };
+				IntPtr[] vTracks = { (IntPtr)bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Linked One", vPoints), (IntPtr)bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Linked Two", vPoints) };
+				string vFile = System.IO.Path.GetTempFileName();
+				try {
+					foreach (string vLink in new[] { vFile, vFile + ".missing" }) {
+						TrackTag_t.Track("Linked One").Links = new List<string> { vLink };
+						TrackTag_t.Track("Linked Two").Links = new List<string> { vLink };
+						Assert.Equal(new[] { vLink }, bcapp::Module1.UserItemOf((void*)vTracks[1]).Links);
+						bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
+						vList.SelectedIndices.Clear();
+						vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Linked One"));
+						vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Linked Two"));
+						Raise(vList, "OnKeyDown", new KeyEventArgs(Keys.Return));
+						LinksControl_t vLinks = (LinksControl_t)Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == "2 selected").Controls.Find("mLinksControl", true).Single();
+						Control vText = vLinks.Controls.Find("mLinks", true).Single();
+						Assert.Equal(vLink, vText.Text);
+						typeof(LinksControl_t).GetMethod("HandleOpenLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(vLinks, new object[] { null, EventArgs.Empty });
+						Assert.Equal(vLink == vFile, vText.BackColor != Color.FromKnownColor(KnownColor.Tomato));
+						Assert.Equal(vLink == vFile, bcapp::EngineStandIn_t.Answer<bool>("OpenUrl", vLink));
+						ClosePropertiesWindow();
+					}
+					ToolStripMenuItem vBirdsEye = (ToolStripMenuItem)typeof(MainForm_t).GetField("mBirdsEyeMenu", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(aMainForm);
+					vBirdsEye.DropDownItems["theWhatIsBirdsEyeMenuItem"].PerformClick();
+					Assert.True(bcapp::EngineStandIn_t.Answer<bool>("OpenUrl", "https://www.mapvendor.example/birdseye"));
+				}
+				finally {
+					ClosePropertiesWindow();
+					// The properties pages outlive the window (Mono leaves their old bindings hooked): the tracks go without links.
+					foreach (string vName in new[] { "Linked One", "Linked Two" }) {
+						TrackTag_t.Track(vName).Links = new List<string>();
+					}
+					foreach (IntPtr vTrack in vTracks) {
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
+					}
+					System.IO.File.Delete(vFile);
+				}
+			});
+		}
+
 		[Fact]
 		public void ARoutesStopsListShowsEachPointByItsOwnNameElseAsTheWaypointThereWithItsLeg() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
@@ -423,6 +539,29 @@ namespace Tests.bc {
 				finally {
 					ClosePropertiesWindow();
 					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vId);
+				}
+			});
+		}
+
+		/// <summary>A route's activity is one of its fields: the profile its tag takes (its Route Options) is what the bulk route tool bar reads, and a bulk pick reaches each route's tag.</summary>
+		[Fact]
+		public void ARoutesActivityIsKeptWithItsFieldsWhereItsOptionsAndTheBulkToolBarReadIt() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				LibraryList(aMainForm);
+				bcapp::gdb.RouteId_t* vHill = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Hill", new long[] { 0L, 1L << 20 });
+				bcapp::gdb.RouteId_t* vDale = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Dale", new long[] { 0L, 1L << 21 });
+				try {
+					List<UserDataKey_t> vRoutes = new List<UserDataKey_t> { new UserDataKey_t(bcapp::Module1.UserItemName(vHill), UserDataKey_t.Type_t.eRoute), new UserDataKey_t(bcapp::Module1.UserItemName(vDale), UserDataKey_t.Type_t.eRoute) };
+					RouteTag_t.Route(vHill).ProfileId = 5;
+					// A tag made afresh (as after a restart) loads the profile from the route's fields.
+					RouteTag_t.HandleRouteErase(vHill);
+					Assert.Equal(new[] { 5, 0 }, new[] { RouteTag_t.Route(vHill).ProfileId, bcapp::Module1.GetRoutesActivityProfile(vRoutes) });
+					bcapp::Module1.SetRoutesActivityProfile(vRoutes, 7);
+					Assert.Equal(new[] { 7, 7, 7 }, new[] { RouteTag_t.Route(vHill).ProfileId, RouteTag_t.Route(vDale).ProfileId, bcapp::Module1.GetRoutesActivityProfile(vRoutes) });
+				}
+				finally {
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vHill);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vDale);
 				}
 			});
 		}

@@ -648,6 +648,33 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public void ADayJustAddedHasTheFocusAndTheKeysPasteACopiedStopIntoIt() {
+			WithTrip((aMainForm, aTrip) => {
+				Press(Stop(aMainForm, "1", "Lake").Controls[0]);
+				Key(Focused(aMainForm), Keys.Control | Keys.C);
+				Hubs(aMainForm)[0].AddDayButton.PerformClick();
+				Assert.IsNotType<TextBox>(Focused(aMainForm));
+				Key(Focused(aMainForm), Keys.Control | Keys.V);
+				Assert.Equal(new[] { "Lake" }, Stops((ListTag_t)aTrip.Children[0].Children[2]));
+
+				Day(aMainForm, "1").AddDayBeforeMenuItem.PerformClick();
+				Key(Focused(aMainForm), Keys.Control | Keys.V);
+				Assert.Equal(new[] { "Lake" }, Stops((ListTag_t)aTrip.Children[0].Children[0]));
+			});
+		}
+
+		[Fact]
+		public unsafe void AStopDeletedFromItsDayLeavesTheDaysList() {
+			WithTrip((aMainForm, aTrip) => {
+				ListTag_t vFirst = (ListTag_t)aTrip.Children[0].Children[0];
+				Press(Stop(aMainForm, "1", "Lake").Controls[0]);
+				Stop(aMainForm, "1", "Lake").DeleteMenuItem.PerformClick();
+				Assert.Equal(new[] { "Harbor" }, bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(vFirst.DataStore)).Keys.Select(aId => bcapp::Module1.UserItemName((void*)aId)));
+				Assert.NotEqual(IntPtr.Zero, (IntPtr)bcapp::Module1.FindWaypointId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Lake"));
+			});
+		}
+
+		[Fact]
 		public void TheDaySearchsMoreRowReadsMoreResults() {
 			WithTrip((aMainForm, aTrip) => {
 				RouteTraversalPanel_t vPanel = Day(aMainForm, "1").AddPOIControl;
