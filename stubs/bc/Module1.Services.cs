@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 using bc;
 
@@ -20,6 +21,7 @@ internal unsafe partial class Module1
 {
 	// ---- Activity profiles: the profiles kept by id, with their names.
 
+	/// <summary>The profiles by id, read on first use from RoutePreferences.xml (each with the details SaveActivityProfile kept).</summary>
 	private static Dictionary<int, string> ActivityProfiles()
 	{
 		Dictionary<int, string> vProfiles = EngineStandIn_t.Answer<Dictionary<int, string>>("ActivityProfiles", null);
@@ -27,8 +29,35 @@ internal unsafe partial class Module1
 		{
 			vProfiles = new Dictionary<int, string>();
 			EngineStandIn_t.Keep("ActivityProfiles", null, vProfiles);
+			foreach (System.Xml.Linq.XElement vProfile in RoutePreferences().Elements("Profile"))
+			{
+				if (vProfile.Attribute("Name") != null)
+				{
+					vProfiles[(int)vProfile.Attribute("Id")] = (string)vProfile.Attribute("Name");
+					EngineStandIn_t.Keep("ActivityProfileDetails", (int)vProfile.Attribute("Id"), new object[] { (int)vProfile.Attribute("Vehicle"), (string)vProfile.Attribute("Image"), (bool)vProfile.Attribute("Hidden") });
+				}
+			}
 		}
 		return vProfiles;
+	}
+
+	/// <summary>The id a new profile takes: after the highest kept, with or without a name (so it takes no one's route preferences).</summary>
+	private static int NewActivityProfileId()
+	{
+		IEnumerable<int> vIds = RoutePreferences().Elements("Profile").Select(aProfile => (int)aProfile.Attribute("Id")).Concat(ActivityProfiles().Keys);
+		return vIds.DefaultIfEmpty(0).Max() + 1;
+	}
+
+	/// <summary>The profile's name and details written beside its route preferences.</summary>
+	private static void WriteActivityProfile(int aProfileId, string aName, int aVehicleProfileId, string aImagePath, bool aHidden)
+	{
+		System.Xml.Linq.XElement vPreferences = RoutePreferences();
+		System.Xml.Linq.XElement vProfile = ProfileElement(vPreferences, aProfileId);
+		vProfile.SetAttributeValue("Name", aName);
+		vProfile.SetAttributeValue("Vehicle", aVehicleProfileId);
+		vProfile.SetAttributeValue("Image", aImagePath ?? string.Empty);
+		vProfile.SetAttributeValue("Hidden", aHidden);
+		SaveRoutePreferences(vPreferences);
 	}
 
 	internal static string GetActivityProfileName(int aProfileId)
@@ -55,15 +84,20 @@ internal unsafe partial class Module1
 		return ActivityProfiles().ContainsKey(aProfileId);
 	}
 
+	/// <summary>Each route shown takes the profile through its tag, kept with the route's other fields (SaveRouteTag).</summary>
 	internal static void SetRoutesActivityProfile(IList<UserDataKey_t> aRoutes, int aProfileId)
 	{
 		foreach (UserDataKey_t vRoute in aRoutes)
 		{
-			EngineStandIn_t.Keep("RouteActivityProfile", vRoute, aProfileId);
+			RouteTag_t vTag = RouteTag_t.Route(vRoute.Name);
+			if (vTag != null)
+			{
+				vTag.ProfileId = aProfileId;
+			}
 		}
 	}
 
-	/// <summary>The profiles' route preferences, kept beside Library.gpx: each profile's 136-byte block in Base64.</summary>
+	/// <summary>The profiles, kept beside Library.gpx: each profile's id, name and details as attributes, its 136-byte block of route preferences in Base64.</summary>
 	private static string RoutePreferencesFile()
 	{
 		return System.IO.Path.Combine(GetAppDataPath(), "RoutePreferences.xml");
@@ -93,10 +127,27 @@ internal unsafe partial class Module1
 	{
 		byte[] vData = new byte[136];
 		System.Runtime.InteropServices.Marshal.Copy((IntPtr)EmptyBlock("ProfileRouteCalculationDataEdited", aProfileId, 136u), vData, 0, 136);
-		System.Xml.Linq.XElement vPreferences = RoutePreferencesWithout(aProfileId);
-		vPreferences.Add(new System.Xml.Linq.XElement("Profile", new System.Xml.Linq.XAttribute("Id", aProfileId), Convert.ToBase64String(vData)));
+		System.Xml.Linq.XElement vPreferences = RoutePreferences();
+		ProfileElement(vPreferences, aProfileId).Value = Convert.ToBase64String(vData);
+		SaveRoutePreferences(vPreferences);
+	}
+
+	/// <summary>The profile's element in the kept preferences (added where there is none).</summary>
+	private static System.Xml.Linq.XElement ProfileElement(System.Xml.Linq.XElement aPreferences, int aProfileId)
+	{
+		System.Xml.Linq.XElement vProfile = aPreferences.Elements("Profile").FirstOrDefault(aProfile => (int)aProfile.Attribute("Id") == aProfileId);
+		if (vProfile == null)
+		{
+			vProfile = new System.Xml.Linq.XElement("Profile", new System.Xml.Linq.XAttribute("Id", aProfileId));
+			aPreferences.Add(vProfile);
+		}
+		return vProfile;
+	}
+
+	private static void SaveRoutePreferences(System.Xml.Linq.XElement aPreferences)
+	{
 		System.IO.Directory.CreateDirectory(GetAppDataPath());
-		vPreferences.Save(RoutePreferencesFile());
+		aPreferences.Save(RoutePreferencesFile());
 	}
 
 	/// <summary>The kept route preferences less the profile's.</summary>
@@ -308,19 +359,15 @@ internal unsafe partial class Module1
 		return vFormat(vPosition[0], 'N', 'S', 2) + " " + vFormat(vPosition[1], 'E', 'W', 3);
 	}
 
+	/// <summary>A position in a grid: the one grid offered (GetGridTypes) is the user's position format.</summary>
 	internal static string FormatPositionInGrid(PositionTag_t aPosition, geo.Grids_t aGrid)
 	{
-		return EngineStandIn_t.Answer<string>("PositionInGrid" + aGrid, aPosition);
+		return FormatPositionWithGeoSettings(aPosition);
 	}
 
 	internal static PositionTag_t ParsePositionInGrid(string aText, geo.Grids_t aGrid)
 	{
-		PositionTag_t vPosition = EngineStandIn_t.Answer<PositionTag_t>("Position" + aGrid, aText);
-		if (vPosition == null)
-		{
-			throw new FormatException("Not a position: " + aText);
-		}
-		return vPosition;
+		return ParsePosition(aText);
 	}
 
 	// ---- The address finder's data providers.
@@ -423,10 +470,16 @@ internal unsafe partial class Module1
 	internal static void HandleLayer3dDisplayGroupSelectionChanged(AdventureSelectionDisplayLayer3d_t* aLayer, DisplayGroup_t aGroup) { EngineStandIn_t.Keep("Layer3dGroup", (IntPtr)aLayer, aGroup); }
 	internal static void HandleLayer3dDisplayGroupRenamed(AdventureSelectionDisplayLayer3d_t* aLayer, DisplayGroup_t aGroup) { EngineStandIn_t.Keep("Layer3dGroup", (IntPtr)aLayer, aGroup); }
 
-	internal static void AddPointsToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { EngineStandIn_t.Keep("AddedToRoute", aRoute, aData.UserDataList); }
-	internal static void AddRoutesToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { EngineStandIn_t.Keep("AddedToRoute", aRoute, aData.UserDataList); }
-	internal static void AddTracksToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { EngineStandIn_t.Keep("AddedToRoute", aRoute, aData.UserDataList); }
-	internal static void AddDataToTrack(TrackTag_t aTrack, DisplayGroupDataDragDrop_t aData) { EngineStandIn_t.Keep("AddedToTrack", aTrack, aData.UserDataList); }
+	// Rows dropped on a route's or a track's row: the dropped items' points (of the kinds each takes) become its last points.
+	internal static void AddPointsToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { AppendDroppedPoints(ResolveUserItem("Routes", aRoute.Id), aData, UserDataKey_t.Type_t.eWaypoint, UserDataKey_t.Type_t.eGeoCache, UserDataKey_t.Type_t.eGeotaggedPhoto); }
+	internal static void AddRoutesToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { AppendDroppedPoints(ResolveUserItem("Routes", aRoute.Id), aData, UserDataKey_t.Type_t.eRoute); }
+	internal static void AddTracksToRoute(RouteTag_t aRoute, DisplayGroupDataDragDrop_t aData) { AppendDroppedPoints(ResolveUserItem("Routes", aRoute.Id), aData, UserDataKey_t.Type_t.eTrack); }
+	internal static void AddDataToTrack(TrackTag_t aTrack, DisplayGroupDataDragDrop_t aData) { AppendDroppedPoints(ResolveUserItem("Tracks", aTrack.Id), aData, UserDataKey_t.Type_t.eWaypoint, UserDataKey_t.Type_t.eGeoCache, UserDataKey_t.Type_t.eGeotaggedPhoto, UserDataKey_t.Type_t.eRoute, UserDataKey_t.Type_t.eTrack); }
+
+	private static void AppendDroppedPoints(UserItem_t aLine, DisplayGroupDataDragDrop_t aData, params UserDataKey_t.Type_t[] aTypes)
+	{
+		InsertLinePoints(aLine, int.MaxValue, PointsOfData(new List<UserDataKey_t>(aData.UserDataList).FindAll(aKey => Array.IndexOf(aTypes, aKey.Type) >= 0)));
+	}
 
 	// ---- MTP units: what is kept for the unit's media (its identity, device file, visit log, sync).
 

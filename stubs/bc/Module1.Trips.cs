@@ -136,6 +136,7 @@ internal unsafe partial class Module1
 	/// <summary>A day named (by the trip or by the user): its route takes its name.</summary>
 	private static void NameDayRoute(DisplayGroup_t aGroup)
 	{
+		using IDisposable vRebuild = PauseUndo();
 		IntPtr vRoute = aGroup is ListTag_t ? DayRouteOf((ListTag_t)aGroup) : IntPtr.Zero;
 		if (vRoute != IntPtr.Zero && UserItemName((void*)vRoute) != aGroup.Name)
 		{
@@ -240,14 +241,21 @@ internal unsafe partial class Module1
 		List<IntPtr> vItinerary = KeptList<IntPtr>("Itinerary", aDayListId);
 		if (aIndex >= 0 && aIndex < vItinerary.Count)
 		{
+			IntPtr vStop = vItinerary[aIndex];
 			vItinerary.RemoveAt(aIndex);
+			// The day's list loses the waypoint too, unless the day stops there again.
+			ListTag_t vDay = GetFeatures().List(aDayListId);
+			if (vDay != null && !vItinerary.Contains(vStop))
+			{
+				EraseItem(vDay.DataStore, "Waypoints", vStop);
+			}
 			MakeDayRoute(aDayListId);
 		}
 	}
 
 	/// <summary>
 	/// The stop at aFromIndex of a day leaves it for the day aToDayListId at aToIndex (the library's
-	/// waypoint joins that day's list); both days' routes are made again.
+	/// waypoint leaves the day's list and joins that day's); both days' routes are made again.
 	/// </summary>
 	internal static void TransferWaypointToItinerary(int aFromDayListId, int aFromIndex, int aToDayListId, int aToIndex, gdb.Database_t* aDatabase)
 	{
@@ -281,6 +289,7 @@ internal unsafe partial class Module1
 	/// <summary>The day's route, if it has one, is erased and the day holds none.</summary>
 	private static void EraseDayRoute(int aDayListId)
 	{
+		using IDisposable vRebuild = PauseUndo();
 		IntPtr vOld = EngineStandIn_t.Answer<IntPtr>("DayRoute", aDayListId);
 		EngineStandIn_t.Keep("DayRoute", aDayListId, IntPtr.Zero);
 		if (vOld != IntPtr.Zero)
@@ -296,6 +305,8 @@ internal unsafe partial class Module1
 	/// </summary>
 	private static void MakeDayRoute(int aDayListId)
 	{
+		RecordItinerary(aDayListId);
+		using IDisposable vRebuild = PauseUndo();
 		EraseDayRoute(aDayListId);
 		List<IntPtr> vStops = GetItineraryWaypoints(aDayListId);
 		ListTag_t vDay = GetFeatures().List(aDayListId);

@@ -190,7 +190,8 @@ namespace Tests.bc {
 					Assert.Equal("Summary", vTab.Controls.Find("mSummaryGroupBox", true).Single().Text);
 					fixed (long* vPoint = vPoints) {
 						double vLength = bcapp::Module1.PositionDistance((bcapp::geo.Position_t*)vPoint, (bcapp::geo.Position_t*)(vPoint + 1)) + bcapp::Module1.PositionDistance((bcapp::geo.Position_t*)(vPoint + 1), (bcapp::geo.Position_t*)(vPoint + 2));
-						Assert.Equal(new[] { "3", bcapp::Module1.FormatDistance(vLength) }, new[] { "mViaPoints", "mLength" }.Select(aName => vTab.Controls.Find(aName, true).Single().Text));
+						// The course runs from the first point to the last (north-east), as a stop's leg shows it.
+						Assert.Equal(new[] { "3", bcapp::Module1.FormatDistance(vLength), "45\u00b0" }, new[] { "mViaPoints", "mLength", "mCourse" }.Select(aName => vTab.Controls.Find(aName, true).Single().Text));
 					}
 
 					// The name box renames the route when it is left; an empty name is refused.
@@ -206,6 +207,36 @@ namespace Tests.bc {
 					// The window and its pages outlive this test's main window: they stop following
 					// the active data, as the program does while a feature is joined.
 					ClosePropertiesWindow();
+				}
+			});
+		}
+
+		[Fact]
+		public void ARoutesRouteOptionsPageShowsTheProfileChoiceAboveTheWholeOfItsRouteOptions() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				string[] vBefore = Listed(vList);
+				IntPtr vRoute = (IntPtr)bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Options Loop", new[] { 0L, 1L << 20 });
+				try {
+					Form vDialog = OpenProperties(vList, Listed(vList).Except(vBefore).Single());
+					TabControl vTabs = vDialog.Controls.OfType<TabControl>().Single();
+					TabPage vPage = vTabs.TabPages.Cast<TabPage>().Single(aPage => aPage.Text == "Route Options");
+					vTabs.SelectedTab = vPage;
+					Application.DoEvents();
+					Control vPanel = vPage.Controls.Find("RouteOptionsProfilePanel_t", false).Single();
+					Control vChoice = vPanel.Controls.Find("theProfilesChooserGroupBox", false).Single();
+					Control vOptions = vPanel.Controls.Find("AutoRouteOptionsPanel_t", false).Single();
+					// The choice's rows within its box, the route options below it, each as tall as its
+					// content, and the page scrolls to the last of them.
+					Assert.True(vChoice.Controls.Find("theTableLayout", false).Single().Bottom <= vChoice.Height);
+					Assert.True(vChoice.Bottom <= vOptions.Top);
+					Assert.True(vOptions.Controls.Find("mTable", false).Single().Bottom <= vOptions.Height);
+					Assert.True(vOptions.Bottom <= vPanel.Height);
+					Assert.True(vPanel.Height <= vPage.DisplayRectangle.Height);
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", vRoute);
 				}
 			});
 		}
@@ -306,6 +337,7 @@ namespace Tests.bc {
 					Assert.Equal(3, vPoints.VirtualListSize);
 					ListViewItem vFirst = vPoints.Items[0];
 					Assert.Equal("1", vFirst.Text);
+					Assert.Equal(new[] { bcapp::Module1.FormatElevation(1), bcapp::Module1.FormatElevation(3) }, new[] { vFirst.SubItems[2].Text, vPoints.Items[2].SubItems[2].Text });
 					Assert.Equal("0:10:00", vFirst.SubItems[4].Text);
 					Assert.Equal("0\u00b0", vFirst.SubItems[6].Text);
 					Assert.Equal(vTime.ToLocalTime().ToString(), vFirst.SubItems[7].Text);
@@ -347,6 +379,92 @@ namespace Tests.bc {
 					ClosePropertiesWindow();
 					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vId);
 					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)bcapp::Module1.FindTrackId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Timed 1"));
+				}
+			});
+		}
+
+		/// <summary>The data list offers Animate for a timed track only; once the track has played, its points list's Show on Map is enabled again.</summary>
+		[Fact]
+		public void AnimateIsOfferedForATimedTrackOnlyAndOnceItHasPlayedShowOnMapIsEnabledAgain() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long[] vPoints = { 0L, 1L << 20 };
+				bcapp::gdb.TrackId_t* vTimed = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Animated", vPoints);
+				bcapp::gdb.TrackId_t* vPlain = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Unanimated", vPoints);
+				DateTime vTime = new DateTime(2024, 5, 1, 8, 0, 0, DateTimeKind.Utc);
+				bcapp::Module1.UserItemOf(vTimed).Times.AddRange(new[] { vTime, vTime.AddMinutes(20) });
+				try {
+					foreach (string vName in new[] { "Unanimated", "Animated" }) {
+						vList.SelectedIndices.Clear();
+						vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), vName));
+						Raise(vList.ContextMenuStrip, "OnOpening", new System.ComponentModel.CancelEventArgs());
+						Assert.Equal(vName == "Animated", vList.ContextMenuStrip.Items.ContainsKey("mAnimate"));
+					}
+					TrackPointsList_t vPointsList = (TrackPointsList_t)OpenProperties(vList, "Animated").Controls.Find("mTrackPoints", true).Single();
+					Cursor.Position = vPointsList.PointToScreen(new Point(5, vPointsList.GetItemRect(0).Top + 2));
+					Func<string, bool> vEnabled = aItem => {
+						Raise(vPointsList.ContextMenuStrip, "OnOpening", new System.ComponentModel.CancelEventArgs());
+						return vPointsList.ContextMenuStrip.Items[aItem].Enabled;
+					};
+					Assert.True(vEnabled("mAnimateMenuItem"));
+					vPointsList.ContextMenuStrip.Items["mAnimateMenuItem"].PerformClick();
+					Assert.False(vEnabled("mShowOnMapMenuItem"));
+					for (DateTime vEnd = DateTime.Now.AddSeconds(20); bcapp::Module1.GetAnimatorInstance().IsRunning() && DateTime.Now < vEnd; Application.DoEvents()) {
+					}
+					Assert.True(vEnabled("mShowOnMapMenuItem"));
+				}
+				finally {
+					bcapp::Module1.GetAnimatorInstance().Stop();
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vTimed);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vPlain);
+				}
+			});
+		}
+
+		/// <summary>
+		/// Two tracks' shared link (kept with them) shows in their links box, whose Open hands an existing
+		/// file on and marks a missing one red; What Is BirdsEye hands its address on.
+		/// </summary>
+		[Fact]
+		public void ALinksOpenOpensAnExistingFileAndMarksAMissingOneRedAndWhatIsBirdsEyeHandsItsAddressOn() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long[] vPoints = { 0L, 1L << 20 };
+				IntPtr[] vTracks = { (IntPtr)bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Linked One", vPoints), (IntPtr)bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Linked Two", vPoints) };
+				string vFile = System.IO.Path.GetTempFileName();
+				try {
+					foreach (string vLink in new[] { vFile, vFile + ".missing" }) {
+						TrackTag_t.Track("Linked One").Links = new List<string> { vLink };
+						TrackTag_t.Track("Linked Two").Links = new List<string> { vLink };
+						Assert.Equal(new[] { vLink }, bcapp::Module1.UserItemOf((void*)vTracks[1]).Links);
+						bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
+						vList.SelectedIndices.Clear();
+						vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Linked One"));
+						vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Linked Two"));
+						Raise(vList, "OnKeyDown", new KeyEventArgs(Keys.Return));
+						LinksControl_t vLinks = (LinksControl_t)Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == "2 selected").Controls.Find("mLinksControl", true).Single();
+						Control vText = vLinks.Controls.Find("mLinks", true).Single();
+						Assert.Equal(vLink, vText.Text);
+						typeof(LinksControl_t).GetMethod("HandleOpenLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(vLinks, new object[] { null, EventArgs.Empty });
+						Assert.Equal(vLink == vFile, vText.BackColor != Color.FromKnownColor(KnownColor.Tomato));
+						Assert.Equal(vLink == vFile, bcapp::EngineStandIn_t.Answer<bool>("OpenUrl", vLink));
+						ClosePropertiesWindow();
+					}
+					ToolStripMenuItem vBirdsEye = (ToolStripMenuItem)typeof(MainForm_t).GetField("mBirdsEyeMenu", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(aMainForm);
+					vBirdsEye.DropDownItems["theWhatIsBirdsEyeMenuItem"].PerformClick();
+					Assert.True(bcapp::EngineStandIn_t.Answer<bool>("OpenUrl", "https://www.mapvendor.example/birdseye"));
+				}
+				finally {
+					ClosePropertiesWindow();
+					// The properties pages outlive the window (Mono leaves their old bindings hooked): the tracks go without links.
+					foreach (string vName in new[] { "Linked One", "Linked Two" }) {
+						TrackTag_t.Track(vName).Links = new List<string>();
+					}
+					foreach (IntPtr vTrack in vTracks) {
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
+					}
+					System.IO.File.Delete(vFile);
 				}
 			});
 		}
@@ -516,6 +634,29 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>A route's activity is one of its fields: the profile its tag takes (its Route Options) is what the bulk route tool bar reads, and a bulk pick reaches each route's tag.</summary>
+		[Fact]
+		public void ARoutesActivityIsKeptWithItsFieldsWhereItsOptionsAndTheBulkToolBarReadIt() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				LibraryList(aMainForm);
+				bcapp::gdb.RouteId_t* vHill = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Hill", new long[] { 0L, 1L << 20 });
+				bcapp::gdb.RouteId_t* vDale = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Dale", new long[] { 0L, 1L << 21 });
+				try {
+					List<UserDataKey_t> vRoutes = new List<UserDataKey_t> { new UserDataKey_t(bcapp::Module1.UserItemName(vHill), UserDataKey_t.Type_t.eRoute), new UserDataKey_t(bcapp::Module1.UserItemName(vDale), UserDataKey_t.Type_t.eRoute) };
+					RouteTag_t.Route(vHill).ProfileId = 5;
+					// A tag made afresh (as after a restart) loads the profile from the route's fields.
+					RouteTag_t.HandleRouteErase(vHill);
+					Assert.Equal(new[] { 5, 0 }, new[] { RouteTag_t.Route(vHill).ProfileId, bcapp::Module1.GetRoutesActivityProfile(vRoutes) });
+					bcapp::Module1.SetRoutesActivityProfile(vRoutes, 7);
+					Assert.Equal(new[] { 7, 7, 7 }, new[] { RouteTag_t.Route(vHill).ProfileId, RouteTag_t.Route(vDale).ProfileId, bcapp::Module1.GetRoutesActivityProfile(vRoutes) });
+				}
+				finally {
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vHill);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vDale);
+				}
+			});
+		}
+
 		[Fact]
 		public void AWaypointsPageShowsItsFieldsAndKeepsTheEditedNameElevationAndNotes() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
@@ -595,6 +736,72 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>The symbol drop-down's images, group by group.</summary>
+		private static bcapp::NativeInterop.IndexedPictureBox_t[] SymbolImages(WaypointSymbolCombo_t aCombo) {
+			return aCombo.Control.Controls.OfType<bcapp::NativeInterop.ImageGroup_t>().SelectMany(aGroup => aGroup.Controls.OfType<bcapp::NativeInterop.IndexedPictureBox_t>()).ToArray();
+		}
+
+		/// <summary>
+		/// The Symbol drop-down offers every symbol's image in symbol order; a click picks one, which the
+		/// waypoint keeps, the closed box and the data list show, and the drop-down shows picked on reopening.
+		/// </summary>
+		[Fact]
+		public void AWaypointsSymbolIsPickedInTheDropDownKeptAndShownAgainOnReopening() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vPosition = 0L;
+				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Marked", (bcapp::geo.Position_t*)&vPosition);
+				try {
+					WaypointSymbolCombo_t vSymbol = (WaypointSymbolCombo_t)OpenProperties(vList, "Marked").Controls.Find("mSymbol", true).Single();
+					bcapp::NativeInterop.IndexedPictureBox_t[] vImages = SymbolImages(vSymbol);
+					Assert.Equal(Enumerable.Range(1, vImages.Length), vImages.Select(aImage => aImage.Index));
+					Assert.Equal(-1, vSymbol.ImageIndex);
+					Raise(vImages[6], "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+					Assert.Equal((bcapp::gdb.Symbol_t)7, bcapp::Module1.UserItemOf(vId).Symbol);
+					Assert.False(vSymbol.Control.Visible);
+					ListViewItem vRow = vList.Items[Array.IndexOf(Listed(vList), "Marked")];
+					Assert.Same(bcapp::Module1.GetSymbolImage((bcapp::gdb.Symbol_t)7), ((ImageSubItem_t)vRow.SubItems[0].Tag).Image);
+					ClosePropertiesWindow();
+					Assert.Equal(7, ((WaypointSymbolCombo_t)OpenProperties(vList, "Marked").Controls.Find("mSymbol", true).Single()).ImageIndex);
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vId);
+				}
+			});
+		}
+
+		/// <summary>A waypoint's street, city and phone stay with it after a rename and reopening, and in the library's file.</summary>
+		[Fact]
+		public void AWaypointsAddressAndPhoneStayAfterARenameAndInTheLibrarysFile() {
+			Assert.True(bcapp::Module1.CheckGfiDatabase(null));
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vPosition = 0L;
+				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Shop", (bcapp::geo.Position_t*)&vPosition);
+				string[] vFields = { "mStreet", "mCity", "mPhone" }, vValues = { "1 Elm Street", "Portland", "555 0100" };
+				try {
+					Form vDialog = OpenProperties(vList, "Shop");
+					for (int vIndex = 0; vIndex < vFields.Length; vIndex++) {
+						vDialog.Controls.Find(vFields[vIndex], true).Single().Text = vValues[vIndex];
+					}
+					TextBox vName = (TextBox)vDialog.Controls.Find("mNameText", true).Single();
+					vName.Text = "Corner Shop";
+					Raise(vName, "OnValidating", new System.ComponentModel.CancelEventArgs());
+					ClosePropertiesWindow();
+					vDialog = OpenProperties(vList, "Corner Shop");
+					Assert.Equal(vValues, vFields.Select(aField => vDialog.Controls.Find(aField, true).Single().Text));
+					bcapp::gdb.Database_t* vRead = bcapp::Module1.ReadGpxDatabase(System.IO.Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx"));
+					bcapp::UserItem_t vKept = bcapp::Module1.UserTable("Waypoints", vRead).Keys.Select(aId => bcapp::Module1.UserItemOf((void*)aId)).Single(aItem => bcapp::Module1.UserItemName((void*)aItem.Id) == "Corner Shop");
+					Assert.Equal(vValues, new[] { vKept.Street, vKept.City, vKept.Phone });
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vId);
+				}
+			});
+		}
+
 		/// <summary>Several waypoints open together on the bulk page, and an edited elevation reaches each.</summary>
 		[Fact]
 		public void SeveralSelectedWaypointsOpenTogetherAndAnEditedElevationReachesEach() {
@@ -615,6 +822,9 @@ namespace Tests.bc {
 					Raise(vBox("mElevation"), "OnValidating", new System.ComponentModel.CancelEventArgs());
 					Assert.Equal(300.0, bcapp::Module1.UserItemOf(vEast).Altitude, 0);
 					Assert.Equal(300.0, bcapp::Module1.UserItemOf(vWest).Altitude, 0);
+					// A symbol picked in the drop-down reaches each.
+					Raise(SymbolImages((WaypointSymbolCombo_t)vTab.Controls.Find("mSymbol", true).Single())[4], "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+					Assert.Equal(new[] { (bcapp::gdb.Symbol_t)5, (bcapp::gdb.Symbol_t)5 }, new[] { bcapp::Module1.UserItemOf(vEast).Symbol, bcapp::Module1.UserItemOf(vWest).Symbol });
 				}
 				finally {
 					ClosePropertiesWindow();
