@@ -189,6 +189,16 @@ internal unsafe partial class Module1
 		return vImage == null ? 0 : vImage.Height;
 	}
 
+	/// <summary>Draws the image kept for the DIB section (none kept: nothing) at aBounds' top left, at its size.</summary>
+	internal static void DrawDibSection(Graphics aGraphics, gdi.DibSection_t* aDib, Rectangle aBounds)
+	{
+		Image vImage = EngineStandIn_t.Answer<Image>("DibSectionImage", (IntPtr)aDib);
+		if (vImage != null)
+		{
+			aGraphics.DrawImage(vImage, aBounds.X, aBounds.Y, vImage.Width, vImage.Height);
+		}
+	}
+
 	/// <summary>The insert tools' marker: a DIB section of its own (freed with delete); the engine draws no image into it here.</summary>
 	internal static gdi.DibSection_t* CreateInsertMarker()
 	{
@@ -371,21 +381,18 @@ internal unsafe partial class Module1
 
 	// ---- Activity profiles (kept with the others in ActivityProfiles()).
 
-	/// <summary>Stores the profile (a new one for id 0, numbered after the highest id) with its name, vehicle, image and hidden state.</summary>
+	/// <summary>Stores the profile (a new one for id 0, numbered after the highest id kept) with its name, vehicle, image and hidden state, also in its file.</summary>
 	internal static void SaveActivityProfile(int aProfileId, string aName, int aVehicleProfileId, string aImagePath, bool aHidden)
 	{
 		Dictionary<int, string> vProfiles = ActivityProfiles();
 		bool vAdded = aProfileId == 0;
 		if (vAdded)
 		{
-			foreach (int vId in vProfiles.Keys)
-			{
-				aProfileId = Math.Max(aProfileId, vId);
-			}
-			aProfileId++;
+			aProfileId = NewActivityProfileId();
 		}
 		vProfiles[aProfileId] = aName;
 		EngineStandIn_t.Keep("ActivityProfileDetails", aProfileId, new object[] { aVehicleProfileId, aImagePath, aHidden });
+		WriteActivityProfile(aProfileId, aName, aVehicleProfileId, aImagePath, aHidden);
 		if (vAdded)
 		{
 			ActivityProfileListener.NotifyActivityProfileAdded(aProfileId);
@@ -396,13 +403,14 @@ internal unsafe partial class Module1
 		}
 	}
 
-	/// <summary>The profile the routes share (as SetRoutesActivityProfile kept it); 0 when they differ or have none.</summary>
+	/// <summary>The profile the routes share (as their tags hold it); 0 when they differ or have none.</summary>
 	internal static int GetRoutesActivityProfile(IList<UserDataKey_t> aRoutes)
 	{
 		int vShared = 0;
 		for (int vIndex = 0; aRoutes != null && vIndex < aRoutes.Count; vIndex++)
 		{
-			int vProfile = EngineStandIn_t.Answer<int>("RouteActivityProfile", aRoutes[vIndex]);
+			RouteTag_t vTag = RouteTag_t.Route(aRoutes[vIndex].Name);
+			int vProfile = vTag == null ? 0 : vTag.ProfileId;
 			if (vIndex > 0 && vProfile != vShared)
 			{
 				return 0;
@@ -1085,10 +1093,62 @@ internal unsafe partial class Module1
 		return vImage;
 	}
 
-	/// <summary>The symbol's image as kept for it; none kept, none.</summary>
+	/// <summary>The symbol's image as kept for it, else a blank 16x16 placeholder (a frame, kept for it); no symbol (invalid), none.</summary>
 	internal static Image GetSymbolImage(gdb.Symbol_t aSymbol)
 	{
-		return EngineStandIn_t.Answer<Image>("SymbolImage", aSymbol);
+		Image vImage = EngineStandIn_t.Answer<Image>("SymbolImage", aSymbol);
+		if (vImage == null && aSymbol != gdb.Symbol_t.invalid)
+		{
+			vImage = new Bitmap(16, 16);
+			using (Graphics vGraphics = Graphics.FromImage(vImage))
+			{
+				vGraphics.DrawRectangle(Pens.Gray, 0, 0, 15, 15);
+			}
+			EngineStandIn_t.Keep("SymbolImage", aSymbol, vImage);
+		}
+		return vImage;
+	}
+
+	/// <summary>
+	/// The engine's waypoint symbols (no map product's symbol set is installed here) by group, each
+	/// with its name: symbol 1 is the first named, and so on in this order (0 is Symbol_t.invalid, no
+	/// symbol; 1 and 2 are the geocache symbols FINDTYPE and NOTFINDTYPE).
+	/// </summary>
+	private static readonly KeyValuePair<string, string[]>[] cWaypointSymbols =
+	{
+		new KeyValuePair<string, string[]>("Geocaches", new[] { "Geocache Found", "Geocache" }),
+		new KeyValuePair<string, string[]>("Markers", new[] { "Flag", "Pin", "Circle", "Square", "Triangle", "Diamond", "Star" }),
+		new KeyValuePair<string, string[]>("Places", new[] { "Residence", "Building", "Parking Area", "Gas Station", "Restaurant", "Lodging", "Shopping Center", "Hospital" }),
+		new KeyValuePair<string, string[]>("Outdoors", new[] { "Trail Head", "Summit", "Campground", "Picnic Area", "Drinking Water", "Scenic Area", "Fishing Area", "Boat Ramp" }),
+	};
+
+	/// <summary>The waypoint symbols of the image set by group: each group's name and its symbols with their names, in symbol order.</summary>
+	internal static List<KeyValuePair<string, List<KeyValuePair<gdb.Symbol_t, string>>>> WaypointSymbolGroups(gdb.WaypointImages_t* aImages)
+	{
+		List<KeyValuePair<string, List<KeyValuePair<gdb.Symbol_t, string>>>> vGroups = new List<KeyValuePair<string, List<KeyValuePair<gdb.Symbol_t, string>>>>();
+		int vSymbol = 1;
+		foreach (KeyValuePair<string, string[]> vGroup in cWaypointSymbols)
+		{
+			vGroups.Add(new KeyValuePair<string, List<KeyValuePair<gdb.Symbol_t, string>>>(vGroup.Key, vGroup.Value.Select(aName => new KeyValuePair<gdb.Symbol_t, string>(aImages->Symbol(vSymbol++), aName)).ToList()));
+		}
+		return vGroups;
+	}
+
+	/// <summary>The symbol's image as an image list item (one a symbol, kept) whose DIB section shows GetSymbolImage's image.</summary>
+	internal static gdi.DynamicImageListItem_t* GetSymbolImageItem(gdb.Symbol_t aSymbol)
+	{
+		IntPtr vItem = EngineStandIn_t.Answer<IntPtr>("SymbolImageItem", aSymbol);
+		if (vItem == IntPtr.Zero)
+		{
+			vItem = (IntPtr)@new(4u);
+			*(int*)vItem = 0;
+			IntPtr vDib = (IntPtr)@new(4u);
+			*(int*)vDib = 0;
+			EngineStandIn_t.Keep("SymbolImageItem", aSymbol, vItem);
+			EngineStandIn_t.Keep("DibSection", vItem, vDib);
+		}
+		EngineStandIn_t.Keep("DibSectionImage", EngineStandIn_t.Answer<IntPtr>("DibSection", vItem), GetSymbolImage(aSymbol));
+		return (gdi.DynamicImageListItem_t*)vItem;
 	}
 
 	/// <summary>The main view zooms to the positions.</summary>
@@ -1179,12 +1239,6 @@ internal unsafe partial class Module1
 	// The list record's kind as kept for it.
 	internal static bool IsSmartList(NativeInterop.ListHandle aList) { return EngineStandIn_t.Answer<bool>("SmartList", (IntPtr)(gfi.List_t*)aList); }
 	internal static bool IsUnlistedList(NativeInterop.ListHandle aList) { return EngineStandIn_t.Answer<bool>("UnlistedList", (IntPtr)(gfi.List_t*)aList); }
-
-	/// <summary>Keeps the vias to paste into the route at the index (the clipboard's route points are the engine's).</summary>
-	internal static void PasteSomeVias(int aIndex, RouteTag_t aRoute)
-	{
-		EngineStandIn_t.Keep("PastedVias", aRoute, aIndex);
-	}
 
 	/// <summary>Writes the trip's itinerary page: the trip's name, its hubs, their days and each day's stops.</summary>
 	internal static void WriteTripItinerary(int aTripFolderId, string aPath)
@@ -1389,80 +1443,99 @@ internal unsafe partial class Module1
 		return vTypes != null && vTypes.Contains(aItem);
 	}
 
-	// ---- A route's stops as the stops list edits them: each stop is what it was made from (a
-	// waypoint id, a find result or a user data key), kept in order for the route.
+	// ---- A route's stops as the stops list edits them: the route's own points in the store (with
+	// their names, elevations and shaping marks), its holders hearing of each change.
 
-	private static List<object> RouteStopList(RouteTag_t aRoute)
+	/// <summary>The points of aPoints go in after the stop at aInsertAfter (-1: first; past the end: last).</summary>
+	private static void InsertRouteStops(RouteTag_t aRoute, int aInsertAfter, UserItem_t aPoints)
 	{
-		List<object> vStops = EngineStandIn_t.Answer<List<object>>("RouteStopList", aRoute);
-		if (vStops == null)
+		UserItem_t vRoute = ResolveUserItem("Routes", aRoute.Id);
+		if (vRoute != null && aPoints.Points.Count > 0)
 		{
-			vStops = new List<object>();
-			EngineStandIn_t.Keep("RouteStopList", aRoute, vStops);
+			vRoute.InsertPoints(Math.Max(0, Math.Min(aInsertAfter + 1, vRoute.Points.Count)), aPoints);
+			LineChanged(vRoute);
 		}
-		return vStops;
 	}
 
-	private static int InsertPosition(List<object> aStops, int aInsertAfter)
+	/// <summary>The waypoints of the keys, in order: in the selected group's store, else the library.</summary>
+	private static List<UserItem_t> KeyedWaypoints(IEnumerable<string> aNames)
 	{
-		return Math.Max(0, Math.Min(aInsertAfter + 1, aStops.Count));
+		List<UserItem_t> vWaypoints = new List<UserItem_t>();
+		foreach (string vName in aNames)
+		{
+			IntPtr vId = FindItemId(GetSelection().DisplayDatabase(), "Waypoints", vName);
+			vId = vId != IntPtr.Zero ? vId : FindItemId(StoreDatabase(GetDataStore()), "Waypoints", vName);
+			if (vId != IntPtr.Zero)
+			{
+				vWaypoints.Add(UserItemOf((void*)vId));
+			}
+		}
+		return vWaypoints;
 	}
 
 	internal static void InsertRouteStop(RouteTag_t aRoute, int aInsertAfter, gdb.WaypointId_t* aWaypoint)
 	{
-		List<object> vStops = RouteStopList(aRoute);
-		vStops.Insert(InsertPosition(vStops, aInsertAfter), (IntPtr)aWaypoint);
+		InsertRouteStops(aRoute, aInsertAfter, UserItem_t.Through(KeyedWaypoints(new[] { UserItemName(aWaypoint) })));
 	}
 
+	/// <summary>A found waypoint with its name and elevation; another place as a point at its position, named as the result.</summary>
 	internal static void InsertRouteStopFromResult(RouteTag_t aRoute, int aInsertAfter, FindResult_t aResult)
 	{
-		List<object> vStops = RouteStopList(aRoute);
-		vStops.Insert(InsertPosition(vStops, aInsertAfter), aResult);
+		UserDataKey_t vKey = EngineStandIn_t.Answer<UserDataKey_t>("ResultKey", (IntPtr)aResult.NativeResult);
+		IntPtr vFound = EngineStandIn_t.Answer<IntPtr>("ResultWaypoint", (IntPtr)aResult.NativeResult);
+		List<UserItem_t> vWaypoints = vFound != IntPtr.Zero && UserItemOf((void*)vFound) != null ? new List<UserItem_t> { UserItemOf((void*)vFound) } : KeyedWaypoints(vKey != null && vKey.Type == UserDataKey_t.Type_t.eWaypoint ? new[] { vKey.Name } : new string[0]);
+		UserItem_t vPoints = UserItem_t.Through(vWaypoints);
+		if (vWaypoints.Count == 0)
+		{
+			geo.Position_t vPosition;
+			GetResultPosition(aResult.NativeResult, &vPosition);
+			vPoints.Points.Add(*(long*)&vPosition);
+			vPoints.PointNames.Add(aResult.Name);
+		}
+		InsertRouteStops(aRoute, aInsertAfter, vPoints);
 	}
 
+	/// <summary>The waypoints among the data dropped, in order.</summary>
 	internal static void InsertRouteStopsFromData(RouteTag_t aRoute, int aInsertAfter, IList<UserDataKey_t> aData)
 	{
-		List<object> vStops = RouteStopList(aRoute);
-		int vAt = InsertPosition(vStops, aInsertAfter);
-		foreach (UserDataKey_t vKey in aData)
+		InsertRouteStops(aRoute, aInsertAfter, UserItem_t.Through(KeyedWaypoints(aData.Where(aKey => aKey.Type == UserDataKey_t.Type_t.eWaypoint).Select(aKey => aKey.Name))));
+	}
+
+	/// <summary>The clipboard's waypoints go in as stops from the index on, in order.</summary>
+	internal static void PasteSomeVias(int aIndex, RouteTag_t aRoute)
+	{
+		gdb.Database_t* vCopy = (gdb.Database_t*)EngineStandIn_t.Answer<IntPtr>("ClipboardData", null);
+		if (vCopy != null)
 		{
-			vStops.Insert(vAt++, vKey);
+			InsertRouteStops(aRoute, aIndex - 1, UserItem_t.Through(UserTable("Waypoints", vCopy).Keys.Select(aId => UserItemOf((void*)aId))));
 		}
 	}
 
 	internal static void DeleteRouteStops(RouteTag_t aRoute, int[] aIndices)
 	{
-		List<object> vStops = RouteStopList(aRoute);
-		List<int> vIndices = new List<int>(aIndices);
-		vIndices.Sort();
-		for (int vIndex = vIndices.Count - 1; vIndex >= 0; vIndex--)
+		UserItem_t vRoute = ResolveUserItem("Routes", aRoute.Id);
+		if (vRoute != null)
 		{
-			if (vIndices[vIndex] >= 0 && vIndices[vIndex] < vStops.Count)
-			{
-				vStops.RemoveAt(vIndices[vIndex]);
-			}
+			vRoute.TakePoints(vRoute.At(Enumerable.Range(0, vRoute.Points.Count).Where(aIndex => !aIndices.Contains(aIndex))));
+			LineChanged(vRoute);
 		}
 	}
 
 	/// <summary>Moves the stops at the indices (in their order) to follow the stop at aInsertAfter (-1: to the front).</summary>
 	internal static void MoveRouteStops(RouteTag_t aRoute, int[] aIndices, int aInsertAfter)
 	{
-		List<object> vStops = RouteStopList(aRoute);
-		List<object> vMoved = new List<object>();
-		object vAnchor = aInsertAfter >= 0 && aInsertAfter < vStops.Count ? vStops[aInsertAfter] : null;
-		foreach (int vIndex in aIndices)
+		UserItem_t vRoute = ResolveUserItem("Routes", aRoute.Id);
+		if (vRoute == null)
 		{
-			if (vIndex >= 0 && vIndex < vStops.Count)
-			{
-				vMoved.Add(vStops[vIndex]);
-			}
+			return;
 		}
-		foreach (object vStop in vMoved)
-		{
-			vStops.Remove(vStop);
-		}
-		int vAt = vAnchor == null ? (aInsertAfter < 0 ? 0 : vStops.Count) : (vMoved.Contains(vAnchor) ? Math.Min(aInsertAfter, vStops.Count) : vStops.IndexOf(vAnchor) + 1);
+		List<int> vStops = Enumerable.Range(0, vRoute.Points.Count).ToList();
+		List<int> vMoved = aIndices.Where(aIndex => aIndex >= 0 && aIndex < vStops.Count).Distinct().ToList();
+		vStops.RemoveAll(vMoved.Contains);
+		int vAt = aInsertAfter < 0 ? 0 : aInsertAfter >= vRoute.Points.Count ? vStops.Count : vMoved.Contains(aInsertAfter) ? Math.Min(aInsertAfter, vStops.Count) : vStops.IndexOf(aInsertAfter) + 1;
 		vStops.InsertRange(vAt, vMoved);
+		vRoute.TakePoints(vRoute.At(vStops));
+		LineChanged(vRoute);
 	}
 
 	/// <summary>The route's points at the indices (its stops, one a point) become shaping points, or stops again; the route's holders hear of the update.</summary>
@@ -1489,9 +1562,15 @@ internal unsafe partial class Module1
 		}
 	}
 
+	/// <summary>As the map's Divide: the route ends at the stop, a new route of its name goes on from it.</summary>
 	internal static void DivideRouteAtStop(RouteTag_t aRoute, int aIndex)
 	{
-		EngineStandIn_t.Keep("RouteDividedAt", aRoute, aIndex);
+		UserItem_t vRoute = ResolveUserItem("Routes", aRoute.Id);
+		if (vRoute != null && aIndex > 0 && aIndex < vRoute.Points.Count - 1)
+		{
+			long vAt = vRoute.Points[aIndex];
+			Divide(vRoute, (geo.Position_t*)&vAt);
+		}
 	}
 
 	/// <summary>The arrival time editor is the engine's: no time is edited here (false).</summary>
@@ -1547,10 +1626,23 @@ internal unsafe partial class Module1
 	}
 
 
-	/// <summary>The waypoint kept for the position (latitude and longitude as one value); none, null.</summary>
+	/// <summary>
+	/// The waypoint at the position: the library's one that the nearest search finds there (without
+	/// a search, one exactly there), else a new one made there as the map menu's Create Waypoint
+	/// makes one (in the selected group's store, and selected).
+	/// </summary>
 	internal static Database.WaypointId_t* WaypointAtPosition(geo.Position_t* aPosition, MapDisplay.NearestSearchIntf_t* aSearch)
 	{
-		return (Database.WaypointId_t*)EngineStandIn_t.Answer<IntPtr>("WaypointAt", *(long*)aPosition);
+		List<UserItem_t> vWaypoints = LibraryWaypoints();
+		List<long> vPositions = vWaypoints.ConvertAll(aWaypoint => aWaypoint.Position);
+		int vIndex = aSearch == null ? vPositions.IndexOf(*(long*)aPosition) : NearestPoint(vPositions, aPosition, aSearch);
+		if (vIndex >= 0)
+		{
+			return (Database.WaypointId_t*)vWaypoints[vIndex].Id;
+		}
+		gdb.WaypointId_t* vMade = InsertWaypoint(GetSelection().DataStore(), null, aPosition);
+		GetSelection().Set(vMade);
+		return (Database.WaypointId_t*)vMade;
 	}
 
 	/// <summary>No map error report service here: the report is kept, nothing is sent.</summary>
@@ -1940,13 +2032,10 @@ internal unsafe partial class Module1
 		return CreateInsertMarker();
 	}
 
-	/// <summary>The position grids offered (name to grid id), as kept ("GridTypes").</summary>
+	/// <summary>The position grids offered (name to grid id): the one format positions are shown in (FormatPositionWithGeoSettings), under the grid id the options keep.</summary>
 	internal static void GetGridTypes(Dictionary<string, int> aGrids)
 	{
-		foreach (KeyValuePair<string, int> vGrid in EngineStandIn_t.Answer<IEnumerable<KeyValuePair<string, int>>>("GridTypes", null) ?? new KeyValuePair<string, int>[0])
-		{
-			aGrids[vGrid.Key] = vGrid.Value;
-		}
+		aGrids["hddd\u00b0mm.mmm'"] = GetUserSettings().ApplicationOptions.LocalGridId;
 	}
 
 	/// <summary>The centre of the main view's display (latitude and longitude 0 before it has one).</summary>
@@ -1962,13 +2051,10 @@ internal unsafe partial class Module1
 		return EngineStandIn_t.Answer<IList<string>>("MediaPointImageFiles", (IntPtr)aMediaPoints) ?? new List<string>();
 	}
 
-	/// <summary>The datums offered (name to datum id), as kept ("DatumTypes").</summary>
+	/// <summary>The datums offered (name to datum id): the one positions are in, WGS 84, under the datum id the geo settings keep.</summary>
 	internal static void GetDatumTypes(Dictionary<string, int> aDatums)
 	{
-		foreach (KeyValuePair<string, int> vDatum in EngineStandIn_t.Answer<IEnumerable<KeyValuePair<string, int>>>("DatumTypes", null) ?? new KeyValuePair<string, int>[0])
-		{
-			aDatums[vDatum.Key] = vDatum.Value;
-		}
+		aDatums["WGS 84"] = geo.Global.Settings()->Position.Datum.Type;
 	}
 
 	// The grid and datum property sheets are the geodesy library's: the request is kept, nothing is shown.

@@ -7,9 +7,12 @@
 //   Module1.WriteGpxDatabase(aPath, aData);                // writes aData's items as GPX 1.1
 //   GpxFile vGpx = Module1.ReadGpxFile(aPath); Module1.WriteGpxFile(aPath, vGpx); // the file itself
 // Names, positions (semicircles to degrees), route and track points (with their elevations, names
-// and times) and a waypoint's elevation, notes (the GPX description) and links go across; a track's
-// segments are one line of points whose later segments' first points are kept
-// (UserItem_t.SegmentStarts) and begin a segment again on writing.
+// and times), links (a waypoint's, route's or track's) and a waypoint's elevation, notes (the GPX
+// description) and symbol (its name as GPX's sym) go across; a track's segments are one line of
+// points whose later segments' first points are kept (UserItem_t.SegmentStarts) and begin a
+// segment again on writing. The item's fields that
+// GPX has no element for (a waypoint's depth, address and phone, ...) go in the item's extensions
+// (sItemExtensions).
 // The library's items are kept on disk the same way: Library.gpx in the program's data folder (the
 // folder that Backup and Restore copy) is read at the start-up database check and written again
 // whenever the library's items change.
@@ -19,6 +22,7 @@ using System.Collections.Immutable;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using System.Xml.Linq;
 using bc;
 using NetTopologySuite.IO;
 
@@ -46,6 +50,66 @@ internal unsafe partial class Module1
 		vPoint = aItem.Times.Count == aItem.Points.Count && aItem.Times[aIndex].Ticks != 0 ? vPoint.WithTimestampUtc(aItem.Times[aIndex]) : vPoint;
 		vPoint = aItem.Elevations.Count == aItem.Points.Count ? vPoint.WithElevationInMeters(aItem.Elevations[aIndex]) : vPoint;
 		return aItem.PointNames.Count == aItem.Points.Count ? vPoint.WithName(aItem.PointNames[aIndex]) : vPoint;
+	}
+
+	// ---- The item's fields that GPX has no element for, in its <extensions>: one element a field (in
+	// cItemExtensions' namespace, named as below), written where the item keeps a value, read back by
+	// its name (in any namespace). Another field is one more line here.
+	private static readonly XNamespace cItemExtensions = "urn:bc:user-data";
+	private static readonly (string Name, Func<UserItem_t, string> Get, Action<UserItem_t, string> Set)[] sItemExtensions =
+	{
+		("Depth", aItem => ExtensionNumber(aItem.Depth), (aItem, aText) => aItem.Depth = ExtensionNumber(aText)),
+		("Proximity", aItem => ExtensionNumber(aItem.Proximity), (aItem, aText) => aItem.Proximity = ExtensionNumber(aText)),
+		("Temperature", aItem => ExtensionNumber(aItem.Temperature), (aItem, aText) => aItem.Temperature = ExtensionNumber(aText)),
+		("Color", aItem => aItem.Color == 0 ? null : ExtensionNumber((int)aItem.Color), (aItem, aText) => aItem.Color = (gdb.Color_t)ExtensionNumber(aText)),
+		("DisplayMode", aItem => aItem.DisplayMode == null ? null : ExtensionNumber((int)aItem.DisplayMode.Enum), (aItem, aText) => aItem.DisplayMode = DisplayModeTag_t.DisplayMode((gdb.DisplayMode_t)ExtensionNumber(aText))),
+		("ActivityProfile", aItem => aItem.ProfileId == 0 ? null : ExtensionNumber(aItem.ProfileId), (aItem, aText) => aItem.ProfileId = (int)ExtensionNumber(aText)),
+		("Street", aItem => ExtensionText(aItem.Street), (aItem, aText) => aItem.Street = aText),
+		("City", aItem => ExtensionText(aItem.City), (aItem, aText) => aItem.City = aText),
+		("State", aItem => ExtensionText(aItem.State), (aItem, aText) => aItem.State = aText),
+		("Zip", aItem => ExtensionText(aItem.Zip), (aItem, aText) => aItem.Zip = aText),
+		("Country", aItem => ExtensionText(aItem.Country), (aItem, aText) => aItem.Country = aText),
+		("Phone", aItem => ExtensionText(aItem.Phone), (aItem, aText) => aItem.Phone = aText),
+	};
+
+	private static string ExtensionNumber(double aValue)
+	{
+		return double.IsNaN(aValue) ? null : aValue.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	private static string ExtensionText(string aText)
+	{
+		return aText.Length == 0 ? null : aText;
+	}
+
+	private static double ExtensionNumber(string aText)
+	{
+		return double.Parse(aText, System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>The waypoint symbols with their names, as GPX's sym names them.</summary>
+	private static IEnumerable<KeyValuePair<gdb.Symbol_t, string>> NamedSymbols()
+	{
+		return WaypointSymbolGroups((gdb.WaypointImages_t*)gdb.WaypointImages_t.Instance).SelectMany(aGroup => aGroup.Value);
+	}
+
+	/// <summary>The item's extensions to write; none kept, null (no element).</summary>
+	private static XElement[] ItemExtensions(UserItem_t aItem)
+	{
+		XElement[] vElements = sItemExtensions.Where(aField => aField.Get(aItem) != null).Select(aField => new XElement(cItemExtensions + aField.Name, aField.Get(aItem))).ToArray();
+		return vElements.Length == 0 ? null : vElements;
+	}
+
+	/// <summary>The item takes the fields its extensions hold (as the GPX reader hands them: XElements).</summary>
+	private static void ReadItemExtensions(UserItem_t aItem, object aExtensions)
+	{
+		foreach (XElement vElement in aExtensions as IEnumerable<XElement> ?? Enumerable.Empty<XElement>())
+		{
+			foreach (var vField in sItemExtensions.Where(aField => vElement.Name.LocalName == aField.Name))
+			{
+				vField.Set(aItem, vElement.Value);
+			}
+		}
 	}
 
 	private static UserItem_t AddGpxItem(gdb.Database_t* aData, string aTable, string aName, IEnumerable<GpxWaypoint> aPoints, GpxWaypoint aPosition, string aNotes)
@@ -76,15 +140,22 @@ internal unsafe partial class Module1
 		gdb.Database_t* vData = ConstructDatabase((gdb.Database_t*)@new(SizeOfDatabase()));
 		foreach (GpxWaypoint vWaypoint in vGpx.Waypoints)
 		{
-			AddGpxItem(vData, "Waypoints", vWaypoint.Name ?? "Waypoint", new GpxWaypoint[0], vWaypoint, vWaypoint.Description).Links.AddRange(vWaypoint.Links.Select(aLink => aLink.HrefString));
+			UserItem_t vItem = AddGpxItem(vData, "Waypoints", vWaypoint.Name ?? "Waypoint", new GpxWaypoint[0], vWaypoint, vWaypoint.Description);
+			vItem.Links.AddRange(vWaypoint.Links.Select(aLink => aLink.HrefString));
+			vItem.Symbol = NamedSymbols().FirstOrDefault(aSymbol => string.Equals(aSymbol.Value, vWaypoint.SymbolText, StringComparison.OrdinalIgnoreCase)).Key;
+			ReadItemExtensions(vItem, vWaypoint.Extensions);
 		}
 		foreach (GpxRoute vRoute in vGpx.Routes)
 		{
-			AddGpxItem(vData, "Routes", vRoute.Name ?? "Route", vRoute.Waypoints, null, vRoute.Description);
+			UserItem_t vItem = AddGpxItem(vData, "Routes", vRoute.Name ?? "Route", vRoute.Waypoints, null, vRoute.Description);
+			ReadItemExtensions(vItem, vRoute.Extensions);
+			vItem.Links.AddRange(vRoute.Links.Select(aLink => aLink.HrefString));
 		}
 		foreach (GpxTrack vTrack in vGpx.Tracks)
 		{
 			UserItem_t vItem = AddGpxItem(vData, "Tracks", vTrack.Name ?? "Track", vTrack.Segments.SelectMany(aSegment => aSegment.Waypoints), null, vTrack.Description);
+			ReadItemExtensions(vItem, vTrack.Extensions);
+			vItem.Links.AddRange(vTrack.Links.Select(aLink => aLink.HrefString));
 			vItem.SegmentStarts.UnionWith(vTrack.Segments.Skip(1).Where(aSegment => aSegment.Waypoints.Count > 0).Select(aSegment => ToPosition(aSegment.Waypoints[0])));
 		}
 		return vData;
@@ -97,7 +168,8 @@ internal unsafe partial class Module1
 		foreach (IntPtr vId in UserTable("Waypoints", aData).Keys)
 		{
 			UserItem_t vItem = UserItemOf((void*)vId);
-			vGpx.Waypoints.Add(ToGpxPoint(vItem.Position).WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithElevationInMeters(double.IsNaN(vItem.Altitude) ? (double?)null : vItem.Altitude).WithLinks(vItem.Links.Select(aLink => new GpxWebLink(aLink, null, null)).ToImmutableArray()));
+			vGpx.Waypoints.Add(ToGpxPoint(vItem.Position).WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithElevationInMeters(double.IsNaN(vItem.Altitude) ? (double?)null : vItem.Altitude).WithLinks(GpxLinks(vItem))
+				.WithSymbolText(NamedSymbols().FirstOrDefault(aSymbol => aSymbol.Key == vItem.Symbol).Value).WithExtensions(ItemExtensions(vItem)));
 		}
 		foreach (IntPtr vId in UserTable("Routes", aData).Keys)
 		{
@@ -106,7 +178,7 @@ internal unsafe partial class Module1
 			List<int> vStops = vAll.FindAll(aIndex => !vItem.ShapingPoints.Contains(vItem.Points[aIndex]));
 			foreach (List<int> vSent in !aStripShapingPoints || vStops.Count == vAll.Count ? new[] { vAll } : aSendOriginalRoute ? new[] { vStops, vAll } : new[] { vStops })
 			{
-				vGpx.Routes.Add(new GpxRoute().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithWaypoints(vSent.Select(aIndex => ToGpxPoint(vItem, aIndex))));
+				vGpx.Routes.Add(new GpxRoute().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithLinks(GpxLinks(vItem)).WithWaypoints(vSent.Select(aIndex => ToGpxPoint(vItem, aIndex))).WithExtensions(ItemExtensions(vItem)));
 			}
 		}
 		foreach (IntPtr vId in UserTable("Tracks", aData).Keys)
@@ -126,9 +198,14 @@ internal unsafe partial class Module1
 				}
 				vSegments[vSegments.Count - 1].Add(ToGpxPoint(vItem, vIndex));
 			}
-			vGpx.Tracks.Add(new GpxTrack().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithSegments(vSegments.Select(aPoints => new GpxTrackSegment(new ImmutableGpxWaypointTable(aPoints), null)).ToImmutableArray()));
+			vGpx.Tracks.Add(new GpxTrack().WithName(UserItemName((void*)vId)).WithDescription(vItem.Notes.Length > 0 ? vItem.Notes : null).WithLinks(GpxLinks(vItem)).WithSegments(vSegments.Select(aPoints => new GpxTrackSegment(new ImmutableGpxWaypointTable(aPoints), null)).ToImmutableArray()).WithExtensions(ItemExtensions(vItem)));
 		}
 		WriteGpxFile(aFile, vGpx);
+	}
+
+	private static ImmutableArray<GpxWebLink> GpxLinks(UserItem_t aItem)
+	{
+		return aItem.Links.Select(aLink => new GpxWebLink(aLink, null, null)).ToImmutableArray();
 	}
 
 	// ---- The library's items on disk.
@@ -147,6 +224,7 @@ internal unsafe partial class Module1
 		{
 			return;
 		}
+		using IDisposable vStartRead = PauseUndo();
 		if (File.Exists(LibraryFile()))
 		{
 			gdb.Database_t* vRead = ReadGpxDatabase(LibraryFile());

@@ -50,8 +50,12 @@ internal sealed class UserItem_t
 	internal DisplayModeTag_t DisplayMode;
 	internal string Notes = string.Empty;
 	internal gdb.Color_t Color;
-	/// <summary>A waypoint's links (addresses or file paths).</summary>
+	/// <summary>A route's activity profile (0: none, Custom).</summary>
+	internal int ProfileId;
+	/// <summary>A waypoint's, route's or track's links (addresses or file paths).</summary>
 	internal List<string> Links = new List<string>();
+	/// <summary>A waypoint's address and phone.</summary>
+	internal string Street = string.Empty, City = string.Empty, State = string.Empty, Zip = string.Empty, Country = string.Empty, Phone = string.Empty;
 
 	/// <summary>This item's points at the indexes, for TakePoints.</summary>
 	internal List<(UserItem_t Item, int Index)> At(IEnumerable<int> aIndexes)
@@ -68,11 +72,12 @@ internal sealed class UserItem_t
 	/// Every edit of a line's points: they become the points listed (each an item, this one too,
 	/// and a point's index), in that order, and the lists kept one a point follow them: each time,
 	/// elevation and name where its item keeps them (else unknown: a default time, null; none kept
-	/// where no point has one).
+	/// where no point has one); a route's shaping points are those that were shaping points of their item.
 	/// </summary>
 	internal void TakePoints(List<(UserItem_t Item, int Index)> aPoints)
 	{
 		List<long> vPoints = aPoints.ConvertAll(aPoint => aPoint.Item.Points[aPoint.Index]);
+		HashSet<long> vShaping = new HashSet<long>(aPoints.Where(aPoint => aPoint.Item.ShapingPoints.Contains(aPoint.Item.Points[aPoint.Index])).Select(aPoint => aPoint.Item.Points[aPoint.Index]));
 		List<DateTime> vTimes = aPoints.ConvertAll(aPoint => aPoint.Item.Times.Count == aPoint.Item.Points.Count ? aPoint.Item.Times[aPoint.Index] : default(DateTime));
 		List<double?> vElevations = aPoints.ConvertAll(aPoint => aPoint.Item.Elevations.Count == aPoint.Item.Points.Count ? aPoint.Item.Elevations[aPoint.Index] : null);
 		List<string> vNames = aPoints.ConvertAll(aPoint => aPoint.Item.PointNames.Count == aPoint.Item.Points.Count ? aPoint.Item.PointNames[aPoint.Index] : null);
@@ -80,6 +85,26 @@ internal sealed class UserItem_t
 		Times = vTimes.Any(aTime => aTime.Ticks != 0) ? vTimes : new List<DateTime>();
 		Elevations = vElevations.Any(aElevation => aElevation != null) ? vElevations : new List<double?>();
 		PointNames = vNames.Any(aName => aName != null) ? vNames : new List<string>();
+		ShapingPoints = vShaping;
+	}
+
+	/// <summary>The points of aSource (with their names, elevations and shaping marks) go in before the point at aIndex.</summary>
+	internal void InsertPoints(int aIndex, UserItem_t aSource)
+	{
+		TakePoints(At(0, aIndex).Concat(aSource.At(0, aSource.Points.Count)).Concat(At(aIndex, Points.Count - aIndex)).ToList());
+	}
+
+	/// <summary>Points through the waypoints, in order, each named as its waypoint and at its elevation, for InsertPoints.</summary>
+	internal static unsafe UserItem_t Through(IEnumerable<UserItem_t> aWaypoints)
+	{
+		UserItem_t vPoints = new UserItem_t();
+		foreach (UserItem_t vWaypoint in aWaypoints)
+		{
+			vPoints.Points.Add(vWaypoint.Position);
+			vPoints.PointNames.Add(Module1.UserItemName((void*)vWaypoint.Id));
+			vPoints.Elevations.Add(double.IsNaN(vWaypoint.Altitude) ? (double?)null : vWaypoint.Altitude);
+		}
+		return vPoints;
 	}
 }
 
@@ -363,13 +388,14 @@ internal unsafe partial class Module1
 		}
 	}
 
-	/// <summary>The point counts where the code reads them, and a track's bounds (at 152, known: 233 set).</summary>
+	/// <summary>The point counts where the code reads them, and a track's bounds (at 152, known: 233 set); its duration is worked out again.</summary>
 	private static void CountPoints(UserItem_t aItem)
 	{
 		if (aItem.Table == "Routes") ((gdb.Route_t*)aItem.Item)->Waypoints.Size = (uint)aItem.Points.Count;
 		else if (aItem.Table == "Tracks")
 		{
 			((gdb.Track_t*)aItem.Item)->Waypoints.Size = (uint)aItem.Points.Count;
+			((gdb.Track_t*)aItem.Item)->DurationSet = false;
 			BoundPoints(aItem.Points, (geo.Box_t*)((byte*)aItem.Item + 152));
 			*((byte*)aItem.Item + 233) = 1;
 		}
@@ -416,6 +442,7 @@ internal unsafe partial class Module1
 			{
 				UserTable(aTable, vData)[aId] = aItem;
 				CountItems(vData, aTable);
+				RecordInsert(vStore, aTable, aId, aItem);
 				NotifyInsert((bc.DataStore_t*)vStore, aTable, aId, aItem);
 			}
 		}
@@ -433,9 +460,11 @@ internal unsafe partial class Module1
 		foreach (IntPtr vStore in vStores)
 		{
 			gdb.Database_t* vData = StoreDatabase((bc.DataStore_t*)vStore);
-			if (UserTable(aTable, vData).Remove(aId))
+			IntPtr vItem;
+			if (UserTable(aTable, vData).TryGetValue(aId, out vItem) && UserTable(aTable, vData).Remove(aId))
 			{
 				CountItems(vData, aTable);
+				RecordErase(vStore, aTable, aId, vItem);
 				NotifyErase((bc.DataStore_t*)vStore, aTable, aId);
 			}
 		}
@@ -498,7 +527,14 @@ internal unsafe partial class Module1
 			vCopy.DisplayMode = vSource.DisplayMode;
 			vCopy.Notes = vSource.Notes;
 			vCopy.Color = vSource.Color;
+			vCopy.ProfileId = vSource.ProfileId;
 			vCopy.Links.AddRange(vSource.Links);
+			vCopy.Street = vSource.Street;
+			vCopy.City = vSource.City;
+			vCopy.State = vSource.State;
+			vCopy.Zip = vSource.Zip;
+			vCopy.Country = vSource.Country;
+			vCopy.Phone = vSource.Phone;
 		}
 		CountPoints(vCopy);
 		return vCopy;
@@ -574,6 +610,7 @@ internal unsafe partial class Module1
 		{
 			NotifyChangeKey((bc.DataStore_t*)vStore, aItem.Table, vOld.Id, aItem.Id);
 		}
+		RecordRename(aItem, vOldName);
 		NotifyActive(aItem.Table, aItem.Id, "ChangedKey");
 	}
 
@@ -588,6 +625,7 @@ internal unsafe partial class Module1
 	/// <summary>The tags made for the item reload first, then the stores holding it hear of the update, then the active item's listeners; last, the stores' listeners hear that the transaction is complete (its table's change bit: waypoints 0, routes 1, tracks 2).</summary>
 	private static void Updated(UserItem_t aItem)
 	{
+		RecordUpdate(aItem);
 		if (aItem.Table == "Waypoints") WaypointTag_t.HandleWaypointUpdate((gdb.WaypointId_t*)aItem.Id, (gdb.Waypoint_t*)aItem.Item);
 		else if (aItem.Table == "Routes") RouteTag_t.HandleRouteUpdate((gdb.RouteId_t*)aItem.Id, (gdb.Route_t*)aItem.Item);
 		else if (aItem.Table == "Tracks") TrackTag_t.HandleTrackUpdate((gdb.TrackId_t*)aItem.Id, (gdb.Track_t*)aItem.Item);
@@ -619,6 +657,12 @@ internal unsafe partial class Module1
 			aTag.Symbol = vItem.Symbol;
 			aTag.Description = vItem.Notes;
 			aTag.Links = new List<string>(vItem.Links);
+			aTag.Street = vItem.Street;
+			aTag.City = vItem.City;
+			aTag.State = vItem.State;
+			aTag.Zip = vItem.Zip;
+			aTag.Country = vItem.Country;
+			aTag.Phone = vItem.Phone;
 			aTag.DisplayMode = vItem.DisplayMode ?? DisplayModeTag_t.DisplayMode(gdb.DisplayMode_t.SymbolAndName);
 		}
 	}
@@ -639,6 +683,12 @@ internal unsafe partial class Module1
 			vItem.Symbol = aTag.Symbol;
 			vItem.Notes = aTag.Description;
 			vItem.Links = new List<string>(aTag.Links);
+			vItem.Street = aTag.Street;
+			vItem.City = aTag.City;
+			vItem.State = aTag.State;
+			vItem.Zip = aTag.Zip;
+			vItem.Country = aTag.Country;
+			vItem.Phone = aTag.Phone;
 			vItem.DisplayMode = aTag.DisplayMode;
 			SaveName(vItem, aTag.Name, aId);
 			Updated(vItem);
@@ -652,8 +702,13 @@ internal unsafe partial class Module1
 		{
 			aTag.Color = vItem.Color;
 			aTag.Notes = vItem.Notes;
+			aTag.Links = new List<string>(vItem.Links);
+			aTag.ProfileId = vItem.ProfileId;
 			aTag.ViaCount = vItem.Points.Count;
 			aTag.Length = PathLength(vItem.Points);
+			// The course from the first point to the last, as the stops list shows a leg's.
+			long vFirst = vItem.Points.FirstOrDefault(), vLast = vItem.Points.LastOrDefault();
+			aTag.Heading = vItem.Points.Count > 1 ? CourseText((geo.Position_t*)&vFirst, (geo.Position_t*)&vLast) : string.Empty;
 			BoundPoints(vItem.Points, aTag.BoundingBox);
 		}
 	}
@@ -727,6 +782,8 @@ internal unsafe partial class Module1
 		{
 			vItem.Color = aTag.Color;
 			vItem.Notes = aTag.Notes;
+			vItem.Links = new List<string>(aTag.Links);
+			vItem.ProfileId = aTag.ProfileId;
 			SaveName(vItem, aTag.Name, aId);
 			Updated(vItem);
 		}
@@ -739,6 +796,7 @@ internal unsafe partial class Module1
 		{
 			aTag.Color = vItem.Color;
 			aTag.Notes = vItem.Notes;
+			aTag.Links = new List<string>(vItem.Links);
 			aTag.Points = vItem.Points.Count;
 			double vLength = PathLength(vItem.Points);
 			aTag.Length = vLength;
@@ -757,8 +815,48 @@ internal unsafe partial class Module1
 		{
 			vItem.Color = aTag.Color;
 			vItem.Notes = aTag.Notes;
+			vItem.Links = new List<string>(aTag.Links);
 			SaveName(vItem, aTag.Name, aId);
 			Updated(vItem);
+		}
+	}
+
+	// ---- Points taken from other items (rows dropped on a route or a track): each point with its name, elevation and time.
+
+	/// <summary>
+	/// The points of the items keyed (in the selected group's store, else the library's), in the
+	/// order given, for TakePoints: a waypoint's position with its name and elevation, a route's or
+	/// a track's points with their names, elevations and times.
+	/// </summary>
+	internal static List<(UserItem_t Item, int Index)> PointsOfData(IEnumerable<UserDataKey_t> aData)
+	{
+		List<(UserItem_t Item, int Index)> vPoints = new List<(UserItem_t Item, int Index)>();
+		foreach (UserDataKey_t vKey in aData)
+		{
+			string vTable = vKey.Type == UserDataKey_t.Type_t.eRoute ? "Routes" : vKey.Type == UserDataKey_t.Type_t.eTrack ? "Tracks" : "Waypoints";
+			IntPtr vId = FindItemId(GetSelection().DisplayDatabase(), vTable, vKey.Name);
+			UserItem_t vItem = UserItemOf((void*)(vId != IntPtr.Zero ? vId : FindItemId(StoreDatabase(GetDataStore()), vTable, vKey.Name)));
+			if (vItem != null && vTable == "Waypoints")
+			{
+				vPoints.Add((new UserItem_t { Points = { vItem.Position }, Elevations = { double.IsNaN(vItem.Altitude) ? (double?)null : vItem.Altitude }, PointNames = { vKey.Name } }, 0));
+			}
+			else if (vItem != null)
+			{
+				vPoints.AddRange(vItem.At(0, vItem.Points.Count));
+			}
+		}
+		return vPoints;
+	}
+
+	/// <summary>The points (see TakePoints) go into the route or track at the index; the stores holding it hear of the update.</summary>
+	internal static void InsertLinePoints(UserItem_t aLine, int aIndex, List<(UserItem_t Item, int Index)> aPoints)
+	{
+		if (aLine != null && aPoints.Count > 0)
+		{
+			aIndex = Math.Max(0, Math.Min(aIndex, aLine.Points.Count));
+			aLine.TakePoints(aLine.At(0, aIndex).Concat(aPoints).Concat(aLine.At(aIndex, aLine.Points.Count - aIndex)).ToList());
+			CountPoints(aLine);
+			Updated(aLine);
 		}
 	}
 
@@ -767,8 +865,9 @@ internal unsafe partial class Module1
 	internal static gdb.TrackId_t* FindTrackId(gdb.Database_t* aDatabase, string aKey) { return (gdb.TrackId_t*)FindItemId(aDatabase, "Tracks", aKey); }
 
 	// ---- A track's points as the track points list reads them: a point is a block with its
-	// position at 0 and its time (UTC ticks, 0 when unknown) at 8, refreshed from the track's item
-	// in the store that holds it (the selected group's, a unit's too, or the library's).
+	// position at 0, its time (UTC ticks, 0 when unknown) at 8 and its elevation (metres, NaN when
+	// unknown) at 16, refreshed from the track's item in the store that holds it (the selected
+	// group's, a unit's too, or the library's).
 
 	/// <summary>Whether the track's points have times (the time, leg time and leg speed columns).</summary>
 	internal static bool ywd(gdb.Track_t* aTrackData)
@@ -784,10 +883,23 @@ internal unsafe partial class Module1
 		{
 			return null;
 		}
-		long* vPoint = (long*)EmptyBlock("Trackpoint", new KeyValuePair<IntPtr, uint>((IntPtr)aTrack, aIndex), 16u);
+		long* vPoint = (long*)EmptyBlock("Trackpoint", new KeyValuePair<IntPtr, uint>((IntPtr)aTrack, aIndex), 24u);
 		vPoint[0] = vTrack.Points[(int)aIndex];
 		vPoint[1] = vTrack.Times.Count == vTrack.Points.Count ? vTrack.Times[(int)aIndex].Ticks : 0;
+		*(double*)(vPoint + 2) = vTrack.Elevations.Count == vTrack.Points.Count ? vTrack.Elevations[(int)aIndex] ?? double.NaN : double.NaN;
 		return (gdb.Trackpoint_t*)vPoint;
+	}
+
+	/// <summary>Whether any of the track's points has an elevation (the elevation column).</summary>
+	internal static bool zam(gdb.Track_t* aTrackData)
+	{
+		UserItem_t vTrack = LineOf("Tracks", aTrackData);
+		return vTrack != null && vTrack.Elevations.Count == vTrack.Points.Count && vTrack.Elevations.Any(aElevation => aElevation != null);
+	}
+
+	internal static string GetAltitudeText(gdb.Trackpoint_t* aTrackpoint)
+	{
+		return aTrackpoint == null ? string.Empty : FormatElevation(*(double*)((long*)aTrackpoint + 2));
 	}
 
 	internal static string GetTimeText(gdb.Trackpoint_t* aTrackpoint)
@@ -922,6 +1034,18 @@ internal unsafe partial class Module1
 		if (vChanged.Count > 0)
 		{
 			vActive.OnActiveDataChanged();
+		}
+	}
+
+	/// <summary>
+	/// The selection lets go of its items once its listeners have heard before (another group's items
+	/// are not in the group selected next); the active data's listeners hear as for any change.
+	/// </summary>
+	internal static void ReleaseSelection(gdb.Selection_t* p0)
+	{
+		if (SelectedItems((SelectionImpl_t*)p0).Count > 0)
+		{
+			ChangeSelection((SelectionImpl_t*)p0, new List<KeyValuePair<string, IntPtr>>(), true);
 		}
 	}
 

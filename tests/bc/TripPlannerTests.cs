@@ -503,6 +503,31 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public unsafe void OptimizeDayPutsTheDaysStopsInTheOrderOfTheShortestRoute() {
+			WithTrip((aMainForm, aTrip) => {
+				ListTag_t vFirst = (ListTag_t)aTrip.Children[0].Children[0];
+				// Between Harbor and Lake (due north), Far lies nearer Lake than Near does.
+				long vNear = 1L << 20, vFar = 3L << 20;
+				IntPtr[] vPlaces = { (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Near", (bcapp::geo.Position_t*)&vNear), (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Far", (bcapp::geo.Position_t*)&vFar) };
+				try {
+					foreach (IntPtr vPlace in vPlaces) {
+						bcapp::Module1.InsertWaypointInItinerary(vFirst.ListId, (bcapp::gdb.WaypointId_t*)vPlace, 1, null);
+					}
+					Assert.Equal(new[] { "Harbor", "Far", "Near", "Lake" }, Stops(vFirst));
+					bcapp::Module1.GetSelection().Set(RouteTag_t.Route(bcapp::Module1.GetTripDayRoute(vFirst.ListId)));
+					Day(aMainForm, "1").OptimizeDayMenuItem.PerformClick();
+					Assert.Equal(new[] { "Harbor", "Near", "Far", "Lake" }, Stops(vFirst));
+					Assert.Equal(new[] { "Harbor", "Near", "Far", "Lake" }, RouteStops(vFirst));
+				}
+				finally {
+					foreach (IntPtr vPlace in vPlaces) {
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vPlace);
+					}
+				}
+			});
+		}
+
+		[Fact]
 		public void AddDayAndAddDayBeforeOrAfterAddAnEmptyDayThereThatTakesAStopAndTheDaysAreNamedOn() {
 			WithTrip((aMainForm, aTrip) => {
 				ListTag_t vFirst = (ListTag_t)aTrip.Children[0].Children[0];
@@ -644,6 +669,33 @@ namespace Tests.bc {
 				Key(Focused(aMainForm), Keys.Control | Keys.V);
 				Assert.Equal(new[] { "Lake", "Harbor" }, Stops(vSecond));
 				Assert.Equal(new[] { "Lake" }, Stops(vFirst));
+			});
+		}
+
+		[Fact]
+		public void ADayJustAddedHasTheFocusAndTheKeysPasteACopiedStopIntoIt() {
+			WithTrip((aMainForm, aTrip) => {
+				Press(Stop(aMainForm, "1", "Lake").Controls[0]);
+				Key(Focused(aMainForm), Keys.Control | Keys.C);
+				Hubs(aMainForm)[0].AddDayButton.PerformClick();
+				Assert.IsNotType<TextBox>(Focused(aMainForm));
+				Key(Focused(aMainForm), Keys.Control | Keys.V);
+				Assert.Equal(new[] { "Lake" }, Stops((ListTag_t)aTrip.Children[0].Children[2]));
+
+				Day(aMainForm, "1").AddDayBeforeMenuItem.PerformClick();
+				Key(Focused(aMainForm), Keys.Control | Keys.V);
+				Assert.Equal(new[] { "Lake" }, Stops((ListTag_t)aTrip.Children[0].Children[0]));
+			});
+		}
+
+		[Fact]
+		public unsafe void AStopDeletedFromItsDayLeavesTheDaysList() {
+			WithTrip((aMainForm, aTrip) => {
+				ListTag_t vFirst = (ListTag_t)aTrip.Children[0].Children[0];
+				Press(Stop(aMainForm, "1", "Lake").Controls[0]);
+				Stop(aMainForm, "1", "Lake").DeleteMenuItem.PerformClick();
+				Assert.Equal(new[] { "Harbor" }, bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(vFirst.DataStore)).Keys.Select(aId => bcapp::Module1.UserItemName((void*)aId)));
+				Assert.NotEqual(IntPtr.Zero, (IntPtr)bcapp::Module1.FindWaypointId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Lake"));
 			});
 		}
 
