@@ -2191,9 +2191,14 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<string>("oov", null);
 	}
 
+	/// <summary>
+	/// A Notes tab link (View Link, a double-click) is handed on as a link's Open hands it
+	/// (OpenLink). A missing file is handed to none: the tab shows its link greyed, which is how it
+	/// reports one.
+	/// </summary>
 	internal static void OpenFileLink(string aArg1)
 	{
-		EngineStandIn_t.Keep("OpenFileLink", aArg1, null);
+		OpenLink(aArg1);
 	}
 
 	/// <summary>

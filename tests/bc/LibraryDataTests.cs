@@ -736,6 +736,39 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>A double-click on the Notes page's link to a file hands the file on; one on a missing file's (greyed) link hands nothing on.</summary>
+		[Fact]
+		public void ANotesPageFileLinkHandsTheFileOnAndAMissingFileNothing() {
+			System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vPosition = 0L;
+				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Filed", (bcapp::geo.Position_t*)&vPosition);
+				string vFile = System.IO.Path.GetTempFileName();
+				try {
+					WaypointTag_t.Waypoint(vId).Links = new List<string> { vFile, vFile + ".missing" };
+					Form vDialog = OpenProperties(vList, "Filed");
+					ListView vLinks = (ListView)vDialog.Controls.Find("mUserData", true).Single();
+					TabControl vTabs = vDialog.Controls.OfType<TabControl>().Single();
+					vTabs.SelectedTab = vTabs.TabPages.Cast<TabPage>().Single(aPage => aPage.Controls.Find("mUserData", true).Length > 0);
+					for (DateTime vEnd = DateTime.Now.AddSeconds(10); vLinks.Items.Count < 2 && DateTime.Now < vEnd; Application.DoEvents()) {
+					}
+					foreach (ListViewItem vLink in vLinks.Items.Cast<ListViewItem>().ToArray()) {
+						vLinks.SelectedIndices.Clear();
+						vLink.Selected = true;
+						Raise(vLinks, "OnDoubleClick", EventArgs.Empty);
+					}
+					Assert.True(bcapp::EngineStandIn_t.Answer<bool>("OpenUrl", vFile));
+					Assert.False(bcapp::EngineStandIn_t.Answer<bool>("OpenUrl", vFile + ".missing"));
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vId);
+					System.IO.File.Delete(vFile);
+				}
+			});
+		}
+
 		/// <summary>The symbol drop-down's images, group by group.</summary>
 		private static bcapp::NativeInterop.IndexedPictureBox_t[] SymbolImages(WaypointSymbolCombo_t aCombo) {
 			return aCombo.Control.Controls.OfType<bcapp::NativeInterop.ImageGroup_t>().SelectMany(aGroup => aGroup.Controls.OfType<bcapp::NativeInterop.IndexedPictureBox_t>()).ToArray();
