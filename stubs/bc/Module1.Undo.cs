@@ -239,9 +239,27 @@ internal unsafe partial class Module1
 		}
 		if (!vBefore.SequenceEqual(vStops))
 		{
-			RecordUndo(new UndoChange_t { Inverse = () => { List<IntPtr> vNow = GetItineraryWaypoints(aDayListId); vNow.Clear(); vNow.AddRange(vBefore); MakeDayRoute(aDayListId); } });
+			RecordUndo(new UndoChange_t { Inverse = () => RestoreItinerary(aDayListId, vBefore) });
 		}
 		sUndo.Itineraries[aDayListId] = new List<IntPtr>(vStops);
+	}
+
+	/// <summary>
+	/// The day's stops become aStops and its route is made again; a day that had no route has it
+	/// made once more, so that the day's views, which refresh on a route's erase and the
+	/// transaction-complete notice after it, show the stops.
+	/// </summary>
+	private static void RestoreItinerary(int aDayListId, List<IntPtr> aStops)
+	{
+		List<IntPtr> vStops = GetItineraryWaypoints(aDayListId);
+		bool vHadRoute = GetTripDayRoute(aDayListId) != null;
+		vStops.Clear();
+		vStops.AddRange(aStops);
+		MakeDayRoute(aDayListId);
+		if (!vHadRoute)
+		{
+			MakeDayRoute(aDayListId);
+		}
 	}
 
 	/// <summary>Every field of aFrom into aTo (lists and sets as copies of their own); answers aTo.</summary>

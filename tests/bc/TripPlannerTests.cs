@@ -348,6 +348,25 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public void CtrlZInTheItineraryBringsBackADeletedStopInItsDayAndCtrlYDeletesItAgain() {
+			WithTrip((aMainForm, aTrip) => {
+				ListTag_t vFirst = (ListTag_t)aTrip.Children[0].Children[0];
+				Application.RaiseIdle(EventArgs.Empty);
+				Press(Stop(aMainForm, "1", "Lake").Controls[0]);
+				Stop(aMainForm, "1", "Lake").DeleteMenuItem.PerformClick();
+				Application.RaiseIdle(EventArgs.Empty);
+				Assert.Equal(new[] { "Harbor" }, Stops(vFirst));
+
+				Key(Day(aMainForm, "1"), Keys.Control | Keys.Z);
+				Assert.Equal(new[] { "Harbor", "Lake" }, Stops(vFirst));
+				Assert.Equal(new[] { "Harbor", "Lake" }, RouteStops(vFirst));
+				Assert.Equal(new[] { "Harbor", "Lake" }, Day(aMainForm, "1").Controls.Find("mDataPanel", true).Single().Controls.OfType<UserListWaypointItem_t>().Select(aStop => aStop.NameLabel.Text));
+				Key(Day(aMainForm, "1"), Keys.Control | Keys.Y);
+				Assert.Equal(new[] { "Harbor" }, Stops(vFirst));
+			});
+		}
+
+		[Fact]
 		public void ADaysRouteOpensWithItsStopsAndItsSliderShowsTimeAndDistanceGrowingAlongIt() {
 			WithTrip((aMainForm, aTrip) => {
 				RouteTraversalPanel_t vSlider = Day(aMainForm, "1").AddPOIControl;
