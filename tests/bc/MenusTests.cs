@@ -133,6 +133,12 @@ namespace Tests.bc {
 					ListViewItem vNote = ((ListView)vControl("mList")).Items.Cast<ListViewItem>().Single(aItem => aItem.Text == "Lookout");
 					Assert.Equal("Notes", vNote.Group.Header);
 					Assert.Equal("Great view", ((WaypointTag_t)vNote.Tag).Description);
+					// Its properties are an annotation's, and leave it one (its symbol has no image in the drop-down).
+					Form vProperties = LibraryDataTests.OpenProperties(Field<FolderDataList_t>(aMainForm, "mFolderDataList"), "Lookout");
+					Assert.Single(vProperties.Controls.Find("AnnotationPropertiesTab_t", true));
+					LibraryDataTests.ClosePropertiesWindow();
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
+					Assert.Equal("Notes", ((ListView)vControl("mList")).Items.Cast<ListViewItem>().Single(aItem => aItem.Text == "Lookout").Group.Header);
 					vWizard.NextBtn.PerformClick();
 					Assert.False(IsOpen("SizableWizardDialog_t"));
 

@@ -65,9 +65,12 @@ namespace bc {
                 NativeInterop.IndexedPictureBox_t image = mSelectedImage;
 
                 // Setting the current index does nothing; an index that no group holds clears both
-                // the hover and the selection.
+                // the hover and the selection (with none selected, nothing changes: no notice, which
+                // Mono's binding would answer by writing no symbol over one that has no image here).
                 if( image == null || image.Index != value ) {
                     NativeInterop.IndexedPictureBox_t chosenImage = FindImage(value);
+                    if( chosenImage == null && image == null )
+                        return;
 
                     // Hover is set first so the highlight is already on the new image when
                     // ImageIndexChanged handlers run.
