@@ -1722,7 +1722,18 @@ internal unsafe partial class Module1
 		{
 			AssignCharacters(ClearString((Standard.NativeString*)((byte*)vItem.Item + 264)), vChars, (uint)aPath.Length);
 		}
-		InsertItem(GetSelection().DataStore(), "Waypoints", vItem.Id, vItem.Item);
+		InsertIntoSelectedList(vItem);
+	}
+
+	/// <summary>The waypoint goes into the selected list, whose listeners (the adventure wizard's list) then hear that the transaction is complete.</summary>
+	private static void InsertIntoSelectedList(UserItem_t aItem)
+	{
+		InsertItem(GetSelection().DataStore(), "Waypoints", aItem.Id, aItem.Item);
+		Standard.TableChanges vChanges = new Standard.TableChanges { mFlags = 1 };
+		foreach (DatabaseEventsImpl_t vEvents in Listeners(GetSelection().DataStore()))
+		{
+			vEvents.OnTransactionComplete(&vChanges);
+		}
 	}
 
 	/// <summary>The product's use restrictions as kept for it ("ProductRestrictions"); none otherwise.</summary>
@@ -1966,8 +1977,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// An annotation waypoint at the position, named and described so (its notes), with the
 	/// annotation symbol in its id (where the properties page tests it) and as its symbol, in the
-	/// selected list, as InsertMediaWaypoint puts the photo and video waypoints there; the list's
-	/// listeners (the adventure wizard's list) then hear that the transaction is complete.
+	/// selected list, as InsertMediaWaypoint puts the photo and video waypoints there.
 	/// </summary>
 	internal static void CreateAnnotation(PositionTag_t aPosition, string aName, string aDescription)
 	{
@@ -1976,12 +1986,7 @@ internal unsafe partial class Module1
 		vItem.Notes = aDescription ?? string.Empty;
 		vItem.Symbol = (gdb.Symbol_t)DorlerenSymbol_t.BaseCamp_Annotation;
 		((gdb.WaypointId_t*)vItem.Id)->mSymbolId = (int)DorlerenSymbol_t.BaseCamp_Annotation;
-		InsertItem(GetSelection().DataStore(), "Waypoints", vItem.Id, vItem.Item);
-		Standard.TableChanges vChanges = new Standard.TableChanges { mFlags = 1 };
-		foreach (DatabaseEventsImpl_t vEvents in Listeners(GetSelection().DataStore()))
-		{
-			vEvents.OnTransactionComplete(&vChanges);
-		}
+		InsertIntoSelectedList(vItem);
 	}
 
 	/// <summary>A copy of the waypoint id list: a 12-byte block of its own with the ids kept for the source.</summary>

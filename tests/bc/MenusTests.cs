@@ -139,6 +139,10 @@ namespace Tests.bc {
 					LibraryDataTests.ClosePropertiesWindow();
 					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
 					Assert.Equal("Notes", ((ListView)vControl("mList")).Items.Cast<ListViewItem>().Single(aItem => aItem.Text == "Lookout").Group.Header);
+					// Video and a click on the map: the list holds a video.
+					((Button)vControl("mVideoButton")).PerformClick();
+					typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Field<Control>(aMainForm, "mMapView2d"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 20, 20, 0) });
+					Assert.Single(((ListView)vControl("mList")).Items.Cast<ListViewItem>().Where(aItem => aItem.Group.Header == "Videos"));
 					vWizard.NextBtn.PerformClick();
 					Assert.False(IsOpen("SizableWizardDialog_t"));
 
@@ -146,7 +150,7 @@ namespace Tests.bc {
 					DisplayGroup_t vAdventure = vAdventuresGroup.Children.Single();
 					Assert.Equal("Trail", vAdventure.Name);
 					bcapp::Module1.GetSelection().SelectDisplayGroup(vAdventure.Id);
-					Assert.Equal(new[] { "Lookout", "Trail" }, Listed(Field<FolderDataList_t>(aMainForm, "mFolderDataList")));
+					Assert.Equal(new[] { "001", "Lookout", "Trail" }, Listed(Field<FolderDataList_t>(aMainForm, "mFolderDataList")));
 					// The list header's info button, which edits it, shows with its image and tip, beside
 					// the list options button (in one row, not stacked below the header's one row).
 					FolderDataListHeaderBar_t vHeader = Field<FolderDataListHeaderBar_t>(aMainForm, "mFolderDataListHeaderPanel");
