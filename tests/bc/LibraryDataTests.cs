@@ -470,6 +470,40 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public void AColourAndLinksSetOnThePageForTwoTracksReachBoth() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long[] vPoints = { 0L, 1L << 20 };
+				IntPtr[] vTracks = { (IntPtr)bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Bulk One", vPoints), (IntPtr)bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Bulk Two", vPoints) };
+				try {
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
+					vList.SelectedIndices.Clear();
+					vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Bulk One"));
+					vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Bulk Two"));
+					Raise(vList, "OnKeyDown", new KeyEventArgs(Keys.Return));
+					Form vPage = Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == "2 selected");
+					ComboBox vColor = (ComboBox)vPage.Controls.Find("mColor", true).Single();
+					vColor.SelectedIndex = vColor.Items.Count - 1;
+					((LinksControl_t)vPage.Controls.Find("mLinksControl", true).Single()).Links = new List<string> { "https://example.org/bulk" };
+					Assert.NotEqual((bcapp::gdb.Color_t)0, TrackTag_t.Track("Bulk Two").Color);
+					Assert.Equal(TrackTag_t.Track("Bulk One").Color, TrackTag_t.Track("Bulk Two").Color);
+					Assert.Equal(new[] { "https://example.org/bulk" }, bcapp::Module1.UserItemOf((void*)vTracks[0]).Links);
+					Assert.Equal(new[] { "https://example.org/bulk" }, bcapp::Module1.UserItemOf((void*)vTracks[1]).Links);
+				}
+				finally {
+					ClosePropertiesWindow();
+					// The properties pages outlive the window (Mono leaves their old bindings hooked): the tracks go without links.
+					foreach (string vName in new[] { "Bulk One", "Bulk Two" }) {
+						TrackTag_t.Track(vName).Links = new List<string>();
+					}
+					foreach (IntPtr vTrack in vTracks) {
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
+					}
+				}
+			});
+		}
+
+		[Fact]
 		public void ARoutesStopsListShowsEachPointByItsOwnNameElseAsTheWaypointThereWithItsLeg() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				FolderDataList_t vList = LibraryList(aMainForm);

@@ -207,9 +207,11 @@ namespace bc
 
         private void HandleLinksChanged(object sender, EventArgs e)
         {
+            // Each item's update redisplays the page, emptying the box: the links are read once, first.
+            List<string> links = new List<string>(mLinksControl.Links);
             foreach (RouteTag_t route in Routes())
             {
-                route.Links = new List<string>(mLinksControl.Links);
+                route.Links = new List<string>(links);
             }
         }
 
@@ -217,9 +219,10 @@ namespace bc
         {
             if (mColor.SelectedIndex != -1)
             {
+                var color = mColor.Color;
                 foreach (RouteTag_t route in Routes())
                 {
-                    route.Color = mColor.Color;
+                    route.Color = color;
                 }
             }
         }

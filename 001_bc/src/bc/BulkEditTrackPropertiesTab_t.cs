@@ -177,9 +177,11 @@ namespace bc
 
         void HandleLinksChanged(object sender, EventArgs e)
         {
+            // Each item's update redisplays the page, emptying the box: the links are read once, first.
+            List<string> links = new List<string>(mLinksControl.Links);
             foreach (TrackTag_t track in Tracks())
             {
-                track.Links = new List<string>(mLinksControl.Links);
+                track.Links = new List<string>(links);
             }
         }
 
@@ -187,9 +189,10 @@ namespace bc
         {
             if (mColor.SelectedIndex != -1)
             {
+                var color = mColor.Color;
                 foreach (TrackTag_t track in Tracks())
                 {
-                    track.Color = mColor.Color;
+                    track.Color = color;
                 }
             }
         }
