@@ -691,10 +691,25 @@ internal partial class Module1
 		return aRegionMemory;
 	}
 
-	internal static bool CopyRouteStopsToClipboard(int[] aArg1, bc.RouteTag_t aRoute)
+	/// <summary>The route's stops at the indices go on the clipboard as waypoints, each named as the stops list names it, at its place and elevation.</summary>
+	internal static unsafe bool CopyRouteStopsToClipboard(int[] aIndices, bc.RouteTag_t aRoute)
 	{
-		EngineStandIn_t.Keep("CopyRouteStopsToClipboard", aArg1, new object[] { aRoute });
-		return default(bool);
+		UserItem_t vRoute = aRoute == null ? null : ResolveUserItem("Routes", aRoute.Id);
+		if (vRoute == null)
+		{
+			return false;
+		}
+		System.Collections.Generic.List<RouteStopItem_t> vStops = RouteStops((gdb.RouteId_t*)vRoute.Id);
+		gdb.Database_t* vCopied = ConstructDatabase((gdb.Database_t*)EmptyBlock("CopiedStops", null, SizeOfDatabase()));
+		foreach (int vIndex in System.Array.FindAll(aIndices, aIndex => aIndex >= 0 && aIndex < vStops.Count))
+		{
+			UserItem_t vWaypoint = NewUserItem("Waypoints", vStops[vIndex].ToString());
+			vWaypoint.Position = vRoute.Points[vIndex];
+			vWaypoint.Altitude = vRoute.Elevations.Count == vRoute.Points.Count ? vRoute.Elevations[vIndex] ?? double.NaN : double.NaN;
+			UserTable("Waypoints", vCopied)[vWaypoint.Id] = vWaypoint.Item;
+		}
+		CountItems(vCopied, "Waypoints");
+		return UserTable("Waypoints", vCopied).Count > 0 && CopyToClipboard(vCopied, null);
 	}
 
 	internal static unsafe gdb.RouteTrail_t* CopyRouteTrail(gdb.RouteTrail_t* aLValue, gdb.RouteTrail_t* aValue)

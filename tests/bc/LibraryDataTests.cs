@@ -545,7 +545,7 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void TheStopsListsDeleteMoveInsertWaypointAndDivideChangeTheRoutesOwnPoints() {
+		public void TheStopsListsCutMoveInsertWaypointDivideAndPasteChangeTheRoutesOwnPoints() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				System.Reflection.BindingFlags vPrivate = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
 				FolderDataList_t vList = LibraryList(aMainForm);
@@ -556,7 +556,7 @@ namespace Tests.bc {
 				try {
 					RouteStopsListCtrl_t vStops = (RouteStopsListCtrl_t)OpenProperties(vList, "Zig").Controls.Find("mRouteStopsList", true).Single();
 					vStops.SelectedIndices.Add(1);
-					typeof(RouteStopsListCtrl_t).GetMethod("OnDelete", vPrivate).Invoke(vStops, null);
+					typeof(RouteStopsListCtrl_t).GetMethod("OnCut", vPrivate).Invoke(vStops, null);
 					Assert.Equal(new[] { "A", "B", "D" }, Stops(vStops));
 					vStops.SelectedIndices.Add(1);
 					vStops.MoveSelectionDown();
@@ -573,6 +573,12 @@ namespace Tests.bc {
 					Assert.Equal(new[] { "A", "D" }, Stops(vStops));
 					Assert.Equal(new[] { "D", "B", "Camp" }, bcapp::Module1.UserItemOf(bcapp::Module1.FindRouteId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Zig 1")).PointNames);
 					Assert.Contains("Zig 1", Listed(vList));
+
+					// The stop cut first is pasted after the one selected.
+					vStops.SelectedIndices.Clear();
+					vStops.SelectedIndices.Add(0);
+					typeof(RouteStopsListCtrl_t).GetMethod("OnPaste", vPrivate).Invoke(vStops, null);
+					Assert.Equal(new[] { "A", "C", "D" }, Stops(vStops));
 				}
 				finally {
 					ClosePropertiesWindow();
