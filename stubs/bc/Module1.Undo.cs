@@ -9,7 +9,8 @@
 //   then Updated);
 // - a trip day's route made again (MakeDayRoute) records the day's stops as they stood before
 //   (inverse: those stops back, and the day's route made again).
-// A step ends at the next Application.Idle while no modal dialog is up. Undo runs a step's inverses
+// A step ends at the next Application.Idle while no modal dialog is up, forgetting the items made
+// and erased again in it (a join dialog rolled back); a step left empty goes. Undo runs a step's inverses
 // in reverse order through those same store functions (so every view hears the same notices, the
 // transaction-complete notice last), and what they change is recorded as the step that Redo runs;
 // Redo does the same the other way. A new edit empties the redo stack. Reads that are no user's
@@ -32,6 +33,7 @@ internal unsafe partial class Module1
 		internal IntPtr Id;
 		internal IntPtr Store;
 		internal Action Inverse;
+		internal bool Insert;
 	}
 
 	/// <summary>The undo manager's stacks: the steps done (the last one open while its command runs) and those undone.</summary>
@@ -170,7 +172,27 @@ internal unsafe partial class Module1
 	{
 		if (!Application.OpenForms.Cast<Form>().Any(aForm => aForm.Modal && aForm.Visible))
 		{
+			if (sUndo.StepOpen)
+			{
+				DropUnmade(sUndo.Undos[sUndo.Undos.Count - 1]);
+			}
 			sUndo.StepOpen = false;
+		}
+	}
+
+	/// <summary>
+	/// The step forgets the items that were in no store before it and are in none after it (made and
+	/// erased again, as a join dialog's rolled-back session leaves its joined line); left empty, it goes.
+	/// </summary>
+	private static void DropUnmade(List<UndoChange_t> aStep)
+	{
+		foreach (UndoChange_t vMade in aStep.FindAll(aChange => aChange.Insert && StoresHolding(aChange.Table, aChange.Id).Count == 0 && 2 * aStep.Count(aOther => aOther.Id == aChange.Id && aOther.Insert) == aStep.Count(aOther => aOther.Id == aChange.Id && aOther.Store != IntPtr.Zero)))
+		{
+			aStep.RemoveAll(aChange => aChange.Id == vMade.Id);
+		}
+		if (aStep.Count == 0)
+		{
+			sUndo.Undos.Remove(aStep);
 		}
 	}
 
@@ -203,7 +225,7 @@ internal unsafe partial class Module1
 		{
 			sUndo.Kept[vItem] = CopyItemState(vItem, new UserItem_t());
 		}
-		RecordUndo(new UndoChange_t { Table = aTable, Id = aId, Store = aStore, Inverse = () => EraseItem((bc.DataStore_t*)aStore, aTable, aId) });
+		RecordUndo(new UndoChange_t { Table = aTable, Id = aId, Store = aStore, Inverse = () => EraseItem((bc.DataStore_t*)aStore, aTable, aId), Insert = true });
 	}
 
 	/// <summary>The item left the store (EraseItem).</summary>
@@ -247,7 +269,8 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// The day's stops become aStops and its route is made again; a day that had no route has it
 	/// made once more, so that the day's views, which refresh on a route's erase and the
-	/// transaction-complete notice after it, show the stops.
+	/// transaction-complete notice after it, show the stops; a day with no route before or after
+	/// (one stop or none) shows them again as after an edit of its stops (a stop moved to where it is).
 	/// </summary>
 	private static void RestoreItinerary(int aDayListId, List<IntPtr> aStops)
 	{
@@ -259,6 +282,10 @@ internal unsafe partial class Module1
 		if (!vHadRoute)
 		{
 			MakeDayRoute(aDayListId);
+		}
+		if (!vHadRoute && GetTripDayRoute(aDayListId) == null)
+		{
+			TripPlannerManager_t.Instance.MoveStop(aDayListId, 0, 0);
 		}
 	}
 

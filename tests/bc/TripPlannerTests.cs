@@ -363,6 +363,13 @@ namespace Tests.bc {
 				Assert.Equal(new[] { "Harbor", "Lake" }, Day(aMainForm, "1").Controls.Find("mDataPanel", true).Single().Controls.OfType<UserListWaypointItem_t>().Select(aStop => aStop.NameLabel.Text));
 				Key(Day(aMainForm, "1"), Keys.Control | Keys.Y);
 				Assert.Equal(new[] { "Harbor" }, Stops(vFirst));
+
+				// The day's only stop deleted and brought back: the day, with no route before or after, shows it.
+				Press(Stop(aMainForm, "1", "Harbor").Controls[0]);
+				Stop(aMainForm, "1", "Harbor").DeleteMenuItem.PerformClick();
+				Application.RaiseIdle(EventArgs.Empty);
+				Key(Day(aMainForm, "1"), Keys.Control | Keys.Z);
+				Assert.Equal(new[] { "Harbor" }, Day(aMainForm, "1").Controls.Find("mDataPanel", true).Single().Controls.OfType<UserListWaypointItem_t>().Select(aStop => aStop.NameLabel.Text));
 			});
 		}
 

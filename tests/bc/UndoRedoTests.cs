@@ -1,5 +1,6 @@
 extern alias bcapp;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -100,6 +101,44 @@ namespace Tests.bc {
 				Assert.False(vEditor.RedoEnabled());
 				vEditor.Undo();
 				Assert.Contains("Second name", Listed(aMainForm));
+			});
+		}
+
+		[Fact]
+		public void AJoinDialogCancelledLeavesNoStepAndUndoTakesBackTheEditBeforeIt() {
+			WithMainWindow(aMainForm => {
+				Selection_t vSelection = bcapp::Module1.GetSelection();
+				DisplayGroup_t vList = ((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild("Not joined");
+				try {
+					vSelection.SelectDisplayGroup(vList.Id);
+					Application.RaiseIdle(EventArgs.Empty);
+					bcapp::Module1.InsertTrack(vSelection.DataStore(), "Unjoined up", new List<long> { 1L, 2L });
+					bcapp::Module1.InsertTrack(vSelection.DataStore(), "Unjoined down", new List<long> { 3L });
+					Application.RaiseIdle(EventArgs.Empty);
+					Click(aMainForm, "HandleEditSelectionAllClicked");
+					using (Timer vTimer = new Timer { Interval = 100 }) {
+						vTimer.Tick += delegate {
+							FeatureJoinDialog_t vDialog = Application.OpenForms.OfType<FeatureJoinDialog_t>().FirstOrDefault();
+							if (vDialog != null && vDialog.Modal) {
+								vDialog.DialogResult = DialogResult.Cancel;
+							}
+						};
+						vTimer.Start();
+						Click(aMainForm, "HandleJoinTrackClicked");
+					}
+					Application.RaiseIdle(EventArgs.Empty);
+					Assert.Equal(new[] { "Unjoined down", "Unjoined up" }, Listed(aMainForm));
+
+					Click(aMainForm, "HandleEditUndoClicked");
+					Assert.Empty(Listed(aMainForm));
+				}
+				finally {
+					vSelection.Clear();
+					bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+					foreach (IntPtr vId in bcapp::Module1.UserTable("Tracks", bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore())).Keys.Where(aId => bcapp::Module1.UserItemName((void*)aId).StartsWith("Unjoined")).ToList()) {
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vId);
+					}
+				}
 			});
 		}
 
