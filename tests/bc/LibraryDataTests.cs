@@ -891,6 +891,9 @@ namespace Tests.bc {
 					Func<string, TextBox> vBox = aName => (TextBox)vTab.Controls.Find(aName, true).Single();
 					Assert.Equal(new[] { "East", "West" }, vBox("mNameText").Text.Split(new[] { ", " }, StringSplitOptions.None).OrderBy(aName => aName));
 					Assert.Equal("(multiple values)", vBox("mPosition").Text);
+					// The whole Symbol box, its arrow too, shows beside the page's scroll bar.
+					Control vPage = vTab.Controls.Find("theOuterLayout", true).Single(), vSymbol = vTab.Controls.Find("mSymbol", true).Single();
+					Assert.True(vPage.RectangleToClient(vSymbol.RectangleToScreen(vSymbol.ClientRectangle)).Right <= vPage.ClientSize.Width - SystemInformation.VerticalScrollBarWidth);
 					vBox("mElevation").Text = bcapp::Module1.FormatElevation(300.0);
 					Raise(vBox("mElevation"), "OnValidating", new System.ComponentModel.CancelEventArgs());
 					Assert.Equal(300.0, bcapp::Module1.UserItemOf(vEast).Altitude, 0);
