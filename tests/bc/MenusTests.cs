@@ -135,7 +135,9 @@ namespace Tests.bc {
 					Assert.Equal("Great view", ((WaypointTag_t)vNote.Tag).Description);
 					// Its properties are an annotation's, and leave it one (its symbol has no image in the drop-down).
 					Form vProperties = LibraryDataTests.OpenProperties(Field<FolderDataList_t>(aMainForm, "mFolderDataList"), "Lookout");
-					Assert.Single(vProperties.Controls.Find("AnnotationPropertiesTab_t", true));
+					// Its position and notes rows lie in the tab's view, below its name.
+					Control vRows = vProperties.Controls.Find("AnnotationPropertiesTab_t", true).Single().Controls["mOuterLayout"];
+					Assert.All(new[] { "thePositionPanel", "theNotesLayoutPanel" }, aName => Assert.True(vRows.ClientRectangle.IntersectsWith(vRows.Controls[aName].Bounds)));
 					LibraryDataTests.ClosePropertiesWindow();
 					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
 					Assert.Equal("Notes", ((ListView)vControl("mList")).Items.Cast<ListViewItem>().Single(aItem => aItem.Text == "Lookout").Group.Header);
