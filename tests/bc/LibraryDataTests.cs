@@ -713,9 +713,10 @@ namespace Tests.bc {
 						Assert.True(vBounds.Bottom <= vFields.ClientSize.Height && vBounds.Right <= vFields.ClientSize.Width, vName + " at " + vBounds);
 					}
 					Assert.Equal("N47 00.000 E000 00.000", vBox("mPosition").Text);
-					// The display mode box shows the waypoint's mode by name and keeps the one chosen.
+					// The display mode box shows beside the page's scroll bar, shows the waypoint's mode by name and keeps the one chosen.
 					ComboBox vMode = (ComboBox)vFields.Controls.Find("mDisplayMode", true).Single();
 					Assert.Equal("Symbol and Name", vMode.Text);
+					Assert.True(vFields.RectangleToClient(vMode.RectangleToScreen(vMode.ClientRectangle)).Right <= vFields.ClientSize.Width - SystemInformation.VerticalScrollBarWidth);
 					vMode.SelectedIndex = 2;
 					Assert.Equal(bcapp::gdb.DisplayMode_t.SymbolAndDescription, bcapp::Module1.UserItemOf(vId).DisplayMode.Enum);
 
@@ -891,9 +892,10 @@ namespace Tests.bc {
 					Func<string, TextBox> vBox = aName => (TextBox)vTab.Controls.Find(aName, true).Single();
 					Assert.Equal(new[] { "East", "West" }, vBox("mNameText").Text.Split(new[] { ", " }, StringSplitOptions.None).OrderBy(aName => aName));
 					Assert.Equal("(multiple values)", vBox("mPosition").Text);
-					// The whole Symbol box, its arrow too, shows beside the page's scroll bar.
-					Control vPage = vTab.Controls.Find("theOuterLayout", true).Single(), vSymbol = vTab.Controls.Find("mSymbol", true).Single();
+					// The whole Symbol box, its arrow too, and the Display Mode label show beside the page's scroll bar.
+					Control vPage = vTab.Controls.Find("theOuterLayout", true).Single(), vSymbol = vTab.Controls.Find("mSymbol", true).Single(), vLabel = vTab.Controls.Find("theDisplayModeLabel", true).Single();
 					Assert.True(vPage.RectangleToClient(vSymbol.RectangleToScreen(vSymbol.ClientRectangle)).Right <= vPage.ClientSize.Width - SystemInformation.VerticalScrollBarWidth);
+					Assert.True(vPage.RectangleToClient(vLabel.RectangleToScreen(vLabel.ClientRectangle)).Right <= vPage.ClientSize.Width - SystemInformation.VerticalScrollBarWidth);
 					vBox("mElevation").Text = bcapp::Module1.FormatElevation(300.0);
 					Raise(vBox("mElevation"), "OnValidating", new System.ComponentModel.CancelEventArgs());
 					Assert.Equal(300.0, bcapp::Module1.UserItemOf(vEast).Altitude, 0);
