@@ -293,7 +293,7 @@ internal partial class Module1
 		LineChanged(vRoute);
 	}
 
-	/// <summary>The points' order (their indexes) from the first to the last through all the others by the shortest path: exactly up to 10 between, else by reversing stretches while that shortens it.</summary>
+	/// <summary>The points' order (their indexes) from the first to the last through all the others by the shortest path: exactly up to 12 between, else by reversing stretches while that shortens it.</summary>
 	private static unsafe List<int> ShortestOrder(List<long> aPoints)
 	{
 		int vCount = aPoints.Count;

@@ -1449,28 +1449,13 @@ internal unsafe partial class Module1
 	/// <summary>The points of aPoints go in after the stop at aInsertAfter (-1: first; past the end: last).</summary>
 	private static void InsertRouteStops(RouteTag_t aRoute, int aInsertAfter, UserItem_t aPoints)
 	{
-		UserItem_t vRoute = ResolveUserItem("Routes", aRoute.Id);
-		if (vRoute != null && aPoints.Points.Count > 0)
-		{
-			vRoute.InsertPoints(Math.Max(0, Math.Min(aInsertAfter + 1, vRoute.Points.Count)), aPoints);
-			LineChanged(vRoute);
-		}
+		InsertLinePoints(ResolveUserItem("Routes", aRoute.Id), aInsertAfter + 1, aPoints.At(0, aPoints.Points.Count));
 	}
 
 	/// <summary>The waypoints of the keys, in order: in the selected group's store, else the library.</summary>
 	private static List<UserItem_t> KeyedWaypoints(IEnumerable<string> aNames)
 	{
-		List<UserItem_t> vWaypoints = new List<UserItem_t>();
-		foreach (string vName in aNames)
-		{
-			IntPtr vId = FindItemId(GetSelection().DisplayDatabase(), "Waypoints", vName);
-			vId = vId != IntPtr.Zero ? vId : FindItemId(StoreDatabase(GetDataStore()), "Waypoints", vName);
-			if (vId != IntPtr.Zero)
-			{
-				vWaypoints.Add(UserItemOf((void*)vId));
-			}
-		}
-		return vWaypoints;
+		return aNames.Select(aName => KeyedItem("Waypoints", aName)).Where(aWaypoint => aWaypoint != null).ToList();
 	}
 
 	internal static void InsertRouteStop(RouteTag_t aRoute, int aInsertAfter, gdb.WaypointId_t* aWaypoint)

@@ -88,13 +88,7 @@ internal sealed class UserItem_t
 		ShapingPoints = vShaping;
 	}
 
-	/// <summary>The points of aSource (with their names, elevations and shaping marks) go in before the point at aIndex.</summary>
-	internal void InsertPoints(int aIndex, UserItem_t aSource)
-	{
-		TakePoints(At(0, aIndex).Concat(aSource.At(0, aSource.Points.Count)).Concat(At(aIndex, Points.Count - aIndex)).ToList());
-	}
-
-	/// <summary>Points through the waypoints, in order, each named as its waypoint and at its elevation, for InsertPoints.</summary>
+	/// <summary>Points through the waypoints, in order, each named as its waypoint and at its elevation, for TakePoints.</summary>
 	internal static unsafe UserItem_t Through(IEnumerable<UserItem_t> aWaypoints)
 	{
 		UserItem_t vPoints = new UserItem_t();
@@ -834,11 +828,10 @@ internal unsafe partial class Module1
 		foreach (UserDataKey_t vKey in aData)
 		{
 			string vTable = vKey.Type == UserDataKey_t.Type_t.eRoute ? "Routes" : vKey.Type == UserDataKey_t.Type_t.eTrack ? "Tracks" : "Waypoints";
-			IntPtr vId = FindItemId(GetSelection().DisplayDatabase(), vTable, vKey.Name);
-			UserItem_t vItem = UserItemOf((void*)(vId != IntPtr.Zero ? vId : FindItemId(StoreDatabase(GetDataStore()), vTable, vKey.Name)));
+			UserItem_t vItem = KeyedItem(vTable, vKey.Name);
 			if (vItem != null && vTable == "Waypoints")
 			{
-				vPoints.Add((new UserItem_t { Points = { vItem.Position }, Elevations = { double.IsNaN(vItem.Altitude) ? (double?)null : vItem.Altitude }, PointNames = { vKey.Name } }, 0));
+				vPoints.AddRange(UserItem_t.Through(new[] { vItem }).At(0, 1));
 			}
 			else if (vItem != null)
 			{
@@ -848,7 +841,14 @@ internal unsafe partial class Module1
 		return vPoints;
 	}
 
-	/// <summary>The points (see TakePoints) go into the route or track at the index; the stores holding it hear of the update.</summary>
+	/// <summary>The item of the table named so: in the selected group's store, else the library's; none, null.</summary>
+	internal static UserItem_t KeyedItem(string aTable, string aName)
+	{
+		IntPtr vId = FindItemId(GetSelection().DisplayDatabase(), aTable, aName);
+		return UserItemOf((void*)(vId != IntPtr.Zero ? vId : FindItemId(StoreDatabase(GetDataStore()), aTable, aName)));
+	}
+
+	/// <summary>The points (see TakePoints) go into the route or track at the index (kept within its points); the stores holding it hear of the update.</summary>
 	internal static void InsertLinePoints(UserItem_t aLine, int aIndex, List<(UserItem_t Item, int Index)> aPoints)
 	{
 		if (aLine != null && aPoints.Count > 0)
