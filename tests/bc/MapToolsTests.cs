@@ -94,6 +94,9 @@ namespace Tests.bc {
 				long vAt = At(vDisplay, vX + 3, vY);
 				System.IntPtr vId = (System.IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Clicked spring", (bcapp::geo.Position_t*)&vAt);
 				try {
+					// Another test may have left the properties window suspended: it follows the active data again.
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
 					// A click where the pointer rests, then another on the same spot, opens the list.
 					Cursor.Position = vView.PointToScreen(new System.Drawing.Point(vX, vY));
 					Mouse(vView, "MouseClick", vX, vY);
