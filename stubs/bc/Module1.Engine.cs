@@ -575,7 +575,7 @@ internal partial class Module1
 		return (gfi.Database_t*)EngineStandIn_t.Answer<IntPtr>("ConstructDatabase", (IntPtr)aRawDatabase);
 	}
 
-	/// <summary>The folder database block (32 bytes) with its database at 20 and its all-data group's handle at 28 (no group yet); the database and device are kept.</summary>
+	/// <summary>The folder database block (32 bytes) with its database at 20 and its all-data group's handle at 28 (no group yet); the database and device are kept, and the library's (no device) as the one trips are made in.</summary>
 	internal static unsafe bc.FolderDatabaseImpl_t* ConstructFolderDatabase(bc.FolderDatabaseImpl_t* aPtr, gfi.Database_t* aDatabase, bc.DataDevice_t aDevice)
 	{
 		for (int vIndex = 0; vIndex < 32; vIndex++)
@@ -585,7 +585,10 @@ internal partial class Module1
 		aPtr->fpDb = aDatabase;
 		AllocDisplayGroupHandle((DisplayGroupHandle*)((byte*)aPtr + 28));
 		EngineStandIn_t.Keep("ConstructFolderDatabase", (IntPtr)aPtr, new object[] { (IntPtr)aDatabase, aDevice });
-		EngineStandIn_t.Keep("FolderDatabaseImpl", null, (IntPtr)aPtr);
+		if (aDevice == null)
+		{
+			EngineStandIn_t.Keep("FolderDatabaseImpl", null, (IntPtr)aPtr);
+		}
 		return aPtr;
 	}
 
