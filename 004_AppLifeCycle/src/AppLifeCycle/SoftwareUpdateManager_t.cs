@@ -168,18 +168,26 @@ namespace AppLifeCycle
       });
     }
 
+    /// <summary>The application checks started: a check's result counts only while no later one has begun (a window's check may end after the next window began its own).</summary>
+    private int mApplicationChecks;
+
     /// <summary>
     /// Asks the server for a release newer than this version. A verify that finds none, or the one
     /// already downloaded, keeps the download; a newer release is downloaded.
     /// </summary>
     private void StartApplicationCheck(bool aVerify)
     {
+      int aCheck = ++mApplicationChecks;
       @base.system.AppMetaData_t* aMetaData = Module1.GetAppMetaData();
       string aPartNumber = Module1.ToManagedString(&aMetaData->mPartNumber);
       string aVersion = Module1.ToManagedString(&aMetaData->mVersion);
       string aDownloaded = VersionNumber();
       RunCheck(() => Dorleren.UpdateServer_t.FindUpdate(aPartNumber, aVersion), (aRelease, aError) =>
       {
+        if (aCheck != mApplicationChecks)
+        {
+          return;
+        }
         if (aError != null)
         {
           Updates.OnApplicationUpdateError(this, EventArgs.Empty);
@@ -199,6 +207,10 @@ namespace AppLifeCycle
           string aFolder = Path.Combine(Path.GetDirectoryName(Module1.ErrorManager().LogFilePath()), "Updates");
           RunCheck(() => Dorleren.UpdateServer_t.Download(aRelease, aFolder), (aInstaller, aDownloadError) =>
           {
+            if (aCheck != mApplicationChecks)
+            {
+              return;
+            }
             if (aDownloadError != null)
             {
               Updates.OnApplicationUpdateError(this, EventArgs.Empty);
