@@ -107,6 +107,8 @@ namespace Tests.AppLifeCycle {
 		/// </summary>
 		[Fact]
 		public void AFatalErrorIsOfferedToEmailOrShownInTheDialogAfterTheUpdateCheck() {
+			// Before the shutdown (a test before may have shut the services down: the program's exit, a fatal error's report).
+			typeof(Errors).Assembly.GetType("Module1").GetField("mSystemShutdownWasSuccessful", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
 			Errors.LogError(new InvalidOperationException("crash while offline"));
 			UpdateServer_t.Reachable = false;
 			string vSendText = null;
