@@ -57,15 +57,16 @@ namespace Tests.bc {
 			}
 		}
 
-		private static readonly Lazy<bool> sDevicesStarted = new Lazy<bool>(() => { bcapp::Module1.GetDeviceManager().Initialize(); return true; });
-
 		/// <summary>
 		/// The unit's folder is named while aTest runs; the unit is gone again afterwards. The
-		/// device manager starts once, as Main starts it.
+		/// device manager starts once, as Main starts it (where a test ran Main, it has started:
+		/// its Devices group is registered; started twice, it found each unit twice).
 		/// </summary>
 		internal static void WithUnit(Action<MainForm_t, string> aTest, string aUnitFile = null) {
 			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-			Assert.True(sDevicesStarted.Value);
+			if (!bcapp::Module1.GetDisplayGroupManager().Groups.Contains(bcapp::Module1.GetDeviceManager().Group)) {
+				bcapp::Module1.GetDeviceManager().Initialize();
+			}
 			string vFolder = Path.Combine(Path.GetTempPath(), "unit-" + Guid.NewGuid().ToString("N").Substring(0, 8));
 			Directory.CreateDirectory(vFolder);
 			if (aUnitFile != null) {
