@@ -10,6 +10,7 @@ namespace Tests.bc {
 			bcapp::bc.GroupTag_t vGroup = new bcapp::bc.GroupTag_t("Selection test");
 			bcapp::Module1.GetDisplayGroupManager().AddDisplayGroup(vGroup, false);
 			bcapp::bc.Selection_t vSelection = bcapp::Module1.GetSelection();
+			bcapp::bc.DisplayGroup_t vWas = vSelection.SelectedDisplayGroup();
 			List<string> vHeard = new List<string>();
 			bcapp::bc.SelectionEventHandler_t vBefore = () => vHeard.Add("before");
 			bcapp::bc.SelectionEventHandler_t vAfter = () => vHeard.Add("after");
@@ -29,6 +30,11 @@ namespace Tests.bc {
 			finally {
 				vSelection.Events().BeforeSelectionChanged -= vBefore;
 				vSelection.Events().SelectionChanged -= vAfter;
+				// The group selected before selected again and this one gone: a later test can make data in the selected group.
+				if (vWas != null) {
+					vSelection.SelectDisplayGroup(vWas.Id);
+				}
+				bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vGroup);
 			}
 		}
 	}
