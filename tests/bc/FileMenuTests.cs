@@ -234,29 +234,32 @@ namespace Tests.bc {
 
 		[Fact]
 		public void TheLibrarysItemsAreReadFromTheDataFolderAtTheStartUpCheckAndWrittenThereWhenTheyChange() {
-			string vFile = Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx");
-			string vKept = "Kept " + Guid.NewGuid().ToString("N"), vMade = "Made " + Guid.NewGuid().ToString("N");
-			// The check opens the file once a run: where another test ran it first, the file is opened afresh, as at a start.
-			DatabaseEventsImpl_t vOpened = bcapp::EngineStandIn_t.Answer<DatabaseEventsImpl_t>("LibraryFileObserver", null);
-			if (vOpened != null) {
-				bcapp::EngineStandIn_t.Answer<List<DatabaseEventsImpl_t>>("StoreObservers", (IntPtr)bcapp::Module1.GetDataStore()).Remove(vOpened);
-				bcapp::EngineStandIn_t.Keep("LibraryFileObserver", null, null);
-			}
-			File.WriteAllText(vFile, cGpx.Replace("<name>Trailhead", "<ele>120</ele><name>" + vKept));
-			// A list built before the read hears each item read (the start-up check runs on a worker).
-			List<string> vHeard = new List<string>();
-			DatabaseEventsImpl_t vEvents = new DatabaseEventsImpl_t();
-			vEvents.WaypointInsert += (aId, aItem) => vHeard.Add(bcapp::Module1.UserItemName(aId));
-			bcapp::Module1.ConstructDatabaseEventsObserver(null, vEvents, bcapp::Module1.GetDataStore());
-			Assert.True(bcapp::Module1.CheckGfiDatabase(null));
-			Assert.Contains(vKept, vHeard);
-			Assert.Equal(120.0, bcapp::Module1.UserItemOf(bcapp::Module1.FindWaypointId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), vKept)).Altitude);
+			// What the file and the test put into the library goes after it.
+			LibraryListsTests.LeavingTheLibrary(() => {
+				string vFile = Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx");
+				string vKept = "Kept " + Guid.NewGuid().ToString("N"), vMade = "Made " + Guid.NewGuid().ToString("N");
+				// The check opens the file once a run: where another test ran it first, the file is opened afresh, as at a start.
+				DatabaseEventsImpl_t vOpened = bcapp::EngineStandIn_t.Answer<DatabaseEventsImpl_t>("LibraryFileObserver", null);
+				if (vOpened != null) {
+					bcapp::EngineStandIn_t.Answer<List<DatabaseEventsImpl_t>>("StoreObservers", (IntPtr)bcapp::Module1.GetDataStore()).Remove(vOpened);
+					bcapp::EngineStandIn_t.Keep("LibraryFileObserver", null, null);
+				}
+				File.WriteAllText(vFile, cGpx.Replace("<name>Trailhead", "<ele>120</ele><name>" + vKept));
+				// A list built before the read hears each item read (the start-up check runs on a worker).
+				List<string> vHeard = new List<string>();
+				DatabaseEventsImpl_t vEvents = new DatabaseEventsImpl_t();
+				vEvents.WaypointInsert += (aId, aItem) => vHeard.Add(bcapp::Module1.UserItemName(aId));
+				bcapp::Module1.ConstructDatabaseEventsObserver(null, vEvents, bcapp::Module1.GetDataStore());
+				Assert.True(bcapp::Module1.CheckGfiDatabase(null));
+				Assert.Contains(vKept, vHeard);
+				Assert.Equal(120.0, bcapp::Module1.UserItemOf(bcapp::Module1.FindWaypointId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), vKept)).Altitude);
 
-			long vPosition = 0;
-			bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), vMade, (bcapp::geo.Position_t*)&vPosition);
-			Assert.Contains(vKept, File.ReadAllText(vFile));
-			Assert.Contains(vMade, File.ReadAllText(vFile));
-			Assert.Contains("<ele>120</ele>", File.ReadAllText(vFile));
+				long vPosition = 0;
+				bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), vMade, (bcapp::geo.Position_t*)&vPosition);
+				Assert.Contains(vKept, File.ReadAllText(vFile));
+				Assert.Contains(vMade, File.ReadAllText(vFile));
+				Assert.Contains("<ele>120</ele>", File.ReadAllText(vFile));
+			});
 		}
 
 		/// <summary>The GPX that Library.gpx, exports and devices are written in keeps a waypoint's symbol (as sym), depth, proximity,

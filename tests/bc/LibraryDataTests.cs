@@ -438,6 +438,7 @@ namespace Tests.bc {
 						TrackTag_t.Track("Linked One").Links = new List<string> { vLink };
 						TrackTag_t.Track("Linked Two").Links = new List<string> { vLink };
 						Assert.Equal(new[] { vLink }, bcapp::Module1.UserItemOf((void*)vTracks[1]).Links);
+						bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
 						bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
 						vList.SelectedIndices.Clear();
 						vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Linked One"));
@@ -476,6 +477,7 @@ namespace Tests.bc {
 				long[] vPoints = { 0L, 1L << 20 };
 				IntPtr[] vTracks = { (IntPtr)bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Bulk One", vPoints), (IntPtr)bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Bulk Two", vPoints) };
 				try {
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
 					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
 					vList.SelectedIndices.Clear();
 					vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Bulk One"));

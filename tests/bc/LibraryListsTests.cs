@@ -19,12 +19,41 @@ namespace Tests.bc {
 			try {
 				vMainForm.Show();
 				Application.DoEvents();
-				aTest(vMainForm);
+				LeavingTheLibrary(() => aTest(vMainForm));
 			}
 			finally {
+				// The quick search's list (a singleton's: the trip planner's places, the day search) belongs to this
+				// window (Mono leaves its owner unset once the window is gone, and disposing it then throws).
+				System.Reflection.BindingFlags vPrivate = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+				QuickSearchController_t vSearch = bcapp::Module1.GetQuickSearchController();
+				Form vList = (Form)typeof(QuickSearchController_t).GetField("mSuggestionList", vPrivate).GetValue(vSearch);
+				typeof(QuickSearchController_t).GetMethod("RemoveSuggestionList", vPrivate).Invoke(vSearch, null);
+				if (vList != null) {
+					vList.Dispose();
+				}
 				vMainForm.Close();
 				foreach (Form vLeft in Application.OpenForms.Cast<Form>().Where(aForm => aForm.GetType().Assembly == typeof(MainForm_t).Assembly).ToArray()) {
 					vLeft.Dispose();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Runs aJob; the library's items that it leaves (a list's items stay in the library when the
+		/// list goes, an import into the library) go after it, so that no later test finds them.
+		/// </summary>
+		internal static unsafe void LeavingTheLibrary(Action aJob) {
+			string[] vTables = { "Waypoints", "Routes", "Tracks" };
+			Func<string, Dictionary<IntPtr, IntPtr>> vTable = aTable => bcapp::Module1.UserTable(aTable, bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()));
+			HashSet<bcapp::UserItem_t> vBefore = new HashSet<bcapp::UserItem_t>(vTables.SelectMany(aTable => vTable(aTable).Keys).Select(aId => bcapp::Module1.UserItemOf((void*)aId)));
+			try {
+				aJob();
+			}
+			finally {
+				foreach (string vName in vTables) {
+					foreach (IntPtr vId in vTable(vName).Keys.Where(aId => !vBefore.Contains(bcapp::Module1.UserItemOf((void*)aId))).ToList()) {
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), vName, vId);
+					}
 				}
 			}
 		}

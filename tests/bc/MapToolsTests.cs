@@ -97,7 +97,8 @@ namespace Tests.bc {
 					// Another test may have left the properties window suspended: it follows the active data again.
 					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
 					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
-					// A click where the pointer rests, then another on the same spot, opens the list.
+					// A click of the pan tool (another test may have left another tool chosen) where the pointer rests, then another on the same spot, opens the list.
+					Click(aMainForm, "mPanToolMenuItem");
 					Cursor.Position = vView.PointToScreen(new System.Drawing.Point(vX, vY));
 					Mouse(vView, "MouseClick", vX, vY);
 					Mouse(vView, "MouseClick", vX, vY);

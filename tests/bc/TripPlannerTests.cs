@@ -29,14 +29,6 @@ namespace Tests.bc {
 				}
 				finally {
 					bcapp::EngineStandIn_t.Keep("InstalledDetailedMap", null, null);
-					// The quick search's list belongs to this window (Mono leaves its owner unset once the window is gone).
-					System.Reflection.BindingFlags vPrivate = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
-					QuickSearchController_t vSearch = bcapp::Module1.GetQuickSearchController();
-					Form vList = (Form)typeof(QuickSearchController_t).GetField("mSuggestionList", vPrivate).GetValue(vSearch);
-					typeof(QuickSearchController_t).GetMethod("RemoveSuggestionList", vPrivate).Invoke(vSearch, null);
-					if (vList != null) {
-						vList.Dispose();
-					}
 				}
 			});
 		}
@@ -388,6 +380,9 @@ namespace Tests.bc {
 				Assert.True(vHalf[0] > 0 && vHalf[0] < vEnd[0] && vHalf[1] < vEnd[1]);
 
 				Press(Day(aMainForm, "1").Controls.Find("mDayLabel", true).Single());
+				// Another test may have left the properties window suspended: it follows the active data again.
+				bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
+				bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
 				try {
 					Day(aMainForm, "1").AdvancedMenuItem.PerformClick();
 					RouteStopsListCtrl_t vStops = (RouteStopsListCtrl_t)Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == "Day 1").Controls.Find("mRouteStopsList", true).Single();
