@@ -9,7 +9,7 @@
 //   then Updated);
 // - a trip day's route made again (MakeDayRoute) records the day's stops as they stood before
 //   (inverse: those stops back, and the day's route made again).
-// A step ends at the next Application.Idle while no modal dialog is up, forgetting the items made
+// A step ends at the next Application.Idle while no modal dialog's loop runs, forgetting the items made
 // and erased again in it (a join dialog rolled back); a step left empty goes. Undo runs a step's inverses
 // in reverse order through those same store functions (so every view hears the same notices, the
 // transaction-complete notice last), and what they change is recorded as the step that Redo runs;
@@ -45,6 +45,8 @@ internal unsafe partial class Module1
 		/// <summary>While an undo or redo runs: what it changes.</summary>
 		internal List<UndoChange_t> Replay;
 		internal int Paused;
+		/// <summary>The dialogs whose modal loop runs.</summary>
+		internal readonly List<Form> Modals = new List<Form>();
 		/// <summary>Each item's state as it stood at its last insert or update.</summary>
 		internal readonly Dictionary<UserItem_t, UserItem_t> Kept = new Dictionary<UserItem_t, UserItem_t>();
 		/// <summary>Each trip day's stops as its route was last made.</summary>
@@ -167,10 +169,16 @@ internal unsafe partial class Module1
 		sUndo.Undos[sUndo.Undos.Count - 1].Add(aChange);
 	}
 
-	/// <summary>The command's step ends once the program is idle, unless a modal dialog (whose session is one step) is still up.</summary>
+	/// <summary>
+	/// The command's step ends once the program is idle, unless a modal dialog's loop (whose session is
+	/// one step) still runs: a dialog closed leaves the open forms before its loop ends and its caller
+	/// finishes (a join's rollback), so the dialogs seen modal are kept until they are modal no more.
+	/// </summary>
 	private static void EndUndoStep(object aSender, EventArgs aArgs)
 	{
-		if (!Application.OpenForms.Cast<Form>().Any(aForm => aForm.Modal && aForm.Visible))
+		sUndo.Modals.RemoveAll(aForm => !aForm.Modal);
+		sUndo.Modals.AddRange(Application.OpenForms.Cast<Form>().Where(aForm => aForm.Modal).Except(sUndo.Modals).ToList());
+		if (sUndo.Modals.Count == 0)
 		{
 			if (sUndo.StepOpen)
 			{

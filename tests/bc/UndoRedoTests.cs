@@ -121,6 +121,8 @@ namespace Tests.bc {
 							FeatureJoinDialog_t vDialog = Application.OpenForms.OfType<FeatureJoinDialog_t>().FirstOrDefault();
 							if (vDialog != null && vDialog.Modal) {
 								vDialog.DialogResult = DialogResult.Cancel;
+								// The program may go idle after the dialog closes, before its caller rolls the join back.
+								Application.RaiseIdle(EventArgs.Empty);
 							}
 						};
 						vTimer.Start();
