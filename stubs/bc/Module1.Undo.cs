@@ -45,6 +45,8 @@ internal unsafe partial class Module1
 		/// <summary>While an undo or redo runs: what it changes.</summary>
 		internal List<UndoChange_t> Replay;
 		internal int Paused;
+		/// <summary>The redo steps that the open step set aside: back if it is left empty.</summary>
+		internal List<List<UndoChange_t>> SetAside;
 		/// <summary>The dialogs whose modal loop runs.</summary>
 		internal readonly List<Form> Modals = new List<Form>();
 		/// <summary>Each item's state as it stood at its last insert or update.</summary>
@@ -163,6 +165,7 @@ internal unsafe partial class Module1
 				Application.Idle += EndUndoStep;
 			}
 			sUndo.Undos.Add(new List<UndoChange_t>());
+			sUndo.SetAside = new List<List<UndoChange_t>>(sUndo.Redos);
 			sUndo.Redos.Clear();
 			sUndo.StepOpen = true;
 		}
@@ -190,7 +193,8 @@ internal unsafe partial class Module1
 
 	/// <summary>
 	/// The step forgets the items that were in no store before it and are in none after it (made and
-	/// erased again, as a join dialog's rolled-back session leaves its joined line); left empty, it goes.
+	/// erased again, as a join dialog's rolled-back session leaves its joined line); left empty, it goes
+	/// and the redo steps are back.
 	/// </summary>
 	private static void DropUnmade(List<UndoChange_t> aStep)
 	{
@@ -201,6 +205,7 @@ internal unsafe partial class Module1
 		if (aStep.Count == 0)
 		{
 			sUndo.Undos.Remove(aStep);
+			sUndo.Redos.AddRange(sUndo.SetAside);
 		}
 	}
 

@@ -105,7 +105,7 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void AJoinDialogCancelledLeavesNoStepAndUndoTakesBackTheEditBeforeIt() {
+		public void AJoinDialogCancelledLeavesNoStepKeepsRedoAndUndoTakesBackTheEditBeforeIt() {
 			WithMainWindow(aMainForm => {
 				Selection_t vSelection = bcapp::Module1.GetSelection();
 				DisplayGroup_t vList = ((ListTag_t)bcapp::Module1.qvp().AllData).CreateChild("Not joined");
@@ -115,6 +115,9 @@ namespace Tests.bc {
 					bcapp::Module1.InsertTrack(vSelection.DataStore(), "Unjoined up", new List<long> { 1L, 2L });
 					bcapp::Module1.InsertTrack(vSelection.DataStore(), "Unjoined down", new List<long> { 3L });
 					Application.RaiseIdle(EventArgs.Empty);
+					bcapp::Module1.InsertTrack(vSelection.DataStore(), "Unjoined again", new List<long> { 4L });
+					Application.RaiseIdle(EventArgs.Empty);
+					Click(aMainForm, "HandleEditUndoClicked");
 					Click(aMainForm, "HandleEditSelectionAllClicked");
 					using (Timer vTimer = new Timer { Interval = 100 }) {
 						vTimer.Tick += delegate {
@@ -130,6 +133,7 @@ namespace Tests.bc {
 					}
 					Application.RaiseIdle(EventArgs.Empty);
 					Assert.Equal(new[] { "Unjoined down", "Unjoined up" }, Listed(aMainForm));
+					Assert.True(bcapp::Module1.GetUserDataEditor().RedoEnabled());
 
 					Click(aMainForm, "HandleEditUndoClicked");
 					Assert.Empty(Listed(aMainForm));
