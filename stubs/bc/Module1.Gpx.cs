@@ -11,7 +11,7 @@
 // description) and symbol (its name as GPX's sym) go across; a track's segments are one line of
 // points whose later segments' first points are kept (UserItem_t.SegmentStarts) and begin a
 // segment again on writing. The item's fields that
-// GPX has no element for (a waypoint's depth, address and phone, ...) go in the item's extensions
+// GPX has no element for (a waypoint's depth, address, phone and dates, ...) go in the item's extensions
 // (sItemExtensions).
 // The library's items are kept on disk the same way: Library.gpx in the program's data folder (the
 // folder that Backup and Restore copy) is read at the start-up database check and written again
@@ -70,6 +70,8 @@ internal unsafe partial class Module1
 		("Zip", aItem => ExtensionText(aItem.Zip), (aItem, aText) => aItem.Zip = aText),
 		("Country", aItem => ExtensionText(aItem.Country), (aItem, aText) => aItem.Country = aText),
 		("Phone", aItem => ExtensionText(aItem.Phone), (aItem, aText) => aItem.Phone = aText),
+		("Created", aItem => ExtensionTime(aItem, "WaypointCreated"), (aItem, aText) => EngineStandIn_t.Keep("WaypointCreated", aItem.Id, ExtensionTime(aText))),
+		("Modified", aItem => ExtensionTime(aItem, "WaypointModified"), (aItem, aText) => EngineStandIn_t.Keep("WaypointModified", aItem.Id, ExtensionTime(aText))),
 	};
 
 	private static string ExtensionNumber(double aValue)
@@ -85,6 +87,18 @@ internal unsafe partial class Module1
 	private static double ExtensionNumber(string aText)
 	{
 		return double.Parse(aText, System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>A waypoint's date kept under aName (Module1.UserData.cs KeepWaypointDates), in UTC.</summary>
+	private static string ExtensionTime(UserItem_t aItem, string aName)
+	{
+		DateTime vTime = EngineStandIn_t.Answer<DateTime>(aName, aItem.Id);
+		return aItem.Table != "Waypoints" || vTime.Ticks == 0 ? null : vTime.ToString("o", System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	private static DateTime ExtensionTime(string aText)
+	{
+		return DateTime.Parse(aText, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.RoundtripKind);
 	}
 
 	/// <summary>The waypoint symbols with their names, as GPX's sym names them.</summary>

@@ -370,7 +370,30 @@ internal unsafe partial class Module1
 		UserItem_t vItem = new UserItem_t { Table = aTable, Id = (IntPtr)memset(@new(vIdSize), 0, (int)vIdSize), Item = (IntPtr)memset(@new(vItemSize), 0, (int)vItemSize) };
 		SetIdName((void*)vItem.Id, aName);
 		EngineStandIn_t.Keep("UserItem", vItem.Id, vItem);
+		KeepWaypointDates(vItem, true);
 		return vItem;
+	}
+
+	/// <summary>
+	/// A waypoint's dates (UTC, by its id), outside its fields so that they take no part in its undo
+	/// state: made now (aMade), and changed now; the tags show them as local times.
+	/// </summary>
+	private static void KeepWaypointDates(UserItem_t aItem, bool aMade)
+	{
+		if (aItem.Table == "Waypoints")
+		{
+			DateTime vNow = DateTime.UtcNow;
+			if (aMade)
+			{
+				EngineStandIn_t.Keep("WaypointCreated", aItem.Id, vNow);
+			}
+			EngineStandIn_t.Keep("WaypointModified", aItem.Id, vNow);
+		}
+	}
+
+	private static string DateText(DateTime aTime)
+	{
+		return aTime.Ticks == 0 ? string.Empty : aTime.ToLocalTime().ToString(System.Globalization.CultureInfo.CurrentCulture);
 	}
 
 	private static void SetIdName(void* aId, string aName)
@@ -620,6 +643,7 @@ internal unsafe partial class Module1
 	private static void Updated(UserItem_t aItem)
 	{
 		RecordUpdate(aItem);
+		KeepWaypointDates(aItem, false);
 		if (aItem.Table == "Waypoints") WaypointTag_t.HandleWaypointUpdate((gdb.WaypointId_t*)aItem.Id, (gdb.Waypoint_t*)aItem.Item);
 		else if (aItem.Table == "Routes") RouteTag_t.HandleRouteUpdate((gdb.RouteId_t*)aItem.Id, (gdb.Route_t*)aItem.Item);
 		else if (aItem.Table == "Tracks") TrackTag_t.HandleTrackUpdate((gdb.TrackId_t*)aItem.Id, (gdb.Track_t*)aItem.Item);
@@ -658,6 +682,8 @@ internal unsafe partial class Module1
 			aTag.Country = vItem.Country;
 			aTag.Phone = vItem.Phone;
 			aTag.DisplayMode = vItem.DisplayMode ?? DisplayModeTag_t.DisplayMode(gdb.DisplayMode_t.SymbolAndName);
+			aTag.DateCreated = DateText(EngineStandIn_t.Answer<DateTime>("WaypointCreated", vItem.Id));
+			aTag.DateModified = DateText(EngineStandIn_t.Answer<DateTime>("WaypointModified", vItem.Id));
 		}
 	}
 

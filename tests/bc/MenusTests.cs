@@ -138,6 +138,8 @@ namespace Tests.bc {
 					// Its position and notes rows lie in the tab's view, below its name.
 					Control vRows = vProperties.Controls.Find("AnnotationPropertiesTab_t", true).Single().Controls["mOuterLayout"];
 					Assert.All(new[] { "thePositionPanel", "theNotesLayoutPanel" }, aName => Assert.True(vRows.ClientRectangle.IntersectsWith(vRows.Controls[aName].Bounds)));
+					// Its Date and Date Created are when it was made.
+					Assert.All(new[] { "mDate", "mDateCreated" }, aName => Assert.InRange(DateTime.Parse(vRows.Controls.Find(aName, true).Single().Text), DateTime.Now.AddMinutes(-5), DateTime.Now));
 					LibraryDataTests.ClosePropertiesWindow();
 					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
 					Assert.Equal("Notes", ((ListView)vControl("mList")).Items.Cast<ListViewItem>().Single(aItem => aItem.Text == "Lookout").Group.Header);

@@ -317,12 +317,25 @@ namespace bc {
 			}
 		}
 
+		/// <summary>The dates the store keeps for the waypoint, set as it loads (no edit of the user's).</summary>
 		public string DateCreated {
 			get { return mDateCreated; }
+			internal set {
+				if (value != mDateCreated) {
+					mDateCreated = value;
+					OnDateCreatedChanged(EventArgs.Empty);
+				}
+			}
 		}
 
 		public string DateModified {
 			get { return mDateModified; }
+			internal set {
+				if (value != mDateModified) {
+					mDateModified = value;
+					OnDateModifiedChanged(EventArgs.Empty);
+				}
+			}
 		}
 
 		public string VideoUrl {
