@@ -949,7 +949,8 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// The route's stops, one a point: named by the point's own name where it has one, else as the
 	/// library's waypoint at that position, else by the position; each with the leg that reaches it
-	/// (length, course) and the distance so far, and whether it was made a shaping point.
+	/// (length, course), the distance so far, its elevation (in the elevation unit, where the point
+	/// has one) and whether it was made a shaping point.
 	/// </summary>
 	internal static List<RouteStopItem_t> RouteStops(gdb.RouteId_t* aRouteId)
 	{
@@ -967,7 +968,8 @@ internal unsafe partial class Module1
 			UserItem_t vWaypoint = vWaypoints.Find(aWaypoint => aWaypoint.Position == vAt);
 			string vName = vRoute.PointNames.Count == vRoute.Points.Count && !string.IsNullOrEmpty(vRoute.PointNames[vIndex]) ? vRoute.PointNames[vIndex] : vWaypoint == null ? null : UserItemName((void*)vWaypoint.Id);
 			string vPositionText = FormatPositionWithGeoSettings(vPosition);
-			vStops.Add(new RouteStopItem_t(vIndex, vName ?? vPositionText, vPosition, vPositionText, vIndex == 0 ? string.Empty : FormatDistance(vLeg), FormatDistance(vTotal), vIndex == 0 ? string.Empty : CourseText((geo.Position_t*)&vPrevious, (geo.Position_t*)&vPoint), vRoute.ShapingPoints.Contains(vPoint)));
+			double? vElevation = vRoute.Elevations.Count == vRoute.Points.Count ? vRoute.Elevations[vIndex] : null;
+			vStops.Add(new RouteStopItem_t(vIndex, vName ?? vPositionText, vPosition, vPositionText, vIndex == 0 ? string.Empty : FormatDistance(vLeg), FormatDistance(vTotal), vIndex == 0 ? string.Empty : CourseText((geo.Position_t*)&vPrevious, (geo.Position_t*)&vPoint), vElevation == null ? string.Empty : FormatElevation(vElevation.Value), vRoute.ShapingPoints.Contains(vPoint)));
 		}
 		return vStops;
 	}

@@ -567,6 +567,7 @@ namespace Tests.bc {
 					vStops.AddWaypoint(WaypointTag_t.Waypoint("Camp"));
 					Assert.Equal(new[] { "A", "D", "B", "Camp" }, Stops(vStops));
 					Assert.Equal(new double?[] { null, null, null, 5 }, bcapp::Module1.UserItemOf(vId).Elevations);
+					Assert.Equal(bcapp::Module1.FormatElevation(5), vStops.Items[3].SubItems[8].Text);
 
 					vStops.SelectedIndices.Add(1);
 					typeof(RouteStopsListCtrl_t).GetMethod("HandleDivideClicked", vPrivate).Invoke(vStops, new object[] { null, EventArgs.Empty });

@@ -16,10 +16,10 @@ namespace bc {
         private int mViaIndex;
 
         /// <summary>
-        /// The stop at aViaIndex of the route with the leg that reaches it (none for the first);
-        /// the times, elevations and trip data are left empty.
+        /// The stop at aViaIndex of the route with the leg that reaches it (none for the first) and
+        /// its elevation; the times, ascent, descent and trip data are left empty.
         /// </summary>
-        public RouteStopItem_t(int aViaIndex, string aText, PositionTag_t aPosition, string aPositionString, string aLegLengthString, string aTotalDistanceString, string aHeadingString, bool aIsShapingPoint) {
+        public RouteStopItem_t(int aViaIndex, string aText, PositionTag_t aPosition, string aPositionString, string aLegLengthString, string aTotalDistanceString, string aHeadingString, string aElevationString, bool aIsShapingPoint) {
             this.mViaIndex = this.mRouteIndex = aViaIndex;
             this.mIsShapingPoint = aIsShapingPoint;
             this.mText = aText;
@@ -28,7 +28,8 @@ namespace bc {
             this.mLegLengthString = aLegLengthString;
             this.mTotalDistanceString = aTotalDistanceString;
             this.mHeadingString = aHeadingString;
-            this.mLegTimeString = this.mTotalTimeString = this.mElevationString = this.mAscentString = this.mDescentString = string.Empty;
+            this.mElevationString = aElevationString;
+            this.mLegTimeString = this.mTotalTimeString = this.mAscentString = this.mDescentString = string.Empty;
             this.mPolyIndicationString = string.Empty;
             this.mTripDataStringPortionList = new List<TripDataStringPortion_t>();
         }
