@@ -190,6 +190,7 @@ internal unsafe partial class Module1
 	/// <summary>The device's store is its database (at 76 in the device database); its changes ask the device for a send.</summary>
 	internal static JournaledDeviceDataStore_t* ConstructDeviceDataStore(JournaledDeviceDataStore_t* aPtr, gfi.Database_t* aDatabase, DataDevice_t aDevice)
 	{
+		ForgetStore((DataStore_t*)aPtr);
 		EngineStandIn_t.Keep("StoreDatabase", (IntPtr)aPtr, (IntPtr)(*(gdb.Database_t**)((byte*)aDatabase + 76)));
 		DatabaseEventsImpl_t vEvents = SavingEvents(() => { if (!sReceiving) aDevice.UpdateDatabase(); });
 		ConstructDatabaseEventsObserver(null, vEvents, (DataStore_t*)aPtr);

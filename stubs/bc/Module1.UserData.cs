@@ -192,8 +192,21 @@ internal unsafe partial class Module1
 	{
 		bc.DataStore_t* vStore = (bc.DataStore_t*)@new(4u);
 		*(int*)vStore = 0;
+		ForgetStore(vStore);
 		ListStores()[(IntPtr)vStore] = (IntPtr)FolderDatabaseStore(aDatabase);
 		return vStore;
+	}
+
+	/// <summary>
+	/// The heap hands out freed blocks again: what was kept for an earlier store in the block (a gone
+	/// device's database and its observers, which asked the gone device for a send, a gone list's
+	/// library store) goes.
+	/// </summary>
+	private static void ForgetStore(bc.DataStore_t* aStore)
+	{
+		EngineStandIn_t.Keep("StoreDatabase", (IntPtr)aStore, null);
+		EngineStandIn_t.Keep("StoreObservers", (IntPtr)aStore, null);
+		ListStores().Remove((IntPtr)aStore);
 	}
 
 	/// <summary>The lists' stores, each with the store that holds its items too.</summary>
