@@ -149,10 +149,18 @@ internal partial class Module1
 	/// <summary>The join dialog over the selected routes or tracks; the joined item goes into the selected group's store.</summary>
 	private static void ShowJoinDialog(FeatureJoinIntf_t aJoin)
 	{
-		using (FeatureJoinDialog_t vDialog = new FeatureJoinDialog_t(GetApplication().MainWindowHandle))
-		using (aJoin)
+		sUndo.Sessions++;
+		try
 		{
-			vDialog.Display(aJoin);
+			using (FeatureJoinDialog_t vDialog = new FeatureJoinDialog_t(GetApplication().MainWindowHandle))
+			using (aJoin)
+			{
+				vDialog.Display(aJoin);
+			}
+		}
+		finally
+		{
+			sUndo.Sessions--;
 		}
 		NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
 	}

@@ -49,6 +49,8 @@ internal unsafe partial class Module1
 		internal List<List<UndoChange_t>> SetAside;
 		/// <summary>The dialogs whose modal loop runs.</summary>
 		internal readonly List<Form> Modals = new List<Form>();
+		/// <summary>The join dialogs whose session (the dialog and its finish or rollback) runs.</summary>
+		internal int Sessions;
 		/// <summary>Each item's state as it stood at its last insert or update.</summary>
 		internal readonly Dictionary<UserItem_t, UserItem_t> Kept = new Dictionary<UserItem_t, UserItem_t>();
 		/// <summary>Each trip day's stops as its route was last made.</summary>
@@ -175,13 +177,15 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// The command's step ends once the program is idle, unless a modal dialog's loop (whose session is
 	/// one step) still runs: a dialog closed leaves the open forms before its loop ends and its caller
-	/// finishes (a join's rollback), so the dialogs seen modal are kept until they are modal no more.
+	/// finishes (a join's rollback), so the dialogs seen modal are kept until they are modal no more;
+	/// a join dialog answered before its loop first went idle (it left the open forms unseen) is held
+	/// by its session.
 	/// </summary>
 	private static void EndUndoStep(object aSender, EventArgs aArgs)
 	{
 		sUndo.Modals.RemoveAll(aForm => !aForm.Modal);
 		sUndo.Modals.AddRange(Application.OpenForms.Cast<Form>().Where(aForm => aForm.Modal).Except(sUndo.Modals).ToList());
-		if (sUndo.Modals.Count == 0)
+		if (sUndo.Modals.Count == 0 && sUndo.Sessions == 0)
 		{
 			if (sUndo.StepOpen)
 			{
