@@ -301,12 +301,17 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// The day's route ("DayRoute") made again through its stops in order, named as the day and kept
 	/// in its list (and its day kept for its id): the old one is erased, a new one made when the day
-	/// has two or more stops, and the library's listeners hear the transaction complete.
+	/// has two or more stops, and the library's listeners hear the transaction complete. Where the
+	/// old one was the active route (its window open), the new one is selected in its place, so the
+	/// active route's listeners hear of it and show its stops.
 	/// </summary>
 	private static void MakeDayRoute(int aDayListId)
 	{
 		RecordItinerary(aDayListId);
 		using IDisposable vRebuild = PauseUndo();
+		SelectionImpl_t* vSelection = GetSelectionImpl();
+		IntPtr vOld = EngineStandIn_t.Answer<IntPtr>("DayRoute", aDayListId);
+		bool vActive = vSelection != null && vOld != IntPtr.Zero && Selected(vSelection, "Route") == vOld;
 		EraseDayRoute(aDayListId);
 		List<IntPtr> vStops = GetItineraryWaypoints(aDayListId);
 		ListTag_t vDay = GetFeatures().List(aDayListId);
@@ -322,6 +327,10 @@ internal unsafe partial class Module1
 		foreach (DatabaseEventsImpl_t vEvents in Listeners(GetDataStore()))
 		{
 			vEvents.OnTransactionComplete(&vChanges);
+		}
+		if (vActive && vRoute != IntPtr.Zero)
+		{
+			Select(vSelection, "Route", (void*)vRoute);
 		}
 	}
 

@@ -540,12 +540,18 @@ namespace Tests.bc {
 						bcapp::Module1.InsertWaypointInItinerary(vFirst.ListId, (bcapp::gdb.WaypointId_t*)vPlace, 1, null);
 					}
 					Assert.Equal(new[] { "Harbor", "Far", "Near", "Lake" }, Stops(vFirst));
-					bcapp::Module1.GetSelection().Set(RouteTag_t.Route(bcapp::Module1.GetTripDayRoute(vFirst.ListId)));
+					// With the day's route open (its Advanced), its stops list follows the new order.
+					Press(Day(aMainForm, "1").Controls.Find("mDayLabel", true).Single());
+					Day(aMainForm, "1").AdvancedMenuItem.PerformClick();
+					Form vWindow = Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == "Day 1");
 					Day(aMainForm, "1").OptimizeDayMenuItem.PerformClick();
 					Assert.Equal(new[] { "Harbor", "Near", "Far", "Lake" }, Stops(vFirst));
 					Assert.Equal(new[] { "Harbor", "Near", "Far", "Lake" }, RouteStops(vFirst));
+					RouteStopsListCtrl_t vStops = (RouteStopsListCtrl_t)vWindow.Controls.Find("mRouteStopsList", true).Single();
+					Assert.Equal(new[] { "Harbor", "Near", "Far", "Lake" }, Enumerable.Range(0, vStops.VirtualListSize).Select(aIndex => vStops.Items[aIndex].SubItems[1].Text));
 				}
 				finally {
+					LibraryDataTests.ClosePropertiesWindow();
 					foreach (IntPtr vPlace in vPlaces) {
 						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vPlace);
 					}
