@@ -537,6 +537,8 @@ namespace Tests.bc {
 					Assert.Equal(new[] { "Harbor", "Far", "Near", "Lake" }, Stops(vFirst));
 					// With the day's route open (its Advanced), its stops list follows the new order.
 					Press(Day(aMainForm, "1").Controls.Find("mDayLabel", true).Single());
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
 					Day(aMainForm, "1").AdvancedMenuItem.PerformClick();
 					Form vWindow = Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == "Day 1");
 					Day(aMainForm, "1").OptimizeDayMenuItem.PerformClick();
