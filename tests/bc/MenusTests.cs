@@ -217,50 +217,59 @@ namespace Tests.bc {
 
 		[Fact]
 		public void CreateAdventuresCoverPhotoIsAPickedImageFileKeptForEditingAndTheWizardOffersNoOptions() {
-			string vPhoto = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+			// The photo lies in a folder of its own, which goes after the test: Mono's file dialog makes thumbnails
+			// of the images in the folder it shows (the temp folder) on a thread of its own, and closing it while
+			// that runs could hang in FileDialog.CleanupOnClose.
+			string vFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			string vPhoto = System.IO.Path.Combine(System.IO.Directory.CreateDirectory(vFolder).FullName, "cover.png");
 			using (var vImage = new System.Drawing.Bitmap(40, 30)) {
 				vImage.Save(vPhoto, System.Drawing.Imaging.ImageFormat.Png);
 			}
-			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				DataStore_t* vLibrary = bcapp::Module1.GetDataStore();
-				bcapp::gdb.TrackId_t* vTrack = bcapp::Module1.InsertTrack(vLibrary, "Ridge", new long[] { (45L << 32) | 7L, (46L << 32) | 7L });
-				DisplayGroup_t vAdventuresGroup = bcapp::Module1.GetAdventureManager().Group;
-				try {
-					ToolStripMenuItem vAdventures = Field<ToolStripMenuItem>(aMainForm, "mAdventuresMenu");
-					Open(vAdventures);
-					vAdventures.DropDownItems[0].PerformClick();
-					SizableWizardDialog_t vWizard = Application.OpenForms.OfType<SizableWizardDialog_t>().Single();
-					Assert.False(vWizard.OptionBtn.Visible);
-					ListView vChoices = (ListView)vWizard.Controls.Find("mList", true).Single();
-					for (int vTry = 0; vTry < 250 && vChoices.VirtualListSize == 0; vTry++) {
-						Application.DoEvents();
-						System.Threading.Thread.Sleep(20);
-					}
-					vChoices.SelectedIndices.Add(0);
-					vWizard.NextBtn.PerformClick();
-					Func<PictureBox> vCover = () => (PictureBox)Application.OpenForms.OfType<SizableWizardDialog_t>().Single().Controls.Find("mCoverPhoto", true).Single();
-					Action<Func<Form, bool>> vChange = aAnswer => FileMenuTests.WithDialogs(() => ((Button)vWizard.Controls.Find("mChangeCoverPhotoButton", true).Single()).PerformClick(), aAnswer);
-					// Cancel leaves the adventure without a cover; a picked file shows at once.
-					vChange(aForm => { aForm.Controls.OfType<Button>().Single(aButton => aButton.Text == "Cancel").PerformClick(); return true; });
-					Assert.Null(vCover().Image);
-					vChange(aForm => FileMenuTests.AnswerFileDialog(aForm, vPhoto));
-					Assert.Equal(new System.Drawing.Size(40, 30), vCover().Image.Size);
-					vWizard.CloseBtn.PerformClick();
+			try {
+				LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+					DataStore_t* vLibrary = bcapp::Module1.GetDataStore();
+					bcapp::gdb.TrackId_t* vTrack = bcapp::Module1.InsertTrack(vLibrary, "Ridge", new long[] { (45L << 32) | 7L, (46L << 32) | 7L });
+					DisplayGroup_t vAdventuresGroup = bcapp::Module1.GetAdventureManager().Group;
+					try {
+						ToolStripMenuItem vAdventures = Field<ToolStripMenuItem>(aMainForm, "mAdventuresMenu");
+						Open(vAdventures);
+						vAdventures.DropDownItems[0].PerformClick();
+						SizableWizardDialog_t vWizard = Application.OpenForms.OfType<SizableWizardDialog_t>().Single();
+						Assert.False(vWizard.OptionBtn.Visible);
+						ListView vChoices = (ListView)vWizard.Controls.Find("mList", true).Single();
+						for (int vTry = 0; vTry < 250 && vChoices.VirtualListSize == 0; vTry++) {
+							Application.DoEvents();
+							System.Threading.Thread.Sleep(20);
+						}
+						vChoices.SelectedIndices.Add(0);
+						vWizard.NextBtn.PerformClick();
+						Func<PictureBox> vCover = () => (PictureBox)Application.OpenForms.OfType<SizableWizardDialog_t>().Single().Controls.Find("mCoverPhoto", true).Single();
+						Action<Func<Form, bool>> vChange = aAnswer => FileMenuTests.WithDialogs(() => ((Button)vWizard.Controls.Find("mChangeCoverPhotoButton", true).Single()).PerformClick(), aAnswer);
+						// Cancel leaves the adventure without a cover; a picked file shows at once.
+						vChange(aForm => { aForm.Controls.OfType<Button>().Single(aButton => aButton.Text == "Cancel").PerformClick(); return true; });
+						Assert.Null(vCover().Image);
+						vChange(aForm => FileMenuTests.AnswerFileDialog(aForm, vPhoto));
+						Assert.Equal(new System.Drawing.Size(40, 30), vCover().Image.Size);
+						vWizard.CloseBtn.PerformClick();
 
-					// Edited again, the adventure shows its cover.
-					bcapp::Module1.GetAdventureEditor().EditAdventure((Adventure_t)vAdventuresGroup.Children.Single());
-					Assert.Equal(new System.Drawing.Size(40, 30), vCover().Image.Size);
-				}
-				finally {
-					foreach (SizableWizardDialog_t vOpen in Application.OpenForms.OfType<SizableWizardDialog_t>().ToArray()) {
-						vOpen.Close();
+						// Edited again, the adventure shows its cover.
+						bcapp::Module1.GetAdventureEditor().EditAdventure((Adventure_t)vAdventuresGroup.Children.Single());
+						Assert.Equal(new System.Drawing.Size(40, 30), vCover().Image.Size);
 					}
-					foreach (DisplayGroup_t vAdventure in vAdventuresGroup.Children.ToArray()) {
-						bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroupComplete(vAdventure);
+					finally {
+						foreach (SizableWizardDialog_t vOpen in Application.OpenForms.OfType<SizableWizardDialog_t>().ToArray()) {
+							vOpen.Close();
+						}
+						foreach (DisplayGroup_t vAdventure in vAdventuresGroup.Children.ToArray()) {
+							bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroupComplete(vAdventure);
+						}
+						bcapp::Module1.EraseItem(vLibrary, "Tracks", (IntPtr)vTrack);
 					}
-					bcapp::Module1.EraseItem(vLibrary, "Tracks", (IntPtr)vTrack);
-				}
-			});
+				});
+			}
+			finally {
+				System.IO.Directory.Delete(vFolder, true);
+			}
 		}
 
 		[Fact]
