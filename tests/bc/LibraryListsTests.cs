@@ -35,6 +35,11 @@ namespace Tests.bc {
 				foreach (Form vLeft in Application.OpenForms.Cast<Form>().Where(aForm => aForm.GetType().Assembly == typeof(MainForm_t).Assembly).ToArray()) {
 					vLeft.Dispose();
 				}
+				// The window's fonts are finalized here, while nothing draws: Debian's Mono and libgdiplus 6.1 now and
+				// then corrupt their heap around a font's deletion (glibc's "double free" in GdipDeleteFontFamily, also
+				// in a plain WinForms program), more rarely so when fonts are finalized at a quiet moment.
+				GC.Collect();
+				GC.WaitForPendingFinalizers();
 			}
 		}
 
