@@ -122,6 +122,10 @@ namespace Tests.bc {
 		[Fact]
 		public void FileNewRouteAndClicksMakeTheActiveRouteThroughTheClickedPoints() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				// The properties window follows the active data, as in the program: another test may have left it
+				// suspended, and a route drawn then reached a properties tab still bound to an erased route.
+				bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
+				bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
 				MapView2d_t vView = View(aMainForm);
 				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Routes").Keys);
 
@@ -245,6 +249,10 @@ namespace Tests.bc {
 		[Fact]
 		public void InsertEraseAndDivideEditTheActiveRoute() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				// The properties window follows the active data, as in the program: another test may have left it
+				// suspended, and a route drawn then reached a properties tab still bound to an erased route.
+				bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
+				bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
 				MapView2d_t vView = View(aMainForm);
 				bcapp::DisplayView_t vDisplay = Display(aMainForm);
 				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Routes").Keys);
