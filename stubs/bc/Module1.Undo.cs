@@ -9,7 +9,7 @@
 //   then Updated);
 // - a trip day's route made again (MakeDayRoute) records the day's stops as they stood before
 //   (inverse: those stops back, and the day's route made again).
-// A step ends at the next Application.Idle while no modal dialog's loop runs, forgetting the items made
+// A step ends at the next Application.Idle while no modal dialog is up and no join's session runs, forgetting the items made
 // and erased again in it (a join dialog rolled back); a step left empty goes. Undo runs a step's inverses
 // in reverse order through those same store functions (so every view hears the same notices, the
 // transaction-complete notice last), and what they change is recorded as the step that Redo runs;
@@ -47,8 +47,6 @@ internal unsafe partial class Module1
 		internal int Paused;
 		/// <summary>The redo steps that the open step set aside: back if it is left empty.</summary>
 		internal List<List<UndoChange_t>> SetAside;
-		/// <summary>The dialogs whose modal loop runs.</summary>
-		internal readonly List<Form> Modals = new List<Form>();
 		/// <summary>The join dialogs whose session (the dialog and its finish or rollback) runs.</summary>
 		internal int Sessions;
 		/// <summary>Each item's state as it stood at its last insert or update.</summary>
@@ -175,17 +173,13 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>
-	/// The command's step ends once the program is idle, unless a modal dialog's loop (whose session is
-	/// one step) still runs: a dialog closed leaves the open forms before its loop ends and its caller
-	/// finishes (a join's rollback), so the dialogs seen modal are kept until they are modal no more;
-	/// a join dialog answered before its loop first went idle (it left the open forms unseen) is held
-	/// by its session.
+	/// The command's step ends once the program is idle, unless a modal dialog (whose session is one
+	/// step) is up, or a join's session runs: a dialog answered leaves the open forms at once, before
+	/// its loop ends and its caller finishes (a join's rollback).
 	/// </summary>
 	private static void EndUndoStep(object aSender, EventArgs aArgs)
 	{
-		sUndo.Modals.RemoveAll(aForm => !aForm.Modal);
-		sUndo.Modals.AddRange(Application.OpenForms.Cast<Form>().Where(aForm => aForm.Modal).Except(sUndo.Modals).ToList());
-		if (sUndo.Modals.Count == 0 && sUndo.Sessions == 0)
+		if (!Application.OpenForms.Cast<Form>().Any(aForm => aForm.Modal) && sUndo.Sessions == 0)
 		{
 			if (sUndo.StepOpen)
 			{
