@@ -11,7 +11,7 @@
 // description) and symbol (its name as GPX's sym) go across; a track's segments are one line of
 // points whose later segments' first points are kept (UserItem_t.SegmentStarts) and begin a
 // segment again on writing. The item's fields that
-// GPX has no element for (a waypoint's depth, address, phone and dates, ...) go in the item's extensions
+// GPX has no element for (a waypoint's depth, address, phone and dates, a route's shaping points, ...) go in the item's extensions
 // (sItemExtensions).
 // The library's items are kept on disk the same way: Library.gpx in the program's data folder (the
 // folder that Backup and Restore copy) is read at the start-up database check and written again
@@ -64,6 +64,7 @@ internal unsafe partial class Module1
 		("Color", aItem => aItem.Color == 0 ? null : ExtensionNumber((int)aItem.Color), (aItem, aText) => aItem.Color = (gdb.Color_t)ExtensionNumber(aText)),
 		("DisplayMode", aItem => aItem.DisplayMode == null ? null : ExtensionNumber((int)aItem.DisplayMode.Enum), (aItem, aText) => aItem.DisplayMode = DisplayModeTag_t.DisplayMode((gdb.DisplayMode_t)ExtensionNumber(aText))),
 		("ActivityProfile", aItem => aItem.ProfileId == 0 ? null : ExtensionNumber(aItem.ProfileId), (aItem, aText) => aItem.ProfileId = (int)ExtensionNumber(aText)),
+		("ShapingPoints", aItem => aItem.ShapingPoints.Count == 0 ? null : string.Join(" ", aItem.ShapingPoints.Select(aPoint => aPoint.ToString(System.Globalization.CultureInfo.InvariantCulture))), (aItem, aText) => aItem.ShapingPoints.UnionWith(aText.Split(' ').Select(aPoint => long.Parse(aPoint, System.Globalization.CultureInfo.InvariantCulture)).Where(aItem.Points.Contains))),
 		("Street", aItem => ExtensionText(aItem.Street), (aItem, aText) => aItem.Street = aText),
 		("City", aItem => ExtensionText(aItem.City), (aItem, aText) => aItem.City = aText),
 		("State", aItem => ExtensionText(aItem.State), (aItem, aText) => aItem.State = aText),

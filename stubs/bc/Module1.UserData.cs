@@ -739,9 +739,7 @@ internal unsafe partial class Module1
 			aTag.ProfileId = vItem.ProfileId;
 			aTag.ViaCount = vItem.Points.Count;
 			aTag.Length = PathLength(vItem.Points);
-			// The course from the first point to the last, as the stops list shows a leg's.
-			long vFirst = vItem.Points.FirstOrDefault(), vLast = vItem.Points.LastOrDefault();
-			aTag.Heading = vItem.Points.Count > 1 ? CourseText((geo.Position_t*)&vFirst, (geo.Position_t*)&vLast) : string.Empty;
+			aTag.Heading = FormatCourse(RouteCourse(aId));
 			BoundPoints(vItem.Points, aTag.BoundingBox);
 		}
 	}
@@ -972,7 +970,25 @@ internal unsafe partial class Module1
 	/// <summary>The initial great-circle course from one position to the other, in whole degrees true.</summary>
 	private static string CourseText(geo.Position_t* aFrom, geo.Position_t* aTo)
 	{
-		return Math.Round(Course(aFrom, aTo)) % 360.0 + "\u00b0";
+		return FormatCourse(Course(aFrom, aTo));
+	}
+
+	/// <summary>A course in whole degrees true, as a leg's is shown; NaN (no course), empty.</summary>
+	internal static string FormatCourse(double aDegrees)
+	{
+		return double.IsNaN(aDegrees) ? string.Empty : Math.Round(aDegrees) % 360.0 + "\u00b0";
+	}
+
+	/// <summary>The route's course from its first point to its last, as a leg's (NaN with fewer than two points).</summary>
+	internal static double RouteCourse(gdb.RouteId_t* aId)
+	{
+		UserItem_t vItem = ResolveUserItem("Routes", aId);
+		if (vItem == null || vItem.Points.Count < 2)
+		{
+			return double.NaN;
+		}
+		long vFirst = vItem.Points[0], vLast = vItem.Points[vItem.Points.Count - 1];
+		return Course((geo.Position_t*)&vFirst, (geo.Position_t*)&vLast);
 	}
 
 	/// <summary>The initial great-circle course from one position to the other, in degrees true (0 to 360).</summary>

@@ -83,6 +83,31 @@ namespace Tests.bc {
 			System.IO.File.Delete(vFile);
 		}
 
+		/// <summary>The Routes list's Course column shows a route's course from its first point to its last as its properties show it,
+		/// whose figures sit inside their groups, below each group's caption.</summary>
+		[Fact]
+		public void TheRoutesListsCourseColumnShowsTheCourseThePropertiesShow() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				vList.DataCache.CurrentFilter = DataFilterType_t.eRoute;
+				bcapp::gdb.RouteId_t* vId = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Eastward", new long[] { 0L, 1L << 32 << 20 });
+				try {
+					Control vWindow = LibraryDataTests.OpenProperties(vList, "Eastward").Controls.Find("RoutePropertiesTab_t", true).Single();
+					Assert.Equal(new[] { "90\u00b0", "90\u00b0" }, new[] { Cell(vList, "Eastward", "Course"), vWindow.Controls.Find("mCourse", true).Single().Text });
+					foreach (GroupBox vGroup in new[] { "mSummaryGroupBox", "mElevationGroupBox" }.Select(aName => vWindow.Controls.Find(aName, true).Single())) {
+						Control vFigures = vGroup.Controls.Cast<Control>().Single();
+						Assert.True(vFigures.Top >= vGroup.DisplayRectangle.Top && vFigures.Bottom <= vGroup.Height && vFigures.Right <= vGroup.Width, vGroup.Name + " " + vFigures.Bounds);
+					}
+				}
+				finally {
+					LibraryDataTests.ClosePropertiesWindow();
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (System.IntPtr)vId);
+				}
+			});
+		}
+
 		/// <summary>A waypoint with no elevation, depth, proximity or temperature shows them empty (its properties' empty boxes are valid); a depth given is kept and shown.</summary>
 		[Fact]
 		public void UnknownDepthProximityAndTemperatureShowEmpty() {

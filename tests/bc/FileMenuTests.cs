@@ -232,6 +232,15 @@ namespace Tests.bc {
 			File.Delete(vExported);
 		}
 
+		/// <summary>The library's file is written no more, as after an exit; the start-up check opens it afresh.</summary>
+		private static void CloseLibraryFile() {
+			DatabaseEventsImpl_t vOpened = bcapp::EngineStandIn_t.Answer<DatabaseEventsImpl_t>("LibraryFileObserver", null);
+			if (vOpened != null) {
+				bcapp::EngineStandIn_t.Answer<List<DatabaseEventsImpl_t>>("StoreObservers", (IntPtr)bcapp::Module1.GetDataStore()).Remove(vOpened);
+				bcapp::EngineStandIn_t.Keep("LibraryFileObserver", null, null);
+			}
+		}
+
 		[Fact]
 		public void TheLibrarysItemsAreReadFromTheDataFolderAtTheStartUpCheckAndWrittenThereWhenTheyChange() {
 			// What the file and the test put into the library goes after it.
@@ -239,11 +248,7 @@ namespace Tests.bc {
 				string vFile = Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx");
 				string vKept = "Kept " + Guid.NewGuid().ToString("N"), vMade = "Made " + Guid.NewGuid().ToString("N");
 				// The check opens the file once a run: where another test ran it first, the file is opened afresh, as at a start.
-				DatabaseEventsImpl_t vOpened = bcapp::EngineStandIn_t.Answer<DatabaseEventsImpl_t>("LibraryFileObserver", null);
-				if (vOpened != null) {
-					bcapp::EngineStandIn_t.Answer<List<DatabaseEventsImpl_t>>("StoreObservers", (IntPtr)bcapp::Module1.GetDataStore()).Remove(vOpened);
-					bcapp::EngineStandIn_t.Keep("LibraryFileObserver", null, null);
-				}
+				CloseLibraryFile();
 				File.WriteAllText(vFile, cGpx.Replace("<name>Trailhead", "<ele>120</ele><name>" + vKept));
 				// A list built before the read hears each item read (the start-up check runs on a worker).
 				List<string> vHeard = new List<string>();
@@ -262,31 +267,51 @@ namespace Tests.bc {
 			});
 		}
 
-		/// <summary>The GPX that Library.gpx, exports and devices are written in keeps a waypoint's symbol (as sym), depth, proximity,
-		/// temperature and display mode, a route's colour and activity and a track's colour: written, they are read back.</summary>
+		/// <summary>Library.gpx, as the program leaves it at an exit and reads it at the next start, keeps a waypoint's symbol (as sym),
+		/// depth, proximity, temperature and display mode (an unknown depth stays unknown), a route's colour, activity and the stop
+		/// made a shaping point in its stops list, and a track's colour.</summary>
 		[Fact]
-		public void GpxKeepsTheItemsSymbolDepthProximityTemperatureDisplayModeColourAndActivity() {
-			string vGpx = TempFile(".gpx", cGpx.Replace("</gpx>", "<rte><name>Ferry</name><rtept lat=\"47.6\" lon=\"-122.3\"/></rte></gpx>"));
-			bcapp::gdb.Database_t* vData = bcapp::Module1.ReadGpxDatabase(vGpx);
-			bcapp::UserItem_t vWaypoint = bcapp::Module1.UserItemOf((void*)bcapp::Module1.FindWaypointId(vData, "Summit"));
-			vWaypoint.Symbol = (bcapp::gdb.Symbol_t)7;
-			vWaypoint.Depth = 12.5;
-			vWaypoint.Proximity = 30.0;
-			vWaypoint.Temperature = -4.0;
-			vWaypoint.DisplayMode = DisplayModeTag_t.DisplayMode(bcapp::gdb.DisplayMode_t.SymbolOnly);
-			bcapp::UserItem_t vRoute = bcapp::Module1.UserItemOf((void*)bcapp::Module1.FindRouteId(vData, "Ferry"));
-			vRoute.Color = (bcapp::gdb.Color_t)3;
-			vRoute.ProfileId = 2;
-			bcapp::Module1.UserItemOf((void*)bcapp::Module1.FindTrackId(vData, "Morning Hike")).Color = (bcapp::gdb.Color_t)11;
-			bcapp::Module1.WriteGpxDatabase(vGpx, vData);
+		public void GpxKeepsTheItemsSymbolDepthProximityTemperatureDisplayModeColourActivityAndShapingPointsOverARestart() {
+			Assert.True(bcapp::Module1.CheckGfiDatabase(null));
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				vList.DataCache.CurrentFilter = DataFilterType_t.eAll;
+				long vPosition = 0;
+				bcapp::gdb.WaypointId_t* vSummit = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Kept Summit", (bcapp::geo.Position_t*)&vPosition);
+				bcapp::gdb.WaypointId_t* vTrailhead = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Kept Trailhead", (bcapp::geo.Position_t*)&vPosition);
+				bcapp::gdb.RouteId_t* vFerry = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Kept Ferry", new long[] { 0L, 1L << 20, 1L << 21 });
+				bcapp::gdb.TrackId_t* vHike = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Kept Hike", new long[] { 0L, 1L << 20 });
+				WaypointTag_t vWaypoint = WaypointTag_t.Waypoint(vSummit);
+				vWaypoint.Symbol = (bcapp::gdb.Symbol_t)7;
+				vWaypoint.Depth = 12.5;
+				vWaypoint.Proximity = 30.0;
+				vWaypoint.Temperature = -4.0;
+				vWaypoint.DisplayMode = DisplayModeTag_t.DisplayMode(bcapp::gdb.DisplayMode_t.SymbolOnly);
+				RouteTag_t.Route(vFerry).Color = (bcapp::gdb.Color_t)3;
+				RouteTag_t.Route(vFerry).ProfileId = 2;
+				TrackTag_t.Track(vHike).Color = (bcapp::gdb.Color_t)11;
+				RouteStopsListCtrl_t vStops = (RouteStopsListCtrl_t)LibraryDataTests.OpenProperties(vList, "Kept Ferry").Controls.Find("mRouteStopsList", true).Single();
+				vStops.SelectedIndices.Add(1);
+				((ToolStripMenuItem)Field(vStops, "mShapingPointMenuItem")).PerformClick();
+				LibraryDataTests.ClosePropertiesWindow();
+				bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
 
-			bcapp::gdb.Database_t* vRead = bcapp::Module1.ReadGpxDatabase(vGpx);
-			bcapp::UserItem_t vReadWaypoint = bcapp::Module1.UserItemOf((void*)bcapp::Module1.FindWaypointId(vRead, "Summit"));
-			Assert.Equal(new object[] { (bcapp::gdb.Symbol_t)7, 12.5, 30.0, -4.0, bcapp::gdb.DisplayMode_t.SymbolOnly }, new object[] { vReadWaypoint.Symbol, vReadWaypoint.Depth, vReadWaypoint.Proximity, vReadWaypoint.Temperature, vReadWaypoint.DisplayMode.Enum });
-			Assert.True(double.IsNaN(bcapp::Module1.UserItemOf((void*)bcapp::Module1.FindWaypointId(vRead, "Trailhead")).Depth));
-			bcapp::UserItem_t vReadRoute = bcapp::Module1.UserItemOf((void*)bcapp::Module1.FindRouteId(vRead, "Ferry"));
-			Assert.Equal(new[] { 3, 2, 11 }, new[] { (int)vReadRoute.Color, vReadRoute.ProfileId, (int)bcapp::Module1.UserItemOf((void*)bcapp::Module1.FindTrackId(vRead, "Morning Hike")).Color });
-			File.Delete(vGpx);
+				// The exit leaves the file as it is; the next start reads it into a library without these items.
+				CloseLibraryFile();
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vSummit);
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vTrailhead);
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vFerry);
+				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vHike);
+				Assert.True(bcapp::Module1.CheckGfiDatabase(null));
+				bcapp::gdb.Database_t* vRead = bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore());
+				WaypointTag_t vReadWaypoint = WaypointTag_t.Waypoint(bcapp::Module1.FindWaypointId(vRead, "Kept Summit"));
+				Assert.Equal(new object[] { (bcapp::gdb.Symbol_t)7, 12.5, 30.0, -4.0, bcapp::gdb.DisplayMode_t.SymbolOnly }, new object[] { vReadWaypoint.Symbol, vReadWaypoint.Depth, vReadWaypoint.Proximity, vReadWaypoint.Temperature, vReadWaypoint.DisplayMode.Enum });
+				Assert.True(double.IsNaN(WaypointTag_t.Waypoint(bcapp::Module1.FindWaypointId(vRead, "Kept Trailhead")).Depth));
+				RouteTag_t vReadRoute = RouteTag_t.Route(bcapp::Module1.FindRouteId(vRead, "Kept Ferry"));
+				Assert.Equal(new[] { 3, 2, 11 }, new[] { (int)vReadRoute.Color, vReadRoute.ProfileId, (int)TrackTag_t.Track(bcapp::Module1.FindTrackId(vRead, "Kept Hike")).Color });
+				Assert.Equal(new[] { false, true, false }, Enumerable.Range(0, 3).Select(aIndex => vReadRoute.GetStopDisplayItem(aIndex).IsShapingPoint));
+			});
 		}
 
 		[Fact]

@@ -274,6 +274,7 @@ internal class RouteKey_t : FolderDataListCache_t.KeyTag_t
 		mKey = Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));
 		mType = FolderDataListCache_t.KeyType_t.eRoute;
 		mDescription = mProfileName = string.Empty;
+		mBearingDegrees = Module1.RouteCourse(aId);
 		RouteTag_t tag = RouteTag_t.Route(aId);
 		if (tag == null)
 			return;
@@ -335,6 +336,7 @@ internal class RouteKey_t : FolderDataListCache_t.KeyTag_t
 			case DataColumnType_t.eViaPoints: return mViaPointCount.ToString();
 			case DataColumnType_t.eLength: return Module1.FormatDistance(mLength);
 			case DataColumnType_t.eTime: return Module1.GetLayoverTimeString(mTime);
+			case DataColumnType_t.eCourse: return Module1.FormatCourse(mBearingDegrees);
 			case DataColumnType_t.eColor: return ColorName(mColor);
 			default: return string.Empty;
 		}
@@ -347,6 +349,7 @@ internal class RouteKey_t : FolderDataListCache_t.KeyTag_t
 			case DataColumnType_t.eViaPoints: return mViaPointCount;
 			case DataColumnType_t.eLength: return mLength;
 			case DataColumnType_t.eTime: return mTime.TotalSeconds;
+			case DataColumnType_t.eCourse: return double.IsNaN(mBearingDegrees) ? null : mBearingDegrees;
 			default: return null;
 		}
 	}
