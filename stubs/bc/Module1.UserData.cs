@@ -722,7 +722,8 @@ internal unsafe partial class Module1
 			vItem.Zip = aTag.Zip;
 			vItem.Country = aTag.Country;
 			vItem.Phone = aTag.Phone;
-			vItem.DisplayMode = aTag.DisplayMode;
+			// The mode LoadWaypointTag shows for none stays none until another is chosen.
+			vItem.DisplayMode = vItem.DisplayMode == null && aTag.DisplayMode == DisplayModeTag_t.DisplayMode(gdb.DisplayMode_t.SymbolAndName) ? null : aTag.DisplayMode;
 			SaveName(vItem, aTag.Name, aId);
 			Updated(vItem);
 		}

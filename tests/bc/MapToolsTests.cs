@@ -337,6 +337,29 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>While the trip planner's gate refuses, Start Trip From Here and To Here on an empty spot show its message and make no waypoint.</summary>
+		[Fact]
+		public void TheMapMenusStartTripFromOrToHereMakesNoWaypointWhileThePlannersGateRefuses() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Waypoints").Keys);
+				int vRefused = 0;
+				using (Timer vAnswer = new Timer { Interval = 50 }) {
+					vAnswer.Tick += delegate {
+						TripPlannerMapPurchaseDialog_t vDialog = Application.OpenForms.OfType<TripPlannerMapPurchaseDialog_t>().FirstOrDefault();
+						if (vDialog != null) {
+							vRefused++;
+							vDialog.DialogResult = DialogResult.OK;
+						}
+					};
+					vAnswer.Start();
+					MapMenu(aMainForm, 300, 300, "mStartTripFromHereItem");
+					MapMenu(aMainForm, 300, 300, "mStartTripToHereItem");
+				}
+				Assert.Equal(2, vRefused);
+				Assert.Equal(vBefore, Library("Waypoints").Keys);
+			});
+		}
+
 		[Fact]
 		public void TheMapMenusSplitTrackSegmentCutsTheActiveTracksSegmentAtTheRightClickedLegInItsGpx() {
 			// The start-up check opens the library's file, written from then on as its items change.

@@ -148,28 +148,64 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>The waypoint's properties window as Edit > Open shows it (following the active data, as another test may have left it not).</summary>
+		private static Form OpenProperties(MainForm_t aMainForm, string aName) {
+			bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
+			bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
+			bcapp::Module1.GetSelection().Set(WaypointTag_t.Waypoint(aName));
+			Click(aMainForm, "HandlePropertiesClicked");
+			return Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == aName);
+		}
+
 		[Fact]
 		public void CtrlZInAPropertiesWindowsTextBoxIsTheBoxsAndElsewhereUndoesTheLastEdit() {
 			WithMainWindow(aMainForm => {
 				WaypointTag_t vTag = Waypoint("Typed over");
 				vTag.Name = "Typed again";
 				Application.RaiseIdle(EventArgs.Empty);
-				using (PropertiesForm_t vForm = new PropertiesForm_t()) {
-					TextBox vBox = new TextBox();
-					Button vButton = new Button();
-					vForm.Controls.Add(vBox);
-					vForm.Controls.Add(vButton);
-					vForm.Show();
+				Form vForm = OpenProperties(aMainForm, "Typed again");
+				try {
 					Func<bool> vCtrlZ = () => {
 						Message vMessage = Message.Create(vForm.Handle, 0x100, (IntPtr)(Keys.Control | Keys.Z), IntPtr.Zero);
-						return (bool)typeof(PropertiesForm_t).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vForm, new object[] { vMessage, Keys.Control | Keys.Z });
+						return (bool)vForm.GetType().GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vForm, new object[] { vMessage, Keys.Control | Keys.Z });
 					};
-					vBox.Focus();
+					vForm.Controls.Find("mNameText", true).Single().Focus();
 					vCtrlZ();
 					Assert.Contains("Typed again", Listed(aMainForm));
-					vButton.Focus();
+					vForm.Controls.OfType<Button>().Single().Focus();
 					Assert.True(vCtrlZ());
 					Assert.Contains("Typed over", Listed(aMainForm));
+				}
+				finally {
+					LibraryDataTests.ClosePropertiesWindow();
+				}
+			});
+		}
+
+		/// <summary>Closed with nothing typed, a waypoint's properties window writes nothing (its unknown values, an elevation finer than shown, no display mode) and leaves no step; a depth typed there is kept.</summary>
+		[Fact]
+		public void AWaypointsPropertiesClosedUntouchedChangeNothingAndADepthTypedThereIsKept() {
+			WithMainWindow(aMainForm => {
+				Waypoint("Untouched").Altitude = 123.456;
+				Application.RaiseIdle(EventArgs.Empty);
+				bcapp::UserItem_t vItem = bcapp::Module1.UserItemOf(bcapp::Module1.FindWaypointId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Untouched"));
+				try {
+					OpenProperties(aMainForm, "Untouched").Controls.OfType<Button>().Single().PerformClick();
+					Application.RaiseIdle(EventArgs.Empty);
+					Assert.Equal(123.456, vItem.Altitude);
+					Assert.Null(vItem.DisplayMode);
+					// The last step is still the elevation's.
+					bcapp::Module1.GetUserDataEditor().Undo();
+					Assert.True(double.IsNaN(vItem.Altitude));
+
+					Form vForm = OpenProperties(aMainForm, "Untouched");
+					vForm.Controls.Find("mDepth", true).Single().Text = "12 m";
+					vForm.Controls.OfType<Button>().Single().PerformClick();
+					Assert.Equal(12, vItem.Depth);
+					Assert.Null(vItem.DisplayMode);
+				}
+				finally {
+					LibraryDataTests.ClosePropertiesWindow();
 				}
 			});
 		}

@@ -13,6 +13,10 @@ namespace bc
 	internal class DataBindingConverter_t
 	{
 		private readonly Dictionary<Control, string> mErrorValues = new Dictionary<Control, string>();
+		// The text each binding last showed and the value shown in it: Mono's binding writes every
+		// box back when its form validates (.NET only an edited one), and a text left as it was
+		// shown gives back that value, not one rounded to the text.
+		private readonly Dictionary<Binding, KeyValuePair<string, object>> mShown = new Dictionary<Binding, KeyValuePair<string, object>>();
 
 		// Made by Singleton_t only; the local grid starts as the options keep it.
 		protected DataBindingConverter_t()
@@ -31,6 +35,7 @@ namespace bc
 		public void ResetErrorValue()
 		{
 			mErrorValues.Clear();
+			mShown.Clear();
 		}
 
 		public void ResetErrorValue(Control aControl)
@@ -135,7 +140,12 @@ namespace bc
 			}
 			else if (aArgs.Value != null && aArgs.Value != DBNull.Value)
 			{
-				aArgs.Value = aFormat(aArgs.Value);
+				object vValue = aArgs.Value;
+				aArgs.Value = aFormat(vValue);
+				if (aSender is Binding)
+				{
+					mShown[(Binding)aSender] = new KeyValuePair<string, object>((string)aArgs.Value, vValue);
+				}
 			}
 		}
 
@@ -149,6 +159,12 @@ namespace bc
 			string vText = aArgs.Value as string;
 			if (vText == null)
 			{
+				return;
+			}
+			KeyValuePair<string, object> vShown;
+			if (aSender is Binding && mShown.TryGetValue((Binding)aSender, out vShown) && vShown.Key == vText)
+			{
+				aArgs.Value = vShown.Value;
 				return;
 			}
 			try

@@ -86,8 +86,8 @@ namespace bc
 			aView.ShowOnMap += (aSender, aArgs) => ShowSelectedResultOnMap();
 			aView.HardSelect += HandleHardSelect;
 			aView.CreateWaypoints += HandleCreateWaypoints;
-			aView.StartTripFromHere += (aSender, aArgs) => Module1.GetTripPlannerManager().StartTripFromHere(SelectedResultWaypoint());
-			aView.StartTripToHere += (aSender, aArgs) => Module1.GetTripPlannerManager().StartTripToHere(SelectedResultWaypoint());
+			aView.StartTripFromHere += (aSender, aArgs) => { if (Module1.OkayToOpenTripPlanner()) Module1.GetTripPlannerManager().StartTripFromHere(SelectedResultWaypoint()); };
+			aView.StartTripToHere += (aSender, aArgs) => { if (Module1.OkayToOpenTripPlanner()) Module1.GetTripPlannerManager().StartTripToHere(SelectedResultWaypoint()); };
 			aView.PrintSelected += (aSender, aArgs) => { if (mSelectedResult is UserResult_t) Module1.GetUserDataEditor().PrintSelection(); };
 			aView.CreateRouteFromResult += (aSender, aArgs) => { if (mSelectedResult is UserResult_t) Module1.GetUserDataEditor().CreateRouteFromWaypoints(Module1.GetSelection().Wpts()); };
 		}

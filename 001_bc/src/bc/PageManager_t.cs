@@ -840,7 +840,8 @@ namespace bc
       {
         return;
       }
-      Form dialog = new Form();
+      // The properties window: Ctrl+Z and Ctrl+Y out of its text boxes undo and redo edits of the data.
+      Form dialog = new PropertiesForm_t();
       dialog.Owner = this.mOwner;
       dialog.ShowInTaskbar = false;
       dialog.MinimizeBox = false;

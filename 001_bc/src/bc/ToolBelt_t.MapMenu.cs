@@ -98,14 +98,21 @@ namespace bc
 		{
 			geo.Position_t vPosition;
 			Module1.ScreenToPosition(NearestSearchOf(aControl), aArgs.X, aArgs.Y, &vPosition);
-			Module1.GetTripPlannerManager().StartTripFromHere(Module1.WaypointAtPosition(&vPosition, NearestSearchOf(aControl)));
+			// The planner's gate is asked first: while it refuses no waypoint is made here.
+			if (Module1.OkayToOpenTripPlanner())
+			{
+				Module1.GetTripPlannerManager().StartTripFromHere(Module1.WaypointAtPosition(&vPosition, NearestSearchOf(aControl)));
+			}
 		}
 
 		public unsafe void StartTripToHere(Panel aControl, MouseEventArgs aArgs)
 		{
 			geo.Position_t vPosition;
 			Module1.ScreenToPosition(NearestSearchOf(aControl), aArgs.X, aArgs.Y, &vPosition);
-			Module1.GetTripPlannerManager().StartTripToHere(Module1.WaypointAtPosition(&vPosition, NearestSearchOf(aControl)));
+			if (Module1.OkayToOpenTripPlanner())
+			{
+				Module1.GetTripPlannerManager().StartTripToHere(Module1.WaypointAtPosition(&vPosition, NearestSearchOf(aControl)));
+			}
 		}
 
 		/// <summary>

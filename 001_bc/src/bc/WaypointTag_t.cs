@@ -56,9 +56,8 @@ namespace bc {
 			get { return mAltitude; }
 			set {
 				// Exact floating-point comparison means any tiny difference saves and raises the
-				// event. If both old and new are NaN, every assignment counts as a change, because
-				// NaN never equals itself.
-				if (mAltitude != value) {
+				// event; Equals takes an unknown value (NaN) set again for no change.
+				if (!mAltitude.Equals(value)) {
 					mAltitude = value;
 					// Every setter records a pending change only when the value did not come in
 					// through an update in progress, so values loaded from the native side are not
@@ -72,7 +71,7 @@ namespace bc {
 		public double Depth {
 			get { return mDepth; }
 			set {
-				if (mDepth != value) {
+				if (!mDepth.Equals(value)) {
 					mDepth = value;
 					mHasChanged = !mReceivingUpdate;
 					OnDepthChanged(EventArgs.Empty);
@@ -213,7 +212,7 @@ namespace bc {
 		public double Proximity {
 			get { return mProximity; }
 			set {
-				if (value != mProximity) {
+				if (!mProximity.Equals(value)) {
 					mProximity = value;
 					mHasChanged = !mReceivingUpdate;
 					OnProximityChanged(EventArgs.Empty);
@@ -235,7 +234,7 @@ namespace bc {
 		public double Temperature {
 			get { return mTemperature; }
 			set {
-				if (value != mTemperature) {
+				if (!mTemperature.Equals(value)) {
 					mTemperature = value;
 					mHasChanged = !mReceivingUpdate;
 					OnTemperatureChanged(EventArgs.Empty);
