@@ -156,7 +156,7 @@ namespace Tests.bc {
 			});
 		}
 
-		/// <summary>A photo's Next and Back (the selection's) step to the neighbouring item of its kind in the data list's order.</summary>
+		/// <summary>The Back and Next buttons of a photo's properties step to the neighbouring photo in the data list's order, the window following.</summary>
 		[Fact]
 		public void SelectNextAndPreviousStepInTheDataListsOrder() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
@@ -164,23 +164,26 @@ namespace Tests.bc {
 				Selection_t vSelection = bcapp::Module1.GetSelection();
 				vSelection.SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
 				vList.DataCache.CurrentFilter = DataFilterType_t.eAll;
-				System.IntPtr[] vIds = new[] { "Step B", "Step A", "Step C" }.Select(aName => { long vPosition = 0; return (System.IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), aName, (bcapp::geo.Position_t*)&vPosition); }).ToArray();
+				long vPosition = 0;
+				foreach (string vName in new[] { "Step B", "Step A", "Step C" })
+					bcapp::Module1.CreatePhotoWaypointAtPosition((bcapp::geo.Position_t*)&vPosition, System.IO.Path.Combine(System.IO.Path.GetTempPath(), vName + ".jpg"));
 				Func<string> vSelected = () => ((WaypointTag_t)vSelection.SelectedTags().Single()).Name;
 				try {
 					SortBy(aMainForm, "Name");
-					vSelection.Set(WaypointTag_t.Waypoint("Step A"));
-					vSelection.SelectNext();
-					Assert.Equal("Step B", vSelected());
-					vSelection.SelectNext();
+					Form vWindow = LibraryDataTests.OpenProperties(vList, "Step A");
+					Action<string> vPress = aButton => ((Button)vWindow.Controls.Find(aButton, true).Single()).PerformClick();
+					vPress("mNextButton");
+					Assert.Equal(new[] { "Step B", "Step B" }, new[] { vSelected(), vWindow.Text });
+					vPress("mNextButton");
 					Assert.Equal("Step C", vSelected());
-					vSelection.SelectPrevious();
-					vSelection.SelectPrevious();
-					Assert.Equal("Step A", vSelected());
+					vPress("mBackButton");
+					vPress("mBackButton");
+					Assert.Equal(new[] { "Step A", "Step A" }, new[] { vSelected(), vWindow.Text });
 				}
 				finally {
+					LibraryDataTests.ClosePropertiesWindow();
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
 					vSelection.Clear();
-					foreach (System.IntPtr vId in vIds)
-						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vId);
 				}
 			});
 		}

@@ -211,9 +211,24 @@ namespace Tests.bc {
 		[Fact]
 		public unsafe void TheLocalGridIsThePositionFormatInUseInUnitsAndLocateCoordinates() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				using (UnitsOptionPanel_t vPanel = new UnitsOptionPanel_t()) {
-					Assert.Equal(new[] { "hddd\u00b0mm.mmm'", "WGS 84" }, new[] { Find<ComboBox>(vPanel, "mGridCombo").Text, Find<ComboBox>(vPanel, "mDatumCombo").Text });
+				// Edit > Options, its Units page (which the dialogs after this one open on) and Cancel.
+				System.Reflection.FieldInfo vPageKept = typeof(OptionsForm_t).GetField("mPreviousSelectedKey", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+				object vPage = vPageKept.GetValue(null);
+				string[] vShown = null;
+				using (Timer vTimer = new Timer { Interval = 100 }) {
+					vTimer.Tick += delegate {
+						foreach (OptionsForm_t vOptions in Application.OpenForms.OfType<OptionsForm_t>().ToArray()) {
+							UnitsOptionPanel_t vUnits = Find<UnitsOptionPanel_t>(vOptions, "UnitsOptionPanel_t");
+							vOptions.Controls.Find("theButton", true).OfType<Button>().Single(aButton => aButton.Text == vUnits.Text).PerformClick();
+							vShown = new[] { vUnits.Visible.ToString(), Find<ComboBox>(vUnits, "mGridCombo").Text, Find<ComboBox>(vUnits, "mDatumCombo").Text };
+							Find<Button>(vOptions, "mCancelButton").PerformClick();
+						}
+					};
+					vTimer.Start();
+					((ToolStripMenuItem)aMainForm.MainMenuStrip.Items["mEditMenu"]).DropDownItems["mOptionsMenuItem"].PerformClick();
 				}
+				vPageKept.SetValue(null, vPage);
+				Assert.Equal(new[] { "True", "hddd\u00b0mm.mmm'", "WGS 84" }, vShown);
 				FindMenuItem(aMainForm, "mLocateCoordinatesMenuItem").PerformClick();
 				RecenterForm_t vForm = Application.OpenForms.OfType<RecenterForm_t>().Single();
 				System.Reflection.BindingFlags vPrivate = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;

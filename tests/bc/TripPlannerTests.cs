@@ -340,7 +340,7 @@ namespace Tests.bc {
 		}
 
 		[Fact]
-		public void CtrlZInTheItineraryBringsBackADeletedStopInItsDayAndCtrlYDeletesItAgain() {
+		public unsafe void CtrlZInTheItineraryBringsBackADeletedStopInItsDayAndCtrlYDeletesItAgain() {
 			WithTrip((aMainForm, aTrip) => {
 				ListTag_t vFirst = (ListTag_t)aTrip.Children[0].Children[0];
 				Application.RaiseIdle(EventArgs.Empty);
@@ -348,6 +348,9 @@ namespace Tests.bc {
 				Stop(aMainForm, "1", "Lake").DeleteMenuItem.PerformClick();
 				Application.RaiseIdle(EventArgs.Empty);
 				Assert.Equal(new[] { "Harbor" }, Stops(vFirst));
+				// The stop leaves the day's list too; the library keeps it.
+				Assert.Equal(new[] { "Harbor" }, bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(vFirst.DataStore)).Keys.Select(aId => bcapp::Module1.UserItemName((void*)aId)));
+				Assert.NotEqual(IntPtr.Zero, (IntPtr)bcapp::Module1.FindWaypointId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Lake"));
 
 				Key(Day(aMainForm, "1"), Keys.Control | Keys.Z);
 				Assert.Equal(new[] { "Harbor", "Lake" }, Stops(vFirst));
@@ -714,17 +717,6 @@ namespace Tests.bc {
 				Day(aMainForm, "1").AddDayBeforeMenuItem.PerformClick();
 				Key(Focused(aMainForm), Keys.Control | Keys.V);
 				Assert.Equal(new[] { "Lake" }, Stops((ListTag_t)aTrip.Children[0].Children[0]));
-			});
-		}
-
-		[Fact]
-		public unsafe void AStopDeletedFromItsDayLeavesTheDaysList() {
-			WithTrip((aMainForm, aTrip) => {
-				ListTag_t vFirst = (ListTag_t)aTrip.Children[0].Children[0];
-				Press(Stop(aMainForm, "1", "Lake").Controls[0]);
-				Stop(aMainForm, "1", "Lake").DeleteMenuItem.PerformClick();
-				Assert.Equal(new[] { "Harbor" }, bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(vFirst.DataStore)).Keys.Select(aId => bcapp::Module1.UserItemName((void*)aId)));
-				Assert.NotEqual(IntPtr.Zero, (IntPtr)bcapp::Module1.FindWaypointId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Lake"));
 			});
 		}
 
