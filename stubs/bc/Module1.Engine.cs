@@ -2102,9 +2102,25 @@ internal partial class Module1
 		return aPtr;
 	}
 
+	/// <summary>The profile's image: the display image picked for it, else a blank 16x16 placeholder (a frame), each kept by its file.</summary>
 	internal static System.Drawing.Image nzx(int aProfileId)
 	{
-		return EngineStandIn_t.Answer<System.Drawing.Image>("nzx", aProfileId);
+		object[] vDetails = EngineStandIn_t.Answer<object[]>("ActivityProfileDetails", aProfileId);
+		string vPath = vDetails != null && System.IO.File.Exists((string)vDetails[1]) ? (string)vDetails[1] : string.Empty;
+		System.Drawing.Image vImage = EngineStandIn_t.Answer<System.Drawing.Image>("nzx", vPath);
+		if (vImage == null)
+		{
+			vImage = vPath.Length > 0 ? System.Drawing.Image.FromFile(vPath) : new System.Drawing.Bitmap(16, 16);
+			if (vPath.Length == 0)
+			{
+				using (System.Drawing.Graphics vGraphics = System.Drawing.Graphics.FromImage(vImage))
+				{
+					vGraphics.DrawRectangle(System.Drawing.Pens.Gray, 0, 0, 15, 15);
+				}
+			}
+			EngineStandIn_t.Keep("nzx", vPath, vImage);
+		}
+		return vImage;
 	}
 
 	internal static System.Drawing.Image nzz(int aProfileId)

@@ -41,11 +41,16 @@ internal unsafe partial class Module1
 		return vProfiles;
 	}
 
-	/// <summary>The id a new profile takes: after the highest kept, with or without a name (so it takes no one's route preferences).</summary>
+	/// <summary>The id a new profile takes: after the highest kept, with or without a name (so it takes no one's route preferences), and
+	/// after the last one handed out (LastId, kept in the file), so a removed profile's id, which routes may still hold, goes to no other.</summary>
 	private static int NewActivityProfileId()
 	{
-		IEnumerable<int> vIds = RoutePreferences().Elements("Profile").Select(aProfile => (int)aProfile.Attribute("Id")).Concat(ActivityProfiles().Keys);
-		return vIds.DefaultIfEmpty(0).Max() + 1;
+		System.Xml.Linq.XElement vPreferences = RoutePreferences();
+		IEnumerable<int> vIds = vPreferences.Elements("Profile").Select(aProfile => (int)aProfile.Attribute("Id")).Concat(ActivityProfiles().Keys);
+		int vId = vIds.Concat(new[] { (int?)vPreferences.Attribute("LastId") ?? 0 }).Max() + 1;
+		vPreferences.SetAttributeValue("LastId", vId);
+		SaveRoutePreferences(vPreferences);
+		return vId;
 	}
 
 	/// <summary>The profile's name and details written beside its route preferences.</summary>
@@ -66,13 +71,13 @@ internal unsafe partial class Module1
 		return ActivityProfiles().TryGetValue(aProfileId, out vName) ? vName : string.Empty;
 	}
 
-	/// <summary>One menu item a profile, tagged with its id, each clicking through aHandler.</summary>
+	/// <summary>One menu item a profile, with its image and tagged with its id, each clicking through aHandler.</summary>
 	internal static void PopulateActivityProfileDropDown(NativeInterop.ToolStripDropDownButton_t aDropDown, EventHandler aHandler)
 	{
 		aDropDown.DropDownItems.Clear();
 		foreach (KeyValuePair<int, string> vProfile in new SortedDictionary<int, string>(ActivityProfiles()))
 		{
-			ToolStripMenuItem vItem = new ToolStripMenuItem(vProfile.Value);
+			ToolStripMenuItem vItem = new ToolStripMenuItem(vProfile.Value, GetProfileImageById(vProfile.Key));
 			vItem.Tag = vProfile.Key;
 			vItem.Click += aHandler;
 			aDropDown.DropDownItems.Add(vItem);
@@ -97,7 +102,7 @@ internal unsafe partial class Module1
 		}
 	}
 
-	/// <summary>The profiles, kept beside Library.gpx: each profile's id, name and details as attributes, its 136-byte block of route preferences in Base64.</summary>
+	/// <summary>The profiles, kept beside Library.gpx: each profile's id, name and details as attributes, its 136-byte block of route preferences in Base64; the last id handed out as the root's LastId.</summary>
 	private static string RoutePreferencesFile()
 	{
 		return System.IO.Path.Combine(GetAppDataPath(), "RoutePreferences.xml");
@@ -164,7 +169,7 @@ internal unsafe partial class Module1
 		return vPreferences;
 	}
 
-	/// <summary>The profile leaves the store with its route preferences (a later profile may take its id); a current
+	/// <summary>The profile leaves the store with its route preferences (no later profile takes its id); a current
 	/// profile no longer kept gives way to the lowest id left (0 with none); then the listeners hear of the removal.</summary>
 	internal static void DeleteActivityProfile(int aProfileId)
 	{

@@ -677,23 +677,49 @@ namespace Tests.bc {
 			});
 		}
 
-		/// <summary>A route's activity is one of its fields: the profile its tag takes (its Route Options) is what the bulk route tool bar reads, and a bulk pick reaches each route's tag.</summary>
+		/// <summary>A route's activity is one of its fields: picked in its Route Options page, the page of the route read afresh (as after a restart) shows it in its drop-down, which has its height, the profile's image and opens; the bulk route tool bar reads none for it and a route without, and its pick reaches the other route's page.</summary>
 		[Fact]
 		public void ARoutesActivityIsKeptWithItsFieldsWhereItsOptionsAndTheBulkToolBarReadIt() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				LibraryList(aMainForm);
+				FolderDataList_t vList = LibraryList(aMainForm);
 				bcapp::gdb.RouteId_t* vHill = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Hill", new long[] { 0L, 1L << 20 });
 				bcapp::gdb.RouteId_t* vDale = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Dale", new long[] { 0L, 1L << 21 });
+				bcapp::win.ProfileStatus* vStatus = (bcapp::win.ProfileStatus*)bcapp::Module1.xdu();
+				int vCurrent = *bcapp::Module1.mne(vStatus);
+				bcapp::Module1.SaveActivityProfile(0, "Trail", 0, string.Empty, false);
+				// The route's Route Options page with Activity Profiles chosen: its activity drop-down.
+				Func<string, ToolStripDropDownButton> vActivity = aName => {
+					Control vPanel = OpenProperties(vList, aName).Controls.Find("RouteOptionsProfilePanel_t", true).Single();
+					((RadioButton)vPanel.Controls.Find("mActivityProfilesRadioButton", true).Single()).Checked = true;
+					return (ToolStripDropDownButton)((ToolStrip)vPanel.Controls.Find("mActivityProfilesToolBar", true).Single()).Items["mToolStripDropDown"];
+				};
+				ToolStripItem vTrail = null;
 				try {
-					List<UserDataKey_t> vRoutes = new List<UserDataKey_t> { new UserDataKey_t(bcapp::Module1.UserItemName(vHill), UserDataKey_t.Type_t.eRoute), new UserDataKey_t(bcapp::Module1.UserItemName(vDale), UserDataKey_t.Type_t.eRoute) };
-					RouteTag_t.Route(vHill).ProfileId = 5;
-					// A tag made afresh (as after a restart) loads the profile from the route's fields.
+					vTrail = vActivity("Hill").DropDownItems.Cast<ToolStripItem>().Single(aItem => aItem.Text == "Trail");
+					vTrail.PerformClick();
+					ClosePropertiesWindow();
 					RouteTag_t.HandleRouteErase(vHill);
-					Assert.Equal(new[] { 5, 0 }, new[] { RouteTag_t.Route(vHill).ProfileId, bcapp::Module1.GetRoutesActivityProfile(vRoutes) });
-					bcapp::Module1.SetRoutesActivityProfile(vRoutes, 7);
-					Assert.Equal(new[] { 7, 7, 7 }, new[] { RouteTag_t.Route(vHill).ProfileId, RouteTag_t.Route(vDale).ProfileId, bcapp::Module1.GetRoutesActivityProfile(vRoutes) });
+					ToolStripDropDownButton vHillActivity = vActivity("Hill");
+					vHillActivity.ShowDropDown();
+					Assert.Equal(new object[] { vTrail.Tag, true, true, true }, new object[] { ((ActivityProfilesToolBar_t)vHillActivity.Owner).SelectedActivityProfileId, vHillActivity.Height > 0, vHillActivity.Image != null, vHillActivity.DropDown.Visible });
+					vHillActivity.HideDropDown();
+					ClosePropertiesWindow();
+
+					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
+					vList.SelectedIndices.Clear();
+					vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Hill"));
+					vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Dale"));
+					Raise(vList, "OnKeyDown", new KeyEventArgs(Keys.Return));
+					ActivityProfilesToolBar_t vBulk = (ActivityProfilesToolBar_t)Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == "2 selected").Controls.Find("mActivityProfilesToolBar", true).Single();
+					Assert.Equal(0, vBulk.SelectedActivityProfileId);
+					((ToolStripDropDownItem)vBulk.Items["mToolStripDropDown"]).DropDownItems.Cast<ToolStripItem>().Single(aItem => aItem.Text == "Trail").PerformClick();
+					ClosePropertiesWindow();
+					Assert.Equal(vTrail.Tag, ((ActivityProfilesToolBar_t)vActivity("Dale").Owner).SelectedActivityProfileId);
 				}
 				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.DeleteActivityProfile(vTrail == null ? 0 : (int)vTrail.Tag);
+					bcapp::Module1.SetCurrentActivityProfileId(vStatus, vCurrent);
 					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vHill);
 					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vDale);
 				}

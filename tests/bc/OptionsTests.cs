@@ -247,24 +247,63 @@ namespace Tests.bc {
 			}
 		}
 
-		/// <summary>Profiles are kept in the program's data folder: read again as at a restart, a saved profile is there and a removed one is not, and a new profile takes an id after every kept one.</summary>
+		/// <summary>
+		/// Options opened on Activity Profiles (as the activity tool bar's Edit opens it): each name is
+		/// a profile added with Add and named in its dialog, "-" clicks Remove; the drop-down's list
+		/// (id and name) is read after and the dialog left with Cancel.
+		/// </summary>
+		private static string[] InActivityProfiles(params string[] aSteps) {
+			System.Collections.Generic.Queue<string> vSteps = new System.Collections.Generic.Queue<string>(aSteps);
+			string[] vListed = null;
+			bool vAdding = false;
+			using (Timer vTimer = new Timer { Interval = 100 }) {
+				vTimer.Tick += delegate {
+					ActivityProfilesEditDialog_t vEdit = Application.OpenForms.OfType<ActivityProfilesEditDialog_t>().FirstOrDefault();
+					OptionsForm_t vOptions = Application.OpenForms.OfType<OptionsForm_t>().FirstOrDefault();
+					if (vEdit != null) {
+						vEdit.Controls.Find("mName", true).Single().Text = vSteps.Dequeue();
+						((Button)vEdit.Controls.Find("mOkButton", true).Single()).PerformClick();
+						vAdding = false;
+					}
+					else if (vOptions != null && !vAdding) {
+						ToolStripItemCollection vItems = ProfileToolBar(vOptions).Items;
+						if (vSteps.Count == 0) {
+							vListed = ((ToolStripDropDownItem)vItems["mToolStripDropDown"]).DropDownItems.Cast<ToolStripItem>().Select(aItem => aItem.Tag + " " + aItem.Text).ToArray();
+							((Button)vOptions.Controls.Find("mCancelButton", true).Single()).PerformClick();
+						}
+						else if (vSteps.Peek() == "-") {
+							vSteps.Dequeue();
+							vItems["mRemoveButton"].PerformClick();
+						}
+						else {
+							// Add opens its dialog modal: clicked from the queue, so this timer goes on to answer it.
+							vAdding = true;
+							vOptions.BeginInvoke((System.Action)(() => vItems["mAddButton"].PerformClick()));
+						}
+					}
+				};
+				vTimer.Start();
+				bcapp::Module1.GetUserSettings().ShowActivityProfilesPanel();
+			}
+			return vListed;
+		}
+
+		/// <summary>Options > Activity Profiles lists the profiles as left, also after a restart (read again from the program's data folder): those added are there, the one removed is not, and a profile added then takes an id no profile had before, not the removed one's, which routes may still hold.</summary>
 		[Fact]
-		public void ProfilesAreAsLeftAfterARestartAndANewOneTakesAnIdAfterTheKeptOnes() {
-			System.Collections.Generic.List<int> vIds = new System.Collections.Generic.List<int>();
-			bcapp::Module1.SaveActivityProfile(0, "Hike", 0, string.Empty, false);
-			bcapp::Module1.SaveActivityProfile(0, "Bike", 0, string.Empty, false);
-			bcapp::Module1.GetActivityProfileIds(vIds);
-			int vBike = vIds.Max(), vHike = vIds.Where(aId => aId < vBike).Max();
+		public void ProfilesAreAsLeftAfterARestartAndANewOneTakesAnIdNoProfileHadBefore() {
+			bcapp::win.ProfileStatus* vStatus = (bcapp::win.ProfileStatus*)bcapp::Module1.xdu();
+			int vCurrent = *bcapp::Module1.mne(vStatus);
+			string[] vLeft = InActivityProfiles("Hike", "Bike", "-");
+			int vHike = int.Parse(vLeft.Single(aProfile => aProfile.EndsWith(" Hike")).Split(' ')[0]);
 			try {
-				bcapp::Module1.DeleteActivityProfile(vBike);
+				Assert.DoesNotContain(vLeft, aProfile => aProfile.EndsWith(" Bike"));
 				bcapp::EngineStandIn_t.Keep("ActivityProfiles", null, null);
-				Assert.Equal(new[] { "Hike", string.Empty }, new[] { bcapp::Module1.GetActivityProfileName(vHike), bcapp::Module1.GetActivityProfileName(vBike) });
-				bcapp::Module1.SaveActivityProfile(0, "Run", 0, string.Empty, false);
-				Assert.Equal("Run", bcapp::Module1.GetActivityProfileName(vHike + 1));
+				Assert.Equal(vLeft.Concat(new[] { (vHike + 2) + " Run" }), InActivityProfiles("Run"));
 			}
 			finally {
 				bcapp::Module1.DeleteActivityProfile(vHike);
-				bcapp::Module1.DeleteActivityProfile(vHike + 1);
+				bcapp::Module1.DeleteActivityProfile(vHike + 2);
+				bcapp::Module1.SetCurrentActivityProfileId(vStatus, vCurrent);
 			}
 		}
 	}

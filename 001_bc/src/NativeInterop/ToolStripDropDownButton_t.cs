@@ -28,6 +28,9 @@ namespace NativeInterop
             try
             {
                 this.AutoSize = false;
+                // The fixed size is set at once: Mono takes the size last set on an item that
+                // doesn't size itself as its preferred size (SelectItem's height), 0 high before any.
+                this.Width = mWidth;
                 this.Alignment = ToolStripItemAlignment.Left;
                 this.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
                 this.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
