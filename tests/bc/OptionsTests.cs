@@ -1,5 +1,6 @@
 extern alias bcapp;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -273,6 +274,8 @@ namespace Tests.bc {
 						}
 						else if (vSteps.Peek() == "-") {
 							vSteps.Dequeue();
+							// Mono's PerformClick runs a disabled button too: click only where a user could.
+							Assert.True(vItems["mRemoveButton"].Enabled);
 							vItems["mRemoveButton"].PerformClick();
 						}
 						else {
@@ -293,6 +296,13 @@ namespace Tests.bc {
 		public void ProfilesAreAsLeftAfterARestartAndANewOneTakesAnIdNoProfileHadBefore() {
 			bcapp::win.ProfileStatus* vStatus = (bcapp::win.ProfileStatus*)bcapp::Module1.xdu();
 			int vCurrent = *bcapp::Module1.mne(vStatus);
+			// A new user's profiles (the suite's others made many, and only ids 1 to 14 can be removed): put back after.
+			string vFile = Path.Combine(bcapp::Module1.GetAppDataPath(), "RoutePreferences.xml");
+			bool vKept = File.Exists(vFile);
+			if (vKept) {
+				File.Move(vFile, vFile + ".kept");
+			}
+			bcapp::EngineStandIn_t.Keep("ActivityProfiles", null, null);
 			string[] vLeft = InActivityProfiles("Hike", "Bike", "-");
 			int vHike = int.Parse(vLeft.Single(aProfile => aProfile.EndsWith(" Hike")).Split(' ')[0]);
 			try {
@@ -301,8 +311,11 @@ namespace Tests.bc {
 				Assert.Equal(vLeft.Concat(new[] { (vHike + 2) + " Run" }), InActivityProfiles("Run"));
 			}
 			finally {
-				bcapp::Module1.DeleteActivityProfile(vHike);
-				bcapp::Module1.DeleteActivityProfile(vHike + 2);
+				File.Delete(vFile);
+				if (vKept) {
+					File.Move(vFile + ".kept", vFile);
+				}
+				bcapp::EngineStandIn_t.Keep("ActivityProfiles", null, null);
 				bcapp::Module1.SetCurrentActivityProfileId(vStatus, vCurrent);
 			}
 		}
