@@ -1368,9 +1368,9 @@ internal unsafe partial class Module1
 	// ---- The find engine: it keeps the search asked for ("Find") and runs it at once through the
 	// client's callbacks. The user data finder hands back the library's waypoints, routes and
 	// tracks whose name holds the text (all of them for no text), each as a result block with its
-	// name, database and key kept for it; the map finders (points of interest, addresses,
-	// trails, online listings) search map products' data, and none is installed here, so they
-	// find nothing.
+	// name, database, key and place (a route's or track's first point) kept for it; the map
+	// finders (points of interest, addresses, trails, online listings) search map products' data,
+	// and none is installed here, so they find nothing.
 
 	/// <summary>aFilter null: the top results of every search type; else its search type only.</summary>
 	internal static void StartFind(FinderClientIntf_t aClient, FindFilter_t aFilter, string aText)
@@ -1416,7 +1416,7 @@ internal unsafe partial class Module1
 				EngineStandIn_t.Keep("ResultDatabase", vResult, (IntPtr)vDatabase);
 				EngineStandIn_t.Keep("ResultKey", vResult, new UserDataKey_t(vName, sFindKeyTypes[vTable]));
 				UserItem_t vItem = UserItemOf((void*)vId);
-				EngineStandIn_t.Keep("ResultPosition", vResult, vItem != null ? vItem.Position : 0L);
+				EngineStandIn_t.Keep("ResultPosition", vResult, vItem == null ? 0L : vItem.Points.Count > 0 ? vItem.Points[0] : vItem.Position);
 				vResults.Add(vResult);
 			}
 		}

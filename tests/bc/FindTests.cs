@@ -246,5 +246,28 @@ namespace Tests.bc {
 				}
 			});
 		}
+
+		/// <summary>A found route stands at its first point: Show On Map on its result centres the map there.</summary>
+		[Fact]
+		public unsafe void ARoutesResultStandsAtTheRoutesFirstPoint() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				long vFirst = (5L << 32) | (1L << 28);
+				bcapp::gdb.RouteId_t* vId = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Ridge Run", new long[] { vFirst, 1L << 20 });
+				try {
+					Find<ComboBox>(aMainForm, "mComboBox").Text = "ridge run";
+					Find<Button>(aMainForm, "mSearchButton").PerformClick();
+					FindTopResultsPanel_t vPanel = (FindTopResultsPanel_t)Find<SplitContainer>(aMainForm, "mContentFindSplitter").Panel2.Controls[0];
+					((FindResultListItem_t)((FindResultHeader_t)vPanel.ListForSearchType(SearchType_t.eUserData)).DataPanel.Controls[0]).IsSelected = true;
+					vPanel.ShowOnMapMenuItem.PerformClick();
+					long vCenter;
+					bcapp::Module1.GetMapCenter((bcapp::geo.Position_t*)&vCenter);
+					Assert.Equal(vFirst, vCenter);
+					bcapp::Module1.GetSelection().Clear();
+				}
+				finally {
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vId);
+				}
+			});
+		}
 	}
 }
