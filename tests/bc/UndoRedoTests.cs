@@ -182,16 +182,22 @@ namespace Tests.bc {
 			});
 		}
 
-		/// <summary>Closed with nothing typed, a waypoint's properties window writes nothing (its unknown values, an elevation finer than shown, no display mode) and leaves no step; a depth typed there is kept.</summary>
+		/// <summary>Closed with nothing typed, a waypoint's properties window writes nothing (its unknown values, an elevation finer than shown, no display mode): no new Modified time, no step; a depth typed there is kept.</summary>
 		[Fact]
 		public void AWaypointsPropertiesClosedUntouchedChangeNothingAndADepthTypedThereIsKept() {
 			WithMainWindow(aMainForm => {
+				Waypoint("No elevation");
 				Waypoint("Untouched").Altitude = 123.456;
 				Application.RaiseIdle(EventArgs.Empty);
-				bcapp::UserItem_t vItem = bcapp::Module1.UserItemOf(bcapp::Module1.FindWaypointId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Untouched"));
+				Func<string, bcapp::UserItem_t> vItemOf = aName => bcapp::Module1.UserItemOf(bcapp::Module1.FindWaypointId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), aName));
+				bcapp::UserItem_t vItem = vItemOf("Untouched");
 				try {
-					OpenProperties(aMainForm, "Untouched").Controls.OfType<Button>().Single().PerformClick();
-					Application.RaiseIdle(EventArgs.Empty);
+					foreach (string vName in new[] { "No elevation", "Untouched" }) {
+						DateTime vModified = bcapp::EngineStandIn_t.Answer<DateTime>("WaypointModified", vItemOf(vName).Id);
+						OpenProperties(aMainForm, vName).Controls.OfType<Button>().Single().PerformClick();
+						Application.RaiseIdle(EventArgs.Empty);
+						Assert.Equal(vModified, bcapp::EngineStandIn_t.Answer<DateTime>("WaypointModified", vItemOf(vName).Id));
+					}
 					Assert.Equal(123.456, vItem.Altitude);
 					Assert.Null(vItem.DisplayMode);
 					// The last step is still the elevation's.
