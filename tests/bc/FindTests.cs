@@ -51,6 +51,49 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>While the trip planner's gate refuses, Start Trip From Here and To Here on a route's result show its message and make no waypoint.</summary>
+		[Fact]
+		public unsafe void StartTripFromOrToHereOnARoutesResultMakesNoWaypointWhileThePlannersGateRefuses() {
+			// The start-up check opens the library's file, written from then on as its items change.
+			Assert.True(bcapp::Module1.CheckGfiDatabase(null));
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				long vPosition = (45L << 32) | 7L;
+				bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Gate Ridge", new[] { vPosition, vPosition + 1000 });
+				Find<ComboBox>(aMainForm, "mComboBox").Text = "gate ridge";
+				Find<Button>(aMainForm, "mSearchButton").PerformClick();
+				FindTopResultsPanel_t vPanel = (FindTopResultsPanel_t)Find<SplitContainer>(aMainForm, "mContentFindSplitter").Panel2.Controls[0];
+				FindResultListItem_t vItem = (FindResultListItem_t)((FindResultHeader_t)vPanel.ListForSearchType(SearchType_t.eUserData)).DataPanel.Controls[0];
+				Assert.Equal(UserDataKey_t.Type_t.eRoute, ((UserResult_t)vItem.Tag).Key.Type);
+				vItem.IsSelected = true;
+
+				Func<string[]> vWaypoints = () => bcapp::Module1.UserTable("Waypoints", bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore())).Keys.Select(aId => bcapp::Module1.UserItemName((void*)aId)).ToArray();
+				string[] vBefore = vWaypoints();
+				string vFile = System.IO.Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx");
+				string vWritten = System.IO.File.ReadAllText(vFile);
+				int vRefused = 0;
+				using (Timer vAnswer = new Timer { Interval = 50 }) {
+					vAnswer.Tick += delegate {
+						TripPlannerMapPurchaseDialog_t vDialog = Application.OpenForms.OfType<TripPlannerMapPurchaseDialog_t>().FirstOrDefault();
+						if (vDialog != null) {
+							vRefused++;
+							vDialog.DialogResult = DialogResult.OK;
+						}
+					};
+					vAnswer.Start();
+					// Each from the result's menu, opened on it as a right click opens it.
+					foreach (ToolStripMenuItem vStart in new[] { vPanel.StartTripFromHereMenuItem, vPanel.StartTripToHereMenuItem }) {
+						vPanel.ResultsContextMenu.Show(vItem, new System.Drawing.Point(5, 5));
+						Assert.True(vStart.Visible && vStart.Enabled);
+						vStart.PerformClick();
+						vPanel.ResultsContextMenu.Close();
+					}
+				}
+				Assert.Equal(2, vRefused);
+				Assert.Equal(vBefore, vWaypoints());
+				Assert.Equal(vWritten, System.IO.File.ReadAllText(vFile));
+			});
+		}
+
 		[Fact]
 		public unsafe void TheFindBoxListsTheLibraryItemsNamedLikeItsTextBestFirstAndChoosingOneSelectsIt() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
