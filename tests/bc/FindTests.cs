@@ -312,5 +312,38 @@ namespace Tests.bc {
 				}
 			});
 		}
+
+		/// <summary>A found route's balloon (Open on its result) stands at the route's first point on the map, and follows it as the map moves.</summary>
+		[Fact]
+		public unsafe void ARoutesResultsBalloonStandsAtTheRoutesFirstPointOnTheMap() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				long vFirst = (1L << 28 << 32) | (1L << 27);
+				bcapp::gdb.RouteId_t* vId = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Ridge Run", new long[] { vFirst, 1L << 20 });
+				try {
+					Find<ComboBox>(aMainForm, "mComboBox").Text = "ridge run";
+					Find<Button>(aMainForm, "mSearchButton").PerformClick();
+					FindTopResultsPanel_t vPanel = (FindTopResultsPanel_t)Find<SplitContainer>(aMainForm, "mContentFindSplitter").Panel2.Controls[0];
+					((FindResultListItem_t)((FindResultHeader_t)vPanel.ListForSearchType(SearchType_t.eUserData)).DataPanel.Controls[0]).IsSelected = true;
+					vPanel.MoreInfoMenuItem.PerformClick();
+					MapView_t vView = bcapp::Module1.GetMapView();
+					TextBalloonPanel_t vBalloon = vView.Controls.OfType<TextBalloonPanel_t>().Single();
+					PositionTag_t vTag = new PositionTag_t((bcapp::geo.Position_t*)&vFirst);
+					Func<System.Drawing.Point> vFirstOnScreen = () => System.Drawing.Point.Round(bcapp::Module1.PositionToScreen((bcapp::MapDisplay.NearestSearchIntf_t*)vView.Display(), vTag.NativePosition));
+					Assert.Equal(vFirstOnScreen(), vBalloon.Location);
+					System.Drawing.Point vBefore = vBalloon.Location;
+					vPanel.ShowOnMapMenuItem.PerformClick();
+					for (DateTime vUntil = DateTime.Now.AddSeconds(20); vBalloon.Location == vBefore && DateTime.Now < vUntil; ) {
+						Application.DoEvents();
+					}
+					Assert.NotEqual(vBefore, vFirstOnScreen());
+					Assert.Equal(vFirstOnScreen(), vBalloon.Location);
+					bcapp::Module1.GetBalloonManager().RemoveControl(vBalloon);
+					bcapp::Module1.GetSelection().Clear();
+				}
+				finally {
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vId);
+				}
+			});
+		}
 	}
 }

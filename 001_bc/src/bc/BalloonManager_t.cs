@@ -14,6 +14,16 @@ namespace bc
 		// Made by Singleton_t only.
 		protected BalloonManager_t()
 		{
+			// Each drawing of the master map (it moved, zoomed or turned) tells the balloons, so they stay at their anchors.
+			Module1.aiqm().Events().MapFinishedDrawing += new MapDrawingStateHandler_t(HandleMapFinishedDrawing);
+		}
+
+		private void HandleMapFinishedDrawing()
+		{
+			foreach (BalloonPopup_t vBalloon in mBalloons)
+			{
+				vBalloon.BalloonPositionChanged(false);
+			}
 		}
 
 		public event BalloonsChangedHandler_t BalloonsChanged;

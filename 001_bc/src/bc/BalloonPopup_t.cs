@@ -55,6 +55,7 @@ namespace bc
 
 		public void BalloonPositionChanged(bool aForcedRedraw)
 		{
+			Place();
 			if (aForcedRedraw)
 			{
 				mControl.Invalidate();
@@ -68,6 +69,7 @@ namespace bc
 			{
 				vParent.Controls.Add(mControl);
 			}
+			Place();
 			mControl.Visible = true;
 			mControl.BringToFront();
 			SetHidden(false);
@@ -77,6 +79,20 @@ namespace bc
 		{
 			mControl.Visible = false;
 			SetHidden(true);
+		}
+
+		/// <summary>
+		/// The control's top left corner stands at the anchor's screen point on the map view (no
+		/// anchor, or one whose owner disposed it: it stays where it is).
+		/// </summary>
+		private unsafe void Place()
+		{
+			MapView_t vView = mControl.Parent as MapView_t;
+			if (vView != null && AnchorPosition != null && AnchorPosition.NativePosition != null)
+			{
+				PointF vPoint = Module1.PositionToScreen((MapDisplay.NearestSearchIntf_t*)vView.Display(), AnchorPosition.NativePosition);
+				mControl.Location = Point.Round(vPoint);
+			}
 		}
 
 		private void SetHidden(bool aHidden)
