@@ -409,7 +409,7 @@ internal unsafe partial class Module1
 		return aTime.Ticks == 0 ? string.Empty : aTime.ToLocalTime().ToString(System.Globalization.CultureInfo.CurrentCulture);
 	}
 
-	private static void SetIdName(void* aId, string aName)
+	internal static void SetIdName(void* aId, string aName)
 	{
 		Standard.NativeString* vName = ClearString((Standard.NativeString*)((byte*)aId + 28));
 		fixed (char* vChars = aName)
@@ -621,7 +621,7 @@ internal unsafe partial class Module1
 
 	/// <summary>
 	/// A new name re-keys the item: its id and the tag's (aTagId) take the name, the tag kept
-	/// under the old key lets it go, and the stores holding it hear of the change of key.
+	/// under the old key goes under the new one, and the stores holding it hear of the change of key.
 	/// </summary>
 	private static void SaveName(UserItem_t aItem, string aName, void* aTagId)
 	{
@@ -633,9 +633,9 @@ internal unsafe partial class Module1
 		List<IntPtr> vStores = StoresHolding(aItem.Table, aItem.Id);
 		UserItem_t vOld = NewUserItem(aItem.Table, vOldName);
 		EngineStandIn_t.Keep("UserItem", vOld.Id, null);
-		ForgetTag(aItem.Table, vOld.Id);
 		SetIdName((void*)aItem.Id, vStores.Count == 0 ? aName : UniqueName((bc.DataStore_t*)vStores[0], aItem.Table, aName));
 		SetIdName(aTagId, UserItemName((void*)aItem.Id));
+		ForgetTag(aItem.Table, vOld.Id, aItem.Id);
 		foreach (IntPtr vStore in vStores)
 		{
 			NotifyChangeKey((bc.DataStore_t*)vStore, aItem.Table, vOld.Id, aItem.Id);
@@ -644,12 +644,12 @@ internal unsafe partial class Module1
 		NotifyActive(aItem.Table, aItem.Id, "ChangedKey");
 	}
 
-	/// <summary>The tag kept under the item's key lets it go (it left or took another key).</summary>
-	private static void ForgetTag(string aTable, IntPtr aId)
+	/// <summary>The tag kept under the item's key lets it go (it left), or goes under aNewId's key (it took another).</summary>
+	private static void ForgetTag(string aTable, IntPtr aId, IntPtr aNewId = default(IntPtr))
 	{
-		if (aTable == "Waypoints") WaypointTag_t.HandleWaypointErase((gdb.WaypointId_t*)aId);
-		else if (aTable == "Routes") RouteTag_t.HandleRouteErase((gdb.RouteId_t*)aId);
-		else if (aTable == "Tracks") TrackTag_t.HandleTrackErase((gdb.TrackId_t*)aId);
+		if (aTable == "Waypoints") WaypointTag_t.HandleWaypointErase((gdb.WaypointId_t*)aId, (gdb.WaypointId_t*)aNewId);
+		else if (aTable == "Routes") RouteTag_t.HandleRouteErase((gdb.RouteId_t*)aId, (gdb.RouteId_t*)aNewId);
+		else if (aTable == "Tracks") TrackTag_t.HandleTrackErase((gdb.TrackId_t*)aId, (gdb.TrackId_t*)aNewId);
 	}
 
 	/// <summary>The tags made for the item reload first, then the stores holding it hear of the update, then the active item's listeners; last, the stores' listeners hear that the transaction is complete (its table's change bit: waypoints 0, routes 1, tracks 2).</summary>

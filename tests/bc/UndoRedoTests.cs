@@ -182,6 +182,50 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>A name typed in a waypoint's properties window, undone and done again: the window's name box follows, and a depth typed there next is the waypoint's; a route's and a track's tags (as their windows hold them) follow too.</summary>
+		[Fact]
+		public void APropertiesWindowShowsTheNameThatUndoAndRedoGiveBackAndAValueTypedNextIsKept() {
+			WithMainWindow(aMainForm => {
+				IntPtr vRoute = (IntPtr)bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Undone ridge", new[] { 0L, 1L << 20 });
+				IntPtr vTrack = (IntPtr)bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Undone valley", new[] { 0L, 1L << 20 });
+				WaypointTag_t vTag = Waypoint("Undone bridge");
+				Form vForm = OpenProperties(aMainForm, "Undone bridge");
+				try {
+					Control vName = vForm.Controls.Find("mNameText", true).Single();
+					// As the window's name box writes it.
+					vTag.Name = "Undone bridgeZ";
+					Application.RaiseIdle(EventArgs.Empty);
+					Click(aMainForm, "HandleEditUndoClicked");
+					Assert.Equal("Undone bridge", vName.Text);
+					Click(aMainForm, "HandleEditRedoClicked");
+					Assert.Equal("Undone bridgeZ", vName.Text);
+					Click(aMainForm, "HandleEditUndoClicked");
+					vForm.Controls.Find("mDepth", true).Single().Text = "12 m";
+					vForm.Controls.OfType<Button>().Single().PerformClick();
+					Assert.Equal(12, bcapp::Module1.UserItemOf(bcapp::Module1.FindWaypointId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Undone bridge")).Depth);
+
+					RouteTag_t vRidge = RouteTag_t.Route("Undone ridge");
+					TrackTag_t vValley = TrackTag_t.Track("Undone valley");
+					foreach (Named_t vNamed in new Named_t[] { vRidge, vValley }) {
+						string vOld = vNamed.Name;
+						vNamed.Name = vOld + "Z";
+						Application.RaiseIdle(EventArgs.Empty);
+						Click(aMainForm, "HandleEditUndoClicked");
+						Assert.Equal(vOld, vNamed.Name);
+					}
+					vRidge.Notes = "wet";
+					vValley.Notes = "dry";
+					Assert.Equal("wet", bcapp::Module1.UserItemOf((void*)vRoute).Notes);
+					Assert.Equal("dry", bcapp::Module1.UserItemOf((void*)vTrack).Notes);
+				}
+				finally {
+					LibraryDataTests.ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", vRoute);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
+				}
+			});
+		}
+
 		/// <summary>Closed with nothing typed, a waypoint's properties window writes nothing (its unknown values, an elevation finer than shown, no display mode) and leaves no step; a depth typed there is kept.</summary>
 		[Fact]
 		public void AWaypointsPropertiesClosedUntouchedChangeNothingAndADepthTypedThereIsKept() {

@@ -122,12 +122,21 @@ namespace bc
 		}
 
 		/// <summary>
-		/// A route left the database or took another key: the tag kept under its key leaves the
-		/// map (its holders keep it).
+		/// A route left the database: the tag kept under its key leaves the map (its holders keep
+		/// it). One that took another key (aNewKey) keeps its tag under that key, as
+		/// WaypointTag_t.HandleWaypointErase does.
 		/// </summary>
-		public static unsafe void HandleRouteErase(gdb.RouteId_t* aId)
+		public static unsafe void HandleRouteErase(gdb.RouteId_t* aId, gdb.RouteId_t* aNewKey = null)
 		{
-			mTagMap.Remove(Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28)));
+			RouteTag_t tag;
+			string key = Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));
+			if (mTagMap.TryGetValue(key, out tag) && mTagMap.Remove(key) && aNewKey != null)
+			{
+				tag.mName = Module1.ToManagedString((Standard.NativeString*)((byte*)aNewKey + 28));
+				Module1.SetIdName(tag.Id, tag.mName);
+				mTagMap[tag.mName] = tag;
+				tag.raise_NameChanged(tag, EventArgs.Empty);
+			}
 		}
 
 		private unsafe RouteTag_t(gdb.RouteId_t* aId, gdb.Route_t* aRoute)

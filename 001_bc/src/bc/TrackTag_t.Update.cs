@@ -3,12 +3,21 @@ namespace bc
 	partial class TrackTag_t
 	{
 		/// <summary>
-		/// A track left the database or took another key: the tag kept under its key leaves the
-		/// map (its holders keep it).
+		/// A track left the database: the tag kept under its key leaves the map (its holders keep
+		/// it). One that took another key (aNewKey) keeps its tag under that key, as
+		/// WaypointTag_t.HandleWaypointErase does.
 		/// </summary>
-		public static unsafe void HandleTrackErase(gdb.TrackId_t* aId)
+		public static unsafe void HandleTrackErase(gdb.TrackId_t* aId, gdb.TrackId_t* aNewKey = null)
 		{
-			mTagMap.Remove(Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28)));
+			TrackTag_t tag;
+			string key = Module1.ToManagedString((Standard.NativeString*)((byte*)aId + 28));
+			if (mTagMap.TryGetValue(key, out tag) && mTagMap.Remove(key) && aNewKey != null)
+			{
+				tag.mName = Module1.ToManagedString((Standard.NativeString*)((byte*)aNewKey + 28));
+				Module1.SetIdName(tag.Id, tag.mName);
+				mTagMap[tag.mName] = tag;
+				tag.raise_NameChanged(tag, System.EventArgs.Empty);
+			}
 		}
 
 		/// <summary>

@@ -663,11 +663,19 @@ namespace bc {
 		}
 
 		/// <summary>
-		/// A waypoint left the database or took another key: the tag kept under its key leaves
-		/// the map (its holders keep it).
+		/// A waypoint left the database: the tag kept under its key leaves the map (its holders
+		/// keep it). One that took another key (aNewKey) keeps its tag under that key, the tag's id
+		/// and name following, so that the windows bound to it show the waypoint and edit it still.
 		/// </summary>
-		public static unsafe void HandleWaypointErase(WaypointId_t* aId) {
-			mTagMap.Remove(Module1.ToManagedString((NativeString*)((byte*)aId + 28)));
+		public static unsafe void HandleWaypointErase(WaypointId_t* aId, WaypointId_t* aNewKey = null) {
+			WaypointTag_t tag;
+			string key = Module1.ToManagedString((NativeString*)((byte*)aId + 28));
+			if (mTagMap.TryGetValue(key, out tag) && mTagMap.Remove(key) && aNewKey != null) {
+				tag.mName = Module1.ToManagedString((NativeString*)((byte*)aNewKey + 28));
+				Module1.SetIdName(tag.Id, tag.mName);
+				mTagMap[tag.mName] = tag;
+				tag.raise_NameChanged(tag, EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
