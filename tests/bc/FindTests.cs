@@ -23,6 +23,14 @@ namespace Tests.bc {
 			return vFindMenu.DropDownItems[aName];
 		}
 
+		/// <summary>The find box searches aText; the first user data result, in the top results panel (aPanel).</summary>
+		private static FindResultListItem_t FirstUserDataResult(MainForm_t aMainForm, string aText, out FindTopResultsPanel_t aPanel) {
+			Find<ComboBox>(aMainForm, "mComboBox").Text = aText;
+			Find<Button>(aMainForm, "mSearchButton").PerformClick();
+			aPanel = (FindTopResultsPanel_t)Find<SplitContainer>(aMainForm, "mContentFindSplitter").Panel2.Controls[0];
+			return (FindResultListItem_t)((FindResultHeader_t)aPanel.ListForSearchType(SearchType_t.eUserData)).DataPanel.Controls[0];
+		}
+
 		private static bool ParseSucceeded(RecenterForm_t aForm) {
 			return (bool)typeof(RecenterForm_t).GetField("mPositionParseSuccess", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(aForm);
 		}
@@ -59,10 +67,8 @@ namespace Tests.bc {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				long vPosition = (45L << 32) | 7L;
 				bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Gate Ridge", new[] { vPosition, vPosition + 1000 });
-				Find<ComboBox>(aMainForm, "mComboBox").Text = "gate ridge";
-				Find<Button>(aMainForm, "mSearchButton").PerformClick();
-				FindTopResultsPanel_t vPanel = (FindTopResultsPanel_t)Find<SplitContainer>(aMainForm, "mContentFindSplitter").Panel2.Controls[0];
-				FindResultListItem_t vItem = (FindResultListItem_t)((FindResultHeader_t)vPanel.ListForSearchType(SearchType_t.eUserData)).DataPanel.Controls[0];
+				FindTopResultsPanel_t vPanel;
+				FindResultListItem_t vItem = FirstUserDataResult(aMainForm, "gate ridge", out vPanel);
 				Assert.Equal(UserDataKey_t.Type_t.eRoute, ((UserResult_t)vItem.Tag).Key.Type);
 				vItem.IsSelected = true;
 
@@ -70,16 +76,7 @@ namespace Tests.bc {
 				string[] vBefore = vWaypoints();
 				string vFile = System.IO.Path.Combine(bcapp::Module1.GetAppDataPath(), "Library.gpx");
 				string vWritten = System.IO.File.ReadAllText(vFile);
-				int vRefused = 0;
-				using (Timer vAnswer = new Timer { Interval = 50 }) {
-					vAnswer.Tick += delegate {
-						TripPlannerMapPurchaseDialog_t vDialog = Application.OpenForms.OfType<TripPlannerMapPurchaseDialog_t>().FirstOrDefault();
-						if (vDialog != null) {
-							vRefused++;
-							vDialog.DialogResult = DialogResult.OK;
-						}
-					};
-					vAnswer.Start();
+				Assert.Equal(2, MapToolsTests.PurchaseMessagesShownBy(() => {
 					// Each from the result's menu, opened on it as a right click opens it.
 					foreach (ToolStripMenuItem vStart in new[] { vPanel.StartTripFromHereMenuItem, vPanel.StartTripToHereMenuItem }) {
 						vPanel.ResultsContextMenu.Show(vItem, new System.Drawing.Point(5, 5));
@@ -87,8 +84,7 @@ namespace Tests.bc {
 						vStart.PerformClick();
 						vPanel.ResultsContextMenu.Close();
 					}
-				}
-				Assert.Equal(2, vRefused);
+				}));
 				Assert.Equal(vBefore, vWaypoints());
 				Assert.Equal(vWritten, System.IO.File.ReadAllText(vFile));
 			});
@@ -150,10 +146,8 @@ namespace Tests.bc {
 				long vPosition = (45L << 32) | 7L;
 				IntPtr vId = (IntPtr)bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Lookout", (bcapp::geo.Position_t*)&vPosition);
 				try {
-					Find<ComboBox>(aMainForm, "mComboBox").Text = "lookout";
-					Find<Button>(aMainForm, "mSearchButton").PerformClick();
-					FindTopResultsPanel_t vPanel = (FindTopResultsPanel_t)Find<SplitContainer>(aMainForm, "mContentFindSplitter").Panel2.Controls[0];
-					FindResultListItem_t vItem = (FindResultListItem_t)((FindResultHeader_t)vPanel.ListForSearchType(SearchType_t.eUserData)).DataPanel.Controls[0];
+					FindTopResultsPanel_t vPanel;
+					FindResultListItem_t vItem = FirstUserDataResult(aMainForm, "lookout", out vPanel);
 					vItem.IsSelected = true;
 					bcapp::Module1.GetSelection().Clear();
 
@@ -290,40 +284,15 @@ namespace Tests.bc {
 			});
 		}
 
-		/// <summary>A found route stands at its first point: Show On Map on its result centres the map there.</summary>
+		/// <summary>A found route stands at its first point: its balloon (Open on its result) stands there on the map, Show On Map centres the map there and the balloon follows.</summary>
 		[Fact]
-		public unsafe void ARoutesResultStandsAtTheRoutesFirstPoint() {
-			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				long vFirst = (5L << 32) | (1L << 28);
-				bcapp::gdb.RouteId_t* vId = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Ridge Run", new long[] { vFirst, 1L << 20 });
-				try {
-					Find<ComboBox>(aMainForm, "mComboBox").Text = "ridge run";
-					Find<Button>(aMainForm, "mSearchButton").PerformClick();
-					FindTopResultsPanel_t vPanel = (FindTopResultsPanel_t)Find<SplitContainer>(aMainForm, "mContentFindSplitter").Panel2.Controls[0];
-					((FindResultListItem_t)((FindResultHeader_t)vPanel.ListForSearchType(SearchType_t.eUserData)).DataPanel.Controls[0]).IsSelected = true;
-					vPanel.ShowOnMapMenuItem.PerformClick();
-					long vCenter;
-					bcapp::Module1.GetMapCenter((bcapp::geo.Position_t*)&vCenter);
-					Assert.Equal(vFirst, vCenter);
-					bcapp::Module1.GetSelection().Clear();
-				}
-				finally {
-					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Routes", (IntPtr)vId);
-				}
-			});
-		}
-
-		/// <summary>A found route's balloon (Open on its result) stands at the route's first point on the map, and follows it as the map moves.</summary>
-		[Fact]
-		public unsafe void ARoutesResultsBalloonStandsAtTheRoutesFirstPointOnTheMap() {
+		public unsafe void ARoutesResultAndItsBalloonStandAtTheRoutesFirstPoint() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				long vFirst = (1L << 28 << 32) | (1L << 27);
 				bcapp::gdb.RouteId_t* vId = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Ridge Run", new long[] { vFirst, 1L << 20 });
 				try {
-					Find<ComboBox>(aMainForm, "mComboBox").Text = "ridge run";
-					Find<Button>(aMainForm, "mSearchButton").PerformClick();
-					FindTopResultsPanel_t vPanel = (FindTopResultsPanel_t)Find<SplitContainer>(aMainForm, "mContentFindSplitter").Panel2.Controls[0];
-					((FindResultListItem_t)((FindResultHeader_t)vPanel.ListForSearchType(SearchType_t.eUserData)).DataPanel.Controls[0]).IsSelected = true;
+					FindTopResultsPanel_t vPanel;
+					FirstUserDataResult(aMainForm, "ridge run", out vPanel).IsSelected = true;
 					vPanel.MoreInfoMenuItem.PerformClick();
 					MapView_t vView = bcapp::Module1.GetMapView();
 					TextBalloonPanel_t vBalloon = vView.Controls.OfType<TextBalloonPanel_t>().Single();
@@ -335,6 +304,9 @@ namespace Tests.bc {
 					for (DateTime vUntil = DateTime.Now.AddSeconds(20); vBalloon.Location == vBefore && DateTime.Now < vUntil; ) {
 						Application.DoEvents();
 					}
+					long vCenter;
+					bcapp::Module1.GetMapCenter((bcapp::geo.Position_t*)&vCenter);
+					Assert.Equal(vFirst, vCenter);
 					Assert.NotEqual(vBefore, vFirstOnScreen());
 					Assert.Equal(vFirstOnScreen(), vBalloon.Location);
 					bcapp::Module1.GetBalloonManager().RemoveControl(vBalloon);

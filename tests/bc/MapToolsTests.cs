@@ -287,6 +287,23 @@ namespace Tests.bc {
 			return (ContextMenuStrip)typeof(ToolBelt_t).GetField("mMapContextMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(bcapp::Module1.vbv());
 		}
 
+		/// <summary>How many times the trip planner's map-purchase message showed (each answered OK) while aAct ran.</summary>
+		internal static int PurchaseMessagesShownBy(System.Action aAct) {
+			int vShown = 0;
+			using (Timer vAnswer = new Timer { Interval = 50 }) {
+				vAnswer.Tick += delegate {
+					TripPlannerMapPurchaseDialog_t vDialog = Application.OpenForms.OfType<TripPlannerMapPurchaseDialog_t>().FirstOrDefault();
+					if (vDialog != null) {
+						vShown++;
+						vDialog.DialogResult = DialogResult.OK;
+					}
+				};
+				vAnswer.Start();
+				aAct();
+			}
+			return vShown;
+		}
+
 		/// <summary>A right click of the pan tool opens the map's menu there; the item of that name is clicked.</summary>
 		private static void MapMenu(MainForm_t aMainForm, int aX, int aY, string aItemName) {
 			Click(aMainForm, "mPanToolMenuItem");
@@ -342,20 +359,10 @@ namespace Tests.bc {
 		public void TheMapMenusStartTripFromOrToHereMakesNoWaypointWhileThePlannersGateRefuses() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Waypoints").Keys);
-				int vRefused = 0;
-				using (Timer vAnswer = new Timer { Interval = 50 }) {
-					vAnswer.Tick += delegate {
-						TripPlannerMapPurchaseDialog_t vDialog = Application.OpenForms.OfType<TripPlannerMapPurchaseDialog_t>().FirstOrDefault();
-						if (vDialog != null) {
-							vRefused++;
-							vDialog.DialogResult = DialogResult.OK;
-						}
-					};
-					vAnswer.Start();
+				Assert.Equal(2, PurchaseMessagesShownBy(() => {
 					MapMenu(aMainForm, 300, 300, "mStartTripFromHereItem");
 					MapMenu(aMainForm, 300, 300, "mStartTripToHereItem");
-				}
-				Assert.Equal(2, vRefused);
+				}));
 				Assert.Equal(vBefore, Library("Waypoints").Keys);
 			});
 		}
