@@ -88,9 +88,7 @@ namespace Tests.bc {
 		[Fact]
 		public void TheRoutesListsCourseColumnShowsTheCourseThePropertiesShow() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
-				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
-				vList.DataCache.CurrentFilter = DataFilterType_t.eRoute;
+				FolderDataList_t vList = LibraryDataTests.LibraryList(aMainForm, DataFilterType_t.eRoute);
 				bcapp::gdb.RouteId_t* vId = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Eastward", new long[] { 0L, 1L << 32 << 20 });
 				try {
 					Control vWindow = LibraryDataTests.OpenProperties(vList, "Eastward").Controls.Find("RoutePropertiesTab_t", true).Single();

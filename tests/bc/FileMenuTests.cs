@@ -274,9 +274,7 @@ namespace Tests.bc {
 		public void GpxKeepsTheItemsSymbolDepthProximityTemperatureDisplayModeColourActivityAndShapingPointsOverARestart() {
 			Assert.True(bcapp::Module1.CheckGfiDatabase(null));
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				FolderDataList_t vList = (FolderDataList_t)aMainForm.Controls.Find("mFolderDataList", true).Single();
-				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
-				vList.DataCache.CurrentFilter = DataFilterType_t.eAll;
+				FolderDataList_t vList = LibraryDataTests.LibraryList(aMainForm);
 				long vPosition = 0;
 				bcapp::gdb.WaypointId_t* vSummit = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Kept Summit", (bcapp::geo.Position_t*)&vPosition);
 				bcapp::gdb.WaypointId_t* vTrailhead = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Kept Trailhead", (bcapp::geo.Position_t*)&vPosition);

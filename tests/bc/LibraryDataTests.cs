@@ -19,10 +19,10 @@ namespace Tests.bc {
 		}
 
 		/// <summary>The data list showing all of the library's data (other tests may leave another group or filter).</summary>
-		private static FolderDataList_t LibraryList(MainForm_t aMainForm) {
+		internal static FolderDataList_t LibraryList(MainForm_t aMainForm, DataFilterType_t aFilter = DataFilterType_t.eAll) {
 			bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().Group.Id);
 			bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
-			DataList(aMainForm).DataCache.CurrentFilter = DataFilterType_t.eAll;
+			DataList(aMainForm).DataCache.CurrentFilter = aFilter;
 			return DataList(aMainForm);
 		}
 
@@ -291,15 +291,16 @@ namespace Tests.bc {
 			});
 		}
 
-		/// <summary>The item's properties window opened with Enter on its row.</summary>
-		internal static Form OpenProperties(FolderDataList_t aList, string aName) {
+		/// <summary>The properties window of the items (one, or several together) opened with Enter on their rows.</summary>
+		internal static Form OpenProperties(FolderDataList_t aList, params string[] aNames) {
 			// Another test may have left the window suspended: it follows the active data again.
 			bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
 			bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
 			aList.SelectedIndices.Clear();
-			aList.SelectedIndices.Add(Array.IndexOf(Listed(aList), aName));
+			foreach (string vName in aNames)
+				aList.SelectedIndices.Add(Array.IndexOf(Listed(aList), vName));
 			Raise(aList, "OnKeyDown", new KeyEventArgs(Keys.Return));
-			return Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == aName);
+			return Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == (aNames.Length == 1 ? aNames[0] : aNames.Length + " selected"));
 		}
 
 		/// <summary>
@@ -438,13 +439,7 @@ namespace Tests.bc {
 						TrackTag_t.Track("Linked One").Links = new List<string> { vLink };
 						TrackTag_t.Track("Linked Two").Links = new List<string> { vLink };
 						Assert.Equal(new[] { vLink }, bcapp::Module1.UserItemOf((void*)vTracks[1]).Links);
-						bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
-						bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
-						vList.SelectedIndices.Clear();
-						vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Linked One"));
-						vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Linked Two"));
-						Raise(vList, "OnKeyDown", new KeyEventArgs(Keys.Return));
-						LinksControl_t vLinks = (LinksControl_t)Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == "2 selected").Controls.Find("mLinksControl", true).Single();
+						LinksControl_t vLinks = (LinksControl_t)OpenProperties(vList, "Linked One", "Linked Two").Controls.Find("mLinksControl", true).Single();
 						Control vText = vLinks.Controls.Find("mLinks", true).Single();
 						Assert.Equal(vLink, vText.Text);
 						typeof(LinksControl_t).GetMethod("HandleOpenLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(vLinks, new object[] { null, EventArgs.Empty });
@@ -477,13 +472,7 @@ namespace Tests.bc {
 				long[] vPoints = { 0L, 1L << 20 };
 				IntPtr[] vTracks = { (IntPtr)bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Bulk One", vPoints), (IntPtr)bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Bulk Two", vPoints) };
 				try {
-					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.SuspendPageDisplay();
-					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
-					vList.SelectedIndices.Clear();
-					vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Bulk One"));
-					vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Bulk Two"));
-					Raise(vList, "OnKeyDown", new KeyEventArgs(Keys.Return));
-					Form vPage = Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == "2 selected");
+					Form vPage = OpenProperties(vList, "Bulk One", "Bulk Two");
 					ComboBox vColor = (ComboBox)vPage.Controls.Find("mColor", true).Single();
 					vColor.SelectedIndex = vColor.Items.Count - 1;
 					((LinksControl_t)vPage.Controls.Find("mLinksControl", true).Single()).Links = new List<string> { "https://example.org/bulk" };
@@ -705,12 +694,7 @@ namespace Tests.bc {
 					vHillActivity.HideDropDown();
 					ClosePropertiesWindow();
 
-					bcapp::NativeInterop.Singleton_t<PageManager_t>.Instance.ResumePageDisplay();
-					vList.SelectedIndices.Clear();
-					vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Hill"));
-					vList.SelectedIndices.Add(Array.IndexOf(Listed(vList), "Dale"));
-					Raise(vList, "OnKeyDown", new KeyEventArgs(Keys.Return));
-					ActivityProfilesToolBar_t vBulk = (ActivityProfilesToolBar_t)Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == "2 selected").Controls.Find("mActivityProfilesToolBar", true).Single();
+					ActivityProfilesToolBar_t vBulk = (ActivityProfilesToolBar_t)OpenProperties(vList, "Hill", "Dale").Controls.Find("mActivityProfilesToolBar", true).Single();
 					Assert.Equal(0, vBulk.SelectedActivityProfileId);
 					((ToolStripDropDownItem)vBulk.Items["mToolStripDropDown"]).DropDownItems.Cast<ToolStripItem>().Single(aItem => aItem.Text == "Trail").PerformClick();
 					ClosePropertiesWindow();
