@@ -24,13 +24,18 @@ internal static partial class Module1
     private static extern nint mmap(nint aAddress, nuint aLength, int aProtection, int aFlags, int aFile, nint aOffset);
 
     /// <summary>
-    /// Maps one more 64 MB arena below 2 GB (MAP_32BIT); a 32-bit process takes it from the
+    /// Maps one more 64 MB arena below 2 GB (MAP_FIXED_NOREPLACE at each 64 KB-aligned address from
+    /// 256 MB up until one is free, on x86-64 and aarch64 alike); a 32-bit process takes it from the
     /// ordinary heap, whose addresses fit a word anyway.
     /// </summary>
     private static void GrowHeap(uint aMinimum)
     {
         uint aLength = Math.Max(64u << 20, aMinimum);
-        nint aArena = IntPtr.Size == 4 ? Marshal.AllocHGlobal((int)aLength) : mmap(0, aLength, 3, 0x22 | 0x40, -1, 0);
+        nint aArena = IntPtr.Size == 4 ? Marshal.AllocHGlobal((int)aLength) : -1;
+        for (long aHint = 0x10000000; aArena == -1 && aHint + aLength <= int.MaxValue; aHint += (aLength + 0xFFFFL) & ~0xFFFFL)
+        {
+            aArena = mmap((nint)aHint, aLength, 3, 0x22 | 0x100000, -1, 0);
+        }
         if (aArena == -1 || aArena == 0 || (long)aArena + aLength > int.MaxValue)
         {
             throw new OutOfMemoryException("No native memory below 2 GB");

@@ -381,7 +381,7 @@ internal unsafe partial class Module1
 
 	// ---- Activity profiles (kept with the others in ActivityProfiles()).
 
-	/// <summary>Stores the profile (a new one for id 0, numbered after the highest id kept) with its name, vehicle, image and hidden state, also in its file.</summary>
+	/// <summary>Stores the profile (a new one for id 0, with an id no profile has had: one after the last handed out, LastId) with its name, vehicle, image and hidden state, also in its file.</summary>
 	internal static void SaveActivityProfile(int aProfileId, string aName, int aVehicleProfileId, string aImagePath, bool aHidden)
 	{
 		Dictionary<int, string> vProfiles = ActivityProfiles();

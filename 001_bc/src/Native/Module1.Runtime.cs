@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 /// <summary>
 /// The C++ runtime's heap. The code keeps pointers in 32-bit ints, so every block lies below 2 GB:
-/// on a 64-bit process the heap maps its own chunks low (mmap with MAP_32BIT); a 32-bit process
+/// on a 64-bit process the heap maps its own chunks low (mmap at addresses below 2 GB); a 32-bit process
 /// takes them from the process heap. Blocks are kept in power-of-two size classes with a 16-byte
 /// header that holds the class (blocks are 16-byte aligned on 64-bit); blocks larger than the biggest class get a mapping of their own.
 /// </summary>
@@ -107,8 +107,14 @@ internal static unsafe class NativeHeap_t
 			Clear(vHeap, (uint)aLength);
 			return vHeap;
 		}
-		// PROT_READ | PROT_WRITE; MAP_PRIVATE | MAP_ANONYMOUS | MAP_32BIT
-		IntPtr vMemory = mmap(IntPtr.Zero, (UIntPtr)aLength, 3, 0x02 | 0x20 | 0x40, -1, IntPtr.Zero);
+		// PROT_READ | PROT_WRITE; MAP_PRIVATE | MAP_ANONYMOUS | MAP_FIXED_NOREPLACE (the same on x86-64
+		// and aarch64, which has no MAP_32BIT): each 64 KB-aligned address from 256 MB up is tried until one is free.
+		IntPtr vMemory = new IntPtr(-1);
+		ulong vStep = (aLength + 0xFFFF) & ~0xFFFFUL;
+		for (ulong vHint = 0x10000000; vMemory == new IntPtr(-1) && vHint + aLength <= 0x80000000UL; vHint += vStep)
+		{
+			vMemory = mmap((IntPtr)(long)vHint, (UIntPtr)aLength, 3, 0x02 | 0x20 | 0x100000, -1, IntPtr.Zero);
+		}
 		if (vMemory == new IntPtr(-1) || (ulong)vMemory + aLength > 0x80000000UL)
 		{
 			throw new OutOfMemoryException("no memory below 2 GB for the native heap");
