@@ -197,6 +197,25 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public void ReceiveFromDeviceWithTheUnitsAllDataSelectedBringsItsItemsIntoALibraryListAndLeavesThemOnceOnTheUnit() {
+			const string cUnitFile = "<?xml version=\"1.0\"?><gpx version=\"1.1\" creator=\"unit\" xmlns=\"http://www.topografix.com/GPX/1/1\"><wpt lat=\"45.5\" lon=\"-122.6\"><name>Unit spring</name></wpt>"
+				+ "<wpt lat=\"45.6\" lon=\"-122.5\"><name>Unit summit</name></wpt><trk><name>Unit ascent</name><trkseg><trkpt lat=\"45.5\" lon=\"-122.6\"/><trkpt lat=\"45.6\" lon=\"-122.5\"/></trkseg></trk></gpx>";
+			WithUnit((aMainForm, aFolder) => {
+				DataDevice_t vUnit = (DataDevice_t)bcapp::Module1.GetDeviceManager().Devices.Single();
+				// The unit's All Data, the folder list's last row of that name.
+				FolderList_t vFolderList = (FolderList_t)aMainForm.Controls.Find("mFolderList", true).Single();
+				bcapp::Module1.GetSelection().SelectDisplayGroup(((DisplayGroup_t)vFolderList.Items.Cast<ListViewItem>().Last(aItem => aItem.Text == "All Data").Tag).Id);
+				AnsweringTheDialog(() => bcapp::Module1.GetUserDataEditor().ReceiveFromDevice());
+				bcapp::Module1.GetSelection().SelectDisplayGroup(bcapp::Module1.qvp().AllData.Id);
+				DisplayGroup_t vList = bcapp::Module1.qvp().AllData.Children.Single(aGroup => aGroup.Name == vUnit.Parent.Name);
+				string[] vReceived = Names(vList);
+				bcapp::Module1.GetDisplayGroupManager().RemoveDisplayGroup(vList);
+				Assert.Equal(new[] { "Unit ascent", "Unit spring", "Unit summit" }, vReceived);
+				Assert.Equal(vReceived, Names(vUnit));
+			}, cUnitFile);
+		}
+
+		[Fact]
 		public void AUnitsTrackShowsItsFirstPointsTimeAsItsStartTime() {
 			const string cUnitFile = "<?xml version=\"1.0\"?><gpx version=\"1.1\" creator=\"unit\" xmlns=\"http://www.topografix.com/GPX/1/1\"><trk><name>Unit walk</name><trkseg>"
 				+ "<trkpt lat=\"45.5\" lon=\"-122.6\"><time>2026-06-01T08:00:00Z</time></trkpt><trkpt lat=\"45.6\" lon=\"-122.5\"><time>2026-06-01T08:10:00Z</time></trkpt></trkseg></trk></gpx>";

@@ -1253,14 +1253,16 @@ namespace bc
 		}
 
 		/// <summary>
-		/// The chosen device's data lands in the selected group, as when that group is sent to.
+		/// The chosen device's data lands in the selected group, as when that group is sent to; with
+		/// a group outside the library selected (a device's own), it lands in the library's All Data.
 		/// </summary>
 		public void ReceiveFromDevice()
 		{
 			DisplayGroup_t displayGroup_t = this.SelectDisplayGroup("Receive From Device", new ShowDisplayGroup_t(this.ShowDisplayGroupForDeviceReceive));
 			if (displayGroup_t != null)
 			{
-				this.SendGroupToGroup(displayGroup_t, Module1.GetSelection().SelectedDisplayGroup());
+				DisplayGroup_t target = Module1.GetSelection().SelectedDisplayGroup();
+				this.SendGroupToGroup(displayGroup_t, target.DescendsFrom(Module1.GetMyCollection().Group) ? target : Module1.GetMyCollection().AllData);
 			}
 		}
 
