@@ -65,10 +65,9 @@ namespace BaseCamp.Client
                     }
                     else
                     {
-                        // Albums without a cover point at index 0, which is the first cover added.
-                        // If no album has a cover the list is empty, and OnDrawItem's image lookup
-                        // fails.
-                        albumItem.ImageIndex = 0;
+                        // Albums without a cover have no image index, so OnDrawItem leaves the
+                        // image area empty.
+                        albumItem.ImageIndex = -1;
                     }
                     this.Items.Add(albumItem);
                 }
@@ -105,8 +104,8 @@ namespace BaseCamp.Client
                     // Insets the row by 3 pixels on each side. A 300x66 row at (0,0) becomes
                     // 294x60 at (3,3).
                     clipRectangle.Inflate(-3, -3);
-                    int imageSize = SmallImageList.Images[aArgs.Item.ImageIndex].Size.Width;
-                    int imageHeight = this.SmallImageList.Images[aArgs.Item.ImageIndex].Size.Height;
+                    int imageSize = SmallImageList.ImageSize.Width;
+                    int imageHeight = this.SmallImageList.ImageSize.Height;
                     Rectangle imageRectangle = clipRectangle;
                     imageRectangle.Width = imageSize - 3;
                     imageRectangle.Height = imageHeight - 3;
@@ -145,7 +144,10 @@ namespace BaseCamp.Client
                     aArgs.Graphics.DrawString(album.Name, headerFont.Get(), headerBrush, header);
                     RectangleF subHeader = subHeaderRectangle;
                     aArgs.Graphics.DrawString(album.Description, subHeaderFont.Get(), headerBrush, subHeader);
-                    aArgs.Graphics.DrawImage(this.SmallImageList.Images[aArgs.Item.ImageIndex], imageRectangle);
+                    if (aArgs.Item.ImageIndex >= 0)
+                    {
+                        aArgs.Graphics.DrawImage(this.SmallImageList.Images[aArgs.Item.ImageIndex], imageRectangle);
+                    }
                     Rectangle subItemBackRectangle = aArgs.Bounds;
                     aArgs.Graphics.DrawRectangle(Pens.LightGray, subItemBackRectangle);
                     // The base handler runs after custom painting, so it can still draw over the
