@@ -734,9 +734,9 @@ internal partial class Module1 {
 
 
     internal unsafe static Standard.SeriesIterator* GetSeriesBegin(Standard.SeriesVector* vector, Standard.SeriesIterator* result) {
-        // This reads the last pointer rather than the first, so the iterator it makes starts at
-        // the end of the vector.
-        result->_Ptr = ((bc.ProfileTrackPlot_t.TrackProfileSeries_t*)vector->_Mylast);
+        // This reads the first pointer, so the iterator it makes starts at the beginning of the
+        // vector.
+        result->_Ptr = ((bc.ProfileTrackPlot_t.TrackProfileSeries_t*)vector->_First);
         return result;
     }
 
@@ -754,8 +754,8 @@ internal partial class Module1 {
 
 
     internal unsafe static uint GetSeriesCount(Standard.SeriesBuffer* buffer) {
-        // This measures capacity up to the end of storage rather than up to the last element used.
-        return ((uint)((((byte*)buffer->_End) - ((byte*)buffer->_First)) >> 4));
+        // This measures up to the last element used rather than up to the end of storage.
+        return ((uint)((((byte*)buffer->_Mylast) - ((byte*)buffer->_First)) >> 4));
     }
 
 
