@@ -703,7 +703,7 @@ internal partial class Module1
 
 	internal unsafe static double ComputeDistance(geo.Position_t* aSearchPosition, geo.Position_t* aWaypointPosition)
 	{
-		return Math.Sqrt(Math.Pow((double)(Math.Abs(*(int*)((byte*)aSearchPosition + 4)) - Math.Abs(*(int*)((byte*)aWaypointPosition + 4))), 2.0) + Math.Pow((double)(Math.Abs(*(int*)aSearchPosition) - Math.Abs(*(int*)aWaypointPosition)), 2.0));
+		return Math.Sqrt(Math.Pow((double)(*(int*)((byte*)aSearchPosition + 4)) - (double)(*(int*)((byte*)aWaypointPosition + 4)), 2.0) + Math.Pow((double)(*(int*)aSearchPosition) - (double)(*(int*)aWaypointPosition), 2.0));
 	}
 
 	internal unsafe static void ClearRouteList(App.Core.bpf* a)
