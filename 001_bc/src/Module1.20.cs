@@ -67,8 +67,8 @@ internal unsafe partial class Module1
   /// </summary>
   internal static void RefreshSelectedGroup(bc.SelectionImpl_t* a, bc.DisplayGroup_t aGroup)
 {
-// The handle at offset 112 must hold a live group here, because .Id is read without a null check.
-if (GetDisplayGroup((DisplayGroupHandle*)((nint)a + 112)).Id == aGroup.Id)
+// The handle at offset 112 may hold no group yet. In that case the update is ignored.
+if (GetDisplayGroup((DisplayGroupHandle*)((nint)a + 112)) != null && GetDisplayGroup((DisplayGroupHandle*)((nint)a + 112)).Id == aGroup.Id)
 {
 System.Guid b;
 b = aGroup.Id;
