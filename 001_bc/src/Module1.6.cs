@@ -719,11 +719,11 @@ internal unsafe partial class Module1
         {
             if (lhs[i] != rhs[i])
             {
-                return false;
+                return lhs[i] < rhs[i];
             }
         }
 
-        return true;
+        return false;
     }
 
     internal static DeviceManager_t GetDeviceManager()
