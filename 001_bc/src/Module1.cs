@@ -298,8 +298,8 @@ internal partial class Module1
 			{
 				FlushPending((Standard.StreamBuffer*)self);
 			}
-			ReleaseFile((Standard.StreamBuffer*)self);
-			delete((void*)ReleaseFile((Standard.StreamBuffer*)self));
+			void* released = (void*)ReleaseFile((Standard.StreamBuffer*)self);
+			delete(released);
 		}
 		SetGetArea((Standard.StreamBuffer*)self, 0, 0, 0);
 		SetPutArea((Standard.StreamBuffer*)self, 0, 0);
