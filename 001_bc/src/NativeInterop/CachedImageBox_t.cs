@@ -17,6 +17,9 @@ namespace NativeInterop {
       public Image Image{
          set {
             mImage = value;
+            if ( mSizeMode == PictureBoxSizeMode.AutoSize ) {
+               AutoSizeControl();
+            }
             // Repaints at once for a new image; SizeMode and InternalPadding do not invalidate, so
             // changing them shows only on the next paint.
             this.Invalidate();
@@ -149,14 +152,15 @@ namespace NativeInterop {
          int hgt = Height - mInternalPadding.Vertical;
          Rectangle dest = new Rectangle( mInternalPadding.Left, mInternalPadding.Top, wid, hgt );
          Rectangle src = new Rectangle( 0, 0, mImage.Width, mImage.Height );
-         // Destination stays the full padded area, so an image smaller than the area is stretched
-         // to fill it; only a larger one is clipped from the top-left.
+         // Image is drawn at its own size from the top-left; a larger one is clipped to the area.
          if ( wid < mImage.Width ) {
             src.Width = wid;
          }
          if ( hgt < mImage.Height ) {
             src.Height = hgt;
          }
+         dest.Width = src.Width;
+         dest.Height = src.Height;
          aGraphics.DrawImage( mImage, dest, src, GraphicsUnit.Pixel );
       }
 
