@@ -161,6 +161,8 @@ namespace NativeInterop {
             // the control has focus.
             if( ( ! mControl.Focused ) && mControl.Visible ) {
                 mControl.Select();
+            }
+            else {
                 mTimer.Enabled = false;
             }
 
