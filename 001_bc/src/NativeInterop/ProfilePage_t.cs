@@ -372,8 +372,11 @@ namespace bc
                 // sits on top of the color legend entry.
                 base.OnDrawItem(e);
                 e.DrawBackground();
-                YDataComboBoxItem_t lItem = (YDataComboBoxItem_t)Items[e.Index];
-                Module1.DrawColorLegendItem(e.Graphics, e.Bounds, lItem.mColor, lItem.ToString(), e.ForeColor, e.Font);
+                if (e.Index >= 0)
+                {
+                    YDataComboBoxItem_t lItem = (YDataComboBoxItem_t)Items[e.Index];
+                    Module1.DrawColorLegendItem(e.Graphics, e.Bounds, lItem.mColor, lItem.ToString(), e.ForeColor, e.Font);
+                }
                 e.DrawFocusRectangle();
             }
         }
