@@ -513,6 +513,8 @@ namespace NativeInterop
                         mHideTimer = new Timer();
                         mProgressTimer = new Timer();
                         mHighlightDelayTimer = new Timer();
+                        mHideTimer.Interval = 2000;
+                        mHighlightDelayTimer.Interval = 2000;
                         mHideTimer.Tick += HandleHideTimerTick;
                         mProgressTimer.Tick += HandleProgressTimerTick;
                         mHighlightDelayTimer.Tick += HandleHighlightDelayTimerTick;
