@@ -123,9 +123,9 @@ namespace NativeInterop
             //Draw a thumb/hover image
 
             double scale = ((double)(mValueArea.Width)) / (mMaximum - mMinimum);
-            // The thumb offset is mRenderValue times scale, with no subtraction of mMinimum; e.g.
+            // The thumb offset is mRenderValue less mMinimum, times scale; e.g.
             // a 200-pixel area and range 0..1 put value 0.5 at 100 pixels from the left edge.
-            int center = mValueArea.Left + (int)(mRenderValue * scale);
+            int center = mValueArea.Left + (int)((mRenderValue - mMinimum) * scale);
 
             if (mThumbImage != null)
             {
@@ -311,9 +311,9 @@ namespace NativeInterop
 				double span = (mMaximum - mMinimum);
 				double scale = span / mValueArea.Width;
 
-            	// Only the offset within the area is scaled; mMinimum is not added, matching the
+            	// The offset within the area is scaled and mMinimum is added, matching the
             	// drawing in OnPaint.
-            	double val = (aPosition.X - mValueArea.Left) * scale;
+            	double val = mMinimum + (aPosition.X - mValueArea.Left) * scale;
             	return val;
 			}
 			else
