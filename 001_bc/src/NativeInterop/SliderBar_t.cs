@@ -457,6 +457,11 @@ namespace NativeInterop
         {
             if ( mTickArea.Contains( aPosition ) )
             {
+                if ( mList.Count < 2 )
+                {
+                    return mList.Count - 1;
+                }
+
                 if ( mOrientation == Orientation.Vertical )
                 {
                     Double length = mTickArea.Height;
