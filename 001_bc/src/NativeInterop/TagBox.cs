@@ -59,14 +59,20 @@ namespace bc
 
         public void Clear()
         {
+            List<TagBoxItem_t> items = new List<TagBoxItem_t>();
             foreach (TagBoxItem_t item in Controls)
             {
                 // Removing a freshly created delegate works because delegates compare equal by
                 // target and method.
                 item.TagClick -= new EventHandler(HandleTagClick);
                 item.RemoveClick -= new EventHandler(HandleRemoveClick);
+                items.Add(item);
             }
             Controls.Clear();
+            foreach (TagBoxItem_t item in items)
+            {
+                item.Dispose();
+            }
         }
 
         public bool Contains(string aTagName)
