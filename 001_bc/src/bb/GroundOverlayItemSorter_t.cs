@@ -13,10 +13,10 @@ namespace bb
 
         public GroundOverlayItemSorter_t(ColumnHeader aFirstColumnToCompare, ColumnHeader aSecondColumnToCompare)
         {
-            // Display indexes are captured once here, so reordering the columns afterwards does
+            // Column indexes are captured once here, so reordering the columns afterwards does
             // not change which sub-items are compared.
-            mFirstCol = aFirstColumnToCompare.DisplayIndex;
-            mSecondCol = aSecondColumnToCompare.DisplayIndex;
+            mFirstCol = aFirstColumnToCompare.Index;
+            mSecondCol = aSecondColumnToCompare.Index;
         }
 
         public virtual int Compare(object x, object y)
@@ -28,10 +28,11 @@ namespace bb
             lv2 = (ListViewItem)y;
 
             int tmpCompareTo;
-            // If either row lacks either column, the result is -1 no matter which row comes first.
+            // If either row lacks either column, rows lacking a column sort before complete rows.
             if (tmpListViewItem1.SubItems.Count <= mFirstCol || tmpListViewItem1.SubItems.Count <= mSecondCol || lv2.SubItems.Count <= mFirstCol || lv2.SubItems.Count <= mSecondCol)
             {
-                tmpCompareTo = -1;
+                tmpCompareTo = (tmpListViewItem1.SubItems.Count > mFirstCol && tmpListViewItem1.SubItems.Count > mSecondCol ? 1 : 0)
+                    - (lv2.SubItems.Count > mFirstCol && lv2.SubItems.Count > mSecondCol ? 1 : 0);
             }
             else
             {
