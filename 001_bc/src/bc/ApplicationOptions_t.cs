@@ -704,9 +704,11 @@ namespace bc
 		}
 
 		/// <summary>
-		/// There is no DefaultSettingValue here, so the getter supplies the fallback itself.
+		/// The default of 25 is supplied by DefaultSettingValue, since a value-type setting with no
+		/// default would come back as 0 rather than null.
 		/// </summary>
 		[global::System.Configuration.UserScopedSetting()]
+		[global::System.Configuration.DefaultSettingValue("25")]
 		[global::System.Configuration.SettingsSerializeAs(global::System.Configuration.SettingsSerializeAs.String)]
 		public int LocalGridId {
 			get {
