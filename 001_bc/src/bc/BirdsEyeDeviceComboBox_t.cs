@@ -126,7 +126,7 @@ namespace bc
 
     protected override void OnSelectedIndexChanged( EventArgs e )
     {
-      i.DeviceInfoTag_t info = ( Items[ SelectedIndex ] as i.DeviceInfoTag_t );
+      i.DeviceInfoTag_t info = ( SelectedItem as i.DeviceInfoTag_t );
       if ( info != null )
       {
         // Saving the name lets the next Fill reselect this device.
