@@ -542,7 +542,7 @@ this.mImageryNameTextBox.DataBindings.Add(this.mNameBinding);
 }
 private unsafe bool HasValidName()
 {
-return Module1.HasDataStoreEntry(Module1.CurrentWorkspace().AllData.DataStore, mImageryNameTextBox.Text) && !Module1.IsValidFileNameStrict(mImageryNameTextBox.Text);
+return !Module1.HasDataStoreEntry(Module1.CurrentWorkspace().AllData.DataStore, mImageryNameTextBox.Text) && !Module1.IsValidFileNameStrict(mImageryNameTextBox.Text);
 }
 
 #region WORK AROUND
