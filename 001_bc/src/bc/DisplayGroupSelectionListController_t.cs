@@ -93,9 +93,9 @@ namespace bc
             {
                 ((ListFolderTag_t)displayGroup).CreateListFolder(true);
             }
-            else
+            else if (displayGroup != null)
             {
-                // Any other group, including a null sender, falls through to CreateChild.
+                // Any other group falls through to CreateChild; a null sender is ignored.
                 displayGroup.CreateChild();
             }
         }
