@@ -358,8 +358,8 @@ namespace bc
 
 		/// <summary>
 		/// Left collapses an expanded row, or else moves to a parent that can be selected. Right
-		/// expands a collapsed row, or else selects the first child. This assumes that child
-		/// already has a row in mItemsDictionary.
+		/// expands a collapsed row, or else selects the first child. Nothing is selected when that
+		/// child has no row in mItemsDictionary.
 		/// </summary>
 		protected override void OnKeyUp(KeyEventArgs e)
 		{
@@ -399,10 +399,10 @@ namespace bc
 							obj4.Collapsed = false;
 							HandleDisplayGroupCollapsedChanged(obj4.DisplayGroup);
 						}
-						else if (obj4.DisplayGroup.Children.Count != 0)
+						else if (obj4.DisplayGroup.Children.Count != 0 && mItemsDictionary.TryGetValue(obj4.DisplayGroup.Children[0].Id, out FolderListItem_t firstChild))
 						{
 							e.Handled = true;
-							mItemsDictionary[obj4.DisplayGroup.Children[0].Id].Selected = true;
+							firstChild.Selected = true;
 						}
 					}
 				}
