@@ -16,7 +16,7 @@ namespace bc
         //sync device
         public override gdx.DeviceType_t DeviceType()
         {
-            return gdx.DeviceType_t.DeviceTypeMtpNonsync;
+            return gdx.DeviceType_t.DeviceTypeMtp;
         }
 
         //device data transfer methods
