@@ -227,7 +227,7 @@ namespace bc
     {
       Panel control = (Panel)sender;
 
-      if (mExternalInsertOperation && IsSelected() && !IsInhibited(control))
+      if ((mExternalInsertOperation || IsSelected()) && !IsInhibited(control))
       {
         mHaveMouseDown = false;
         this.CompleteDrawing();
