@@ -98,7 +98,7 @@ namespace bc
                 {
                     if (TempUri.IsFile)
                     {
-                        TempInfo = new FileInfo(TempLocal);
+                        TempInfo = new FileInfo(TempUri.LocalPath);
 
                         if (TempInfo.Exists)
                         {
@@ -796,8 +796,9 @@ namespace bc
 
             if (e.KeyCode == Keys.Delete)
             {
-                // Delete removes the selection unless Ctrl and Alt are both held.
-                if (!e.Control || !e.Alt)
+                // Delete removes the selection unless the list is read-only or Ctrl and Alt are
+                // both held.
+                if (!mReadOnly && (!e.Control || !e.Alt))
                 {
                     e.Handled = true;
 
