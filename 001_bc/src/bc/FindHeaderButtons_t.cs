@@ -14,6 +14,8 @@ namespace bc
         public FindHeaderButtons_t()
         {
             InitializeComponent();
+            mOptionsImage = mOptionsBox.Image;
+            mStopImage = mStopBox.Image;
         }
         
         protected override void Dispose(bool disposing)
@@ -138,7 +140,7 @@ namespace bc
         private void HandleOptionsMouseEnter(object aSender, EventArgs aArgs)
         {
             // Hovering shows the highlight image, and MouseLeave restores the normal one.
-            mOptionsBox.Image = mOptionsHighlightImage;
+            mOptionsBox.Image = mOptionsHighlightImage ?? mOptionsImage;
         }
 
         private void HandleOptionsMouseLeave(object aSender, EventArgs aArgs)
@@ -149,7 +151,7 @@ namespace bc
         private void HandleStopMouseEnter(object aSender, EventArgs aArgs)
         {
             // Hovering shows the highlight image, and MouseLeave restores the normal one.
-            mStopBox.Image = mStopHighlightImage;
+            mStopBox.Image = mStopHighlightImage ?? mStopImage;
         }
 
         private void HandleStopMouseLeave(object aSender, EventArgs aArgs)
