@@ -189,7 +189,14 @@ namespace bc
          base.OnResize( e );
          // Columns are resized after the resize has finished, once ClientRectangle reflects
          // whether a scroll bar is shown.
-         BeginInvoke( new ci.ResizeColumnsDelegate_t( ResizeColumns ) );
+         if ( IsHandleCreated )
+         {
+            BeginInvoke( new ci.ResizeColumnsDelegate_t( ResizeColumns ) );
+         }
+         else
+         {
+            ResizeColumns();
+         }
       }
 
       protected override void OnDoubleClick( EventArgs e )
