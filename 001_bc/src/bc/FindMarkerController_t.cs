@@ -24,7 +24,7 @@ namespace bc
       foreach(var mapView in aMapViews)
         mMapViews.Add(mapView);
 
-      // Subscribes to the shared controller; nothing shown here unsubscribes.
+      // Subscribes to the shared controller; Dispose unsubscribes.
       Module1.GetFindController().SelectedResultChanged += 
         new EventHandler( HandleSelectedResultChanged );
     }
@@ -102,11 +102,12 @@ namespace bc
       {
         try
         {
+          Module1.GetFindController().SelectedResultChanged -= 
+            new EventHandler( HandleSelectedResultChanged );
         }
         finally
         {
-          // Releases the native image cache even if the empty try block later gains code that
-          // throws.
+          // Releases the native image cache even if the try block throws.
           mTypeImageCache.Dispose();
         }
       }
