@@ -26,6 +26,7 @@ namespace bc
       try
       {
         InitializeComponent();
+        mMessageLabel.Text = m_messageString;
 
 				// set the maximum height at a little larger than the label
 				Size tmp2;
