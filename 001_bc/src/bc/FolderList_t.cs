@@ -670,7 +670,7 @@ namespace bc
                         e.Handled = true;
                         lItem.Collapsed = false;
                     }
-                    else if (lItem.DisplayGroup.Children.Count != 0)
+                    else if (lItem.DisplayGroup.Children.Count != 0 && mItemsDictionary.ContainsKey(lItem.DisplayGroup.Children[0].Id))
                     {
                         e.Handled = true;
                         mItemsDictionary[lItem.DisplayGroup.Children[0].Id].Selected = true;
@@ -845,7 +845,8 @@ namespace bc
                     if (lItem == null)
                         return;
 
-                    RegisterProgressControl(aDisplayGroup.ProgressControl);
+                    if (aDisplayGroup.ProgressControl != null)
+                        RegisterProgressControl(aDisplayGroup.ProgressControl);
                 }
 
                 if (lItem != null)
