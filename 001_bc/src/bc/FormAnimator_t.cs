@@ -272,7 +272,7 @@ namespace bc
 					}
 					else
 					{
-						this.mAlpha = Math.Min(NativeModule.MaxAlpha, (byte)(this.mAlpha + 4));
+						this.mAlpha = (byte)Math.Min(NativeModule.MaxAlpha, this.mAlpha + 4);
 						this.SetOpacity(this.mAlpha);
 					}
 					break;
@@ -283,7 +283,7 @@ namespace bc
 					}
 					else
 					{
-						this.mAlpha = Math.Max(NativeModule.MinAlpha, (byte)(this.mAlpha - 4));
+						this.mAlpha = (byte)Math.Max(NativeModule.MinAlpha, this.mAlpha - 4);
 						this.SetOpacity(this.mAlpha);
 					}
 					break;
