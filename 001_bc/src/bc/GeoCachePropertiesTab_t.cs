@@ -200,6 +200,8 @@ namespace bc
         // data changes.
         mDescription.Text = String.Empty;
 
+        if (mGeoCache == null) { return; }
+
         mDescription.Text = mGeoCache.ShortDescriptionString;
 
         mDescription.Text += mGeoCache.LongDescriptionString;
