@@ -201,7 +201,6 @@ namespace bc
 				// Re-reading the binding runs the Format handler again, so the shown position
 				// follows the new geo settings.
 				mPositionBinding.ReadValue();
-				mPositionBinding.WriteValue();
 			}
 		}
 
