@@ -74,7 +74,9 @@ namespace bc
                 {
                     try
                     {
-                        Bitmap _bitmapImage = new Bitmap(_stream);
+                        Bitmap _bitmapImage;
+                        using (Bitmap _decoded = new Bitmap(_stream))
+                            _bitmapImage = new Bitmap(_decoded);
                         List<object> _args = new List<object>();
                         // The url and bitmap travel as one Result, unpacked by position: index 0
                         // is the url, index 1 the image.
