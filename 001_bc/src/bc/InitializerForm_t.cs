@@ -207,7 +207,7 @@ namespace bc
 
       // Fills the bar before closing. Setting DialogResult on a modal form closes it.
       mProgressBar.Value = 100;
-      DialogResult = DialogResult.OK;
+      DialogResult = (e.Error == null && !e.Cancelled) ? DialogResult.OK : DialogResult.Cancel;
     }
 
     /// <summary>
