@@ -141,14 +141,14 @@ namespace bc
         }
 
         /// <summary>
-        /// The feature product is read before the eNONE check, so this pointer is dereferenced even
-        /// when nothing is selected.
+        /// The feature product is read only after the eNONE check, so this pointer is not
+        /// dereferenced when nothing is selected.
         /// </summary>
         private unsafe void HandleMapProductComboSelection(object sender, EventArgs e)
         {
             THEMAPINTERFACE SFK = Module1.GetMapInterface();
-            tdb.Product_t* featProd = Module1.GetFeatureProduct(SFK.MasterProductSelection());
-            uint FeatureProductID = (uint)featProd->product_id;
+            tdb.Product_t* featProd = null;
+            uint FeatureProductID = 0;
             MapProductTag_t item = this.SelectedItem as MapProductTag_t;
 
             if (item != null)
@@ -157,8 +157,12 @@ namespace bc
                 // product, which avoids a redundant change when the interface itself set the
                 // selection.
                 if(*(UTMapInterface_t.SELECTION_TYPE*)SFK.MasterProductSelection() != UTMapInterface_t.SELECTION_TYPE.eNONE)
+                {
+                    featProd = Module1.GetFeatureProduct(SFK.MasterProductSelection());
+                    FeatureProductID = (uint)featProd->product_id;
                     if (item.ProductId != FeatureProductID)
                         SFK.SelectProduct(item.ProductId);
+                }
             }
         }
 
