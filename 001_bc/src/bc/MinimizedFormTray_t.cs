@@ -215,12 +215,15 @@ namespace bc
 
       // Each minimize uses a fresh animator; it is unhooked and disposed here so a later
       // MoveToTray cannot receive this completion.
-      if (mMinimizingAnimator != null)
+      FormAnimator_t irAnimator;
+      if (sender is Form && mMinimizingAnimators.TryGetValue ((Form)sender, out irAnimator))
       {
-        mMinimizingAnimator.MinimizeAnimationFinished -= HandleMinimizeAnimationComplete;
+        mMinimizingAnimators.Remove ((Form)sender);
+        irAnimator.MinimizeAnimationFinished -= HandleMinimizeAnimationComplete;
 
-        ((IDisposable)mMinimizingAnimator).Dispose ();
-        mMinimizingAnimator = null;
+        ((IDisposable)irAnimator).Dispose ();
+        if (irAnimator == mMinimizingAnimator)
+          mMinimizingAnimator = null;
       }
     }
 
@@ -305,6 +308,7 @@ namespace bc
       }
 
       // Relies on MoveToTray having set mMinimizingAnimator just before this call.
+      mMinimizingAnimators[aForm] = mMinimizingAnimator;
       mMinimizingAnimator.MinimizeAnimationFinished += HandleMinimizeAnimationComplete;
       mMinimizingAnimator.MinimizeTo (irButton);
     }
@@ -321,6 +325,8 @@ namespace bc
     private FormAnimator_t mAnimator;
 
     private FormAnimator_t mMinimizingAnimator;
+
+    private Dictionary<Form, FormAnimator_t> mMinimizingAnimators = new Dictionary<Form, FormAnimator_t> ();
 
     private ToolTip mToolTip;
 
