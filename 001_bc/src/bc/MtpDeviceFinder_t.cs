@@ -10,6 +10,7 @@ internal partial class MtpDeviceFinder_t : IDisposable
 {
     private bool mHasPendingSearch;
     private bool mSearchInProgress;
+    private bool mResetPending;
     private HashSet<string> mPnpStorageIds;
     private HashSet<string> mRemovedPnpStorageIds;
     private List<Device_t> mAddedDevices;
@@ -40,14 +41,17 @@ internal partial class MtpDeviceFinder_t : IDisposable
     }
 
     /// <summary>
-    /// CancelAsync only requests a stop. The worker may still be running while the state below is
-    /// cleared.
+    /// CancelAsync only requests a stop. If the worker is still running, the state below is
+    /// cleared once it has finished.
     /// </summary>
     public void Reset()
     {
         if (this.mWorker.IsBusy)
         {
             this.mWorker.CancelAsync();
+            this.mResetPending = true;
+            this.mHasPendingSearch = false;
+            return;
         }
         this.mSearchInProgress = false;
         this.mHasPendingSearch = false;
@@ -139,10 +143,18 @@ internal partial class MtpDeviceFinder_t : IDisposable
     {
         if (aArgs.Error != null)
         {
-            // Rethrows the worker's exception on the thread that handles completion.
-            throw aArgs.Error;
+            // The worker's exception is reported through ErrorMessages.
+            this.mErrorMessages.Add(aArgs.Error.Message);
         }
-        if (!aArgs.Cancelled)
+        bool wasReset = this.mResetPending;
+        if (wasReset)
+        {
+            this.mResetPending = false;
+            this.mPnpStorageIds.Clear();
+            this.mAddedDevices.Clear();
+            this.mRemovedPnpStorageIds?.Clear();
+        }
+        else if (!aArgs.Cancelled)
         {
             EventHandler searchCompleteEvent = this.SearchComplete;
             EventArgs e = EventArgs.Empty;
@@ -154,12 +166,12 @@ internal partial class MtpDeviceFinder_t : IDisposable
         // Cleared only after SearchComplete, so a search requested from a handler is queued as
         // pending rather than started while the worker is still finishing.
         this.mSearchInProgress = false;
-        // A pending request is dropped when the search was cancelled; the flag stays set until
-        // Reset.
-        if (this.mHasPendingSearch && !aArgs.Cancelled)
+        // A pending request is dropped when the search was cancelled other than by Reset; the
+        // flag stays set until Reset.
+        if (this.mHasPendingSearch && (!aArgs.Cancelled || wasReset))
         {
             this.mHasPendingSearch = false;
-            this.StartSearch();
+            this.StartSearchInternal();
         }
     }
 
