@@ -26,6 +26,7 @@ namespace bc
 		/// </summary>
 		protected override void OnBeginPrint(System.Drawing.Printing.PrintEventArgs e)
 		{
+		    mPrintingException = null;
 		    mPagingManager.op_MemberSelection().MoveToPage(PrintPagingSectionIntf_t.Selector_t.eFirst);
 
 		}
