@@ -130,6 +130,9 @@ namespace bc
 
             { mOpenButton.Enabled = false; }
             { mOpenButton.Visible = ( aTrack.Links.Count == 0 ) ? false : true; }
+            mUserData.Visible = true;
+            { mFileLinkButton.Visible = true; }
+            { mWebLinkButton.Visible = true; }
 
             mOuterLayout.ResumeLayout();
         }
@@ -161,6 +164,9 @@ namespace bc
 
             { mOpenButton.Enabled = false; }
             { mOpenButton.Visible = ( aRoute.Links.Count == 0 ) ? false : true; }
+            mUserData.Visible = true;
+            { mFileLinkButton.Visible = true; }
+            { mWebLinkButton.Visible = true; }
 
             mOuterLayout.ResumeLayout();
         }
