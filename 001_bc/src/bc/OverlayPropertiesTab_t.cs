@@ -321,6 +321,7 @@ namespace bc
 			this.mName.ReadOnly = !Module1.GetUserDataEditor().RenameEnabled();
 			if (this.mOverlay.HasDownloadableContent && Module1.GetSelection().SelectedDisplayGroup().DescendsFrom(Module1.GetOverlayRoot().Group))
 			{
+				this.mControlsLayout.Visible = true;
 				this.mRedownloadFailedBtn.Enabled = Module1.GetUserDataEditor().DownloadFailedItemsEnabled();
 				this.mRedownloadBtn.Enabled = Module1.GetUserDataEditor().DownloadAgainEnabled();
 				this.mCancelBtn.Enabled = Module1.GetUserDataEditor().CancelDownloadEnabled();
@@ -351,7 +352,7 @@ namespace bc
 			}
 			else
 			{
-				// Nothing in this method sets the layout visible again.
+				// The layout is shown again by a later state change once content is downloadable.
 				this.mControlsLayout.Visible = false;
 			}
 			this.mControlsLayout.ResumeLayout(false);
