@@ -13,7 +13,7 @@ namespace bc {
     }
 
     /// <summary>
-    /// An index outside the module list falls back to 1, which HasSelectedPhotoShareModule treats
+    /// An index outside the module list falls back to -1, which HasSelectedPhotoShareModule treats
     /// as "no module selected". The chosen index is written back to the application options either
     /// way.
     /// </summary>
@@ -21,7 +21,7 @@ namespace bc {
       if (aIndex >= 0 && aIndex < mPhotoShareModules.Count) {
         mSelectedPhotoShareModuleIndex = aIndex;
       } else {
-        mSelectedPhotoShareModuleIndex = 1;
+        mSelectedPhotoShareModuleIndex = -1;
       }
       
       Module1.wlj().ApplicationOptions.SelectedPhotoShareService = mSelectedPhotoShareModuleIndex;
@@ -185,10 +185,10 @@ namespace bc {
     }
 
     /// <summary>
-    /// Index 1 serves as the "none selected" marker.
+    /// Index -1 serves as the "none selected" marker.
     /// </summary>
     private bool HasSelectedPhotoShareModule() {
-      return (mSelectedPhotoShareModuleIndex != 1);
+      return (mSelectedPhotoShareModuleIndex != -1);
     }
 
     #endregion
