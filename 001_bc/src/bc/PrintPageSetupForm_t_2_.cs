@@ -382,9 +382,11 @@ namespace bc
       // This runs after CurrentSize is set, so the overlap boxes match the loaded layout.
       this.EnableDisablePOMargins();
       // Checking a unit radio raises HandleUnitsChanged. The boxes are only rescaled when the
-      // radio disagrees with mDisplayMarginsInInches, so with the flag already matching, the
-      // values loaded above are left as they are.
-      if (this.mDisplayMarginsInInches)
+      // radio disagrees with mDisplayMarginsInInches. The values loaded above are in inches, so
+      // the flag is set to inches first and millimetres are then scaled from them.
+      bool displayInInches = this.mDisplayMarginsInInches;
+      this.mDisplayMarginsInInches = true;
+      if (displayInInches)
       {
         this.mUnitsInches.Checked = true;
       }
@@ -392,6 +394,7 @@ namespace bc
       {
         this.mUnitsMillimeters.Checked = true;
       }
+      this.RefreshMarginUnits();
       if (this.mPageSettings.Landscape)
       {
         this.mLandscape.Checked = true;
