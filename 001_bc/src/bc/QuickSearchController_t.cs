@@ -455,6 +455,7 @@ namespace bc
 		        {
 			        aArgs.Handled = true;
 			        mTextBox.Text = String.Empty;
+			        mSearchTimer.Stop();
 			        Module1.CancelSearch(mFindManager.op_MemberSelection());
 			        Module1.CancelSearch(mCityFindManager.op_MemberSelection());
 		        }
