@@ -206,11 +206,11 @@ namespace bc
         }
         private void HandleActiveRouteDataUpdated()
         {
-            // Clears the position and stores a new one without raising PositionChanged, unlike the
-            // map event handlers.
+            // Clears the position first so the new one is always stored and PositionChanged is
+            // raised.
             this.mPosition = null;
             PositionTag_t thePosition = this.CalculateBalloonPosition();
-            this.mPosition = thePosition;
+            Position = thePosition;
         }
         private void HandleUnitsUpdated()
         {
