@@ -224,10 +224,10 @@ namespace bc
         }
         private void HandleActiveTrackUpdated()
         {
-            // Clears and recomputes the position without raising PositionChanged.
+            // Clears and recomputes the position, raising PositionChanged.
             this.mPosition = null;
             PositionTag_t thePosition = this.CalculateBalloonPosition();
-            this.mPosition = thePosition;
+            Position = thePosition;
         }
         /// <summary>
         /// Each unit-dependent label is refreshed so it shows the new units.
