@@ -393,7 +393,7 @@ namespace bc
             // The child search controls are reset after this panel's own fields are cleared.
             this.mAirportSearchControl.Reset();
             this.mFlightSearchControl.Reset();
-            this.mFlightSearchControl.Visible = true;
+            this.mFlightSearchControl.Visible = false;
             this.mAirportSearchControl.Visible = false;
             this.mFlightRadio.Visible = false;
             this.mAirportRadio.Visible = false;
