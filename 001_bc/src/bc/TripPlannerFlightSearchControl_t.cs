@@ -40,9 +40,9 @@ partial class TripPlannerFlightSearchControl_t : UserControl
         for(int lDepartureIndex = 1;
             lDepartureIndex < mDepartureFlightsTable.Controls.Count;)
         {
-            // RemoveAt takes the row out of the table without disposing it, and no FlightRemoved
-            // or size change is reported to the host here.
-            mDepartureFlightsTable.Controls.RemoveAt(lDepartureIndex);
+            // The delete handler reports the row to the host and shrinks the sizes before it
+            // takes the row out of the table.
+            HandleDeleteButtonClicked(mDepartureFlightsTable.Controls[lDepartureIndex], EventArgs.Empty);
         }
         
         // Only leave the one control for the return flights
@@ -51,7 +51,7 @@ partial class TripPlannerFlightSearchControl_t : UserControl
             lReturnIndex < mReturnFlightsTable.Controls.Count;
             )
         {
-            mReturnFlightsTable.Controls.RemoveAt(lReturnIndex);
+            HandleDeleteButtonClicked(mReturnFlightsTable.Controls[lReturnIndex], EventArgs.Empty);
         }
     }        
     
