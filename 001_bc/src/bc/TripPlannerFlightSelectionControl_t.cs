@@ -334,6 +334,7 @@ namespace bc
 				mRevertAirlineButton.Visible = false;
 				mAirlineLabel.Visible = false;
 				mAirlineText.Visible = true;
+				mAirLineTextValid = false;
 				mAirlineText.Focus ();
 			}
 			mDepartureComboBox.Visible = false;
