@@ -505,13 +505,13 @@ namespace bc
                 // selection covers it, so the leading direction letter cannot be pushed aside by
                 // typing in front of it.
                 if ((((TextBox)sender).SelectionStart != 0) || ((((TextBox)sender).SelectionStart == 0) && (((TextBox)sender).SelectionLength > 0))) {
-                    // At position zero with a selection, digits are allowed only when an E or W is
-                    // already present, so replacing the letter must be done by deleting first.
+                    // At position zero with a selection, only control keys are allowed and only when
+                    // an E or W is already present, so replacing the letter must be done by deleting first.
                     if ((((TextBox)sender).SelectionStart != 0) || (((TextBox)sender).Text.Contains("E")) || (((TextBox)sender).Text.Contains("W"))) {
                         // A decimal point is accepted only after the letter and at least one
                         // digit, and only once per value.
                         if ( ((e.KeyChar == '.') && (((TextBox)sender).SelectionStart >= 2) && (!((TextBox)sender).Text.Contains("."))) ||
-                            Char.IsControl(e.KeyChar)  || Char.IsDigit(e.KeyChar)) {
+                            Char.IsControl(e.KeyChar)  || (Char.IsDigit(e.KeyChar) && (((TextBox)sender).SelectionStart != 0))) {
                                 e.Handled = false;
                         }
                     }
