@@ -264,9 +264,8 @@ namespace bc
 
 		public unsafe bool CreateTripUsingSelectedWaypointEnabled()
 		{
-			// The selection must be non-empty yet hold no waypoints, tracks or routes, so only
-			// other item kinds qualify.
-			return this.CanCreateData() && !Module1.GetSelection().Empty() && Module1.GetSelection().Wpts()->Empty() && Module1.GetSelection().Trks()->Empty() && Module1.GetSelection().Rtes()->Empty();
+			// The selection must hold waypoints and no tracks or routes.
+			return this.CanCreateData() && !Module1.GetSelection().Empty() && !Module1.GetSelection().Wpts()->Empty() && Module1.GetSelection().Trks()->Empty() && Module1.GetSelection().Rtes()->Empty();
 		}
 
 		public unsafe void InitializeGeotaggedPhotoWaypoint(gdb.WaypointId_t* aId, gdb.Waypoint_t* aWaypoint, geo.Position_t* aPosition, App.Core.DoubleValue* aElevation, Standard.NativeString* aPhotoLocation, DataStore_t* aDataStore)
@@ -445,7 +444,7 @@ namespace bc
 				Device_t device_t = groupTag_t.Device;
 				// For a device group that supports ADM files, the user chooses the ADM file group.
 				// Any other device group redirects the data to the device itself.
-				if (groupTag_t.CanCreateChild && device_t.SupportsAdmFiles)
+				if (groupTag_t.CanCreateChild && device_t != null && device_t.SupportsAdmFiles)
 				{
 					using (AdmFileSelectionDialog_t admFileSelectionDialog_t = new AdmFileSelectionDialog_t(Module1.GetApplication().MainWindowHandle, groupTag_t))
 					{
