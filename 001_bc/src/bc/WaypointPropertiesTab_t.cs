@@ -233,6 +233,12 @@ namespace bc
             Module1.GetDelayedBinding().Unregister(mElevation);
             Module1.GetDelayedBinding().Unregister(mProximity);
             Module1.GetDelayedBinding().Unregister(mTemperature);
+            Module1.GetDelayedBinding().Unregister(mStreet);
+            Module1.GetDelayedBinding().Unregister(mCity);
+            Module1.GetDelayedBinding().Unregister(mState);
+            Module1.GetDelayedBinding().Unregister(mZip);
+            Module1.GetDelayedBinding().Unregister(mCountry);
+            Module1.GetDelayedBinding().Unregister(mPhone);
 
             // The bindings are cleared here so the next ShowProperties can add fresh ones.
             // WinForms throws if a second binding is added to the same Text property.
