@@ -46,8 +46,8 @@ namespace be
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
-			// The whole client area is filled with the series colour, not just the square.
-			Rectangle rect = new Rectangle(0, 0, Width, Height);
+			// Only a square as tall as the client area is filled with the series colour.
+			Rectangle rect = new Rectangle(0, 0, Height, Height);
 
 			Graphics g = e.Graphics;
 			g.DrawRectangle(new Pen(mColor), rect);
