@@ -14,7 +14,7 @@ namespace bi
             // Portuguese (Brazil) and Portuguese (Portugal) keep their specific names instead of the neutral language
             if (mLocaleId != 1046 && mLocaleId != 2070)
             {
-                while (!aInfo.IsNeutralCulture)
+                while (!aInfo.IsNeutralCulture && !aInfo.Equals(aInfo.Parent))
                 {
                     aInfo = aInfo.Parent;
                 }
