@@ -22,9 +22,9 @@ namespace br
             // neutral parent, so for example en-US is shown as English.
             if (mLocaleId != 1046 && mLocaleId != 2070)
             {
-                // Stops at the first neutral culture. The invariant culture is neutral, so the
-                // loop ends.
-                while (!aInfo.IsNeutralCulture)
+                // Stops at the first neutral culture, or at the invariant culture, which is its
+                // own parent.
+                while (!aInfo.IsNeutralCulture && !aInfo.Equals(CultureInfo.InvariantCulture))
                 {
                     aInfo = aInfo.Parent;
                 }
