@@ -25,7 +25,7 @@ namespace bs
 			// neutral parent.
 			if (mLocaleId != 1046 && mLocaleId != 2070)
 			{
-				while (!aInfo.IsNeutralCulture)
+				while (!aInfo.IsNeutralCulture && !aInfo.Equals(aInfo.Parent))
 				{
 					aInfo = aInfo.Parent;
 				}
