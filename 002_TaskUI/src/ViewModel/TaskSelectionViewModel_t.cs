@@ -19,10 +19,10 @@ namespace TaskUI.ViewModel
         #region Properties
 
         /// <summary>
-        /// The leading space is part of the name raised on change, so it does not equal "AllTasks";
-        /// bindings listening for the plain name are not told by this raise.
+        /// The name raised on change; it equals "AllTasks", so bindings listening for the plain
+        /// name are told by this raise.
         /// </summary>
-        public const string AllTasksPropertyName = " AllTasks";
+        public const string AllTasksPropertyName = "AllTasks";
         private ObservableCollection<ObservableCollection<Task_t>> mAllTasks;
 
         public const string TasksPropertyName = "Tasks";
