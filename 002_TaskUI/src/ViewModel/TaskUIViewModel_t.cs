@@ -118,9 +118,8 @@ namespace TaskUI.ViewModel
                 
             NavService.NavigationState.GoBackShown = NavService.NavigationState.GoBackCommand.CanExecute(null);
             NavService.NavigationState.GoNextShown = NavService.NavigationState.GoNextCommand.CanExecute(null);
-            // Always hidden here. A page has to turn the accept button back on itself after it is
-            // navigated to.
-            NavService.NavigationState.AcceptShown = false;
+            // Shown when the accept command can execute, as read after the page was navigated to.
+            NavService.NavigationState.AcceptShown = NavService.NavigationState.AcceptCommand.CanExecute(null);
             NavService.NavigationState.CancelShown = NavService.HasCancel();
         }
 
