@@ -74,7 +74,7 @@ namespace Common.Controls
           // Math.Abs makes the offset negative even when the popup is narrower than the target, so
           // a narrow popup is shifted left rather than centred.
           x = -( Math.Abs(aPopupSize.Width - aTargetSize.Width) / 2.0 );          
-          y = aPopupSize.Height;
+          y = aTargetSize.Height;
           break;
         case ArrowPosition_t.Right:
           y = (aTargetSize.Height - aPopupSize.Height) / 2.0;            
