@@ -87,12 +87,11 @@ namespace Common.Controls
       Rect rect = general.TransformBounds(new Rect(new Point(0, 0), element.RenderSize));
       Rect reverse_rect = new Rect(rect.X, rect.Y + rect.Height, rect.Width, rect.Height);
      
-      // A vertical flip with scale -1. Operator precedence makes each centre coordinate Right -
-      // (Left / 2) and Bottom - (Top / 2).
+      // A vertical flip with scale -1, centred on the midpoint of the reflection rectangle.
       ScaleTransform transform = new ScaleTransform(1, -1)
       {
-        CenterX = reverse_rect.Right - reverse_rect.Left / 2,
-        CenterY = reverse_rect.Bottom - reverse_rect.Top / 2
+        CenterX = (reverse_rect.Right + reverse_rect.Left) / 2,
+        CenterY = (reverse_rect.Bottom + reverse_rect.Top) / 2
       };
 
       // The brushes are reused across renders; only their visual, transform and gradient points
