@@ -24,8 +24,8 @@ namespace DeviceInfoUI.Controller {
         /// Shows the DeviceInfo dialog window.
         /// </summary>
         public void ShowDeviceInfo( IntPtr aParentWindowHandle ) {
-            // A second call while a window exists does nothing, so it does not re-show a window
-            // that HideDeviceInfo has hidden.
+            // A second call while a window exists shows that window again, including one that
+            // HideDeviceInfo has hidden.
             if (null == mDeviceInfoWindow) {
                 // Create the window instance
                 mDeviceInfoWindow = new DeviceInfoWindow_t();
@@ -49,6 +49,8 @@ namespace DeviceInfoUI.Controller {
                 }
 
                 // Show the window
+                mDeviceInfoWindow.Show();
+            } else {
                 mDeviceInfoWindow.Show();
             }
         }
