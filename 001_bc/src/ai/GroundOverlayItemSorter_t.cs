@@ -13,12 +13,12 @@ namespace ai
         private int mSecondCol;
 
         /// <summary>
-        /// Display positions are read once, here, and then used as sub-item indexes.
+        /// Column indexes are read once, here, and then used as sub-item indexes.
         /// </summary>
         public GroundOverlayItemSorter_t(ColumnHeader aFirstColumnToCompare, ColumnHeader aSecondColumnToCompare)
         {
-            this.mFirstCol = aFirstColumnToCompare.DisplayIndex;
-            this.mSecondCol = aSecondColumnToCompare.DisplayIndex;
+            this.mFirstCol = aFirstColumnToCompare.Index;
+            this.mSecondCol = aSecondColumnToCompare.Index;
         }
 
         private int AlphabeticalOrder(string x, string y)
@@ -30,10 +30,10 @@ namespace ai
         {
             ListViewItem item = (ListViewItem)x;
             ListViewItem item2 = (ListViewItem)y;
-            // A row lacking either column always gives -1, whichever argument it is.
+            // A row lacking either column sorts before a complete row.
             if (((item.SubItems.Count <= this.mFirstCol) || (item.SubItems.Count <= this.mSecondCol)) || ((item2.SubItems.Count <= this.mFirstCol) || (item2.SubItems.Count <= this.mSecondCol)))
             {
-                return -1;
+                return (((item.SubItems.Count > this.mFirstCol) && (item.SubItems.Count > this.mSecondCol)) ? 1 : 0) - (((item2.SubItems.Count > this.mFirstCol) && (item2.SubItems.Count > this.mSecondCol)) ? 1 : 0);
             }
             int num = this.NumericalOrder(item.SubItems[this.mFirstCol].Text, item2.SubItems[this.mFirstCol].Text);
             if (num == 0)
