@@ -12,12 +12,12 @@ namespace av {
         private int mSecondCol;
 
         /// <summary>
-        /// Stores display indexes, so moving columns after the sorter is built changes which
-        /// subitems are compared.
+        /// Stores column indexes, so moving columns after the sorter is built does not change
+        /// which subitems are compared.
         /// </summary>
         public GroundOverlayItemSorter_t(ColumnHeader aFirstColumnToCompare, ColumnHeader aSecondColumnToCompare) {
-            mFirstCol = aFirstColumnToCompare.DisplayIndex;
-            mSecondCol = aSecondColumnToCompare.DisplayIndex;
+            mFirstCol = aFirstColumnToCompare.Index;
+            mSecondCol = aSecondColumnToCompare.Index;
         }
 
         public virtual int Compare(object x, object y) {
@@ -27,8 +27,7 @@ namespace av {
             xItem = (ListViewItem)x;
             yItem = (ListViewItem)y;
 
-            // If either row lacks either column, the result is -1 whatever the order of the
-            // arguments, so such rows do not sort consistently.
+            // If either row lacks either column, a row lacking one sorts before a complete row.
             if (mFirstCol < xItem.SubItems.Count && mSecondCol < xItem.SubItems.Count &&
                 mFirstCol < yItem.SubItems.Count && mSecondCol < yItem.SubItems.Count) {
                 int order;
@@ -38,7 +37,8 @@ namespace av {
                 }
                 return order;
             }
-            return -1;
+            return (mFirstCol < xItem.SubItems.Count && mSecondCol < xItem.SubItems.Count ? 1 : 0)
+                - (mFirstCol < yItem.SubItems.Count && mSecondCol < yItem.SubItems.Count ? 1 : 0);
         }
 
         private int AlphabeticalOrder(string x, string y) {
