@@ -5,12 +5,12 @@ namespace ch {
     internal class GroundOverlayItemSorter_t : IComparer {
         int mFirstCol, mSecondCol;
         /// <summary>
-        /// DisplayIndex is captured once, so reordering the columns later does not change which
+        /// Index is captured once, so reordering the columns later does not change which
         /// sub-items are compared.
         /// </summary>
         public GroundOverlayItemSorter_t(ColumnHeader aFirstColumnToCompare, ColumnHeader aSecondColumnToCompare) {
-            mFirstCol = aFirstColumnToCompare.DisplayIndex;
-            mSecondCol = aSecondColumnToCompare.DisplayIndex;
+            mFirstCol = aFirstColumnToCompare.Index;
+            mSecondCol = aSecondColumnToCompare.Index;
         }
 
         /// <summary>
@@ -30,9 +30,9 @@ namespace ch {
                     return retVal;
             }
             else {
-                // If either item lacks one of the sub-items, the result is -1 whichever side is
-                // short.
-                return -1;
+                // An item lacking one of the sub-items sorts before a complete item.
+                return (xItem.SubItems.Count > mFirstCol && xItem.SubItems.Count > mSecondCol ? 1 : 0)
+                    - (yItem.SubItems.Count > mFirstCol && yItem.SubItems.Count > mSecondCol ? 1 : 0);
             }
         }
 
