@@ -8,12 +8,12 @@ namespace dc
    private int mFirstCol;
    private int mSecondCol;
    /// <summary>
-   /// Stores display indexes, so sub-items are read by the columns' display positions.
+   /// Stores column indexes, so sub-items are read by the columns' own positions.
    /// </summary>
    public GroundOverlayItemSorter_t(ColumnHeader aFirstColumnToCompare, ColumnHeader aSecondColumnToCompare)
    {
-   mFirstCol = aFirstColumnToCompare.DisplayIndex;
-   mSecondCol = aSecondColumnToCompare.DisplayIndex;
+   mFirstCol = aFirstColumnToCompare.Index;
+   mSecondCol = aSecondColumnToCompare.Index;
    }
    public virtual int Compare(object x, object y)
    {
@@ -27,7 +27,8 @@ namespace dc
       return NumericalOrder(item_x.SubItems[mSecondCol].Text, item_y.SubItems[mSecondCol].Text);
    return result;
       }
-   return -1;
+   // A row lacking either column sorts before a complete row.
+   return (item_x.SubItems.Count > mFirstCol && item_x.SubItems.Count > mSecondCol ? 1 : 0) - (item_y.SubItems.Count > mFirstCol && item_y.SubItems.Count > mSecondCol ? 1 : 0);
    }
    private int AlphabeticalOrder(string x, string y)
    {
