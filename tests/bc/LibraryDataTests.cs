@@ -423,6 +423,32 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>A track's Profile tab shows while no profile is plotted: its two empty data boxes paint with nothing selected.</summary>
+		[Fact]
+		public void ATracksProfileTabShowsWithNothingPlotted() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				bcapp::gdb.TrackId_t* vId = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Profiled", new long[] { 0L, 1L << 20 });
+				List<Exception> vThrown = new List<Exception>();
+				System.Threading.ThreadExceptionEventHandler vHandler = (aSender, aArgs) => vThrown.Add(aArgs.Exception);
+				Application.ThreadException += vHandler;
+				try {
+					Form vDialog = OpenProperties(LibraryList(aMainForm), "Profiled");
+					TabControl vTabs = vDialog.Controls.OfType<TabControl>().Single();
+					vTabs.SelectedTab = vTabs.TabPages.OfType<ProfilePage_t>().Single();
+					ComboBox vData = (ComboBox)vDialog.Controls.Find("mDataSelection1", true).Single();
+					Assert.Equal(-1, vData.SelectedIndex);
+					vData.Refresh();
+					Application.DoEvents();
+					Assert.Empty(vThrown);
+				}
+				finally {
+					Application.ThreadException -= vHandler;
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vId);
+				}
+			});
+		}
+
 		/// <summary>
 		/// Two tracks' shared link (kept with them) shows in their links box, whose Open hands an existing
 		/// file on and marks a missing one red; What Is BirdsEye hands its address on.
