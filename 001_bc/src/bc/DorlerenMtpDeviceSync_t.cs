@@ -108,8 +108,8 @@ namespace bc
                     Module1.GetApplication().MainWindowHandle.BeginInvoke(new Action(this.FinishedReceiving));
                     return;
                 }
-                // Receiving uses SyncToDevice with false. Sending uses SyncToHost with true.
-                Module1.StartSyncTransfer(this.mTransferAlgorithm.op_MemberSelection(), NativeInterop.UserDataBuffer.op_PointerDereference(this.mReceivingUserData), gdx.XferDirection_t.SyncToDevice, false);
+                // Receiving uses SyncToHost with false. Sending uses SyncToDevice with true.
+                Module1.StartSyncTransfer(this.mTransferAlgorithm.op_MemberSelection(), NativeInterop.UserDataBuffer.op_PointerDereference(this.mReceivingUserData), gdx.XferDirection_t.SyncToHost, false);
             }
         }
 
@@ -122,7 +122,7 @@ namespace bc
                 this.FinishedSending();
                 return;
             }
-            Module1.StartSyncTransfer(this.mTransferAlgorithm.op_MemberSelection(), NativeInterop.UserDataBuffer.op_PointerDereference(this.mSendingUserData), gdx.XferDirection_t.SyncToHost, true);
+            Module1.StartSyncTransfer(this.mTransferAlgorithm.op_MemberSelection(), NativeInterop.UserDataBuffer.op_PointerDereference(this.mSendingUserData), gdx.XferDirection_t.SyncToDevice, true);
         }
         
         #region IDisposable
