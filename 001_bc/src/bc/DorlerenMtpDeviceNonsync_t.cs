@@ -122,9 +122,9 @@ namespace bc
                     Module1.GetApplication().MainWindowHandle.BeginInvoke(new Action(this.FinishedReceiving));
                     return;
                 }
-                // Receiving sends data toward the device with false. Sending reads toward the host
+                // Receiving reads toward the host with false. Sending sends data toward the device
                 // with true.
-                Module1.StartSyncTransfer(mTransferAlgorithm.op_MemberSelection(), NativeInterop.UserDataBuffer.op_PointerDereference(this.mReceivingUserData), gdx.XferDirection_t.SyncToDevice, false);
+                Module1.StartSyncTransfer(mTransferAlgorithm.op_MemberSelection(), NativeInterop.UserDataBuffer.op_PointerDereference(this.mReceivingUserData), gdx.XferDirection_t.SyncToHost, false);
             }
         }
 
@@ -137,7 +137,7 @@ namespace bc
                 this.FinishedSending();
                 return;
             }
-            Module1.StartSyncTransfer(mTransferAlgorithm.op_MemberSelection(), NativeInterop.UserDataBuffer.op_PointerDereference(this.mSendingUserData), gdx.XferDirection_t.SyncToHost, true);
+            Module1.StartSyncTransfer(mTransferAlgorithm.op_MemberSelection(), NativeInterop.UserDataBuffer.op_PointerDereference(this.mSendingUserData), gdx.XferDirection_t.SyncToDevice, true);
         }
         
         #region IDisposable
