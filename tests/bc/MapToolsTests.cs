@@ -400,6 +400,39 @@ namespace Tests.bc {
 		}
 
 		[Fact]
+		public void ADoubleClickEndsTheTrackBeingDrawnAndTheNextClicksStartAnother() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				MapView2d_t vView = View(aMainForm);
+				bcapp::DisplayView_t vDisplay = Display(aMainForm);
+				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Tracks").Keys);
+				// The pan tool first: choosing the track tool while it is active would give the pan tool back.
+				Click(aMainForm, "mPanToolMenuItem");
+				Click(aMainForm, "mTrackToolMenuItem");
+				Press(vView, 100, 100);
+				Press(vView, 200, 100);
+				// A double click's second press, the double click and its release.
+				Mouse(vView, "MouseDown", 200, 100);
+				typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vView, new object[] { System.EventArgs.Empty });
+				Mouse(vView, "MouseUp", 200, 100);
+				Press(vView, 300, 100);
+				Press(vView, 400, 100);
+				Escape(vView);
+				Click(aMainForm, "mPanToolMenuItem");
+				System.IntPtr[] vTracks = Library("Tracks").Keys.Where(aId => !vBefore.Contains(aId)).ToArray();
+				try {
+					Assert.Equal(2, vTracks.Length);
+					Assert.Contains(vTracks, aTrack => Points(aTrack).SequenceEqual(new[] { At(vDisplay, 100, 100), At(vDisplay, 200, 100) }));
+					Assert.Contains(vTracks, aTrack => Points(aTrack).SequenceEqual(new[] { At(vDisplay, 300, 100), At(vDisplay, 400, 100) }));
+				}
+				finally {
+					foreach (System.IntPtr vTrack in vTracks) {
+						bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
+					}
+				}
+			});
+		}
+
+		[Fact]
 		public void TheMapMenusInsertPointInsertsAtTheRightClickAndTheNextClickThenGivesThePanToolBack() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
 				bcapp::DisplayView_t vDisplay = Display(aMainForm);
