@@ -849,6 +849,31 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>A file's address dropped as text on the Notes page's link list links that file.</summary>
+		[Fact]
+		public void AFilesAddressDroppedOnTheNotesPagesLinkListLinksThatFile() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vPosition = 0L;
+				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Dropped", (bcapp::geo.Position_t*)&vPosition);
+				string vFile = System.IO.Path.GetTempFileName();
+				try {
+					Form vDialog = OpenProperties(vList, "Dropped");
+					ListView vLinks = (ListView)vDialog.Controls.Find("mUserData", true).Single();
+					TabControl vTabs = vDialog.Controls.OfType<TabControl>().Single();
+					vTabs.SelectedTab = vTabs.TabPages.Cast<TabPage>().Single(aPage => aPage.Controls.Find("mUserData", true).Length > 0);
+					Application.DoEvents();
+					Raise(vLinks, "OnDragDrop", new DragEventArgs(new DataObject(DataFormats.StringFormat, new Uri(vFile).AbsoluteUri), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
+					Assert.Equal(new[] { vFile }, bcapp::Module1.UserItemOf(vId).Links);
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vId);
+					System.IO.File.Delete(vFile);
+				}
+			});
+		}
+
 		/// <summary>The symbol drop-down's images, group by group.</summary>
 		private static bcapp::NativeInterop.IndexedPictureBox_t[] SymbolImages(WaypointSymbolCombo_t aCombo) {
 			return aCombo.Control.Controls.OfType<bcapp::NativeInterop.ImageGroup_t>().SelectMany(aGroup => aGroup.Controls.OfType<bcapp::NativeInterop.IndexedPictureBox_t>()).ToArray();
