@@ -59,6 +59,19 @@ namespace Tests.bc {
 			});
 		}
 
+		[Fact]
+		public void ASearchThatFindsNothingShowsTheFindersHelpMessageInItsSection() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				Find<ComboBox>(aMainForm, "mComboBox").Text = "lake";
+				Find<Button>(aMainForm, "mSearchButton").PerformClick();
+
+				FindTopResultsPanel_t vPanel = (FindTopResultsPanel_t)Find<SplitContainer>(aMainForm, "mContentFindSplitter").Panel2.Controls[0];
+				FindResultHeader_t vPoints = (FindResultHeader_t)vPanel.ListForSearchType(SearchType_t.ePoint);
+				Control vItem = Assert.IsType<FindResultEmptyListItem_t>(Assert.Single(vPoints.DataPanel.Controls.Cast<Control>()));
+				Assert.Equal(bcapp::Module1.GetFindHelpMessage(SearchType_t.ePoint), Find<Label>(vItem, "mMessageLabel").Text);
+			});
+		}
+
 		/// <summary>While the trip planner's gate refuses, Start Trip From Here and To Here on a route's result show its message and make no waypoint.</summary>
 		[Fact]
 		public unsafe void StartTripFromOrToHereOnARoutesResultMakesNoWaypointWhileThePlannersGateRefuses() {
