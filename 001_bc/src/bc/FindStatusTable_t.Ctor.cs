@@ -5,7 +5,7 @@ namespace bc
 		/// <summary>
 		/// The status and showing rows as designed. The stop, refresh and more-items boxes keep
 		/// the images they are built with as their normal images; no highlight images are
-		/// shipped, so a hover shows the box empty until the mouse leaves.
+		/// shipped, so a hover keeps the same image.
 		/// </summary>
 		public FindStatusTable_t()
 		{
@@ -13,6 +13,9 @@ namespace bc
 			mStopImage = mStopBox.Image;
 			mRefreshImage = mRefreshBox.Image;
 			mMoreItemsImage = mMoreItemsBox.Image;
+			mStopHighlightImage = mStopImage;
+			mRefreshHighlightImage = mRefreshImage;
+			mMoreItemsHighlightImage = mMoreItemsImage;
 		}
 	}
 }
