@@ -59,6 +59,26 @@ namespace Tests.bc {
 			}
 		}
 
+		/// <summary>User magnetic north: a digit typed over the whole variation, its letter with it, is refused: the variation stays as it was, and no digit is read as the direction.</summary>
+		[Fact]
+		public void ADigitTypedOverTheWholeMagneticVariationLeavesItsDirection() {
+			using (Form vForm = new Form())
+			using (UnitsOptionPanel_t vPanel = new UnitsOptionPanel_t()) {
+				// On a shown form, where its warnings show.
+				vForm.Controls.Add(vPanel);
+				vForm.Show();
+				((ComboBox)vPanel.Controls.Find("mHeadingCombo", true)[0]).SelectedIndex = 3;
+				TextBox vBox = (TextBox)vPanel.Controls.Find("mHeadingBox", true)[0];
+				vBox.Text = "W12";
+				vBox.SelectAll();
+				foreach (char vKey in "53") {
+					// As the box gets a typed key (WM_CHAR).
+					typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vBox, new object[] { Message.Create(vBox.Handle, 0x102, (System.IntPtr)vKey, System.IntPtr.Zero) });
+				}
+				Assert.Equal("W12", vBox.Text);
+			}
+		}
+
 		/// <summary>Units changed with OK: the data list's rows made before, the status bar and the on-screen control's zoom levels show the new units at once; a closed route window's stops list follows without a fault, and the route's stops are made again in the new units.</summary>
 		[Fact]
 		public void UnitsKeptWithOkReachTheDataListRowsAndTheStatusBarAtOnce() {
