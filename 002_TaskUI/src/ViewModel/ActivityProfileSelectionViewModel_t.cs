@@ -28,7 +28,7 @@ namespace TaskUI.ViewModel
         private bool mShowForwardProfilePageButton;
         private AcitivityProfile_t mNoProfileSelection;
 
-        public const string AllProfilesPropertyName = " AllProfiles";
+        public const string AllProfilesPropertyName = "AllProfiles";
         public const string ProfilesPropertyName = "Profiles";
         public const string CurrentProfilePageIndexPropertyName = "CurrentProfilePageIndex";
         public const string SelectedProfilePropertyName = "SelectedProfile";
