@@ -816,6 +816,33 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>A track's Notes page, shown after a geotagged photo's (no link list), shows its link list and its add buttons again.</summary>
+		[Fact]
+		public void ATracksNotesPageAfterAPhotosShowsItsLinksAndAddButtons() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vPosition = 0L;
+				bcapp::Module1.CreatePhotoWaypointAtPosition((bcapp::geo.Position_t*)&vPosition, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Noted Photo.jpg"));
+				bcapp::gdb.TrackId_t* vId = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Noted Track", new long[] { 0L, 1L << 20 });
+				Func<string, string[]> vShown = aName => {
+					Form vDialog = OpenProperties(vList, aName);
+					TabControl vTabs = vDialog.Controls.OfType<TabControl>().Single();
+					vTabs.SelectedTab = vTabs.TabPages.Cast<TabPage>().Single(aPage => aPage.Controls.Find("mUserData", true).Length > 0);
+					Application.DoEvents();
+					return new[] { "mUserData", "mFileLinkButton", "mWebLinkButton" }.Where(aControl => vDialog.Controls.Find(aControl, true).Single().Visible).ToArray();
+				};
+				try {
+					Assert.Empty(vShown("Noted Photo"));
+					Assert.Equal(new[] { "mUserData", "mFileLinkButton", "mWebLinkButton" }, vShown("Noted Track"));
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vId);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)bcapp::Module1.FindWaypointId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Noted Photo"));
+				}
+			});
+		}
+
 		/// <summary>A double-click on the Notes page's link to a file hands the file on; one on a missing file's (greyed) link hands nothing on.</summary>
 		[Fact]
 		public void ANotesPageFileLinkHandsTheFileOnAndAMissingFileNothing() {
