@@ -221,8 +221,8 @@ internal partial class TimerDeviceFinder_t : IDisposable
     {
         if (aArgs.Error != null)
         {
-            // Rethrows the worker's exception on the thread that handles completion.
-            throw aArgs.Error;
+            // The worker's exception is reported through ErrorMessages.
+            this.mErrorMessages.Add(aArgs.Error.Message);
         }
         // Consumers are not notified when the search was cancelled.
         if (!aArgs.Cancelled)
