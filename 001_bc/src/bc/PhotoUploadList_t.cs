@@ -60,8 +60,7 @@ namespace bc
             string itemText = null;
             BeginUpdate();
             Items.Clear();
-            // Items without a photo use image index 0. Drawing indexes SmallImageList.Images
-            // directly, so at least one image must be in the list after this call.
+            // Items without a photo have no image index, so drawing leaves their image area empty.
             Module1.wtt(SmallImageList);
             if ((aPhotoUploads.Count > 0))
             {
@@ -94,7 +93,7 @@ namespace bc
                         }
                         else
                         {
-                            item.ImageIndex = 0;
+                            item.ImageIndex = -1;
                         }
                         Items.Add(item);
                     }
@@ -122,8 +121,8 @@ namespace bc
                     System.Drawing.Rectangle itemBounds = aArgs.Bounds;
                     // Insets the row by 3 px on every side to leave a margin.
                     itemBounds.Inflate(-3, -3);
-                    Int32 imageWidth = SmallImageList.Images[aArgs.Item.ImageIndex].Size.Width;
-                    Int32 imageHeight = SmallImageList.Images[aArgs.Item.ImageIndex].Size.Height;
+                    Int32 imageWidth = SmallImageList.ImageSize.Width;
+                    Int32 imageHeight = SmallImageList.ImageSize.Height;
                     System.Drawing.Rectangle imageBounds = itemBounds;
                     // The thumbnail is drawn 3 px smaller than its list size. A 60x60 image is
                     // drawn at 57x57 at the inset top-left corner.
@@ -161,7 +160,10 @@ namespace bc
                     aArgs.Graphics.FillRectangle(backBrush, aArgs.Bounds);
                     aArgs.Graphics.DrawString(photo.Name, nameFont.Get(), textBrush, nameBounds);
                     aArgs.Graphics.DrawString(photo.Status, statusFont.Get(), textBrush, statusBounds);
-                    aArgs.Graphics.DrawImage(SmallImageList.Images[aArgs.Item.ImageIndex], imageBounds);
+                    if (aArgs.Item.ImageIndex >= 0)
+                    {
+                        aArgs.Graphics.DrawImage(SmallImageList.Images[aArgs.Item.ImageIndex], imageBounds);
+                    }
                     aArgs.Graphics.DrawRectangle(System.Drawing.Pens.LightGray, aArgs.Bounds);
                     base.OnDrawItem(aArgs);
                     statusFontDone = true;

@@ -40,7 +40,7 @@ namespace bc
 
         /// <summary>
         /// HasImage and Image read the same mImage.Get(), so they always agree. FillPhotos gives an
-        /// item image index 0 when this is false.
+        /// item no image index when this is false.
         /// </summary>
         public Boolean HasImage { get { return mImage.Get() != null; } }
 
