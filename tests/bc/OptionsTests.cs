@@ -339,5 +339,26 @@ namespace Tests.bc {
 				bcapp::Module1.SetCurrentActivityProfileId(vStatus, vCurrent);
 			}
 		}
+
+		/// <summary>A profile's display image picked with Browse shows at its own size, not stretched to the box the dialog opened with.</summary>
+		[Fact]
+		public void ADisplayImagePickedWithBrowseShowsAtItsOwnSize() {
+			string vFile = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString("N") + ".png");
+			using (System.Drawing.Bitmap vImage = new System.Drawing.Bitmap(24, 24)) {
+				vImage.Save(vFile, System.Drawing.Imaging.ImageFormat.Png);
+			}
+			try {
+				using (ActivityProfilesEditDialog_t vEdit = new ActivityProfilesEditDialog_t(null)) {
+					vEdit.Show();
+					// Answered on its second tick: Mono's file dialog may still be filling its view on the first.
+					System.Collections.Generic.HashSet<Form> vSeen = new System.Collections.Generic.HashSet<Form>();
+					FileMenuTests.WithDialogs(() => ((Button)vEdit.Controls.Find("mBrowseButton", true).Single()).PerformClick(), aForm => !vSeen.Add(aForm) && FileMenuTests.AnswerFileDialog(aForm, vFile));
+					Assert.Equal(new System.Drawing.Size(24, 24), vEdit.Controls.Find("mProfileImage", true).Single().Size);
+				}
+			}
+			finally {
+				File.Delete(vFile);
+			}
+		}
 	}
 }
