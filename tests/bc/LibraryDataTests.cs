@@ -423,6 +423,32 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>A track's Profile tab shows while no profile is plotted: its two empty data boxes paint with nothing selected.</summary>
+		[Fact]
+		public void ATracksProfileTabShowsWithNothingPlotted() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				bcapp::gdb.TrackId_t* vId = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Profiled", new long[] { 0L, 1L << 20 });
+				List<Exception> vThrown = new List<Exception>();
+				System.Threading.ThreadExceptionEventHandler vHandler = (aSender, aArgs) => vThrown.Add(aArgs.Exception);
+				Application.ThreadException += vHandler;
+				try {
+					Form vDialog = OpenProperties(LibraryList(aMainForm), "Profiled");
+					TabControl vTabs = vDialog.Controls.OfType<TabControl>().Single();
+					vTabs.SelectedTab = vTabs.TabPages.OfType<ProfilePage_t>().Single();
+					ComboBox vData = (ComboBox)vDialog.Controls.Find("mDataSelection1", true).Single();
+					Assert.Equal(-1, vData.SelectedIndex);
+					vData.Refresh();
+					Application.DoEvents();
+					Assert.Empty(vThrown);
+				}
+				finally {
+					Application.ThreadException -= vHandler;
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vId);
+				}
+			});
+		}
+
 		/// <summary>
 		/// Two tracks' shared link (kept with them) shows in their links box, whose Open hands an existing
 		/// file on and marks a missing one red; What Is BirdsEye hands its address on.
@@ -790,6 +816,33 @@ namespace Tests.bc {
 			});
 		}
 
+		/// <summary>A track's Notes page, shown after a geotagged photo's (no link list), shows its link list and its add buttons again.</summary>
+		[Fact]
+		public void ATracksNotesPageAfterAPhotosShowsItsLinksAndAddButtons() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vPosition = 0L;
+				bcapp::Module1.CreatePhotoWaypointAtPosition((bcapp::geo.Position_t*)&vPosition, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Noted Photo.jpg"));
+				bcapp::gdb.TrackId_t* vId = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Noted Track", new long[] { 0L, 1L << 20 });
+				Func<string, string[]> vShown = aName => {
+					Form vDialog = OpenProperties(vList, aName);
+					TabControl vTabs = vDialog.Controls.OfType<TabControl>().Single();
+					vTabs.SelectedTab = vTabs.TabPages.Cast<TabPage>().Single(aPage => aPage.Controls.Find("mUserData", true).Length > 0);
+					Application.DoEvents();
+					return new[] { "mUserData", "mFileLinkButton", "mWebLinkButton" }.Where(aControl => vDialog.Controls.Find(aControl, true).Single().Visible).ToArray();
+				};
+				try {
+					Assert.Empty(vShown("Noted Photo"));
+					Assert.Equal(new[] { "mUserData", "mFileLinkButton", "mWebLinkButton" }, vShown("Noted Track"));
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", (IntPtr)vId);
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)bcapp::Module1.FindWaypointId(bcapp::Module1.StoreDatabase(bcapp::Module1.GetDataStore()), "Noted Photo"));
+				}
+			});
+		}
+
 		/// <summary>A double-click on the Notes page's link to a file hands the file on; one on a missing file's (greyed) link hands nothing on.</summary>
 		[Fact]
 		public void ANotesPageFileLinkHandsTheFileOnAndAMissingFileNothing() {
@@ -814,6 +867,31 @@ namespace Tests.bc {
 					}
 					Assert.True(bcapp::EngineStandIn_t.Answer<bool>("OpenUrl", vFile));
 					Assert.False(bcapp::EngineStandIn_t.Answer<bool>("OpenUrl", vFile + ".missing"));
+				}
+				finally {
+					ClosePropertiesWindow();
+					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", (IntPtr)vId);
+					System.IO.File.Delete(vFile);
+				}
+			});
+		}
+
+		/// <summary>A file's address dropped as text on the Notes page's link list links that file.</summary>
+		[Fact]
+		public void AFilesAddressDroppedOnTheNotesPagesLinkListLinksThatFile() {
+			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
+				FolderDataList_t vList = LibraryList(aMainForm);
+				long vPosition = 0L;
+				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Dropped", (bcapp::geo.Position_t*)&vPosition);
+				string vFile = System.IO.Path.GetTempFileName();
+				try {
+					Form vDialog = OpenProperties(vList, "Dropped");
+					ListView vLinks = (ListView)vDialog.Controls.Find("mUserData", true).Single();
+					TabControl vTabs = vDialog.Controls.OfType<TabControl>().Single();
+					vTabs.SelectedTab = vTabs.TabPages.Cast<TabPage>().Single(aPage => aPage.Controls.Find("mUserData", true).Length > 0);
+					Application.DoEvents();
+					Raise(vLinks, "OnDragDrop", new DragEventArgs(new DataObject(DataFormats.StringFormat, new Uri(vFile).AbsoluteUri), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
+					Assert.Equal(new[] { vFile }, bcapp::Module1.UserItemOf(vId).Links);
 				}
 				finally {
 					ClosePropertiesWindow();
