@@ -328,7 +328,7 @@ internal unsafe partial class Module1
 		return vStores;
 	}
 
-	// The selection's notices of erased, re-keyed and cleared items (Module1.20's forwarders).
+	// The selection's notices of erased, re-keyed and cleared items (Module1.SelectionEvents's forwarders).
 	private static DatabaseEventsImpl_t SelectionDatabaseEvents(SelectionImpl_t* aImpl) { return GetDatabaseEventsFromHandle((DatabaseEventsHandle*)((byte*)aImpl + 124)); }
 	internal static void NotifyWaypointErase(SelectionImpl_t* aImpl, gdb.WaypointId_t* aKey) { SelectionDatabaseEvents(aImpl).OnWaypointErase(aKey); }
 	internal static void NotifyRouteErase(SelectionImpl_t* aImpl, gdb.RouteId_t* aKey) { SelectionDatabaseEvents(aImpl).OnRouteErase(aKey); }

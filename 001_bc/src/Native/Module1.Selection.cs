@@ -4,7 +4,7 @@ using bc;
 
 /// <summary>
 /// The program's selection (bc.SelectionImpl_t, 152 bytes) as the selection functions of
-/// Module1.20.cs read it: the display-group-updated proxy's handle at 108, the selected display
+/// Module1.SelectionEvents.cs read it: the display-group-updated proxy's handle at 108, the selected display
 /// group's handle at 112, the selection, database and adventure events' handles at 116, 124 and
 /// 128, and the sorted order's handle at 148.
 /// </summary>

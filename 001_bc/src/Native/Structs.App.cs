@@ -9,25 +9,25 @@ namespace App.Core
 {
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct AnchorData { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, module1.4.cs:28
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.Adventures.cs:28
 	internal partial struct AnchorHandle { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:662
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.PrintPage.cs:662
 	internal partial struct BufferHandle { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.12.cs:684
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.PrintPage.cs:684
 	internal partial struct BufferStorage { }
-	[StructLayout(LayoutKind.Sequential, Size = 2), NativeCppClass] // byte at 1, Module1.8.cs:729
+	[StructLayout(LayoutKind.Sequential, Size = 2), NativeCppClass] // byte at 1, Module1.DeviceTransfer.cs:729
 	internal partial struct BytePair { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.16.cs:692
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.ListDrawing.cs:692
 	internal partial struct CmdHandle { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct CommunicationsError_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ConverterHolder { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:157
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.Plot.cs:157
 	internal partial struct ConverterOwner { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct DegreesBoxHandle { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:214
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.GroundOverlays.cs:214
 	internal partial struct DegreesBoxHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct DegreesBoxPtr { }
@@ -42,7 +42,7 @@ namespace App.Core
 		[FieldOffset(4)] public geo.Position_t mPosition;
 		[FieldOffset(12)] public geo.Polyline_t mLine;
 	}
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:1006
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.PrintPage.cs:1006
 	internal partial struct ElevationSelectorHolder { }
 	// What the engine finds between two mouse positions for an erase: whether a segment was
 	// found, its two ends on the feature and the segment (read by FeatureEraseTool_t).
@@ -56,9 +56,9 @@ namespace App.Core
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // gdx.DorlerenDeviceFileIntf_t* at 0, DeviceFileHandle.cs:19
 	internal partial struct FileIntfPointer { }
-	[StructLayout(LayoutKind.Sequential, Size = 2), NativeCppClass] // byte at 1, Module1.5.cs:883
+	[StructLayout(LayoutKind.Sequential, Size = 2), NativeCppClass] // byte at 1, Module1.OverlaySorting.cs:883
 	internal partial struct FlaggedByte { }
-	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // byte at 8, Module1.5.cs:878
+	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // byte at 8, Module1.OverlaySorting.cs:878
 	internal partial struct FlaggedValue { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // GeoServiceContracts.FlightStatusSyncRequest_t* at 0, FlightStatusRequestHandle.cs:30
 	internal partial struct FlightStatusRequest { }
@@ -74,13 +74,13 @@ namespace App.Core
 	internal partial struct HolderObject { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct IconHolder { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:184
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.GroundOverlays.cs:184
 	internal partial struct IconPtr { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:771
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.OverlaySorting.cs:771
 	internal partial struct LengthHolder { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:997
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.PrintPage.cs:997
 	internal partial struct LinearScaleParamHolder { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:782
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.OverlaySorting.cs:782
 	internal partial struct LinksHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct LinksHolderWrapper { }
@@ -90,9 +90,9 @@ namespace App.Core
 	internal partial struct LookAtHandle { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct LookAtHolder { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:154
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.GroundOverlays.cs:154
 	internal partial struct LookAtPtr { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // bc.MoveLine_t* at 0, Module1.8.cs:758
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // bc.MoveLine_t* at 0, Module1.DeviceTransfer.cs:758
 	internal partial struct MoveLineHolder { }
 	// What the engine finds under the mouse for a move: whether a point was found, the point and
 	// the line through its neighbours (read by FeatureMovePointTool_t).
@@ -103,13 +103,13 @@ namespace App.Core
 		[FieldOffset(4)] public geo.Position_t mPosition;
 		[FieldOffset(12)] public geo.Polyline_t mLine;
 	}
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:450
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.GroundOverlays.cs:450
 	internal partial struct MultipartHolder { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:444
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.ControlDrawing.cs:444
 	internal partial struct NativeBsp { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // the 4-byte Handle it copies, App/Core/Handle.cs:16
 	internal partial struct NativeBuffer { }
-	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:335
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // int at 0, Module1.PrintPage.cs:335
 	internal unsafe partial struct NativeCell
 	{
 		[FieldOffset(0)] public int* FSequence;
@@ -126,49 +126,49 @@ namespace App.Core
 	internal partial struct NearestResult { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct NonCopyable_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:832
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.OverlaySorting.cs:832
 	internal partial struct OptionalColor { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct OptionalColorBase { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:965
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.OverlaySorting.cs:965
 	internal partial struct OptionalDisplayMode { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct OptionalDisplayModeBase { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:950
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.OverlaySorting.cs:950
 	internal partial struct OptionalDouble { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct OptionalDoubleBase { }
 	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // byte at 4, Module1.cs:942
 	internal partial struct OptionalEntry { }
-	[StructLayout(LayoutKind.Sequential, Size = 2), NativeCppClass] // byte at 1, Module1.8.cs:713
+	[StructLayout(LayoutKind.Sequential, Size = 2), NativeCppClass] // byte at 1, Module1.DeviceTransfer.cs:713
 	internal partial struct OptionalFlag { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct OptionalInt { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:839
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.OverlaySorting.cs:839
 	internal partial struct OptionalLinks { }
-	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // byte at 8, Module1.16.cs:593
+	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // byte at 8, Module1.ListDrawing.cs:593
 	internal partial struct OptionalLong { }
 	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // byte at 4, Module1.cs:906
 	internal partial struct OptionalNumber { }
-	[StructLayout(LayoutKind.Sequential, Size = 25), NativeCppClass] // byte at 24, Module1.5.cs:981
+	[StructLayout(LayoutKind.Sequential, Size = 25), NativeCppClass] // byte at 24, Module1.OverlaySorting.cs:981
 	internal partial struct OptionalString { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:935
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.OverlaySorting.cs:935
 	internal partial struct OptionalSymbol { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct OptionalSymbolBase { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:880
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.ObserverEvents.cs:880
 	internal partial struct OwnedArrayPtr { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct OwnedBuffer { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:874
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.ObserverEvents.cs:874
 	internal partial struct OwnedObjectPtr { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct PointCell { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RecordHandle { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:106
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.GroundOverlays.cs:106
 	internal partial struct RefCountedHandle { }
-	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // int at 4, Module1.15.cs:483
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // int at 4, Module1.ControlDrawing.cs:483
 	internal partial struct RefCounter_t
 	{
 		[FieldOffset(4)] public int mRefCount;
@@ -178,31 +178,31 @@ namespace App.Core
 	internal partial struct RegionBase_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RenderContext { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:577
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.Plot.cs:577
 	internal partial struct RenderHolder { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:759
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.ObserverEvents.cs:759
 	internal partial struct RouteHandle { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RouteHandleBase { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:773
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.Plot.cs:773
 	internal partial struct SmartClipHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct StringHolder { }
-	[StructLayout(LayoutKind.Sequential, Size = 3), NativeCppClass] // byte at 2, Module1.5.cs:908
+	[StructLayout(LayoutKind.Sequential, Size = 3), NativeCppClass] // byte at 2, Module1.OverlaySorting.cs:908
 	internal partial struct TagValue { }
-	[StructLayout(LayoutKind.Sequential, Size = 208), NativeCppClass] // int at 204, Module1.15.cs:397
+	[StructLayout(LayoutKind.Sequential, Size = 208), NativeCppClass] // int at 204, Module1.ControlDrawing.cs:397
 	internal partial struct TextEntityOwner { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ThreadSafeRefCounter_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // double at 0, Module1.19.cs:887
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // double at 0, Module1.FolderTree.cs:887
 	internal partial struct TimeSpan_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Time_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:889
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.OverlaySorting.cs:889
 	internal partial struct TrackpointHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct TrackpointHolderWrapper { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.5.cs:752
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.OverlaySorting.cs:752
 	internal partial struct TripDataHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct TripDataHolderWrapper { }
@@ -210,19 +210,19 @@ namespace App.Core
 	internal partial struct UniqueDeviceId_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct UnitIdHolder { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:255
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.GroundOverlays.cs:255
 	internal partial struct UnlockHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ValueBase { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:153
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.Plot.cs:153
 	internal partial struct ValueBaseA { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.13.cs:377
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.Plot.cs:377
 	internal partial struct ValueBaseB { }
-	[StructLayout(LayoutKind.Sequential, Size = 52), NativeCppClass] // Standard.NativeString at 28, Module1.18.cs:761
+	[StructLayout(LayoutKind.Sequential, Size = 52), NativeCppClass] // Standard.NativeString at 28, Module1.ObserverEvents.cs:761
 	internal partial struct WaypointHandle { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct WaypointHandleBase { }
-	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // sbyte at 8, Module1.2.cs:1177
+	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // sbyte at 8, Module1.Containers.cs:1177
 	internal partial struct aah { }
 	[StructLayout(LayoutKind.Explicit, Size = 9), NativeCppClass] // fields: as the code names and uses them
 	internal partial struct aai
@@ -231,13 +231,13 @@ namespace App.Core
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aaj { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:190
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.ActivityProfiles.cs:190
 	internal partial struct adj { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct afz { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:31
 	internal partial struct aga { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.17.cs:234
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.DeviceCapabilities.cs:234
 	internal partial struct ahc { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aic { }
@@ -245,7 +245,7 @@ namespace App.Core
 	internal partial struct aph { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ara { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:1254
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.ActivityProfiles.cs:1254
 	internal partial struct arz { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aso { }
@@ -268,13 +268,13 @@ namespace App.Core
 	internal partial struct buf { }
 	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // map.RegionShapeOverlay_t* at 0, RegionShapeOverlayHandle.cs:39
 	internal partial struct bzc { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:593
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.GroundOverlays.cs:593
 	internal partial struct bzi { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:599
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.GroundOverlays.cs:599
 	internal partial struct bzj { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:639
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.GroundOverlays.cs:639
 	internal partial struct bzo { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.17.cs:699
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.DeviceCapabilities.cs:699
 	internal partial struct cdt { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct cdv { }
@@ -284,33 +284,33 @@ namespace App.Core
 	internal partial struct ces { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct cet { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.17.cs:729
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // uint at 0, Module1.DeviceCapabilities.cs:729
 	internal partial struct cpd { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.19.cs:502
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.FolderTree.cs:502
 	internal partial struct cub { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct kp { }
-	[StructLayout(LayoutKind.Sequential, Size = 25), NativeCppClass] // byte at 24, Module1.2.cs:1021
+	[StructLayout(LayoutKind.Sequential, Size = 25), NativeCppClass] // byte at 24, Module1.Containers.cs:1021
 	internal partial struct kq { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct kv { }
-	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // byte at 4, Module1.2.cs:1006
+	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // byte at 4, Module1.Containers.cs:1006
 	internal partial struct le { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct lr { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:250
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.FolderTree.cs:250
 	internal partial struct lv { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct lw { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct lz { }
-	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // byte at 4, Module1.2.cs:1145
+	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // byte at 4, Module1.Containers.cs:1145
 	internal partial struct qc { }
-	[StructLayout(LayoutKind.Sequential, Size = 2), NativeCppClass] // sbyte at 1, Module1.2.cs:849
+	[StructLayout(LayoutKind.Sequential, Size = 2), NativeCppClass] // sbyte at 1, Module1.Containers.cs:849
 	internal partial struct qe { }
-	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // sbyte at 4, Module1.2.cs:1130
+	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // sbyte at 4, Module1.Containers.cs:1130
 	internal partial struct qf { }
-	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // sbyte at 8, Module1.2.cs:55
+	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // sbyte at 8, Module1.Containers.cs:55
 	internal partial struct sg { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct tk { }
@@ -321,7 +321,7 @@ namespace App.Core
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct yy { }
 	// The set flag of App/Core/App.Core_FlaggedBlock.cs: the byte at 8 that ClearFlag clears and
-	// FormatTimestamp tests (Module1.19.cs).
+	// FormatTimestamp tests (Module1.FolderTree.cs).
 	internal partial struct FlaggedBlock
 	{
 		[FieldOffset(8)] public byte mbIsSet;

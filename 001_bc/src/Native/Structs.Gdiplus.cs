@@ -9,32 +9,32 @@ namespace Gdiplus
 {
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Bitmap { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.12.cs:60
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.PrintPage.cs:60
 	internal partial struct Brush { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Color { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.12.cs:84
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.PrintPage.cs:84
 	internal partial struct Font { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.12.cs:91
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.PrintPage.cs:91
 	internal partial struct FontFamily { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct GpFontFamily { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct GpImage { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.12.cs:27
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.PrintPage.cs:27
 	internal partial struct Graphics { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.5.cs:16
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.OverlaySorting.cs:16
 	internal partial struct GraphicsPath { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.12.cs:19
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.PrintPage.cs:19
 	internal partial struct Image { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.5.cs:27
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.OverlaySorting.cs:27
 	internal partial struct Matrix { }
 	internal enum MatrixOrder {  }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:74
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.PrintPage.cs:74
 	internal partial struct Pen { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // float at 4, Module1.7.cs:613
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // float at 4, Module1.FindManager.cs:613
 	internal partial struct PointF { }
-	[StructLayout(LayoutKind.Explicit, Size = 16), NativeCppClass] // float at 12, Module1.7.cs:615
+	[StructLayout(LayoutKind.Explicit, Size = 16), NativeCppClass] // float at 12, Module1.FindManager.cs:615
 	internal partial struct RectF
 	{
 		[FieldOffset(0)] public float X;
@@ -42,12 +42,12 @@ namespace Gdiplus
 		[FieldOffset(8)] public float Width;
 		[FieldOffset(12)] public float Height;
 	}
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // float at 4, Module1.7.cs:615
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // float at 4, Module1.FindManager.cs:615
 	internal partial struct SizeF { }
 	internal enum Status { Ok = 0 }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.12.cs:71
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.PrintPage.cs:71
 	internal partial struct StringFormat { }
-	// GDI+'s drawing settings, with the values its flat API takes (Module1.11.cs ApplyHighQualityGraphics).
+	// GDI+'s drawing settings, with the values its flat API takes (Module1.GroundOverlays.cs ApplyHighQualityGraphics).
 	internal enum SmoothingMode { SmoothingModeAntiAlias = 4 }
 	internal enum TextRenderingHint { TextRenderingHintAntiAlias = 4 }
 	internal enum CompositingQuality { CompositingQualityHighQuality = 2 }

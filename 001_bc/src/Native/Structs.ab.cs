@@ -7,6 +7,6 @@ using System.Runtime.InteropServices;
 
 namespace ab
 {
-	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // _global_.DownloadEventSink at 8, Module1.16.cs:952
+	[StructLayout(LayoutKind.Sequential, Size = 9), NativeCppClass] // _global_.DownloadEventSink at 8, Module1.ListDrawing.cs:952
 	internal partial struct ThreadedBinaryDownloaderEventsObserver_t { }
 }

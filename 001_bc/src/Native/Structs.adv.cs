@@ -14,10 +14,10 @@ namespace adv
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct AdventureRecipe_t { }
-	[StructLayout(LayoutKind.Explicit, Size = 984), NativeCppClass] // Standard.NativeOverlayId at 960, module1.4.cs:253
+	[StructLayout(LayoutKind.Explicit, Size = 984), NativeCppClass] // Standard.NativeOverlayId at 960, Module1.Adventures.cs:253
 	internal partial struct Adventure_t
 	{
-		// The database lies at 16 (Module1.3.cs:752) and ends at 248.
+		// The database lies at 16 (Module1.ActivityProfiles.cs:752) and ends at 248.
 		[FieldOffset(248)] public Metadata_t Metadata;
 		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 		internal partial struct Metadata_t { }

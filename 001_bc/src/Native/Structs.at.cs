@@ -7,6 +7,6 @@ using System.Runtime.InteropServices;
 
 namespace at
 {
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // _global_.ManagedHandle at 8, Module1.15.cs:160
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // _global_.ManagedHandle at 8, Module1.ControlDrawing.cs:160
 	internal partial struct PropertiesDisplayProviderBridge_t { }
 }

@@ -7,10 +7,10 @@ using System.Runtime.InteropServices;
 
 namespace @base.chrono
 {
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // double at 0, Module1.8.cs:327
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // double at 0, Module1.DeviceTransfer.cs:327
 	internal partial struct TimeSpan_t
 	{
-		[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // double at 8, Module1.8.cs:326
+		[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // double at 8, Module1.DeviceTransfer.cs:326
 		internal partial struct Units_t { }
 	}
 }
@@ -23,7 +23,7 @@ namespace @base.except
 
 namespace @base.system
 {
-	[StructLayout(LayoutKind.Sequential, Size = 72), NativeCppClass] // as the AppLifeCycle part lays it out (internal there); GetSystemAppMetaData, Module1.3.cs:685
+	[StructLayout(LayoutKind.Sequential, Size = 72), NativeCppClass] // as the AppLifeCycle part lays it out (internal there); GetSystemAppMetaData, Module1.ActivityProfiles.cs:685
 	internal partial struct AppMetaData_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Locale_t { }

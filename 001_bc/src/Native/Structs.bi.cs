@@ -7,6 +7,6 @@ using System.Runtime.InteropServices;
 
 namespace bi
 {
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.ProgressHolder at 4, Module1.5.cs:203
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.ProgressHolder at 4, Module1.OverlaySorting.cs:203
 	internal partial struct BaseStationOwner_t { }
 }

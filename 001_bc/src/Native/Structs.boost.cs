@@ -7,25 +7,25 @@ using System.Runtime.InteropServices;
 
 namespace boost.multi_index
 {
-	[StructLayout(LayoutKind.Explicit, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:439
+	[StructLayout(LayoutKind.Explicit, Size = 16), NativeCppClass] // int at 12, Module1.SelectionEvents.cs:439
 	internal partial struct JnxOverlayIndex
 	{
 		[FieldOffset(12)] public uint mNodeCount;
 		public bool Empty() { return mNodeCount == 0; }
 	}
-	[StructLayout(LayoutKind.Explicit, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:430
+	[StructLayout(LayoutKind.Explicit, Size = 16), NativeCppClass] // int at 12, Module1.SelectionEvents.cs:430
 	internal partial struct KmlOverlayIndex
 	{
 		[FieldOffset(12)] public uint mNodeCount;
 		public bool Empty() { return mNodeCount == 0; }
 	}
-	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:412
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.SelectionEvents.cs:412
 	internal partial struct RouteIndex { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RouteKeyExtractor { }
-	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.20.cs:421
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // int at 12, Module1.SelectionEvents.cs:421
 	internal partial struct TrackIndex { }
-	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // int at 12, Module1.20.cs:403
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // int at 12, Module1.SelectionEvents.cs:403
 	internal partial struct WaypointIndex { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct WaypointKeyExtractor { }
@@ -50,13 +50,13 @@ namespace boost.multi_index.detail
 	[StructLayout(LayoutKind.Explicit, Size = 7), NativeCppClass] // fields: as the code names and uses them
 	internal unsafe partial struct RouteIndex
 	{
-		// The container holds this index at +9 and its node count at +12 (Module1.20.cs, Reset*Index): the count lies 3 bytes in.
+		// The container holds this index at +9 and its node count at +12 (Module1.SelectionEvents.cs, Reset*Index): the count lies 3 bytes in.
 		[FieldOffset(3)] public uint Count;
 		public bool Empty() { return Count == 0; }
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RouteIndexHeader { }
-	[StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] // boost.multi_index.detail.NodeBase* at 64, Module1.20.cs:622
+	[StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] // boost.multi_index.detail.NodeBase* at 64, Module1.SelectionEvents.cs:622
 	internal partial struct RouteNode { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SecondOverlayIndex { }
@@ -65,28 +65,28 @@ namespace boost.multi_index.detail
 	[StructLayout(LayoutKind.Explicit, Size = 7), NativeCppClass] // fields: as the code names and uses them
 	internal unsafe partial struct TrackIndex
 	{
-		// The container holds this index at +9 and its node count at +12 (Module1.20.cs, Reset*Index): the count lies 3 bytes in.
+		// The container holds this index at +9 and its node count at +12 (Module1.SelectionEvents.cs, Reset*Index): the count lies 3 bytes in.
 		[FieldOffset(3)] public uint Count;
 		public bool Empty() { return Count == 0; }
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct TrackIndexHeader { }
-	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // int at 4, Module1.7.cs:827
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // int at 4, Module1.FindManager.cs:827
 	internal unsafe partial struct WaypointIndex
 	{
-		// The container holds this index at +9 and its node count at +12 (Module1.20.cs, Reset*Index): the count lies 3 bytes in.
+		// The container holds this index at +9 and its node count at +12 (Module1.SelectionEvents.cs, Reset*Index): the count lies 3 bytes in.
 		[FieldOffset(3)] public uint Count;
 		public bool Empty() { return Count == 0; }
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct WaypointIndexHeader { }
-	[StructLayout(LayoutKind.Sequential, Size = 72), NativeCppClass] // boost.multi_index.detail.NodeBase* at 68, Module1.20.cs:575
+	[StructLayout(LayoutKind.Sequential, Size = 72), NativeCppClass] // boost.multi_index.detail.NodeBase* at 68, Module1.SelectionEvents.cs:575
 	internal partial struct WaypointNode { }
-	[StructLayout(LayoutKind.Sequential, Size = 80), NativeCppClass] // int at 76, Module1.7.cs:794
+	[StructLayout(LayoutKind.Sequential, Size = 80), NativeCppClass] // int at 76, Module1.FindManager.cs:794
 	internal partial struct abn { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct abo { }
-	[StructLayout(LayoutKind.Sequential, Size = 76), NativeCppClass] // boost.multi_index.detail.aby* at 72, Module1.17.cs:219
+	[StructLayout(LayoutKind.Sequential, Size = 76), NativeCppClass] // boost.multi_index.detail.aby* at 72, Module1.DeviceCapabilities.cs:219
 	internal partial struct abp { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct abq { }
@@ -112,7 +112,7 @@ namespace boost.multi_index.detail
 	internal partial struct coq { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct cos { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // stride 8, Module1.17.cs:295
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // stride 8, Module1.DeviceCapabilities.cs:295
 	internal partial struct cou { }
 }
 

@@ -7,6 +7,6 @@ using System.Runtime.InteropServices;
 
 namespace ca
 {
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.cpm at 4, Module1.17.cs:935
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.cpm at 4, Module1.DeviceCapabilities.cs:935
 	internal partial struct YelpResultRequester_t { }
 }

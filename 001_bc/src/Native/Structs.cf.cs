@@ -7,6 +7,6 @@ using System.Runtime.InteropServices;
 
 namespace cf
 {
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.RouteTagHandle at 4, Module1.3.cs:91
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.RouteTagHandle at 4, Module1.ActivityProfiles.cs:91
 	internal partial struct ActivityProfileRouteFilter_t { }
 }

@@ -7,6 +7,6 @@ using System.Runtime.InteropServices;
 
 namespace ct
 {
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.3.cs:220
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.ActivityProfiles.cs:220
 	internal partial struct AcitivityProfileSelectionFilter_t { }
 }

@@ -7,6 +7,6 @@ using System.Runtime.InteropServices;
 
 namespace cv
 {
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // _global_.PropertiesProviderHandle at 8, Module1.8.cs:446
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // _global_.PropertiesProviderHandle at 8, Module1.DeviceTransfer.cs:446
 	internal partial struct GpiFilePropertiesDisplayProviderBridge_t { }
 }

@@ -33,7 +33,7 @@ namespace fnd
 	internal partial struct PointResult_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ResultIntf_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.15.cs:455
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.ControlDrawing.cs:455
 	internal partial struct ScoredResult_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct StreetResult_t { }

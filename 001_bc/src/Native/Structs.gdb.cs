@@ -10,7 +10,7 @@ namespace gdb
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ActiveData_t { }
 	/// <summary>
-	/// Named colour of a user data item as the database stores it (an int, Module1.5.cs:833). Zero stands
+	/// Named colour of a user data item as the database stores it (an int, Module1.OverlaySorting.cs:833). Zero stands
 	/// for no colour (the colour combo box reports it when nothing is selected); magenta is drawn transparent.
 	/// </summary>
 	internal enum Color_t
@@ -62,7 +62,7 @@ namespace gdb
 	internal partial struct JnxDeviceUnlock_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	public partial struct JnxOverlayDataId_t { }
-	[StructLayout(LayoutKind.Explicit, Size = 224), NativeCppClass] // int at 220, Module1.18.cs:336
+	[StructLayout(LayoutKind.Explicit, Size = 224), NativeCppClass] // int at 220, Module1.ObserverEvents.cs:336
 	public partial struct JnxOverlayData_t
 	{
 		[FieldOffset(0)] public int type;
@@ -80,7 +80,7 @@ namespace gdb
 		[FieldOffset(16)] public uint _Mysize;
 		[FieldOffset(20)] public uint _Myres;
 	}
-	[StructLayout(LayoutKind.Explicit, Size = 24), NativeCppClass] // int at 20, Module1.8.cs:737
+	[StructLayout(LayoutKind.Explicit, Size = 24), NativeCppClass] // int at 20, Module1.DeviceTransfer.cs:737
 	public partial struct KmlGroundOverlayId_t
 	{
 		[FieldOffset(16)] public uint _Mysize;
@@ -105,9 +105,9 @@ namespace gdb
 	internal partial struct LineIntf_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Links_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.ks at 16, Module1.17.cs:675
+	[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // Standard.ks at 16, Module1.DeviceCapabilities.cs:675
 	internal partial struct MapIds_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 48), NativeCppClass] // Standard.NativeString at 24, Module1.3.cs:900
+	[StructLayout(LayoutKind.Sequential, Size = 48), NativeCppClass] // Standard.NativeString at 24, Module1.ActivityProfiles.cs:900
 	internal partial struct Name_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Observer_t { }
@@ -123,26 +123,26 @@ namespace gdb
 	internal partial struct RouteTrail_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RouteWaypoint_t { }
-	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // uint at 4, Module1.17.cs:538
+	[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // uint at 4, Module1.DeviceCapabilities.cs:538
 	public partial struct Route_t
 	{
-		// The point count lies at +4 (Module1.17.cs:538).
+		// The point count lies at +4 (Module1.DeviceCapabilities.cs:538).
 		[FieldOffset(4)] public Points_t Waypoints;
 		[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass]
 		public struct Points_t { [FieldOffset(0)] public uint Size; }
 		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 		internal partial struct const_iterator { }
-		[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.2.cs:1109
+		[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.Containers.cs:1109
 		internal partial struct via_iterator { }
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SelectionIntf_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 92), NativeCppClass] // boost.multi_index.TrackIndex at 76, Module1.20.cs:62
+	[StructLayout(LayoutKind.Sequential, Size = 92), NativeCppClass] // boost.multi_index.TrackIndex at 76, Module1.SelectionEvents.cs:62
 	internal partial struct Selection_t { }
 	internal enum Symbol_t { invalid, FINDTYPE, NOTFINDTYPE } // an int (Module1.cs:33); the code shows no values: each name its own, in order
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Thumbnail_t { }
-	[StructLayout(LayoutKind.Explicit, Size = 234), NativeCppClass] // byte at 233, module1.4.cs:608
+	[StructLayout(LayoutKind.Explicit, Size = 234), NativeCppClass] // byte at 233, Module1.Adventures.cs:608
 	public partial struct Track_t
 	{
 		// The point count lies at +200 (TrackPointsListCache_t.cs:123).
@@ -179,7 +179,7 @@ namespace gdb
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct WaypointType_t { }
-	[StructLayout(LayoutKind.Explicit, Size = 484), NativeCppClass] // int at 476, module1.4.cs:964
+	[StructLayout(LayoutKind.Explicit, Size = 484), NativeCppClass] // int at 476, Module1.Adventures.cs:964
 	public partial struct Waypoint_t
 	{
 		[FieldOffset(480)] public Gsak_t mGsak;
@@ -187,11 +187,11 @@ namespace gdb
 		[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass]
 		public struct Gsak_t { [FieldOffset(0)] public int wizard_solved_stages; }
 	}
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.12.cs:888
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.PrintPage.cs:888
 	internal partial struct rte_iterator { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.12.cs:879
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.PrintPage.cs:879
 	internal partial struct trk_iterator { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.2.cs:247
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.Containers.cs:247
 	internal partial struct ud { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct wpt_iterator { }
@@ -199,9 +199,9 @@ namespace gdb
 	// type at 52 and the last int at 56, as Release.Members.cs copies them.
 	public partial struct WaypointId_t
 	{
-		// The gaia id string the ids are matched on (Module1.18.cs:22, PageManager_t.cs:708).
+		// The gaia id string the ids are matched on (Module1.ObserverEvents.cs:22, PageManager_t.cs:708).
 		[FieldOffset(28)] internal global::Standard.NativeString mGaiaId;
-		// The waypoint's type: 0 or 14 and above are listed, 1 to 13 are user waypoints (Module1.15.cs:515).
+		// The waypoint's type: 0 or 14 and above are listed, 1 to 13 are user waypoints (Module1.ControlDrawing.cs:515).
 		[FieldOffset(52)] internal int Type;
 		[FieldOffset(52)] internal int sourceType;
 		// The same int read as the id's source (TripPlannerDayList_t.cs:511): the offset of the

@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 
 namespace gdi
 {
-	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // uint at 0, Module1.12.cs:724
+	[StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // uint at 0, Module1.PrintPage.cs:724
 	internal partial struct Color_t
 	{
 		[FieldOffset(0)] public int Value;
@@ -22,7 +22,7 @@ namespace gdi
 	internal partial struct GraphicsPath_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ImageList_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // float at 12, Module1.10.cs:259
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // float at 12, Module1.MapDisplay.cs:259
 	internal partial struct Rect_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Region_t { }
@@ -31,7 +31,7 @@ namespace gdi
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct SmartClip_t { }
 	// The fields of gdi/Point_t.cs and gdi/Size_t.cs: two floats at 0 and 4 (Point_t.CopyFrom,
-	// Module1.12.cs:639 ComputePointDistance, Module1.10.cs:247 ClearSize).
+	// Module1.PrintPage.cs:639 ComputePointDistance, Module1.MapDisplay.cs:247 ClearSize).
 	internal partial struct Point_t
 	{
 		public float X;

@@ -10,7 +10,7 @@ namespace gdx
 	internal enum Capability_t { eSendWaypoints, eSendTracks, eSendMaps, eSendMapsToCard, eSendGeotaggedPhotos, eSendFitLocations, eReceiveGeotaggedPhotos, eReceiveSonarRecordings, eReceiveKmlOverlays, eReceiveJnxOverlays, eReceiveAdventureLog, eReceiveGeocacheVisits, eLinkedPhotos, eUserDataSync } // the code shows no values: each name its own, in order
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct CardMapLocations_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 732), NativeCppClass] // stride 732, Module1.2.cs:841
+	[StructLayout(LayoutKind.Sequential, Size = 732), NativeCppClass] // stride 732, Module1.Containers.cs:841
 	internal partial struct DeviceRegistry_t { }
 	internal enum DeviceType_t { DeviceTypeGps = 0, DeviceTypeMassStorage = 1, eDorlerenMassStorage = 1, DeviceTypeMtp = 2, deviceMtp = 2, DeviceTypeMtpNonsync = 3, deviceType_CompactFlash_k = 4, MassStorageNonsync_v = 5, eS1Main = 6 } // names that the code uses for the same thing share a value
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown

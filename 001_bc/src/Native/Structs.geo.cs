@@ -33,7 +33,7 @@ namespace geo
 	internal partial struct LoranTD_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // Standard.NativePositionVector at 4, FeatureDivideTool_t.cs:88
 	internal partial struct Polyline_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // geo.Semicircle_t at 4, module1.4.cs:575
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // geo.Semicircle_t at 4, Module1.Adventures.cs:575
 	internal partial struct Position_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Region_t { }

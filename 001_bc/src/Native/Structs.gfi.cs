@@ -11,12 +11,12 @@ namespace gfi
 	internal partial struct AppDatabase_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Database_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // Standard.NativeString at 8, Module1.19.cs:514
+	[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // Standard.NativeString at 8, Module1.FolderTree.cs:514
 	internal partial struct Folder_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // Standard.NativeString at 8, Module1.19.cs:525
+	[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // Standard.NativeString at 8, Module1.FolderTree.cs:525
 	internal partial struct List_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 152), NativeCppClass] // _global_.SortedOrderHandle at 148, Module1.20.cs:158
+	[StructLayout(LayoutKind.Sequential, Size = 152), NativeCppClass] // _global_.SortedOrderHandle at 148, Module1.SelectionEvents.cs:158
 	internal partial struct Selection_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 40), NativeCppClass] // App.Core.FlaggedBlock (16 bytes, its flag at +8 written) at 24, Module1.5.cs:757
+	[StructLayout(LayoutKind.Sequential, Size = 40), NativeCppClass] // App.Core.FlaggedBlock (16 bytes, its flag at +8 written) at 24, Module1.OverlaySorting.cs:757
 	internal partial struct TripData_t { }
 }

@@ -38,7 +38,7 @@ namespace glo
 	internal partial struct ayp { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct bek { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.7.cs:308
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.FindManager.cs:308
 	internal partial struct bid { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct bqn { }

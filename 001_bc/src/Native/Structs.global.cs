@@ -8,23 +8,23 @@ global using NearestSearchIntf_t = MapDisplay.NearestSearchIntf_t;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // 16 bytes compared, Module1.6.cs:718
+[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // 16 bytes compared, Module1.DatabaseEvents.cs:718
 internal partial struct _GUID { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, module1.4.cs:366
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.Adventures.cs:366
 internal partial struct AdventureEventsHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct AdventureResultItem_t { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:1201
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.ActivityProfiles.cs:1201
 internal partial struct AnimatorListenerHandle { }
-[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // @new(24), Module1.7.cs:441
+[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // @new(24), Module1.FindManager.cs:441
 internal partial struct AppName_t { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.18.cs:42
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.ObserverEvents.cs:42
 internal partial struct BackgroundWorkerHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:584
 internal partial struct ByteArrayHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct CityFinderImpl_t { }
-[StructLayout(LayoutKind.Sequential, Size = 132), NativeCppClass] // stride 132, Module1.7.cs:861
+[StructLayout(LayoutKind.Sequential, Size = 132), NativeCppClass] // stride 132, Module1.FindManager.cs:861
 internal partial struct CityInfo_t { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:1166
 internal partial struct ClientEventsHandle { }
@@ -32,37 +32,37 @@ internal partial struct ClientEventsHandle { }
 internal partial struct DataExporter_t { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct DataSeriesInfoList { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.20.cs:519
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.SelectionEvents.cs:519
 internal partial struct DatabaseEventsHandle { }
-[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.DatabaseEventsHandle at 4, Module1.6.cs:203
+[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.DatabaseEventsHandle at 4, Module1.DatabaseEvents.cs:203
 internal partial struct DatabaseEventsObserver_t { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:1013
 internal partial struct DelegateProxyHandle { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.8.cs:80
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.DeviceTransfer.cs:80
 internal partial struct DelegateSlot { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.8.cs:537
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.DeviceTransfer.cs:537
 internal partial struct DeviceListHandle { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, module1.4.cs:310
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.Adventures.cs:310
 internal partial struct DisplayGroupHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct DownloadEventSink { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct FindExtentsImpl_t { }
-[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.7.cs:1148
+[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.FindManager.cs:1148
 internal partial struct FlightStatusObserverImpl_t { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct GeoProjectorIntf_t { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.8.cs:428
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.DeviceTransfer.cs:428
 internal partial struct GpiFileEventsHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct HDC__ { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.8.cs:17
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.DeviceTransfer.cs:17
 internal partial struct HandleHolder { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct ImportData_t { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct JournaledDeviceDataStore_t { }
-[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // int at 4, Module1.15.cs:215
+[StructLayout(LayoutKind.Explicit, Size = 8), NativeCppClass] // int at 4, Module1.ControlDrawing.cs:215
 internal partial struct MDB_aux_info_tag_type
 {
 	[FieldOffset(0)] public ContentRef_t mContentRef;
@@ -75,7 +75,7 @@ internal partial struct MDB_lcl_clear_info_tag_type { }
 internal partial struct MDB_nrst_adr_tag_type { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct MDB_upinfo_tag_type { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.15.cs:284
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.ControlDrawing.cs:284
 internal partial struct ManagedHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct NativeHandleData { }
@@ -102,31 +102,31 @@ internal partial struct NativeVersionList { }
 internal partial struct NearResultsQueue { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct NearestFilterFunctor_t { }
-[StructLayout(LayoutKind.Sequential, Size = 240), NativeCppClass] // gdb.Database_t at 8, Module1.6.cs:1079
+[StructLayout(LayoutKind.Sequential, Size = 240), NativeCppClass] // gdb.Database_t at 8, Module1.DatabaseEvents.cs:1079
 internal partial struct NullDataStore_t { }
-[StructLayout(LayoutKind.Sequential, Size = 20), NativeCppClass] // _global_.bju at 8, Module1.7.cs:720
+[StructLayout(LayoutKind.Sequential, Size = 20), NativeCppClass] // _global_.bju at 8, Module1.FindManager.cs:720
 internal partial struct Parser_t { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct PrintCanvasMinimapImage_t { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.16.cs:458
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.ListDrawing.cs:458
 internal partial struct ProgressHandle { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.8.cs:697
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.DeviceTransfer.cs:697
 internal partial struct ProgressHolder { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.8.cs:463
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.DeviceTransfer.cs:463
 internal partial struct PropertiesProviderHandle { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.3.cs:111
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.ActivityProfiles.cs:111
 internal partial struct RouteTagHandle { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.20.cs:378
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.SelectionEvents.cs:378
 internal partial struct SelectionEventsHandle { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.8.cs:240
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.DeviceTransfer.cs:240
 internal partial struct SettingsEventsHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct SonarPoint_t { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.20.cs:274
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.SelectionEvents.cs:274
 internal partial struct SortedOrderHandle { }
-[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // stride 32, Module1.7.cs:281
+[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // stride 32, Module1.FindManager.cs:281
 internal partial struct Stylesheet_t { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.8.cs:529
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.DeviceTransfer.cs:529
 internal partial struct SyncTransferBase { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct UnitsEventsObserver_t { }
@@ -136,32 +136,32 @@ internal partial struct UnlockEventsObserver_t { }
 internal partial struct WindowHandle { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct aaq { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.7.cs:663
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.FindManager.cs:663
 internal partial struct aev { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct afb { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.7.cs:741
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.FindManager.cs:741
 internal partial struct aha { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct ahd { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct ahz { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.11.cs:528
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.GroundOverlays.cs:528
 internal partial struct akw { }
 [StructLayout(LayoutKind.Explicit, Size = 4), NativeCppClass] // fields: as the code names and uses them
 internal unsafe partial struct ans
 {
-	[FieldOffset(0)] public void* m_h; // the GCHandle that AllocHandle stores as a pointer (Module1.19.cs:75)
+	[FieldOffset(0)] public void* m_h; // the GCHandle that AllocHandle stores as a pointer (Module1.FolderTree.cs:75)
 }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct atb { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, module1.4.cs:338
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.Adventures.cs:338
 internal partial struct ati { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:458
 internal partial struct aun { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, module1.4.cs:762
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.Adventures.cs:762
 internal partial struct avh { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // a GC handle like avh, module1.4.cs:820
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // a GC handle like avh, Module1.Adventures.cs:820
 internal partial struct avj { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct azy { }
@@ -171,13 +171,13 @@ internal partial struct bca { }
 internal partial struct bcv { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bdh { }
-[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.6.cs:386
+[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.DatabaseEvents.cs:386
 internal partial struct bdo { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bdr { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bdt { }
-[StructLayout(LayoutKind.Sequential, Size = 14), NativeCppClass] // sbyte at 13, Module1.6.cs:409
+[StructLayout(LayoutKind.Sequential, Size = 14), NativeCppClass] // sbyte at 13, Module1.DatabaseEvents.cs:409
 internal partial struct bdu { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bdv { }
@@ -185,7 +185,7 @@ internal partial struct bdv { }
 internal partial struct bdw { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bdx { }
-[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.6.cs:443
+[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.DatabaseEvents.cs:443
 internal partial struct bdy { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bec { }
@@ -201,7 +201,7 @@ internal partial struct beq { }
 internal partial struct bet { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bfi { }
-[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.6.cs:845
+[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.DatabaseEvents.cs:845
 internal partial struct bfj { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bfk { }
@@ -217,21 +217,21 @@ internal partial struct bgd { }
 internal partial struct bge { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bgf { }
-[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // bgb at 16, Module1.6.cs:1029
+[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // bgb at 16, Module1.DatabaseEvents.cs:1029
 internal partial struct bgg { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bgh { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bgn { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.7.cs:86
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.FindManager.cs:86
 internal partial struct bgo { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bgp { }
-[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.7.cs:157
+[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.FindManager.cs:157
 internal partial struct bhg { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bhj { }
-[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.7.cs:271
+[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.FindManager.cs:271
 internal partial struct bhw { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bhx { }
@@ -241,11 +241,11 @@ internal partial struct bhy { }
 internal partial struct bhz { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bia { }
-[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.7.cs:295
+[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.FindManager.cs:295
 internal partial struct bic { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bid { }
-[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.7.cs:321
+[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.FindManager.cs:321
 internal partial struct bie { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bik { }
@@ -259,11 +259,11 @@ internal partial struct bio { }
 internal partial struct bip { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct biq { }
-[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // bix at 16, Module1.7.cs:346
+[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // bix at 16, Module1.FindManager.cs:346
 internal partial struct bis { }
-[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // biy at 16, Module1.7.cs:367
+[StructLayout(LayoutKind.Sequential, Size = 17), NativeCppClass] // biy at 16, Module1.FindManager.cs:367
 internal partial struct biu { }
-[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // int at 20, Module1.7.cs:449
+[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // int at 20, Module1.FindManager.cs:449
 internal partial struct biw { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bix { }
@@ -271,7 +271,7 @@ internal partial struct bix { }
 internal partial struct biy { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct biz { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.7.cs:439
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.FindManager.cs:439
 internal partial struct bjd { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bje { }
@@ -281,13 +281,13 @@ internal partial struct bjf { }
 internal partial struct bjg { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bji { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.7.cs:510
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.FindManager.cs:510
 internal partial struct bjj { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.7.cs:523
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.FindManager.cs:523
 internal partial struct bjk { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.7.cs:533
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.FindManager.cs:533
 internal partial struct bjl { }
-[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.7.cs:840
+[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.FindManager.cs:840
 internal partial struct bju { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bjx { }
@@ -295,31 +295,31 @@ internal partial struct bjx { }
 internal partial struct bjy { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bka { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.7.cs:870
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.FindManager.cs:870
 internal partial struct bkb { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.7.cs:846
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.FindManager.cs:846
 internal partial struct bkd { }
-[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // stride 8, Module1.7.cs:901
+[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // stride 8, Module1.FindManager.cs:901
 internal partial struct bkg { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bkj { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bkk { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.7.cs:876
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.FindManager.cs:876
 internal partial struct bkm { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bko { }
-[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.7.cs:1026
+[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.FindManager.cs:1026
 internal partial struct bkp { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bkr { }
-[StructLayout(LayoutKind.Sequential, Size = 14), NativeCppClass] // sbyte at 13, Module1.7.cs:931
+[StructLayout(LayoutKind.Sequential, Size = 14), NativeCppClass] // sbyte at 13, Module1.FindManager.cs:931
 internal partial struct bkt { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bku { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.7.cs:946
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.FindManager.cs:946
 internal partial struct bkw { }
-[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.7.cs:1005
+[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // int at 8, Module1.FindManager.cs:1005
 internal partial struct bla { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct bld { }
@@ -335,17 +335,17 @@ internal partial struct blj { }
 internal partial struct btr { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct buh { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.17.cs:35
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.DeviceCapabilities.cs:35
 internal partial struct col { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.17.cs:947
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // void* at 0, Module1.DeviceCapabilities.cs:947
 internal partial struct cpm { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:589
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.FolderTree.cs:589
 internal partial struct cup { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:610
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.FolderTree.cs:610
 internal partial struct cur { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:938
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.FolderTree.cs:938
 internal partial struct cvl { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.19.cs:979
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.FolderTree.cs:979
 internal partial struct cvm { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct cxr { }
@@ -355,7 +355,7 @@ internal partial struct cxs { }
 internal partial struct jr { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:360
 internal partial struct nr { }
-[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, module1.4.cs:513
+[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.Adventures.cs:513
 internal partial struct ns { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct nt { }
@@ -390,11 +390,11 @@ internal unsafe struct tagWINDOWPOS
 	public int cy;
 	public uint flags;
 }
-[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // int at 20, Module1.5.cs:53
+[StructLayout(LayoutKind.Sequential, Size = 24), NativeCppClass] // int at 20, Module1.OverlaySorting.cs:53
 internal partial struct tm { }
 [StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 internal partial struct xd { }
-[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.6.cs:471
+[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // int at 4, Module1.DatabaseEvents.cs:471
 internal partial struct xe { }
 [StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // int at 0, Module1.cs:606
 internal partial struct ya { }

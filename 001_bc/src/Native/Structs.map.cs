@@ -15,14 +15,14 @@ namespace map
 	internal partial struct Aspect_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct DisplayCollection_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 49), NativeCppClass] // byte at 48, Module1.3.cs:17
+	[StructLayout(LayoutKind.Sequential, Size = 49), NativeCppClass] // byte at 48, Module1.ActivityProfiles.cs:17
 	internal partial struct DisplayFeature_t
 	{
 		internal enum DisplayFeatureType_t {  }
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct DisplayIntf_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 1353), NativeCppClass] // byte at 1352, Module1.2.cs:1072
+	[StructLayout(LayoutKind.Sequential, Size = 1353), NativeCppClass] // byte at 1352, Module1.Containers.cs:1072
 	internal partial struct DisplaySettings_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Display_t { }
@@ -35,7 +35,7 @@ namespace map
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct MapCache_t { }
 	internal enum Orientation_t {  }
-	[StructLayout(LayoutKind.Sequential, Size = 40), NativeCppClass] // App.Core.CreditBalance (8 bytes, its flag at +4 written) at 32, Module1.11.cs:514
+	[StructLayout(LayoutKind.Sequential, Size = 40), NativeCppClass] // App.Core.CreditBalance (8 bytes, its flag at +4 written) at 32, Module1.GroundOverlays.cs:514
 	internal partial struct OverlayChangeInfo_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Point_t { }

@@ -7,11 +7,11 @@ using System.Runtime.InteropServices;
 
 namespace mpl
 {
-	[StructLayout(LayoutKind.Sequential, Size = 156), NativeCppClass] // stride 156, Module1.7.cs:1016
+	[StructLayout(LayoutKind.Sequential, Size = 156), NativeCppClass] // stride 156, Module1.FindManager.cs:1016
 	internal partial struct Area_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Filter_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // stride 32, Module1.7.cs:1072
+	[StructLayout(LayoutKind.Sequential, Size = 32), NativeCppClass] // stride 32, Module1.FindManager.cs:1072
 	internal partial struct ItemLabel_t
 	{
 		[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // the sort's name comparer, handed by value

@@ -21,19 +21,19 @@ namespace msclr
 
 namespace msclr.delegate_map.@internal
 {
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.20.cs:234
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.SelectionEvents.cs:234
 	internal partial struct DelegateMap { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.DelegateSlot at 4, Module1.8.cs:66
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // _global_.DelegateSlot at 4, Module1.DeviceTransfer.cs:66
 	internal partial struct DelegateMapEntry { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // stride 4, Module1.18.cs:893
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // stride 4, Module1.ObserverEvents.cs:893
 	internal partial struct DelegateProxyHolder { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct aug { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, module1.4.cs:745
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.Adventures.cs:745
 	internal partial struct avg { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, module1.4.cs:819
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.Adventures.cs:819
 	internal partial struct avi { }
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.17.cs:19
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.DeviceCapabilities.cs:19
 	internal partial struct cok { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ng { }

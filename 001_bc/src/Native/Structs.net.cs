@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 
 namespace net
 {
-	[StructLayout(LayoutKind.Sequential, Size = 232), NativeCppClass] // stride 232, Module1.11.cs:120
+	[StructLayout(LayoutKind.Sequential, Size = 232), NativeCppClass] // stride 232, Module1.GroundOverlays.cs:120
 	internal partial struct Download_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct MultipartFormPost_t { }

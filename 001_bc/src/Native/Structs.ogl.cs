@@ -13,7 +13,7 @@ namespace ogl
 	internal partial struct AnnotatedRubberBand_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Map_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 2), NativeCppClass] // short at 0, Module1.10.cs:638
+	[StructLayout(LayoutKind.Sequential, Size = 2), NativeCppClass] // short at 0, Module1.MapDisplay.cs:638
 	internal partial struct Overlay_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct Scale_t { }

@@ -7,13 +7,13 @@ using System.Runtime.InteropServices;
 
 namespace plt
 {
-	[StructLayout(LayoutKind.Sequential, Size = 42), NativeCppClass] // byte at 41, Module1.11.cs:624
+	[StructLayout(LayoutKind.Sequential, Size = 42), NativeCppClass] // byte at 41, Module1.GroundOverlays.cs:624
 	internal partial struct AreaPlotParam_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 82), NativeCppClass] // sbyte at 81, Module1.13.cs:479
+	[StructLayout(LayoutKind.Sequential, Size = 82), NativeCppClass] // sbyte at 81, Module1.Plot.cs:479
 	internal partial struct AxisScale { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct AxisScaleWrapper { }
-	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // double at 8, Module1.13.cs:139
+	[StructLayout(LayoutKind.Sequential, Size = 16), NativeCppClass] // double at 8, Module1.Plot.cs:139
 	internal partial struct ConverterBaseType_t { }
 	[StructLayout(LayoutKind.Explicit, Size = 24), NativeCppClass] // fields: as the code names and uses them
 	internal partial struct ConverterDataType_t
@@ -27,14 +27,14 @@ namespace plt
 		[FieldOffset(8)] public double Y;
 		[FieldOffset(16)] public int SymbolType;
 	}
-	internal enum ConverterType_t {  } // an int the code casts to it (Module1.13.cs:365); it names no values
-	[StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] // uint at 64, Module1.13.cs:166
+	internal enum ConverterType_t {  } // an int the code casts to it (Module1.Plot.cs:365); it names no values
+	[StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] // uint at 64, Module1.Plot.cs:166
 	internal partial struct DataUnitConverter { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ElevationProfileSelectorParam_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct GraphParam_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // App.Core.OwnedBuffer at 4, Module1.12.cs:1047
+	[StructLayout(LayoutKind.Sequential, Size = 5), NativeCppClass] // App.Core.OwnedBuffer at 4, Module1.PrintPage.cs:1047
 	internal partial struct GridBackgroundParam_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct LinearScaleParam_t { }
@@ -47,15 +47,15 @@ namespace plt
 	}
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct PlotBox { }
-	[StructLayout(LayoutKind.Sequential, Size = 172), NativeCppClass] // int at 168, Module1.12.cs:653
+	[StructLayout(LayoutKind.Sequential, Size = 172), NativeCppClass] // int at 168, Module1.PrintPage.cs:653
 	internal partial struct PlotBufferSet { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:249
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.Plot.cs:249
 	internal partial struct PlotCore { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct PlotCursor { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct PlotElement { }
-	[StructLayout(LayoutKind.Sequential, Size = 104), NativeCppClass] // gdi.Rect_t at 88, Module1.13.cs:230
+	[StructLayout(LayoutKind.Sequential, Size = 104), NativeCppClass] // gdi.Rect_t at 88, Module1.Plot.cs:230
 	internal partial struct PlotFrame { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct PlotIntf_t { }
@@ -63,13 +63,13 @@ namespace plt
 	internal partial struct PlotItem { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct PlotOverlay { }
-	[StructLayout(LayoutKind.Sequential, Size = 69), NativeCppClass] // sbyte at 68, Module1.13.cs:300
+	[StructLayout(LayoutKind.Sequential, Size = 69), NativeCppClass] // sbyte at 68, Module1.Plot.cs:300
 	internal partial struct ScaleBase { }
-	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // App.Core.bzj at 4, Module1.11.cs:605
+	[StructLayout(LayoutKind.Sequential, Size = 8), NativeCppClass] // App.Core.bzj at 4, Module1.GroundOverlays.cs:605
 	internal partial struct SolidBackgroundParam_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.13.cs:401
+	[StructLayout(LayoutKind.Sequential, Size = 12), NativeCppClass] // uint at 8, Module1.Plot.cs:401
 	internal partial struct SymbolConverterCore { }
-	[StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] // uint at 64, Module1.13.cs:175
+	[StructLayout(LayoutKind.Sequential, Size = 68), NativeCppClass] // uint at 64, Module1.Plot.cs:175
 	internal partial struct SymbolUnitConverter { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct TickMark_t { }

@@ -7,6 +7,6 @@ using System.Runtime.InteropServices;
 
 namespace pro
 {
-	[StructLayout(LayoutKind.Sequential, Size = 593), NativeCppClass] // win.pr at 592, Module1.17.cs:78
+	[StructLayout(LayoutKind.Sequential, Size = 593), NativeCppClass] // win.pr at 592, Module1.DeviceCapabilities.cs:78
 	internal partial struct Profile_t { }
 }

@@ -9,7 +9,7 @@ namespace tdb
 {
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct ProductSelection_t { }
-	[StructLayout(LayoutKind.Explicit, Size = 385), NativeCppClass] // byte at 384, Module1.12.cs:628
+	[StructLayout(LayoutKind.Explicit, Size = 385), NativeCppClass] // byte at 384, Module1.PrintPage.cs:628
 	internal partial struct Product_t
 	{
 		[FieldOffset(168)] public int Id_;

@@ -33,7 +33,7 @@ namespace win
 	internal partial struct ProfileStatus { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct RegKey_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 105), NativeCppClass] // byte at 104, Module1.8.cs:97
+	[StructLayout(LayoutKind.Sequential, Size = 105), NativeCppClass] // byte at 104, Module1.DeviceTransfer.cs:97
 	internal partial struct RegistrySetting { }
 	[StructLayout(LayoutKind.Sequential, Size = 313), NativeCppClass] // byte at 312, UserSettingsBase_t.cs:240
 	internal partial struct Registry_t { }
@@ -41,9 +41,9 @@ namespace win
 	internal partial struct StructuredException_t { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct TimerEventIntf_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 61), NativeCppClass] // gdb.WaypointType_t at 52, Module1.8.cs:591
+	[StructLayout(LayoutKind.Sequential, Size = 61), NativeCppClass] // gdb.WaypointType_t at 52, Module1.DeviceTransfer.cs:591
 	internal partial struct UniqueDeviceId_t { }
-	[StructLayout(LayoutKind.Sequential, Size = 97), NativeCppClass] // byte at 96, Module1.17.cs:604
+	[StructLayout(LayoutKind.Sequential, Size = 97), NativeCppClass] // byte at 96, Module1.DeviceCapabilities.cs:604
 	internal partial struct cox { }
 	[StructLayout(LayoutKind.Sequential, Size = 1), NativeCppClass] // nothing shown
 	internal partial struct pr { }

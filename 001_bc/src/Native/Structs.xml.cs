@@ -7,6 +7,6 @@ using System.Runtime.InteropServices;
 
 namespace xml
 {
-	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.2.cs:111
+	[StructLayout(LayoutKind.Sequential, Size = 4), NativeCppClass] // stride 4, Module1.Containers.cs:111
 	internal partial struct WildcardPtr_t { }
 }

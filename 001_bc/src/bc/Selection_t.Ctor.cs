@@ -8,7 +8,7 @@ namespace bc
 		/// <summary>
 		/// Made once, through Singleton_t. The native selection (SelectionImpl_t, 152 bytes, zeroed:
 		/// an empty selection) holds its managed parts in GC handles at the offsets that
-		/// Module1.20's accessors read: the display group updates' proxy (108), the selected
+		/// Module1.SelectionEvents's accessors read: the display group updates' proxy (108), the selected
 		/// display group (112), the selection events (116), the database events (124), the
 		/// adventure events (128) and the sorted order (148). The selection follows display group
 		/// updates until Unregister.
