@@ -507,7 +507,7 @@ internal partial class Module1 {
 
 	internal static Image GetProfileImageById(int aProfileId)
 	{
-		return nzx(aProfileId);
+		return LoadProfileImage(aProfileId);
 	}
 
 	internal static Image GetProfileBadgeById(int aProfileId)

@@ -250,14 +250,14 @@ internal partial class Module1
 
 	internal unsafe static void AddAdventureDisplayGroup(bc.AdventureManagerImpl_t* manager, adv.Adventure_t* aAdventure)
 	{
-		GetDisplayGroupManager().AddDisplayGroup(oln(manager, (Standard.NativeOverlayId*)((byte*)aAdventure + 960)), false);
+		GetDisplayGroupManager().AddDisplayGroup(FindAdventureDisplayGroup(manager, (Standard.NativeOverlayId*)((byte*)aAdventure + 960)), false);
 	}
 
 	internal unsafe static void RemoveAdventureDisplayGroup(bc.AdventureManagerImpl_t* manager, Standard.NativeOverlayId* aId)
 	{
 		// Files are cleaned before the group is removed from display, and the manager's own entry
 		// is erased last, while the id is still valid for the lookups above.
-		bc.Adventure_t adventure_t = oln(manager, aId);
+		bc.Adventure_t adventure_t = FindAdventureDisplayGroup(manager, aId);
 		adventure_t.CleanupFiles();
 		GetDisplayGroupManager().RemoveDisplayGroupComplete(adventure_t);
 		omc((Standard.ate*)((byte*)manager + 4), aId);
@@ -287,7 +287,7 @@ internal partial class Module1
 	internal unsafe static void RenameAdventureDisplayGroup(bc.AdventureManagerImpl_t* manager, adv.Adventure_t* aAdventure)
 	{
 		string displayName = mgq(xky(aAdventure));
-		bc.DisplayGroup_t group = oln(manager, (Standard.NativeOverlayId*)((byte*)aAdventure + 960));
+		bc.DisplayGroup_t group = FindAdventureDisplayGroup(manager, (Standard.NativeOverlayId*)((byte*)aAdventure + 960));
 		GetDisplayGroupManager().RenameDisplayGroupComplete(group, displayName);
 	}
 
@@ -897,11 +897,11 @@ internal partial class Module1
 		bc.AdventureDevice_t adventureDevice_t = GetSelection().SelectedDisplayGroup() as bc.AdventureDevice_t;
 		// The selection may be a story or a device; either counts as ready when it reports ready
 		// and its underlying story passes the check.
-		if (adventure_t != null && adventure_t.IsReady && xqu(adventure_t.Adventure))
+		if (adventure_t != null && adventure_t.IsReady && CanPlayAdventure(adventure_t.Adventure))
 		{
 			result = true;
 		}
-		else if (adventureDevice_t != null && adventureDevice_t.IsReady && xqu(adventureDevice_t.Adventure))
+		else if (adventureDevice_t != null && adventureDevice_t.IsReady && CanPlayAdventure(adventureDevice_t.Adventure))
 		{
 			result = true;
 		}
@@ -957,7 +957,7 @@ internal partial class Module1
 		// Only waypoint kinds 14 and 16 have extra conditions; every other kind is supported.
 		if ((*(int*)((byte*)aWaypointId + 52)) == 14)
 		{
-			result = xqt(aWaypoint);
+			result = HasPhotoPath(aWaypoint);
 		}
 		if ((*(int*)((byte*)aWaypointId + 52)) == 16)
 		{

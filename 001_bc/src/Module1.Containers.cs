@@ -835,7 +835,7 @@ internal partial class Module1
         {
             do
             {
-                myk(sPtr);
+                ReleaseDeviceRegistryEntry(sPtr);
                 // Registry elements are 732 bytes wide. If this size changes, the stride has to
                 // change with it or the walk will overrun _Last.
                 sPtr = (gdx.DeviceRegistry_t*)((int)sPtr + 732);
@@ -954,14 +954,14 @@ internal partial class Module1
 
     internal static DeviceInfoUI.Model.DeviceInfo_t BuildDeviceInfo(bc.DataDevice_t aDataDevice)
     {
-        // Start from empty strings and null sizes, so fields that myw leaves unset still yield a
+        // Start from empty strings and null sizes, so fields that GetDeviceDetails leaves unset still yield a
         // complete DeviceInfo_t.
         string empty = string.Empty;
         string str = string.Empty;
         ulong? nullable = null;
         ulong? nullable1 = null;
         DeviceInfoUI.Model.UniqueDeviceId_t uniqueDeviceIdT = BuildUniqueDeviceId(aDataDevice);
-        myw(aDataDevice, ref empty, ref str, ref nullable, ref nullable1);
+        GetDeviceDetails(aDataDevice, ref empty, ref str, ref nullable, ref nullable1);
         return new DeviceInfoUI.Model.DeviceInfo_t(empty, str, nullable, nullable1, uniqueDeviceIdT);
     }
 
@@ -1047,7 +1047,7 @@ internal partial class Module1
     {
         // Byte 1352 of the display settings selects index 0 when it is set and index 1 when it is
         // clear. ApplyComboBoxSelection writes the inverse mapping.
-        if (*(sbyte*)((int)xgo() + 1352) == 0)
+        if (*(sbyte*)((int)GetMapDisplaySettings() + 1352) == 0)
         {
             aComboBox.SelectedIndex = 1;
         }
@@ -1065,7 +1065,7 @@ internal partial class Module1
             map.DisplaySettings_t* displaySettingsTPtr;
             if (mzm(aComboBox) != 0)
             {
-                map.DisplaySettings_t* displaySettingsTPtr1 = (map.DisplaySettings_t*)(xgo());
+                map.DisplaySettings_t* displaySettingsTPtr1 = (map.DisplaySettings_t*)(GetMapDisplaySettings());
                 // The setting is written, and xgp is called, only when the value actually changes,
                 // which avoids redundant notifications.
                 if (*(byte*)((int)displaySettingsTPtr1 + 1352) != 0)
@@ -1077,7 +1077,7 @@ internal partial class Module1
             }
             else
             {
-                map.DisplaySettings_t* displaySettingsTPtr2 = (map.DisplaySettings_t*)(xgo());
+                map.DisplaySettings_t* displaySettingsTPtr2 = (map.DisplaySettings_t*)(GetMapDisplaySettings());
                 if (*(byte*)((int)displaySettingsTPtr2 + 1352) != 1)
                 {
                     displaySettingsTPtr = displaySettingsTPtr2;

@@ -857,14 +857,14 @@ internal partial class Module1
 		else
 		{
 			// With no device given, the selected group is used; it may not be a Device_t, and then
-			// vsl receives null.
+			// RunDeviceUpdater receives null.
 			Device_t device_t = aDevice;
 			bool flag4 = aDevice == null;
 			if (flag4)
 			{
 				device_t = GetSelection().SelectedDisplayGroup() as Device_t;
 			}
-			vsl(device_t);
+			RunDeviceUpdater(device_t);
 		}
 	}
 

@@ -537,7 +537,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Tries three thumbnail sources in order, qmg, then qmk, then qml, and stops at the first one
+    /// Tries three thumbnail sources in order, LoadImageFileThumbnail, then LoadShellThumbnail, then LoadFileTypeIcon, and stops at the first one
     /// that gives an image. aOut is always set, even if all three fail and the result is empty.
     /// </summary>
     internal static void LoadThumbnailWithFallback(ref IconData aOut, FileInfo aFileInfo, int aMaxThumbnailSize)
@@ -549,7 +549,7 @@ internal partial class Module1
             try
             {
                 IconData aOut2 = null;
-                qmg(ref aOut2, aFileInfo, aMaxThumbnailSize);
+                LoadImageFileThumbnail(ref aOut2, aFileInfo, aMaxThumbnailSize);
                 try
                 {
                     smartPtr.Reset(aOut2.Release());
@@ -561,7 +561,7 @@ internal partial class Module1
                 if (smartPtr.op_Implicit() == null)
                 {
                     IconData aOut3 = null;
-                    qmk(ref aOut3, aFileInfo, aMaxThumbnailSize);
+                    LoadShellThumbnail(ref aOut3, aFileInfo, aMaxThumbnailSize);
                     try
                     {
                         smartPtr.Reset(aOut3.Release());
@@ -573,7 +573,7 @@ internal partial class Module1
                     if (smartPtr.op_Implicit() == null)
                     {
                         IconData aOut4 = null;
-                        qml(ref aOut4, aFileInfo, aMaxThumbnailSize);
+                        LoadFileTypeIcon(ref aOut4, aFileInfo, aMaxThumbnailSize);
                         try
                         {
                             smartPtr.Reset(aOut4.Release());

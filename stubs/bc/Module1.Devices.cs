@@ -69,7 +69,7 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>A device's details for the device information window: its name, software version and, for a unit, its drive's free and total space in MB.</summary>
-	internal static void myw(DataDevice_t aDataDevice, ref string aName, ref string aSoftwareVersion, ref ulong? aFreeSpace, ref ulong? aTotalSpace)
+	internal static void GetDeviceDetails(DataDevice_t aDataDevice, ref string aName, ref string aSoftwareVersion, ref ulong? aFreeSpace, ref ulong? aTotalSpace)
 	{
 		aName = aDataDevice.DeviceName ?? string.Empty;
 		if (aDataDevice.HasSoftwareVersion)
@@ -90,7 +90,7 @@ internal unsafe partial class Module1
 	// slots at 284, 372, 460, 548 and 636 (each value at 80 in its slot, as GetBoolValue reads), as
 	// the entry held them when it was last let go for that unit.
 
-	internal static Standard.DeviceEntry* xja(Standard.DeviceEntry* aEntries)
+	internal static Standard.DeviceEntry* ReadDeviceRegistry(Standard.DeviceEntry* aEntries)
 	{
 		List<Device_t> vDevices = GetDeviceManager().Devices.FindAll(aDevice => aDevice.HasUnitId);
 		byte* vFirst = vDevices.Count == 0 ? null : (byte*)memset(@new((uint)(732 * vDevices.Count)), 0, 732 * vDevices.Count);
@@ -121,7 +121,7 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>An entry let go: its settings are kept for its unit.</summary>
-	internal static void myk(gdx.DeviceRegistry_t* aDevice)
+	internal static void ReleaseDeviceRegistryEntry(gdx.DeviceRegistry_t* aDevice)
 	{
 		byte[] vEntry = new byte[732];
 		System.Runtime.InteropServices.Marshal.Copy((IntPtr)aDevice, vEntry, 0, 732);

@@ -41,7 +41,7 @@ internal partial class Module1
 		return (bc.FindExtentsEvents_t)System.Runtime.InteropServices.GCHandle.FromIntPtr((IntPtr)(*(int*)aImpl)).Target;
 	}
 
-	/// <summary>The adventure's display group, kept by the adventure's id for oln to find.</summary>
+	/// <summary>The adventure's display group, kept by the adventure's id for FindAdventureDisplayGroup to find.</summary>
 	internal static unsafe bc.Adventure_t AddAdventure(bc.AdventureManagerImpl_t* aImpl, App.Core.NativeHandle5* aAdventure)
 	{
 		adv.Adventure_t* vAdventure = (adv.Adventure_t*)*(int*)aAdventure;
@@ -1032,12 +1032,12 @@ internal partial class Module1
 		EngineStandIn_t.Keep("FlushPending", (IntPtr)aArg1, null);
 	}
 
-	/// <summary>The unit's free space as myw tells it (in megabytes); unknown, empty.</summary>
+	/// <summary>The unit's free space as GetDeviceDetails tells it (in megabytes); unknown, empty.</summary>
 	internal static string FormatFreeSpace(bc.DataDevice_t aDevice)
 	{
 		string vName = null, vVersion = null;
 		ulong? vFree = null, vTotal = null;
-		myw(aDevice, ref vName, ref vVersion, ref vFree, ref vTotal);
+		GetDeviceDetails(aDevice, ref vName, ref vVersion, ref vFree, ref vTotal);
 		return vFree == null ? string.Empty : FormatFileSize(vFree.Value * 1024 * 1024);
 	}
 
@@ -2103,11 +2103,11 @@ internal partial class Module1
 	}
 
 	/// <summary>The profile's image: the display image picked for it, else a blank 16x16 placeholder (a frame), each kept by its file.</summary>
-	internal static System.Drawing.Image nzx(int aProfileId)
+	internal static System.Drawing.Image LoadProfileImage(int aProfileId)
 	{
 		object[] vDetails = EngineStandIn_t.Answer<object[]>("ActivityProfileDetails", aProfileId);
 		string vPath = vDetails != null && System.IO.File.Exists((string)vDetails[1]) ? (string)vDetails[1] : string.Empty;
-		System.Drawing.Image vImage = EngineStandIn_t.Answer<System.Drawing.Image>("nzx", vPath);
+		System.Drawing.Image vImage = EngineStandIn_t.Answer<System.Drawing.Image>("LoadProfileImage", vPath);
 		if (vImage == null)
 		{
 			vImage = vPath.Length > 0 ? System.Drawing.Image.FromFile(vPath) : new System.Drawing.Bitmap(16, 16);
@@ -2118,7 +2118,7 @@ internal partial class Module1
 					vGraphics.DrawRectangle(System.Drawing.Pens.Gray, 0, 0, 15, 15);
 				}
 			}
-			EngineStandIn_t.Keep("nzx", vPath, vImage);
+			EngineStandIn_t.Keep("LoadProfileImage", vPath, vImage);
 		}
 		return vImage;
 	}
@@ -2200,7 +2200,7 @@ internal partial class Module1
 	}
 
 	/// <summary>The display group AddAdventure made for the adventure with this id.</summary>
-	internal static unsafe bc.Adventure_t oln(bc.AdventureManagerImpl_t* aManager, Standard.NativeOverlayId* aId)
+	internal static unsafe bc.Adventure_t FindAdventureDisplayGroup(bc.AdventureManagerImpl_t* aManager, Standard.NativeOverlayId* aId)
 	{
 		return EngineStandIn_t.Answer<bc.Adventure_t>("Adventure:" + ToManagedString(aId), (IntPtr)aManager);
 	}
@@ -2636,7 +2636,7 @@ internal partial class Module1
 	}
 
 	/// <summary>The image file's picture scaled to fit the size; none when System.Drawing cannot read it.</summary>
-	internal static void qmg(ref NativeInterop.IconData aOut2, System.IO.FileInfo aFileInfo, int aMaxThumbnailSize)
+	internal static void LoadImageFileThumbnail(ref NativeInterop.IconData aOut2, System.IO.FileInfo aFileInfo, int aMaxThumbnailSize)
 	{
 		aOut2 = new NativeInterop.IconData();
 		try
@@ -2654,13 +2654,13 @@ internal partial class Module1
 	}
 
 	/// <summary>The shell's thumbnail: no shell here, none.</summary>
-	internal static void qmk(ref NativeInterop.IconData aOut3, System.IO.FileInfo aFileInfo, int aMaxThumbnailSize)
+	internal static void LoadShellThumbnail(ref NativeInterop.IconData aOut3, System.IO.FileInfo aFileInfo, int aMaxThumbnailSize)
 	{
 		aOut3 = new NativeInterop.IconData();
 	}
 
 	/// <summary>The last resort, the file type's icon: no shell icons here, a blank one of the size (a missing photo too).</summary>
-	internal static void qml(ref NativeInterop.IconData aOut4, System.IO.FileInfo aFileInfo, int aMaxThumbnailSize)
+	internal static void LoadFileTypeIcon(ref NativeInterop.IconData aOut4, System.IO.FileInfo aFileInfo, int aMaxThumbnailSize)
 	{
 		aOut4 = new NativeInterop.IconData();
 		aOut4.Reset(new System.Drawing.Bitmap(aMaxThumbnailSize, aMaxThumbnailSize));
@@ -2910,7 +2910,7 @@ internal partial class Module1
 	}
 
 	/// <summary>Whether the folder is there.</summary>
-	internal static bool riq(string aArg1)
+	internal static bool FolderExists(string aArg1)
 	{
 		return System.IO.Directory.Exists(aArg1);
 	}
@@ -3540,7 +3540,7 @@ internal partial class Module1
 		EngineStandIn_t.Keep("vqu", (IntPtr)aA, new object[] { (IntPtr)aArg3, aFindResult });
 	}
 
-	/// <summary>The device updater's block: its word at 16 is set, as the updater's stand-in (vsl) is there to offer device updates.</summary>
+	/// <summary>The device updater's block: its word at 16 is set, as the updater's stand-in (RunDeviceUpdater) is there to offer device updates.</summary>
 	internal static unsafe byte* vsj()
 	{
 		byte* vBlock = (byte*)EmptyBlock("vsj", null, 20u);
@@ -3552,11 +3552,11 @@ internal partial class Module1
 	/// The device updater (the maker's own program, not part of this one): it keeps the device it
 	/// was asked to update (with none given, the selected group's device) and says so to the user.
 	/// </summary>
-	internal static void vsl(bc.Device_t aDevice_t)
+	internal static void RunDeviceUpdater(bc.Device_t aDevice_t)
 	{
 		bc.GroupTag_t vGroup = FindGroupTagForDisplay(GetSelection().SelectedDisplayGroup());
 		bc.Device_t vDevice = aDevice_t ?? (vGroup == null ? null : vGroup.Device);
-		EngineStandIn_t.Keep("vsl", null, vDevice);
+		EngineStandIn_t.Keep("RunDeviceUpdater", null, vDevice);
 		System.Windows.Forms.MessageBox.Show(GetApplication().MainWindowHandle, vDevice == null ? "The device updater was asked for no device."
 			: "The device updater was asked to update " + vDevice.Name + (vDevice.HasUnitId ? " (unit id " + vDevice.UnitId() + ")." : "."), "Device Updater");
 	}
@@ -3829,9 +3829,9 @@ internal partial class Module1
 
 	/// <summary>The map display settings: one block the code reads and writes by offset (1352 the
 	/// profile choice, 1500 base map only, 1501 another layer over it), zeroed at first.</summary>
-	internal static unsafe MapDisplay.DisplaySettings_t* xgo()
+	internal static unsafe MapDisplay.DisplaySettings_t* GetMapDisplaySettings()
 	{
-		return (MapDisplay.DisplaySettings_t*)EmptyBlock("xgo", null, 1504u);
+		return (MapDisplay.DisplaySettings_t*)EmptyBlock("GetMapDisplaySettings", null, 1504u);
 	}
 
 	internal static unsafe void xgp(map.DisplaySettings_t* aDisplaySettingsTPtr)
@@ -3845,7 +3845,7 @@ internal partial class Module1
 	}
 
 	/// <summary>The program's database: the library's (its store's database at 76), made on first use.</summary>
-	internal static unsafe gfi.Database_t* xgt()
+	internal static unsafe gfi.Database_t* GetLibraryDatabase()
 	{
 		gfi.Database_t* vDatabase = (gfi.Database_t*)EmptyBlock("AppDatabase", null, 276u);
 		*(gdb.Database_t**)((byte*)vDatabase + 76) = StoreDatabase(GetDataStore());
@@ -4053,7 +4053,7 @@ internal partial class Module1
 	}
 
 	/// <summary>Pauses the playback where it is; its listeners hear it.</summary>
-	internal static unsafe void xpj(bc.AdventureModeAnimator_t* aAnimator)
+	internal static unsafe void PauseAnimator(bc.AdventureModeAnimator_t* aAnimator)
 	{
 		aAnimator->State = bc.PlayerState_t.eStopped;
 		GetTimerFromHandle((ns*)((byte*)aAnimator + 220)).Stop();
@@ -4064,7 +4064,7 @@ internal partial class Module1
 	}
 
 	/// <summary>Plays (or resumes) the playback.</summary>
-	internal static unsafe void xpl(bc.AdventureModeAnimator_t* aAnimator)
+	internal static unsafe void PlayAnimator(bc.AdventureModeAnimator_t* aAnimator)
 	{
 		StartAnimation((adv.AdventureModeAnimator_t*)aAnimator);
 	}
@@ -4090,13 +4090,13 @@ internal partial class Module1
 	}
 
 	/// <summary>Whether the playback stops at each photo or video.</summary>
-	internal static unsafe void xpy(bc.AdventureModeAnimator_t* aAnimator, bool aPauseForMedia)
+	internal static unsafe void SetAnimatorPauseForMedia(bc.AdventureModeAnimator_t* aAnimator, bool aPauseForMedia)
 	{
 		EngineStandIn_t.Keep("PauseForMedia", (IntPtr)aAnimator, aPauseForMedia);
 	}
 
 	/// <summary>Playback twice as fast; its listeners hear the new speed.</summary>
-	internal static unsafe void xqa(bc.AdventureModeAnimator_t* aAnimator)
+	internal static unsafe void SpeedUpAnimator(bc.AdventureModeAnimator_t* aAnimator)
 	{
 		SetPlaybackSpeed(aAnimator, PlaybackSpeed(aAnimator) * 2.0);
 	}
@@ -4117,19 +4117,19 @@ internal partial class Module1
 	}
 
 	/// <summary>Playback half as fast; its listeners hear the new speed.</summary>
-	internal static unsafe void xqb(bc.AdventureModeAnimator_t* aAnimator)
+	internal static unsafe void SlowDownAnimator(bc.AdventureModeAnimator_t* aAnimator)
 	{
 		SetPlaybackSpeed(aAnimator, PlaybackSpeed(aAnimator) / 2.0);
 	}
 
 	/// <summary>A photo waypoint is shown with its photo when it has its photo's path (at 264).</summary>
-	internal static unsafe bool xqt(gdb.Waypoint_t* aWaypoint)
+	internal static unsafe bool HasPhotoPath(gdb.Waypoint_t* aWaypoint)
 	{
 		return ToManagedString((Standard.NativeString*)((byte*)aWaypoint + 264)).Length > 0;
 	}
 
 	/// <summary>An adventure can be played along its main track: one with a main track can.</summary>
-	internal static unsafe bool xqu(adv.Adventure_t* aArg1)
+	internal static unsafe bool CanPlayAdventure(adv.Adventure_t* aArg1)
 	{
 		return EngineStandIn_t.Answer<IntPtr>("AdventureMainTrack", (IntPtr)aArg1) != IntPtr.Zero;
 	}
@@ -4212,13 +4212,13 @@ internal partial class Module1
 	}
 
 	/// <summary>Whether the database holds changes that were not saved: the library's, changed while its changes are not written (SaveLibraryChanges).</summary>
-	internal static unsafe bool ylm(gfi.Database_t* aDatabase)
+	internal static unsafe bool HasUnsavedChanges(gfi.Database_t* aDatabase)
 	{
-		return aDatabase == xgt() && EngineStandIn_t.Answer<bool>("LibraryChanged", null);
+		return aDatabase == GetLibraryDatabase() && EngineStandIn_t.Answer<bool>("LibraryChanged", null);
 	}
 
 	/// <summary>Base map only is set in the settings block, where View > Basemap Only reads it.</summary>
-	internal static unsafe void ylp(MapDisplay.DisplaySettings_t* aArg1, bool aArg2)
+	internal static unsafe void SetBaseMapOnly(MapDisplay.DisplaySettings_t* aArg1, bool aArg2)
 	{
 		((byte*)aArg1)[1500] = aArg2 ? (byte)1 : (byte)0;
 		xgp((map.DisplaySettings_t*)aArg1);

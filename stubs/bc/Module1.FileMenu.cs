@@ -1,7 +1,7 @@
-// Stand-in for the native engine's File menu dialogs (see README): the import file chooser (rtc),
-// the export of the library and of the selection to GPX (qfx, qfz; a file that can't be written is
+// Stand-in for the native engine's File menu dialogs (see README): the import file chooser (ChooseAndImportFiles),
+// the export of the library and of the selection to GPX (ExportLibraryToGpx, ExportSelectionToGpx; a file that can't be written is
 // reported in a message) and the backup's file name
-// (pdx), and whether printing may go on (tjf). Each asks with the standard file dialog over the main window.
+// (AskBackupFileName), and whether printing may go on (tjf). Each asks with the standard file dialog over the main window.
 using System.Windows.Forms;
 using bc;
 
@@ -10,7 +10,7 @@ internal partial class Module1
 	private const string cGpxFilter = "GPS Exchange Format (*.gpx)|*.gpx|All Files (*.*)|*.*";
 
 	/// <summary>The files chosen are imported into the selected group through aImportController.</summary>
-	internal static void rtc(MainForm_t aOwner, MainForm_t aImportController)
+	internal static void ChooseAndImportFiles(MainForm_t aOwner, MainForm_t aImportController)
 	{
 		using (OpenFileDialog vDialog = new OpenFileDialog())
 		{
@@ -25,7 +25,7 @@ internal partial class Module1
 	}
 
 	/// <summary>The backup's file name, or null when the user cancels.</summary>
-	internal static string pdx()
+	internal static string AskBackupFileName()
 	{
 		using (SaveFileDialog vDialog = new SaveFileDialog())
 		{
@@ -50,7 +50,7 @@ internal partial class Module1
 	}
 
 	/// <summary>Export > Library: the library's waypoints, routes and tracks to a GPX file.</summary>
-	internal static unsafe void qfx()
+	internal static unsafe void ExportLibraryToGpx()
 	{
 		string vFile = AskExportFile("Export Library", "Library.gpx");
 		if (vFile != null)
@@ -73,7 +73,7 @@ internal partial class Module1
 	}
 
 	/// <summary>Export > Selection: the selected items to a GPX file.</summary>
-	internal static unsafe void qfz()
+	internal static unsafe void ExportSelectionToGpx()
 	{
 		string vFile = AskExportFile("Export Selection", "Selection.gpx");
 		if (vFile != null)

@@ -275,7 +275,7 @@ internal unsafe partial class Module1
 		return vEvents;
 	}
 
-	/// <summary>With aSave false (/AllowMultipleInstances: MainForm_t hands the switch on) the library's changes are not written from the start on, and a change is kept as unsaved (ylm) instead.</summary>
+	/// <summary>With aSave false (/AllowMultipleInstances: MainForm_t hands the switch on) the library's changes are not written from the start on, and a change is kept as unsaved (HasUnsavedChanges) instead.</summary>
 	internal static void SaveLibraryChanges(bool aSave)
 	{
 		EngineStandIn_t.Keep("LibraryNotSaved", null, !aSave);

@@ -269,7 +269,7 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>Exit is allowed unless an objection was kept.</summary>
-	internal static void owk(CancelEventArgs aArgs, Form aForm)
+	internal static void HandleAllowExit(CancelEventArgs aArgs, Form aForm)
 	{
 		if (EngineStandIn_t.Answer<string>("ExitObjection", null) != null)
 		{

@@ -908,7 +908,7 @@ internal unsafe partial class Module1
 	// group's, a unit's too, or the library's).
 
 	/// <summary>Whether the track's points have times (the time, leg time and leg speed columns).</summary>
-	internal static bool ywd(gdb.Track_t* aTrackData)
+	internal static bool TrackHasTimes(gdb.Track_t* aTrackData)
 	{
 		UserItem_t vTrack = LineOf("Tracks", aTrackData);
 		return vTrack != null && vTrack.Points.Count > 0 && vTrack.Times.Count == vTrack.Points.Count;
@@ -929,7 +929,7 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>Whether any of the track's points has an elevation (the elevation column).</summary>
-	internal static bool zam(gdb.Track_t* aTrackData)
+	internal static bool TrackHasElevations(gdb.Track_t* aTrackData)
 	{
 		UserItem_t vTrack = LineOf("Tracks", aTrackData);
 		return vTrack != null && vTrack.Elevations.Count == vTrack.Points.Count && vTrack.Elevations.Any(aElevation => aElevation != null);

@@ -287,7 +287,7 @@ namespace Tests.bc {
 				bcapp::Module1.GetSelection().SelectDisplayGroup(vUnit.Id);
 				Assert.Equal(new[] { true, true }, vEnabled());
 				Answering<Form>(aForm => { if (aForm.Text == "Device Updater") aForm.Close(); }, () => vUpdate.PerformClick());
-				Assert.Same(vUnit, bcapp::EngineStandIn_t.Answer<Device_t>("vsl", null));
+				Assert.Same(vUnit, bcapp::EngineStandIn_t.Answer<Device_t>("RunDeviceUpdater", null));
 			});
 		}
 

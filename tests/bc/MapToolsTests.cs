@@ -574,7 +574,7 @@ namespace Tests.bc {
 		[Fact]
 		public void BasemapOnlyTogglesTheDisplaySetting() {
 			LibraryListsTests.WithMainWindow(new string[0], aMainForm => {
-				byte* vSettings = (byte*)bcapp::Module1.xgo();
+				byte* vSettings = (byte*)bcapp::Module1.GetMapDisplaySettings();
 				bool vBefore = vSettings[1500] != 0 && vSettings[1501] == 0;
 				Click(aMainForm, "mBasemapOnlyMenuItem");
 				Assert.Equal(!vBefore, vSettings[1500] != 0);

@@ -386,7 +386,7 @@ internal partial class Module1
 	private static bc.AnimatorInstance_t mAnimatorInstance;
 
 	/// <summary>The one map animator the lists' "show on map" command plays (made on first use).</summary>
-	internal static bc.AnimatorInstance_t wnu()
+	internal static bc.AnimatorInstance_t GetShowOnMapAnimator()
 	{
 		if (mAnimatorInstance == null)
 		{
@@ -397,7 +397,7 @@ internal partial class Module1
 
 	internal static bc.AnimatorInstance_t GetAnimatorInstance()
 	{
-		return wnu();
+		return GetShowOnMapAnimator();
 	}
 
 	private static bc.DeviceMap_t mDeviceMap;

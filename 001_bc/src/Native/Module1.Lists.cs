@@ -222,7 +222,7 @@ internal partial class Module1
 	}
 
 	/// <summary>The main window's View > Sort By: the same menu as the data list's.</summary>
-	internal static void qxt(FolderDataList_t aFolderDataList, ToolStripMenuItem aSortByMenuItem, EventHandler aSortByItemClicked, EventHandler aSortOrderClicked)
+	internal static void BuildSortByMenu(FolderDataList_t aFolderDataList, ToolStripMenuItem aSortByMenuItem, EventHandler aSortByItemClicked, EventHandler aSortOrderClicked)
 	{
 		FillSortByMenu(aFolderDataList, aSortByMenuItem, aSortByItemClicked, aSortOrderClicked);
 	}

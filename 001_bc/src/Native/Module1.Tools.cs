@@ -42,7 +42,7 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>The bearing of the point seen from the rectangle's centre, in degrees clockwise from up (0 to 360).</summary>
-	internal static float srq(Rectangle aBounds, Point aPt)
+	internal static float GetBearingFromCenter(Rectangle aBounds, Point aPt)
 	{
 		double vDx = aPt.X - (aBounds.Left + aBounds.Width / 2.0);
 		double vDy = aPt.Y - (aBounds.Top + aBounds.Height / 2.0);
@@ -51,7 +51,7 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>Whether the point lies on one of the controls.</summary>
-	internal static bool sru(Point aPoint, IList<Control> aList)
+	internal static bool IsPointOnControls(Point aPoint, IList<Control> aList)
 	{
 		foreach (Control vControl in aList)
 		{
@@ -69,7 +69,7 @@ internal unsafe partial class Module1
 	/// or the marine route tools, as the program offers them; automatic routes move no single
 	/// points here), BirdsEye imagery is created. Anything else has no tool (eNone).
 	/// </summary>
-	internal static ToolType_t qfr(DrawingToolController_t.FeatureType_t aFeature, DrawingToolController_t.ActionType_t aAction)
+	internal static ToolType_t GetToolForAction(DrawingToolController_t.FeatureType_t aFeature, DrawingToolController_t.ActionType_t aAction)
 	{
 		switch (aFeature)
 		{
@@ -104,9 +104,9 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>Whether the feature has a tool for the action.</summary>
-	internal static bool qft(DrawingToolController_t.FeatureType_t aFeature, DrawingToolController_t.ActionType_t aAction)
+	internal static bool HasToolForAction(DrawingToolController_t.FeatureType_t aFeature, DrawingToolController_t.ActionType_t aAction)
 	{
-		return qfr(aFeature, aAction) != ToolType_t.eNone;
+		return GetToolForAction(aFeature, aAction) != ToolType_t.eNone;
 	}
 
 	/// <summary>Printing needs a printer installed.</summary>

@@ -417,7 +417,7 @@ internal partial class Module1
 	/// The saved window bounds as they fit the screens: no larger than the working area of the
 	/// screen they lie most on, and moved inside it; bounds on no screen go to the primary one.
 	/// </summary>
-	internal static Rectangle sbi(Rectangle aBounds)
+	internal static Rectangle FitBoundsToScreens(Rectangle aBounds)
 	{
 		Rectangle vArea = Screen.FromRectangle(aBounds).WorkingArea;
 		Rectangle vBounds = aBounds;

@@ -451,7 +451,7 @@ namespace bc
         {
             var profileId = *Module1.mne( (ProfileStatus*) Module1.xdu() );
             SetSystemActivityProfileSelection( profileId );
-            Module1.xkb( Module1.xgo() );
+            Module1.xkb( Module1.GetMapDisplaySettings() );
         }
 
         /// <summary>

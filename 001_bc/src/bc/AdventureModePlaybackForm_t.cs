@@ -299,18 +299,18 @@ namespace bc
         }
 
         unsafe private void HandleDecreaseSpeedClicked(object sender, EventArgs e)
-        { Module1.xqb(Module1.GetAdventureModeController().AdventureModeAnimator); }
+        { Module1.SlowDownAnimator(Module1.GetAdventureModeController().AdventureModeAnimator); }
 
         unsafe private void HandlePlayPauseClicked(object sender, EventArgs e)
         {
             // A click pauses when the animator is playing and starts playback in any other state.
             if (Module1.GetAdventureModeController().AdventureModeAnimator->State == PlayerState_t.ePlaying)
-            { Module1.xpj(Module1.GetAdventureModeController().AdventureModeAnimator); }
-            else { Module1.xpl(Module1.GetAdventureModeController().AdventureModeAnimator); }
+            { Module1.PauseAnimator(Module1.GetAdventureModeController().AdventureModeAnimator); }
+            else { Module1.PlayAnimator(Module1.GetAdventureModeController().AdventureModeAnimator); }
         }
 
         unsafe private void HandleIncreaseSpeedClicked(object sender, EventArgs e)
-        { Module1.xqa(Module1.GetAdventureModeController().AdventureModeAnimator); }
+        { Module1.SpeedUpAnimator(Module1.GetAdventureModeController().AdventureModeAnimator); }
 
         private void HandleCloseClicked(object sender, EventArgs e)
         { RaisePlaybackClosed(this, EventArgs.Empty); }
@@ -325,7 +325,7 @@ namespace bc
 
         unsafe private void HandleStopForMediaCheckChanged(object sender, EventArgs e)
         {
-            Module1.xpy(Module1.GetAdventureModeController().AdventureModeAnimator,
+            Module1.SetAnimatorPauseForMedia(Module1.GetAdventureModeController().AdventureModeAnimator,
                             mPauseForMediaCheckbox.Checked);
         }
 

@@ -202,7 +202,7 @@ namespace bc
                         // different tool than eInsert with eRoute.
                         at = this.mCreateFeatureType;
                     }
-                    ToolType_t type = Module1.qfr(at, this.mActionType);
+                    ToolType_t type = Module1.GetToolForAction(at, this.mActionType);
                     Module1.vbv().SelectedType = type;
                 }
             }
@@ -236,7 +236,7 @@ namespace bc
                         this.mActionTypeChangedHandler();
                     }
                 }
-                ToolType_t type = Module1.qfr(this.mCreateFeatureType, this.mActionType);
+                ToolType_t type = Module1.GetToolForAction(this.mCreateFeatureType, this.mActionType);
                 Module1.vbv().SelectedType = type;
             }
         }
@@ -272,13 +272,13 @@ namespace bc
                                 // If the new feature type supports the current action, that action
                                 // moves to the new feature's tool. If it does not, the action is
                                 // cleared and the belt falls back to its default tool.
-                                if (Module1.qft(this.mEditFeatureType, this.mActionType))
+                                if (Module1.HasToolForAction(this.mEditFeatureType, this.mActionType))
                                 {
                                     // Compared first so the belt is not written with the tool it
                                     // already holds.
-                                    if (Module1.vbv().SelectedType != Module1.qfr(this.mEditFeatureType, this.mActionType))
+                                    if (Module1.vbv().SelectedType != Module1.GetToolForAction(this.mEditFeatureType, this.mActionType))
                                     {
-                                        Module1.vbv().SelectedType = Module1.qfr(this.mEditFeatureType, this.mActionType);
+                                        Module1.vbv().SelectedType = Module1.GetToolForAction(this.mEditFeatureType, this.mActionType);
                                     }
                                 }
                                 else
@@ -558,7 +558,7 @@ namespace bc
             this.InsertToolEnabled = line;
             this.DivideToolEnabled = line;
             this.EraseToolEnabled = line;
-            this.MovePointToolEnabled = (line || activeData.ActiveWaypointIsKnown()) && Module1.qft(this.EditFeatureType, ActionType_t.eMovePoint);
+            this.MovePointToolEnabled = (line || activeData.ActiveWaypointIsKnown()) && Module1.HasToolForAction(this.EditFeatureType, ActionType_t.eMovePoint);
         }
 
         /// <summary>

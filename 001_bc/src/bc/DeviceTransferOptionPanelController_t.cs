@@ -279,7 +279,7 @@ namespace bc
             var constructed = false;
             try
             {
-                list = entries != null ? Module1.xja(entries) : null;
+                list = entries != null ? Module1.ReadDeviceRegistry(entries) : null;
                 constructed = true;
             }
             finally

@@ -235,7 +235,7 @@ namespace bc
 
         void HandleAnimateClicked(object aSender, System.EventArgs aArgs)
         {
-            Module1.wnu().Start();
+            Module1.GetShowOnMapAnimator().Start();
         }
 
         void HandleCopyClicked(object aSender, System.EventArgs aArgs)
@@ -268,7 +268,7 @@ namespace bc
         {
             mCopyMenuItem.Enabled = CanCopy();
             // Show on map is turned off while playback is running.
-            mShowOnMapMenuItem.Enabled = (!Module1.wnu().IsRunning());
+            mShowOnMapMenuItem.Enabled = (!Module1.GetShowOnMapAnimator().IsRunning());
             mAnimateMenuItem.Enabled = Module1.atgi().PlaybackEnabled();
         }
 

@@ -14,7 +14,7 @@ namespace bc
 			bool vConstructed = false;
 			try
 			{
-				mImpl = Module1.ConstructFolderDatabase(vMemory, Module1.xgt(), null);
+				mImpl = Module1.ConstructFolderDatabase(vMemory, Module1.GetLibraryDatabase(), null);
 				vConstructed = true;
 			}
 			finally

@@ -416,8 +416,8 @@ internal partial class GeoTagLocationPage_t : WizardPage_t
     {
         if (!string.IsNullOrEmpty(mPathTextBox.Text))
         {
-            // The text seeds the browser's start folder only when it passes Module1.riq.
-            if (Module1.riq(mPathTextBox.Text))
+            // The text seeds the browser's start folder only when it passes Module1.FolderExists.
+            if (Module1.FolderExists(mPathTextBox.Text))
                 mFolderBrowserDialog.SelectedPath = mPathTextBox.Text;
         }
 

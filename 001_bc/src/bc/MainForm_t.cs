@@ -584,7 +584,7 @@ namespace bc
         {
             base.OnHandleCreated(e);
             Module1.GetApplication().InitMainFormHandle(this);
-            Module1.GetApplication().AllowExitEvent += new AllowExit_t(Module1.owk);
+            Module1.GetApplication().AllowExitEvent += new AllowExit_t(Module1.HandleAllowExit);
             Module1.GetApplication().ResetApplicationOptionsEvent += new ResetApplicationOptions_t(Module1.SaveApplicationOptions);
         }
 
@@ -603,7 +603,7 @@ namespace bc
                 }
             }
 
-            if (mCommandLineInfo.AllowMultipleInstances && Module1.ylm((gfi.Database_t*) Module1.xgt()))
+            if (mCommandLineInfo.AllowMultipleInstances && Module1.HasUnsavedChanges((gfi.Database_t*) Module1.GetLibraryDatabase()))
             {
                 string format = $"{AppMetaData.ProductName} was launched with the /AllowMultipleInstances command line option and user data has been modified. These changes will not be saved.\n\nContinue to Exit?";
                 var dialogResult = MessageBox.Show(this, format, "Multiple instance warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -2812,7 +2812,7 @@ namespace bc
         {
             try
             {
-                Rectangle bounds = Module1.sbi(mOptions.Bounds);
+                Rectangle bounds = Module1.FitBoundsToScreens(mOptions.Bounds);
                 Bounds = bounds;
                 WindowState = mOptions.WindowState;
                 UpdateEditToolbarState();
@@ -2971,7 +2971,7 @@ namespace bc
 
         private void HandleImportClicked(object sender, EventArgs e)
         {
-            Module1.rtc(this, this);
+            Module1.ChooseAndImportFiles(this, this);
         }
 
         private void HandleBackupClicked(object sender, EventArgs e)
@@ -2983,7 +2983,7 @@ namespace bc
                 return;
             }
 
-            string text = Module1.pdx();
+            string text = Module1.AskBackupFileName();
             if (!string.IsNullOrEmpty(text))
             {
                 using(var backupRestoreDialog_t = new BackupRestoreDialog_t(this, BackupRestoreDialog_t.Mode_t.eBackup, text))
@@ -2999,12 +2999,12 @@ namespace bc
 
         private void HandleExportLibraryClicked(object sender, EventArgs e)
         {
-            Module1.qfx();
+            Module1.ExportLibraryToGpx();
         }
 
         private void HandleExportSelectionClicked(object sender, EventArgs e)
         {
-            Module1.qfz();
+            Module1.ExportSelectionToGpx();
         }
 
         private void HandleEditUndoClicked(object sender, EventArgs e)
@@ -3245,13 +3245,13 @@ namespace bc
 
         /// <summary>
         /// The checked state is first recomputed from the current display settings. The opposite
-        /// value is then passed to ylp, so each click toggles the setting regardless of the menu
+        /// value is then passed to SetBaseMapOnly, so each click toggles the setting regardless of the menu
         /// item's stale check.
         /// </summary>
         private unsafe void HandleBasemapOnlyClicked(object sender, EventArgs e)
         {
             int mIsBasemapSat;
-            MapDisplay.DisplaySettings_t* displaySettings = Module1.xgo();
+            MapDisplay.DisplaySettings_t* displaySettings = Module1.GetMapDisplaySettings();
             byte* settingsBytes = (byte*) displaySettings;
             if (settingsBytes[1501] == 0 && settingsBytes[1500] != 0)
             {
@@ -3264,15 +3264,15 @@ namespace bc
 
             mBasemapOnlyMenuItem.Checked = mIsBasemapSat != 0;
             sbyte mChecked = (sbyte) (mBasemapOnlyMenuItem.Checked ? 0 : 1);
-            Module1.ylp(Module1.xgo(), mChecked != 0);
+            Module1.SetBaseMapOnly(Module1.GetMapDisplaySettings(), mChecked != 0);
         }
 
         /// <summary>
-        /// The sort items are built on each opening by qxt, wired to the two handlers below.
+        /// The sort items are built on each opening by BuildSortByMenu, wired to the two handlers below.
         /// </summary>
         private void HandleSortByOpening(object sender, EventArgs e)
         {
-            Module1.qxt(mFolderDataList, mSortByMenuItem, HandleSortByItemClicked, HandleSortOrderClicked);
+            Module1.BuildSortByMenu(mFolderDataList, mSortByMenuItem, HandleSortByItemClicked, HandleSortOrderClicked);
         }
 
         /// <summary>
@@ -4405,7 +4405,7 @@ namespace bc
                 return;
             }
             mAutoSaveTimer.Enabled = false;
-            if (Module1.ylm((gfi.Database_t*)Module1.xgt()))
+            if (Module1.HasUnsavedChanges((gfi.Database_t*)Module1.GetLibraryDatabase()))
             {
                 mAutoSaveDatabase.Reset(Module1.SnapshotUserData());
             }

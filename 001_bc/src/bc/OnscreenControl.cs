@@ -190,7 +190,7 @@ namespace bc
 				Point p = this.mBearingRing.PointToScreen(location);
 				Point pt = this.PointToClient(p);
 				Rectangle bounds = this.mBearingRing.Bounds;
-				this.mBearingStartAngle = Module1.srq(bounds, pt);
+				this.mBearingStartAngle = Module1.GetBearingFromCenter(bounds, pt);
 			}
 		}
 		/// <summary>
@@ -209,7 +209,7 @@ namespace bc
 			if (this.mLButtonDown)
 			{
 				Point pt = this.PointToClient(this.mBearingRing.PointToScreen(e.Location));
-				float angle = Module1.srq(this.mBearingRing.Bounds, pt);
+				float angle = Module1.GetBearingFromCenter(this.mBearingRing.Bounds, pt);
 				float delta = angle - this.mBearingStartAngle;
 				this.mBearingStartAngle = angle;
 				this.mBearingAngleDelta += delta;
@@ -265,7 +265,7 @@ namespace bc
 				}
 				// The pitch slider counts as a hit target only in 3D views, matching where it is
 				// shown.
-				if (Module1.sru(e.Location, list))
+				if (Module1.IsPointOnControls(e.Location, list))
 				{
 					this.mTimer.Start();
 					return;

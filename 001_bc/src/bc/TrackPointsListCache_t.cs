@@ -94,14 +94,14 @@ protected void raise_DisplayCacheChanged()
                 bool bSegment = Module1.ybi(trackData);
                 mShowIndexColumn            =             !bSegment;
                 mShowDepthColumn            = (!bSegment) && Module1.zan(trackData);
-                mShowElevationColumn        = (!bSegment) && Module1.zam(trackData);
+                mShowElevationColumn        = (!bSegment) && Module1.TrackHasElevations(trackData);
                 mShowLegLengthColumn        =             !bSegment;
                 // Leg time, leg speed and time all depend on the same test, so they are always
                 // shown or hidden together.
-                mShowLegTimeColumn          = (!bSegment) && Module1.ywd(trackData);
-                mShowLegSpeedColumn         = (!bSegment) && Module1.ywd(trackData);
+                mShowLegTimeColumn          = (!bSegment) && Module1.TrackHasTimes(trackData);
+                mShowLegSpeedColumn         = (!bSegment) && Module1.TrackHasTimes(trackData);
                 mShowLegCourseColumn        =             !bSegment;
-                mShowTimeColumn             = (!bSegment) && Module1.ywd(trackData);
+                mShowTimeColumn             = (!bSegment) && Module1.TrackHasTimes(trackData);
                 mShowPositionColumn         =             !bSegment;
                 mShowTemperatureColumn      = (!bSegment) && Module1.zal(trackData);
                 mShowHeartRateColumn        = (!bSegment) && Module1.zak(trackData);
