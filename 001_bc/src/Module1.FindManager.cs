@@ -646,7 +646,7 @@ internal partial class Module1
         }
         else
         {
-            fileURI = rxo(theObj.ToString());
+            fileURI = ParseLinkUri(theObj.ToString());
             // The explicit (Uri)null cast compares against null with Uri's equality operator.
             if (fileURI != (Uri)null && fileURI.IsFile)
             {

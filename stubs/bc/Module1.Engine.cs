@@ -2967,12 +2967,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("rxn", aUrl, null);
 	}
 
-	/// <summary>The text as a link, as ParseLinkUri reads it.</summary>
-	internal static System.Uri rxo(string aArg1)
-	{
-		return ParseLinkUri(aArg1);
-	}
-
 	internal static System.Uri rxp(string aText)
 	{
 		return EngineStandIn_t.Answer<System.Uri>("rxp", aText);

@@ -238,22 +238,6 @@ internal partial class Module1
 		return bc.MapDisplayCollection_t.Instance;
 	}
 
-	internal static bc.MapDisplayCollection_t sgw()
-	{
-		return bc.MapDisplayCollection_t.Instance;
-	}
-
-	// The active route's events come from the active data.
-	internal static bc.ActiveData_t sfa()
-	{
-		return Singleton_t<bc.ActiveData_t>.Instance;
-	}
-
-	internal static bc.ActiveData_t ttx()
-	{
-		return Singleton_t<bc.ActiveData_t>.Instance;
-	}
-
 	/// <summary>The delayed write-back that property pages register their name boxes with.</summary>
 	internal static bc.DelayedBinding_t abvt()
 	{

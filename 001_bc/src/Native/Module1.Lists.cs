@@ -86,10 +86,6 @@ internal partial class Module1
 		return string.Join(", ", vParts.ToArray());
 	}
 
-	// The same city name under the other names the city results give it.
-	internal static string pui(string aCity, string aState, string aCountry) { return FormatCityName(aCity, aState, aCountry); }
-	internal static string yno(string aCity, string aState, string aCountry) { return FormatCityName(aCity, aState, aCountry); }
-
 	/// <summary>The list's image at aIndex; none there (or no list) gives null.</summary>
 	internal static System.Drawing.Image aqnr(System.Windows.Forms.ImageList aList, int aIndex)
 	{

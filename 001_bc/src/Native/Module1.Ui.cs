@@ -382,13 +382,13 @@ internal partial class Module1
 	}
 
 	/// <summary>The photo upload list's row fonts: the photo's name in bold, its status in the list's font.</summary>
-	internal static void wtr(ref clr.bhc aNameFont, bc.PhotoUploadList_t aList)
+	internal static void CreatePhotoNameFont(ref clr.bhc aNameFont, bc.PhotoUploadList_t aList)
 	{
 		aNameFont = new clr.bhc();
 		aNameFont.Reset(new System.Drawing.Font(aList.Font, System.Drawing.FontStyle.Bold));
 	}
 
-	internal static void wts(ref clr.bhc aStatusFont, bc.PhotoUploadList_t aList)
+	internal static void CreatePhotoStatusFont(ref clr.bhc aStatusFont, bc.PhotoUploadList_t aList)
 	{
 		aStatusFont = new clr.bhc();
 		aStatusFont.Reset(new System.Drawing.Font(aList.Font, System.Drawing.FontStyle.Regular));

@@ -56,12 +56,6 @@ internal unsafe partial class Module1
 		*(int*)aInsertSlot = *(int*)aSource;
 	}
 
-	/// <summary>The quick search (the one the main window's search boxes use).</summary>
-	internal static QuickSearchController_t urd()
-	{
-		return GetQuickSearchController();
-	}
-
 	/// <summary>The find view searches aText for its best results of each type.</summary>
 	internal static void OpenFindView(string aText)
 	{

@@ -35,9 +35,9 @@ namespace bc
             try
             {
                 InitializeComponent();
-                Module1.ttx().Events().ActiveRouteSubSelectionChanged += new ActiveDataEventHandler_t(HandleActiveRouteSubSelectionChanged);
+                Module1.GetActiveData().Events().ActiveRouteSubSelectionChanged += new ActiveDataEventHandler_t(HandleActiveRouteSubSelectionChanged);
                 NativeInterop.Singleton_t<UnitsEvents_t>.Instance.UnitsUpdated += new UnitsUpdatedHandler_t(HandleUnitsUpdated);
-                Module1.ttx().Events().ActiveRouteUpdated += new ActiveDataEventHandler_t(HandleActiveRouteDataUpdated);
+                Module1.GetActiveData().Events().ActiveRouteUpdated += new ActiveDataEventHandler_t(HandleActiveRouteDataUpdated);
                 Module1.agit().GeoSettingsChanged += new GeoSettingsChangedHandler_t(HandleGeoSettingsChanged);
                 ok = true;
             }

@@ -13,8 +13,8 @@ namespace bc
 			mProvider = new clr.brl();
 			mRegion = new clr.akz();
 			mObserveUpdates = false;
-			Module1.sgw().Events().ScaleUpdated += new ScaleUpdatedHandler_t(HandleScaleUpdated);
-			Module1.sgw().Events().ScreenSizeChanged += new ScreenSizeHandler_t(HandleScreenSizeChanged);
+			Module1.GetMapDisplayCollection().Events().ScaleUpdated += new ScaleUpdatedHandler_t(HandleScaleUpdated);
+			Module1.GetMapDisplayCollection().Events().ScreenSizeChanged += new ScreenSizeHandler_t(HandleScreenSizeChanged);
 		}
 	}
 }

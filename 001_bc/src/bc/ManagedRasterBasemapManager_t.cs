@@ -12,9 +12,9 @@ namespace bc
       this.mNativeManager.Reset(0);
       // A fresh delegate still unsubscribes, because delegate equality compares the target and the
       // method.
-      Module1.sgw().Events().ScaleUpdated -=
+      Module1.GetMapDisplayCollection().Events().ScaleUpdated -=
         new ScaleUpdatedHandler_t(this.HandleScaleUpdated);
-      Module1.sgw().Events().ScreenSizeChanged -=
+      Module1.GetMapDisplayCollection().Events().ScreenSizeChanged -=
         new ScreenSizeHandler_t(this.HandleScreenSizeChanged);
     }
 

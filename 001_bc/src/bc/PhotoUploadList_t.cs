@@ -110,11 +110,11 @@ namespace bc
             // inside a finally if drawing throws, and after it otherwise.
             clr.bhc nameFont = null;
             clr.bhc statusFont = null;
-            Module1.wtr(ref nameFont, this);
+            Module1.CreatePhotoNameFont(ref nameFont, this);
             Boolean nameFontDone = false;
             try
             {
-                Module1.wts(ref statusFont, this);
+                Module1.CreatePhotoStatusFont(ref statusFont, this);
                 Boolean statusFontDone = false;
                 try
                 {

@@ -29,8 +29,8 @@ namespace bc
                   // The steps run in this order: detach, finish the search, move focus, then clear
                   // the text. Keep the order in step with HandleClearSearchStartTextClicked and
                   // HandleClearSearchEndTextClicked, which do the same steps.
-                  urd() . DetachControl ( mSearchStartTextBox ) ;
-                  urd() . SearchCompleted () ;
+                  GetQuickSearchController() . DetachControl ( mSearchStartTextBox ) ;
+                  GetQuickSearchController() . SearchCompleted () ;
                   // Focus goes to the flag box, not to a text box. HandleLocationTextBoxEnter is
                   // wired only to the two search boxes, so this move does not attach a control
                   // again.
@@ -44,8 +44,8 @@ namespace bc
                   }
                else if ( mSearchEndTextBox . Focused )
                   {
-                  urd() . DetachControl ( mSearchEndTextBox ) ;
-                  urd() . SearchCompleted () ;
+                  GetQuickSearchController() . DetachControl ( mSearchEndTextBox ) ;
+                  GetQuickSearchController() . SearchCompleted () ;
                   mEndFlagBox . Focus () ;
                   mSearchEndTextBox . Text  =  string . Empty ;
                   aArgs . Handled = true ;
@@ -106,7 +106,7 @@ namespace bc
 
       /// <summary>
       /// This is wired to GotFocus of both search boxes, so each time a box gains focus it is
-      /// attached to urd() again.
+      /// attached to GetQuickSearchController() again.
       /// </summary>
       private void HandleLocationTextBoxEnter( object aSender , EventArgs aArgs )
          {
@@ -115,7 +115,7 @@ namespace bc
          // The as-cast with a null check ignores any sender that is not a TextBox, rather than
          // throwing.
          if ( lTextBox != null )
-            urd() . AttachControl ( this , lTextBox , false , false , true , true , QuickSearchController_t . ScoreType_t . eDefault ) ;
+            GetQuickSearchController() . AttachControl ( this , lTextBox , false , false , true , true , QuickSearchController_t . ScoreType_t . eDefault ) ;
          }
 
       /// <summary>
@@ -123,16 +123,16 @@ namespace bc
       /// </summary>
       private void HandleClearSearchStartTextClicked( object aSender , EventArgs aArgs )
          {
-         urd() . DetachControl ( mSearchStartTextBox ) ;
-         urd() . SearchCompleted () ;
+         GetQuickSearchController() . DetachControl ( mSearchStartTextBox ) ;
+         GetQuickSearchController() . SearchCompleted () ;
          mStartFlagBox . Focus () ;
          mSearchStartTextBox . Text  =  string . Empty ;
          }
 
       private void HandleClearSearchEndTextClicked( object aSender , EventArgs aArgs )
          {
-         urd() . DetachControl ( mSearchEndTextBox ) ;
-         urd() . SearchCompleted () ;
+         GetQuickSearchController() . DetachControl ( mSearchEndTextBox ) ;
+         GetQuickSearchController() . SearchCompleted () ;
          mEndFlagBox . Focus () ;
          mSearchEndTextBox . Text  =  string . Empty ;
          }
@@ -514,8 +514,8 @@ namespace bc
       /// </summary>
       private void abcd ()
          {
-         urd() . DetachControl ( mSearchStartTextBox ) ;
-         urd() . DetachControl ( mSearchEndTextBox ) ;
+         GetQuickSearchController() . DetachControl ( mSearchStartTextBox ) ;
+         GetQuickSearchController() . DetachControl ( mSearchEndTextBox ) ;
          if ( components != null )
             components . Dispose () ;
          }

@@ -80,7 +80,7 @@ namespace bc
                 // leaves this control hooked to the events.
                 var theUnitsEvents = NativeInterop.Singleton_t<UnitsEvents_t>.Instance;
                 theUnitsEvents.UnitsUpdated += new UnitsUpdatedHandler_t(this.HandleUnitsUpdated);
-                var theRouteEvents = Module1.sfa().Events();
+                var theRouteEvents = Module1.GetActiveData().Events();
                 theRouteEvents.ActiveRouteUpdated += new ActiveDataEventHandler_t(this.HandleActiveRouteDataUpdated);
                 var theScreenSizeEvents = Module1.aiqm().Events();
                 theScreenSizeEvents.ScreenSizeChanged += new ScreenSizeHandler_t(this.HandleScreenSizeChanged);
@@ -246,7 +246,7 @@ namespace bc
         private unsafe void bacb()
         {
             NativeInterop.Singleton_t<UnitsEvents_t>.Instance.UnitsUpdated -= new UnitsUpdatedHandler_t(this.HandleUnitsUpdated);
-            Module1.sfa().Events().ActiveRouteUpdated -= new ActiveDataEventHandler_t(this.HandleActiveRouteDataUpdated);
+            Module1.GetActiveData().Events().ActiveRouteUpdated -= new ActiveDataEventHandler_t(this.HandleActiveRouteDataUpdated);
             Module1.aiqm().Events().ScreenSizeChanged -= new ScreenSizeHandler_t(this.HandleScreenSizeChanged);
             Module1.aiqm().Events().UpdateAspect -= new UpdateAspectHandler_t(this.HandleUpdateAspect);
             Module1.aiqm().Events().MapFinishedDrawing -= new MapDrawingStateHandler_t(this.HandleMapFinishedDrawing);

@@ -80,7 +80,7 @@ namespace bc
                 // subscribed.
                 var theUnitsEvents = NativeInterop.Singleton_t<UnitsEvents_t>.Instance;
                 theUnitsEvents.UnitsUpdated += new UnitsUpdatedHandler_t(this.HandleUnitsUpdated);
-                var theTrackEvents = Module1.sfa().Events();
+                var theTrackEvents = Module1.GetActiveData().Events();
                 theTrackEvents.ActiveTrackUpdated += new ActiveDataEventHandler_t(this.HandleActiveTrackUpdated);
                 var theScreenSizeEvents = Module1.aiqm().Events();
                 theScreenSizeEvents.ScreenSizeChanged += new ScreenSizeHandler_t(this.HandleScreenSizeChanged);
@@ -267,7 +267,7 @@ namespace bc
         private unsafe void baep()
         {
             NativeInterop.Singleton_t<UnitsEvents_t>.Instance.UnitsUpdated -= new UnitsUpdatedHandler_t(this.HandleUnitsUpdated);
-            Module1.sfa().Events().ActiveTrackUpdated -= new ActiveDataEventHandler_t(this.HandleActiveTrackUpdated);
+            Module1.GetActiveData().Events().ActiveTrackUpdated -= new ActiveDataEventHandler_t(this.HandleActiveTrackUpdated);
             Module1.aiqm().Events().ScreenSizeChanged -= new ScreenSizeHandler_t(this.HandleScreenSizeChanged);
             Module1.aiqm().Events().UpdateAspect -= new UpdateAspectHandler_t(this.HandleUpdateAspect);
             Module1.aiqm().Events().MapFinishedDrawing -= new MapDrawingStateHandler_t(this.HandleMapFinishedDrawing);
