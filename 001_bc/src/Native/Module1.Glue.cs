@@ -413,7 +413,7 @@ internal partial class Module1
 	}
 
 	/// <summary>The program's shared images by name.</summary>
-	internal static bc.NamedImageList_t aqou()
+	internal static bc.NamedImageList_t GetNamedImageList()
 	{
 		return Singleton_t<bc.NamedImageList_t>.Instance;
 	}

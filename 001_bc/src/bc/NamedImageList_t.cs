@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace bc
 {
 	/// <summary>
-	/// The program's shared images by name (Module1.aqou hands it out; the track balloon asks it
+	/// The program's shared images by name (Module1.GetNamedImageList hands it out; the track balloon asks it
 	/// for "Track_30"). Made once by Singleton_t. No image files ship with the program, so a name
 	/// that was never added gives null and the picture that asks shows nothing.
 	/// </summary>

@@ -54,7 +54,7 @@ namespace bc
             try
             {
                 this.InitializeComponent();
-                var theImageList = Module1.aqou();
+                var theImageList = Module1.GetNamedImageList();
                 // The track icon is taken from the shared image list by this key.
                 string theImageKey = "Track_30";
                 Image theImage = theImageList.Image(theImageKey);
