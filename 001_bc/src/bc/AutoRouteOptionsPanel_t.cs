@@ -324,7 +324,7 @@ namespace bc
             raise_OptionsChanged();
         }
 
-        // issue 208210 - there is some sort of issue where the form doesn't receive a focus and changes
+        // There is some sort of issue where the form doesn't receive a focus and changes
         // are not persisted until the user moves focus to a seperate control
         private void HandleMouseEnter(Object aSender, EventArgs aEventArgs)
         {

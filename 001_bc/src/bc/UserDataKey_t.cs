@@ -13,7 +13,7 @@ namespace bc
 			Kml,
 			Jnx,
 			/// <summary>
-			/// eMax is fixed at 6, one past Jnx. A type added before it must move eMax too.
+			/// eMax is an alias of the last type, Jnx, with the same value. A type added after Jnx needs eMax moved to it.
 			/// </summary>
 			eMax = 6
 		}
