@@ -23,11 +23,11 @@ internal partial class Module1 {
         drawStatus = GdipDrawImageRect(*(int*)graphics, nativeImage, x, y, width, height);
         // A failing status is also stored in the wrapper's second field for later reading. Success
         // leaves that field as it was.
-        if (drawStatus != 0) {
+        if (drawStatus != Gdiplus.Status.Ok) {
             *(int*)((nint)graphics + 4) = (int)drawStatus;
             result = drawStatus;
         } else {
-            result = (Gdiplus.Status)0;
+            result = Gdiplus.Status.Ok;
         }
         return result;
     }
@@ -59,11 +59,11 @@ internal partial class Module1 {
                        *(int*)graphics,
                        *(int*)((nint)brush + 4),
                        x, y, width, height);
-        if (fillStatus != 0) {
+        if (fillStatus != Gdiplus.Status.Ok) {
             *(int*)((nint)graphics + 4) = (int)fillStatus;
             result = fillStatus;
         } else {
-            result = (Gdiplus.Status)0;
+            result = Gdiplus.Status.Ok;
         }
         return result;
     }
@@ -87,7 +87,7 @@ internal partial class Module1 {
         Gdiplus.Status familyStatus = GdipGetFamily(*(int*)font,
                                                 (Gdiplus.GpFontFamily**)family);
         // On failure the status is recorded on both the family and the font.
-        if (familyStatus != 0) {
+        if (familyStatus != Gdiplus.Status.Ok) {
             *(int*)((nint)family + 4) = (int)familyStatus;
             *(int*)((nint)font + 4) = (int)familyStatus;
         }
@@ -101,11 +101,11 @@ internal partial class Module1 {
                     uint gstate) {
         Gdiplus.Status restoreStatus = GdipRestoreGraphics(*(int*)graphics, gstate);
         Gdiplus.Status result;
-        if (restoreStatus != 0) {
+        if (restoreStatus != Gdiplus.Status.Ok) {
             *(int*)((nint)graphics + 4) = (int)restoreStatus;
             result = restoreStatus;
         } else {
-            result = (Gdiplus.Status)0;
+            result = Gdiplus.Status.Ok;
         }
         return result;
     }
@@ -163,11 +163,11 @@ internal partial class Module1 {
                        *(int*)graphics,
                        *(int*)pen,
                        x, y, width, height);
-        if (drawStatus != 0) {
+        if (drawStatus != Gdiplus.Status.Ok) {
             *(int*)((nint)graphics + 4) = (int)drawStatus;
             result = drawStatus;
         } else {
-            result = (Gdiplus.Status)0;
+            result = Gdiplus.Status.Ok;
         }
         return result;
     }
