@@ -4165,8 +4165,8 @@ namespace bc
 
         private void HandleSoftwareUpdateStatusChange(object aSender, PropertyChangedEventArgs aEventArgs)
         {
-            // The help menu is only flagged when the UpdateStatus property changes to status 6.
-            if (aEventArgs.PropertyName == "UpdateStatus" && Updates.Model().UpdateStatus == (UpdateModel_t.Status_t)6)
+            // The help menu is only flagged when the UpdateStatus property changes to ready to install.
+            if (aEventArgs.PropertyName == "UpdateStatus" && Updates.Model().UpdateStatus == UpdateModel_t.Status_t.eReadyToInstall)
             {
                 mHelpMenu.SetInstallUpdateAvailable();
             }
