@@ -222,7 +222,7 @@ namespace bc
 
                     // Clicking the glyph restarts the suspend-label-edit timer. The click that
                     // toggles expansion then does not also start a rename of the label.
-                    if (lItem.Glyph != 0 && lItem.GlyphBounds.Contains(e.Location))
+                    if (lItem.Glyph != RenderUtilItem_t.Glyph_t.eNone && lItem.GlyphBounds.Contains(e.Location))
                     {
                         lItem.Collapsed = !lItem.Collapsed;
 
@@ -306,7 +306,7 @@ namespace bc
                 ListViewItem     lListViewItem  = GetItemAt(e.X, e.Y);
                 FolderListItem_t lItem          = lListViewItem as FolderListItem_t;
 
-                if (lListViewItem != null && lItem.Glyph != 0 && lItem.GlyphBounds.Contains(e.Location))
+                if (lListViewItem != null && lItem.Glyph != RenderUtilItem_t.Glyph_t.eNone && lItem.GlyphBounds.Contains(e.Location))
                 {
                     lOverGlyph = true;
                 }

@@ -81,7 +81,7 @@ namespace bc {
             // click list is showing.
             if (mTarget.Control.Focused && (object)mTarget.Control == (object)Module1.GetBalloonManager().Parent() && mShowHoverResult) {
                 // Any pressed button (dragging) hides all popups.
-                if (e.Button != 0) {
+                if (e.Button != MouseButtons.None) {
                     HideList();
                     return;
                 }
