@@ -193,7 +193,7 @@ internal static partial class Module1
         Assign(aString, StringData(aRight, aInline) + aPosition * aWidth, Math.Min(aCount, aSize - aPosition), aInline, aWidth);
     }
 
-    internal static unsafe void ary(std.u* self, bool _Built, uint _Newsize)
+    internal static unsafe void TidyWideString(std.u* self, bool _Built, uint _Newsize)
     {
         Tidy(self, _Built, _Newsize, 8u, 2);
     }
@@ -203,18 +203,18 @@ internal static partial class Module1
         Tidy(self, _Built, _Newsize, 16u, 1);
     }
 
-    internal static unsafe bool arh(std.u* self, uint _Newsize, bool _Trim)
+    internal static unsafe bool GrowWideString(std.u* self, uint _Newsize, bool _Trim)
     {
         return Grow(self, _Newsize, _Trim, 8u, 2);
     }
 
-    internal static unsafe std.u* aqt(std.u* self, char* _Ptr, uint _Count)
+    internal static unsafe std.u* AssignToWideString(std.u* self, char* _Ptr, uint _Count)
     {
         Assign(self, (byte*)_Ptr, _Count, 8u, 2);
         return self;
     }
 
-    internal static unsafe std.u* aqt(std.u* self, std.u* _Right, uint _Roff, uint _Count)
+    internal static unsafe std.u* AssignToWideString(std.u* self, std.u* _Right, uint _Roff, uint _Count)
     {
         AssignPart(self, _Right, _Roff, _Count, 8u, 2);
         return self;
@@ -222,26 +222,26 @@ internal static partial class Module1
 
     internal static unsafe std.u* bff(std.u* self, char* _Ptr, uint _Count)
     {
-        return aqt(self, _Ptr, _Count);
+        return AssignToWideString(self, _Ptr, _Count);
     }
 
     internal static unsafe std.u* bff(std.u* self, std.u* _Right, uint _Roff, uint _Count)
     {
-        return aqt(self, _Right, _Roff, _Count);
+        return AssignToWideString(self, _Right, _Roff, _Count);
     }
 
     internal static unsafe std.u* aqd(std.u* self, std.u* _Right)
     {
-        return aqt(self, _Right, 0u, uint.MaxValue);
+        return AssignToWideString(self, _Right, 0u, uint.MaxValue);
     }
 
-    internal static unsafe std.bd* axq(std.bd* self, sbyte* _Ptr, uint _Count)
+    internal static unsafe std.bd* AssignToNarrowString(std.bd* self, sbyte* _Ptr, uint _Count)
     {
         Assign(self, (byte*)_Ptr, _Count, 16u, 1);
         return self;
     }
 
-    internal static unsafe std.bd* bnz(std.bd* self, std.bd* _Right)
+    internal static unsafe std.bd* CopyNarrowString(std.bd* self, std.bd* _Right)
     {
         AssignPart(self, _Right, 0u, uint.MaxValue, 16u, 1);
         return self;
@@ -251,7 +251,7 @@ internal static partial class Module1
     /// compare(off, n0, ptr, count): the shorter string sorts first when one is a prefix of the
     /// other.
     /// </summary>
-    internal static unsafe int bfp(std.u* self, uint _Off, uint _N0, char* _Ptr, uint _Count)
+    internal static unsafe int CompareWideString(std.u* self, uint _Off, uint _N0, char* _Ptr, uint _Count)
     {
         uint aSize = (uint)(*(int*)((nint)self + 16));
         if (aSize < _Off)
@@ -275,10 +275,10 @@ internal static partial class Module1
     {
         *(int*)((nint)aString + 16) = 0;
         *(int*)((nint)aString + 20) = 0;
-        ary(aString, false, 0u);
+        TidyWideString(aString, false, 0u);
         fixed (char* aChars = aValue)
         {
-            return aqt(aString, aChars, (uint)aValue.Length);
+            return AssignToWideString(aString, aChars, (uint)aValue.Length);
         }
     }
 
@@ -286,18 +286,18 @@ internal static partial class Module1
 
     #region Optional values (glo)
 
-    internal static unsafe void awk(glo.dz* self, std.u* aValue)
+    internal static unsafe void ConstructOptionalString(glo.dz* self, std.u* aValue)
     {
-        cii((std.u*)self, aValue);
+        ConstructWideString((std.u*)self, aValue);
         *(sbyte*)((nint)self + 24) = 1;
     }
 
-    internal static unsafe std.u* beo(glo.dz* self)
+    internal static unsafe std.u* GetOptionalStringValue(glo.dz* self)
     {
         return (std.u*)self;
     }
 
-    internal static unsafe bool* bem(glo.dl* self)
+    internal static unsafe bool* GetOptionalBoolValue(glo.dl* self)
     {
         return (bool*)self;
     }
@@ -331,21 +331,21 @@ internal static partial class Module1
         *Indirect(aBuffer, 28) += aCount * aWidth;
     }
 
-    internal static unsafe char* ccq(std.fg* self) { return (char*)*Indirect(self, 12); }
-    internal static unsafe char* cdy(std.fg* self) { return (char*)*Indirect(self, 28); }
+    internal static unsafe char* GetWideReadStart(std.fg* self) { return (char*)*Indirect(self, 12); }
+    internal static unsafe char* GetWideReadPosition(std.fg* self) { return (char*)*Indirect(self, 28); }
     internal static unsafe char* ccs(std.fg* self) { return (char*)AreaEnd(self, 12, 2); }
     internal static unsafe char* cdt(std.fg* self) { return (char*)*Indirect(self, 32); }
-    internal static unsafe char* ccu(std.fg* self) { return (char*)AreaEnd(self, 16, 2); }
-    internal static unsafe void cdr(std.fg* self, int _Off) { Bump(self, _Off, 2); }
+    internal static unsafe char* GetWideWriteEnd(std.fg* self) { return (char*)AreaEnd(self, 16, 2); }
+    internal static unsafe void MoveWideReadPosition(std.fg* self, int _Off) { Bump(self, _Off, 2); }
     internal static unsafe void cct(std.fg* self, char* _First, char* _Next, char* _Last) { SetArea(self, 12, (nint)_First, (nint)_Next, (nint)_Last, 2); }
     internal static unsafe void ccv(std.fg* self, char* _First, char* _Last) { SetArea(self, 16, (nint)_First, (nint)_First, (nint)_Last, 2); }
-    internal static unsafe sbyte* cck(std.fh* self) { return (sbyte*)*Indirect(self, 12); }
-    internal static unsafe sbyte* cdz(std.fh* self) { return (sbyte*)*Indirect(self, 28); }
-    internal static unsafe sbyte* ccm(std.fh* self) { return (sbyte*)AreaEnd(self, 12, 1); }
-    internal static unsafe sbyte* cdm(std.fh* self) { return (sbyte*)*Indirect(self, 32); }
+    internal static unsafe sbyte* GetNarrowReadStart(std.fh* self) { return (sbyte*)*Indirect(self, 12); }
+    internal static unsafe sbyte* GetNarrowReadPosition(std.fh* self) { return (sbyte*)*Indirect(self, 28); }
+    internal static unsafe sbyte* GetNarrowReadEnd(std.fh* self) { return (sbyte*)AreaEnd(self, 12, 1); }
+    internal static unsafe sbyte* GetNarrowWritePosition(std.fh* self) { return (sbyte*)*Indirect(self, 32); }
     internal static unsafe sbyte* cco(std.fh* self) { return (sbyte*)AreaEnd(self, 16, 1); }
-    internal static unsafe void cdk(std.fh* self, int _Off) { Bump(self, _Off, 1); }
-    internal static unsafe void ccn(std.fh* self, sbyte* _First, sbyte* _Next, sbyte* _Last) { SetArea(self, 12, (nint)_First, (nint)_Next, (nint)_Last, 1); }
+    internal static unsafe void MoveNarrowReadPosition(std.fh* self, int _Off) { Bump(self, _Off, 1); }
+    internal static unsafe void SetNarrowReadArea(std.fh* self, sbyte* _First, sbyte* _Next, sbyte* _Last) { SetArea(self, 12, (nint)_First, (nint)_Next, (nint)_Last, 1); }
     internal static unsafe void ccp(std.fh* self, sbyte* _First, sbyte* _Last) { SetArea(self, 16, (nint)_First, (nint)_First, (nint)_Last, 1); }
 
     // The stream classes keep their buffers in the streambuf members above; their ios parts hold
@@ -359,7 +359,7 @@ internal static partial class Module1
     /// <summary>
     /// _Orphan_all of the release container base: there are no iterators to orphan.
     /// </summary>
-    internal static unsafe void cdx(std._Container_base0* self) { }
+    internal static unsafe void OrphanAllIterators(std._Container_base0* self) { }
 
     #endregion
 
@@ -368,10 +368,10 @@ internal static partial class Module1
     /// <summary>
     /// Destroys one 48-byte element, a pair of wide strings.
     /// </summary>
-    internal static unsafe void bms(std.pg* self, uint aFlags)
+    internal static unsafe void DestroyWideStringPair(std.pg* self, uint aFlags)
     {
-        ary((std.u*)self, true, 0u);
-        ary((std.u*)((nint)self + 24), true, 0u);
+        TidyWideString((std.u*)self, true, 0u);
+        TidyWideString((std.u*)((nint)self + 24), true, 0u);
         if ((aFlags & 1u) != 0u)
         {
             delete(self);
@@ -381,7 +381,7 @@ internal static partial class Module1
     /// <summary>
     /// ~exception: the message at offset 4 is freed when the flag at offset 8 says it is owned.
     /// </summary>
-    internal static unsafe void cbb(std.exception* self)
+    internal static unsafe void DestroyException(std.exception* self)
     {
         if (*(byte*)((nint)self + 8) != 0)
         {
@@ -392,16 +392,16 @@ internal static partial class Module1
     /// <summary>
     /// The file exception's own text is the message of its ExceptionBase_t part (see bhx).
     /// </summary>
-    internal static unsafe void cfd(@base.@file.Exception_t* self)
+    internal static unsafe void DestroyFileException(@base.@file.Exception_t* self)
     {
-        ary(bhx((@base.except.ExceptionBase_t*)self), true, 0u);
+        TidyWideString(bhx((@base.except.ExceptionBase_t*)self), true, 0u);
     }
 
     /// <summary>
     /// Releases one use of a control block (use count at 4, weak count at 8); the block itself goes
     /// with the last weak reference.
     /// </summary>
-    internal static unsafe void bbr(uint aCounter)
+    internal static unsafe void ReleaseControlBlock(uint aCounter)
     {
         if (System.Threading.Interlocked.Decrement(ref *(int*)(aCounter + 4)) == 0
             && System.Threading.Interlocked.Decrement(ref *(int*)(aCounter + 8)) == 0)
@@ -444,7 +444,7 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe bool* bdu(win.mi* self)
     {
-        return bem((glo.dl*)((nint)self + 80));
+        return GetOptionalBoolValue((glo.dl*)((nint)self + 80));
     }
 
     /// <summary>
@@ -462,7 +462,7 @@ internal static partial class Module1
     /// <summary>
     /// RegSetValueEx: type 3 stores the bytes as binary, 4 as a 32-bit word, others as text.
     /// </summary>
-    internal static unsafe void ccb(win.RegKey_t* self, std.u* aName, uint aType, void* aData, uint aSize)
+    internal static unsafe void SetRegistryRawValue(win.RegKey_t* self, std.u* aName, uint aType, void* aData, uint aSize)
     {
         byte[] aBytes = new byte[aSize];
         Marshal.Copy((nint)aData, aBytes, 0, (int)aSize);
@@ -471,7 +471,7 @@ internal static partial class Module1
             aType == 4u ? Microsoft.Win32.RegistryValueKind.DWord : Microsoft.Win32.RegistryValueKind.Binary);
     }
 
-    internal static unsafe void ccg(win.RegKey_t* self, std.u* aName, std.u* aString)
+    internal static unsafe void SetRegistryStringValue(win.RegKey_t* self, std.u* aName, std.u* aString)
     {
         Microsoft.Win32.Registry.SetValue(ToManagedString((std.u*)self), ToManagedString(aName), ToManagedString(aString));
     }
@@ -485,7 +485,7 @@ internal static partial class Module1
     /// <summary>
     /// The application's metadata, built once from the AssemblyMetadata entries of this assembly.
     /// </summary>
-    internal static unsafe @base.system.AppMetaData_t* cca()
+    internal static unsafe @base.system.AppMetaData_t* LoadAppMetaData()
     {
         if (mAppMetaData == null)
         {
@@ -532,7 +532,7 @@ internal static partial class Module1
     private static bool mSystemShutdownWasSuccessful;
 
     /// <summary>
-    /// True once bhu has shut the error service and analytics down without a fault.
+    /// True once SystemShutdown has shut the error service and analytics down without a fault.
     /// </summary>
     internal static bool SystemShutdownWasSuccessful()
     {
@@ -555,7 +555,7 @@ internal static partial class Module1
 
     internal static unsafe void DestroyLogFile(err.LogFile_t* self)
     {
-        ary((std.u*)self, true, 0u);
+        TidyWideString((std.u*)self, true, 0u);
         delete(self);
     }
 }

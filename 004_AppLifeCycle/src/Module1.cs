@@ -1,7 +1,7 @@
 internal static partial class Module1
 {
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool bam(std.bd* self, sbyte* _Ptr)
+    internal static unsafe bool IsInsideNarrowString(std.bd* self, sbyte* _Ptr)
     {
         if (_Ptr != null)
         {
@@ -40,7 +40,7 @@ internal static partial class Module1
         }
         return false;
     }
-    internal static ushort baw()
+    internal static ushort GetUILanguageId()
     {
         return ati();
     }
@@ -70,7 +70,7 @@ internal static partial class Module1
     }
     internal static unsafe glo.dg* avf(glo.dg* self, std.u* aValue)
     {
-        awk((glo.dz*)((nint)(nint)self), (std.u*)(aValue));
+        ConstructOptionalString((glo.dz*)((nint)(nint)self), (std.u*)(aValue));
         return self;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -99,20 +99,20 @@ internal static partial class Module1
     /// Releases the counted reference held in the first word; an empty count of zero is skipped so
     /// that a default-constructed object can be destroyed without touching any control block.
     /// </summary>
-    internal static unsafe void bbw(boost.detail.shared_count* self)
+    internal static unsafe void DestroySharedCount(boost.detail.shared_count* self)
     {
         uint counter;
         counter = (uint)(*(int*)((nint)(int*)((nint)self)));
         if (counter != 0u)
         {
-            bbr(counter);
+            ReleaseControlBlock(counter);
         }
     }
     /// <summary>
     /// Swaps the control-block pointers of the two counts without touching either reference count,
     /// so the total number of references stays unchanged.
     /// </summary>
-    internal static unsafe void bbx(boost.detail.shared_count* self, boost.detail.shared_count* r)
+    internal static unsafe void SwapSharedCount(boost.detail.shared_count* self, boost.detail.shared_count* r)
     {
         boost.detail.sp_counted_base* temp;
         temp = (boost.detail.sp_counted_base*)(*(int*)((nint)(nint)r));
@@ -121,92 +121,92 @@ internal static partial class Module1
     }
     internal static unsafe void bbz(boost.bad_weak_ptr* self)
     {
-        cbb((std.exception*)((nint)(nint)self));
+        DestroyException((std.exception*)((nint)(nint)self));
     }
     internal static void bcb(boost.detail.sp_any_pointer first, boost.detail.sp_any_pointer second, boost.detail.sp_any_pointer third)
     {
     }
-    internal static unsafe void bcs(usg.DevicesInfoData_t* self, std.u* aDeviceId)
+    internal static unsafe void SetDeviceInfoDeviceId(usg.DevicesInfoData_t* self, std.u* aDeviceId)
     {
-        cig((std.u*)((nint)self + 16), (std.u*)(aDeviceId));
+        SetWideString((std.u*)((nint)self + 16), (std.u*)(aDeviceId));
     }
     /// <summary>
     /// Each optional text field here is a string followed by a presence byte at offset 24; the
     /// string is assigned first and the byte set after, so the field is only marked present once
     /// the copy has finished.
     /// </summary>
-    internal static unsafe void bct(usg.DevicesInfoData_t* self, std.u* aDeviceModel)
+    internal static unsafe void SetDeviceInfoModel(usg.DevicesInfoData_t* self, std.u* aDeviceModel)
     {
         glo.dh* field;
         field = (glo.dh*)((nint)self + 40);
-        cig((std.u*)((nint)(nint)field), (std.u*)(aDeviceModel));
+        SetWideString((std.u*)((nint)(nint)field), (std.u*)(aDeviceModel));
         *(sbyte*)((nint)(sbyte*)((nint)field + 24)) = 1;
     }
-    internal static unsafe void bcu(usg.DevicesInfoData_t* self, std.u* aSoftwareVersion)
+    internal static unsafe void SetDeviceInfoSoftwareVersion(usg.DevicesInfoData_t* self, std.u* aSoftwareVersion)
     {
         glo.dh* field;
         field = (glo.dh*)((nint)self + 68);
-        cig((std.u*)((nint)(nint)field), (std.u*)(aSoftwareVersion));
+        SetWideString((std.u*)((nint)(nint)field), (std.u*)(aSoftwareVersion));
         *(sbyte*)((nint)(sbyte*)((nint)field + 24)) = 1;
     }
     internal static unsafe void bcv(usg.DevicesInfoData_t* self, std.u* aDeviceInfo)
     {
         glo.dh* field;
         field = (glo.dh*)((nint)self + 96);
-        cig((std.u*)((nint)(nint)field), (std.u*)(aDeviceInfo));
+        SetWideString((std.u*)((nint)(nint)field), (std.u*)(aDeviceInfo));
         *(sbyte*)((nint)(sbyte*)((nint)field + 24)) = 1;
     }
     /// <summary>
     /// The product id sits at offset 16 and the family id at offset 24; these plain fields carry no
     /// presence byte, unlike the optional text and bool fields further on.
     /// </summary>
-    internal static unsafe void bcz(usg.MapsInfoData_t* self, long aMapProductId)
+    internal static unsafe void SetMapInfoProductId(usg.MapsInfoData_t* self, long aMapProductId)
     {
         *(long*)((nint)(long*)((nint)self + 16)) = aMapProductId;
     }
-    internal static unsafe void bda(usg.MapsInfoData_t* self, int aFamilyId)
+    internal static unsafe void SetMapInfoFamilyId(usg.MapsInfoData_t* self, int aFamilyId)
     {
         *(int*)((nint)(int*)((nint)self + 24)) = aFamilyId;
     }
-    internal static unsafe void bdb(usg.MapsInfoData_t* self, std.u* aMapName)
+    internal static unsafe void SetMapInfoName(usg.MapsInfoData_t* self, std.u* aMapName)
     {
-        cig((std.u*)((nint)self + 28), (std.u*)(aMapName));
+        SetWideString((std.u*)((nint)self + 28), (std.u*)(aMapName));
     }
-    internal static unsafe void bdc(usg.MapsInfoData_t* self, std.u* aVersion)
+    internal static unsafe void SetMapInfoVersion(usg.MapsInfoData_t* self, std.u* aVersion)
     {
         glo.dh* field;
         field = (glo.dh*)((nint)self + 52);
-        cig((std.u*)((nint)(nint)field), (std.u*)(aVersion));
+        SetWideString((std.u*)((nint)(nint)field), (std.u*)(aVersion));
         *(sbyte*)((nint)(sbyte*)((nint)field + 24)) = 1;
     }
     /// <summary>
     /// The optional bool at offset 108 keeps its value byte first and its presence byte right after
     /// it at 109.
     /// </summary>
-    internal static unsafe void bdd(usg.MapsInfoData_t* self, bool* aIsDem)
+    internal static unsafe void SetMapInfoIsDem(usg.MapsInfoData_t* self, bool* aIsDem)
     {
         *(byte*)((nint)(bool*)((nint)self + 108)) = *(byte*)((nint)(nint)aIsDem);
         *(sbyte*)((nint)(sbyte*)((nint)self + 108 + 1)) = 1;
     }
-    internal static unsafe void bde(usg.MapsInfoData_t* self, std.u* aOrigin)
+    internal static unsafe void SetMapInfoOrigin(usg.MapsInfoData_t* self, std.u* aOrigin)
     {
         glo.dh* field;
         field = (glo.dh*)((nint)self + 112);
-        cig((std.u*)((nint)(nint)field), (std.u*)(aOrigin));
+        SetWideString((std.u*)((nint)(nint)field), (std.u*)(aOrigin));
         *(sbyte*)((nint)(sbyte*)((nint)field + 24)) = 1;
     }
-    internal static unsafe void bdf(usg.MapsInfoData_t* self, std.u* aType)
+    internal static unsafe void SetMapInfoType(usg.MapsInfoData_t* self, std.u* aType)
     {
         glo.dh* field;
         field = (glo.dh*)((nint)self + 140);
-        cig((std.u*)((nint)(nint)field), (std.u*)(aType));
+        SetWideString((std.u*)((nint)(nint)field), (std.u*)(aType));
         *(sbyte*)((nint)(sbyte*)((nint)field + 24)) = 1;
     }
     /// <summary>
     /// Same value-then-presence layout as the other optional bool fields, placed here at offsets
     /// 168 and 169.
     /// </summary>
-    internal static unsafe void bdg(usg.MapsInfoData_t* self, bool* aIsCustomDrawnMap)
+    internal static unsafe void SetMapInfoIsCustomDrawn(usg.MapsInfoData_t* self, bool* aIsCustomDrawnMap)
     {
         *(byte*)((nint)(bool*)((nint)self + 168)) = *(byte*)((nint)(nint)aIsCustomDrawnMap);
         *(sbyte*)((nint)(sbyte*)((nint)self + 168 + 1)) = 1;
@@ -228,7 +228,7 @@ internal static partial class Module1
     }
     internal static unsafe @base.system.AppMetaData_t* bdj()
     {
-        return cca();
+        return LoadAppMetaData();
     }
     /// <summary>
     /// Releases the counted reference kept in the second word, at offset 4; a zero there means
@@ -240,7 +240,7 @@ internal static partial class Module1
         counter = (uint)(*(int*)((nint)(int*)((nint)self + 4)));
         if (counter != 0u)
         {
-            bbr(counter);
+            ReleaseControlBlock(counter);
         }
     }
     internal static unsafe void bdl(boost.md* self)
@@ -249,7 +249,7 @@ internal static partial class Module1
         counter = (uint)(*(int*)((nint)(int*)((nint)self + 4)));
         if (counter != 0u)
         {
-            bbr(counter);
+            ReleaseControlBlock(counter);
         }
     }
     internal static unsafe glo.cs* bdm(glo.cs* self)
@@ -281,12 +281,12 @@ internal static partial class Module1
     }
     internal static unsafe glo.dh* awe(glo.dh* self, std.u* aValue)
     {
-        awk((glo.dz*)((nint)(nint)self), (std.u*)(aValue));
+        ConstructOptionalString((glo.dz*)((nint)(nint)self), (std.u*)(aValue));
         return self;
     }
     internal static unsafe void bdq(glo.dh* self, std.u* aValue)
     {
-        cig((std.u*)((nint)(nint)self), (std.u*)(aValue));
+        SetWideString((std.u*)((nint)(nint)self), (std.u*)(aValue));
         *(sbyte*)((nint)(sbyte*)((nint)self + 24)) = 1;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -301,13 +301,13 @@ internal static partial class Module1
     }
     /// <summary>
     /// Stores the new value and marks it present, then writes it straight through to the registry;
-    /// bei does the same store without the write.
+    /// SetCachedRegistryBool does the same store without the write.
     /// </summary>
     internal static unsafe void bdv(win.mj* self, bool* aValue)
     {
         *(byte*)((nint)(bool*)((nint)self + 80)) = *(byte*)((nint)(nint)aValue);
         *(sbyte*)((nint)(sbyte*)((nint)self + 80 + 1)) = 1;
-        bej(self);
+        WriteCachedRegistryBool(self);
     }
     internal static unsafe boost.exception_detail.mk* bdw(boost.exception_detail.mk* self)
     {
@@ -323,13 +323,13 @@ internal static partial class Module1
         bek(self, *(int*)((nint)(nint)x));
         return self;
     }
-    internal static unsafe boost.exception_detail.error_info_container* bdz(boost.exception_detail.mk* self)
+    internal static unsafe boost.exception_detail.error_info_container* GetErrorInfoContainer(boost.exception_detail.mk* self)
     {
         return (boost.exception_detail.error_info_container*)(*(int*)((nint)(nint)self));
     }
     internal static unsafe bool* bdn(glo.cs* self)
     {
-        return (bool*)(bem((glo.dl*)((nint)(nint)self)));
+        return (bool*)(GetOptionalBoolValue((glo.dl*)((nint)(nint)self)));
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool bec(glo.cs* self)
@@ -349,7 +349,7 @@ internal static partial class Module1
         *(byte*)((nint)(sbyte*)((nint)self + 1)) = *(byte*)((nint)(sbyte*)((nint)aOther + 1));
         return self;
     }
-    internal static unsafe void bee(glo.dl* self, bool* aValue)
+    internal static unsafe void SetOptionalBoolValue(glo.dl* self, bool* aValue)
     {
         *(byte*)((nint)(nint)self) = *(byte*)((nint)(nint)aValue);
         *(sbyte*)((nint)(sbyte*)((nint)self + 1)) = 1;
@@ -360,34 +360,34 @@ internal static partial class Module1
     }
     internal static unsafe std.u* bdq(glo.dh* self)
     {
-        return beo((glo.dz*)((nint)(nint)self));
+        return GetOptionalStringValue((glo.dz*)((nint)(nint)self));
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool beg(glo.dh* self)
     {
         return *(byte*)((nint)(sbyte*)((nint)self + 24)) != 0;
     }
-    internal static unsafe void beh(glo.dz* self, std.u* aValue)
+    internal static unsafe void SetOptionalStringValue(glo.dz* self, std.u* aValue)
     {
-        cig((std.u*)((nint)(nint)self), (std.u*)(aValue));
+        SetWideString((std.u*)((nint)(nint)self), (std.u*)(aValue));
         *(sbyte*)((nint)(sbyte*)((nint)self + 24)) = 1;
     }
-    internal static unsafe void bei(win.mj* self, bool* aValue)
+    internal static unsafe void SetCachedRegistryBool(win.mj* self, bool* aValue)
     {
         *(byte*)((nint)(bool*)((nint)self + 80)) = *(byte*)((nint)(nint)aValue);
         *(sbyte*)((nint)(sbyte*)((nint)self + 80 + 1)) = 1;
     }
-    internal static unsafe void bej(win.mj* self)
+    internal static unsafe void WriteCachedRegistryBool(win.mj* self)
     {
         // Nothing is written while the presence byte at offset 81 is clear, so an unset value
         // never overwrites what the registry already holds.
         if (*(byte*)((nint)self + 81) != 0)
         {
             bool* value;
-            value = (bool*)(bem((glo.dl*)((nint)self + 80)));
+            value = (bool*)(GetOptionalBoolValue((glo.dl*)((nint)self + 80)));
             // The call takes the key at offset 4, the value name at offset 56, a type code of 3
             // and a length of one byte, so the bool is stored as a single byte.
-            ccb((win.RegKey_t*)((nint)self + 4), (std.u*)((nint)self + 56), 3u, (void*)((nint)(nint)value), 1u);
+            SetRegistryRawValue((win.RegKey_t*)((nint)self + 4), (std.u*)((nint)self + 56), 3u, (void*)((nint)(nint)value), 1u);
         }
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -396,20 +396,20 @@ internal static partial class Module1
         return *(byte*)((nint)(sbyte*)((nint)self + 1)) != 0;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool bep(glo.dz* self)
+    internal static unsafe bool HasOptionalStringValue(glo.dz* self)
     {
         return *(byte*)((nint)(sbyte*)((nint)self + 24)) != 0;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool bes(std.u* _Left, std.u* _Right)
+    internal static unsafe bool AreWideStringsDifferent(std.u* _Left, std.u* _Right)
     {
         // Negation of bfm, so two strings count as different as soon as their sizes or any of
         // their characters differ.
         return (byte)(!bfm((std.u*)(_Left), (std.u*)(_Right)) ? 1 : 0) != 0;
     }
-    internal static unsafe void bev(win.RegKey_t* self, std.u* aName, bool* aValue)
+    internal static unsafe void SetRegistryBoolValue(win.RegKey_t* self, std.u* aName, bool* aValue)
     {
-        ccb((win.RegKey_t*)((nint)(nint)self), (std.u*)(aName), 3u, (void*)((nint)(nint)aValue), 1u);
+        SetRegistryRawValue((win.RegKey_t*)((nint)(nint)self), (std.u*)(aName), 3u, (void*)((nint)(nint)aValue), 1u);
     }
     /// <summary>
     /// Both overloads measure a zero-terminated wide string before passing the pointer and length
@@ -458,7 +458,7 @@ internal static partial class Module1
     /// Reallocates only when the new capacity is at least the current size and differs from the
     /// current capacity, so it never cuts off characters and skips work when nothing would change.
     /// </summary>
-    internal static unsafe void bfg(std.u* self, uint _Newcap)
+    internal static unsafe void ReserveWideString(std.u* self, uint _Newcap)
     {
         char* buffer;
         uint oldSize;
@@ -470,7 +470,7 @@ internal static partial class Module1
             // The reallocation does not keep the size, so the old size is written back and a
             // terminating zero is placed after the last character; for wide strings the capacity
             // limit for inline storage is 8 characters, not 16.
-            if (arh((std.u*)((nint)(nint)self), (uint)(_Newcap), true))
+            if (GrowWideString((std.u*)((nint)(nint)self), (uint)(_Newcap), true))
             {
                 *(int*)((nint)(int*)((nint)self + 16)) = (int)oldSize;
                 if (8u <= (uint)(*(int*)((nint)self + 20)))
@@ -503,9 +503,9 @@ internal static partial class Module1
         {
             rightData = (char*)(((nint)(nint)_Right));
         }
-        return (byte)(bfp((std.u*)(_Left), (uint)(0u), (uint)(*(int*)((nint)_Left + 16)), (char*)(rightData), (uint)(rightSize)) == 0 ? 1 : 0) != 0;
+        return (byte)(CompareWideString((std.u*)(_Left), (uint)(0u), (uint)(*(int*)((nint)_Left + 16)), (char*)(rightData), (uint)(rightSize)) == 0 ? 1 : 0) != 0;
     }
-    internal static unsafe int bfp(std.u* self, std.u* _Right)
+    internal static unsafe int CompareWideString(std.u* self, std.u* _Right)
     {
         char* rightData;
         uint rightSize;
@@ -518,7 +518,7 @@ internal static partial class Module1
         {
             rightData = (char*)(((nint)(nint)_Right));
         }
-        return bfp((std.u*)((nint)(nint)self), (uint)(0u), (uint)(*(int*)((nint)self + 16)), (char*)(rightData), (uint)(rightSize));
+        return CompareWideString((std.u*)((nint)(nint)self), (uint)(0u), (uint)(*(int*)((nint)self + 16)), (char*)(rightData), (uint)(rightSize));
     }
     internal static unsafe boost.detail.sp_any_pointer* bfr(boost.detail.sp_any_pointer* self, boost.mc* other)
     {
@@ -619,81 +619,81 @@ internal static partial class Module1
     /// Zeroes the size and capacity words before initialising the storage, so the object starts as
     /// an empty inline string before the source is copied in.
     /// </summary>
-    internal static unsafe std.u* cii(std.u* self, std.u* _Right)
+    internal static unsafe std.u* ConstructWideString(std.u* self, std.u* _Right)
     {
         *(int*)((nint)(int*)((nint)self + 16)) = 0;
         *(int*)((nint)(int*)((nint)self + 20)) = 0;
-        ary((std.u*)((nint)(nint)self), (bool)(false), (uint)(0u));
+        TidyWideString((std.u*)((nint)(nint)self), (bool)(false), (uint)(0u));
         aqd((std.u*)((nint)(nint)self), (std.u*)((nint)(nint)_Right));
         return self;
     }
-    internal static unsafe std.u* aqt(std.u* self, std.u* _Right)
+    internal static unsafe std.u* AssignToWideString(std.u* self, std.u* _Right)
     {
-        return aqt((std.u*)(self), (std.u*)(_Right), (uint)(0u), (uint)(uint.MaxValue));
+        return AssignToWideString((std.u*)(self), (std.u*)(_Right), (uint)(0u), (uint)(uint.MaxValue));
     }
     /// <summary>
     /// Self-assignment is skipped, because copying a string onto itself could release the very
     /// buffer being read from.
     /// </summary>
-    internal static unsafe std.u* cig(std.u* self, std.u* _Right)
+    internal static unsafe std.u* SetWideString(std.u* self, std.u* _Right)
     {
         if ((nint)(nint)self != (nint)(nint)_Right)
         {
-            aqt((std.u*)(self), (std.u*)(_Right), (uint)(0u), (uint)(uint.MaxValue));
+            AssignToWideString((std.u*)(self), (std.u*)(_Right), (uint)(0u), (uint)(uint.MaxValue));
         }
         return self;
     }
     internal static unsafe glo.dg* bgs(glo.dg* self, std.u* aRhs)
     {
-        cig((std.u*)((nint)(nint)self), (std.u*)(aRhs));
+        SetWideString((std.u*)((nint)(nint)self), (std.u*)(aRhs));
         *(sbyte*)((nint)(sbyte*)((nint)self + 24)) = 1;
         return self;
     }
     internal static unsafe void bgt(win.RegKey_t* self, std.u* aName, std.u* aString)
     {
-        ccg((win.RegKey_t*)((nint)(nint)self), (std.u*)(aName), (std.u*)(aString));
+        SetRegistryStringValue((win.RegKey_t*)((nint)(nint)self), (std.u*)(aName), (std.u*)(aString));
     }
-    internal static AppLifeCycle.AnalyticsManager_t bhh()
+    internal static AppLifeCycle.AnalyticsManager_t AnalyticsManager()
     {
         return AppLifeCycle.AnalyticsManager_t.Instance;
     }
     internal static unsafe void bhi(glo.dh* self, std.u* aRhs)
     {
-        cig((std.u*)((nint)(nint)self), (std.u*)(aRhs));
+        SetWideString((std.u*)((nint)(nint)self), (std.u*)(aRhs));
         *(sbyte*)((nint)(sbyte*)((nint)self + 24)) = 1;
     }
     internal static unsafe void bhj(win.mw* self, std.u* aValue)
     {
         glo.dg* field;
         field = (glo.dg*)((nint)self + 80);
-        cig((std.u*)((nint)(nint)field), (std.u*)(aValue));
+        SetWideString((std.u*)((nint)(nint)field), (std.u*)(aValue));
         *(sbyte*)((nint)(sbyte*)((nint)field + 24)) = 1;
-        bhl(self);
+        WriteCachedRegistryString(self);
     }
-    internal static unsafe void bhk(win.mw* self, std.u* aValue)
+    internal static unsafe void SetCachedRegistryString(win.mw* self, std.u* aValue)
     {
         glo.dg* field;
         field = (glo.dg*)((nint)self + 80);
-        cig((std.u*)((nint)(nint)field), (std.u*)(aValue));
+        SetWideString((std.u*)((nint)(nint)field), (std.u*)(aValue));
         *(sbyte*)((nint)(sbyte*)((nint)field + 24)) = 1;
     }
     /// <summary>
     /// Writes the string to the registry only when the presence byte at offset 104 is set, the same
     /// rule as for the bool value.
     /// </summary>
-    internal static unsafe void bhl(win.mw* self)
+    internal static unsafe void WriteCachedRegistryString(win.mw* self)
     {
         if (*(byte*)((nint)self + 104) != 0)
         {
             std.u* value;
-            value = (std.u*)(beo((glo.dz*)((nint)self + 80)));
-            ccg((win.RegKey_t*)((nint)self + 4), (std.u*)((nint)self + 56), (std.u*)(value));
+            value = (std.u*)(GetOptionalStringValue((glo.dz*)((nint)self + 80)));
+            SetRegistryStringValue((win.RegKey_t*)((nint)self + 4), (std.u*)((nint)self + 56), (std.u*)(value));
         }
     }
     /// <summary>
     /// Stores the duration as a whole count of milliseconds in a single 32-bit word.
     /// </summary>
-    internal static unsafe win.Duration_t* bhr(win.Duration_t* self, uint aMilliseconds)
+    internal static unsafe win.Duration_t* ConstructDuration(win.Duration_t* self, uint aMilliseconds)
     {
         *(int*)((nint)(int*)((nint)(nint)self)) = (int)(aMilliseconds);
         return self;
@@ -712,25 +712,25 @@ internal static partial class Module1
         text = (std.u*)((nint)self + 8);
         *(int*)((nint)(int*)((nint)text + 16)) = 0;
         *(int*)((nint)(int*)((nint)text + 20)) = 0;
-        ary((std.u*)((nint)(nint)text), (bool)(false), (uint)(0u));
-        aqt((std.u*)((nint)(nint)text), (std.u*)((nint)(sbyte*)((nint)other + 8)), (uint)(0u), (uint)(uint.MaxValue));
+        TidyWideString((std.u*)((nint)(nint)text), (bool)(false), (uint)(0u));
+        AssignToWideString((std.u*)((nint)(nint)text), (std.u*)((nint)(sbyte*)((nint)other + 8)), (uint)(0u), (uint)(uint.MaxValue));
         return self;
     }
-    internal static void bht()
+    internal static void SystemStartup()
     {
-        bhh().Initialize();
+        AnalyticsManager().Initialize();
     }
     /// <summary>
     /// The error service is shut down only when cch reports that it exists; analytics is shut down
     /// in every case, and after the error service.
     /// </summary>
-    internal static void bhu()
+    internal static void SystemShutdown()
     {
         if (cch())
         {
             bqu().Shutdown();
         }
-        bhh().Shutdown();
+        AnalyticsManager().Shutdown();
         mSystemShutdownWasSuccessful = true;
     }
     internal static unsafe std.u* bhx(@base.except.ExceptionBase_t* self)
@@ -771,7 +771,7 @@ internal static partial class Module1
     }
     internal static unsafe void biq(@base.except.WinFileError_t* self)
     {
-        cfd((@base.@file.Exception_t*)((nint)(nint)self));
+        DestroyFileException((@base.@file.Exception_t*)((nint)(nint)self));
     }
     internal static unsafe void biy(std.pe* self)
     {
@@ -795,16 +795,16 @@ internal static partial class Module1
     /// Self-assignment is skipped; otherwise the storage is freed first with aun and then the right
     /// side is copied in.
     /// </summary>
-    internal static unsafe std.bd* bjc(std.bd* self, std.bd* _Right)
+    internal static unsafe std.bd* SetNarrowString(std.bd* self, std.bd* _Right)
     {
         if ((nint)(nint)self != (nint)(nint)_Right)
         {
             aun((std.bd*)(self), (bool)(true), (uint)(0u));
-            bnz((std.bd*)(self), (std.bd*)((nint)(nint)_Right));
+            CopyNarrowString((std.bd*)(self), (std.bd*)((nint)(nint)_Right));
         }
         return self;
     }
-    internal static unsafe std.bd* bjc(std.bd* self, sbyte* _Ptr)
+    internal static unsafe std.bd* SetNarrowString(std.bd* self, sbyte* _Ptr)
     {
         sbyte* cursor;
         uint length;
@@ -821,7 +821,7 @@ internal static partial class Module1
             } while (*cursor != 0);
             length = (uint)(((nint)cursor - (nint)_Ptr));
         }
-        return axq((std.bd*)(self), (sbyte*)(_Ptr), (uint)(length));
+        return AssignToNarrowString((std.bd*)(self), (sbyte*)(_Ptr), (uint)(length));
     }
     internal static unsafe std.ov* bjd(std.ov* self)
     {
@@ -839,23 +839,23 @@ internal static partial class Module1
         // Puts one character back into the read buffer; this needs a buffer with a position past
         // its start. Returns 65535 when there is no room, or when a different character would have
         // to be written while bit 2 of the mode is set.
-        if (cdy((std.fg*)((nint)(nint)self)) != null && (nuint)(nint)cdy((std.fg*)((nint)(nint)self)) > (nuint)(nint)ccq((std.fg*)((nint)(nint)self)))
+        if (GetWideReadPosition((std.fg*)((nint)(nint)self)) != null && (nuint)(nint)GetWideReadPosition((std.fg*)((nint)(nint)self)) > (nuint)(nint)GetWideReadStart((std.fg*)((nint)(nint)self)))
         {
             // A value of 65535 only steps the position back and leaves the buffer contents alone;
             // 0 is then returned, so the caller still gets a value that is not the failure code.
             if ((byte)(65535 == _Meta ? 1 : 0) == 0)
             {
                 char* previous;
-                previous = (char*)((nint)cdy((std.fg*)((nint)self)) - 2);
+                previous = (char*)((nint)GetWideReadPosition((std.fg*)((nint)self)) - 2);
                 if ((byte)(_Meta == *(ushort*)((nint)previous) ? 1 : 0) == 0 && (*(int*)((nint)self + 60) & 2) != 0)
                 {
                     return 65535;
                 }
             }
-            cdr((std.fg*)((nint)(nint)self), (int)(-1));
+            MoveWideReadPosition((std.fg*)((nint)(nint)self), (int)(-1));
             if ((byte)(65535 == _Meta ? 1 : 0) == 0)
             {
-                *(ushort*)((nint)cdy((std.fg*)((nint)(nint)self))) = (ushort)(_Meta);
+                *(ushort*)((nint)GetWideReadPosition((std.fg*)((nint)(nint)self))) = (ushort)(_Meta);
             }
             int result;
             if (_Meta != 65535)
@@ -875,28 +875,28 @@ internal static partial class Module1
     /// buffer, or widens the read area up to the high-water mark at offset 56 if that mark lies
     /// beyond the current end.
     /// </summary>
-    internal static unsafe ushort bjm(std.pi* self)
+    internal static unsafe ushort PeekWideStringBuffer(std.pi* self)
     {
-        if (cdy((std.fg*)((nint)(nint)self)) == null)
+        if (GetWideReadPosition((std.fg*)((nint)(nint)self)) == null)
         {
             return 65535;
         }
-        if ((nuint)(nint)cdy((std.fg*)((nint)(nint)self)) < (nuint)(nint)ccs((std.fg*)((nint)(nint)self)))
+        if ((nuint)(nint)GetWideReadPosition((std.fg*)((nint)(nint)self)) < (nuint)(nint)ccs((std.fg*)((nint)(nint)self)))
         {
-            return *(ushort*)((nint)cdy((std.fg*)((nint)(nint)self)));
+            return *(ushort*)((nint)GetWideReadPosition((std.fg*)((nint)(nint)self)));
         }
         // Bit 4 of the mode blocks reading. The high-water mark is first raised to the write
         // position so that characters written since the last read become readable.
         if ((*(int*)((nint)self + 60) & 4) == 0 && cdt((std.fg*)((nint)(nint)self)) != null)
         {
-            if ((nuint)(nint)cdt((std.fg*)((nint)(nint)self)) > (nuint)(nint)cdy((std.fg*)((nint)(nint)self)) || !((uint)(*(int*)((nint)self + 56)) <= (nuint)(nint)cdy((std.fg*)((nint)(nint)self))))
+            if ((nuint)(nint)cdt((std.fg*)((nint)(nint)self)) > (nuint)(nint)GetWideReadPosition((std.fg*)((nint)(nint)self)) || !((uint)(*(int*)((nint)self + 56)) <= (nuint)(nint)GetWideReadPosition((std.fg*)((nint)(nint)self))))
             {
                 if (!((uint)(*(int*)((nint)self + 56)) >= (nuint)(nint)cdt((std.fg*)((nint)(nint)self))))
                 {
                     *(int*)((nint)(int*)((nint)self + 56)) = (int)(cdt((std.fg*)((nint)(nint)self)));
                 }
-                cct((std.fg*)((nint)(nint)self), (char*)(ccq((std.fg*)((nint)(nint)self))), (char*)(cdy((std.fg*)((nint)(nint)self))), (char*)(*(int*)((nint)self + 56)));
-                return *(ushort*)((nint)cdy((std.fg*)((nint)(nint)self)));
+                cct((std.fg*)((nint)(nint)self), (char*)(GetWideReadStart((std.fg*)((nint)(nint)self))), (char*)(GetWideReadPosition((std.fg*)((nint)(nint)self))), (char*)(*(int*)((nint)self + 56)));
+                return *(ushort*)((nint)GetWideReadPosition((std.fg*)((nint)(nint)self)));
             }
         }
         return 65535;
@@ -907,21 +907,21 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe int bju(std.pj* self, int _Meta)
     {
-        if (cdz((std.fh*)((nint)(nint)self)) != null && (nuint)(nint)cdz((std.fh*)((nint)(nint)self)) > (nuint)(nint)cck((std.fh*)((nint)(nint)self)))
+        if (GetNarrowReadPosition((std.fh*)((nint)(nint)self)) != null && (nuint)(nint)GetNarrowReadPosition((std.fh*)((nint)(nint)self)) > (nuint)(nint)GetNarrowReadStart((std.fh*)((nint)(nint)self)))
         {
             if ((byte)(-1 == _Meta ? 1 : 0) == 0)
             {
                 sbyte* previous;
-                previous = (sbyte*)((nint)cdz((std.fh*)((nint)self)) - 1);
+                previous = (sbyte*)((nint)GetNarrowReadPosition((std.fh*)((nint)self)) - 1);
                 if ((byte)((sbyte)_Meta == *(sbyte*)((nint)previous) ? 1 : 0) == 0 && (*(int*)((nint)self + 60) & 2) != 0)
                 {
                     return -1;
                 }
             }
-            cdk((std.fh*)((nint)(nint)self), (int)(-1));
+            MoveNarrowReadPosition((std.fh*)((nint)(nint)self), (int)(-1));
             if ((byte)(-1 == _Meta ? 1 : 0) == 0)
             {
-                *cdz((std.fh*)((nint)(nint)self)) = (sbyte)(_Meta);
+                *GetNarrowReadPosition((std.fh*)((nint)(nint)self)) = (sbyte)(_Meta);
             }
             int result;
             if (_Meta == -1)
@@ -936,44 +936,44 @@ internal static partial class Module1
         }
         return -1;
     }
-    internal static unsafe int bjv(std.pj* self)
+    internal static unsafe int PeekNarrowStringBuffer(std.pj* self)
     {
-        if (cdz((std.fh*)((nint)(nint)self)) == null)
+        if (GetNarrowReadPosition((std.fh*)((nint)(nint)self)) == null)
         {
             return -1;
         }
-        if ((nuint)(nint)cdz((std.fh*)((nint)(nint)self)) < (nuint)(nint)ccm((std.fh*)((nint)(nint)self)))
+        if ((nuint)(nint)GetNarrowReadPosition((std.fh*)((nint)(nint)self)) < (nuint)(nint)GetNarrowReadEnd((std.fh*)((nint)(nint)self)))
         {
-            return (byte)(*cdz((std.fh*)((nint)(nint)self)));
+            return (byte)(*GetNarrowReadPosition((std.fh*)((nint)(nint)self)));
         }
-        if ((*(int*)((nint)self + 60) & 4) == 0 && cdm((std.fh*)((nint)(nint)self)) != null)
+        if ((*(int*)((nint)self + 60) & 4) == 0 && GetNarrowWritePosition((std.fh*)((nint)(nint)self)) != null)
         {
-            if ((nuint)(nint)cdm((std.fh*)((nint)(nint)self)) > (nuint)(nint)cdz((std.fh*)((nint)(nint)self)) || !((uint)(*(int*)((nint)self + 56)) <= (nuint)(nint)cdz((std.fh*)((nint)(nint)self))))
+            if ((nuint)(nint)GetNarrowWritePosition((std.fh*)((nint)(nint)self)) > (nuint)(nint)GetNarrowReadPosition((std.fh*)((nint)(nint)self)) || !((uint)(*(int*)((nint)self + 56)) <= (nuint)(nint)GetNarrowReadPosition((std.fh*)((nint)(nint)self))))
             {
-                if (!((uint)(*(int*)((nint)self + 56)) >= (nuint)(nint)cdm((std.fh*)((nint)(nint)self))))
+                if (!((uint)(*(int*)((nint)self + 56)) >= (nuint)(nint)GetNarrowWritePosition((std.fh*)((nint)(nint)self))))
                 {
-                    *(int*)((nint)(int*)((nint)self + 56)) = (int)(cdm((std.fh*)((nint)(nint)self)));
+                    *(int*)((nint)(int*)((nint)self + 56)) = (int)(GetNarrowWritePosition((std.fh*)((nint)(nint)self)));
                 }
-                ccn((std.fh*)((nint)(nint)self), (sbyte*)(cck((std.fh*)((nint)(nint)self))), (sbyte*)(cdz((std.fh*)((nint)(nint)self))), (sbyte*)(*(int*)((nint)self + 56)));
-                return (byte)(*cdz((std.fh*)((nint)(nint)self)));
+                SetNarrowReadArea((std.fh*)((nint)(nint)self), (sbyte*)(GetNarrowReadStart((std.fh*)((nint)(nint)self))), (sbyte*)(GetNarrowReadPosition((std.fh*)((nint)(nint)self))), (sbyte*)(*(int*)((nint)self + 56)));
+                return (byte)(*GetNarrowReadPosition((std.fh*)((nint)(nint)self)));
             }
         }
         return -1;
     }
-    internal static unsafe std.bd* awx(std.bd* self, sbyte* _Ptr, uint _Count)
+    internal static unsafe std.bd* ConstructNarrowString(std.bd* self, sbyte* _Ptr, uint _Count)
     {
         *(int*)((nint)(int*)((nint)self + 16)) = 0;
         *(int*)((nint)(int*)((nint)self + 20)) = 0;
         aun((std.bd*)((nint)(nint)self), (bool)(false), (uint)(0u));
-        axq((std.bd*)((nint)(nint)self), (sbyte*)(_Ptr), (uint)(_Count));
+        AssignToNarrowString((std.bd*)((nint)(nint)self), (sbyte*)(_Ptr), (uint)(_Count));
         return self;
     }
     internal static unsafe std.u* arj(std.u* self, char* _Ptr, uint _Count)
     {
         *(int*)((nint)(int*)((nint)self + 16)) = 0;
         *(int*)((nint)(int*)((nint)self + 20)) = 0;
-        ary((std.u*)((nint)(nint)self), (bool)(false), (uint)(0u));
-        aqt((std.u*)((nint)(nint)self), (char*)(_Ptr), (uint)(_Count));
+        TidyWideString((std.u*)((nint)(nint)self), (bool)(false), (uint)(0u));
+        AssignToWideString((std.u*)((nint)(nint)self), (char*)(_Ptr), (uint)(_Count));
         return self;
     }
     internal static unsafe long bkg(std.ju* self)
@@ -985,7 +985,7 @@ internal static partial class Module1
         return (sbyte*)(*(int*)((nint)(nint)self));
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool bki(std.ov* self, std.pg* _Ptr)
+    internal static unsafe bool IsInsideStringPairVector(std.ov* self, std.pg* _Ptr)
     {
         int result;
         // True when _Ptr lies in the half-open range from the first word up to the second word.
@@ -1007,7 +1007,7 @@ internal static partial class Module1
     {
         if (*(int*)((nint)(int*)((nint)(nint)self)) != 0)
         {
-            cdx((std._Container_base0*)((nint)(nint)self));
+            OrphanAllIterators((std._Container_base0*)((nint)(nint)self));
             std.pg* current;
             std.pg* last;
             last = (std.pg*)(*(int*)((nint)self + 4));
@@ -1016,7 +1016,7 @@ internal static partial class Module1
             {
                 do
                 {
-                    bms((std.pg*)(current), (uint)(0u));
+                    DestroyWideStringPair((std.pg*)(current), (uint)(0u));
                     current = (std.pg*)((nint)current + 48);
                 } while ((nint)(nint)current != (nint)(nint)last);
             }
@@ -1050,14 +1050,14 @@ internal static partial class Module1
         {
             if (cdt((std.fg*)((nint)(nint)self)) != null)
             {
-                ccu((std.fg*)((nint)(nint)self));
+                GetWideWriteEnd((std.fg*)((nint)(nint)self));
             }
             else
             {
                 ccs((std.fg*)((nint)(nint)self));
             }
-            ccq((std.fg*)((nint)(nint)self));
-            delete((void*)(ccq((std.fg*)((nint)(nint)self))));
+            GetWideReadStart((std.fg*)((nint)(nint)self));
+            delete((void*)(GetWideReadStart((std.fg*)((nint)(nint)self))));
         }
         cct((std.fg*)((nint)(nint)self), (char*)(null), (char*)(null), (char*)(null));
         ccv((std.fg*)((nint)(nint)self), (char*)(null), (char*)(null));
@@ -1068,18 +1068,18 @@ internal static partial class Module1
     {
         if ((*(int*)((nint)self + 60) & 1) != 0)
         {
-            if (cdm((std.fh*)((nint)(nint)self)) != null)
+            if (GetNarrowWritePosition((std.fh*)((nint)(nint)self)) != null)
             {
                 cco((std.fh*)((nint)(nint)self));
             }
             else
             {
-                ccm((std.fh*)((nint)(nint)self));
+                GetNarrowReadEnd((std.fh*)((nint)(nint)self));
             }
-            cck((std.fh*)((nint)(nint)self));
-            delete((void*)(cck((std.fh*)((nint)(nint)self))));
+            GetNarrowReadStart((std.fh*)((nint)(nint)self));
+            delete((void*)(GetNarrowReadStart((std.fh*)((nint)(nint)self))));
         }
-        ccn((std.fh*)((nint)(nint)self), (sbyte*)(null), (sbyte*)(null), (sbyte*)(null));
+        SetNarrowReadArea((std.fh*)((nint)(nint)self), (sbyte*)(null), (sbyte*)(null), (sbyte*)(null));
         ccp((std.fh*)((nint)(nint)self), (sbyte*)(null), (sbyte*)(null));
         *(int*)((nint)(int*)((nint)self + 56)) = 0;
         *(int*)((nint)(int*)((nint)self + 60)) = *(int*)((nint)self + 60) & -2;
@@ -1094,17 +1094,17 @@ internal static partial class Module1
         // give 10 elements.
         return (uint)((*(int*)((nint)(int*)((nint)self + 8)) - *(int*)((nint)(int*)((nint)self + 4))) / 48);
     }
-    internal static unsafe uint bkx(std.ov* self)
+    internal static unsafe uint GetStringPairVectorSize(std.ov* self)
     {
         return (uint)((*(int*)((nint)(int*)((nint)self + 4)) - *(int*)((nint)(int*)((nint)(nint)self))) / 48);
     }
-    internal static unsafe uint bky(std.ov* self)
+    internal static unsafe uint GetStringPairVectorMaxSize(std.ov* self)
     {
         // Largest element count allowed; multiplying it by the 48-byte element size still fits in
         // 32 bits.
         return 89478485u;
     }
-    internal static unsafe void bkz(std.ov* self, std.pg* _First, std.pg* _Last)
+    internal static unsafe void DestroyStringPairRange(std.ov* self, std.pg* _First, std.pg* _Last)
     {
         std.pg* current;
         current = (std.pg*)(_First);
@@ -1112,7 +1112,7 @@ internal static partial class Module1
         {
             do
             {
-                bms((std.pg*)(current), (uint)(0u));
+                DestroyWideStringPair((std.pg*)(current), (uint)(0u));
                 current = (std.pg*)((nint)current + 48);
             } while ((nint)(nint)current != (nint)(nint)_Last);
         }
@@ -1155,7 +1155,7 @@ internal static partial class Module1
     {
         return self;
     }
-    internal static unsafe void ble(std.po* self, std.pg* _Ptr, uint _Count)
+    internal static unsafe void DeallocateStringPairs(std.po* self, std.pg* _Ptr, uint _Count)
     {
         delete((void*)(_Ptr));
     }

@@ -225,7 +225,7 @@ namespace AppLifeCycle
       }
       try
       {
-        Module1.bhu();
+        Module1.SystemShutdown();
       }
       catch (Exception aException)
       {

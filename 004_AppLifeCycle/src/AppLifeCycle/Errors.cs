@@ -127,7 +127,7 @@ namespace AppLifeCycle
     /// </summary>
     public static void Startup()
     {
-      Module1.bht();
+      Module1.SystemStartup();
     }
 
     /// <summary>
@@ -135,7 +135,7 @@ namespace AppLifeCycle
     /// </summary>
     public static void Shutdown()
     {
-      Module1.bhu();
+      Module1.SystemShutdown();
     }
 
     public static string LogFilePath()

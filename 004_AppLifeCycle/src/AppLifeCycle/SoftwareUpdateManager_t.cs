@@ -271,8 +271,8 @@ namespace AppLifeCycle
     {
       fixed (char* aVersion = aRelease.Version, aNotes = aRelease.ReleaseNotes ?? String.Empty)
       {
-        Module1.aqt((std.u*)aManager, aVersion, (uint)aRelease.Version.Length);
-        Module1.aqt((std.u*)((nint)aManager + 24), aNotes, (uint)(aRelease.ReleaseNotes ?? String.Empty).Length);
+        Module1.AssignToWideString((std.u*)aManager, aVersion, (uint)aRelease.Version.Length);
+        Module1.AssignToWideString((std.u*)((nint)aManager + 24), aNotes, (uint)(aRelease.ReleaseNotes ?? String.Empty).Length);
       }
       *(byte*)((nint)aManager + 72) = (byte)(aRelease.IsOptional ? 1 : 0);
       *(long*)((nint)aManager + 76) = aRelease.Size;

@@ -43,9 +43,9 @@ namespace Interop
   {
     protected override void Destroy(upd.SoftwareUpdateManager_t* aPtr)
     {
-      Module1.ary((std.u*)aPtr, true, 0u);
-      Module1.ary((std.u*)((nint)aPtr + 24), true, 0u);
-      Module1.ary((std.u*)((nint)aPtr + 48), true, 0u);
+      Module1.TidyWideString((std.u*)aPtr, true, 0u);
+      Module1.TidyWideString((std.u*)((nint)aPtr + 24), true, 0u);
+      Module1.TidyWideString((std.u*)((nint)aPtr + 48), true, 0u);
       Module1.delete(aPtr);
     }
   }
