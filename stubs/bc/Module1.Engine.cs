@@ -8,14 +8,14 @@ using bc;
 
 internal partial class Module1
 {
-	internal static void abfz(System.Collections.Generic.IList<RouteLineItem_t> aRouteLines)
+	internal static void ReleaseRouteLines(System.Collections.Generic.IList<RouteLineItem_t> aRouteLines)
 	{
-		EngineStandIn_t.Keep("abfz", aRouteLines, null);
+		EngineStandIn_t.Keep("ReleaseRouteLines", aRouteLines, null);
 	}
 
-	internal static unsafe gdb.DirectionImages_t* abzd(void* aArg1)
+	internal static unsafe gdb.DirectionImages_t* GetDirectionImages(void* aArg1)
 	{
-		return (gdb.DirectionImages_t*)EngineStandIn_t.Answer<IntPtr>("abzd", (IntPtr)aArg1);
+		return (gdb.DirectionImages_t*)EngineStandIn_t.Answer<IntPtr>("GetDirectionImages", (IntPtr)aArg1);
 	}
 
 	internal static unsafe void* acgp(mpl.ItemLabel_t* aItem)
@@ -28,7 +28,7 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<int>("acgq", (IntPtr)aItem);
 	}
 
-	/// <summary>The find extents are a 4-byte block holding a GC handle to their events, which adat hands back.</summary>
+	/// <summary>The find extents are a 4-byte block holding a GC handle to their events, which GetFindExtentsEvents hands back.</summary>
 	internal static unsafe FindExtentsImpl_t* CreateFindExtentsImpl(bc.FindExtentsEventsImpl_t aEvents)
 	{
 		FindExtentsImpl_t* vImpl = (FindExtentsImpl_t*)@new(4u);
@@ -36,7 +36,7 @@ internal partial class Module1
 		return vImpl;
 	}
 
-	internal static unsafe bc.FindExtentsEvents_t adat(FindExtentsImpl_t* aImpl)
+	internal static unsafe bc.FindExtentsEvents_t GetFindExtentsEvents(FindExtentsImpl_t* aImpl)
 	{
 		return (bc.FindExtentsEvents_t)System.Runtime.InteropServices.GCHandle.FromIntPtr((IntPtr)(*(int*)aImpl)).Target;
 	}
@@ -105,61 +105,61 @@ internal partial class Module1
 		EngineStandIn_t.Keep("AdjustMergeDataForDevice", aArg1, new object[] { (IntPtr)aData });
 	}
 
-	internal static unsafe bool agdx(cxr* aArg1)
+	internal static unsafe bool IsLogFinderListEmpty(cxr* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("agdx", (IntPtr)aArg1);
+		return EngineStandIn_t.Answer<bool>("IsLogFinderListEmpty", (IntPtr)aArg1);
 	}
 
-	internal static unsafe std.gh* agdy(cxr* aFinders, uint aI)
+	internal static unsafe std.gh* GetLogFinderAt(cxr* aFinders, uint aI)
 	{
-		EngineStandIn_t.Keep("agdy", (IntPtr)aFinders, new object[] { aI });
+		EngineStandIn_t.Keep("GetLogFinderAt", (IntPtr)aFinders, new object[] { aI });
 		return default(std.gh*);
 	}
 
-	internal static unsafe bool agdz(cxs* aArg1)
+	internal static unsafe bool IsLogTextListEmpty(cxs* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("agdz", (IntPtr)aArg1);
+		return EngineStandIn_t.Answer<bool>("IsLogTextListEmpty", (IntPtr)aArg1);
 	}
 
-	internal static unsafe std.gh* agea(cxs* aTexts, uint aI)
+	internal static unsafe std.gh* GetLogTextAt(cxs* aTexts, uint aI)
 	{
-		EngineStandIn_t.Keep("agea", (IntPtr)aTexts, new object[] { aI });
+		EngineStandIn_t.Keep("GetLogTextAt", (IntPtr)aTexts, new object[] { aI });
 		return default(std.gh*);
 	}
 
-	internal static unsafe uint agem(cxs* aTexts)
+	internal static unsafe uint GetLogTextCount(cxs* aTexts)
 	{
-		return EngineStandIn_t.Answer<uint>("agem", (IntPtr)aTexts);
+		return EngineStandIn_t.Answer<uint>("GetLogTextCount", (IntPtr)aTexts);
 	}
 
-	internal static unsafe cxs* agen(gdb.GeocacheData_t.Log_t* aLog)
+	internal static unsafe cxs* GetLogTexts(gdb.GeocacheData_t.Log_t* aLog)
 	{
-		return (cxs*)EngineStandIn_t.Answer<IntPtr>("agen", (IntPtr)aLog);
+		return (cxs*)EngineStandIn_t.Answer<IntPtr>("GetLogTexts", (IntPtr)aLog);
 	}
 
-	internal static unsafe uint ageo(cxr* aFinders)
+	internal static unsafe uint GetLogFinderCount(cxr* aFinders)
 	{
-		return EngineStandIn_t.Answer<uint>("ageo", (IntPtr)aFinders);
+		return EngineStandIn_t.Answer<uint>("GetLogFinderCount", (IntPtr)aFinders);
 	}
 
-	internal static unsafe cxr* agep(gdb.GeocacheData_t.Log_t* aLog)
+	internal static unsafe cxr* GetLogFinders(gdb.GeocacheData_t.Log_t* aLog)
 	{
-		return (cxr*)EngineStandIn_t.Answer<IntPtr>("agep", (IntPtr)aLog);
+		return (cxr*)EngineStandIn_t.Answer<IntPtr>("GetLogFinders", (IntPtr)aLog);
 	}
 
-	internal static unsafe std.gh* ageq(gdb.GeocacheData_t.Log_t* aLog)
+	internal static unsafe std.gh* GetLogId(gdb.GeocacheData_t.Log_t* aLog)
 	{
-		return (std.gh*)EngineStandIn_t.Answer<IntPtr>("ageq", (IntPtr)aLog);
+		return (std.gh*)EngineStandIn_t.Answer<IntPtr>("GetLogId", (IntPtr)aLog);
 	}
 
-	internal static unsafe std.gh* ager(gdb.GeocacheData_t.Log_t* aLog)
+	internal static unsafe std.gh* GetLogType(gdb.GeocacheData_t.Log_t* aLog)
 	{
-		return (std.gh*)EngineStandIn_t.Answer<IntPtr>("ager", (IntPtr)aLog);
+		return (std.gh*)EngineStandIn_t.Answer<IntPtr>("GetLogType", (IntPtr)aLog);
 	}
 
-	internal static unsafe std.gh* ages(gdb.GeocacheData_t.Log_t* aLog)
+	internal static unsafe std.gh* GetLogDate(gdb.GeocacheData_t.Log_t* aLog)
 	{
-		return (std.gh*)EngineStandIn_t.Answer<IntPtr>("ages", (IntPtr)aLog);
+		return (std.gh*)EngineStandIn_t.Answer<IntPtr>("GetLogDate", (IntPtr)aLog);
 	}
 
 	internal static void ahnj(NativeInterop.ResizableTextBox_t aName)
@@ -297,19 +297,19 @@ internal partial class Module1
 		vVector[1] = (int)(vPoints + vCount + 1);
 	}
 
-	internal static bool aqnp(System.Windows.Forms.ListViewItem aItem)
+	internal static bool IsChildRow(System.Windows.Forms.ListViewItem aItem)
 	{
-		return EngineStandIn_t.Answer<bool>("aqnp", aItem);
+		return EngineStandIn_t.Answer<bool>("IsChildRow", aItem);
 	}
 
-	internal static bool aqnq(System.Windows.Forms.ListViewItem aItem)
+	internal static bool IsLastChildRow(System.Windows.Forms.ListViewItem aItem)
 	{
-		return EngineStandIn_t.Answer<bool>("aqnq", aItem);
+		return EngineStandIn_t.Answer<bool>("IsLastChildRow", aItem);
 	}
 
-	internal static void aqwt(System.Windows.Forms.Label aLength)
+	internal static void RefreshLabelText(System.Windows.Forms.Label aLength)
 	{
-		EngineStandIn_t.Keep("aqwt", aLength, null);
+		EngineStandIn_t.Keep("RefreshLabelText", aLength, null);
 	}
 
 	/// <summary>Two overlay ids are equal when their key texts (at 28) are.</summary>
@@ -422,9 +422,9 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("aube", (IntPtr)aProvider);
 	}
 
-	internal static unsafe ushort auby(gcs.Provider_t* aProvider)
+	internal static unsafe ushort GetProviderId(gcs.Provider_t* aProvider)
 	{
-		return EngineStandIn_t.Answer<ushort>("auby", (IntPtr)aProvider);
+		return EngineStandIn_t.Answer<ushort>("GetProviderId", (IntPtr)aProvider);
 	}
 
 	internal static unsafe object aufa(gcs.Provider_t* aProvider)
@@ -437,9 +437,9 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("augi", null);
 	}
 
-	internal static unsafe void augv(void* aArg1, uint aProductId, bool aArg3)
+	internal static unsafe void SetShowBandwidthWarning(void* aArg1, uint aProductId, bool aArg3)
 	{
-		EngineStandIn_t.Keep("augv", (IntPtr)aArg1, new object[] { aProductId, aArg3 });
+		EngineStandIn_t.Keep("SetShowBandwidthWarning", (IntPtr)aArg1, new object[] { aProductId, aArg3 });
 	}
 
 	internal static unsafe void* augy()

@@ -87,7 +87,7 @@ internal partial class Module1
 	}
 
 	/// <summary>The list's image at aIndex; none there (or no list) gives null.</summary>
-	internal static System.Drawing.Image aqnr(System.Windows.Forms.ImageList aList, int aIndex)
+	internal static System.Drawing.Image GetImageFromList(System.Windows.Forms.ImageList aList, int aIndex)
 	{
 		return aList != null && aIndex >= 0 && aIndex < aList.Images.Count ? aList.Images[aIndex] : null;
 	}

@@ -54,7 +54,7 @@ namespace ad {
          public Element_t(System.Windows.Forms.ListViewItem aItem) {
             mText = aItem.Text;
             mFont = aItem.Font;
-            mImage = Module1.aqnr(aItem.ImageList, aItem.ImageIndex);
+            mImage = Module1.GetImageFromList(aItem.ImageList, aItem.ImageIndex);
             mProgressControl = null;
             mIsEnabled = aItem.ListView.Enabled;
             mIsSelected = aItem.Selected;
@@ -65,8 +65,8 @@ namespace ad {
             mBranchStyle = BranchStyle_t.eNone;
             mParent = null;
 
-            if (Module1.aqnp(aItem)) {
-                mIsLastChild = Module1.aqnq(aItem);
+            if (Module1.IsChildRow(aItem)) {
+                mIsLastChild = Module1.IsLastChildRow(aItem);
                 // The last child's line stops at mid-height; other children's lines run through to
                 // the next sibling.
                 mBranchStyle = mIsLastChild ? BranchStyle_t.eTopToMiddle : BranchStyle_t.eTopToBottom;

@@ -38,7 +38,7 @@ namespace bc
         protected override void SaveSettings()
         {
             // The "don't show" choice is stored per product id, not as one global option.
-            Module1.augv(Module1.augy(), mProductId, (!mDoNotShow.Checked));
+            Module1.SetShowBandwidthWarning(Module1.augy(), mProductId, (!mDoNotShow.Checked));
         }
 
     } // BandwidthWarningDialog_t

@@ -27,7 +27,7 @@ namespace bc
 			Module1.GetActiveData().Events().ActiveRouteUpdated -= new ActiveDataEventHandler_t(HandleActiveRouteDataUpdated);
 			Module1.agit().GeoSettingsChanged -= new GeoSettingsChangedHandler_t(HandleGeoSettingsChanged);
 			mRoute = null;
-			Module1.abfz(mRouteLines);
+			Module1.ReleaseRouteLines(mRouteLines);
 			mRouteLines.Clear();
 			if (mComponents != null)
 			{

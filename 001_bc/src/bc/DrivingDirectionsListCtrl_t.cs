@@ -30,7 +30,7 @@ namespace bc
             : base()
         {
             mRouteLines = new List<RouteLineItem_t>();
-            mDirectionImages = Module1.abzd(Module1.aukq());
+            mDirectionImages = Module1.GetDirectionImages(Module1.aukq());
             bool ok = false;
             try
             {
@@ -63,8 +63,8 @@ namespace bc
             Items.Clear();
             if (mRoute != null)
             {
-                Module1.abfz(mRouteLines);
-                // The old list is handed to Module1.abfz before it is replaced by the route's new
+                Module1.ReleaseRouteLines(mRouteLines);
+                // The old list is handed to Module1.ReleaseRouteLines before it is replaced by the route's new
                 // turn directions.
                 mRouteLines = aRteKey.GetTurnDirections();
                 enumerator = mRouteLines.GetEnumerator();

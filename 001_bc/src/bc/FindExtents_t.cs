@@ -22,7 +22,7 @@ namespace bc
       /// </summary>
       public unsafe FindExtentsEvents_t Events()
       {
-         return Module1.adat(mImpl);
+         return Module1.GetFindExtentsEvents(mImpl);
       }
    }
 }

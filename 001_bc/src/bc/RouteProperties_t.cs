@@ -215,7 +215,7 @@ namespace bc
         private void HandleUnitsUpdated()
         {
             // Refreshes the length text so it shows the newly selected units.
-            Module1.aqwt(this.mLength);
+            Module1.RefreshLabelText(this.mLength);
         }
         private unsafe void HandleUpdateAspect(map.Aspect_t* aAspect)
         {

@@ -234,9 +234,9 @@ namespace bc
         /// </summary>
         private void HandleUnitsUpdated()
         {
-            Module1.aqwt(this.mLength);
-            Module1.aqwt(this.mSpeed);
-            Module1.aqwt(this.mArea);
+            Module1.RefreshLabelText(this.mLength);
+            Module1.RefreshLabelText(this.mSpeed);
+            Module1.RefreshLabelText(this.mArea);
         }
         private unsafe void HandleUpdateAspect(map.Aspect_t* aAspect)
         {

@@ -23,7 +23,7 @@ namespace cj
     public ProviderTag_t(Provider_t* aProvider)
     {
       mName = Module1.rrr(Module1.atyc(aProvider)); 
-      mId = Module1.auby(aProvider);
+      mId = Module1.GetProviderId(aProvider);
     }
 
     public ushort Id
