@@ -243,8 +243,8 @@ internal unsafe partial class Module1
 		}
 		using (TripPlannerMapPurchaseDialog_t vDialog = new TripPlannerMapPurchaseDialog_t())
 		{
-			vDialog.Text = asep().GetString("Trip Planner");
-			vDialog.Label.Text = asep().GetString("The Trip Planner needs a detailed map: purchase one to plan trips.");
+			vDialog.Text = GetResourceManager().GetString("Trip Planner");
+			vDialog.Label.Text = GetResourceManager().GetString("The Trip Planner needs a detailed map: purchase one to plan trips.");
 			vDialog.ShowDialog(GetApplication().MainWindowHandle);
 		}
 		return false;

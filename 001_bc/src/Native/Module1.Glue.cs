@@ -13,54 +13,9 @@ internal partial class Module1
 		return Singleton_t<bc.FolderDatabase_t>.Instance;
 	}
 
-	internal static bc.GeoSettingsEvents_t agit()
-	{
-		return Singleton_t<bc.GeoSettingsEvents_t>.Instance;
-	}
-
-	internal static StringCatalog_t aqjs()
-	{
-		return Singleton_t<StringCatalog_t>.Instance;
-	}
-
 	internal static bc.FolderDatabase_t aqln()
 	{
 		return Singleton_t<bc.FolderDatabase_t>.Instance;
-	}
-
-	internal static bc.Selection_t aqmf()
-	{
-		return Singleton_t<bc.Selection_t>.Instance;
-	}
-
-	internal static StringCatalog_t aqos()
-	{
-		return Singleton_t<StringCatalog_t>.Instance;
-	}
-
-	internal static StringCatalog_t aryj()
-	{
-		return Singleton_t<StringCatalog_t>.Instance;
-	}
-
-	internal static StringCatalog_t asep()
-	{
-		return Singleton_t<StringCatalog_t>.Instance;
-	}
-
-	internal static bc.UserDataEditor_t atgi()
-	{
-		return Singleton_t<bc.UserDataEditor_t>.Instance;
-	}
-
-	internal static bc.UserSettings_t atmk()
-	{
-		return bc.UserSettings_t.Instance;
-	}
-
-	internal static bc.UserDataEditor_t augu()
-	{
-		return Singleton_t<bc.UserDataEditor_t>.Instance;
 	}
 
 	internal static bc.FolderDatabase_t CurrentWorkspace()
@@ -232,18 +187,6 @@ internal partial class Module1
 		return bc.MapDisplayCollection_t.Instance;
 	}
 
-	// The map's events (screen size, aspect, drawing, scale) come from the map display collection.
-	internal static bc.MapDisplayCollection_t aiqm()
-	{
-		return bc.MapDisplayCollection_t.Instance;
-	}
-
-	/// <summary>The delayed write-back that property pages register their name boxes with.</summary>
-	internal static bc.DelayedBinding_t abvt()
-	{
-		return Singleton_t<bc.DelayedBinding_t>.Instance;
-	}
-
 	internal static bc.BirdsEyeImageryDialogViewer_t zbz()
 	{
 		return Singleton_t<bc.BirdsEyeImageryDialogViewer_t>.Instance;
@@ -277,18 +220,6 @@ internal partial class Module1
 	internal static bc.UnitsEvents_t GetUnitsEvents()
 	{
 		return Singleton_t<bc.UnitsEvents_t>.Instance;
-	}
-
-	/// <summary>The display groups (its callers walk Groups).</summary>
-	internal static DisplayGroupManager_t abue()
-	{
-		return GetDisplayGroupManager();
-	}
-
-	/// <summary>The user-data editor (its callers ask CanMoveGroup, CanSendGroup, CanSendDataToGroup).</summary>
-	internal static bc.UserDataEditor_t atef()
-	{
-		return GetUserDataEditor();
 	}
 
 	internal static bc.ActiveData_t GetUserData()

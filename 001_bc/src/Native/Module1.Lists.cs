@@ -211,7 +211,7 @@ internal partial class Module1
 		aSortByMenuItem.DropDownItems.Add(new ToolStripSeparator());
 		foreach (SortOrder vOrder in new[] { SortOrder.Ascending, SortOrder.Descending })
 		{
-			ToolStripMenuItem vItem = new ToolStripMenuItem(asep().GetString(vOrder.ToString()), null, aSortOrderClicked);
+			ToolStripMenuItem vItem = new ToolStripMenuItem(GetResourceManager().GetString(vOrder.ToString()), null, aSortOrderClicked);
 			vItem.Checked = vOrder == vCache.SortOrder;
 			aSortByMenuItem.DropDownItems.Add(vItem);
 		}

@@ -19,7 +19,7 @@ namespace aw {
          public override string ToString() {
             // The format string is looked up as a resource key, so the localized text must keep
             // the {0} placeholder; for a pitch of 30 the default reads "30 Degrees".
-            string str = string.Format(Module1.asep().GetString("{0} Degrees"), mPitch);
+            string str = string.Format(Module1.GetResourceManager().GetString("{0} Degrees"), mPitch);
              return str;
         }
 

@@ -31,11 +31,11 @@ namespace ax
       /// </summary>
       protected override void AddInvalidGroups()
       {
-         bc.DisplayGroup_t sourceGroup = Module1.aqmf().SelectedDisplayGroup();
+         bc.DisplayGroup_t sourceGroup = Module1.GetSelection().SelectedDisplayGroup();
          List<bc.DisplayGroup_t> deviceGroups = new List<bc.DisplayGroup_t>();
          List<bc.DisplayGroup_t> goodGroups = new List<bc.DisplayGroup_t>();
 
-         foreach (bc.DisplayGroup_t dest in Module1.abue().Groups)
+         foreach (bc.DisplayGroup_t dest in Module1.GetDisplayGroupManager().Groups)
          {
             bool doSyncAdd = false;
             string reason = string.Empty;
@@ -49,16 +49,16 @@ namespace ax
                                dest.DescendsFrom(Module1.abkx().Group) ||
                                dest.DescendsFrom(Module1.vvu().Group));
                   
-                  canReplace = Module1.atef().CanMoveGroup(sourceGroup, dest, ref reason);
+                  canReplace = Module1.GetUserDataEditor().CanMoveGroup(sourceGroup, dest, ref reason);
                   break;
                case bc.DisplayGroupSelectionDialog_t.Mode_t.eSendDataToGroup:
                   // Only CanSendDataToGroup decides in this mode; there is no fixed subtree
                   // exclusion.
-                  canReplace = Module1.atef().CanSendDataToGroup(dest, ref reason);
+                  canReplace = Module1.GetUserDataEditor().CanSendDataToGroup(dest, ref reason);
                   break;
                case bc.DisplayGroupSelectionDialog_t.Mode_t.eSendGroupToGroup:
                   doSyncAdd = dest.DescendsFrom(Module1.aqln().Group);
-                  canReplace = Module1.atef().CanSendGroup(sourceGroup, dest, ref reason);
+                  canReplace = Module1.GetUserDataEditor().CanSendGroup(sourceGroup, dest, ref reason);
                   break;
             }
             // The source group can never be its own target; a mode not listed in the switch leaves

@@ -144,7 +144,7 @@ namespace bc
       {
          if (mTagBox.Tags.Count == 0)
          {
-            this.ErrorToolTip(Module1.asep().GetString("Please add a tag for the adventure."), mNewTagTextBox);
+            this.ErrorToolTip(Module1.GetResourceManager().GetString("Please add a tag for the adventure."), mNewTagTextBox);
             return true;
          }
          return false;

@@ -190,7 +190,7 @@ namespace bc
 				this.set_LengthHigh(vHigh);
 			}
 			this.mMetresPerLengthUnit = vMetresPerUnit;
-			this.mLengthUnitsLabel.Text = Module1.asep().GetString(Module1.UnitsAreMetric ? "km" : "mi");
+			this.mLengthUnitsLabel.Text = Module1.GetResourceManager().GetString(Module1.UnitsAreMetric ? "km" : "mi");
 		}
 
 		private void ReleaseResources()

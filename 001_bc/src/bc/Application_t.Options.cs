@@ -5,7 +5,7 @@ namespace bc
 		/// <summary>The application options, held by the user settings.</summary>
 		public ApplicationOptions_t ApplicationOptions
 		{
-			get { return Module1.atmk().ApplicationOptions; }
+			get { return Module1.GetUserSettings().ApplicationOptions; }
 		}
 	}
 }

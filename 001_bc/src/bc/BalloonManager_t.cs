@@ -15,7 +15,7 @@ namespace bc
 		protected BalloonManager_t()
 		{
 			// Each drawing of the master map (it moved, zoomed or turned) tells the balloons, so they stay at their anchors.
-			Module1.aiqm().Events().MapFinishedDrawing += new MapDrawingStateHandler_t(HandleMapFinishedDrawing);
+			Module1.GetMapDisplayCollection().Events().MapFinishedDrawing += new MapDrawingStateHandler_t(HandleMapFinishedDrawing);
 		}
 
 		private void HandleMapFinishedDrawing()

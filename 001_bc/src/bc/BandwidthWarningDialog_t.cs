@@ -23,10 +23,10 @@ namespace bc
             try
             {
                 DisplayMode(SystemIcons.Warning, MessageBoxButtons.OK);
-                this.Text = Module1.asep().GetString("Product Performance");
+                this.Text = Module1.GetResourceManager().GetString("Product Performance");
                 product = Module1.tst(Module1.wkl(aProduct));
                 apeek = Module1.tst(Module1.atye(Module1.atyh()));
-                mMessageLabel.Text = String.Format(Module1.asep().GetString("Bandwidth warning message"), product, apeek);
+                mMessageLabel.Text = String.Format(Module1.GetResourceManager().GetString("Bandwidth warning message"), product, apeek);
                 ok = true;
             }
             finally

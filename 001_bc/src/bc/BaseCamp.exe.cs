@@ -454,7 +454,7 @@ namespace bc
 		public unsafe BaseStationContactsHeader_t(void* aSuperKey, string aName)
 			: base((win.RegKey_t*)aSuperKey, aName, 7u)
 		{
-			StringCatalog_t vStrings = Module1.asep();
+			StringCatalog_t vStrings = Module1.GetResourceManager();
 			string[] vLabels = { "Name", "Status", "Distance", "Traveled", "Speed", "Battery", "GPS Signal", "Comm Signal" };
 			for (int vIndex = 0; vIndex < BaseStationContactsHeader_t.scLastContact; ++vIndex)
 			{

@@ -563,7 +563,7 @@ namespace bc {
         /// gives way to the reset item.
         /// </summary>
         private void Initialize() {
-            mResetHeadersMenuItem.Text = Module1.asep().GetString( "Reset Columns" );
+            mResetHeadersMenuItem.Text = Module1.GetResourceManager().GetString( "Reset Columns" );
             ContextMenuStrip = new ContextMenuStrip( this.components );
             ContextMenuStrip.Opening += new CancelEventHandler( HandleMenuOpening );
         }

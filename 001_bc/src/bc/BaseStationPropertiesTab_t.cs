@@ -155,7 +155,7 @@ namespace bc
 		/// </summary>
 		private void Initialize()
 		{
-			StringCatalog_t vStrings = Module1.asep();
+			StringCatalog_t vStrings = Module1.GetResourceManager();
 			mFollowModeComboBox.Items.AddRange(new object[] {
 				vStrings.GetString("Follow None"),
 				vStrings.GetString("Follow Selected"),

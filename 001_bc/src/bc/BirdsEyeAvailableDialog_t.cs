@@ -15,8 +15,8 @@ namespace bc
             try
             {
                 DisplayMode(SystemIcons.Question, MessageBoxButtons.YesNo);
-                this.Text = Module1.asep().GetString("Information");
-                mMessageLabel.Text = String.Format(Module1.asep().GetString("BirdsEye feature is available for your device"), aDevice.ShortName);
+                this.Text = Module1.GetResourceManager().GetString("Information");
+                mMessageLabel.Text = String.Format(Module1.GetResourceManager().GetString("BirdsEye feature is available for your device"), aDevice.ShortName);
                 ok = true;
             }
             finally
@@ -31,12 +31,12 @@ namespace bc
         /// </summary>
         public static bool ShouldDisplay()
         {
-            return Module1.atmk().ApplicationOptions.ShowBirdsEyeAvailableDialog && Module1.zbz().DialogIsOpen() == false ? true : false;
+            return Module1.GetUserSettings().ApplicationOptions.ShowBirdsEyeAvailableDialog && Module1.zbz().DialogIsOpen() == false ? true : false;
         }
 
         protected override void SaveSettings()
         {
-            Module1.atmk().ApplicationOptions.ShowBirdsEyeAvailableDialog = (!mDoNotShow.Checked);
+            Module1.GetUserSettings().ApplicationOptions.ShowBirdsEyeAvailableDialog = (!mDoNotShow.Checked);
         }
 
     } // BirdsEyeAvailableDialog_t

@@ -19,15 +19,15 @@ namespace bc
 		{
 			mMode = aMode;
 			DisplayMode(System.Drawing.SystemIcons.Question, MessageBoxButtons.OKCancel);
-			Text = Module1.asep().GetString(aMode == Mode_t.eFolder ? "Delete Folder" : "Delete");
-			string vMessage = Module1.asep().GetString(aMode == Mode_t.eFolder ? "Delete the selected folder and everything in it?" : "Delete the selected data?");
+			Text = Module1.GetResourceManager().GetString(aMode == Mode_t.eFolder ? "Delete Folder" : "Delete");
+			string vMessage = Module1.GetResourceManager().GetString(aMode == Mode_t.eFolder ? "Delete the selected folder and everything in it?" : "Delete the selected data?");
 			if (aShowJnxWarning)
 			{
-				vMessage += "\n\n" + Module1.asep().GetString("Selected JNX overlays will be deleted from this computer.");
+				vMessage += "\n\n" + Module1.GetResourceManager().GetString("Selected JNX overlays will be deleted from this computer.");
 			}
 			if (aShowSonarWarning)
 			{
-				vMessage += "\n\n" + Module1.asep().GetString("Selected sonar data will be deleted from the device.");
+				vMessage += "\n\n" + Module1.GetResourceManager().GetString("Selected sonar data will be deleted from the device.");
 			}
 			mMessageLabel.Text = vMessage;
 		}

@@ -35,7 +35,7 @@ namespace bc
 			mDoNotShow = new CheckBox();
 			mDoNotShow.AutoSize = true;
 			mDoNotShow.Name = "mDoNotShow";
-			mDoNotShow.Text = Module1.asep().GetString("Do not show this message again");
+			mDoNotShow.Text = Module1.GetResourceManager().GetString("Do not show this message again");
 			SwapInCustomElement(mDoNotShow);
 		}
 

@@ -8,8 +8,8 @@ namespace bc
         public DownloadAgainWarningDialog_t(System.Windows.Forms.Form aOwner) : base(aOwner)
         {
             DisplayMode(System.Drawing.SystemIcons.Warning, System.Windows.Forms.MessageBoxButtons.OKCancel);
-            Text = Module1.asep().GetString("Download Again");
-            mMessageLabel.Text = Module1.asep().GetString("Download again warning message");
+            Text = Module1.GetResourceManager().GetString("Download Again");
+            mMessageLabel.Text = Module1.GetResourceManager().GetString("Download again warning message");
         }
 
         //==============================================================================

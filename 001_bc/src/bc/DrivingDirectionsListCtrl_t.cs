@@ -38,7 +38,7 @@ namespace bc
                 Module1.GetActiveData().Events().ActiveRouteSubSelectionChanged += new ActiveDataEventHandler_t(HandleActiveRouteSubSelectionChanged);
                 NativeInterop.Singleton_t<UnitsEvents_t>.Instance.UnitsUpdated += new UnitsUpdatedHandler_t(HandleUnitsUpdated);
                 Module1.GetActiveData().Events().ActiveRouteUpdated += new ActiveDataEventHandler_t(HandleActiveRouteDataUpdated);
-                Module1.agit().GeoSettingsChanged += new GeoSettingsChangedHandler_t(HandleGeoSettingsChanged);
+                Module1.GetSettingsEventsInstance().GeoSettingsChanged += new GeoSettingsChangedHandler_t(HandleGeoSettingsChanged);
                 ok = true;
             }
             finally
@@ -136,7 +136,7 @@ namespace bc
             {
                 result = aTag.LegLengthString;
                 if (!String.IsNullOrEmpty(aTag.LegTimeString))
-                    result += Module1.asep().GetString("List Delimeter") + aTag.LegTimeString;
+                    result += Module1.GetResourceManager().GetString("List Delimeter") + aTag.LegTimeString;
             }
             return result;
         }
@@ -175,13 +175,13 @@ namespace bc
 
             this.mSelectAllMenuItem.Name = "mSelectAllMenuItem";
             this.mSelectAllMenuItem.Size = new System.Drawing.Size(127, 22);
-            this.mSelectAllMenuItem.Text = Module1.asep().GetString("Select All");
+            this.mSelectAllMenuItem.Text = Module1.GetResourceManager().GetString("Select All");
             this.mSelectAllMenuItem.Click += new System.EventHandler(this.HandleSelectAllClicked);
 
             this.mCopyMenuItem.ImageIndex = 4;
             this.mCopyMenuItem.Name = "mCopyMenuItem";
             this.mCopyMenuItem.Size = new System.Drawing.Size(127, 22);
-            this.mCopyMenuItem.Text = Module1.asep().GetString("Copy");
+            this.mCopyMenuItem.Text = Module1.GetResourceManager().GetString("Copy");
             this.mCopyMenuItem.Click += new System.EventHandler(this.HandleCopyClicked);
 
             this.mToolStripSeparator1.Name = "mToolStripSeparator1";
@@ -190,12 +190,12 @@ namespace bc
             this.mAnimateMenuItem.ImageIndex = 2;
             this.mAnimateMenuItem.Name = "mAnimateMenuItem";
             this.mAnimateMenuItem.Size = new System.Drawing.Size(127, 22);
-            this.mAnimateMenuItem.Text = Module1.asep().GetString("Playback");
+            this.mAnimateMenuItem.Text = Module1.GetResourceManager().GetString("Playback");
             this.mAnimateMenuItem.Click += new System.EventHandler(this.HandleAnimateClicked);
 
             this.mShowOnMapMenuItem.Name = "mShowOnMapMenuItem";
             this.mShowOnMapMenuItem.Size = new System.Drawing.Size(127, 22);
-            this.mShowOnMapMenuItem.Text = String.Format(Module1.asep().GetString("Show on {Map}"), Module1.aqos().GetString("Map"));
+            this.mShowOnMapMenuItem.Text = String.Format(Module1.GetResourceManager().GetString("Show on {Map}"), Module1.GetResourceManager().GetString("Map"));
             this.mShowOnMapMenuItem.Click += new System.EventHandler(this.HandleShowOnMapClicked);
 
             this.mMenuImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("mMenuImages.ImageStream")));
@@ -269,7 +269,7 @@ namespace bc
             mCopyMenuItem.Enabled = CanCopy();
             // Show on map is turned off while playback is running.
             mShowOnMapMenuItem.Enabled = (!Module1.GetShowOnMapAnimator().IsRunning());
-            mAnimateMenuItem.Enabled = Module1.atgi().PlaybackEnabled();
+            mAnimateMenuItem.Enabled = Module1.GetUserDataEditor().PlaybackEnabled();
         }
 
         void HandleActiveRouteDataUpdated()

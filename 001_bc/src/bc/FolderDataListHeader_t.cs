@@ -154,7 +154,7 @@ namespace bc
 				ColumnHeader vHeader = new ColumnHeader();
 				vHeader.Name = vColumn;
 				vHeader.Tag = vType;
-				vHeader.Text = vType == DataColumnType_t.eSymbol ? string.Empty : Module1.asep().GetString(Regex.Replace(vColumn, "(?<=[a-z])(?=[A-Z])", " "));
+				vHeader.Text = vType == DataColumnType_t.eSymbol ? string.Empty : Module1.GetResourceManager().GetString(Regex.Replace(vColumn, "(?<=[a-z])(?=[A-Z])", " "));
 				vHeader.Width = (int)mOptions[vPrefix + vColumn + "ColWidth"];
 				vColumns.Add(vHeader);
 			}

@@ -10,8 +10,8 @@ namespace bc
 		public FullScreenTipDialog_t(System.Windows.Forms.Form aOwner) : base(aOwner)
 		{
 			DisplayMode(System.Drawing.SystemIcons.Information, System.Windows.Forms.MessageBoxButtons.OK);
-			Text = Module1.asep().GetString("Full Screen");
-			mMessageLabel.Text = Module1.asep().GetString("Full screen tip message");
+			Text = Module1.GetResourceManager().GetString("Full Screen");
+			mMessageLabel.Text = Module1.GetResourceManager().GetString("Full screen tip message");
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]

@@ -90,7 +90,7 @@ namespace bc
 		private void AddButton(string aText, DialogResult aResult)
 		{
 			Button vButton = new Button();
-			vButton.Text = Module1.asep().GetString(aText);
+			vButton.Text = Module1.GetResourceManager().GetString(aText);
 			vButton.DialogResult = aResult;
 			vButton.AutoSize = true;
 			mButtonPanel.Controls.Add(vButton);

@@ -15,7 +15,7 @@ namespace bc {
         /// The row's caption, the program's "more results" text from the string catalogue.
         /// </summary>
         public override string ToString() {
-            return Module1.asep().GetString("More results");
+            return Module1.GetResourceManager().GetString("More results");
         }
     }
 }

@@ -12,8 +12,8 @@ namespace bc
         public PreferInstalledMapDialog_t(Form aOwner, string aProductName) : base(aOwner)
         {
             DisplayMode(System.Drawing.SystemIcons.Question, MessageBoxButtons.YesNo);
-            this.Text = Module1.asep().GetString("Prefer Installed Map");
-            mMessageLabel.Text = string.Format(Module1.asep().GetString("Use the installed map instead of {0}?"), aProductName);
+            this.Text = Module1.GetResourceManager().GetString("Prefer Installed Map");
+            mMessageLabel.Text = string.Format(Module1.GetResourceManager().GetString("Use the installed map instead of {0}?"), aProductName);
         }
 
         [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]

@@ -12,8 +12,8 @@ namespace bc {
         public RemoveFolderListConfirmationDialog_t(System.Windows.Forms.Form aOwner) : base(aOwner) {
             this.mIsFolder = IsFolderSelected();
             DisplayMode(System.Drawing.SystemIcons.Question, System.Windows.Forms.MessageBoxButtons.OKCancel);
-            this.Text = Module1.asep().GetString(this.mIsFolder ? "Remove Folder" : "Remove List");
-            this.mMessageLabel.Text = Module1.asep().GetString(this.mIsFolder ? "Remove folder confirmation message" : "Remove list confirmation message");
+            this.Text = Module1.GetResourceManager().GetString(this.mIsFolder ? "Remove Folder" : "Remove List");
+            this.mMessageLabel.Text = Module1.GetResourceManager().GetString(this.mIsFolder ? "Remove folder confirmation message" : "Remove list confirmation message");
         }
 
         public static bool ShouldDisplay() {

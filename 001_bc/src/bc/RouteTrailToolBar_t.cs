@@ -28,8 +28,8 @@ namespace bc
 			this.mRouteTag = aRouteTag;
 			this.mToolStripDropDown.DropDownItems.Add(new ToolStripMenuItem(string.Empty));
 			this.mToolStripDropDown.DropDownItems.Add(new ToolStripSeparator());
-			this.mToolStripDropDown.DropDownItems.Add(new ToolStripMenuItem(Module1.asep().GetString("Clear trail"), null, new EventHandler(this.HandleTrailClearClicked)));
-			this.mToolStripDropDown.DropDownItems.Add(new ToolStripMenuItem(Module1.asep().GetString("Find trail"), null, new EventHandler(this.HandleTrailFindClicked)));
+			this.mToolStripDropDown.DropDownItems.Add(new ToolStripMenuItem(Module1.GetResourceManager().GetString("Clear trail"), null, new EventHandler(this.HandleTrailClearClicked)));
+			this.mToolStripDropDown.DropDownItems.Add(new ToolStripMenuItem(Module1.GetResourceManager().GetString("Find trail"), null, new EventHandler(this.HandleTrailFindClicked)));
 			this.mRouteTag.TrailChanged += new EventHandler(this.HandleTrailChanged);
 			this.HandleTrailChanged(this, EventArgs.Empty);
 		}

@@ -38,7 +38,7 @@ namespace bc
         public unsafe TrackPointsHeader_t(void* aSuperKey, string aName)
             : base((win.RegKey_t*)aSuperKey, aName, 7u)
         {
-            StringCatalog_t vStrings = Module1.asep();
+            StringCatalog_t vStrings = Module1.GetResourceManager();
             int vIndex = 0;
             mIndexIndex = Column(vIndex++, vStrings.GetString("Index"));
             mDepthIndex = Column(vIndex++, vStrings.GetString("Depth"));

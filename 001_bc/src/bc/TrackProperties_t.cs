@@ -63,7 +63,7 @@ namespace bc
                 Module1.ahnj(this.mName);
                 sbyte theReadOnly;
                 // The name is read-only unless data changes are allowed.
-                bool theCanModify = Module1.augu().CanModifyData();
+                bool theCanModify = Module1.GetUserDataEditor().CanModifyData();
                 if (!theCanModify)
                 {
                     theReadOnly = 1;
@@ -82,11 +82,11 @@ namespace bc
                 theUnitsEvents.UnitsUpdated += new UnitsUpdatedHandler_t(this.HandleUnitsUpdated);
                 var theTrackEvents = Module1.GetActiveData().Events();
                 theTrackEvents.ActiveTrackUpdated += new ActiveDataEventHandler_t(this.HandleActiveTrackUpdated);
-                var theScreenSizeEvents = Module1.aiqm().Events();
+                var theScreenSizeEvents = Module1.GetMapDisplayCollection().Events();
                 theScreenSizeEvents.ScreenSizeChanged += new ScreenSizeHandler_t(this.HandleScreenSizeChanged);
-                var theAspectEvents = Module1.aiqm().Events();
+                var theAspectEvents = Module1.GetMapDisplayCollection().Events();
                 theAspectEvents.UpdateAspect += new UpdateAspectHandler_t(this.HandleUpdateAspect);
-                var theDrawingEvents = Module1.aiqm().Events();
+                var theDrawingEvents = Module1.GetMapDisplayCollection().Events();
                 theDrawingEvents.MapFinishedDrawing += new MapDrawingStateHandler_t(this.HandleMapFinishedDrawing);
                 theConstructed = true;
             }
@@ -207,7 +207,7 @@ namespace bc
             theNameBinding = new Binding("Text", this.mTrack, "Name", true, DataSourceUpdateMode.OnValidation);
             theNameBinding.Parse += new ConvertEventHandler(NativeInterop.Singleton_t<UserDataNamingConverter_t>.Instance.HandleTrkNameParse);
             this.mName.DataBindings.Add(theNameBinding);
-            Module1.abvt().Register(this.mName);
+            Module1.GetDelayedBinding().Register(this.mName);
             theLengthBinding = new Binding("Text", this.mTrack, "Length", true, DataSourceUpdateMode.OnPropertyChanged);
             theLengthBinding.Format += new ConvertEventHandler(NativeInterop.Singleton_t<DataBindingConverter_t>.Instance.HandleDistanceFormat);
             this.mLength.DataBindings.Add(theLengthBinding);
@@ -268,9 +268,9 @@ namespace bc
         {
             NativeInterop.Singleton_t<UnitsEvents_t>.Instance.UnitsUpdated -= new UnitsUpdatedHandler_t(this.HandleUnitsUpdated);
             Module1.GetActiveData().Events().ActiveTrackUpdated -= new ActiveDataEventHandler_t(this.HandleActiveTrackUpdated);
-            Module1.aiqm().Events().ScreenSizeChanged -= new ScreenSizeHandler_t(this.HandleScreenSizeChanged);
-            Module1.aiqm().Events().UpdateAspect -= new UpdateAspectHandler_t(this.HandleUpdateAspect);
-            Module1.aiqm().Events().MapFinishedDrawing -= new MapDrawingStateHandler_t(this.HandleMapFinishedDrawing);
+            Module1.GetMapDisplayCollection().Events().ScreenSizeChanged -= new ScreenSizeHandler_t(this.HandleScreenSizeChanged);
+            Module1.GetMapDisplayCollection().Events().UpdateAspect -= new UpdateAspectHandler_t(this.HandleUpdateAspect);
+            Module1.GetMapDisplayCollection().Events().MapFinishedDrawing -= new MapDrawingStateHandler_t(this.HandleMapFinishedDrawing);
         }
 
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool aDisposing)

@@ -67,7 +67,7 @@ namespace bc
 				aArgs.Value = vName;
 				return;
 			}
-			mError.SetError(aBinding.Control, Module1.asep().GetString("The name cannot be empty."));
+			mError.SetError(aBinding.Control, Module1.GetResourceManager().GetString("The name cannot be empty."));
 			if (!mErrorControls.Contains(aBinding.Control))
 			{
 				mErrorControls.Add(aBinding.Control);

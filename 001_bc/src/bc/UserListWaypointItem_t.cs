@@ -25,7 +25,7 @@ namespace bc
 			mActivityComboBox = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
 			mMoveUpButton = new Button { Text = "\u25B2", AutoSize = true };
 			mMoveDownButton = new Button { Text = "\u25BC", AutoSize = true };
-			mEditTimesButton = new Button { Text = Module1.asep().GetString("Edit Times"), AutoSize = true };
+			mEditTimesButton = new Button { Text = Module1.GetResourceManager().GetString("Edit Times"), AutoSize = true };
 			mEditButtonsPanel = new FlowLayoutPanel { AutoSize = true, Visible = false };
 			mEditButtonsPanel.Controls.AddRange(new Control[] { mMoveUpButton, mMoveDownButton, mEditTimesButton });
 
@@ -134,7 +134,7 @@ namespace bc
 
 		private static ToolStripMenuItem NewMenuItem(string aText)
 		{
-			return new ToolStripMenuItem(Module1.asep().GetString(aText));
+			return new ToolStripMenuItem(Module1.GetResourceManager().GetString(aText));
 		}
 
 		private readonly TripPlannerWaypointItemController_t mController;

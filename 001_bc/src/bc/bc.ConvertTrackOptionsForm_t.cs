@@ -75,7 +75,7 @@ namespace bc
             int vMaxPoints = 0;
             if (!mAutoCheck.Checked && (!int.TryParse(mMaxPointsText.Text.Trim(), out vMaxPoints) || vMaxPoints <= 0))
             {
-                mError.SetError(mMaxPointsText, Module1.asep().GetString("Enter a number greater than zero."));
+                mError.SetError(mMaxPointsText, Module1.GetResourceManager().GetString("Enter a number greater than zero."));
                 return false;
             }
             mError.SetError(mMaxPointsText, String.Empty);

@@ -53,7 +53,7 @@ namespace bl
         {
             // The format string is itself the resource key, so a pitch of 45 shows the localised
             // form of "45 Degrees".
-            string ret_ = string.Format(Module1.aqjs().GetString("{0} Degrees"), mPitch);
+            string ret_ = string.Format(Module1.GetResourceManager().GetString("{0} Degrees"), mPitch);
             return ret_;
         }
     }

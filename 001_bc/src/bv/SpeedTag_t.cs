@@ -22,7 +22,7 @@ namespace bv
       /// </summary>
       public override string ToString()
       {
-         return string.Format(Module1.aryj().GetString("x Multiplier"), mMultiplier);
+         return string.Format(Module1.GetResourceManager().GetString("x Multiplier"), mMultiplier);
       }
    }
 }

@@ -26,7 +26,7 @@ namespace cl
         {
             // The "x Multiplier" resource must hold a {0} placeholder, or the multiplier will not
             // show.
-            string text = string.Format(Module1.aqjs().GetString("x Multiplier"), mMultiplier);
+            string text = string.Format(Module1.GetResourceManager().GetString("x Multiplier"), mMultiplier);
             return text;
         }
 

@@ -603,10 +603,10 @@ namespace bc
     #region Construction/Destruction
 		public InitializeActivityProfileModule_t()
 		{
-			string settings = Module1.asep().GetString("Settings");
+			string settings = Module1.GetResourceManager().GetString("Settings");
 			// Gives a description such as "Checking - Settings" built from the two localized
 			// strings.
-			SetDescriptors(settings, Module1.asep().GetString("Checking") + " - " + settings, string.Empty);
+			SetDescriptors(settings, Module1.GetResourceManager().GetString("Checking") + " - " + settings, string.Empty);
 		}
     #endregion
 

@@ -35,7 +35,7 @@ namespace cw
       {
          List<bc.DisplayGroup_t> normalGroups = new List<bc.DisplayGroup_t>();
          List<bc.DisplayGroup_t> deviceGroups = new List<bc.DisplayGroup_t>();
-         foreach (bc.DisplayGroup_t group in Module1.abue().Groups)
+         foreach (bc.DisplayGroup_t group in Module1.GetDisplayGroupManager().Groups)
          {
             bc.GroupTag_t tag = group as bc.GroupTag_t;
             if (tag != null && tag.Device != null)

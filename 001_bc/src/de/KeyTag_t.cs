@@ -82,7 +82,7 @@ internal class WaypointKey_t : FolderDataListCache_t.KeyTag_t
 	{
 		switch (aColumn)
 		{
-			case DataColumnType_t.eDataType: return Module1.asep().GetString("Waypoint");
+			case DataColumnType_t.eDataType: return Module1.GetResourceManager().GetString("Waypoint");
 			case DataColumnType_t.eNotes: return mDescription;
 			case DataColumnType_t.ePosition: return mPosition;
 			case DataColumnType_t.eElevation: return Measure(mElevation, Module1.FormatElevation);
@@ -233,7 +233,7 @@ internal class GeoCacheKey_t : FolderDataListCache_t.KeyTag_t
 	{
 		switch (aColumn)
 		{
-			case DataColumnType_t.eDataType: return Module1.asep().GetString("Geocache");
+			case DataColumnType_t.eDataType: return Module1.GetResourceManager().GetString("Geocache");
 			case DataColumnType_t.eType: return mCacheType;
 			case DataColumnType_t.eLocation: return mLocation;
 			case DataColumnType_t.ePlacedBy: return mPlacedBy;
@@ -330,7 +330,7 @@ internal class RouteKey_t : FolderDataListCache_t.KeyTag_t
 	{
 		switch (aColumn)
 		{
-			case DataColumnType_t.eDataType: return Module1.asep().GetString("Route");
+			case DataColumnType_t.eDataType: return Module1.GetResourceManager().GetString("Route");
 			case DataColumnType_t.eNotes: return mDescription;
 			case DataColumnType_t.eActivityProfileType: return mProfileName;
 			case DataColumnType_t.eViaPoints: return mViaPointCount.ToString();
@@ -441,7 +441,7 @@ internal class TrackKey_t : FolderDataListCache_t.KeyTag_t
 	{
 		switch (aColumn)
 		{
-			case DataColumnType_t.eDataType: return Module1.asep().GetString("Track");
+			case DataColumnType_t.eDataType: return Module1.GetResourceManager().GetString("Track");
 			case DataColumnType_t.eNotes: return mDescription;
 			case DataColumnType_t.ePoints: return mPointCount.ToString();
 			case DataColumnType_t.eStartTime: return mStartTime;
