@@ -14,7 +14,7 @@ internal partial class Module1 {
 	internal unsafe static bool DisplayFeatureEquals(map.DisplayFeature_t* a, map.DisplayFeature_t* rhs)
 	{
 		bool result;
-		if (*(int*)a == *(int*)rhs && *(int*)((byte*)a + 4) == *(int*)((byte*)rhs + 4) && nym((Standard.NativeVector*)((byte*)a + 8), (Standard.NativeVector*)((byte*)rhs + 8)) && AreStringsEqual((Standard.NativeString*)((byte*)a + 20), (Standard.NativeString*)((byte*)rhs + 20)) && *(int*)((byte*)a + 44) == *(int*)((byte*)rhs + 44) && *((byte*)a + 48) == *((byte*)rhs + 48))
+		if (*(int*)a == *(int*)rhs && *(int*)((byte*)a + 4) == *(int*)((byte*)rhs + 4) && AreNativeVectorsEqual((Standard.NativeVector*)((byte*)a + 8), (Standard.NativeVector*)((byte*)rhs + 8)) && AreStringsEqual((Standard.NativeString*)((byte*)a + 20), (Standard.NativeString*)((byte*)rhs + 20)) && *(int*)((byte*)a + 44) == *(int*)((byte*)rhs + 44) && *((byte*)a + 48) == *((byte*)rhs + 48))
 		{
 			result = true;
 		}
@@ -32,7 +32,7 @@ internal partial class Module1 {
 
 	internal unsafe static void DestroyAaa(Standard.NativeVector* a)
 	{
-		nyl(a);
+		DestroyNativeVector(a);
 	}
 
 	/// <summary>
@@ -44,7 +44,7 @@ internal partial class Module1 {
 		Standard.NativeVector* ptr = (Standard.NativeVector*)(*(int*)a);
 		if (ptr != null)
 		{
-			nyl(ptr);
+			DestroyNativeVector(ptr);
 			delete((void*)ptr);
 		}
 	}
@@ -55,7 +55,7 @@ internal partial class Module1 {
 	/// </summary>
 	internal unsafe static void* DeleteAaa(Standard.NativeVector* a, uint A_0)
 	{
-		nyl(a);
+		DestroyNativeVector(a);
 		if ((A_0 & 1U) != 0U)
 		{
 			delete((void*)a);
@@ -197,7 +197,7 @@ internal partial class Module1 {
 			gdb.RoutePreferences_t* ptr = (gdb.RoutePreferences_t*)@new(136U);
 			if (ptr != null)
 			{
-				ptr = nzo(ptr, aValue);
+				ptr = ConstructRoutePreferencesCopy(ptr, aValue);
 			}
 			else
 			{
@@ -512,7 +512,7 @@ internal partial class Module1 {
 
 	internal static Image GetProfileBadgeById(int aProfileId)
 	{
-		return nzz(aProfileId);
+		return LoadProfileBadge(aProfileId);
 	}
 
 	/// <summary>
@@ -522,13 +522,13 @@ internal partial class Module1 {
 	internal static void AddEditMenuItem(ToolStripDropDownButton aToolStripDropDown, EventHandler aEditEventHandler)
 	{
 		aToolStripDropDown.DropDownItems.Add(new ToolStripSeparator());
-		aToolStripDropDown.DropDownItems.Add((ToolStripItem)oad(aEditEventHandler));
+		aToolStripDropDown.DropDownItems.Add((ToolStripItem)CreateEditMenuItem(aEditEventHandler));
 	}
 
 	internal static void AddActivityMenuItem(ToolStripDropDownButton aToolStripDropDown, EventHandler aActivityEventHandler)
 	{
 		aToolStripDropDown.DropDownItems.Add(new ToolStripSeparator());
-		aToolStripDropDown.DropDownItems.Add((ToolStripItem)oae(aActivityEventHandler));
+		aToolStripDropDown.DropDownItems.Add((ToolStripItem)CreateActivityMenuItem(aActivityEventHandler));
 	}
 
 	/// <summary>
@@ -536,10 +536,10 @@ internal partial class Module1 {
 	/// </summary>
 	internal unsafe static void EnsureDefaultSetting()
 	{
-		bool flag = *mne((win.ps*)xdu()) == 0;
+		bool flag = *GetCurrentActivityProfileId((win.ps*)xdu()) == 0;
 		if (flag)
 		{
-			int num = oag();
+			int num = GetInitialActivityProfileId();
 			int num2;
 			if (num != 0)
 			{
@@ -547,7 +547,7 @@ internal partial class Module1 {
 			}
 			else
 			{
-				// A zero result from oag is treated as "no value" and replaced by 7.
+				// A zero result from GetInitialActivityProfileId is treated as "no value" and replaced by 7.
 				num2 = 7;
 			}
 			num = num2;
@@ -700,45 +700,45 @@ internal partial class Module1 {
 	}
 
 	/// <summary>
-	/// The database is embedded at offset 16 of the adventure returned by odo. The view and
+	/// The database is embedded at offset 16 of the adventure returned by GetDataStoreAdventure. The view and
 	/// reference getters below return the same address.
 	/// </summary>
 	internal unsafe static gdb.Database_t* GetDatabase(bc.AdventureDataStore_t* a)
 	{
-		return (gdb.Database_t*)((byte*)odo(a) + 16);
+		return (gdb.Database_t*)((byte*)GetDataStoreAdventure(a) + 16);
 	}
 
 	internal unsafe static gdb.Database_t* GetDatabaseView(bc.AdventureDataStore_t* a)
 	{
-		return (gdb.Database_t*)((byte*)odo(a) + 16);
+		return (gdb.Database_t*)((byte*)GetDataStoreAdventure(a) + 16);
 	}
 
 	internal unsafe static void AddObserver(bc.AdventureDataStore_t* a, gdb.Observer_t* aObserver)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xmy(ptr, aObserver);
 	}
 
 	internal unsafe static void RemoveObserver(bc.AdventureDataStore_t* a, gdb.Observer_t* aObserver)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xmx(ptr, aObserver);
 	}
 
 	internal unsafe static gdb.Database_t* GetDatabaseReference(bc.AdventureDataStore_t* a)
 	{
-		return (gdb.Database_t*)((byte*)odo(a) + 16);
+		return (gdb.Database_t*)((byte*)GetDataStoreAdventure(a) + 16);
 	}
 
 	internal unsafe static void AddJnxOverlay(bc.AdventureDataStore_t* a, gdb.JnxOverlayDataId_t* aId, gdb.JnxOverlayData_t* aOverlay)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xmn(ptr, aId, aOverlay);
 	}
 
 	internal unsafe static void AddKmlOverlayWithGround(bc.AdventureDataStore_t* a, gdb.KmlOverlayDataId_t* aId, gdb.KmlOverlayData_t* aOverlay, Standard.KmlOverlayDataList* aGroundOverlays)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xmm(ptr, aId, aOverlay, aGroundOverlays);
 	}
 
@@ -748,13 +748,13 @@ internal partial class Module1 {
 	/// </summary>
 	internal unsafe static void AddRoute(bc.AdventureDataStore_t* a, gdb.RouteId_t* aId, gdb.Route_t* aRoute)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xmk(ptr, aId, aRoute, (gdb.Database_t*)((byte*)ptr + 16));
 	}
 
 	internal unsafe static void AddTrack(bc.AdventureDataStore_t* a, gdb.TrackId_t* aId, gdb.Track_t* aTrack)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xmj(ptr, aId, aTrack);
 	}
 
@@ -766,103 +766,103 @@ internal partial class Module1 {
 
 	internal unsafe static void UpdateJnxOverlay(bc.AdventureDataStore_t* a, gdb.JnxOverlayDataId_t* aId, gdb.JnxOverlayData_t* aOverlay)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xmf(ptr, aId, aOverlay);
 	}
 
 	internal unsafe static void UpdateKmlOverlay(bc.AdventureDataStore_t* a, gdb.KmlOverlayDataId_t* aId, gdb.KmlOverlayData_t* aOverlay)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xme(ptr, aId, aOverlay);
 	}
 
 	internal unsafe static void UpdateRoute(bc.AdventureDataStore_t* a, gdb.RouteId_t* aId, gdb.Route_t* aRoute)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xmd(ptr, aId, aRoute, (gdb.Database_t*)((byte*)ptr + 16));
 	}
 
 	internal unsafe static void UpdateTrack(bc.AdventureDataStore_t* a, gdb.TrackId_t* aId, gdb.Track_t* aTrack)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xmc(ptr, aId, aTrack);
 	}
 
 	internal unsafe static void UpdateWaypoint(bc.AdventureDataStore_t* a, gdb.WaypointId_t* aId, gdb.Waypoint_t* aWaypoint)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xmb(ptr, aId, aWaypoint);
 	}
 
 	internal unsafe static void RenameJnxOverlay(bc.AdventureDataStore_t* a, gdb.JnxOverlayDataId_t* aOldId, gdb.JnxOverlayDataId_t* aNewId)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xma(ptr, aOldId, aNewId);
 	}
 
 	internal unsafe static void RenameKmlOverlay(bc.AdventureDataStore_t* a, gdb.KmlOverlayDataId_t* aOldId, gdb.KmlOverlayDataId_t* aNewId)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xlz(ptr, aOldId, aNewId);
 	}
 
 	internal unsafe static void RenameRoute(bc.AdventureDataStore_t* a, gdb.RouteId_t* aOldId, gdb.RouteId_t* aNewId)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xly(ptr, aOldId, aNewId);
 	}
 
 	internal unsafe static void RenameTrack(bc.AdventureDataStore_t* a, gdb.TrackId_t* aOldId, gdb.TrackId_t* aNewId)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xlx(ptr, aOldId, aNewId);
 	}
 
 	internal unsafe static void RenameWaypoint(bc.AdventureDataStore_t* a, gdb.WaypointId_t* aOldId, gdb.WaypointId_t* aNewId)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xlw(ptr, aOldId, aNewId);
 	}
 
 	internal unsafe static void ImportDataSets(bc.AdventureDataStore_t* a, Standard.WaypointList2* aWaypoints, Standard.RouteList* aRoutes, Standard.TrackList* aTracks, Standard.WaypointList2* aNewWaypoints, Standard.RouteList* aNewRoutes, Standard.TrackList* aNewTracks, [MarshalAs(UnmanagedType.U1)] bool aDuplicateUserRouteWaypoints)
 	{
-		gdb.Database_t* ptr = (gdb.Database_t*)((byte*)odo(a) + 16);
+		gdb.Database_t* ptr = (gdb.Database_t*)((byte*)GetDataStoreAdventure(a) + 16);
 		xlv(ptr, aWaypoints, aRoutes, aTracks, aNewWaypoints, aNewRoutes, aNewTracks, aDuplicateUserRouteWaypoints);
 	}
 
 	internal unsafe static void RemoveJnxOverlay(bc.AdventureDataStore_t* a, gdb.JnxOverlayDataId_t* aId, [MarshalAs(UnmanagedType.U1)] bool aRecordTransaction)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xlu(ptr, aId);
 	}
 
 	internal unsafe static void RemoveKmlOverlay(bc.AdventureDataStore_t* a, gdb.KmlOverlayDataId_t* aId)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xlt(ptr, aId);
 	}
 
 	internal unsafe static void RemoveRoute(bc.AdventureDataStore_t* a, gdb.RouteId_t* aId)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xls(ptr, aId);
 	}
 
 	internal unsafe static void RemoveWaypoint(bc.AdventureDataStore_t* a, gdb.WaypointId_t* aId)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xlq(ptr, aId);
 	}
 
 	internal unsafe static void FlushDatabase(bc.AdventureDataStore_t* a)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xln(ptr);
 	}
 
 	internal unsafe static void ReloadDatabase(bc.AdventureDataStore_t* a)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xlm(ptr);
 	}
 
@@ -871,14 +871,14 @@ internal partial class Module1 {
 	/// </summary>
 	internal unsafe static void CloseAndResetDatabase(bc.AdventureDataStore_t* a)
 	{
-		adv.Adventure_t* ptr = odo(a);
+		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
 		xll(ptr);
 		xlk(xjx());
 	}
 
 	internal unsafe static void SetStackDistance(bc.AdventureDataStore_t* a, geo.Semicircle_t* aStackDist)
 	{
-		gdb.Database_t* ptr = (gdb.Database_t*)((byte*)odo(a) + 16);
+		gdb.Database_t* ptr = (gdb.Database_t*)((byte*)GetDataStoreAdventure(a) + 16);
 		xlj(ptr, aStackDist);
 	}
 
@@ -926,7 +926,7 @@ internal partial class Module1 {
 		bool flag = ptr != null;
 		if (flag)
 		{
-			oev(ptr);
+			DestroyNativeBufferRange(ptr);
 			delete((void*)ptr);
 		}
 	}
@@ -937,7 +937,7 @@ internal partial class Module1 {
 	/// </summary>
 	internal unsafe static void* DeleteAqvAndFree(Standard.NativeBufferRange* a, uint A_0)
 	{
-		oev(a);
+		DestroyNativeBufferRange(a);
 		if ((A_0 & 1U) != 0U)
 		{
 			delete((void*)a);

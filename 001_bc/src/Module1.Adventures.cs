@@ -34,14 +34,14 @@ internal partial class Module1
 		gdb.Thumbnail_t* thumbnail_t = *(gdb.Thumbnail_t**)owner;
 		if (thumbnail_t != null)
 		{
-			ohz(thumbnail_t);
+			DestroyThumbnailContents(thumbnail_t);
 			delete((void*)thumbnail_t);
 		}
 	}
 
 	internal unsafe static void* DeleteThumbnail(gdb.Thumbnail_t* thumbnail, uint flags)
 	{
-		ohz(thumbnail);
+		DestroyThumbnailContents(thumbnail);
 		// Bit 0 of flags decides whether the memory is freed as well; without it the thumbnail is
 		// only torn down and may be reused in place.
 		if ((flags & 1) != 0)
@@ -260,7 +260,7 @@ internal partial class Module1
 		bc.Adventure_t adventure_t = FindAdventureDisplayGroup(manager, aId);
 		adventure_t.CleanupFiles();
 		GetDisplayGroupManager().RemoveDisplayGroupComplete(adventure_t);
-		omc((Standard.ate*)((byte*)manager + 4), aId);
+		EraseAdventureManagerEntry((Standard.ate*)((byte*)manager + 4), aId);
 	}
 
 	internal unsafe static void ResetAdventureManager(bc.AdventureManagerImpl_t* manager)
@@ -533,7 +533,7 @@ internal partial class Module1
 
 	internal unsafe static void* DeleteAdventureNodeBuffer(Standard.WaypointIdList* list, uint flags)
 	{
-		ook(list);
+		DestroyWaypointIdList(list);
 		if ((flags & 1) != 0)
 		{
 			delete((void*)list);
@@ -560,7 +560,7 @@ internal partial class Module1
 		// released.
 		for (; _First != _Last; _First = (Standard.auu*)((byte*)_First + 24))
 		{
-			ook((Standard.WaypointIdList*)((byte*)_First + 8));
+			DestroyWaypointIdList((Standard.WaypointIdList*)((byte*)_First + 8));
 		}
 	}
 
@@ -617,19 +617,19 @@ internal partial class Module1
 		// Scripts, styles and the page are copied as resources; the images are saved through the
 		// image path so they are written as image files.
 		string aResName = "jquery.min.js";
-		orm(aResManager, aOutDir, aResName);
+		SaveResourceFile(aResManager, aOutDir, aResName);
 		string aResName2 = "jquery.ad-gallery.css";
-		orm(aResManager, aOutDir, aResName2);
+		SaveResourceFile(aResManager, aOutDir, aResName2);
 		string aResName3 = "jquery.ad-gallery.js";
-		orm(aResManager, aOutDir, aResName3);
+		SaveResourceFile(aResManager, aOutDir, aResName3);
 		string aResName4 = "youtube.swfobject.js";
-		orm(aResManager, aOutDir, aResName4);
+		SaveResourceFile(aResManager, aOutDir, aResName4);
 		string aResName5 = "template.css";
-		orm(aResManager, aOutDir, aResName5);
+		SaveResourceFile(aResManager, aOutDir, aResName5);
 		string aResName6 = "template.js";
-		orm(aResManager, aOutDir, aResName6);
+		SaveResourceFile(aResManager, aOutDir, aResName6);
 		string aResName7 = "template.html";
-		orm(aResManager, aOutDir, aResName7);
+		SaveResourceFile(aResManager, aOutDir, aResName7);
 		string aResName8 = "ad_next.png";
 		SaveResourceImage(aResManager, aOutDir, aResName8);
 		string aResName9 = "ad_prev.png";
@@ -649,36 +649,36 @@ internal partial class Module1
 		// Every call writes all web files again, so the page always loads a complete set from the
 		// output directory.
 		ResourceManager aResManager = new ResourceManager("bc.AdventureModeMediaFormHtml_t", Assembly.GetExecutingAssembly());
-		string outputDirectory = oov();
+		string outputDirectory = GetAdventureWebFolder();
 		ExtractAdventureWebFiles(aResManager, outputDirectory);
 		// The template is located in the same directory the files were just written to.
-		return new Uri(System.IO.Path.Combine(oov(), "template.html"));
+		return new Uri(System.IO.Path.Combine(GetAdventureWebFolder(), "template.html"));
 	}
 
 	internal static void ExtractPropertiesPageFiles(ResourceManager aResManager, string aOutDir)
 	{
 		string aResName = "jquery.min.js";
-		orm(aResManager, aOutDir, aResName);
+		SaveResourceFile(aResManager, aOutDir, aResName);
 		string aResName2 = "jquery.ad-gallery.css";
-		orm(aResManager, aOutDir, aResName2);
+		SaveResourceFile(aResManager, aOutDir, aResName2);
 		string aResName3 = "jquery.ad-gallery.js";
-		orm(aResManager, aOutDir, aResName3);
+		SaveResourceFile(aResManager, aOutDir, aResName3);
 		string aResName4 = "jquery.balloon.js";
-		orm(aResManager, aOutDir, aResName4);
+		SaveResourceFile(aResManager, aOutDir, aResName4);
 		string aResName5 = "jquery.MetaData.js";
-		orm(aResManager, aOutDir, aResName5);
+		SaveResourceFile(aResManager, aOutDir, aResName5);
 		string aResName6 = "jquery.rating.css";
-		orm(aResManager, aOutDir, aResName6);
+		SaveResourceFile(aResManager, aOutDir, aResName6);
 		string aResName7 = "jquery.rating.js";
-		orm(aResManager, aOutDir, aResName7);
+		SaveResourceFile(aResManager, aOutDir, aResName7);
 		string aResName8 = "youtube.swfobject.js";
-		orm(aResManager, aOutDir, aResName8);
+		SaveResourceFile(aResManager, aOutDir, aResName8);
 		string aResName9 = "template.css";
-		orm(aResManager, aOutDir, aResName9);
+		SaveResourceFile(aResManager, aOutDir, aResName9);
 		string aResName10 = "template.js";
-		orm(aResManager, aOutDir, aResName10);
+		SaveResourceFile(aResManager, aOutDir, aResName10);
 		string aResName11 = "template.html";
-		orm(aResManager, aOutDir, aResName11);
+		SaveResourceFile(aResManager, aOutDir, aResName11);
 		string aResName12 = "ad_edit.png";
 		SaveResourceImage(aResManager, aOutDir, aResName12);
 		string aResName13 = "ad_next.png";
@@ -988,7 +988,7 @@ internal partial class Module1
 			// fallback path is used instead.
 			if ((*(int*)((byte*)aWaypointId + 52)) == 16 && (!File.Exists(result) || !xpx((gdb.Thumbnail_t*)((byte*)aWaypoint + 260))))
 			{
-				result = orb();
+				result = GetFallbackWaypointImagePath();
 			}
 		}
 		return result;
@@ -996,7 +996,7 @@ internal partial class Module1
 
 	internal unsafe static void* DeleteAirportInfo(gcs.AirportInfo_t* info, uint flags)
 	{
-		orz(info);
+		DestroyAirportInfo(info);
 		if ((flags & 1) != 0)
 		{
 			delete((void*)info);

@@ -105,7 +105,7 @@ internal partial class Module1
         {
             do
             {
-                mra((App.Core.tk*)tPtr);
+                DestroyWildcardPtr((App.Core.tk*)tPtr);
                 // Elements are 4 bytes wide, and the range is half-open, so _Last is never
                 // destroyed.
                 tPtr = (xml.WildcardPtr_t*)((int)tPtr + 4);
@@ -258,7 +258,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DestroyDeviceId(win.UniqueDeviceId_t* a, uint A_0)
     {
-        muk(a);
+        DestroyUniqueDeviceId(a);
         if ((A_0 & 1) != 0)
         {
             delete(a);
@@ -270,7 +270,7 @@ internal partial class Module1
     {
         *(int*)a = 0;
         *(int*)((int)a + 4) = 0;
-        *(int*)a = mtk((Standard.vo*)a);
+        *(int*)a = AllocateListHeadNode((Standard.vo*)a);
         return a;
     }
 
@@ -278,7 +278,7 @@ internal partial class Module1
     {
         *(int*)a = 0;
         *(int*)((int)a + 4) = 0;
-        *(int*)a = mtl((Standard.vp*)a);
+        *(int*)a = AllocateSetHeadNode((Standard.vp*)a);
         return a;
     }
 
@@ -286,7 +286,7 @@ internal partial class Module1
     {
         *(int*)a = 0;
         *(int*)((int)a + 4) = 0;
-        *(int*)a = mtm((Standard.vq*)a);
+        *(int*)a = AllocateMapHeadNode((Standard.vq*)a);
         return a;
     }
 
@@ -294,7 +294,7 @@ internal partial class Module1
     {
         *(int*)a = 0;
         *(int*)((int)a + 4) = 0;
-        *(int*)a = mtn((Standard.va*)a);
+        *(int*)a = AllocateDequeHeadNode((Standard.va*)a);
         return a;
     }
 
@@ -302,7 +302,7 @@ internal partial class Module1
     {
         *(int*)a = 0;
         *(int*)((int)a + 4) = 0;
-        *(int*)a = mtk((Standard.vo*)a);
+        *(int*)a = AllocateListHeadNode((Standard.vo*)a);
         return a;
     }
 
@@ -310,7 +310,7 @@ internal partial class Module1
     {
         *(int*)a = 0;
         *(int*)((int)a + 4) = 0;
-        *(int*)a = mtl((Standard.vp*)a);
+        *(int*)a = AllocateSetHeadNode((Standard.vp*)a);
         return a;
     }
 
@@ -318,7 +318,7 @@ internal partial class Module1
     {
         *(int*)a = 0;
         *(int*)((int)a + 4) = 0;
-        *(int*)a = mtm((Standard.vq*)a);
+        *(int*)a = AllocateMapHeadNode((Standard.vq*)a);
         return a;
     }
 
@@ -326,7 +326,7 @@ internal partial class Module1
     {
         *(int*)a = 0;
         *(int*)((int)a + 4) = 0;
-        *(int*)a = mtn((Standard.va*)a);
+        *(int*)a = AllocateDequeHeadNode((Standard.va*)a);
         return a;
     }
 
@@ -339,7 +339,7 @@ internal partial class Module1
     {
         *(int*)a = 0;
         *(int*)((int)a + 4) = 0;
-        *(int*)a = mtk((Standard.vo*)a);
+        *(int*)a = AllocateListHeadNode((Standard.vo*)a);
         return a;
     }
 
@@ -347,7 +347,7 @@ internal partial class Module1
     {
         *(int*)a = 0;
         *(int*)((int)a + 4) = 0;
-        *(int*)a = mtl((Standard.vp*)a);
+        *(int*)a = AllocateSetHeadNode((Standard.vp*)a);
         return a;
     }
 
@@ -355,7 +355,7 @@ internal partial class Module1
     {
         *(int*)a = 0;
         *(int*)((int)a + 4) = 0;
-        *(int*)a = mtm(a);
+        *(int*)a = AllocateMapHeadNode(a);
         return a;
     }
 
@@ -363,7 +363,7 @@ internal partial class Module1
     {
         *(int*)a = 0;
         *(int*)((int)a + 4) = 0;
-        *(int*)a = mtn(a);
+        *(int*)a = AllocateDequeHeadNode(a);
         return a;
     }
 
@@ -471,7 +471,7 @@ internal partial class Module1
     {
         *(int*)a = 0;
         *(int*)((int)a + 4) = 0;
-        *(int*)a = mui((Standard.wo*)a);
+        *(int*)a = AllocateTreeHeadNode((Standard.wo*)a);
         return a;
     }
 
@@ -626,7 +626,7 @@ internal partial class Module1
     {
         *(int*)a = 0;
         *(int*)((int)a + 4) = 0;
-        *(int*)a = mwu(a);
+        *(int*)a = AllocateDequeBaseHeadNode(a);
         return a;
     }
 
@@ -634,7 +634,7 @@ internal partial class Module1
     {
         *(int*)a = 0;
         *(int*)((int)a + 4) = 0;
-        *(int*)a = mwu((Standard.wy*)a);
+        *(int*)a = AllocateDequeBaseHeadNode((Standard.wy*)a);
         return a;
     }
 
@@ -642,7 +642,7 @@ internal partial class Module1
     {
         *(int*)a = 0;
         *(int*)((int)a + 4) = 0;
-        *(int*)a = mwu((Standard.wy*)a);
+        *(int*)a = AllocateDequeBaseHeadNode((Standard.wy*)a);
         return a;
     }
 
@@ -765,13 +765,13 @@ internal partial class Module1
 
     internal static unsafe App.Core.kq* CopyLocationKey(App.Core.kq* a, App.Core.kq* aOther)
     {
-        mjn((App.Core.kp*)a, (App.Core.kp*)aOther);
+        CopyOptionalString((App.Core.kp*)a, (App.Core.kp*)aOther);
         return a;
     }
 
     internal static unsafe App.Core.kv* CopyLocationValue(App.Core.kv* a, App.Core.kv* aOther)
     {
-        mjn((App.Core.kp*)a, (App.Core.kp*)aOther);
+        CopyOptionalString((App.Core.kp*)a, (App.Core.kp*)aOther);
         return a;
     }
 
@@ -941,12 +941,12 @@ internal partial class Module1
         // set, so an absent card ID or volume prefix stays null.
         if (*(byte*)((int)aDevice.UniqueDeviceId + 36 + 24) != 0)
         {
-            Standard.NativeString* hcPtr = mjf((App.Core.kp*)((int)aDevice.UniqueDeviceId + 36));
+            Standard.NativeString* hcPtr = GetOptionalNativeStringValue((App.Core.kp*)((int)aDevice.UniqueDeviceId + 36));
             uniqueDeviceIdT.CardId = mgq(hcPtr);
         }
         if (*(byte*)((int)aDevice.UniqueDeviceId + 8 + 24) != 0)
         {
-            Standard.NativeString* cPtr = mjf((App.Core.kp*)((int)aDevice.UniqueDeviceId + 8));
+            Standard.NativeString* cPtr = GetOptionalNativeStringValue((App.Core.kp*)((int)aDevice.UniqueDeviceId + 8));
             uniqueDeviceIdT.VolumePrefix = mgq(cPtr);
         }
         return uniqueDeviceIdT;
@@ -1005,8 +1005,8 @@ internal partial class Module1
         byte num = *(byte*)((int)a + 4);
         if ((num != 0) && (*(byte*)((int)aRhs + 4) != 0))
         {
-            uint* numPtr = mza((App.Core.lr*)a);
-            uint* numPtr1 = mza((App.Core.lr*)aRhs);
+            uint* numPtr = GetOptionalUIntValue((App.Core.lr*)a);
+            uint* numPtr1 = GetOptionalUIntValue((App.Core.lr*)aRhs);
             return ((*(int*)numPtr == *(int*)numPtr1 ? 1 : 0) != 0);
         }
         return ((num == *(byte*)((int)aRhs + 4) ? 1 : 0) != 0);
@@ -1020,8 +1020,8 @@ internal partial class Module1
         byte num = *(byte*)((int)a + 24);
         if ((num != 0) && (*(byte*)((int)aRhs + 24) != 0))
         {
-            Standard.NativeString* cPtr = mjf((App.Core.kp*)aRhs);
-            return (AreStringsEqual(mjf((App.Core.kp*)a), cPtr) == false ? false : true);
+            Standard.NativeString* cPtr = GetOptionalNativeStringValue((App.Core.kp*)aRhs);
+            return (AreStringsEqual(GetOptionalNativeStringValue((App.Core.kp*)a), cPtr) == false ? false : true);
         }
         return ((num == *(byte*)((int)aRhs + 24) ? 1 : 0) != 0);
     }
@@ -1063,7 +1063,7 @@ internal partial class Module1
         if (aComboBox.SelectedIndex != -1)
         {
             map.DisplaySettings_t* displaySettingsTPtr;
-            if (mzm(aComboBox) != 0)
+            if (GetComboBoxSelectedIndex(aComboBox) != 0)
             {
                 map.DisplaySettings_t* displaySettingsTPtr1 = (map.DisplaySettings_t*)(GetMapDisplaySettings());
                 // The setting is written, and xgp is called, only when the value actually changes,

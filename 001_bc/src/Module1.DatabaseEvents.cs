@@ -736,7 +736,7 @@ internal unsafe partial class Module1
         uint last = *((uint*)((byte*)a + 4));
 
         // The value may point into this same buffer, which holds 24-byte elements from offset 0 to
-        // offset 4. Its index is saved before ofs can grow the storage and move it. For example, a
+        // offset 4. Its index is saved before ReserveStringVector can grow the storage and move it. For example, a
         // value 48 bytes past the start gives index 2, and the source is rebuilt from the new
         // start pointer.
         if (((uint)_Val < last) && (*((uint*)a) <= (uint)_Val))
@@ -746,7 +746,7 @@ internal unsafe partial class Module1
             // before the element is constructed at the end.
             if ((int)last == *((int*)((byte*)a + 8)))
             {
-                ofs(a, 1U);
+                ReserveStringVector(a, 1U);
             }
 
             NativeString* source = (NativeString*)(index * 24 + *((int*)a));
@@ -781,7 +781,7 @@ internal unsafe partial class Module1
         {
             if ((int)last == *((int*)((byte*)a + 8)))
             {
-                ofs(a, 1U);
+                ReserveStringVector(a, 1U);
             }
 
             NativeString* target = (NativeString*)(*((int*)((byte*)a + 4)));

@@ -342,7 +342,7 @@ internal partial class Module1
                 DestroyWaypointTree(a, (bis*)*(int*)((nint)ptr + 8));
                 ptr = (bis*)*(int*)ptr;
                 bix* value = (bix*)((nint)_Rootnode + 16);
-                mlr((WaypointId_t*)value);
+                DestroyWaypointId((WaypointId_t*)value);
                 delete(_Rootnode);
                 _Rootnode = ptr;
             }
@@ -363,7 +363,7 @@ internal partial class Module1
                 DestroyRouteTree(a, (biu*)*(int*)((nint)ptr + 8));
                 ptr = (biu*)*(int*)ptr;
                 biy* value = (biy*)((nint)_Rootnode + 16);
-                ngt((RouteId_t*)value);
+                DestroyRouteId((RouteId_t*)value);
                 delete(_Rootnode);
                 _Rootnode = ptr;
             }
@@ -384,7 +384,7 @@ internal partial class Module1
                 DestroyTrackTree(a, (biw*)*(int*)((nint)ptr + 8));
                 ptr = (biw*)*(int*)ptr;
                 biz* value = (biz*)((nint)_Rootnode + 16);
-                ngw((TrackId_t*)value);
+                DestroyTrackId((TrackId_t*)value);
                 delete(_Rootnode);
                 _Rootnode = ptr;
             }

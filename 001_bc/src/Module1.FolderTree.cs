@@ -861,14 +861,14 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsEarlierTime(App.Core.yy* self, App.Core.yy* aRhs)
     {
-        if (nqd((App.Core.yx*)self) && nqd((App.Core.yx*)aRhs))
+        if (HasOptionalDoubleValue((App.Core.yx*)self) && HasOptionalDoubleValue((App.Core.yx*)aRhs))
         {
-            double* lhsValue = nqe((App.Core.yx*)self);
-            double* rhsValue = nqe((App.Core.yx*)aRhs);
+            double* lhsValue = GetOptionalDoubleValue((App.Core.yx*)self);
+            double* rhsValue = GetOptionalDoubleValue((App.Core.yx*)aRhs);
             return *lhsValue < *rhsValue;
         }
-        int lhsSet = nqd((App.Core.yx*)self) ? 1 : 0;
-        return lhsSet < (nqd((App.Core.yx*)aRhs) ? 1 : 0);
+        int lhsSet = HasOptionalDoubleValue((App.Core.yx*)self) ? 1 : 0;
+        return lhsSet < (HasOptionalDoubleValue((App.Core.yx*)aRhs) ? 1 : 0);
     }
 
     /// <summary>

@@ -116,7 +116,7 @@ internal partial class Module1
 		net.Download_t* current = _First;
 		while ((nint)current != (nint)_Last)
 		{
-			nnu(current);
+			DestroyDownload(current);
 			current = (net.Download_t*)((nint)current + 232);
 		}
 	}
@@ -456,7 +456,7 @@ internal partial class Module1
 				if (memory != null)
 				{
 					net.MultipartFormPost_t* source = (net.MultipartFormPost_t*)*(int*)aOther;
-					nlr((Standard.aiw*)memory, (Standard.aiw*)source);
+					CopyMultipartFormPost((Standard.aiw*)memory, (Standard.aiw*)source);
 					copy = memory;
 				}
 				constructed = true;

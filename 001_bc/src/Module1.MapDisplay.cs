@@ -68,9 +68,9 @@ internal partial class Module1
 		if (*(sbyte*)((byte*)collection + 120) != 0)
 		{
 			var av = (App.Core.lr*)((byte*)collection + 116);
-			if (pup(xik(), *(uint*)mza(av)))
+			if (pup(xik(), *(uint*)GetOptionalUIntValue(av)))
 			{
-				GetCollectionTarget((btr*)((byte*)collection + 100)).SelectProduct(*(uint*)mza(av), true);
+				GetCollectionTarget((btr*)((byte*)collection + 100)).SelectProduct(*(uint*)GetOptionalUIntValue(av), true);
 				*(sbyte*)((byte*)collection + 120) = 0;
 			}
 		}
@@ -957,8 +957,8 @@ internal partial class Module1
 			}
 			if (isSet != 0)
 			{
-				var rhsKey = mjf((App.Core.kp*)((byte*)aRhs + 28));
-				return IsLessThan(mjf((App.Core.kp*)((byte*)download + 28)), rhsKey);
+				var rhsKey = GetOptionalNativeStringValue((App.Core.kp*)((byte*)aRhs + 28));
+				return IsLessThan(GetOptionalNativeStringValue((App.Core.kp*)((byte*)download + 28)), rhsKey);
 			}
 		}
 		return IsLessThan((Standard.NativeString*)((byte*)download + 4), (Standard.NativeString*)((byte*)aRhs + 4));

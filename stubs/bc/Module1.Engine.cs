@@ -1807,29 +1807,29 @@ internal partial class Module1
 		return default(bool);
 	}
 
-	internal static unsafe Standard.NativeString* mjf(App.Core.kp* aArg1)
+	internal static unsafe Standard.NativeString* GetOptionalNativeStringValue(App.Core.kp* aArg1)
 	{
-		return (Standard.NativeString*)EngineStandIn_t.Answer<IntPtr>("mjf", (IntPtr)aArg1);
+		return (Standard.NativeString*)EngineStandIn_t.Answer<IntPtr>("GetOptionalNativeStringValue", (IntPtr)aArg1);
 	}
 
-	internal static unsafe void mjn(App.Core.kp* aArg1, App.Core.kp* aArg2)
+	internal static unsafe void CopyOptionalString(App.Core.kp* aArg1, App.Core.kp* aArg2)
 	{
-		EngineStandIn_t.Keep("mjn", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+		EngineStandIn_t.Keep("CopyOptionalString", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
 	}
 
-	internal static unsafe void mlr(gdb.WaypointId_t* aArg1)
+	internal static unsafe void DestroyWaypointId(gdb.WaypointId_t* aArg1)
 	{
-		EngineStandIn_t.Keep("mlr", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("DestroyWaypointId", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe int* mne(win.ProfileStatus* aArg1)
+	internal static unsafe int* GetCurrentActivityProfileId(win.ProfileStatus* aArg1)
 	{
-		return (int*)EmptyBlock("mne", (IntPtr)aArg1, 4u);
+		return (int*)EmptyBlock("GetCurrentActivityProfileId", (IntPtr)aArg1, 4u);
 	}
 
-	internal static unsafe int* mne(win.ps* aArg1)
+	internal static unsafe int* GetCurrentActivityProfileId(win.ps* aArg1)
 	{
-		return mne((win.ProfileStatus*)aArg1);
+		return GetCurrentActivityProfileId((win.ProfileStatus*)aArg1);
 	}
 
 	/// <summary>The optional's value, which it holds first (its flag byte follows at 4).</summary>
@@ -1838,9 +1838,9 @@ internal partial class Module1
 		return (int*)aArg1;
 	}
 
-	internal static unsafe void mnq(App.Core.NativeRefHandle* aTarget)
+	internal static unsafe void DestroyNativeRefHandle(App.Core.NativeRefHandle* aTarget)
 	{
-		EngineStandIn_t.Keep("mnq", (IntPtr)aTarget, null);
+		EngineStandIn_t.Keep("DestroyNativeRefHandle", (IntPtr)aTarget, null);
 	}
 
 	internal static unsafe void mom(App.Core.UnlockHolder* aArg1)
@@ -1859,9 +1859,9 @@ internal partial class Module1
 		return aMemory;
 	}
 
-	internal static unsafe void mra(App.Core.tk* aArg1)
+	internal static unsafe void DestroyWildcardPtr(App.Core.tk* aArg1)
 	{
-		EngineStandIn_t.Keep("mra", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("DestroyWildcardPtr", (IntPtr)aArg1, null);
 	}
 
 	internal static unsafe void mrd(Standard.os* aTPtr)
@@ -1874,34 +1874,34 @@ internal partial class Module1
 		EngineStandIn_t.Keep("mrl", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe int mtk(Standard.vo* aArg1)
+	internal static unsafe int AllocateListHeadNode(Standard.vo* aArg1)
 	{
-		return EngineStandIn_t.Answer<int>("mtk", (IntPtr)aArg1);
+		return EngineStandIn_t.Answer<int>("AllocateListHeadNode", (IntPtr)aArg1);
 	}
 
-	internal static unsafe int mtl(Standard.vp* aArg1)
+	internal static unsafe int AllocateSetHeadNode(Standard.vp* aArg1)
 	{
-		return EngineStandIn_t.Answer<int>("mtl", (IntPtr)aArg1);
+		return EngineStandIn_t.Answer<int>("AllocateSetHeadNode", (IntPtr)aArg1);
 	}
 
-	internal static unsafe int mtm(Standard.vq* aArg1)
+	internal static unsafe int AllocateMapHeadNode(Standard.vq* aArg1)
 	{
-		return EngineStandIn_t.Answer<int>("mtm", (IntPtr)aArg1);
+		return EngineStandIn_t.Answer<int>("AllocateMapHeadNode", (IntPtr)aArg1);
 	}
 
-	internal static unsafe int mtn(Standard.va* aArg1)
+	internal static unsafe int AllocateDequeHeadNode(Standard.va* aArg1)
 	{
-		return EngineStandIn_t.Answer<int>("mtn", (IntPtr)aArg1);
+		return EngineStandIn_t.Answer<int>("AllocateDequeHeadNode", (IntPtr)aArg1);
 	}
 
-	internal static unsafe int mui(Standard.wo* aArg1)
+	internal static unsafe int AllocateTreeHeadNode(Standard.wo* aArg1)
 	{
-		return EngineStandIn_t.Answer<int>("mui", (IntPtr)aArg1);
+		return EngineStandIn_t.Answer<int>("AllocateTreeHeadNode", (IntPtr)aArg1);
 	}
 
-	internal static unsafe void muk(win.UniqueDeviceId_t* aA)
+	internal static unsafe void DestroyUniqueDeviceId(win.UniqueDeviceId_t* aA)
 	{
-		EngineStandIn_t.Keep("muk", (IntPtr)aA, null);
+		EngineStandIn_t.Keep("DestroyUniqueDeviceId", (IntPtr)aA, null);
 	}
 
 	internal static void muz(System.Windows.Forms.ComboBox aServiceComboBox, System.Windows.Forms.AutoSizeMode aArg2)
@@ -1914,19 +1914,19 @@ internal partial class Module1
 		EngineStandIn_t.Keep("muz", aColumn, new object[] { aArg2 });
 	}
 
-	internal static unsafe int mwu(Standard.wy* aA)
+	internal static unsafe int AllocateDequeBaseHeadNode(Standard.wy* aA)
 	{
-		return EngineStandIn_t.Answer<int>("mwu", (IntPtr)aA);
+		return EngineStandIn_t.Answer<int>("AllocateDequeBaseHeadNode", (IntPtr)aA);
 	}
 
-	internal static unsafe uint* mza(App.Core.lr* aAv)
+	internal static unsafe uint* GetOptionalUIntValue(App.Core.lr* aAv)
 	{
-		return (uint*)EngineStandIn_t.Answer<IntPtr>("mza", (IntPtr)aAv);
+		return (uint*)EngineStandIn_t.Answer<IntPtr>("GetOptionalUIntValue", (IntPtr)aAv);
 	}
 
-	internal static int mzm(System.Windows.Forms.ComboBox aComboBox)
+	internal static int GetComboBoxSelectedIndex(System.Windows.Forms.ComboBox aComboBox)
 	{
-		return EngineStandIn_t.Answer<int>("mzm", aComboBox);
+		return EngineStandIn_t.Answer<int>("GetComboBoxSelectedIndex", aComboBox);
 	}
 
 	internal static unsafe void nem(App.Core.NativeValue* aA)
@@ -1939,44 +1939,44 @@ internal partial class Module1
 		EngineStandIn_t.Keep("nem", (IntPtr)aA, null);
 	}
 
-	internal static unsafe void ngt(gdb.RouteId_t* aArg1)
+	internal static unsafe void DestroyRouteId(gdb.RouteId_t* aArg1)
 	{
-		EngineStandIn_t.Keep("ngt", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("DestroyRouteId", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void ngw(gdb.TrackId_t* aArg1)
+	internal static unsafe void DestroyTrackId(gdb.TrackId_t* aArg1)
 	{
-		EngineStandIn_t.Keep("ngw", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("DestroyTrackId", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void nlr(Standard.aiw* aArg1, Standard.aiw* aArg2)
+	internal static unsafe void CopyMultipartFormPost(Standard.aiw* aArg1, Standard.aiw* aArg2)
 	{
-		EngineStandIn_t.Keep("nlr", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+		EngineStandIn_t.Keep("CopyMultipartFormPost", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
 	}
 
-	internal static unsafe void nmc(Standard.aiz* aArg1)
+	internal static unsafe void ClearKmlDestinations(Standard.aiz* aArg1)
 	{
-		EngineStandIn_t.Keep("nmc", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("ClearKmlDestinations", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void nmd(Standard.aja* aArg1)
+	internal static unsafe void ClearJnxDestinations(Standard.aja* aArg1)
 	{
-		EngineStandIn_t.Keep("nmd", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("ClearJnxDestinations", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void nme(Standard.ajb* aArg1)
+	internal static unsafe void ClearKmlDownloadsRemaining(Standard.ajb* aArg1)
 	{
-		EngineStandIn_t.Keep("nme", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("ClearKmlDownloadsRemaining", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void nmf(Standard.ajc* aArg1)
+	internal static unsafe void ClearJnxDownloadsRemaining(Standard.ajc* aArg1)
 	{
-		EngineStandIn_t.Keep("nmf", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("ClearJnxDownloadsRemaining", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void nnu(net.Download_t* aCurrent)
+	internal static unsafe void DestroyDownload(net.Download_t* aCurrent)
 	{
-		EngineStandIn_t.Keep("nnu", (IntPtr)aCurrent, null);
+		EngineStandIn_t.Keep("DestroyDownload", (IntPtr)aCurrent, null);
 	}
 
 	internal static unsafe void NoOpDisplayGroupHandler(bc.ListTag_t aArg1, Database.Database_t* aData)
@@ -2034,24 +2034,24 @@ internal partial class Module1
 		npk((uint)aBlock);
 	}
 
-	internal static unsafe bool nqd(App.Core.yx* aArg1)
+	internal static unsafe bool HasOptionalDoubleValue(App.Core.yx* aArg1)
 	{
-		return EngineStandIn_t.Answer<bool>("nqd", (IntPtr)aArg1);
+		return EngineStandIn_t.Answer<bool>("HasOptionalDoubleValue", (IntPtr)aArg1);
 	}
 
-	internal static unsafe double* nqe(App.Core.yx* aArg1)
+	internal static unsafe double* GetOptionalDoubleValue(App.Core.yx* aArg1)
 	{
-		return (double*)EngineStandIn_t.Answer<IntPtr>("nqe", (IntPtr)aArg1);
+		return (double*)EngineStandIn_t.Answer<IntPtr>("GetOptionalDoubleValue", (IntPtr)aArg1);
 	}
 
-	internal static unsafe void nqq(win.BoolSettingSlot* aPtr)
+	internal static unsafe void CommitBoolSettingSlot(win.BoolSettingSlot* aPtr)
 	{
-		EngineStandIn_t.Keep("nqq", (IntPtr)aPtr, null);
+		EngineStandIn_t.Keep("CommitBoolSettingSlot", (IntPtr)aPtr, null);
 	}
 
-	internal static unsafe void nqr(win.IntSettingSlot* aPtr5)
+	internal static unsafe void CommitIntSettingSlot(win.IntSettingSlot* aPtr5)
 	{
-		EngineStandIn_t.Keep("nqr", (IntPtr)aPtr5, null);
+		EngineStandIn_t.Keep("CommitIntSettingSlot", (IntPtr)aPtr5, null);
 	}
 
 	/// <summary>The int stored at the address (a device entry's unit id).</summary>
@@ -2070,25 +2070,25 @@ internal partial class Module1
 		return (int*)EngineStandIn_t.Answer<IntPtr>("nya", (IntPtr)aPtr);
 	}
 
-	internal static unsafe void nyf(Standard.NativeVector* aTarget, Standard.NativeVector* aSource)
+	internal static unsafe void CopyNativeVector(Standard.NativeVector* aTarget, Standard.NativeVector* aSource)
 	{
-		EngineStandIn_t.Keep("nyf", (IntPtr)aTarget, new object[] { (IntPtr)aSource });
+		EngineStandIn_t.Keep("CopyNativeVector", (IntPtr)aTarget, new object[] { (IntPtr)aSource });
 	}
 
-	internal static unsafe void nyl(Standard.NativeVector* aA)
+	internal static unsafe void DestroyNativeVector(Standard.NativeVector* aA)
 	{
-		EngineStandIn_t.Keep("nyl", (IntPtr)aA, null);
+		EngineStandIn_t.Keep("DestroyNativeVector", (IntPtr)aA, null);
 	}
 
-	internal static unsafe bool nym(Standard.NativeVector* aArg1, Standard.NativeVector* aArg2)
+	internal static unsafe bool AreNativeVectorsEqual(Standard.NativeVector* aArg1, Standard.NativeVector* aArg2)
 	{
-		EngineStandIn_t.Keep("nym", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+		EngineStandIn_t.Keep("AreNativeVectorsEqual", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
 		return default(bool);
 	}
 
-	internal static unsafe void nyr(MapDisplay.DisplayFeature_t* aTarget, MapDisplay.DisplayFeature_t* aSource)
+	internal static unsafe void CopyDisplayFeature(MapDisplay.DisplayFeature_t* aTarget, MapDisplay.DisplayFeature_t* aSource)
 	{
-		EngineStandIn_t.Keep("nyr", (IntPtr)aTarget, new object[] { (IntPtr)aSource });
+		EngineStandIn_t.Keep("CopyDisplayFeature", (IntPtr)aTarget, new object[] { (IntPtr)aSource });
 	}
 
 	internal static unsafe void nyv(Standard.apl* aA, Standard.wu aFirst1, Standard.wu aLast1, Standard.wu aFirst2, Standard.wu aLast2, Standard.apl aDest, Standard.SamplePredicate aPred)
@@ -2096,9 +2096,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("nyv", (IntPtr)aA, new object[] { aFirst1, aLast1, aFirst2, aLast2, aDest, aPred });
 	}
 
-	internal static unsafe gdb.RoutePreferences_t* nzo(gdb.RoutePreferences_t* aPtr, gdb.RoutePreferences_t* aValue)
+	internal static unsafe gdb.RoutePreferences_t* ConstructRoutePreferencesCopy(gdb.RoutePreferences_t* aPtr, gdb.RoutePreferences_t* aValue)
 	{
-		EngineStandIn_t.Keep("nzo", (IntPtr)aPtr, new object[] { (IntPtr)aValue });
+		EngineStandIn_t.Keep("ConstructRoutePreferencesCopy", (IntPtr)aPtr, new object[] { (IntPtr)aValue });
 		return aPtr;
 	}
 
@@ -2123,24 +2123,24 @@ internal partial class Module1
 		return vImage;
 	}
 
-	internal static System.Drawing.Image nzz(int aProfileId)
+	internal static System.Drawing.Image LoadProfileBadge(int aProfileId)
 	{
-		return EngineStandIn_t.Answer<System.Drawing.Image>("nzz", aProfileId);
+		return EngineStandIn_t.Answer<System.Drawing.Image>("LoadProfileBadge", aProfileId);
 	}
 
-	internal static System.Windows.Forms.ToolStripItem oad(System.EventHandler aEditEventHandler)
+	internal static System.Windows.Forms.ToolStripItem CreateEditMenuItem(System.EventHandler aEditEventHandler)
 	{
-		return EngineStandIn_t.Answer<System.Windows.Forms.ToolStripItem>("oad", aEditEventHandler);
+		return EngineStandIn_t.Answer<System.Windows.Forms.ToolStripItem>("CreateEditMenuItem", aEditEventHandler);
 	}
 
-	internal static System.Windows.Forms.ToolStripItem oae(System.EventHandler aActivityEventHandler)
+	internal static System.Windows.Forms.ToolStripItem CreateActivityMenuItem(System.EventHandler aActivityEventHandler)
 	{
-		return EngineStandIn_t.Answer<System.Windows.Forms.ToolStripItem>("oae", aActivityEventHandler);
+		return EngineStandIn_t.Answer<System.Windows.Forms.ToolStripItem>("CreateActivityMenuItem", aActivityEventHandler);
 	}
 
-	internal static int oag()
+	internal static int GetInitialActivityProfileId()
 	{
-		return EngineStandIn_t.Answer<int>("oag", null);
+		return EngineStandIn_t.Answer<int>("GetInitialActivityProfileId", null);
 	}
 
 	internal static unsafe int obw(Standard.aqe* aArg1)
@@ -2153,14 +2153,14 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ocn", (IntPtr)aFirsta, null);
 	}
 
-	internal static unsafe adv.Adventure_t* odo(bc.AdventureDataStore_t* aA)
+	internal static unsafe adv.Adventure_t* GetDataStoreAdventure(bc.AdventureDataStore_t* aA)
 	{
-		return (adv.Adventure_t*)EngineStandIn_t.Answer<IntPtr>("odo", (IntPtr)aA);
+		return (adv.Adventure_t*)EngineStandIn_t.Answer<IntPtr>("GetDataStoreAdventure", (IntPtr)aA);
 	}
 
-	internal static unsafe void oev(Standard.NativeBufferRange* aPtr)
+	internal static unsafe void DestroyNativeBufferRange(Standard.NativeBufferRange* aPtr)
 	{
-		EngineStandIn_t.Keep("oev", (IntPtr)aPtr, null);
+		EngineStandIn_t.Keep("DestroyNativeBufferRange", (IntPtr)aPtr, null);
 	}
 
 	internal static unsafe void ofa(Standard.ui* aA, Standard.arb* aB, bool aArg3, gdx.Capability_t* aVal, object aEnq)
@@ -2173,19 +2173,19 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ofl", (IntPtr)aPtr2, new object[] { aArg2 });
 	}
 
-	internal static unsafe void ofs(Standard.ju* aA, uint aArg2)
+	internal static unsafe void ReserveStringVector(Standard.ju* aA, uint aArg2)
 	{
-		EngineStandIn_t.Keep("ofs", (IntPtr)aA, new object[] { aArg2 });
+		EngineStandIn_t.Keep("ReserveStringVector", (IntPtr)aA, new object[] { aArg2 });
 	}
 
-	internal static unsafe void ohz(gdb.Thumbnail_t* aThumbnail_t)
+	internal static unsafe void DestroyThumbnailContents(gdb.Thumbnail_t* aThumbnail_t)
 	{
-		EngineStandIn_t.Keep("ohz", (IntPtr)aThumbnail_t, null);
+		EngineStandIn_t.Keep("DestroyThumbnailContents", (IntPtr)aThumbnail_t, null);
 	}
 
-	internal static unsafe void* oib(App.Core.AnchorData* aArg1)
+	internal static unsafe void* GetOptionalPositionValue(App.Core.AnchorData* aArg1)
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("oib", (IntPtr)aArg1);
+		return (void*)EngineStandIn_t.Answer<IntPtr>("GetOptionalPositionValue", (IntPtr)aArg1);
 	}
 
 	internal static unsafe void oka(boost.multi_index.detail.WaypointIndex* aIndex, boost.multi_index.detail.abn* aX)
@@ -2205,9 +2205,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bc.Adventure_t>("Adventure:" + ToManagedString(aId), (IntPtr)aManager);
 	}
 
-	internal static unsafe void omc(Standard.ate* aArg1, Standard.NativeOverlayId* aId)
+	internal static unsafe void EraseAdventureManagerEntry(Standard.ate* aArg1, Standard.NativeOverlayId* aId)
 	{
-		EngineStandIn_t.Keep("omc", (IntPtr)aArg1, new object[] { (IntPtr)aId });
+		EngineStandIn_t.Keep("EraseAdventureManagerEntry", (IntPtr)aArg1, new object[] { (IntPtr)aId });
 	}
 
 	internal static unsafe int onc(Standard.atr* aArg1)
@@ -2215,14 +2215,14 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<int>("onc", (IntPtr)aArg1);
 	}
 
-	internal static unsafe void ook(Standard.WaypointIdList* aList)
+	internal static unsafe void DestroyWaypointIdList(Standard.WaypointIdList* aList)
 	{
-		EngineStandIn_t.Keep("ook", (IntPtr)aList, null);
+		EngineStandIn_t.Keep("DestroyWaypointIdList", (IntPtr)aList, null);
 	}
 
-	internal static string oov()
+	internal static string GetAdventureWebFolder()
 	{
-		return EngineStandIn_t.Answer<string>("oov", null);
+		return EngineStandIn_t.Answer<string>("GetAdventureWebFolder", null);
 	}
 
 	/// <summary>
@@ -2257,19 +2257,19 @@ internal partial class Module1
 		EngineStandIn_t.Keep("OpenUrl", aArg1, true);
 	}
 
-	internal static string orb()
+	internal static string GetFallbackWaypointImagePath()
 	{
-		return EngineStandIn_t.Answer<string>("orb", null);
+		return EngineStandIn_t.Answer<string>("GetFallbackWaypointImagePath", null);
 	}
 
-	internal static void orm(System.Resources.ResourceManager aResManager, string aOutDir, string aResName)
+	internal static void SaveResourceFile(System.Resources.ResourceManager aResManager, string aOutDir, string aResName)
 	{
-		EngineStandIn_t.Keep("orm", aResManager, new object[] { aOutDir, aResName });
+		EngineStandIn_t.Keep("SaveResourceFile", aResManager, new object[] { aOutDir, aResName });
 	}
 
-	internal static unsafe void orz(gcs.AirportInfo_t* aInfo)
+	internal static unsafe void DestroyAirportInfo(gcs.AirportInfo_t* aInfo)
 	{
-		EngineStandIn_t.Keep("orz", (IntPtr)aInfo, null);
+		EngineStandIn_t.Keep("DestroyAirportInfo", (IntPtr)aInfo, null);
 	}
 
 	internal static unsafe uint OverlayFactoryAreaCreditCost(gcs.OverlayFactory_t* aArg1, void* aArg2)
@@ -3007,10 +3007,10 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bc.DisplayGroup_t>("SelectedDisplayGroup", aDisplayGroup);
 	}
 
-	/// <summary>The application's selected profile is its current one (where mne reads it).</summary>
+	/// <summary>The application's selected profile is its current one (where GetCurrentActivityProfileId reads it).</summary>
 	internal static unsafe int SelectedProfileId(void* aArg1)
 	{
-		return *mne(xdu());
+		return *GetCurrentActivityProfileId(xdu());
 	}
 
 	/// <summary>The item after (before) the first selected one, of its kind, in the sorted order the selection was given (the data list's, round from the last to the first) is selected alone.</summary>

@@ -183,17 +183,17 @@ internal unsafe partial class Module1
 			RoutePreferencesWithout(aProfileId).Save(RoutePreferencesFile());
 		}
 		win.ProfileStatus* vStatus = (win.ProfileStatus*)xdu();
-		if (!vProfiles.ContainsKey(*mne(vStatus)))
+		if (!vProfiles.ContainsKey(*GetCurrentActivityProfileId(vStatus)))
 		{
 			SetCurrentActivityProfileId(vStatus, vProfiles.Count == 0 ? 0 : System.Linq.Enumerable.Min(vProfiles.Keys));
 		}
 		ActivityProfileListener.NotifyActivityProfileRemoved(aProfileId);
 	}
 
-	/// <summary>The current profile's id is written where mne reads it; its listeners hear of a change.</summary>
+	/// <summary>The current profile's id is written where GetCurrentActivityProfileId reads it; its listeners hear of a change.</summary>
 	internal static void SetCurrentActivityProfileId(win.ProfileStatus* aStatus, int aProfileId)
 	{
-		int* vCurrent = mne(aStatus);
+		int* vCurrent = GetCurrentActivityProfileId(aStatus);
 		if (*vCurrent != aProfileId)
 		{
 			*vCurrent = aProfileId;

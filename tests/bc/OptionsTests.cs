@@ -237,7 +237,7 @@ namespace Tests.bc {
 		public void RemoveTakesThePickedProfileOutAndThePanelShowsTheCurrentOne() {
 			int[] vIds = Enumerable.Range(1, 14).Where(aId => bcapp::Module1.GetActivityProfileName(aId) == string.Empty).Take(2).Concat(new[] { 1000 }).ToArray();
 			bcapp::win.ProfileStatus* vStatus = (bcapp::win.ProfileStatus*)bcapp::Module1.xdu();
-			int vCurrent = *bcapp::Module1.mne(vStatus);
+			int vCurrent = *bcapp::Module1.GetCurrentActivityProfileId(vStatus);
 			using (Form vForm = new Form())
 			using (ActivityProfilesOptionsPanel_t vPanel = new ActivityProfilesOptionsPanel_t(bcapp::NativeInterop.Singleton_t<UnitsEvents_t>.Instance)) {
 				vForm.Controls.Add(vPanel);
@@ -315,7 +315,7 @@ namespace Tests.bc {
 		[Fact]
 		public void ProfilesAreAsLeftAfterARestartAndANewOneTakesAnIdNoProfileHadBefore() {
 			bcapp::win.ProfileStatus* vStatus = (bcapp::win.ProfileStatus*)bcapp::Module1.xdu();
-			int vCurrent = *bcapp::Module1.mne(vStatus);
+			int vCurrent = *bcapp::Module1.GetCurrentActivityProfileId(vStatus);
 			// A new user's profiles (the suite's others made many, and only ids 1 to 14 can be removed): put back after.
 			string vFile = Path.Combine(bcapp::Module1.GetAppDataPath(), "RoutePreferences.xml");
 			bool vKept = File.Exists(vFile);

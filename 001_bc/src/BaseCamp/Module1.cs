@@ -8,19 +8,19 @@ using BaseCamp;
         {
             // Returns false only when the optional at rhs holds a value (flag at 0x18) and that
             // value equals lhs. In every other case, including an empty optional, it returns true.
-            return (*((byte*)rhs + 0x18) != 0 && AreStringsEqual(mjf((App.Core.kp*)rhs), lhs)) ? false : true;
+            return (*((byte*)rhs + 0x18) != 0 && AreStringsEqual(GetOptionalNativeStringValue((App.Core.kp*)rhs), lhs)) ? false : true;
         }
         
         internal static unsafe bool AreOptionalDoublesEqual(App.Core.yy* a, App.Core.yy* aRhs)
         {
-            if (nqd((App.Core.yx*)a) && nqd((App.Core.yx*)aRhs))
+            if (HasOptionalDoubleValue((App.Core.yx*)a) && HasOptionalDoubleValue((App.Core.yx*)aRhs))
             {
-                return *nqe((App.Core.yx*)a) == *nqe((App.Core.yx*)aRhs) ? true : false;
+                return *GetOptionalDoubleValue((App.Core.yx*)a) == *GetOptionalDoubleValue((App.Core.yx*)aRhs) ? true : false;
             }
             else
             {
                 // When at most one side holds a value, they are equal only if both are empty.
-                return (nqd((App.Core.yx*)a) ? 1 : 0) == (nqd((App.Core.yx*)aRhs) ? 1 : 0) ? true : false;
+                return (HasOptionalDoubleValue((App.Core.yx*)a) ? 1 : 0) == (HasOptionalDoubleValue((App.Core.yx*)aRhs) ? 1 : 0) ? true : false;
             }
         }
         
@@ -42,7 +42,7 @@ using BaseCamp;
         {
             if (*(int*)rhs != 0)
             {
-                return PositionEquals(oib((App.Core.AnchorData*)rhs), lhs) ? true : false;
+                return PositionEquals(GetOptionalPositionValue((App.Core.AnchorData*)rhs), lhs) ? true : false;
             }
             else
             {

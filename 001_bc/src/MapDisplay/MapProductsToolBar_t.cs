@@ -20,7 +20,7 @@ namespace MapDisplay
 	{
 		public static unsafe void CopyFrom(DisplayFeature_t* aTarget, DisplayFeature_t* aSource)
 		{
-			Module1.nyr(aTarget, aSource);
+			Module1.CopyDisplayFeature(aTarget, aSource);
 		}
 	}
 }
@@ -37,12 +37,12 @@ namespace Standard
 	{
 		public static unsafe void CopyFrom(NativeVector* aTarget, NativeVector* aSource)
 		{
-			Module1.nyf(aTarget, aSource);
+			Module1.CopyNativeVector(aTarget, aSource);
 		}
 
 		public static unsafe void Release(NativeVector* aVector)
 		{
-			Module1.nyl(aVector);
+			Module1.DestroyNativeVector(aVector);
 		}
 	}
 }

@@ -264,13 +264,13 @@ namespace bc
         }
 
         /// <summary>
-        /// After a removal, the selection moves to the id read through Module1.mne, not the removed
+        /// After a removal, the selection moves to the id read through Module1.GetCurrentActivityProfileId, not the removed
         /// one.
         /// </summary>
         protected override unsafe void HandleActivityProfileRemoved( int aProfileId )
         {
             FillProfileDropDown();
-            var newProfileId = *Module1.mne( (ProfileStatus*) Module1.xdu() );
+            var newProfileId = *Module1.GetCurrentActivityProfileId( (ProfileStatus*) Module1.xdu() );
             SetSystemActivityProfileSelection( newProfileId );
             UpdateManagementButtons();
         }
@@ -429,7 +429,7 @@ namespace bc
             if( aProfileId == mWorkingProfileId )
             {
                 FillProfileDropDown();
-                var newProfileId = *Module1.mne( (ProfileStatus*) Module1.xdu() );
+                var newProfileId = *Module1.GetCurrentActivityProfileId( (ProfileStatus*) Module1.xdu() );
                 SetSystemActivityProfileSelection( newProfileId );
             }
             else
@@ -449,7 +449,7 @@ namespace bc
         /// </summary>
         private unsafe void HandleCurrentActivityProfileChanged()
         {
-            var profileId = *Module1.mne( (ProfileStatus*) Module1.xdu() );
+            var profileId = *Module1.GetCurrentActivityProfileId( (ProfileStatus*) Module1.xdu() );
             SetSystemActivityProfileSelection( profileId );
             Module1.xkb( Module1.GetMapDisplaySettings() );
         }

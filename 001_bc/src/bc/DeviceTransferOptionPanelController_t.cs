@@ -332,25 +332,25 @@ namespace bc
             var ptr = (win.BoolSettingSlot*)((byte*)aDeviceRegistry + 284);
             *(bool*)((byte*)ptr + 80) = mStripShapingPoints;
             *((sbyte*)ptr + 80 + 1) = 1;
-            Module1.nqq(ptr);
+            Module1.CommitBoolSettingSlot(ptr);
             var ptr2 = (win.BoolSettingSlot*)((byte*)aDeviceRegistry + 372);
             *(bool*)((byte*)ptr2 + 80) = mSendOriginalRoute;
             *((sbyte*)ptr2 + 80 + 1) = 1;
-            Module1.nqq(ptr2);
+            Module1.CommitBoolSettingSlot(ptr2);
             var ptr3 = (win.BoolSettingSlot*)((byte*)aDeviceRegistry + 460);
             *(bool*)((byte*)ptr3 + 80) = mAlwaysMatchMap;
             *((sbyte*)ptr3 + 80 + 1) = 1;
-            Module1.nqq(ptr3);
+            Module1.CommitBoolSettingSlot(ptr3);
             var ptr4 = (win.BoolSettingSlot*)((byte*)aDeviceRegistry + 548);
             *(bool*)((byte*)ptr4 + 80) = mSimplifyTracks;
             *((sbyte*)ptr4 + 80 + 1) = 1;
-            Module1.nqq(ptr4);
+            Module1.CommitBoolSettingSlot(ptr4);
             // The int slot stores its value as 4 bytes, so its flag byte sits at +84 instead of
             // +81.
             var ptr5 = (win.IntSettingSlot*)((byte*)aDeviceRegistry + 636);
             *(int*)((byte*)ptr5 + 80) = mMaximumTrackPoints;
             *((sbyte*)ptr5 + 80 + 4) = 1;
-            Module1.nqr(ptr5);
+            Module1.CommitIntSettingSlot(ptr5);
         }
 
         public void SaveSettings()

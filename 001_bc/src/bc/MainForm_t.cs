@@ -2932,13 +2932,13 @@ namespace bc
         }
 
         /// <summary>
-        /// The task dialog is skipped only when the option is off and the value read through mne is
+        /// The task dialog is skipped only when the option is off and the value read through GetCurrentActivityProfileId is
         /// non-zero.
         /// </summary>
         private unsafe bool ShouldDisplayTaskDialogAtStartup()
         {
             bool result;
-            if (!mOptions.DisplayTaskDialogAtStartup && *Module1.mne((win.ps*) Module1.xdu()) != 0)
+            if (!mOptions.DisplayTaskDialogAtStartup && *Module1.GetCurrentActivityProfileId((win.ps*) Module1.xdu()) != 0)
             {
                 result = false;
             }

@@ -68,10 +68,10 @@ namespace bc
 		public unsafe void Abort()
 		{
 			mThreadedBinaryDownloader.Cancel();
-			Module1.nmc((Standard.aiz*)mKmlDestinations.op_MemberSelection());
-			Module1.nme((Standard.ajb*)mKmlDownloadsRemaining.op_MemberSelection());
-			Module1.nmd((Standard.aja*)mJnxDestinations.op_MemberSelection());
-			Module1.nmf((Standard.ajc*)mJnxDownloadsRemaining.op_MemberSelection());
+			Module1.ClearKmlDestinations((Standard.aiz*)mKmlDestinations.op_MemberSelection());
+			Module1.ClearKmlDownloadsRemaining((Standard.ajb*)mKmlDownloadsRemaining.op_MemberSelection());
+			Module1.ClearJnxDestinations((Standard.aja*)mJnxDestinations.op_MemberSelection());
+			Module1.ClearJnxDownloadsRemaining((Standard.ajc*)mJnxDownloadsRemaining.op_MemberSelection());
 		}
 
 		/// <summary>

@@ -27,7 +27,7 @@ namespace App.Core
         [SpecialNameAttribute()]
         public static void Destroy(NativeRefHandle* aTarget)
         {
-            Module1.mnq(aTarget);
+            Module1.DestroyNativeRefHandle(aTarget);
         }
     }
 }
