@@ -536,7 +536,7 @@ internal partial class Module1 {
 	/// </summary>
 	internal unsafe static void EnsureDefaultSetting()
 	{
-		bool flag = *GetCurrentActivityProfileId((win.ps*)xdu()) == 0;
+		bool flag = *GetCurrentActivityProfileId((win.ps*)GetActivityProfileStatus()) == 0;
 		if (flag)
 		{
 			int num = GetInitialActivityProfileId();
@@ -551,7 +551,7 @@ internal partial class Module1 {
 				num2 = 7;
 			}
 			num = num2;
-			xiv(xdu(), num);
+			xiv(GetActivityProfileStatus(), num);
 		}
 	}
 
@@ -716,13 +716,13 @@ internal partial class Module1 {
 	internal unsafe static void AddObserver(bc.AdventureDataStore_t* a, gdb.Observer_t* aObserver)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xmy(ptr, aObserver);
+		AddAdventureObserver(ptr, aObserver);
 	}
 
 	internal unsafe static void RemoveObserver(bc.AdventureDataStore_t* a, gdb.Observer_t* aObserver)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xmx(ptr, aObserver);
+		RemoveAdventureObserver(ptr, aObserver);
 	}
 
 	internal unsafe static gdb.Database_t* GetDatabaseReference(bc.AdventureDataStore_t* a)
@@ -733,13 +733,13 @@ internal partial class Module1 {
 	internal unsafe static void AddJnxOverlay(bc.AdventureDataStore_t* a, gdb.JnxOverlayDataId_t* aId, gdb.JnxOverlayData_t* aOverlay)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xmn(ptr, aId, aOverlay);
+		AddAdventureJnxOverlay(ptr, aId, aOverlay);
 	}
 
 	internal unsafe static void AddKmlOverlayWithGround(bc.AdventureDataStore_t* a, gdb.KmlOverlayDataId_t* aId, gdb.KmlOverlayData_t* aOverlay, Standard.KmlOverlayDataList* aGroundOverlays)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xmm(ptr, aId, aOverlay, aGroundOverlays);
+		AddAdventureKmlOverlay(ptr, aId, aOverlay, aGroundOverlays);
 	}
 
 	/// <summary>
@@ -749,13 +749,13 @@ internal partial class Module1 {
 	internal unsafe static void AddRoute(bc.AdventureDataStore_t* a, gdb.RouteId_t* aId, gdb.Route_t* aRoute)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xmk(ptr, aId, aRoute, (gdb.Database_t*)((byte*)ptr + 16));
+		AddAdventureRoute(ptr, aId, aRoute, (gdb.Database_t*)((byte*)ptr + 16));
 	}
 
 	internal unsafe static void AddTrack(bc.AdventureDataStore_t* a, gdb.TrackId_t* aId, gdb.Track_t* aTrack)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xmj(ptr, aId, aTrack);
+		AddAdventureTrack(ptr, aId, aTrack);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -767,103 +767,103 @@ internal partial class Module1 {
 	internal unsafe static void UpdateJnxOverlay(bc.AdventureDataStore_t* a, gdb.JnxOverlayDataId_t* aId, gdb.JnxOverlayData_t* aOverlay)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xmf(ptr, aId, aOverlay);
+		UpdateAdventureJnxOverlay(ptr, aId, aOverlay);
 	}
 
 	internal unsafe static void UpdateKmlOverlay(bc.AdventureDataStore_t* a, gdb.KmlOverlayDataId_t* aId, gdb.KmlOverlayData_t* aOverlay)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xme(ptr, aId, aOverlay);
+		UpdateAdventureKmlOverlay(ptr, aId, aOverlay);
 	}
 
 	internal unsafe static void UpdateRoute(bc.AdventureDataStore_t* a, gdb.RouteId_t* aId, gdb.Route_t* aRoute)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xmd(ptr, aId, aRoute, (gdb.Database_t*)((byte*)ptr + 16));
+		UpdateAdventureRoute(ptr, aId, aRoute, (gdb.Database_t*)((byte*)ptr + 16));
 	}
 
 	internal unsafe static void UpdateTrack(bc.AdventureDataStore_t* a, gdb.TrackId_t* aId, gdb.Track_t* aTrack)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xmc(ptr, aId, aTrack);
+		UpdateAdventureTrack(ptr, aId, aTrack);
 	}
 
 	internal unsafe static void UpdateWaypoint(bc.AdventureDataStore_t* a, gdb.WaypointId_t* aId, gdb.Waypoint_t* aWaypoint)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xmb(ptr, aId, aWaypoint);
+		UpdateAdventureWaypoint(ptr, aId, aWaypoint);
 	}
 
 	internal unsafe static void RenameJnxOverlay(bc.AdventureDataStore_t* a, gdb.JnxOverlayDataId_t* aOldId, gdb.JnxOverlayDataId_t* aNewId)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xma(ptr, aOldId, aNewId);
+		RenameAdventureJnxOverlay(ptr, aOldId, aNewId);
 	}
 
 	internal unsafe static void RenameKmlOverlay(bc.AdventureDataStore_t* a, gdb.KmlOverlayDataId_t* aOldId, gdb.KmlOverlayDataId_t* aNewId)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xlz(ptr, aOldId, aNewId);
+		RenameAdventureKmlOverlay(ptr, aOldId, aNewId);
 	}
 
 	internal unsafe static void RenameRoute(bc.AdventureDataStore_t* a, gdb.RouteId_t* aOldId, gdb.RouteId_t* aNewId)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xly(ptr, aOldId, aNewId);
+		RenameAdventureRoute(ptr, aOldId, aNewId);
 	}
 
 	internal unsafe static void RenameTrack(bc.AdventureDataStore_t* a, gdb.TrackId_t* aOldId, gdb.TrackId_t* aNewId)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xlx(ptr, aOldId, aNewId);
+		RenameAdventureTrack(ptr, aOldId, aNewId);
 	}
 
 	internal unsafe static void RenameWaypoint(bc.AdventureDataStore_t* a, gdb.WaypointId_t* aOldId, gdb.WaypointId_t* aNewId)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xlw(ptr, aOldId, aNewId);
+		RenameAdventureWaypoint(ptr, aOldId, aNewId);
 	}
 
 	internal unsafe static void ImportDataSets(bc.AdventureDataStore_t* a, Standard.WaypointList2* aWaypoints, Standard.RouteList* aRoutes, Standard.TrackList* aTracks, Standard.WaypointList2* aNewWaypoints, Standard.RouteList* aNewRoutes, Standard.TrackList* aNewTracks, [MarshalAs(UnmanagedType.U1)] bool aDuplicateUserRouteWaypoints)
 	{
 		gdb.Database_t* ptr = (gdb.Database_t*)((byte*)GetDataStoreAdventure(a) + 16);
-		xlv(ptr, aWaypoints, aRoutes, aTracks, aNewWaypoints, aNewRoutes, aNewTracks, aDuplicateUserRouteWaypoints);
+		ImportDatabaseDataSets(ptr, aWaypoints, aRoutes, aTracks, aNewWaypoints, aNewRoutes, aNewTracks, aDuplicateUserRouteWaypoints);
 	}
 
 	internal unsafe static void RemoveJnxOverlay(bc.AdventureDataStore_t* a, gdb.JnxOverlayDataId_t* aId, [MarshalAs(UnmanagedType.U1)] bool aRecordTransaction)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xlu(ptr, aId);
+		RemoveAdventureJnxOverlay(ptr, aId);
 	}
 
 	internal unsafe static void RemoveKmlOverlay(bc.AdventureDataStore_t* a, gdb.KmlOverlayDataId_t* aId)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xlt(ptr, aId);
+		RemoveAdventureKmlOverlay(ptr, aId);
 	}
 
 	internal unsafe static void RemoveRoute(bc.AdventureDataStore_t* a, gdb.RouteId_t* aId)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xls(ptr, aId);
+		RemoveAdventureRoute(ptr, aId);
 	}
 
 	internal unsafe static void RemoveWaypoint(bc.AdventureDataStore_t* a, gdb.WaypointId_t* aId)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xlq(ptr, aId);
+		RemoveAdventureWaypoint(ptr, aId);
 	}
 
 	internal unsafe static void FlushDatabase(bc.AdventureDataStore_t* a)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xln(ptr);
+		FlushAdventure(ptr);
 	}
 
 	internal unsafe static void ReloadDatabase(bc.AdventureDataStore_t* a)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xlm(ptr);
+		ReloadAdventure(ptr);
 	}
 
 	/// <summary>
@@ -872,14 +872,14 @@ internal partial class Module1 {
 	internal unsafe static void CloseAndResetDatabase(bc.AdventureDataStore_t* a)
 	{
 		adv.Adventure_t* ptr = GetDataStoreAdventure(a);
-		xll(ptr);
+		CloseAdventure(ptr);
 		xlk(xjx());
 	}
 
 	internal unsafe static void SetStackDistance(bc.AdventureDataStore_t* a, geo.Semicircle_t* aStackDist)
 	{
 		gdb.Database_t* ptr = (gdb.Database_t*)((byte*)GetDataStoreAdventure(a) + 16);
-		xlj(ptr, aStackDist);
+		SetDatabaseStackDistance(ptr, aStackDist);
 	}
 
 	internal unsafe static Standard.uc* CopyUkValue(Standard.uk* a, Standard.uc* b)
@@ -1078,7 +1078,7 @@ internal partial class Module1 {
 	internal unsafe static Standard.NativeString* UninitCopyHc(Standard.NativeString* _First, Standard.NativeString* _Last, Standard.NativeString* _Dest, Standard.kj* _Al)
 	{
 		Standard._Nonscalar_ptr_iterator_tag _Scalar = default(Standard._Nonscalar_ptr_iterator_tag);
-		return ofp(_First, _Last, _Dest, _Al, null, _Scalar);
+		return CopyConstructStrings(_First, _Last, _Dest, _Al, null, _Scalar);
 	}
 
 	/// <summary>

@@ -240,7 +240,7 @@ internal partial class Module1
 
 	internal unsafe static void UnregisterAdventure(bc.AdventureManagerImpl_t* manager, Standard.NativeOverlayId* aId)
 	{
-		xow(xlh(), aId);
+		UnregisterNativeAdventure(GetNativeAdventureManager(), aId);
 	}
 
 	internal unsafe static bc.AdventureEvents_t GetAdventureEvents(bc.AdventureManagerImpl_t* manager)
@@ -286,19 +286,19 @@ internal partial class Module1
 
 	internal unsafe static void RenameAdventureDisplayGroup(bc.AdventureManagerImpl_t* manager, adv.Adventure_t* aAdventure)
 	{
-		string displayName = mgq(xky(aAdventure));
+		string displayName = ToManagedStringOrNull(GetAdventureName(aAdventure));
 		bc.DisplayGroup_t group = FindAdventureDisplayGroup(manager, (Standard.NativeOverlayId*)((byte*)aAdventure + 960));
 		GetDisplayGroupManager().RenameDisplayGroupComplete(group, displayName);
 	}
 
 	internal unsafe static void PauseAdventureManager(bc.AdventureManagerImpl_t* manager)
 	{
-		xoq(xlh());
+		PauseNativeAdventureManager(GetNativeAdventureManager());
 	}
 
 	internal unsafe static void ResumeAdventureManager(bc.AdventureManagerImpl_t* manager)
 	{
-		xop(xlh());
+		ResumeNativeAdventureManager(GetNativeAdventureManager());
 	}
 
 	[SecurityCritical]
@@ -607,7 +607,7 @@ internal partial class Module1
 		// rebuilt before the box at offset 152 is returned.
 		if ((*((byte*)track + 233)) == 0)
 		{
-			xpp(track);
+			ComputeTrackBounds(track);
 		}
 		return (geo.Box_t*)((byte*)track + 152);
 	}
@@ -714,7 +714,7 @@ internal partial class Module1
 	internal unsafe static string GetPropertiesPageDirectory()
 	{
 		// The folder is created if absent, so callers may write into the returned path right away.
-		string result = System.IO.Path.Combine(mgq(xpu()), "AdventurePropertiesPage");
+		string result = System.IO.Path.Combine(ToManagedStringOrNull(xpu()), "AdventurePropertiesPage");
 		if (!Directory.Exists(result))
 		{
 			Directory.CreateDirectory(result);
@@ -880,7 +880,7 @@ internal partial class Module1
 	{
 		// Thumbnails sit beside the source image as Base64Name_suffix.jpg, e.g. photo "C:\p\a.png"
 		// with suffix "s" gives "C:\p\YQ==_s.jpg".
-		return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(aImagePath), EncodeImageNameBase64(aImagePath) + "_" + mgq(aSuffix) + ".jpg");
+		return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(aImagePath), EncodeImageNameBase64(aImagePath) + "_" + ToManagedStringOrNull(aSuffix) + ".jpg");
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -983,7 +983,7 @@ internal partial class Module1
 		else
 		{
 			Standard.NativeString* aSuffix = (Standard.NativeString*)((byte*)aWaypoint + 264);
-			result = mgq(aSuffix);
+			result = ToManagedStringOrNull(aSuffix);
 			// For kind 16, when the stored file is missing or the thumbnail check fails, a
 			// fallback path is used instead.
 			if ((*(int*)((byte*)aWaypointId + 52)) == 16 && (!File.Exists(result) || !xpx((gdb.Thumbnail_t*)((byte*)aWaypoint + 260))))

@@ -57,7 +57,7 @@ internal partial class Module1
 
     internal static unsafe void OnMapReadError(bc.CardMapReadErrorListener_t* a, uint* aProductId, uint* aErrorType)
     {
-        sfk().MapReadError();
+        GetMapDisplayCollection().MapReadError();
     }
 
     /// <summary>
@@ -674,7 +674,7 @@ internal partial class Module1
     internal static unsafe bool IsNotEqualRouteIterator(gdb.rte_iterator* aLhs, gdb.rte_iterator* aRhs)
     {
         bool num;
-        num = (xfq(aLhs, aRhs) ? false : true);
+        num = (IsRouteIteratorEqual(aLhs, aRhs) ? false : true);
         return num;
     }
 
@@ -703,7 +703,7 @@ internal partial class Module1
         {
             sbytePtr = (sbyte*)(*(int*)_Right);
         }
-        return mxo(a, 0, (uint)(*(int*)((int)a + 16)), sbytePtr, char_Rep_Size);
+        return CompareNarrowSubstring(a, 0, (uint)(*(int*)((int)a + 16)), sbytePtr, char_Rep_Size);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -722,7 +722,7 @@ internal partial class Module1
         }
         // True only when the left string orders strictly before the right one, giving a strict
         // weak ordering that sorted containers can use.
-        return (mxo(_Left, 0, (uint)(*(int*)((int)_Left + 16)), sbytePtr, char_Rep_Size) < 0 ? true : false);
+        return (CompareNarrowSubstring(_Left, 0, (uint)(*(int*)((int)_Left + 16)), sbytePtr, char_Rep_Size) < 0 ? true : false);
     }
 
     internal static unsafe Standard.ec* CopyEntryFrom(Standard.xf* a, Standard.ec* b)
@@ -942,12 +942,12 @@ internal partial class Module1
         if (*(byte*)((int)aDevice.UniqueDeviceId + 36 + 24) != 0)
         {
             Standard.NativeString* hcPtr = GetOptionalNativeStringValue((App.Core.kp*)((int)aDevice.UniqueDeviceId + 36));
-            uniqueDeviceIdT.CardId = mgq(hcPtr);
+            uniqueDeviceIdT.CardId = ToManagedStringOrNull(hcPtr);
         }
         if (*(byte*)((int)aDevice.UniqueDeviceId + 8 + 24) != 0)
         {
             Standard.NativeString* cPtr = GetOptionalNativeStringValue((App.Core.kp*)((int)aDevice.UniqueDeviceId + 8));
-            uniqueDeviceIdT.VolumePrefix = mgq(cPtr);
+            uniqueDeviceIdT.VolumePrefix = ToManagedStringOrNull(cPtr);
         }
         return uniqueDeviceIdT;
     }
@@ -1066,13 +1066,13 @@ internal partial class Module1
             if (GetComboBoxSelectedIndex(aComboBox) != 0)
             {
                 map.DisplaySettings_t* displaySettingsTPtr1 = (map.DisplaySettings_t*)(GetMapDisplaySettings());
-                // The setting is written, and xgp is called, only when the value actually changes,
+                // The setting is written, and NotifyDisplaySettingsChanged is called, only when the value actually changes,
                 // which avoids redundant notifications.
                 if (*(byte*)((int)displaySettingsTPtr1 + 1352) != 0)
                 {
                     displaySettingsTPtr = displaySettingsTPtr1;
                     *(sbyte*)((int)displaySettingsTPtr1 + 1352) = 0;
-                    xgp(displaySettingsTPtr);
+                    NotifyDisplaySettingsChanged(displaySettingsTPtr);
                 }
             }
             else
@@ -1082,7 +1082,7 @@ internal partial class Module1
                 {
                     displaySettingsTPtr = displaySettingsTPtr2;
                     *(sbyte*)((int)displaySettingsTPtr2 + 1352) = 1;
-                    xgp(displaySettingsTPtr);
+                    NotifyDisplaySettingsChanged(displaySettingsTPtr);
                 }
             }
         }

@@ -489,7 +489,7 @@ internal unsafe partial class Module1
             p = (sbyte*)(_Right);
         }
 
-        return mxo(_Left, 0U, *((uint*)((byte*)_Left + 16)), p, rightSize) == 0;
+        return CompareNarrowSubstring(_Left, 0U, *((uint*)((byte*)_Left + 16)), p, rightSize) == 0;
     }
 
     internal static vc* AllocateVectorNodes(uint _Count, vc* aHint)
@@ -542,7 +542,7 @@ internal unsafe partial class Module1
         // does nothing.
         if (pLookAtType != null)
         {
-            qah(pLookAtType);
+            DestroyLookAtType(pLookAtType);
             delete(pLookAtType);
         }
 
@@ -568,7 +568,7 @@ internal unsafe partial class Module1
 
         if (pIcon != null)
         {
-            qam(pIcon);
+            DestroyKmlIcon(pIcon);
             delete(pIcon);
         }
 
@@ -594,7 +594,7 @@ internal unsafe partial class Module1
 
         if (pDegreesBox != null)
         {
-            qaq(pDegreesBox);
+            DestroyDegreesBox(pDegreesBox);
             delete(pDegreesBox);
         }
 
@@ -695,12 +695,12 @@ internal unsafe partial class Module1
     internal static void CommitJournal(JournaledDeviceDataStore_t* a, Database_t* aDatabase, [MarshalAs(UnmanagedType.U1)] bool aCompleteTransaction)
     {
         // The journaled store keeps its device handle slot at offset 0x00C.
-        vis(GetDataDevice((SyncTransferBase*)((byte*)a + 0x00C)), aDatabase, aCompleteTransaction);
+        CommitDeviceDataJournal(GetDataDevice((SyncTransferBase*)((byte*)a + 0x00C)), aDatabase, aCompleteTransaction);
     }
 
     internal static void CommitJournalWithReference(JournaledDeviceDataStore_t* a, Database_t* aDatabase, gfi.Database_t* aReferenceListDB, [MarshalAs(UnmanagedType.U1)] bool aCompleteTransaction)
     {
-        vis(GetDataDevice((SyncTransferBase*)((byte*)a + 0x00C)), aDatabase, aReferenceListDB, aCompleteTransaction);
+        CommitDeviceDataJournal(GetDataDevice((SyncTransferBase*)((byte*)a + 0x00C)), aDatabase, aReferenceListDB, aCompleteTransaction);
     }
 
     internal static el* CopyIntValue(uy* a, el* b)

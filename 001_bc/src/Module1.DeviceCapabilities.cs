@@ -245,7 +245,7 @@ internal partial class Module1
 			if (flag4)
 			{
 				App.Core.ThreadSafeRefCounter_t* x = (App.Core.ThreadSafeRefCounter_t*)(num + 8U);
-				xcv(x);
+				ReleaseRefCount(x);
 			}
 			*(int*)a = (int)((long)((ulong)aPointee));
 			long num2 = (long)((ulong)aPointee);
@@ -519,7 +519,7 @@ internal partial class Module1
 
 	internal unsafe static void RemoveRouteObserver(bc.UserDataObserver_t* a, gdb.RouteId_t* key)
 	{
-		zcx((gdx.MultiFileDbObserver_t*)a, key);
+		NotifyMultiFileRouteRemoved((gdx.MultiFileDbObserver_t*)a, key);
 		*(int*)((byte*)a + 36) += -1;
 	}
 
@@ -547,19 +547,19 @@ internal partial class Module1
 
 	internal unsafe static void RemoveTrackObserver(bc.UserDataObserver_t* a, gdb.TrackId_t* aKey)
 	{
-		zcv((gdx.MultiFileDbObserver_t*)a, aKey);
+		NotifyMultiFileTrackRemoved((gdx.MultiFileDbObserver_t*)a, aKey);
 		*(int*)((byte*)a + 44) += -1;
 	}
 
 	internal unsafe static void AddTrackObserver(bc.UserDataObserver_t* a, gdb.TrackId_t* aKey, gdb.Track_t* aValue)
 	{
-		zcu((gdx.MultiFileDbObserver_t*)a, aKey, aValue);
+		NotifyMultiFileTrackAdded((gdx.MultiFileDbObserver_t*)a, aKey, aValue);
 		*(int*)((byte*)a + 44) += 1;
 	}
 
 	internal unsafe static void RemoveWaypointObserver(bc.UserDataObserver_t* a, gdb.WaypointId_t* aKey)
 	{
-		zct((gdx.MultiFileDbObserver_t*)a, aKey);
+		NotifyMultiFileWaypointRemoved((gdx.MultiFileDbObserver_t*)a, aKey);
 		// Only waypoints for which xgn holds on the type at +52 of the key are counted, so the add
 		// and the remove must see the same type for the counter to balance.
 		bool flag = xgn((gdb.WaypointType_t*)((byte*)aKey + 52));
@@ -572,7 +572,7 @@ internal partial class Module1
 
 	internal unsafe static void AddWaypointObserver(bc.UserDataObserver_t* a, gdb.WaypointId_t* aKey, gdb.Waypoint_t* aValue)
 	{
-		zcs((gdx.MultiFileDbObserver_t*)a, aKey, aValue);
+		NotifyMultiFileWaypointAdded((gdx.MultiFileDbObserver_t*)a, aKey, aValue);
 		bool flag = xgn((gdb.WaypointType_t*)((byte*)aKey + 52));
 		bool flag2 = flag;
 		if (flag2)
@@ -618,7 +618,7 @@ internal partial class Module1
 		Uri result;
 		if (flag)
 		{
-			result = rxp(text);
+			result = ParseUri(text);
 		}
 		else
 		{
@@ -852,7 +852,7 @@ internal partial class Module1
 		if (flag3)
 		{
 			string url = "https://www.vendor.example/support/software/marine.html";
-			rxn(url);
+			OpenUrlInBrowser(url);
 		}
 		else
 		{

@@ -96,7 +96,7 @@ internal partial class Module1
         if (e.Data.GetDataPresent(DataFormats.FileDrop))
         {
             string[] fileDropValues = (string[])e.Data.GetData(DataFormats.FileDrop);
-            string[] validRoutesInfos = qfn(fileDropValues);
+            string[] validRoutesInfos = FilterImportableFiles(fileDropValues);
             return validRoutesInfos.Length > 0;
         }
         return false;
@@ -278,7 +278,7 @@ internal partial class Module1
             // Stylesheet_t elements are 32 bytes apart.
             for (; i != _Last; i = (Stylesheet_t*)((nint)i + 32))
             {
-                qkx(i);
+                DestroyStylesheet(i);
             }
         }
     }
@@ -494,7 +494,7 @@ internal partial class Module1
     internal static bool IsInsertingRoute()
     {
         // Only the three insert tools count; the edit, move and erase tools return false.
-        return vbv().SelectedType switch
+        return GetToolBelt().SelectedType switch
         {
             ToolType_t.eAutoRouteInsert => true,
             ToolType_t.eTrackInsert => true,
@@ -521,7 +521,7 @@ internal partial class Module1
         MoveLine_t* ptr = (MoveLine_t*)*(int*)a;
         if (ptr != null)
         {
-            qma(ptr, 1u);
+            DeleteMoveLine(ptr, 1u);
         }
         *(int*)a = 0;
     }
@@ -531,7 +531,7 @@ internal partial class Module1
         MoveLine_t* ptr = (MoveLine_t*)*(int*)a;
         if (ptr != null)
         {
-            qma(ptr, 1u);
+            DeleteMoveLine(ptr, 1u);
         }
         *(int*)a = 0;
     }
@@ -858,7 +858,7 @@ internal partial class Module1
             // CityInfo_t elements are 132 bytes apart.
             for (; i != _Last; i = (CityInfo_t*)((nint)i + 132))
             {
-                qpx(i);
+                DestroyCityInfo(i);
             }
         }
     }

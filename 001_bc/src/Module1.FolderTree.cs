@@ -172,7 +172,7 @@ internal partial class Module1
             {
                 DestroyProviderLayerTree(self, _Node->_Right);
                 _Node = _Node->_Left;
-                wjv((gdb.JnxProviderLayer_t*)&_Rootnode->Value._Second);
+                DestroyJnxProviderLayer((gdb.JnxProviderLayer_t*)&_Rootnode->Value._Second);
                 delete(_Rootnode);
                 _Rootnode = _Node;
             } while (_Node->_Isnil == 0);
@@ -509,8 +509,8 @@ internal partial class Module1
     internal static unsafe void RenameFolderGroup(bc.FolderDatabaseImpl_t* self, int* aFolderId)
     {
         gfi.Folder_t* folder = FindFolder(self->fpDb, aFolderId);
-        string name = mgq((Standard.NativeString*)((byte*)folder + 8));
-        bc.DisplayGroup_t _Item = wlu(self, aFolderId);
+        string name = ToManagedStringOrNull((Standard.NativeString*)((byte*)folder + 8));
+        bc.DisplayGroup_t _Item = GetListFolderGroup(self, aFolderId);
         GetDisplayGroupManager().RenameDisplayGroupComplete(_Item, name);
     }
 
@@ -520,8 +520,8 @@ internal partial class Module1
     internal static unsafe void RenameListGroup(bc.FolderDatabaseImpl_t* self, int* aListId)
     {
         gfi.List_t* list = FindList(self->fpDb, aListId);
-        string name = mgq((Standard.NativeString*)((byte*)list + 8));
-        bc.DisplayGroup_t _Item = wls(self, aListId);
+        string name = ToManagedStringOrNull((Standard.NativeString*)((byte*)list + 8));
+        bc.DisplayGroup_t _Item = GetListGroup(self, aListId);
         GetDisplayGroupManager().RenameDisplayGroupComplete(_Item, name);
     }
 
@@ -990,7 +990,7 @@ internal partial class Module1
 
     internal static unsafe void NotifyProfileProductUpdate(bc.ProfileObserver_t* self)
     {
-        tlc().ProductUpdate();
+        GetProfileController().ProductUpdate();
     }
 
     /// <summary>
@@ -999,17 +999,17 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void NotifyRouteKeyChanged(bc.SelectionAdvObserver_t* self, gdb.RouteId_t* aOldKey, gdb.RouteId_t* aNewKey)
     {
-        wtq(self->parent, aOldKey, aNewKey);
+        NotifySelectionRouteKeyChanged(self->parent, aOldKey, aNewKey);
     }
 
     internal static unsafe void NotifyRouteListCleared(bc.SelectionAdvObserver_t* self)
     {
-        wtr(self->parent);
+        NotifySelectionRoutesCleared(self->parent);
     }
 
     internal static unsafe void NotifyRouteRemoved(bc.SelectionAdvObserver_t* self, gdb.RouteId_t* key)
     {
-        wts(self->parent, key);
+        NotifySelectionRouteRemoved(self->parent, key);
     }
 
     internal static unsafe void NotifyRouteAdded(bc.SelectionAdvObserver_t* self, gdb.RouteId_t* aKey, gdb.Route_t* aValue)
@@ -1032,17 +1032,17 @@ internal partial class Module1
 
     internal static unsafe void NotifyTrackKeyChanged(bc.SelectionAdvObserver_t* self, gdb.TrackId_t* aOldKey, gdb.TrackId_t* aNewKey)
     {
-        wtw(self->parent, aOldKey, aNewKey);
+        NotifySelectionTrackKeyChanged(self->parent, aOldKey, aNewKey);
     }
 
     internal static unsafe void NotifyTracksCleared(bc.SelectionAdvObserver_t* self)
     {
-        wtx(self->parent);
+        NotifySelectionTracksCleared(self->parent);
     }
 
     internal static unsafe void NotifyTrackRemoved(bc.SelectionAdvObserver_t* self, gdb.TrackId_t* key)
     {
-        wty(self->parent, key);
+        NotifySelectionTrackRemoved(self->parent, key);
     }
 
     internal static unsafe void NotifyTrackAdded(bc.SelectionAdvObserver_t* self, gdb.TrackId_t* aKey, gdb.Track_t* aValue)
@@ -1057,17 +1057,17 @@ internal partial class Module1
 
     internal static unsafe void NotifyWaypointKeyChanged(bc.SelectionAdvObserver_t* self, gdb.WaypointId_t* aOldKey, gdb.WaypointId_t* aNewKey)
     {
-        wub(self->parent, aOldKey, aNewKey);
+        NotifySelectionWaypointKeyChanged(self->parent, aOldKey, aNewKey);
     }
 
     internal static unsafe void NotifyWaypointsCleared(bc.SelectionAdvObserver_t* self)
     {
-        wuc(self->parent);
+        NotifySelectionWaypointsCleared(self->parent);
     }
 
     internal static unsafe void NotifyWaypointRemoved(bc.SelectionAdvObserver_t* self, gdb.WaypointId_t* key)
     {
-        wud(self->parent, key);
+        NotifySelectionWaypointRemoved(self->parent, key);
     }
 
     internal static unsafe void NotifyWaypointAdded(bc.SelectionAdvObserver_t* self, gdb.WaypointId_t* aKey, gdb.Waypoint_t* aValue)
@@ -1082,17 +1082,17 @@ internal partial class Module1
 
     internal static unsafe void NotifyOverlayDataKeyChanged(bc.SelectionAdvObserver_t* self, gdb.KmlOverlayDataId_t* aOldKey, gdb.KmlOverlayDataId_t* aNewKey)
     {
-        wug(self->parent, aOldKey, aNewKey);
+        NotifySelectionOverlayDataKeyChanged(self->parent, aOldKey, aNewKey);
     }
 
     internal static unsafe void NotifyOverlayDataCleared(bc.SelectionAdvObserver_t* self)
     {
-        wuh(self->parent);
+        NotifySelectionOverlayDataCleared(self->parent);
     }
 
     internal static unsafe void NotifyOverlayDataRemoved(bc.SelectionAdvObserver_t* self, gdb.KmlOverlayDataId_t* aKey)
     {
-        wui(self->parent, aKey);
+        NotifySelectionOverlayDataRemoved(self->parent, aKey);
     }
 
     internal static unsafe void NotifyOverlayDataAdded(bc.SelectionAdvObserver_t* self, gdb.KmlOverlayDataId_t* aKey, gdb.KmlOverlayData_t* aValue, Standard.KmlOverlayDataList* aGovls)
@@ -1107,17 +1107,17 @@ internal partial class Module1
 
     internal static unsafe void NotifyJnxOverlayKeyChanged(bc.SelectionAdvObserver_t* self, gdb.JnxOverlayDataId_t* aOldKey, gdb.JnxOverlayDataId_t* aNewKey)
     {
-        wul(self->parent, aOldKey, aNewKey);
+        NotifySelectionJnxOverlayKeyChanged(self->parent, aOldKey, aNewKey);
     }
 
     internal static unsafe void NotifyJnxOverlaysCleared(bc.SelectionAdvObserver_t* self)
     {
-        wum(self->parent);
+        NotifySelectionJnxOverlaysCleared(self->parent);
     }
 
     internal static unsafe void NotifyJnxOverlayRemoved(bc.SelectionAdvObserver_t* self, gdb.JnxOverlayDataId_t* aKey)
     {
-        wun(self->parent, aKey);
+        NotifySelectionJnxOverlayRemoved(self->parent, aKey);
     }
 
     internal static unsafe void NotifyJnxOverlayAdded(bc.SelectionAdvObserver_t* self, gdb.JnxOverlayDataId_t* aKey, gdb.JnxOverlayData_t* aValue)

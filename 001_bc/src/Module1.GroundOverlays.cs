@@ -38,7 +38,7 @@ internal partial class Module1
 			// at least one slot has to happen before the slot address is read.
 			if ((int)last == *(int*)((nint)downloads + 8))
 			{
-				ssz(downloads, 1u);
+				ReserveDownloadSlots(downloads, 1u);
 			}
 			// Rebuilds the source pointer from the saved index against the buffer that may have
 			// moved. For example, index 2 becomes first + 464.
@@ -46,7 +46,7 @@ internal partial class Module1
 		}
 		else if ((int)last == *(int*)((nint)downloads + 8))
 		{
-			ssz(downloads, 1u);
+			ReserveDownloadSlots(downloads, 1u);
 		}
 		// Read only after any growth, so the slot lies in the current buffer.
 		net.Download_t* slot = (net.Download_t*)*(int*)((nint)downloads + 4);
@@ -55,7 +55,7 @@ internal partial class Module1
 		{
 			if (slot != null)
 			{
-				srx(slot, source);
+				CopyConstructDownload(slot, source);
 			}
 			constructed = true;
 		}
@@ -93,7 +93,7 @@ internal partial class Module1
 	[System.Runtime.CompilerServices.SpecialName]
 	internal static unsafe App.Core.DegreesBoxHandle* AssignDegreesBoxHandle(App.Core.DegreesBoxHandle* target, App.Core.DegreesBoxHandle* aOther)
 	{
-		stf((App.Core.DegreesBoxPtr*)target, (App.Core.DegreesBoxPtr*)aOther);
+		AssignDegreesBoxPtr((App.Core.DegreesBoxPtr*)target, (App.Core.DegreesBoxPtr*)aOther);
 		return target;
 	}
 
@@ -191,7 +191,7 @@ internal partial class Module1
 			{
 				if (memory != null)
 				{
-					copy = sts(memory, (gdb.KmlGroundOverlay_t.Icon_t*)*(int*)aOther);
+					copy = CopyConstructKmlIcon(memory, (gdb.KmlGroundOverlay_t.Icon_t*)*(int*)aOther);
 				}
 				constructed = true;
 			}
@@ -220,7 +220,7 @@ internal partial class Module1
 			{
 				if (memory != null)
 				{
-					copy = stt(memory, (gdb.KmlGroundOverlay_t.DegreesBox_t*)*(int*)aOther);
+					copy = CopyConstructDegreesBox(memory, (gdb.KmlGroundOverlay_t.DegreesBox_t*)*(int*)aOther);
 				}
 				constructed = true;
 			}
@@ -575,7 +575,7 @@ internal partial class Module1
 		{
 			if (_Ptr != null)
 			{
-				ssb(_Ptr, source);
+				CopyConstructOverlayChangeInfo(_Ptr, source);
 			}
 			constructed = true;
 		}
@@ -680,7 +680,7 @@ internal partial class Module1
 
 	internal static void RefreshDriverCheck(bc.ApplicationOptions_t aOptions)
 	{
-		aOptions.DriverCheckResult = rmy();
+		aOptions.DriverCheckResult = RunDriverCheck();
 	}
 
 	internal static unsafe void ReleaseMarqueeImpl(bc.PersistentMarqueeImpl_t* marquee)
@@ -695,7 +695,7 @@ internal partial class Module1
 
 	internal static unsafe void DisposeRegion(gdi.Region_t* region)
 	{
-		xdv((App.Core.RegionBase_t*)region);
+		DestroyRegionBase((App.Core.RegionBase_t*)region);
 	}
 
 	internal static unsafe gdi.Rect_t* ConvertRectangleToRect(gdi.Rect_t* target, System.Drawing.Rectangle aRectangle)
@@ -911,10 +911,10 @@ internal partial class Module1
 		{
 			GetApplication().MainWindowHandle.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 			tbq((bc.PrintCanvasImageBase_t*)canvas, aMapScreenExtents);
-			tbx(canvas, aMapCenter, aMapScreenExtents, aZoomLevel);
+			RenderPrintMapImage(canvas, aMapCenter, aMapScreenExtents, aZoomLevel);
 			GetApplication().MainWindowHandle.Cursor = System.Windows.Forms.Cursors.Default;
 		}
-		return tbv((bc.PrintCanvasImageBase_t*)canvas);
+		return GetPrintCanvasBitmap((bc.PrintCanvasImageBase_t*)canvas);
 	}
 
 	internal static unsafe Standard.auh* InitRootVectorBuffer(Standard.auh* vector)
@@ -1015,12 +1015,12 @@ internal partial class Module1
 	{
 		// The layer pointer is moved back by 4 bytes to reach the enclosing object before the
 		// call.
-		tdw((bc.PrintLayerFindResults_t*)((nint)layer - 4), aPosition, aText, aDescription);
+		AddPrintFindResult((bc.PrintLayerFindResults_t*)((nint)layer - 4), aPosition, aText, aDescription);
 	}
 
 	internal static unsafe void AddFindResult(bc.PrintLayerFindResults_t* layer, Standard.NativeString* aText, geo.Region_t* aRegion, Standard.NativeString* aDescription)
 	{
-		tdw((bc.PrintLayerFindResults_t*)((nint)layer - 4), aRegion, aText, aDescription);
+		AddPrintFindResult((bc.PrintLayerFindResults_t*)((nint)layer - 4), aRegion, aText, aDescription);
 	}
 
 	internal static unsafe void DisposeCemStorage(App.Core.cdv* storage)
@@ -1056,7 +1056,7 @@ internal partial class Module1
 		gdi.Region_t* region = (gdi.Region_t*)*(int*)holder;
 		if (region != null)
 		{
-			xdv((App.Core.RegionBase_t*)region);
+			DestroyRegionBase((App.Core.RegionBase_t*)region);
 			delete((void*)region);
 		}
 	}

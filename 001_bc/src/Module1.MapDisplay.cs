@@ -401,12 +401,12 @@ internal partial class Module1
 	internal static unsafe void ReleaseOverlay3D(bc.MapEffectsLayer3D_t* layer)
 	{
 		ogl.Overlay_t* ptr;
-		// The word at offset 20 owns the overlay. ypk runs before delete, and the slot is zeroed
+		// The word at offset 20 owns the overlay. DestroyGlOverlay runs before delete, and the slot is zeroed
 		// whether or not an overlay was present.
 		if (0u != (uint)((int*)layer)[5])
 		{
 			ptr = (ogl.Overlay_t*)((int*)layer)[5];
-			ypk(ptr);
+			DestroyGlOverlay(ptr);
 			delete(ptr);
 		}
 		((int*)layer)[5] = 0;
@@ -417,14 +417,14 @@ internal partial class Module1
 		ogl.Overlay_t* ptr = *(ogl.Overlay_t**)pointer;
 		if (ptr != null)
 		{
-			ypk(ptr);
+			DestroyGlOverlay(ptr);
 			delete(ptr);
 		}
 	}
 
 	internal static unsafe void* ReleaseOverlayOptional(ogl.Overlay_t* overlay, uint flags)
 	{
-		ypk(overlay);
+		DestroyGlOverlay(overlay);
 		// When bit 0 of flags is set the overlay is deleted, yet its address is still returned.
 		// Callers must not dereference the result in that case.
 		if ((flags & 1u) != 0u)
@@ -568,7 +568,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool IsTimeEqual(App.Core.Time_t* lhs, App.Core.Time_t* rhs)
 	{
-		return xwf(lhs, rhs);
+		return IsTimeBefore(lhs, rhs);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -579,7 +579,7 @@ internal partial class Module1
 		var num = false;
 		if (bc.PreferInstalledMapDialog_t.ShouldDisplay())
 		{
-			using (var preferInstalledMapDialog = new bc.PreferInstalledMapDialog_t(GetApplication().MainWindowHandle, mgq((Standard.NativeString*)((byte*)aProduct + 180))))
+			using (var preferInstalledMapDialog = new bc.PreferInstalledMapDialog_t(GetApplication().MainWindowHandle, ToManagedStringOrNull((Standard.NativeString*)((byte*)aProduct + 180))))
 			{
 				global::System.Windows.Forms.DialogResult result = preferInstalledMapDialog.ShowDialog();
 				switch (result)
@@ -707,7 +707,7 @@ internal partial class Module1
 		}
 		do
 		{
-			sqe(_Firsta);
+			DestroyCardMapLocations(_Firsta);
 			// Entries here are 60 bytes apart, and _Last must be reachable by whole strides.
 			_Firsta = (gdx.CardMapLocations_t*)((byte*)_Firsta + 60);
 		}

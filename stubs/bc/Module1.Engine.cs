@@ -388,7 +388,7 @@ internal partial class Module1
 	internal static unsafe void AttachFolderDatabase(bc.FolderDatabaseImpl_t* aArg1, bc.DataDevice_t aArg2, bool aArg3)
 	{
 		EngineStandIn_t.Keep("AttachFolderDatabase", (IntPtr)aArg1, new object[] { aArg2, aArg3 });
-		bc.DisplayGroup_t vRoot = wls(aArg1, null);
+		bc.DisplayGroup_t vRoot = GetListGroup(aArg1, null);
 		vRoot.SetParent(aArg2);
 		SetDisplayGroupHandleTarget((DisplayGroupHandle*)((byte*)aArg1 + 28), vRoot);
 		GetDisplayGroupManager().AddDisplayGroup(vRoot, false);
@@ -2399,7 +2399,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void PopulateFolderDatabase(bc.FolderDatabaseImpl_t* aImpl)
 	{
-		bc.DisplayGroup_t vRoot = wls(aImpl, null);
+		bc.DisplayGroup_t vRoot = GetListGroup(aImpl, null);
 		vRoot.SetParent(qvp().Group);
 		SetDisplayGroupHandleTarget((DisplayGroupHandle*)((byte*)aImpl + 28), vRoot);
 		GetDisplayGroupManager().AddDisplayGroup(vRoot, false);
@@ -2468,19 +2468,19 @@ internal partial class Module1
 		return default(bool);
 	}
 
-	internal static unsafe void ppm(Standard.bbt* aArg1, Standard.bbt* aContactInfos)
+	internal static unsafe void AssignContactInfoList(Standard.bbt* aArg1, Standard.bbt* aContactInfos)
 	{
-		EngineStandIn_t.Keep("ppm", (IntPtr)aArg1, new object[] { (IntPtr)aContactInfos });
+		EngineStandIn_t.Keep("AssignContactInfoList", (IntPtr)aArg1, new object[] { (IntPtr)aContactInfos });
 	}
 
-	internal static unsafe int* ppz(App.Core.bbz* aArg1)
+	internal static unsafe int* GetOptionalDisplayModeValue(App.Core.bbz* aArg1)
 	{
-		return (int*)EngineStandIn_t.Answer<IntPtr>("ppz", (IntPtr)aArg1);
+		return (int*)EngineStandIn_t.Answer<IntPtr>("GetOptionalDisplayModeValue", (IntPtr)aArg1);
 	}
 
-	internal static unsafe int* pqa(App.Core.afz* aArg1)
+	internal static unsafe int* GetOptionalSymbolValue(App.Core.afz* aArg1)
 	{
-		return (int*)EngineStandIn_t.Answer<IntPtr>("pqa", (IntPtr)aArg1);
+		return (int*)EngineStandIn_t.Answer<IntPtr>("GetOptionalSymbolValue", (IntPtr)aArg1);
 	}
 
 	internal static unsafe bc.BalloonManager_t pqm(bc.CallbackTimer_t* aArg1)
@@ -2534,9 +2534,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<bool>("pvo", (IntPtr)aArg1);
 	}
 
-	internal static unsafe void pvz(bc.RubberPolylineImpl_t* aArg1, geo.Position_t* aPosition)
+	internal static unsafe void AnchorRubberPolylineEnd(bc.RubberPolylineImpl_t* aArg1, geo.Position_t* aPosition)
 	{
-		EngineStandIn_t.Keep("pvz", (IntPtr)aArg1, new object[] { (IntPtr)aPosition });
+		EngineStandIn_t.Keep("AnchorRubberPolylineEnd", (IntPtr)aArg1, new object[] { (IntPtr)aPosition });
 	}
 
 	internal static unsafe int pys(bdv* aArg1)
@@ -2559,24 +2559,24 @@ internal partial class Module1
 		EngineStandIn_t.Keep("qac", (IntPtr)aA, new object[] { aFirst1, aLast1, aFirst2, aLast2, aDest, aPred });
 	}
 
-	internal static unsafe void qah(gdb.KmlGroundOverlay_t.LookAtType_t* aPLookAtType)
+	internal static unsafe void DestroyLookAtType(gdb.KmlGroundOverlay_t.LookAtType_t* aPLookAtType)
 	{
-		EngineStandIn_t.Keep("qah", (IntPtr)aPLookAtType, null);
+		EngineStandIn_t.Keep("DestroyLookAtType", (IntPtr)aPLookAtType, null);
 	}
 
-	internal static unsafe void qam(gdb.KmlGroundOverlay_t.Icon_t* aPIcon)
+	internal static unsafe void DestroyKmlIcon(gdb.KmlGroundOverlay_t.Icon_t* aPIcon)
 	{
-		EngineStandIn_t.Keep("qam", (IntPtr)aPIcon, null);
+		EngineStandIn_t.Keep("DestroyKmlIcon", (IntPtr)aPIcon, null);
 	}
 
-	internal static unsafe void qaq(gdb.KmlGroundOverlay_t.DegreesBox_t* aPDegreesBox)
+	internal static unsafe void DestroyDegreesBox(gdb.KmlGroundOverlay_t.DegreesBox_t* aPDegreesBox)
 	{
-		EngineStandIn_t.Keep("qaq", (IntPtr)aPDegreesBox, null);
+		EngineStandIn_t.Keep("DestroyDegreesBox", (IntPtr)aPDegreesBox, null);
 	}
 
-	internal static unsafe bc.DataTransfer_t* qau(bc.DataTransfer_t* aPtr, bc.DorlerenMassStorageGps_t aArg2)
+	internal static unsafe bc.DataTransfer_t* ConstructDataTransfer(bc.DataTransfer_t* aPtr, bc.DorlerenMassStorageGps_t aArg2)
 	{
-		EngineStandIn_t.Keep("qau", (IntPtr)aPtr, new object[] { aArg2 });
+		EngineStandIn_t.Keep("ConstructDataTransfer", (IntPtr)aPtr, new object[] { aArg2 });
 		return aPtr;
 	}
 
@@ -2590,9 +2590,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<int>("qdq", (IntPtr)aArg1);
 	}
 
-	internal static string[] qfn(string[] aFileDropValues)
+	internal static string[] FilterImportableFiles(string[] aFileDropValues)
 	{
-		return EngineStandIn_t.Answer<string[]>("qfn", aFileDropValues);
+		return EngineStandIn_t.Answer<string[]>("FilterImportableFiles", aFileDropValues);
 	}
 
 	internal static unsafe void qgj(bhg* aA, uint aArg2)
@@ -2620,9 +2620,9 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<int>("qkm", (IntPtr)aArg1);
 	}
 
-	internal static unsafe void qkx(Stylesheet_t* aI)
+	internal static unsafe void DestroyStylesheet(Stylesheet_t* aI)
 	{
-		EngineStandIn_t.Keep("qkx", (IntPtr)aI, null);
+		EngineStandIn_t.Keep("DestroyStylesheet", (IntPtr)aI, null);
 	}
 
 	internal static unsafe void qlj(bjf* aArg1)
@@ -2630,9 +2630,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("qlj", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void qma(bc.MoveLine_t* aPtr, uint aArg2)
+	internal static unsafe void DeleteMoveLine(bc.MoveLine_t* aPtr, uint aArg2)
 	{
-		EngineStandIn_t.Keep("qma", (IntPtr)aPtr, new object[] { aArg2 });
+		EngineStandIn_t.Keep("DeleteMoveLine", (IntPtr)aPtr, new object[] { aArg2 });
 	}
 
 	/// <summary>The image file's picture scaled to fit the size; none when System.Drawing cannot read it.</summary>
@@ -2677,9 +2677,9 @@ internal partial class Module1
 		return default(boost.multi_index.detail.abn*);
 	}
 
-	internal static unsafe void qpx(CityInfo_t* aI)
+	internal static unsafe void DestroyCityInfo(CityInfo_t* aI)
 	{
-		EngineStandIn_t.Keep("qpx", (IntPtr)aI, null);
+		EngineStandIn_t.Keep("DestroyCityInfo", (IntPtr)aI, null);
 	}
 
 	internal static unsafe int qrt(bkr* aArg1)
@@ -2931,9 +2931,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("rmo", (IntPtr)aArg1, null);
 	}
 
-	internal static bc.DriverCheckResult_t rmy()
+	internal static bc.DriverCheckResult_t RunDriverCheck()
 	{
-		return EngineStandIn_t.Answer<bc.DriverCheckResult_t>("rmy", null);
+		return EngineStandIn_t.Answer<bc.DriverCheckResult_t>("RunDriverCheck", null);
 	}
 
 	internal static unsafe double RouteDuration(gdb.Route_t* aArg1)
@@ -2962,14 +2962,14 @@ internal partial class Module1
 		return (geo.Polyline_t*)EngineStandIn_t.Answer<IntPtr>("RubberBandViaPoints", (IntPtr)aRubberBandImpl);
 	}
 
-	internal static void rxn(string aUrl)
+	internal static void OpenUrlInBrowser(string aUrl)
 	{
-		EngineStandIn_t.Keep("rxn", aUrl, null);
+		EngineStandIn_t.Keep("OpenUrlInBrowser", aUrl, null);
 	}
 
-	internal static System.Uri rxp(string aText)
+	internal static System.Uri ParseUri(string aText)
 	{
-		return EngineStandIn_t.Answer<System.Uri>("rxp", aText);
+		return EngineStandIn_t.Answer<System.Uri>("ParseUri", aText);
 	}
 
 	internal static unsafe void SafeAddRef(App.Core.ThreadSafeRefCounter_t* aArg1)
@@ -2992,9 +2992,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("SaveRegistry", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void sdr(bc.MapDisplay_t* aArg1)
+	internal static unsafe void ShutdownMapDisplay(bc.MapDisplay_t* aArg1)
 	{
-		EngineStandIn_t.Keep("sdr", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("ShutdownMapDisplay", (IntPtr)aArg1, null);
 	}
 
 	internal static object sdw(object aArg1)
@@ -3010,7 +3010,7 @@ internal partial class Module1
 	/// <summary>The application's selected profile is its current one (where GetCurrentActivityProfileId reads it).</summary>
 	internal static unsafe int SelectedProfileId(void* aArg1)
 	{
-		return *GetCurrentActivityProfileId(xdu());
+		return *GetCurrentActivityProfileId(GetActivityProfileStatus());
 	}
 
 	/// <summary>The item after (before) the first selected one, of its kind, in the sorted order the selection was given (the data list's, round from the last to the first) is selected alone.</summary>
@@ -3151,9 +3151,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("sni", null, null);
 	}
 
-	internal static void snm(NativeInterop.ToolStripDropDownButton_t aToolStripDropDown)
+	internal static void BuildMapProductMenuItems(NativeInterop.ToolStripDropDownButton_t aToolStripDropDown)
 	{
-		EngineStandIn_t.Keep("snm", aToolStripDropDown, null);
+		EngineStandIn_t.Keep("BuildMapProductMenuItems", aToolStripDropDown, null);
 	}
 
 	internal static void SpawnBrowser(string aMyURLText)
@@ -3166,19 +3166,19 @@ internal partial class Module1
 		EngineStandIn_t.Keep("spl", (IntPtr)aMarquee, new object[] { (IntPtr)aPoint });
 	}
 
-	internal static unsafe void sqe(gdx.CardMapLocations_t* aFirsta)
+	internal static unsafe void DestroyCardMapLocations(gdx.CardMapLocations_t* aFirsta)
 	{
-		EngineStandIn_t.Keep("sqe", (IntPtr)aFirsta, null);
+		EngineStandIn_t.Keep("DestroyCardMapLocations", (IntPtr)aFirsta, null);
 	}
 
-	internal static unsafe void srx(net.Download_t* aSlot, net.Download_t* aSource)
+	internal static unsafe void CopyConstructDownload(net.Download_t* aSlot, net.Download_t* aSource)
 	{
-		EngineStandIn_t.Keep("srx", (IntPtr)aSlot, new object[] { (IntPtr)aSource });
+		EngineStandIn_t.Keep("CopyConstructDownload", (IntPtr)aSlot, new object[] { (IntPtr)aSource });
 	}
 
-	internal static unsafe void ssb(map.OverlayChangeInfo_t* aPtr, map.OverlayChangeInfo_t* aSource)
+	internal static unsafe void CopyConstructOverlayChangeInfo(map.OverlayChangeInfo_t* aPtr, map.OverlayChangeInfo_t* aSource)
 	{
-		EngineStandIn_t.Keep("ssb", (IntPtr)aPtr, new object[] { (IntPtr)aSource });
+		EngineStandIn_t.Keep("CopyConstructOverlayChangeInfo", (IntPtr)aPtr, new object[] { (IntPtr)aSource });
 	}
 
 	internal static unsafe void ssr(Standard.bxr* aPtr, Standard.bxr* aSource)
@@ -3186,9 +3186,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ssr", (IntPtr)aPtr, new object[] { (IntPtr)aSource });
 	}
 
-	internal static unsafe void ssz(Standard.DownloadVector* aDownloads, uint aArg2)
+	internal static unsafe void ReserveDownloadSlots(Standard.DownloadVector* aDownloads, uint aArg2)
 	{
-		EngineStandIn_t.Keep("ssz", (IntPtr)aDownloads, new object[] { aArg2 });
+		EngineStandIn_t.Keep("ReserveDownloadSlots", (IntPtr)aDownloads, new object[] { aArg2 });
 	}
 
 	/// <summary>
@@ -3231,9 +3231,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("StartTransfer", (IntPtr)aArg1, new object[] { (IntPtr)aP0, aArg3, aArg4 });
 	}
 
-	internal static unsafe void stf(App.Core.DegreesBoxPtr* aArg1, App.Core.DegreesBoxPtr* aArg2)
+	internal static unsafe void AssignDegreesBoxPtr(App.Core.DegreesBoxPtr* aArg1, App.Core.DegreesBoxPtr* aArg2)
 	{
-		EngineStandIn_t.Keep("stf", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+		EngineStandIn_t.Keep("AssignDegreesBoxPtr", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
 	}
 
 	/// <summary>The animator stops where it is; its listeners hear it.</summary>
@@ -3247,15 +3247,15 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe gdb.KmlGroundOverlay_t.Icon_t* sts(gdb.KmlGroundOverlay_t.Icon_t* aMemory, gdb.KmlGroundOverlay_t.Icon_t* aArg2)
+	internal static unsafe gdb.KmlGroundOverlay_t.Icon_t* CopyConstructKmlIcon(gdb.KmlGroundOverlay_t.Icon_t* aMemory, gdb.KmlGroundOverlay_t.Icon_t* aArg2)
 	{
-		EngineStandIn_t.Keep("sts", (IntPtr)aMemory, new object[] { (IntPtr)aArg2 });
+		EngineStandIn_t.Keep("CopyConstructKmlIcon", (IntPtr)aMemory, new object[] { (IntPtr)aArg2 });
 		return aMemory;
 	}
 
-	internal static unsafe gdb.KmlGroundOverlay_t.DegreesBox_t* stt(gdb.KmlGroundOverlay_t.DegreesBox_t* aMemory, gdb.KmlGroundOverlay_t.DegreesBox_t* aArg2)
+	internal static unsafe gdb.KmlGroundOverlay_t.DegreesBox_t* CopyConstructDegreesBox(gdb.KmlGroundOverlay_t.DegreesBox_t* aMemory, gdb.KmlGroundOverlay_t.DegreesBox_t* aArg2)
 	{
-		EngineStandIn_t.Keep("stt", (IntPtr)aMemory, new object[] { (IntPtr)aArg2 });
+		EngineStandIn_t.Keep("CopyConstructDegreesBox", (IntPtr)aMemory, new object[] { (IntPtr)aArg2 });
 		return aMemory;
 	}
 
@@ -3274,14 +3274,14 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<int>("sui", (IntPtr)aVector);
 	}
 
-	internal static unsafe void syk(bc.PersistentMarqueeImpl_t* aArg1, geo.Position_t* aValue, geo.Position_t* aEndPoint)
+	internal static unsafe void SetPersistentMarqueePoints(bc.PersistentMarqueeImpl_t* aArg1, geo.Position_t* aValue, geo.Position_t* aEndPoint)
 	{
-		EngineStandIn_t.Keep("syk", (IntPtr)aArg1, new object[] { (IntPtr)aValue, (IntPtr)aEndPoint });
+		EngineStandIn_t.Keep("SetPersistentMarqueePoints", (IntPtr)aArg1, new object[] { (IntPtr)aValue, (IntPtr)aEndPoint });
 	}
 
-	internal static unsafe void syl(bc.PersistentMarqueeImpl_t* aArg1, geo.Position_t* aValue)
+	internal static unsafe void SetPersistentMarqueeEndPoint(bc.PersistentMarqueeImpl_t* aArg1, geo.Position_t* aValue)
 	{
-		EngineStandIn_t.Keep("syl", (IntPtr)aArg1, new object[] { (IntPtr)aValue });
+		EngineStandIn_t.Keep("SetPersistentMarqueeEndPoint", (IntPtr)aArg1, new object[] { (IntPtr)aValue });
 	}
 
 	internal static unsafe void tbq(bc.PrintCanvasImageBase_t* aArg1, gdi.Rect_t* aMapScreenExtents)
@@ -3289,14 +3289,14 @@ internal partial class Module1
 		EngineStandIn_t.Keep("tbq", (IntPtr)aArg1, new object[] { (IntPtr)aMapScreenExtents });
 	}
 
-	internal static unsafe Gdiplus.Bitmap* tbv(bc.PrintCanvasImageBase_t* aArg1)
+	internal static unsafe Gdiplus.Bitmap* GetPrintCanvasBitmap(bc.PrintCanvasImageBase_t* aArg1)
 	{
-		return (Gdiplus.Bitmap*)EngineStandIn_t.Answer<IntPtr>("tbv", (IntPtr)aArg1);
+		return (Gdiplus.Bitmap*)EngineStandIn_t.Answer<IntPtr>("GetPrintCanvasBitmap", (IntPtr)aArg1);
 	}
 
-	internal static unsafe void tbx(bc.PrintCanvasMapImage_t* aCanvas, geo.Position_t* aMapCenter, gdi.Rect_t* aMapScreenExtents, uint aZoomLevel)
+	internal static unsafe void RenderPrintMapImage(bc.PrintCanvasMapImage_t* aCanvas, geo.Position_t* aMapCenter, gdi.Rect_t* aMapScreenExtents, uint aZoomLevel)
 	{
-		EngineStandIn_t.Keep("tbx", (IntPtr)aCanvas, new object[] { (IntPtr)aMapCenter, (IntPtr)aMapScreenExtents, aZoomLevel });
+		EngineStandIn_t.Keep("RenderPrintMapImage", (IntPtr)aCanvas, new object[] { (IntPtr)aMapCenter, (IntPtr)aMapScreenExtents, aZoomLevel });
 	}
 
 	internal static unsafe int tcm(Standard.aur* aArg1)
@@ -3304,14 +3304,14 @@ internal partial class Module1
 		return EngineStandIn_t.Answer<int>("tcm", (IntPtr)aArg1);
 	}
 
-	internal static unsafe void tdw(bc.PrintLayerFindResults_t* aArg1, geo.Position_t* aPosition, Standard.NativeString* aText, Standard.NativeString* aDescription)
+	internal static unsafe void AddPrintFindResult(bc.PrintLayerFindResults_t* aArg1, geo.Position_t* aPosition, Standard.NativeString* aText, Standard.NativeString* aDescription)
 	{
-		EngineStandIn_t.Keep("tdw", (IntPtr)aArg1, new object[] { (IntPtr)aPosition, (IntPtr)aText, (IntPtr)aDescription });
+		EngineStandIn_t.Keep("AddPrintFindResult", (IntPtr)aArg1, new object[] { (IntPtr)aPosition, (IntPtr)aText, (IntPtr)aDescription });
 	}
 
-	internal static unsafe void tdw(bc.PrintLayerFindResults_t* aArg1, geo.Region_t* aRegion, Standard.NativeString* aText, Standard.NativeString* aDescription)
+	internal static unsafe void AddPrintFindResult(bc.PrintLayerFindResults_t* aArg1, geo.Region_t* aRegion, Standard.NativeString* aText, Standard.NativeString* aDescription)
 	{
-		EngineStandIn_t.Keep("tdw", (IntPtr)aArg1, new object[] { (IntPtr)aRegion, (IntPtr)aText, (IntPtr)aDescription });
+		EngineStandIn_t.Keep("AddPrintFindResult", (IntPtr)aArg1, new object[] { (IntPtr)aRegion, (IntPtr)aText, (IntPtr)aDescription });
 	}
 
 	internal static unsafe void* TheAppController()
@@ -3329,19 +3329,19 @@ internal partial class Module1
 		return (App.Core.TimeSpan_t*)EngineStandIn_t.Answer<IntPtr>("tig", (IntPtr)aArg1);
 	}
 
-	internal static void tku(System.Drawing.Graphics aArg1, System.Drawing.Rectangle aArg2, System.Drawing.Color aColor, string aArg4, System.Drawing.Color aForeColor, System.Drawing.Font aFont)
+	internal static void DrawColorBoxLabel(System.Drawing.Graphics aArg1, System.Drawing.Rectangle aArg2, System.Drawing.Color aColor, string aArg4, System.Drawing.Color aForeColor, System.Drawing.Font aFont)
 	{
-		EngineStandIn_t.Keep("tku", aArg1, new object[] { aArg2, aColor, aArg4, aForeColor, aFont });
+		EngineStandIn_t.Keep("DrawColorBoxLabel", aArg1, new object[] { aArg2, aColor, aArg4, aForeColor, aFont });
 	}
 
-	internal static unsafe void tmz(bc.ProfilePlotBase_t* aArg1, bc.ProfilePlotBase_t.YSeriesType_t aYSeriesType)
+	internal static unsafe void SetProfileYSeries1(bc.ProfilePlotBase_t* aArg1, bc.ProfilePlotBase_t.YSeriesType_t aYSeriesType)
 	{
-		EngineStandIn_t.Keep("tmz", (IntPtr)aArg1, new object[] { aYSeriesType });
+		EngineStandIn_t.Keep("SetProfileYSeries1", (IntPtr)aArg1, new object[] { aYSeriesType });
 	}
 
-	internal static unsafe void tna(bc.ProfilePlotBase_t* aArg1, bc.ProfilePlotBase_t.YSeriesType_t aYSeriesType)
+	internal static unsafe void SetProfileYSeries2(bc.ProfilePlotBase_t* aArg1, bc.ProfilePlotBase_t.YSeriesType_t aYSeriesType)
 	{
-		EngineStandIn_t.Keep("tna", (IntPtr)aArg1, new object[] { aYSeriesType });
+		EngineStandIn_t.Keep("SetProfileYSeries2", (IntPtr)aArg1, new object[] { aYSeriesType });
 	}
 
 	/// <summary>The data list filter that shows the key's kind (KeyType_t's order).</summary>
@@ -3429,9 +3429,9 @@ internal partial class Module1
 		return "UTC" + (aArg1 < System.TimeSpan.Zero ? "-" : "+") + aArg1.Duration().ToString("hh\\:mm");
 	}
 
-	internal static unsafe void uye(bc.RubberPolylineImpl_t* aArg1, geo.Position_t* aPosition)
+	internal static unsafe void AddRubberPolylinePoint(bc.RubberPolylineImpl_t* aArg1, geo.Position_t* aPosition)
 	{
-		EngineStandIn_t.Keep("uye", (IntPtr)aArg1, new object[] { (IntPtr)aPosition });
+		EngineStandIn_t.Keep("AddRubberPolylinePoint", (IntPtr)aArg1, new object[] { (IntPtr)aPosition });
 	}
 
 	internal static unsafe bc.SyncTransfer_t* uzu(bc.SyncTransfer_t* aPtr, bc.RemovableMedia_t aMedia)
@@ -3472,29 +3472,29 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ValueBaseSetType", (IntPtr)aArg1, new object[] { (IntPtr)aValue });
 	}
 
-	internal static unsafe void vdo(Standard.NativeRecord* aTarget, Standard.NativeRecord* aSource)
+	internal static unsafe void CopyNativeRecord(Standard.NativeRecord* aTarget, Standard.NativeRecord* aSource)
 	{
-		EngineStandIn_t.Keep("vdo", (IntPtr)aTarget, new object[] { (IntPtr)aSource });
+		EngineStandIn_t.Keep("CopyNativeRecord", (IntPtr)aTarget, new object[] { (IntPtr)aSource });
 	}
 
-	internal static unsafe void vdp(Standard.NativeSegment* aTarget, Standard.NativeSegment* aSource)
+	internal static unsafe void CopyNativeSegment(Standard.NativeSegment* aTarget, Standard.NativeSegment* aSource)
 	{
-		EngineStandIn_t.Keep("vdp", (IntPtr)aTarget, new object[] { (IntPtr)aSource });
+		EngineStandIn_t.Keep("CopyNativeSegment", (IntPtr)aTarget, new object[] { (IntPtr)aSource });
 	}
 
-	internal static unsafe void vif(void* aArg1, void* aArg2)
+	internal static unsafe void CopyNativeBuffer(void* aArg1, void* aArg2)
 	{
-		EngineStandIn_t.Keep("vif", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+		EngineStandIn_t.Keep("CopyNativeBuffer", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
 	}
 
-	internal static unsafe void vis(bc.DataDevice_t aArg1, gdb.Database_t* aDatabase, bool aCompleteTransaction)
+	internal static unsafe void CommitDeviceDataJournal(bc.DataDevice_t aArg1, gdb.Database_t* aDatabase, bool aCompleteTransaction)
 	{
-		EngineStandIn_t.Keep("vis", aArg1, new object[] { (IntPtr)aDatabase, aCompleteTransaction });
+		EngineStandIn_t.Keep("CommitDeviceDataJournal", aArg1, new object[] { (IntPtr)aDatabase, aCompleteTransaction });
 	}
 
-	internal static unsafe void vis(bc.DataDevice_t aArg1, gdb.Database_t* aDatabase, gfi.Database_t* aReferenceListDB, bool aCompleteTransaction)
+	internal static unsafe void CommitDeviceDataJournal(bc.DataDevice_t aArg1, gdb.Database_t* aDatabase, gfi.Database_t* aReferenceListDB, bool aCompleteTransaction)
 	{
-		EngineStandIn_t.Keep("vis", aArg1, new object[] { (IntPtr)aDatabase, (IntPtr)aReferenceListDB, aCompleteTransaction });
+		EngineStandIn_t.Keep("CommitDeviceDataJournal", aArg1, new object[] { (IntPtr)aDatabase, (IntPtr)aReferenceListDB, aCompleteTransaction });
 	}
 
 	internal static unsafe void* vli()
@@ -3565,44 +3565,44 @@ internal partial class Module1
 		return (byte*)EngineStandIn_t.Answer<IntPtr>("vts", (IntPtr)aArg1);
 	}
 
-	internal static unsafe void vxm(NativeHandleData* aArg1, NativeHandleData* aArg2)
+	internal static unsafe void AssignNativeHandleData(NativeHandleData* aArg1, NativeHandleData* aArg2)
 	{
-		EngineStandIn_t.Keep("vxm", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
+		EngineStandIn_t.Keep("AssignNativeHandleData", (IntPtr)aArg1, new object[] { (IntPtr)aArg2 });
 	}
 
-	internal static unsafe void wfp(bc.ActiveDataImplBase_t* aImpl)
+	internal static unsafe void UpdateActiveDataRoute(bc.ActiveDataImplBase_t* aImpl)
 	{
-		EngineStandIn_t.Keep("wfp", (IntPtr)aImpl, null);
+		EngineStandIn_t.Keep("UpdateActiveDataRoute", (IntPtr)aImpl, null);
 	}
 
-	internal static unsafe void wfq(bc.ActiveDataImplBase_t* aImpl)
+	internal static unsafe void UpdateActiveDataTrack(bc.ActiveDataImplBase_t* aImpl)
 	{
-		EngineStandIn_t.Keep("wfq", (IntPtr)aImpl, null);
+		EngineStandIn_t.Keep("UpdateActiveDataTrack", (IntPtr)aImpl, null);
 	}
 
-	internal static unsafe void wfr(bc.ActiveDataImplBase_t* aImpl)
+	internal static unsafe void SaveActiveDataRoute(bc.ActiveDataImplBase_t* aImpl)
 	{
-		EngineStandIn_t.Keep("wfr", (IntPtr)aImpl, null);
+		EngineStandIn_t.Keep("SaveActiveDataRoute", (IntPtr)aImpl, null);
 	}
 
-	internal static unsafe void wfs(bc.ActiveDataImplBase_t* aImpl)
+	internal static unsafe void SaveActiveDataTrack(bc.ActiveDataImplBase_t* aImpl)
 	{
-		EngineStandIn_t.Keep("wfs", (IntPtr)aImpl, null);
+		EngineStandIn_t.Keep("SaveActiveDataTrack", (IntPtr)aImpl, null);
 	}
 
-	internal static unsafe void wft(bc.ActiveDataImplBase_t* aImpl)
+	internal static unsafe void SaveActiveDataWaypoint(bc.ActiveDataImplBase_t* aImpl)
 	{
-		EngineStandIn_t.Keep("wft", (IntPtr)aImpl, null);
+		EngineStandIn_t.Keep("SaveActiveDataWaypoint", (IntPtr)aImpl, null);
 	}
 
-	internal static unsafe void wfu(bc.ActiveDataImplBase_t* aImpl)
+	internal static unsafe void SaveActiveDataKmlOverlay(bc.ActiveDataImplBase_t* aImpl)
 	{
-		EngineStandIn_t.Keep("wfu", (IntPtr)aImpl, null);
+		EngineStandIn_t.Keep("SaveActiveDataKmlOverlay", (IntPtr)aImpl, null);
 	}
 
-	internal static unsafe void wfv(bc.ActiveDataImplBase_t* aImpl)
+	internal static unsafe void SaveActiveDataJnxOverlay(bc.ActiveDataImplBase_t* aImpl)
 	{
-		EngineStandIn_t.Keep("wfv", (IntPtr)aImpl, null);
+		EngineStandIn_t.Keep("SaveActiveDataJnxOverlay", (IntPtr)aImpl, null);
 	}
 
 	internal static unsafe void wji(Standard.aon* aArg1, Standard.aon* aArg2)
@@ -3625,30 +3625,30 @@ internal partial class Module1
 		EngineStandIn_t.Keep("wju", (IntPtr)aArg1, new object[] { aArg2 });
 	}
 
-	internal static unsafe void wjv(gdb.JnxProviderLayer_t* aArg1)
+	internal static unsafe void DestroyJnxProviderLayer(gdb.JnxProviderLayer_t* aArg1)
 	{
-		EngineStandIn_t.Keep("wjv", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("DestroyJnxProviderLayer", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe std.gh* wkl(tdb.Product_t* aProduct)
+	internal static unsafe std.gh* GetProductName(tdb.Product_t* aProduct)
 	{
-		return (std.gh*)EngineStandIn_t.Answer<IntPtr>("wkl", (IntPtr)aProduct);
+		return (std.gh*)EngineStandIn_t.Answer<IntPtr>("GetProductName", (IntPtr)aProduct);
 	}
 
 	/// <summary>The list's tag (no id: the root list).</summary>
-	internal static unsafe bc.DisplayGroup_t wls(bc.FolderDatabaseImpl_t* aSelf, int* aListId)
+	internal static unsafe bc.DisplayGroup_t GetListGroup(bc.FolderDatabaseImpl_t* aSelf, int* aListId)
 	{
 		return FolderDatabaseTag(aSelf, aListId == null ? -1 : *aListId, false);
 	}
 
-	internal static unsafe bc.DisplayGroup_t wlu(bc.FolderDatabaseImpl_t* aSelf, int* aFolderId)
+	internal static unsafe bc.DisplayGroup_t GetListFolderGroup(bc.FolderDatabaseImpl_t* aSelf, int* aFolderId)
 	{
 		return FolderDatabaseTag(aSelf, *aFolderId, true);
 	}
 
-	internal static unsafe uint wmp(tdb.Product_t* aProduct)
+	internal static unsafe uint GetProductId(tdb.Product_t* aProduct)
 	{
-		return EngineStandIn_t.Answer<uint>("wmp", (IntPtr)aProduct);
+		return EngineStandIn_t.Answer<uint>("GetProductId", (IntPtr)aProduct);
 	}
 
 	internal static unsafe Standard.cuy* wne(Standard.cuz* aSelf)
@@ -3676,19 +3676,19 @@ internal partial class Module1
 		EngineStandIn_t.Keep("WriteRegistryValue", (IntPtr)aArg1, new object[] { (IntPtr)aArg2, (IntPtr)aValue });
 	}
 
-	internal static unsafe void wtq(bc.SelectionImpl_t* aArg1, gdb.RouteId_t* aOldKey, gdb.RouteId_t* aNewKey)
+	internal static unsafe void NotifySelectionRouteKeyChanged(bc.SelectionImpl_t* aArg1, gdb.RouteId_t* aOldKey, gdb.RouteId_t* aNewKey)
 	{
-		EngineStandIn_t.Keep("wtq", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+		EngineStandIn_t.Keep("NotifySelectionRouteKeyChanged", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
 	}
 
-	internal static unsafe void wtr(bc.SelectionImpl_t* aArg1)
+	internal static unsafe void NotifySelectionRoutesCleared(bc.SelectionImpl_t* aArg1)
 	{
-		EngineStandIn_t.Keep("wtr", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("NotifySelectionRoutesCleared", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void wts(bc.SelectionImpl_t* aImpl, gdb.RouteId_t* aKey)
+	internal static unsafe void NotifySelectionRouteRemoved(bc.SelectionImpl_t* aImpl, gdb.RouteId_t* aKey)
 	{
-		EngineStandIn_t.Keep("wts", (IntPtr)aImpl, new object[] { (IntPtr)aKey });
+		EngineStandIn_t.Keep("NotifySelectionRouteRemoved", (IntPtr)aImpl, new object[] { (IntPtr)aKey });
 	}
 
 	internal static void wtt(System.Windows.Forms.ImageList aSmallImageList)
@@ -3696,64 +3696,64 @@ internal partial class Module1
 		EngineStandIn_t.Keep("wtt", aSmallImageList, null);
 	}
 
-	internal static unsafe void wtw(bc.SelectionImpl_t* aArg1, gdb.TrackId_t* aOldKey, gdb.TrackId_t* aNewKey)
+	internal static unsafe void NotifySelectionTrackKeyChanged(bc.SelectionImpl_t* aArg1, gdb.TrackId_t* aOldKey, gdb.TrackId_t* aNewKey)
 	{
-		EngineStandIn_t.Keep("wtw", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+		EngineStandIn_t.Keep("NotifySelectionTrackKeyChanged", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
 	}
 
-	internal static unsafe void wtx(bc.SelectionImpl_t* aArg1)
+	internal static unsafe void NotifySelectionTracksCleared(bc.SelectionImpl_t* aArg1)
 	{
-		EngineStandIn_t.Keep("wtx", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("NotifySelectionTracksCleared", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void wty(bc.SelectionImpl_t* aArg1, gdb.TrackId_t* aKey)
+	internal static unsafe void NotifySelectionTrackRemoved(bc.SelectionImpl_t* aArg1, gdb.TrackId_t* aKey)
 	{
-		EngineStandIn_t.Keep("wty", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
+		EngineStandIn_t.Keep("NotifySelectionTrackRemoved", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
 	}
 
-	internal static unsafe void wub(bc.SelectionImpl_t* aArg1, gdb.WaypointId_t* aOldKey, gdb.WaypointId_t* aNewKey)
+	internal static unsafe void NotifySelectionWaypointKeyChanged(bc.SelectionImpl_t* aArg1, gdb.WaypointId_t* aOldKey, gdb.WaypointId_t* aNewKey)
 	{
-		EngineStandIn_t.Keep("wub", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+		EngineStandIn_t.Keep("NotifySelectionWaypointKeyChanged", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
 	}
 
-	internal static unsafe void wuc(bc.SelectionImpl_t* aArg1)
+	internal static unsafe void NotifySelectionWaypointsCleared(bc.SelectionImpl_t* aArg1)
 	{
-		EngineStandIn_t.Keep("wuc", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("NotifySelectionWaypointsCleared", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void wud(bc.SelectionImpl_t* aArg1, gdb.WaypointId_t* aKey)
+	internal static unsafe void NotifySelectionWaypointRemoved(bc.SelectionImpl_t* aArg1, gdb.WaypointId_t* aKey)
 	{
-		EngineStandIn_t.Keep("wud", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
+		EngineStandIn_t.Keep("NotifySelectionWaypointRemoved", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
 	}
 
-	internal static unsafe void wug(bc.SelectionImpl_t* aArg1, gdb.KmlOverlayDataId_t* aOldKey, gdb.KmlOverlayDataId_t* aNewKey)
+	internal static unsafe void NotifySelectionOverlayDataKeyChanged(bc.SelectionImpl_t* aArg1, gdb.KmlOverlayDataId_t* aOldKey, gdb.KmlOverlayDataId_t* aNewKey)
 	{
-		EngineStandIn_t.Keep("wug", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+		EngineStandIn_t.Keep("NotifySelectionOverlayDataKeyChanged", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
 	}
 
-	internal static unsafe void wuh(bc.SelectionImpl_t* aArg1)
+	internal static unsafe void NotifySelectionOverlayDataCleared(bc.SelectionImpl_t* aArg1)
 	{
-		EngineStandIn_t.Keep("wuh", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("NotifySelectionOverlayDataCleared", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void wui(bc.SelectionImpl_t* aArg1, gdb.KmlOverlayDataId_t* aKey)
+	internal static unsafe void NotifySelectionOverlayDataRemoved(bc.SelectionImpl_t* aArg1, gdb.KmlOverlayDataId_t* aKey)
 	{
-		EngineStandIn_t.Keep("wui", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
+		EngineStandIn_t.Keep("NotifySelectionOverlayDataRemoved", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
 	}
 
-	internal static unsafe void wul(bc.SelectionImpl_t* aArg1, gdb.JnxOverlayDataId_t* aOldKey, gdb.JnxOverlayDataId_t* aNewKey)
+	internal static unsafe void NotifySelectionJnxOverlayKeyChanged(bc.SelectionImpl_t* aArg1, gdb.JnxOverlayDataId_t* aOldKey, gdb.JnxOverlayDataId_t* aNewKey)
 	{
-		EngineStandIn_t.Keep("wul", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
+		EngineStandIn_t.Keep("NotifySelectionJnxOverlayKeyChanged", (IntPtr)aArg1, new object[] { (IntPtr)aOldKey, (IntPtr)aNewKey });
 	}
 
-	internal static unsafe void wum(bc.SelectionImpl_t* aArg1)
+	internal static unsafe void NotifySelectionJnxOverlaysCleared(bc.SelectionImpl_t* aArg1)
 	{
-		EngineStandIn_t.Keep("wum", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("NotifySelectionJnxOverlaysCleared", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void wun(bc.SelectionImpl_t* aArg1, gdb.JnxOverlayDataId_t* aKey)
+	internal static unsafe void NotifySelectionJnxOverlayRemoved(bc.SelectionImpl_t* aArg1, gdb.JnxOverlayDataId_t* aKey)
 	{
-		EngineStandIn_t.Keep("wun", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
+		EngineStandIn_t.Keep("NotifySelectionJnxOverlayRemoved", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
 	}
 
 	internal static unsafe void xbf(Standard.hu* aArg1)
@@ -3781,9 +3781,9 @@ internal partial class Module1
 		xcu((App.Core.ThreadSafeRefCounter_t*)aCounter);
 	}
 
-	internal static unsafe void xcv(App.Core.ThreadSafeRefCounter_t* aX)
+	internal static unsafe void ReleaseRefCount(App.Core.ThreadSafeRefCounter_t* aX)
 	{
-		EngineStandIn_t.Keep("xcv", (IntPtr)aX, null);
+		EngineStandIn_t.Keep("ReleaseRefCount", (IntPtr)aX, null);
 	}
 
 	internal static unsafe void xdn(@base.except.OutOfRange_t* aArg1)
@@ -3791,14 +3791,14 @@ internal partial class Module1
 		EngineStandIn_t.Keep("xdn", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe win.ps* xdu()
+	internal static unsafe win.ps* GetActivityProfileStatus()
 	{
-		return (win.ps*)EngineStandIn_t.Answer<IntPtr>("xdu", null);
+		return (win.ps*)EngineStandIn_t.Answer<IntPtr>("GetActivityProfileStatus", null);
 	}
 
-	internal static unsafe void xdv(App.Core.RegionBase_t* aArg1)
+	internal static unsafe void DestroyRegionBase(App.Core.RegionBase_t* aArg1)
 	{
-		EngineStandIn_t.Keep("xdv", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("DestroyRegionBase", (IntPtr)aArg1, null);
 	}
 
 	internal static unsafe void xej(Standard._Container_base0* aArg1, Standard._Container_base0* aArg2)
@@ -3828,14 +3828,14 @@ internal partial class Module1
 		return (MapDisplay.DisplaySettings_t*)EmptyBlock("GetMapDisplaySettings", null, 1504u);
 	}
 
-	internal static unsafe void xgp(map.DisplaySettings_t* aDisplaySettingsTPtr)
+	internal static unsafe void NotifyDisplaySettingsChanged(map.DisplaySettings_t* aDisplaySettingsTPtr)
 	{
-		EngineStandIn_t.Keep("xgp", (IntPtr)aDisplaySettingsTPtr, null);
+		EngineStandIn_t.Keep("NotifyDisplaySettingsChanged", (IntPtr)aDisplaySettingsTPtr, null);
 	}
 
-	internal static unsafe tdb.Product_t* xgq(tdb.ProductSelection_t* aArg1)
+	internal static unsafe tdb.Product_t* GetSelectedProduct(tdb.ProductSelection_t* aArg1)
 	{
-		return (tdb.Product_t*)EngineStandIn_t.Answer<IntPtr>("xgq", (IntPtr)aArg1);
+		return (tdb.Product_t*)EngineStandIn_t.Answer<IntPtr>("GetSelectedProduct", (IntPtr)aArg1);
 	}
 
 	/// <summary>The program's database: the library's (its store's database at 76), made on first use.</summary>
@@ -3846,9 +3846,9 @@ internal partial class Module1
 		return vDatabase;
 	}
 
-	internal static unsafe mpl.SearchParameters_t* xie()
+	internal static unsafe mpl.SearchParameters_t* GetPoiSearchParameters()
 	{
-		return (mpl.SearchParameters_t*)EngineStandIn_t.Answer<IntPtr>("xie", null);
+		return (mpl.SearchParameters_t*)EngineStandIn_t.Answer<IntPtr>("GetPoiSearchParameters", null);
 	}
 
 	internal static unsafe void* xik()
@@ -3876,9 +3876,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("xkb", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe Standard.NativeString* xky(adv.Adventure_t* aAdventure)
+	internal static unsafe Standard.NativeString* GetAdventureName(adv.Adventure_t* aAdventure)
 	{
-		return (Standard.NativeString*)EngineStandIn_t.Answer<IntPtr>("xky", (IntPtr)aAdventure);
+		return (Standard.NativeString*)EngineStandIn_t.Answer<IntPtr>("GetAdventureName", (IntPtr)aAdventure);
 	}
 
 	internal static unsafe void* xlb()
@@ -3886,14 +3886,14 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("xlb", null);
 	}
 
-	internal static unsafe void* xlh()
+	internal static unsafe void* GetNativeAdventureManager()
 	{
-		return (void*)EngineStandIn_t.Answer<IntPtr>("xlh", null);
+		return (void*)EngineStandIn_t.Answer<IntPtr>("GetNativeAdventureManager", null);
 	}
 
-	internal static unsafe void xlj(gdb.Database_t* aPtr, geo.Semicircle_t* aStackDist)
+	internal static unsafe void SetDatabaseStackDistance(gdb.Database_t* aPtr, geo.Semicircle_t* aStackDist)
 	{
-		EngineStandIn_t.Keep("xlj", (IntPtr)aPtr, new object[] { (IntPtr)aStackDist });
+		EngineStandIn_t.Keep("SetDatabaseStackDistance", (IntPtr)aPtr, new object[] { (IntPtr)aStackDist });
 	}
 
 	internal static unsafe void xlk(void* aArg1)
@@ -3901,134 +3901,134 @@ internal partial class Module1
 		EngineStandIn_t.Keep("xlk", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void xll(adv.Adventure_t* aPtr)
+	internal static unsafe void CloseAdventure(adv.Adventure_t* aPtr)
 	{
-		EngineStandIn_t.Keep("xll", (IntPtr)aPtr, null);
+		EngineStandIn_t.Keep("CloseAdventure", (IntPtr)aPtr, null);
 	}
 
-	internal static unsafe void xlm(adv.Adventure_t* aPtr)
+	internal static unsafe void ReloadAdventure(adv.Adventure_t* aPtr)
 	{
-		EngineStandIn_t.Keep("xlm", (IntPtr)aPtr, null);
+		EngineStandIn_t.Keep("ReloadAdventure", (IntPtr)aPtr, null);
 	}
 
-	internal static unsafe void xln(adv.Adventure_t* aPtr)
+	internal static unsafe void FlushAdventure(adv.Adventure_t* aPtr)
 	{
-		EngineStandIn_t.Keep("xln", (IntPtr)aPtr, null);
+		EngineStandIn_t.Keep("FlushAdventure", (IntPtr)aPtr, null);
 	}
 
-	internal static unsafe void xlq(adv.Adventure_t* aPtr, gdb.WaypointId_t* aId)
+	internal static unsafe void RemoveAdventureWaypoint(adv.Adventure_t* aPtr, gdb.WaypointId_t* aId)
 	{
-		EngineStandIn_t.Keep("xlq", (IntPtr)aPtr, new object[] { (IntPtr)aId });
+		EngineStandIn_t.Keep("RemoveAdventureWaypoint", (IntPtr)aPtr, new object[] { (IntPtr)aId });
 	}
 
-	internal static unsafe void xls(adv.Adventure_t* aPtr, gdb.RouteId_t* aId)
+	internal static unsafe void RemoveAdventureRoute(adv.Adventure_t* aPtr, gdb.RouteId_t* aId)
 	{
-		EngineStandIn_t.Keep("xls", (IntPtr)aPtr, new object[] { (IntPtr)aId });
+		EngineStandIn_t.Keep("RemoveAdventureRoute", (IntPtr)aPtr, new object[] { (IntPtr)aId });
 	}
 
-	internal static unsafe void xlt(adv.Adventure_t* aPtr, gdb.KmlOverlayDataId_t* aId)
+	internal static unsafe void RemoveAdventureKmlOverlay(adv.Adventure_t* aPtr, gdb.KmlOverlayDataId_t* aId)
 	{
-		EngineStandIn_t.Keep("xlt", (IntPtr)aPtr, new object[] { (IntPtr)aId });
+		EngineStandIn_t.Keep("RemoveAdventureKmlOverlay", (IntPtr)aPtr, new object[] { (IntPtr)aId });
 	}
 
-	internal static unsafe void xlu(adv.Adventure_t* aPtr, gdb.JnxOverlayDataId_t* aId)
+	internal static unsafe void RemoveAdventureJnxOverlay(adv.Adventure_t* aPtr, gdb.JnxOverlayDataId_t* aId)
 	{
-		EngineStandIn_t.Keep("xlu", (IntPtr)aPtr, new object[] { (IntPtr)aId });
+		EngineStandIn_t.Keep("RemoveAdventureJnxOverlay", (IntPtr)aPtr, new object[] { (IntPtr)aId });
 	}
 
-	internal static unsafe void xlv(gdb.Database_t* aPtr, Standard.WaypointList2* aWaypoints, Standard.RouteList* aRoutes, Standard.TrackList* aTracks, Standard.WaypointList2* aNewWaypoints, Standard.RouteList* aNewRoutes, Standard.TrackList* aNewTracks, bool aDuplicateUserRouteWaypoints)
+	internal static unsafe void ImportDatabaseDataSets(gdb.Database_t* aPtr, Standard.WaypointList2* aWaypoints, Standard.RouteList* aRoutes, Standard.TrackList* aTracks, Standard.WaypointList2* aNewWaypoints, Standard.RouteList* aNewRoutes, Standard.TrackList* aNewTracks, bool aDuplicateUserRouteWaypoints)
 	{
-		EngineStandIn_t.Keep("xlv", (IntPtr)aPtr, new object[] { (IntPtr)aWaypoints, (IntPtr)aRoutes, (IntPtr)aTracks, (IntPtr)aNewWaypoints, (IntPtr)aNewRoutes, (IntPtr)aNewTracks, aDuplicateUserRouteWaypoints });
+		EngineStandIn_t.Keep("ImportDatabaseDataSets", (IntPtr)aPtr, new object[] { (IntPtr)aWaypoints, (IntPtr)aRoutes, (IntPtr)aTracks, (IntPtr)aNewWaypoints, (IntPtr)aNewRoutes, (IntPtr)aNewTracks, aDuplicateUserRouteWaypoints });
 	}
 
-	internal static unsafe void xlw(adv.Adventure_t* aPtr, gdb.WaypointId_t* aOldId, gdb.WaypointId_t* aNewId)
+	internal static unsafe void RenameAdventureWaypoint(adv.Adventure_t* aPtr, gdb.WaypointId_t* aOldId, gdb.WaypointId_t* aNewId)
 	{
-		EngineStandIn_t.Keep("xlw", (IntPtr)aPtr, new object[] { (IntPtr)aOldId, (IntPtr)aNewId });
+		EngineStandIn_t.Keep("RenameAdventureWaypoint", (IntPtr)aPtr, new object[] { (IntPtr)aOldId, (IntPtr)aNewId });
 	}
 
-	internal static unsafe void xlx(adv.Adventure_t* aPtr, gdb.TrackId_t* aOldId, gdb.TrackId_t* aNewId)
+	internal static unsafe void RenameAdventureTrack(adv.Adventure_t* aPtr, gdb.TrackId_t* aOldId, gdb.TrackId_t* aNewId)
 	{
-		EngineStandIn_t.Keep("xlx", (IntPtr)aPtr, new object[] { (IntPtr)aOldId, (IntPtr)aNewId });
+		EngineStandIn_t.Keep("RenameAdventureTrack", (IntPtr)aPtr, new object[] { (IntPtr)aOldId, (IntPtr)aNewId });
 	}
 
-	internal static unsafe void xly(adv.Adventure_t* aPtr, gdb.RouteId_t* aOldId, gdb.RouteId_t* aNewId)
+	internal static unsafe void RenameAdventureRoute(adv.Adventure_t* aPtr, gdb.RouteId_t* aOldId, gdb.RouteId_t* aNewId)
 	{
-		EngineStandIn_t.Keep("xly", (IntPtr)aPtr, new object[] { (IntPtr)aOldId, (IntPtr)aNewId });
+		EngineStandIn_t.Keep("RenameAdventureRoute", (IntPtr)aPtr, new object[] { (IntPtr)aOldId, (IntPtr)aNewId });
 	}
 
-	internal static unsafe void xlz(adv.Adventure_t* aPtr, gdb.KmlOverlayDataId_t* aOldId, gdb.KmlOverlayDataId_t* aNewId)
+	internal static unsafe void RenameAdventureKmlOverlay(adv.Adventure_t* aPtr, gdb.KmlOverlayDataId_t* aOldId, gdb.KmlOverlayDataId_t* aNewId)
 	{
-		EngineStandIn_t.Keep("xlz", (IntPtr)aPtr, new object[] { (IntPtr)aOldId, (IntPtr)aNewId });
+		EngineStandIn_t.Keep("RenameAdventureKmlOverlay", (IntPtr)aPtr, new object[] { (IntPtr)aOldId, (IntPtr)aNewId });
 	}
 
-	internal static unsafe void xma(adv.Adventure_t* aPtr, gdb.JnxOverlayDataId_t* aOldId, gdb.JnxOverlayDataId_t* aNewId)
+	internal static unsafe void RenameAdventureJnxOverlay(adv.Adventure_t* aPtr, gdb.JnxOverlayDataId_t* aOldId, gdb.JnxOverlayDataId_t* aNewId)
 	{
-		EngineStandIn_t.Keep("xma", (IntPtr)aPtr, new object[] { (IntPtr)aOldId, (IntPtr)aNewId });
+		EngineStandIn_t.Keep("RenameAdventureJnxOverlay", (IntPtr)aPtr, new object[] { (IntPtr)aOldId, (IntPtr)aNewId });
 	}
 
-	internal static unsafe void xmb(adv.Adventure_t* aPtr, gdb.WaypointId_t* aId, gdb.Waypoint_t* aWaypoint)
+	internal static unsafe void UpdateAdventureWaypoint(adv.Adventure_t* aPtr, gdb.WaypointId_t* aId, gdb.Waypoint_t* aWaypoint)
 	{
-		EngineStandIn_t.Keep("xmb", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aWaypoint });
+		EngineStandIn_t.Keep("UpdateAdventureWaypoint", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aWaypoint });
 	}
 
-	internal static unsafe void xmc(adv.Adventure_t* aPtr, gdb.TrackId_t* aId, gdb.Track_t* aTrack)
+	internal static unsafe void UpdateAdventureTrack(adv.Adventure_t* aPtr, gdb.TrackId_t* aId, gdb.Track_t* aTrack)
 	{
-		EngineStandIn_t.Keep("xmc", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aTrack });
+		EngineStandIn_t.Keep("UpdateAdventureTrack", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aTrack });
 	}
 
-	internal static unsafe void xmd(adv.Adventure_t* aPtr, gdb.RouteId_t* aId, gdb.Route_t* aRoute, gdb.Database_t* aArg4)
+	internal static unsafe void UpdateAdventureRoute(adv.Adventure_t* aPtr, gdb.RouteId_t* aId, gdb.Route_t* aRoute, gdb.Database_t* aArg4)
 	{
-		EngineStandIn_t.Keep("xmd", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aRoute, (IntPtr)aArg4 });
+		EngineStandIn_t.Keep("UpdateAdventureRoute", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aRoute, (IntPtr)aArg4 });
 	}
 
-	internal static unsafe void xme(adv.Adventure_t* aPtr, gdb.KmlOverlayDataId_t* aId, gdb.KmlOverlayData_t* aOverlay)
+	internal static unsafe void UpdateAdventureKmlOverlay(adv.Adventure_t* aPtr, gdb.KmlOverlayDataId_t* aId, gdb.KmlOverlayData_t* aOverlay)
 	{
-		EngineStandIn_t.Keep("xme", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aOverlay });
+		EngineStandIn_t.Keep("UpdateAdventureKmlOverlay", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aOverlay });
 	}
 
-	internal static unsafe void xmf(adv.Adventure_t* aPtr, gdb.JnxOverlayDataId_t* aId, gdb.JnxOverlayData_t* aOverlay)
+	internal static unsafe void UpdateAdventureJnxOverlay(adv.Adventure_t* aPtr, gdb.JnxOverlayDataId_t* aId, gdb.JnxOverlayData_t* aOverlay)
 	{
-		EngineStandIn_t.Keep("xmf", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aOverlay });
+		EngineStandIn_t.Keep("UpdateAdventureJnxOverlay", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aOverlay });
 	}
 
-	internal static unsafe void xmj(adv.Adventure_t* aPtr, gdb.TrackId_t* aId, gdb.Track_t* aTrack)
+	internal static unsafe void AddAdventureTrack(adv.Adventure_t* aPtr, gdb.TrackId_t* aId, gdb.Track_t* aTrack)
 	{
-		EngineStandIn_t.Keep("xmj", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aTrack });
+		EngineStandIn_t.Keep("AddAdventureTrack", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aTrack });
 	}
 
-	internal static unsafe void xmk(adv.Adventure_t* aPtr, gdb.RouteId_t* aId, gdb.Route_t* aRoute, gdb.Database_t* aArg4)
+	internal static unsafe void AddAdventureRoute(adv.Adventure_t* aPtr, gdb.RouteId_t* aId, gdb.Route_t* aRoute, gdb.Database_t* aArg4)
 	{
-		EngineStandIn_t.Keep("xmk", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aRoute, (IntPtr)aArg4 });
+		EngineStandIn_t.Keep("AddAdventureRoute", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aRoute, (IntPtr)aArg4 });
 	}
 
-	internal static unsafe void xmm(adv.Adventure_t* aPtr, gdb.KmlOverlayDataId_t* aId, gdb.KmlOverlayData_t* aOverlay, Standard.KmlOverlayDataList* aGroundOverlays)
+	internal static unsafe void AddAdventureKmlOverlay(adv.Adventure_t* aPtr, gdb.KmlOverlayDataId_t* aId, gdb.KmlOverlayData_t* aOverlay, Standard.KmlOverlayDataList* aGroundOverlays)
 	{
-		EngineStandIn_t.Keep("xmm", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aOverlay, (IntPtr)aGroundOverlays });
+		EngineStandIn_t.Keep("AddAdventureKmlOverlay", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aOverlay, (IntPtr)aGroundOverlays });
 	}
 
-	internal static unsafe void xmn(adv.Adventure_t* aPtr, gdb.JnxOverlayDataId_t* aId, gdb.JnxOverlayData_t* aOverlay)
+	internal static unsafe void AddAdventureJnxOverlay(adv.Adventure_t* aPtr, gdb.JnxOverlayDataId_t* aId, gdb.JnxOverlayData_t* aOverlay)
 	{
-		EngineStandIn_t.Keep("xmn", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aOverlay });
+		EngineStandIn_t.Keep("AddAdventureJnxOverlay", (IntPtr)aPtr, new object[] { (IntPtr)aId, (IntPtr)aOverlay });
 	}
 
-	internal static unsafe void xmx(adv.Adventure_t* aPtr, gdb.Observer_t* aObserver)
+	internal static unsafe void RemoveAdventureObserver(adv.Adventure_t* aPtr, gdb.Observer_t* aObserver)
 	{
-		EngineStandIn_t.Keep("xmx", (IntPtr)aPtr, new object[] { (IntPtr)aObserver });
+		EngineStandIn_t.Keep("RemoveAdventureObserver", (IntPtr)aPtr, new object[] { (IntPtr)aObserver });
 	}
 
-	internal static unsafe void xmy(adv.Adventure_t* aPtr, gdb.Observer_t* aObserver)
+	internal static unsafe void AddAdventureObserver(adv.Adventure_t* aPtr, gdb.Observer_t* aObserver)
 	{
-		EngineStandIn_t.Keep("xmy", (IntPtr)aPtr, new object[] { (IntPtr)aObserver });
+		EngineStandIn_t.Keep("AddAdventureObserver", (IntPtr)aPtr, new object[] { (IntPtr)aObserver });
 	}
 
-	internal static unsafe void xop(void* aArg1)
+	internal static unsafe void ResumeNativeAdventureManager(void* aArg1)
 	{
-		EngineStandIn_t.Keep("xop", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("ResumeNativeAdventureManager", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe void xoq(void* aArg1)
+	internal static unsafe void PauseNativeAdventureManager(void* aArg1)
 	{
-		EngineStandIn_t.Keep("xoq", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("PauseNativeAdventureManager", (IntPtr)aArg1, null);
 	}
 
 	internal static unsafe void* xov()
@@ -4036,9 +4036,9 @@ internal partial class Module1
 		return (void*)EngineStandIn_t.Answer<IntPtr>("xov", null);
 	}
 
-	internal static unsafe void xow(void* aArg1, Standard.NativeOverlayId* aId)
+	internal static unsafe void UnregisterNativeAdventure(void* aArg1, Standard.NativeOverlayId* aId)
 	{
-		EngineStandIn_t.Keep("xow", (IntPtr)aArg1, new object[] { (IntPtr)aId });
+		EngineStandIn_t.Keep("UnregisterNativeAdventure", (IntPtr)aArg1, new object[] { (IntPtr)aId });
 	}
 
 	internal static unsafe void xpa(adv.AdventureModeAnimator_t* aArg1)
@@ -4063,14 +4063,14 @@ internal partial class Module1
 		StartAnimation((adv.AdventureModeAnimator_t*)aAnimator);
 	}
 
-	internal static unsafe void xpp(gdb.Track_t* aTrack)
+	internal static unsafe void ComputeTrackBounds(gdb.Track_t* aTrack)
 	{
-		EngineStandIn_t.Keep("xpp", (IntPtr)aTrack, null);
+		EngineStandIn_t.Keep("ComputeTrackBounds", (IntPtr)aTrack, null);
 	}
 
-	internal static unsafe GeoProjectorIntf_t* xpr(map.Display_t* aArg1)
+	internal static unsafe GeoProjectorIntf_t* GetDisplayProjector(map.Display_t* aArg1)
 	{
-		return (GeoProjectorIntf_t*)EngineStandIn_t.Answer<IntPtr>("xpr", (IntPtr)aArg1);
+		return (GeoProjectorIntf_t*)EngineStandIn_t.Answer<IntPtr>("GetDisplayProjector", (IntPtr)aArg1);
 	}
 
 	internal static unsafe Standard.NativeString* xpu()
@@ -4133,14 +4133,14 @@ internal partial class Module1
 		EngineStandIn_t.Keep("xrq", aArg1, null);
 	}
 
-	internal static unsafe void xsi(gdb.Waypoint_t* aA)
+	internal static unsafe void MarkWaypointChanged(gdb.Waypoint_t* aA)
 	{
-		EngineStandIn_t.Keep("xsi", (IntPtr)aA, null);
+		EngineStandIn_t.Keep("MarkWaypointChanged", (IntPtr)aA, null);
 	}
 
-	internal static unsafe void xus(gfi.AppDatabase_t* aArg1)
+	internal static unsafe void SaveAppDatabase(gfi.AppDatabase_t* aArg1)
 	{
-		EngineStandIn_t.Keep("xus", (IntPtr)aArg1, null);
+		EngineStandIn_t.Keep("SaveAppDatabase", (IntPtr)aArg1, null);
 	}
 
 	internal static unsafe void xxk(gdx.Card.Install_t* aArg1)
@@ -4148,9 +4148,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("xxk", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe bool ybi(gdb.Track_t* aTrackData)
+	internal static unsafe bool IsSegmentTrack(gdb.Track_t* aTrackData)
 	{
-		return EngineStandIn_t.Answer<bool>("ybi", (IntPtr)aTrackData);
+		return EngineStandIn_t.Answer<bool>("IsSegmentTrack", (IntPtr)aTrackData);
 	}
 
 	internal static unsafe void ydh(fnd.Manager_t* aArg1)
@@ -4158,9 +4158,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ydh", (IntPtr)aArg1, null);
 	}
 
-	internal static unsafe int ydr(mpl.SearchParameters_t* aSearchParameters, int aCategory)
+	internal static unsafe int GetDefaultSubCategory(mpl.SearchParameters_t* aSearchParameters, int aCategory)
 	{
-		EngineStandIn_t.Keep("ydr", (IntPtr)aSearchParameters, new object[] { aCategory });
+		EngineStandIn_t.Keep("GetDefaultSubCategory", (IntPtr)aSearchParameters, new object[] { aCategory });
 		return default(int);
 	}
 
@@ -4195,9 +4195,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("ygt", (IntPtr)aArg1, null);
 	}
 
-	internal static void ylb()
+	internal static void CleanUpBackups()
 	{
-		EngineStandIn_t.Keep("ylb", null, null);
+		EngineStandIn_t.Keep("CleanUpBackups", null, null);
 	}
 
 	internal static unsafe void yli(void* aArg1)
@@ -4215,7 +4215,7 @@ internal partial class Module1
 	internal static unsafe void SetBaseMapOnly(MapDisplay.DisplaySettings_t* aArg1, bool aArg2)
 	{
 		((byte*)aArg1)[1500] = aArg2 ? (byte)1 : (byte)0;
-		xgp((map.DisplaySettings_t*)aArg1);
+		NotifyDisplaySettingsChanged((map.DisplaySettings_t*)aArg1);
 	}
 
 	internal static unsafe MapDisplay.DisplayIntf_t* ynj(map.DisplayCollection_t* aArg1, map.ScaleIntf_t* aArg2)
@@ -4224,13 +4224,13 @@ internal partial class Module1
 		return default(MapDisplay.DisplayIntf_t*);
 	}
 
-	internal static unsafe int ynp(std.fu* aCity, std.fu* aArg2, @base.system.Locale_t* aArg3)
+	internal static unsafe int CompareByLocale(std.fu* aCity, std.fu* aArg2, @base.system.Locale_t* aArg3)
 	{
-		return ynp((std.basic_string*)aCity, (std.basic_string*)aArg2, aArg3);
+		return CompareByLocale((std.basic_string*)aCity, (std.basic_string*)aArg2, aArg3);
 	}
 
 	/// <summary>Compares the two names as the culture orders text.</summary>
-	internal static unsafe int ynp(std.basic_string* aLeft, std.basic_string* aRight, @base.system.Locale_t* aLocale)
+	internal static unsafe int CompareByLocale(std.basic_string* aLeft, std.basic_string* aRight, @base.system.Locale_t* aLocale)
 	{
 		return string.Compare(ToManagedString((Standard.NativeString*)aLeft), ToManagedString((Standard.NativeString*)aRight), StringComparison.CurrentCulture);
 	}
@@ -4240,39 +4240,39 @@ internal partial class Module1
 		EngineStandIn_t.Keep("yoz", aArg1, new object[] { (IntPtr)aArg2, (IntPtr)aArg3, (IntPtr)aArg4, aArg5 });
 	}
 
-	internal static unsafe void ypk(ogl.Overlay_t* aPtr)
+	internal static unsafe void DestroyGlOverlay(ogl.Overlay_t* aPtr)
 	{
-		EngineStandIn_t.Keep("ypk", (IntPtr)aPtr, null);
+		EngineStandIn_t.Keep("DestroyGlOverlay", (IntPtr)aPtr, null);
 	}
 
-	internal static unsafe bool zah(gdb.Track_t* aTrackData)
+	internal static unsafe bool TrackHasBarometricPressures(gdb.Track_t* aTrackData)
 	{
-		return EngineStandIn_t.Answer<bool>("zah", (IntPtr)aTrackData);
+		return EngineStandIn_t.Answer<bool>("TrackHasBarometricPressures", (IntPtr)aTrackData);
 	}
 
-	internal static unsafe bool zai(gdb.Track_t* aTrackData)
+	internal static unsafe bool TrackHasAmbientPressures(gdb.Track_t* aTrackData)
 	{
-		return EngineStandIn_t.Answer<bool>("zai", (IntPtr)aTrackData);
+		return EngineStandIn_t.Answer<bool>("TrackHasAmbientPressures", (IntPtr)aTrackData);
 	}
 
-	internal static unsafe bool zaj(gdb.Track_t* aTrackData)
+	internal static unsafe bool TrackHasCadences(gdb.Track_t* aTrackData)
 	{
-		return EngineStandIn_t.Answer<bool>("zaj", (IntPtr)aTrackData);
+		return EngineStandIn_t.Answer<bool>("TrackHasCadences", (IntPtr)aTrackData);
 	}
 
-	internal static unsafe bool zak(gdb.Track_t* aTrackData)
+	internal static unsafe bool TrackHasHeartRates(gdb.Track_t* aTrackData)
 	{
-		return EngineStandIn_t.Answer<bool>("zak", (IntPtr)aTrackData);
+		return EngineStandIn_t.Answer<bool>("TrackHasHeartRates", (IntPtr)aTrackData);
 	}
 
-	internal static unsafe bool zal(gdb.Track_t* aTrackData)
+	internal static unsafe bool TrackHasTemperatures(gdb.Track_t* aTrackData)
 	{
-		return EngineStandIn_t.Answer<bool>("zal", (IntPtr)aTrackData);
+		return EngineStandIn_t.Answer<bool>("TrackHasTemperatures", (IntPtr)aTrackData);
 	}
 
-	internal static unsafe bool zan(gdb.Track_t* aTrackData)
+	internal static unsafe bool TrackHasDepths(gdb.Track_t* aTrackData)
 	{
-		return EngineStandIn_t.Answer<bool>("zan", (IntPtr)aTrackData);
+		return EngineStandIn_t.Answer<bool>("TrackHasDepths", (IntPtr)aTrackData);
 	}
 
 	internal static unsafe void* zbp(gcs.Provider_t* aProvider)
@@ -4285,24 +4285,24 @@ internal partial class Module1
 		EngineStandIn_t.Keep("zcr", (IntPtr)aArg1, new object[] { (IntPtr)aKey, (IntPtr)aValue });
 	}
 
-	internal static unsafe void zcs(gdx.MultiFileDbObserver_t* aArg1, gdb.WaypointId_t* aKey, gdb.Waypoint_t* aValue)
+	internal static unsafe void NotifyMultiFileWaypointAdded(gdx.MultiFileDbObserver_t* aArg1, gdb.WaypointId_t* aKey, gdb.Waypoint_t* aValue)
 	{
-		EngineStandIn_t.Keep("zcs", (IntPtr)aArg1, new object[] { (IntPtr)aKey, (IntPtr)aValue });
+		EngineStandIn_t.Keep("NotifyMultiFileWaypointAdded", (IntPtr)aArg1, new object[] { (IntPtr)aKey, (IntPtr)aValue });
 	}
 
-	internal static unsafe void zct(gdx.MultiFileDbObserver_t* aArg1, gdb.WaypointId_t* aKey)
+	internal static unsafe void NotifyMultiFileWaypointRemoved(gdx.MultiFileDbObserver_t* aArg1, gdb.WaypointId_t* aKey)
 	{
-		EngineStandIn_t.Keep("zct", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
+		EngineStandIn_t.Keep("NotifyMultiFileWaypointRemoved", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
 	}
 
-	internal static unsafe void zcu(gdx.MultiFileDbObserver_t* aArg1, gdb.TrackId_t* aKey, gdb.Track_t* aValue)
+	internal static unsafe void NotifyMultiFileTrackAdded(gdx.MultiFileDbObserver_t* aArg1, gdb.TrackId_t* aKey, gdb.Track_t* aValue)
 	{
-		EngineStandIn_t.Keep("zcu", (IntPtr)aArg1, new object[] { (IntPtr)aKey, (IntPtr)aValue });
+		EngineStandIn_t.Keep("NotifyMultiFileTrackAdded", (IntPtr)aArg1, new object[] { (IntPtr)aKey, (IntPtr)aValue });
 	}
 
-	internal static unsafe void zcv(gdx.MultiFileDbObserver_t* aArg1, gdb.TrackId_t* aKey)
+	internal static unsafe void NotifyMultiFileTrackRemoved(gdx.MultiFileDbObserver_t* aArg1, gdb.TrackId_t* aKey)
 	{
-		EngineStandIn_t.Keep("zcv", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
+		EngineStandIn_t.Keep("NotifyMultiFileTrackRemoved", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
 	}
 
 	internal static unsafe void zcw(gdx.MultiFileDbObserver_t* aArg1, gdb.RouteId_t* aKey, gdb.Route_t* aValue)
@@ -4310,14 +4310,9 @@ internal partial class Module1
 		EngineStandIn_t.Keep("zcw", (IntPtr)aArg1, new object[] { (IntPtr)aKey, (IntPtr)aValue });
 	}
 
-	internal static unsafe void zcx(gdx.MultiFileDbObserver_t* aArg1, gdb.RouteId_t* aKey)
+	internal static unsafe void NotifyMultiFileRouteRemoved(gdx.MultiFileDbObserver_t* aArg1, gdb.RouteId_t* aKey)
 	{
-		EngineStandIn_t.Keep("zcx", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
-	}
-
-	internal static unsafe ushort zit(gcs.Provider_t* aProvider)
-	{
-		return EngineStandIn_t.Answer<ushort>("zit", (IntPtr)aProvider);
+		EngineStandIn_t.Keep("NotifyMultiFileRouteRemoved", (IntPtr)aArg1, new object[] { (IntPtr)aKey });
 	}
 }
 

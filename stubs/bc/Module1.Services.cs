@@ -182,7 +182,7 @@ internal unsafe partial class Module1
 		{
 			RoutePreferencesWithout(aProfileId).Save(RoutePreferencesFile());
 		}
-		win.ProfileStatus* vStatus = (win.ProfileStatus*)xdu();
+		win.ProfileStatus* vStatus = (win.ProfileStatus*)GetActivityProfileStatus();
 		if (!vProfiles.ContainsKey(*GetCurrentActivityProfileId(vStatus)))
 		{
 			SetCurrentActivityProfileId(vStatus, vProfiles.Count == 0 ? 0 : System.Linq.Enumerable.Min(vProfiles.Keys));

@@ -699,7 +699,7 @@ namespace Tests.bc {
 				FolderDataList_t vList = LibraryList(aMainForm);
 				bcapp::gdb.RouteId_t* vHill = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Hill", new long[] { 0L, 1L << 20 });
 				bcapp::gdb.RouteId_t* vDale = bcapp::Module1.InsertRoute(bcapp::Module1.GetDataStore(), "Dale", new long[] { 0L, 1L << 21 });
-				bcapp::win.ProfileStatus* vStatus = (bcapp::win.ProfileStatus*)bcapp::Module1.xdu();
+				bcapp::win.ProfileStatus* vStatus = (bcapp::win.ProfileStatus*)bcapp::Module1.GetActivityProfileStatus();
 				int vCurrent = *bcapp::Module1.GetCurrentActivityProfileId(vStatus);
 				bcapp::Module1.SaveActivityProfile(0, "Trail", 0, string.Empty, false);
 				// The route's Route Options page with Activity Profiles chosen: its activity drop-down.

@@ -130,7 +130,7 @@ namespace Tests.bc {
 				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Routes").Keys);
 
 				Click(aMainForm, "mFileNewRouteMenuItem");
-				Assert.Equal(ToolType_t.eAutoRouteCreate, bcapp::Module1.vbv().SelectedType);
+				Assert.Equal(ToolType_t.eAutoRouteCreate, bcapp::Module1.GetToolBelt().SelectedType);
 				Press(vView, 100, 100);
 				Press(vView, 150, 120);
 				Press(vView, 200, 160);
@@ -182,7 +182,7 @@ namespace Tests.bc {
 
 				// Move Point: the second point goes where it is dropped.
 				Click(aMainForm, "mMovePointMenuItem");
-				Assert.Equal(ToolType_t.eTrackMovePoint, bcapp::Module1.vbv().SelectedType);
+				Assert.Equal(ToolType_t.eTrackMovePoint, bcapp::Module1.GetToolBelt().SelectedType);
 				// The map's menu opened over the tool leaves it moving points.
 				Mouse(vView, "MouseUp", 300, 300, 0, MouseButtons.Right);
 				MapContextMenu().Close();
@@ -215,7 +215,7 @@ namespace Tests.bc {
 				Assert.Equal(new[] { At(vDisplay, 200, 150), At(vDisplay, 400, 100) }, Points(vRest));
 
 				Click(aMainForm, "mPanToolMenuItem");
-				Assert.Equal(ToolType_t.eHand, bcapp::Module1.vbv().SelectedType);
+				Assert.Equal(ToolType_t.eHand, bcapp::Module1.GetToolBelt().SelectedType);
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vRest);
 			});
@@ -259,7 +259,7 @@ namespace Tests.bc {
 				System.IntPtr vRoute = DrawLine(aMainForm, "mFileNewRouteMenuItem", "Routes", 200, vBefore);
 
 				Click(aMainForm, "mInsertToolMenuItem");
-				Assert.Equal(ToolType_t.eAutoRouteInsert, bcapp::Module1.vbv().SelectedType);
+				Assert.Equal(ToolType_t.eAutoRouteInsert, bcapp::Module1.GetToolBelt().SelectedType);
 				Press(vView, 250, 201);
 				Press(vView, 250, 150);
 				Escape(vView);
@@ -272,7 +272,7 @@ namespace Tests.bc {
 				Assert.Equal(new[] { At(vDisplay, 100, 200), At(vDisplay, 200, 200), At(vDisplay, 400, 200) }, Points(vRoute));
 
 				Click(aMainForm, "mDivideToolMenuItem");
-				Assert.Equal(ToolType_t.eAutoRouteDivide, bcapp::Module1.vbv().SelectedType);
+				Assert.Equal(ToolType_t.eAutoRouteDivide, bcapp::Module1.GetToolBelt().SelectedType);
 				Mouse(vView, "MouseMove", 200, 200);
 				Mouse(vView, "MouseClick", 200, 200);
 				System.IntPtr vRest = Library("Routes").Keys.Single(aId => !vBefore.Contains(aId) && aId != vRoute);
@@ -284,7 +284,7 @@ namespace Tests.bc {
 		}
 
 		private static ContextMenuStrip MapContextMenu() {
-			return (ContextMenuStrip)typeof(ToolBelt_t).GetField("mMapContextMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(bcapp::Module1.vbv());
+			return (ContextMenuStrip)typeof(ToolBelt_t).GetField("mMapContextMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(bcapp::Module1.GetToolBelt());
 		}
 
 		/// <summary>How many times the trip planner's map-purchase message showed (each answered OK) while aAct ran.</summary>
@@ -386,7 +386,7 @@ namespace Tests.bc {
 				bcapp::DisplayView_t vDisplay = Display(aMainForm);
 				HashSet<System.IntPtr> vBefore = new HashSet<System.IntPtr>(Library("Tracks").Keys);
 				// The track tool has seen no move over the map yet, as after the program's start.
-				typeof(FeatureInsertTool_t).GetField("mCanInsert", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(bcapp::Module1.vbv().GetTool(ToolType_t.eTrackCreate), false);
+				typeof(FeatureInsertTool_t).GetField("mCanInsert", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(bcapp::Module1.GetToolBelt().GetTool(ToolType_t.eTrackCreate), false);
 				MapMenu(aMainForm, 100, 100, "mBeginTrackItem");
 				Press(View(aMainForm), 200, 100);
 				Press(View(aMainForm), 300, 100);
@@ -440,7 +440,7 @@ namespace Tests.bc {
 				MapMenu(aMainForm, 150, 101, "mInsertPointItem");
 				Press(View(aMainForm), 150, 150);
 				Assert.Equal(new[] { At(vDisplay, 100, 100), At(vDisplay, 150, 101), At(vDisplay, 150, 150), At(vDisplay, 200, 100) }, Points(vTrack).Take(4));
-				Assert.Equal(ToolType_t.eHand, bcapp::Module1.vbv().SelectedType);
+				Assert.Equal(ToolType_t.eHand, bcapp::Module1.GetToolBelt().SelectedType);
 				bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Tracks", vTrack);
 			});
 		}

@@ -236,7 +236,7 @@ namespace Tests.bc {
 		[Fact]
 		public void RemoveTakesThePickedProfileOutAndThePanelShowsTheCurrentOne() {
 			int[] vIds = Enumerable.Range(1, 14).Where(aId => bcapp::Module1.GetActivityProfileName(aId) == string.Empty).Take(2).Concat(new[] { 1000 }).ToArray();
-			bcapp::win.ProfileStatus* vStatus = (bcapp::win.ProfileStatus*)bcapp::Module1.xdu();
+			bcapp::win.ProfileStatus* vStatus = (bcapp::win.ProfileStatus*)bcapp::Module1.GetActivityProfileStatus();
 			int vCurrent = *bcapp::Module1.GetCurrentActivityProfileId(vStatus);
 			using (Form vForm = new Form())
 			using (ActivityProfilesOptionsPanel_t vPanel = new ActivityProfilesOptionsPanel_t(bcapp::NativeInterop.Singleton_t<UnitsEvents_t>.Instance)) {
@@ -314,7 +314,7 @@ namespace Tests.bc {
 		/// <summary>Options > Activity Profiles lists the profiles as left, also after a restart (read again from the program's data folder): those added are there, the one removed is not, and a profile added then takes an id no profile had before, not the removed one's, which routes may still hold.</summary>
 		[Fact]
 		public void ProfilesAreAsLeftAfterARestartAndANewOneTakesAnIdNoProfileHadBefore() {
-			bcapp::win.ProfileStatus* vStatus = (bcapp::win.ProfileStatus*)bcapp::Module1.xdu();
+			bcapp::win.ProfileStatus* vStatus = (bcapp::win.ProfileStatus*)bcapp::Module1.GetActivityProfileStatus();
 			int vCurrent = *bcapp::Module1.GetCurrentActivityProfileId(vStatus);
 			// A new user's profiles (the suite's others made many, and only ids 1 to 14 can be removed): put back after.
 			string vFile = Path.Combine(bcapp::Module1.GetAppDataPath(), "RoutePreferences.xml");

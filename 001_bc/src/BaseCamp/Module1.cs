@@ -30,7 +30,7 @@ using BaseCamp;
             // value.
             if (*(int*)rhs != 0)
             {
-                return *(int*)pqa((App.Core.afz*)rhs) == *(int*)lhs ? true : false;
+                return *(int*)GetOptionalSymbolValue((App.Core.afz*)rhs) == *(int*)lhs ? true : false;
             }
             else
             {
@@ -66,7 +66,7 @@ using BaseCamp;
         {
             if (*(int*)rhs != 0)
             {
-                return *(int*)ppz((App.Core.bbz*)rhs) == *(int*)lhs ? true : false;
+                return *(int*)GetOptionalDisplayModeValue((App.Core.bbz*)rhs) == *(int*)lhs ? true : false;
             }
             else
             {
@@ -130,13 +130,13 @@ using BaseCamp;
         internal static unsafe gdb.ContactInfo_t* CopyContactInfos(gdb.ContactInfo_t* _First, gdb.ContactInfo_t* _Last, gdb.ContactInfo_t* _Dest, Standard.bbv* _Al)
         {
             Standard._Nonscalar_ptr_iterator_tag tag = default(Standard._Nonscalar_ptr_iterator_tag);
-            return pph(_First, _Last, _Dest, _Al, tag);
+            return CopyConstructContactInfos(_First, _Last, _Dest, _Al, tag);
         }
         
         internal static unsafe gdb.ContactInfo_t* MoveContactInfos(gdb.ContactInfo_t* _First, gdb.ContactInfo_t* _Last, gdb.ContactInfo_t* _Dest, Standard.bbv* _Al)
         {
             Standard._Nonscalar_ptr_iterator_tag tag = default(Standard._Nonscalar_ptr_iterator_tag);
-            return pph(_First, _Last, _Dest, _Al, tag);
+            return CopyConstructContactInfos(_First, _Last, _Dest, _Al, tag);
         }
         
         internal static unsafe void DestroyContactInfoRange(Standard.bbt* a, gdb.ContactInfo_t* _First, gdb.ContactInfo_t* _Last)
@@ -146,7 +146,7 @@ using BaseCamp;
             {
                 do
                 {
-                    ppo(b);
+                    DestroyContactInfo(b);
                     // Each ContactInfo element takes 0x34 bytes.
                     b = (gdb.ContactInfo_t*)((byte*)b + 0x34);
                 }
@@ -172,46 +172,46 @@ using BaseCamp;
         
         internal static unsafe void SetWaypointContactInfos(gdb.Waypoint_t* a, Standard.bbt* aContactInfos)
         {
-            ppm((Standard.bbt*)&(*((byte*)a + 0xc8)), aContactInfos);
-            // Every setter ends with xsi, so the waypoint observes each field change. A new setter
+            AssignContactInfoList((Standard.bbt*)&(*((byte*)a + 0xc8)), aContactInfos);
+            // Every setter ends with MarkWaypointChanged, so the waypoint observes each field change. A new setter
             // should do the same.
-            xsi(a);
+            MarkWaypointChanged(a);
         }
         
         internal static unsafe void SetWaypointCountry(gdb.Waypoint_t* a, Standard.NativeString* aCountry)
         {
             AssignStringIfDifferent((Standard.NativeString*)&(*((byte*)a + 0xd4)), aCountry);
-            xsi(a);
+            MarkWaypointChanged(a);
         }
         
         internal static unsafe void SetWaypointPostalCode(gdb.Waypoint_t* a, Standard.NativeString* aPostalCode)
         {
             AssignStringIfDifferent((Standard.NativeString*)&(*((byte*)a + 0xec)), aPostalCode);
-            xsi(a);
+            MarkWaypointChanged(a);
         }
         
         internal static unsafe void SetWaypointState(gdb.Waypoint_t* a, Standard.NativeString* aState)
         {
             AssignStringIfDifferent((Standard.NativeString*)&(*((byte*)a + 0x78)), aState);
-            xsi(a);
+            MarkWaypointChanged(a);
         }
         
         internal static unsafe void SetWaypointCity(gdb.Waypoint_t* a, Standard.NativeString* aCity)
         {
             AssignStringIfDifferent((Standard.NativeString*)&(*((byte*)a + 0x60)), aCity);
-            xsi(a);
+            MarkWaypointChanged(a);
         }
         
         internal static unsafe void SetWaypointAddress(gdb.Waypoint_t* a, Standard.NativeString* aAddress)
         {
             AssignStringIfDifferent((Standard.NativeString*)&(*((byte*)a + 0xa0)), aAddress);
-            xsi(a);
+            MarkWaypointChanged(a);
         }
         
         internal static unsafe void SetWaypointSymbol(gdb.Waypoint_t* a, gdb.Symbol_t* aSymbol)
         {
             *((int*)a + 0xd) = *(int*)aSymbol;
-            xsi(a);
+            MarkWaypointChanged(a);
         }
         
         internal static unsafe void FreeDisplayMode(App.Core.bby* a)
@@ -557,7 +557,7 @@ using BaseCamp;
             {
                 GetMapDeviceProgress((ya*)b).ProgressControl.Value = 100;
                 GetMapDeviceProgress((ya*)b).ProgressControl.Error = true;
-                string s = mgq(aReason);
+                string s = ToManagedStringOrNull(aReason);
                 GetMapDeviceProgress((ya*)b).ProgressControl.StatusMessage = s;
                 GetMapDeviceProgress((ya*)b).ClearAbortObject();
             }
@@ -942,7 +942,7 @@ using BaseCamp;
             if ((int)a != (int)_Right)
             {
                 xej((Standard._Container_base0*)a, (Standard._Container_base0*)_Right);
-                pul(a, _Right);
+                SwapStringHeads(a, _Right);
                 uint _Tmp;
                 uint _Tmp2 = (uint)(*((int*)a + 0x4));
                 *((int*)a + 0x4) = *((int*)_Right + 0x4);

@@ -26,8 +26,8 @@ namespace bc
 		/// </summary>
 		private void zsp()
 		{
-			Module1.sfk().SelectedMapProductChanged -= new EventHandler(HandleSelectedMapProductChanged);
-			Module1.sfk().InstalledProductsChanged -= new EventHandler(HandleInstalledProductsChanged);
+			Module1.GetMapDisplayCollection().SelectedMapProductChanged -= new EventHandler(HandleSelectedMapProductChanged);
+			Module1.GetMapDisplayCollection().InstalledProductsChanged -= new EventHandler(HandleInstalledProductsChanged);
 		}
 	}
 }

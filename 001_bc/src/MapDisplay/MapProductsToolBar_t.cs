@@ -61,7 +61,7 @@ namespace bc
 		public unsafe MapProductTag_t(Product_t* aProduct)
 		{
 			mId = aProduct->ProductCode;
-			mName = Module1.mgq(&aProduct->FriendlyName);
+			mName = Module1.ToManagedStringOrNull(&aProduct->FriendlyName);
 		}
 
 		public uint ProductId
@@ -91,8 +91,8 @@ namespace bc
 			{
 				InitializeComponent();
 
-				Module1.sfk().SelectedMapProductChanged += new EventHandler(HandleSelectedMapProductChanged);
-				Module1.sfk().InstalledProductsChanged += new EventHandler(HandleInstalledProductsChanged);
+				Module1.GetMapDisplayCollection().SelectedMapProductChanged += new EventHandler(HandleSelectedMapProductChanged);
+				Module1.GetMapDisplayCollection().InstalledProductsChanged += new EventHandler(HandleInstalledProductsChanged);
 
 				UpdateProductListing();
 			}
@@ -124,7 +124,7 @@ namespace bc
 
 				if (productTag != null)
 				{
-					Module1.sfk().SelectProduct(productTag.ProductId);
+					Module1.GetMapDisplayCollection().SelectProduct(productTag.ProductId);
 				}
 			}
 		}
@@ -147,9 +147,9 @@ namespace bc
 				{
 					// A zero first int marks an empty master selection; in that case nothing is
 					// checked.
-					if (*(int*)Module1.sfk().MasterProductSelection() != 0)
+					if (*(int*)Module1.GetMapDisplayCollection().MasterProductSelection() != 0)
 					{
-						Product_t* product = Module1.xgq(Module1.sfk().MasterProductSelection());
+						Product_t* product = Module1.GetSelectedProduct(Module1.GetMapDisplayCollection().MasterProductSelection());
 
 						if (mapProductTag.ProductId == product->ProductCode)
 						{
@@ -175,7 +175,7 @@ namespace bc
 		/// </summary>
 		unsafe private void UpdateProductListing()
 		{
-			Module1.snm(mToolStripDropDown);
+			Module1.BuildMapProductMenuItems(mToolStripDropDown);
 
 			foreach (ToolStripDropDownItem toolStripDropDownItem in mToolStripDropDown.DropDownItems)
 			{
@@ -185,9 +185,9 @@ namespace bc
 				// match.
 				MapProductTag_t mapProductTag = (MapProductTag_t)toolStripDropDownItem.Tag;
 
-				if (*(int*)Module1.sfk().MasterProductSelection() != 0 && mapProductTag != null)
+				if (*(int*)Module1.GetMapDisplayCollection().MasterProductSelection() != 0 && mapProductTag != null)
 				{
-					Product_t* product = Module1.xgq(Module1.sfk().MasterProductSelection());
+					Product_t* product = Module1.GetSelectedProduct(Module1.GetMapDisplayCollection().MasterProductSelection());
 
 					if (mapProductTag.ProductId == product->ProductCode)
 					{
@@ -263,7 +263,7 @@ namespace NativeInterop
 				App.Core.Time_t* rhsValue = rhs.Value();
 				App.Core.Time_t* lhsValue = Value();
 
-				return !Module1.xwf(lhsValue, rhsValue) && !Module1.xwf(rhsValue, lhsValue);
+				return !Module1.IsTimeBefore(lhsValue, rhsValue) && !Module1.IsTimeBefore(rhsValue, lhsValue);
 			}
 
 			return mValue == rhs.mValue;

@@ -187,11 +187,6 @@ internal partial class Module1
 		return bc.MapDisplayCollection_t.Instance;
 	}
 
-	internal static bc.BirdsEyeImageryDialogViewer_t zbz()
-	{
-		return Singleton_t<bc.BirdsEyeImageryDialogViewer_t>.Instance;
-	}
-
 	internal static bc.FolderDatabase_t GetTransferManager()
 	{
 		return Singleton_t<bc.FolderDatabase_t>.Instance;
@@ -232,44 +227,9 @@ internal partial class Module1
 		return Singleton_t<bc.FolderDatabase_t>.Instance;
 	}
 
-	internal static bc.ActiveData_t nrq()
-	{
-		return Singleton_t<bc.ActiveData_t>.Instance;
-	}
-
-	internal static bc.AdventureManager_t ouq()
-	{
-		return bc.AdventureManager_t.Instance;
-	}
-
-	internal static bc.Application_t pig()
-	{
-		return bc.Application_t.Instance;
-	}
-
-	internal static bc.BalloonManager_t pqm()
-	{
-		return Singleton_t<bc.BalloonManager_t>.Instance;
-	}
-
-	internal static bc.DeviceManager_t qqo()
-	{
-		return Singleton_t<bc.DeviceManager_t>.Instance;
-	}
-
 	internal static bc.FolderDatabase_t qvp()
 	{
 		return Singleton_t<bc.FolderDatabase_t>.Instance;
-	}
-
-	internal static bc.MapDisplayCollection_t sfk()
-	{
-		return bc.MapDisplayCollection_t.Instance;
-	}
-
-	internal static bc.ProfileController_t tlc()
-	{
-		return bc.ProfileController_t.Instance;
 	}
 
 	internal static bc.ToolBelt_t ToolManager()
@@ -277,19 +237,9 @@ internal partial class Module1
 		return Singleton_t<bc.ToolBelt_t>.Instance;
 	}
 
-	internal static bc.ToolBelt_t vbv()
-	{
-		return Singleton_t<bc.ToolBelt_t>.Instance;
-	}
-
 	internal static bc.FolderDatabase_t vvu()
 	{
 		return Singleton_t<bc.FolderDatabase_t>.Instance;
-	}
-
-	internal static bc.TripPlannerManager_t wbq()
-	{
-		return bc.TripPlannerManager_t.Instance;
 	}
 
 	/// <summary>The trip editor the map menu opens a route's trip day in: the trip planner.</summary>
@@ -413,11 +363,6 @@ internal partial class Module1
 	internal static bc.UnitsEvents_t GetUnitsOptions()
 	{
 		return GetUnitsEvents();
-	}
-
-	internal static bc.UserSettings_t wlj()
-	{
-		return bc.UserSettings_t.Instance;
 	}
 }
 

@@ -252,9 +252,9 @@ internal partial class Module1
 	// the std:: string types); a null string gives null.
 	internal static unsafe string ToManagedString(Standard.NativeOverlayId* text) { return ToManagedString((Standard.NativeString*)text); }
 	internal static unsafe string ToManagedString(std.basic_string* text) { return ToManagedString((Standard.NativeString*)text); }
-	internal static unsafe string mgq(Standard.NativeString* text) { return text == null ? null : ToManagedString(text); }
-	internal static unsafe string mfz(std.ha* text) { return mgq((Standard.NativeString*)text); }
-	internal static unsafe string tst(std.gh* text) { return mgq((Standard.NativeString*)text); }
+	internal static unsafe string ToManagedStringOrNull(Standard.NativeString* text) { return text == null ? null : ToManagedString(text); }
+	internal static unsafe string mfz(std.ha* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
+	internal static unsafe string tst(std.gh* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
 
 	internal static unsafe Standard.NativeString* AssignCStringLength(Standard.NativeString* self, char* chars, uint length)
 	{
@@ -273,14 +273,14 @@ internal partial class Module1
 	internal static unsafe void DestroyOverlayId(Standard.NativeOverlayId* self, bool built, uint newSize) { TidyNarrowString(self, built, newSize); }
 	internal static unsafe void mel(Standard.NativeOverlayId* self, bool built, uint newSize) { TidyNarrowString(self, built, newSize); }
 	internal static unsafe void mfl(Standard.NativeString* self, bool built, uint newSize) { TidyString(self, built, newSize); }
-	internal static unsafe string pvg(std.fu* text) { return mgq((Standard.NativeString*)text); }
-	internal static unsafe string mcx(std.hg* text) { return mgq((Standard.NativeString*)text); }
-	internal static unsafe string mmw(std.hc* text) { return mgq((Standard.NativeString*)text); }
-	internal static unsafe string NativeToManaged(std.hc* text) { return mgq((Standard.NativeString*)text); }
-	internal static unsafe string StlWstringToManaged(Standard.NativeString* text) { return mgq(text); }
+	internal static unsafe string pvg(std.fu* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
+	internal static unsafe string mcx(std.hg* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
+	internal static unsafe string mmw(std.hc* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
+	internal static unsafe string NativeToManaged(std.hc* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
+	internal static unsafe string StlWstringToManaged(Standard.NativeString* text) { return ToManagedStringOrNull(text); }
 
 	/// <summary>Compares count0 characters of the narrow string from offset with rightSize characters at chars: negative, zero or positive.</summary>
-	internal static unsafe int mxo(Standard.NativeOverlayId* self, uint offset, uint count0, sbyte* chars, uint rightSize)
+	internal static unsafe int CompareNarrowSubstring(Standard.NativeOverlayId* self, uint offset, uint count0, sbyte* chars, uint rightSize)
 	{
 		uint vLength = *(uint*)((byte*)self + 16);
 		if (vLength < offset)
@@ -301,7 +301,7 @@ internal partial class Module1
 	}
 
 	/// <summary>Copy-constructs the strings [first, last) into the raw storage at dest; answers the end of the copies.</summary>
-	internal static unsafe Standard.NativeString* ofp(Standard.NativeString* first, Standard.NativeString* last, Standard.NativeString* dest, Standard.kj* allocator, object unused, Standard._Nonscalar_ptr_iterator_tag tag)
+	internal static unsafe Standard.NativeString* CopyConstructStrings(Standard.NativeString* first, Standard.NativeString* last, Standard.NativeString* dest, Standard.kj* allocator, object unused, Standard._Nonscalar_ptr_iterator_tag tag)
 	{
 		for (; first != last; first = (Standard.NativeString*)((byte*)first + 24), dest = (Standard.NativeString*)((byte*)dest + 24))
 		{
@@ -311,7 +311,7 @@ internal partial class Module1
 	}
 
 	/// <summary>Swaps the first 16 bytes (the inline characters or buffer pointer) of the two strings.</summary>
-	internal static unsafe void pul(Standard.NativeString* left, Standard.NativeString* right)
+	internal static unsafe void SwapStringHeads(Standard.NativeString* left, Standard.NativeString* right)
 	{
 		for (int vIndex = 0; vIndex < 16; vIndex++)
 		{
@@ -325,7 +325,7 @@ internal partial class Module1
 	// has-value flag is at 0x30.
 
 	/// <summary>Copy-constructs the contact infos [first, last) into the raw storage at dest; answers the end of the copies.</summary>
-	internal static unsafe gdb.ContactInfo_t* pph(gdb.ContactInfo_t* first, gdb.ContactInfo_t* last, gdb.ContactInfo_t* dest, Standard.bbv* allocator, Standard._Nonscalar_ptr_iterator_tag tag)
+	internal static unsafe gdb.ContactInfo_t* CopyConstructContactInfos(gdb.ContactInfo_t* first, gdb.ContactInfo_t* last, gdb.ContactInfo_t* dest, Standard.bbv* allocator, Standard._Nonscalar_ptr_iterator_tag tag)
 	{
 		for (; first != last; first = (gdb.ContactInfo_t*)((byte*)first + 0x34), dest = (gdb.ContactInfo_t*)((byte*)dest + 0x34))
 		{
@@ -341,7 +341,7 @@ internal partial class Module1
 	}
 
 	/// <summary>Destroys one contact info: frees its strings' buffers.</summary>
-	internal static unsafe void ppo(gdb.ContactInfo_t* info)
+	internal static unsafe void DestroyContactInfo(gdb.ContactInfo_t* info)
 	{
 		TidyString((Standard.NativeString*)info, true, 0u);
 		TidyString((Standard.NativeString*)((byte*)info + 0x18), true, 0u);

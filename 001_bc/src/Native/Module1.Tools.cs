@@ -23,14 +23,14 @@ internal unsafe partial class Module1
 	}
 
 	internal static bool tuc(PositionTag_t aPosition, object aOther) { return PositionsEqual(aPosition, aOther as PositionTag_t); }
-	internal static bool tud(PositionTag_t aLeft, PositionTag_t aRight) { return !PositionsEqual(aLeft, aRight); }
+	internal static bool PositionsDiffer(PositionTag_t aLeft, PositionTag_t aRight) { return !PositionsEqual(aLeft, aRight); }
 
 	/// <summary>Whether the first time is earlier (times are one 8-byte count).</summary>
-	internal static bool xwf(App.Core.Time_t* aLhs, App.Core.Time_t* aRhs) { return *(long*)aLhs < *(long*)aRhs; }
+	internal static bool IsTimeBefore(App.Core.Time_t* aLhs, App.Core.Time_t* aRhs) { return *(long*)aLhs < *(long*)aRhs; }
 
 	// Database iterators are equal when they stand on the same node.
 	internal static bool xfg(gdb.wpt_iterator* aLhs, gdb.wpt_iterator* aRhs) { return *(int*)aLhs == *(int*)aRhs; }
-	internal static bool xfq(gdb.rte_iterator* aLhs, gdb.rte_iterator* aRhs) { return *(int*)aLhs == *(int*)aRhs; }
+	internal static bool IsRouteIteratorEqual(gdb.rte_iterator* aLhs, gdb.rte_iterator* aRhs) { return *(int*)aLhs == *(int*)aRhs; }
 	internal static bool xms(gdb.trk_iterator* aLhs, gdb.trk_iterator* aRhs) { return *(int*)aLhs == *(int*)aRhs; }
 
 	/// <summary>Whether the longitude lies from the box's west edge (at 8) east to its east edge (at 16), over the 180th meridian when the box spans it.</summary>

@@ -281,7 +281,7 @@ namespace NativeInterop
 	{
 		private void DisposeCppObject() { Reset(null); }
 		private void FinalizerImplementation() { Reset(null); }
-		public void Reset(global::gdx.LegacyCloudDevice_t* aPtr) { global::gdx.LegacyCloudDevice_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null) Module1.xcv((App.Core.ThreadSafeRefCounter_t*)vOld); }
+		public void Reset(global::gdx.LegacyCloudDevice_t* aPtr) { global::gdx.LegacyCloudDevice_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null) Module1.ReleaseRefCount((App.Core.ThreadSafeRefCounter_t*)vOld); }
 	}
 	unsafe partial class LineHandle
 	{
@@ -787,7 +787,7 @@ namespace NativeInterop
 	{
 		private void DestroyHandle() { Reset(null); }
 		private void FinalizeHandle() { Reset(null); }
-		public void Reset(global::Threading.Synchronizer_t* aPtr) { global::Threading.Synchronizer_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null) Module1.xcv((App.Core.ThreadSafeRefCounter_t*)vOld); }
+		public void Reset(global::Threading.Synchronizer_t* aPtr) { global::Threading.Synchronizer_t* vOld = mPtr; mPtr = aPtr; if (vOld != aPtr && vOld != null) Module1.ReleaseRefCount((App.Core.ThreadSafeRefCounter_t*)vOld); }
 	}
 	unsafe partial class SyncTransferHandle
 	{

@@ -76,7 +76,7 @@ namespace bc
 			}
 			set
 			{
-				Module1.syk(this.mImpl.op_MemberSelection(), value, this.EndPoint);
+				Module1.SetPersistentMarqueePoints(this.mImpl.op_MemberSelection(), value, this.EndPoint);
 			}
 		}
 		/// <summary>
@@ -90,7 +90,7 @@ namespace bc
 			}
 			set
 			{
-				Module1.syl(this.mImpl.op_MemberSelection(), value);
+				Module1.SetPersistentMarqueeEndPoint(this.mImpl.op_MemberSelection(), value);
 			}
 		}
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

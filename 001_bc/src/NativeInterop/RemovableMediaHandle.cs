@@ -108,7 +108,7 @@ namespace NativeInterop {
             gdx.RemovableMedia_t* current = this.mPtr;
             if (current != aPtr) {
                 if (current != null) {
-                    Module1.xcv((App.Core.ThreadSafeRefCounter_t*)current);
+                    Module1.ReleaseRefCount((App.Core.ThreadSafeRefCounter_t*)current);
                 }
                 this.mPtr = aPtr;
                 if (aPtr != null) {

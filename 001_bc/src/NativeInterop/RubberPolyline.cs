@@ -54,11 +54,11 @@ namespace bc
 		}
 		public virtual unsafe void AnchorEnd(Position_t* aPosition)
 		{
-			Module1.pvz(this.mImpl.op_MemberSelection(), aPosition);
+			Module1.AnchorRubberPolylineEnd(this.mImpl.op_MemberSelection(), aPosition);
 		}
 		public virtual unsafe void AddPoint(Position_t* aPosition)
 		{
-			Module1.uye(this.mImpl.op_MemberSelection(), aPosition);
+			Module1.AddRubberPolylinePoint(this.mImpl.op_MemberSelection(), aPosition);
 		}
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose(bool disposing)

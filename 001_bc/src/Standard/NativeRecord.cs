@@ -11,7 +11,7 @@ internal struct NativeRecord
 	public unsafe static void CopyFrom( NativeRecord* aTarget, NativeRecord* aSource )
 		{
 		// Copy is delegated to Module1, not done by assignment.
-		Module1.vdo( aTarget, aSource );
+		Module1.CopyNativeRecord( aTarget, aSource );
 		} // CopyFrom
 
 	[SpecialName]

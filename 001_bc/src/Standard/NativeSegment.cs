@@ -11,7 +11,7 @@ internal struct NativeSegment
 	public unsafe static void CopyFrom( NativeSegment* aTarget, NativeSegment* aSource )
 		{
 		// Copy is delegated to Module1, not done by assignment.
-		Module1.vdp( aTarget, aSource );
+		Module1.CopyNativeSegment( aTarget, aSource );
 		} // CopyFrom
 
 	[SpecialName]

@@ -62,7 +62,7 @@ namespace af
             // yyyyMMdd-HHmmss format, so names are unique down to the second.
             theBasePath = String.Format(
                 "{0}Restore-{1:yyyyMMdd-HHmmss}",
-                Module1.mgq(Module1.xpu()),
+                Module1.ToManagedStringOrNull(Module1.xpu()),
                 theNow
             );
             theTempPath = theBasePath;

@@ -23,7 +23,7 @@ namespace ak
             bool flag2 = false;
             try
             {
-                base.Text = Module1.mgq((NativeString*) aDataSeriesInfo);
+                base.Text = Module1.ToManagedStringOrNull((NativeString*) aDataSeriesInfo);
                 Padding padding = new Padding(20, 5, 3, 3);
                 this.Margin = padding;
                 System.Drawing.Size preferredSize = this.PreferredSize;

@@ -23,7 +23,7 @@ namespace ak
             // Layout read here: type at offset 0, name at byte 4, and colour as the int at index 7
             // (byte 28), packed ARGB as in ColorBoxLabel_t.
             this.mYSeriesType = *((int*) aYSeriesInfo);
-            this.mName = Module1.mgq((NativeString*) ((byte*) aYSeriesInfo + 4));
+            this.mName = Module1.ToManagedStringOrNull((NativeString*) ((byte*) aYSeriesInfo + 4));
             uint num = (uint) (*(((int*) aYSeriesInfo) + 7));
             System.Drawing.Color color = System.Drawing.Color.FromArgb((int) ((byte) (num >> 24)), (int) ((byte) (num >> 16)), (int) ((byte) (num >> 8)), (int) ((byte) num));
             this.mColor = color;

@@ -12,7 +12,7 @@ namespace ap
         public ProviderTag_t(gcs.Provider_t* aProvider)
         {
             mName = Module1.tst(Module1.zbp(aProvider));
-            mId = Module1.zit(aProvider);
+            mId = Module1.GetProviderId(aProvider);
         }
 
         public ushort Id

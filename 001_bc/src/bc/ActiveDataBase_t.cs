@@ -13,31 +13,31 @@ internal abstract class ActiveDataBase_t<T> : Singleton_t<T>
 	/// </summary>
 	public unsafe void UpdateActiveRoute()
 		{
-		Module1.wfp( this.mImpl );
+		Module1.UpdateActiveDataRoute( this.mImpl );
 		} // UpdateActiveRoute
 	public unsafe void UpdateActiveTrack()
 		{
-		Module1.wfq( this.mImpl );
+		Module1.UpdateActiveDataTrack( this.mImpl );
 		} // UpdateActiveTrack
 	public unsafe void SaveActiveRoute()
 		{
-		Module1.wfr( this.mImpl );
+		Module1.SaveActiveDataRoute( this.mImpl );
 		} // SaveActiveRoute
 	public unsafe void SaveActiveTrack()
 		{
-		Module1.wfs( this.mImpl );
+		Module1.SaveActiveDataTrack( this.mImpl );
 		} // SaveActiveTrack
 	public unsafe void SaveActiveWaypoint()
 		{
-		Module1.wft( this.mImpl );
+		Module1.SaveActiveDataWaypoint( this.mImpl );
 		} // SaveActiveWaypoint
 	public unsafe void SaveActiveKmlOverlayData()
 		{
-		Module1.wfu( this.mImpl );
+		Module1.SaveActiveDataKmlOverlay( this.mImpl );
 		} // SaveActiveKmlOverlayData
 	public unsafe void SaveActiveJnxOverlayData()
 		{
-		Module1.wfv( this.mImpl );
+		Module1.SaveActiveDataJnxOverlay( this.mImpl );
 		} // SaveActiveJnxOverlayData
 	public ActiveDataEvents_t Events()
 		{

@@ -25,7 +25,7 @@ namespace bc
 		/// </summary>
 		protected static unsafe int CurrentActivityProfileId()
 		{
-			return *Module1.GetCurrentActivityProfileId((ProfileStatus*)Module1.xdu());
+			return *Module1.GetCurrentActivityProfileId((ProfileStatus*)Module1.GetActivityProfileStatus());
 		}
 	}
 

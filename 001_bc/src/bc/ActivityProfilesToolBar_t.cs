@@ -270,7 +270,7 @@ namespace bc
         protected override unsafe void HandleActivityProfileRemoved( int aProfileId )
         {
             FillProfileDropDown();
-            var newProfileId = *Module1.GetCurrentActivityProfileId( (ProfileStatus*) Module1.xdu() );
+            var newProfileId = *Module1.GetCurrentActivityProfileId( (ProfileStatus*) Module1.GetActivityProfileStatus() );
             SetSystemActivityProfileSelection( newProfileId );
             UpdateManagementButtons();
         }
@@ -429,7 +429,7 @@ namespace bc
             if( aProfileId == mWorkingProfileId )
             {
                 FillProfileDropDown();
-                var newProfileId = *Module1.GetCurrentActivityProfileId( (ProfileStatus*) Module1.xdu() );
+                var newProfileId = *Module1.GetCurrentActivityProfileId( (ProfileStatus*) Module1.GetActivityProfileStatus() );
                 SetSystemActivityProfileSelection( newProfileId );
             }
             else
@@ -449,7 +449,7 @@ namespace bc
         /// </summary>
         private unsafe void HandleCurrentActivityProfileChanged()
         {
-            var profileId = *Module1.GetCurrentActivityProfileId( (ProfileStatus*) Module1.xdu() );
+            var profileId = *Module1.GetCurrentActivityProfileId( (ProfileStatus*) Module1.GetActivityProfileStatus() );
             SetSystemActivityProfileSelection( profileId );
             Module1.xkb( Module1.GetMapDisplaySettings() );
         }
@@ -460,7 +460,7 @@ namespace bc
         protected override unsafe void HandleActivityClicked( object sender, EventArgs e )
         {
             SetUserActivityProfileSelection( ClickedProfileId( sender ) );
-            Module1.SetCurrentActivityProfileId( (ProfileStatus*) Module1.xdu(), mWorkingProfileId );
+            Module1.SetCurrentActivityProfileId( (ProfileStatus*) Module1.GetActivityProfileStatus(), mWorkingProfileId );
         }
 
         protected override void FillProfileDropDown()

@@ -59,10 +59,10 @@ internal class AdventureEditor_t : IDisposable
 	/// </summary>
 	public unsafe void CreateAdventureFromActiveTrack()
 		{
-		if ( Module1.nrq().ActiveTrackIsKnown() )
+		if ( Module1.GetActiveData().ActiveTrackIsKnown() )
 			{
 			Module1.GetAdventureManager().CreationWizard( Module1.GetSelection().SelectedDisplayGroup(),
-															Module1.nrq().ActiveTrackId() );
+															Module1.GetActiveData().ActiveTrackId() );
 			} // if
 		} // CreateAdventureFromActiveTrack
 
@@ -71,7 +71,7 @@ internal class AdventureEditor_t : IDisposable
 	/// </summary>
 	public bool CreateAdventureFromActiveTrackVisible()
 		{
-		return Module1.nrq().ActiveTrackIsKnown()
+		return Module1.GetActiveData().ActiveTrackIsKnown()
 			&& Module1.GetSelection().SelectedDisplayGroup().IsReady;
 		} // CreateAdventureFromActiveTrackVisible
 
@@ -122,8 +122,8 @@ internal class AdventureEditor_t : IDisposable
 	public unsafe void SetActiveTrackAsMainTrack()
 		{
 		Adventure_t adventure = Module1.GetSelection().SelectedDisplayGroup() as Adventure_t;
-		if ( adventure != null && Module1.nrq().ActiveTrackIsKnown() )
-			{ Module1.SetAdventureMainTrack( adventure.Adventure, Module1.nrq().ActiveTrackId() ); }
+		if ( adventure != null && Module1.GetActiveData().ActiveTrackIsKnown() )
+			{ Module1.SetAdventureMainTrack( adventure.Adventure, Module1.GetActiveData().ActiveTrackId() ); }
 		} // SetActiveTrackAsMainTrack
 
 	public void EditAdventure( Adventure_t aAdventure )

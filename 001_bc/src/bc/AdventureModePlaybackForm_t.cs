@@ -139,7 +139,7 @@ namespace bc
         { mSeekbar.Enabled = false; UpdatePlayPauseButton(); }
 
         unsafe private void HandleAnimatorAdventureTimeChanged(Standard.NativeString* aTime)
-        { mTimeLabel.Text = Module1.mgq(aTime); }
+        { mTimeLabel.Text = Module1.ToManagedStringOrNull(aTime); }
 
         private void HandleAnimatorSpeedMultiplierChanged(double aSpeed)
         { mSpeedLabel.Text = (Convert.ToString(aSpeed) + "x"); }

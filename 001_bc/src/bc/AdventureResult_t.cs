@@ -66,7 +66,7 @@ namespace bc
             BalloonPopupIntf_t balloon = mPropertiesBalloon;
             if (balloon != null)
             {
-                Module1.pqm().RemoveBalloon(balloon);
+                Module1.GetBalloonManager().RemoveBalloon(balloon);
                 mPropertiesBalloon = null;
             }
         }

@@ -160,8 +160,8 @@ namespace bc
             // Subscribes before the three sync calls below, so a change that fires during
             // construction is still seen. Dispose removes these same four handlers, so the
             // subscriptions must stay paired with UnsubscribeEvents.
-            Module1.vbv().ToolChanged += new ToolBelt_t.ToolChangedHandler_t(this.HandleToolChanged);
-            Module1.nrq().Events().ActiveDataChanged += new ActiveDataEventHandler_t(this.HandleActiveDataChanged);
+            Module1.GetToolBelt().ToolChanged += new ToolBelt_t.ToolChangedHandler_t(this.HandleToolChanged);
+            Module1.GetActiveData().Events().ActiveDataChanged += new ActiveDataEventHandler_t(this.HandleActiveDataChanged);
             Module1.GetSelection().Events().DisplayGroupSelectionChanged += new SelectedDisplayGroupChangedHandler_t(this.HandleDisplayGroupChanged);
             Module1.GetDisplayGroupManager().DisplayGroupReadyStateChanged += new DisplayGroupReadyStateChangedHandler_t(this.HandleDisplayGroupReadyStateChanged);
             // Pulls the current state once by hand, because nothing is raised for state that
@@ -170,7 +170,7 @@ namespace bc
             this.HandleDisplayGroupChanged(Module1.GetSelection().SelectedDisplayGroup());
             // Runs last so the action and create-feature type come from whichever tool is already
             // selected. Handlers subscribed after the constructor will not see this first sync.
-            this.HandleToolChanged(Module1.vbv().SelectedType);
+            this.HandleToolChanged(Module1.GetToolBelt().SelectedType);
         }
 
         public ActionType_t ActionType
@@ -203,7 +203,7 @@ namespace bc
                         at = this.mCreateFeatureType;
                     }
                     ToolType_t type = Module1.GetToolForAction(at, this.mActionType);
-                    Module1.vbv().SelectedType = type;
+                    Module1.GetToolBelt().SelectedType = type;
                 }
             }
         }
@@ -237,7 +237,7 @@ namespace bc
                     }
                 }
                 ToolType_t type = Module1.GetToolForAction(this.mCreateFeatureType, this.mActionType);
-                Module1.vbv().SelectedType = type;
+                Module1.GetToolBelt().SelectedType = type;
             }
         }
 
@@ -254,7 +254,7 @@ namespace bc
                 if (this.mEditFeatureType != value)
                 {
                     this.mEditFeatureType = value;
-                    switch (Module1.vbv().SelectedType)
+                    switch (Module1.GetToolBelt().SelectedType)
                     {
                         case ToolType_t.eTrackInsert:
                         case ToolType_t.eTrackDivide:
@@ -276,9 +276,9 @@ namespace bc
                                 {
                                     // Compared first so the belt is not written with the tool it
                                     // already holds.
-                                    if (Module1.vbv().SelectedType != Module1.GetToolForAction(this.mEditFeatureType, this.mActionType))
+                                    if (Module1.GetToolBelt().SelectedType != Module1.GetToolForAction(this.mEditFeatureType, this.mActionType))
                                     {
-                                        Module1.vbv().SelectedType = Module1.GetToolForAction(this.mEditFeatureType, this.mActionType);
+                                        Module1.GetToolBelt().SelectedType = Module1.GetToolForAction(this.mEditFeatureType, this.mActionType);
                                     }
                                 }
                                 else
@@ -291,7 +291,7 @@ namespace bc
                                     {
                                         this.mActionTypeChangedHandler();
                                     }
-                                    Module1.vbv().SelectedType = ToolBelt_t.DefaultType;
+                                    Module1.GetToolBelt().SelectedType = ToolBelt_t.DefaultType;
                                 }
                                 break;
                             }
@@ -415,8 +415,8 @@ namespace bc
         /// </summary>
         private void UnsubscribeEvents()
         {
-            Module1.vbv().ToolChanged -= new ToolBelt_t.ToolChangedHandler_t(this.HandleToolChanged);
-            Module1.nrq().Events().ActiveDataChanged -= new ActiveDataEventHandler_t(this.HandleActiveDataChanged);
+            Module1.GetToolBelt().ToolChanged -= new ToolBelt_t.ToolChangedHandler_t(this.HandleToolChanged);
+            Module1.GetActiveData().Events().ActiveDataChanged -= new ActiveDataEventHandler_t(this.HandleActiveDataChanged);
             Module1.GetSelection().Events().DisplayGroupSelectionChanged -= new SelectedDisplayGroupChangedHandler_t(this.HandleDisplayGroupChanged);
             Module1.GetDisplayGroupManager().DisplayGroupReadyStateChanged -= new DisplayGroupReadyStateChangedHandler_t(this.HandleDisplayGroupReadyStateChanged);
         }
@@ -541,7 +541,7 @@ namespace bc
         /// </summary>
         private void HandleActiveDataChanged()
         {
-            ActiveData_t activeData = Module1.nrq();
+            ActiveData_t activeData = Module1.GetActiveData();
             bool line = activeData.ActiveRouteIsKnown() || activeData.ActiveTrackIsKnown();
             if (activeData.ActiveRouteIsKnown())
             {
@@ -569,7 +569,7 @@ namespace bc
         private void HandleDisplayGroupChanged(DisplayGroup_t aGroup)
         {
             this.CreateToolEnabled = Module1.GetUserDataEditor().CanCreateData();
-            switch (Module1.vbv().SelectedType)
+            switch (Module1.GetToolBelt().SelectedType)
             {
                 case ToolType_t.eTrackCreate:
                 case ToolType_t.eAutoRouteCreate:
@@ -578,7 +578,7 @@ namespace bc
                     {
                         if (!this.mCreateToolEnabled)
                         {
-                            Module1.vbv().ForceSelect(ToolBelt_t.DefaultType);
+                            Module1.GetToolBelt().ForceSelect(ToolBelt_t.DefaultType);
                         }
                         break;
                     }
@@ -594,7 +594,7 @@ namespace bc
             if (Module1.GetSelection().SelectedDisplayGroup() == aGroup)
             {
                 this.CreateToolEnabled = Module1.GetUserDataEditor().CanCreateData();
-                switch (Module1.vbv().SelectedType)
+                switch (Module1.GetToolBelt().SelectedType)
                 {
                     case ToolType_t.eTrackCreate:
                     case ToolType_t.eAutoRouteCreate:
@@ -603,7 +603,7 @@ namespace bc
                         {
                             if (!this.mCreateToolEnabled)
                             {
-                                Module1.vbv().ForceSelect(ToolBelt_t.DefaultType);
+                                Module1.GetToolBelt().ForceSelect(ToolBelt_t.DefaultType);
                             }
                             break;
                         }

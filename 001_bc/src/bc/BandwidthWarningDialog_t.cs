@@ -15,7 +15,7 @@ namespace bc
         public BandwidthWarningDialog_t(Form aOwner, tdb.Product_t* aProduct)
             : base(aOwner)
         {
-            mProductId = Module1.wmp(aProduct);
+            mProductId = Module1.GetProductId(aProduct);
             string apeek;
             string product = null;
             apeek = null;
@@ -24,7 +24,7 @@ namespace bc
             {
                 DisplayMode(SystemIcons.Warning, MessageBoxButtons.OK);
                 this.Text = Module1.GetResourceManager().GetString("Product Performance");
-                product = Module1.tst(Module1.wkl(aProduct));
+                product = Module1.tst(Module1.GetProductName(aProduct));
                 apeek = Module1.tst(Module1.atye(Module1.atyh()));
                 mMessageLabel.Text = String.Format(Module1.GetResourceManager().GetString("Bandwidth warning message"), product, apeek);
                 ok = true;

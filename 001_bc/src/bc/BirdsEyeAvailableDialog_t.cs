@@ -31,7 +31,7 @@ namespace bc
         /// </summary>
         public static bool ShouldDisplay()
         {
-            return Module1.GetUserSettings().ApplicationOptions.ShowBirdsEyeAvailableDialog && Module1.zbz().DialogIsOpen() == false ? true : false;
+            return Module1.GetUserSettings().ApplicationOptions.ShowBirdsEyeAvailableDialog && Module1.GetBirdsEyeImageryDialogViewer().DialogIsOpen() == false ? true : false;
         }
 
         protected override void SaveSettings()

@@ -14,21 +14,21 @@ namespace bc {
 
         [return: MarshalAs( UnmanagedType.U1 )]
         public static bool ShouldDisplay() {
-            return Module1.wlj().ApplicationOptions.ShowDeviceAdventureCreateDialog;
+            return Module1.GetUserSettings().ApplicationOptions.ShowDeviceAdventureCreateDialog;
         }
 
         //  Event handlers
         private void HandleLaunchWizardClick( object sender, EventArgs e ) {
             // The device may have been removed since this notification appeared, so the wizard
             // only starts if it is still listed; the notification closes either way.
-            if ( Module1.qqo().Devices.Contains( mDevice ) ) Module1.ouq().CreationWizard( mDevice, mPossibleAdventures );
+            if ( Module1.GetDeviceManager().Devices.Contains( mDevice ) ) Module1.GetAdventureManager().CreationWizard( mDevice, mPossibleAdventures );
             raise_Closing( this, EventArgs.Empty );
             return;
         }
 
         private void HandleDontShowMeAgainClick( object sender, EventArgs e ) {
             // Persists the opt-out, so ShouldDisplay returns false from now on.
-            Module1.wlj().ApplicationOptions.ShowDeviceAdventureCreateDialog = false;
+            Module1.GetUserSettings().ApplicationOptions.ShowDeviceAdventureCreateDialog = false;
             raise_Closing( this, EventArgs.Empty );
             return;
         }

@@ -67,7 +67,7 @@ internal partial class DorlerenMassStorageGps_t : DorlerenMassStorage_t
     }
 
     /// <summary>
-    /// Same allocate-then-construct pattern as the observer: the block is freed only if qau throws,
+    /// Same allocate-then-construct pattern as the observer: the block is freed only if ConstructDataTransfer throws,
     /// and otherwise ownership passes to mTransferAlgorithm.
     /// </summary>
     protected override unsafe void CreateTransferAlgorithm()
@@ -79,7 +79,7 @@ internal partial class DorlerenMassStorageGps_t : DorlerenMassStorage_t
         {
             if (ptr != null)
             {
-                dataTransfer_t = Module1.qau(ptr, this);
+                dataTransfer_t = Module1.ConstructDataTransfer(ptr, this);
             }
             else
             {

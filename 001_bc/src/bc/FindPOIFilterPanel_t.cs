@@ -26,7 +26,7 @@ namespace bc {
         /// </summary>
         private bool mSetToDefault;
         unsafe public FindPOIFilterPanel_t() {
-            mSearchParameters = (mpl.SearchParameters_t*)Module1.xie();
+            mSearchParameters = (mpl.SearchParameters_t*)Module1.GetPoiSearchParameters();
             mCategory = 0;
             mSubCategory = 0;
             mSetToDefault = false;
@@ -66,7 +66,7 @@ namespace bc {
                     PopulateSubCategoryCombo();
                     // An empty sub-category list keeps the previous mSubCategory value.
                     if (mSubCategoryComboBox.Items.Count > 0) {
-                        mSubCategory = Module1.ydr(mSearchParameters, mCategory);
+                        mSubCategory = Module1.GetDefaultSubCategory(mSearchParameters, mCategory);
                         SetSubCategoryComboSelection();
                     }
                     raise_FilterChanged(this, System.EventArgs.Empty);

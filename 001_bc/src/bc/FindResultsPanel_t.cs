@@ -376,7 +376,7 @@ namespace bc
         }
         private void HandleYelpIconClick(object sender, EventArgs e)
         {
-            Module1.rxn("https://www.yelp.com");
+            Module1.OpenUrlInBrowser("https://www.yelp.com");
         }
         private void HandleFilterChanged(object sender, EventArgs e)
         {

@@ -35,7 +35,7 @@ namespace bc
         /// </summary>
         public unsafe ListFolderTag_t ListFolder(int aFolderId)
         {
-            return Module1.wlu(mImpl, &aFolderId) as ListFolderTag_t;
+            return Module1.GetListFolderGroup(mImpl, &aFolderId) as ListFolderTag_t;
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace bc
         /// </summary>
         public unsafe ListTag_t List(int aListId)
         {
-            return Module1.wls(mImpl, &aListId) as ListTag_t;
+            return Module1.GetListGroup(mImpl, &aListId) as ListTag_t;
         }
 
         private unsafe FolderDatabaseImpl_t* mImpl;

@@ -9,7 +9,7 @@ namespace bc
 		public unsafe DisplayGroup_t CreateList(bool aUserAdded, string aName)
 		{
 			int vId = Module1.CreateFolderList(mFolderDatabase, mId, aName);
-			DisplayGroup_t vList = Module1.wls(mFolderDatabase, &vId);
+			DisplayGroup_t vList = Module1.GetListGroup(mFolderDatabase, &vId);
 			if (vList != null)
 			{
 				vList.SetParent(this);
@@ -24,7 +24,7 @@ namespace bc
 		public unsafe ListFolderTag_t CreateListFolder(bool aUserAdded)
 		{
 			int vId = Module1.CreateFolderListFolder(mFolderDatabase, mId, string.Empty);
-			ListFolderTag_t vFolder = Module1.wlu(mFolderDatabase, &vId) as ListFolderTag_t;
+			ListFolderTag_t vFolder = Module1.GetListFolderGroup(mFolderDatabase, &vId) as ListFolderTag_t;
 			if (vFolder != null)
 			{
 				vFolder.SetParent(this);
@@ -43,7 +43,7 @@ namespace bc
 		public unsafe ListFolderTag_t CreateListFolder(bool aUserAdded)
 		{
 			int vId = Module1.CreateFolderListFolder(mFolderDatabase, mId, string.Empty);
-			ListFolderTag_t vFolder = Module1.wlu(mFolderDatabase, &vId) as ListFolderTag_t;
+			ListFolderTag_t vFolder = Module1.GetListFolderGroup(mFolderDatabase, &vId) as ListFolderTag_t;
 			if (vFolder != null)
 			{
 				vFolder.SetParent(this);
@@ -73,7 +73,7 @@ namespace bc
 				return null;
 			}
 			int vId = Module1.CreateFolderList(mFolderDatabase, mId, aBaseName);
-			DisplayGroup_t vList = Module1.wls(mFolderDatabase, &vId);
+			DisplayGroup_t vList = Module1.GetListGroup(mFolderDatabase, &vId);
 			if (vList != null)
 			{
 				vList.SetParent(this);

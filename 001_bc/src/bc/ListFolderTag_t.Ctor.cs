@@ -11,7 +11,7 @@ namespace bc
 		{
 			mFolderDatabase = aFolderDatabase;
 			mId = *(int*)aId;
-			mName = Module1.mgq((Standard.NativeString*)((byte*)(gfi.Folder_t*)aFolder + 8));
+			mName = Module1.ToManagedStringOrNull((Standard.NativeString*)((byte*)(gfi.Folder_t*)aFolder + 8));
 			mCollapsed = false;
 			mHasPendingTransfer = false;
 			mDataStore = new NativeInterop.DataStorePointer();

@@ -13,7 +13,7 @@ namespace bc
 		{
 			mFolderDatabase = aFolderDatabase;
 			mId = *(int*)aId;
-			mName = Module1.mgq((Standard.NativeString*)((byte*)(gfi.List_t*)aList + 8));
+			mName = Module1.ToManagedStringOrNull((Standard.NativeString*)((byte*)(gfi.List_t*)aList + 8));
 			mIsSmartFolder = Module1.IsSmartList(aList);
 			mIsUnlisted = Module1.IsUnlistedList(aList);
 			mCanRename = mId != -1 && !mIsSmartFolder && !mIsUnlisted;

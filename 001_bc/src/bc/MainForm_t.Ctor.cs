@@ -99,7 +99,7 @@ namespace bc
             Module1.GetMapInterface().InstalledProductsChanged += HandleInstalledProductsChanged;
             Module1.GetMapInterface().MapViewsRequested += HandleMapViewsRequested;
             Module1.GetSelection().Events().DisplayGroupSelectionChanged += HandleDisplayGroupSelectionChanged;
-            Module1.vbv().ToolSelected += HandleToolSelected;
+            Module1.GetToolBelt().ToolSelected += HandleToolSelected;
             Module1.GetUserSettings().AreaAvoidancesVisibleChanged += HandleAreaAvoidancesVisibleChanged;
             Updates.Model().PropertyChanged += HandleSoftwareUpdateStatusChange;
             Updates.Model().PromptForSoftwareUpdate += HandleTimeToPromptForSoftwareUpdate;
@@ -127,7 +127,7 @@ namespace bc
             Module1.GetAdventureManager().Initialize(this, mFolderList);
             unsafe
             {
-                Module1.vbv().AddToolTarget(mMapView2d, mMapView2d, mMapView2d.ViewController(), (NearestSearchIntf_t*)mMapView2d.Display());
+                Module1.GetToolBelt().AddToolTarget(mMapView2d, mMapView2d, mMapView2d.ViewController(), (NearestSearchIntf_t*)mMapView2d.Display());
             }
             // Play Adventure shows its playback bar over the map views and gives the window over to them.
             AdventureModeController_t vAdventureMode = Module1.GetAdventureModeController();

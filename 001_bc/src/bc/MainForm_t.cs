@@ -2938,7 +2938,7 @@ namespace bc
         private unsafe bool ShouldDisplayTaskDialogAtStartup()
         {
             bool result;
-            if (!mOptions.DisplayTaskDialogAtStartup && *Module1.GetCurrentActivityProfileId((win.ps*) Module1.xdu()) != 0)
+            if (!mOptions.DisplayTaskDialogAtStartup && *Module1.GetCurrentActivityProfileId((win.ps*) Module1.GetActivityProfileStatus()) != 0)
             {
                 result = false;
             }
@@ -3024,9 +3024,9 @@ namespace bc
         /// </summary>
         private void HandleEditCutClicked(object sender, EventArgs e)
         {
-            if (Module1.wbq().IsShowingItinerary())
+            if (Module1.GetTripPlanner().IsShowingItinerary())
             {
-                Module1.wbq().Cut();
+                Module1.GetTripPlanner().Cut();
             }
             else if (mFolderList.ContainsFocus)
             {
@@ -3040,9 +3040,9 @@ namespace bc
 
         private void HandleEditCopyClicked(object sender, EventArgs e)
         {
-            if (Module1.wbq().IsShowingItinerary())
+            if (Module1.GetTripPlanner().IsShowingItinerary())
             {
-                Module1.wbq().Copy();
+                Module1.GetTripPlanner().Copy();
                 return;
             }
 
@@ -3059,9 +3059,9 @@ namespace bc
 
         private void HandleEditPasteClicked(object sender, EventArgs e)
         {
-            if (Module1.wbq().IsShowingItinerary())
+            if (Module1.GetTripPlanner().IsShowingItinerary())
             {
-                Module1.wbq().Paste();
+                Module1.GetTripPlanner().Paste();
                 return;
             }
 
@@ -3070,9 +3070,9 @@ namespace bc
 
         private void HandleEditDeleteClicked(object sender, EventArgs e)
         {
-            if (Module1.wbq().IsShowingItinerary())
+            if (Module1.GetTripPlanner().IsShowingItinerary())
             {
-                Module1.wbq().Delete();
+                Module1.GetTripPlanner().Delete();
             }
             else if (mFolderList.ContainsFocus)
             {
@@ -3109,9 +3109,9 @@ namespace bc
 
         private void HandleEditRenameClicked(object sender, EventArgs e)
         {
-            if (Module1.wbq().IsShowingItinerary())
+            if (Module1.GetTripPlanner().IsShowingItinerary())
             {
-                Module1.wbq().Rename();
+                Module1.GetTripPlanner().Rename();
             }
             else if (Module1.GetUserDataEditor().RenameEnabled())
             {
@@ -3135,7 +3135,7 @@ namespace bc
 
         private void HandleEditTripPlannerAdvanceClicked(object aSender, EventArgs aArgs)
         {
-            Module1.wbq().OpenAdvanced();
+            Module1.GetTripPlanner().OpenAdvanced();
         }
 
         private void HandleFileNewListClicked(object sender, EventArgs e)
@@ -3214,12 +3214,12 @@ namespace bc
 
         private void HandleFileNewWaypointClicked(object sender, EventArgs e)
         {
-            Module1.vbv().ForceSelect(ToolType_t.eWaypointCreate);
+            Module1.GetToolBelt().ForceSelect(ToolType_t.eWaypointCreate);
         }
 
         private void HandleFileNewRouteClicked(object sender, EventArgs e)
         {
-            Module1.vbv().ForceSelect(ToolType_t.eAutoRouteCreate);
+            Module1.GetToolBelt().ForceSelect(ToolType_t.eAutoRouteCreate);
         }
 
         private void HandleFileNewRouteUsingSelectedWaypointClicked(object sender, EventArgs e)
@@ -3229,12 +3229,12 @@ namespace bc
 
         private void HandleFileNewTrackClicked(object sender, EventArgs e)
         {
-            Module1.vbv().ForceSelect(ToolType_t.eTrackCreate);
+            Module1.GetToolBelt().ForceSelect(ToolType_t.eTrackCreate);
         }
 
         private void HandleFileNewBirdsEyeImageryClicked(object sender, EventArgs e)
         {
-            Module1.vbv().ForceSelect(ToolType_t.eBirdsEyeImageryCreate);
+            Module1.GetToolBelt().ForceSelect(ToolType_t.eBirdsEyeImageryCreate);
         }
 
         private void HandleLocateCoordinatesClicked(object sender, EventArgs e)
@@ -3389,9 +3389,9 @@ namespace bc
             num = ((Module1.GetUserSettings().OnScreenControlViewMode == OnscreenControlViewMode_t.eAuto) ? 1 : 0);
             mOnScreenAutoMenutItem.Checked = ((sbyte) num != 0);
             // Sorting and filtering the data list are disabled while the trip planner is open.
-            mChecked3 = (Module1.wbq().IsOpen() ? 0 : 1);
+            mChecked3 = (Module1.GetTripPlanner().IsOpen() ? 0 : 1);
             mSortByMenuItem.Enabled = ((sbyte) mChecked3 != 0);
-            mChecked2 = (Module1.wbq().IsOpen() ? 0 : 1);
+            mChecked2 = (Module1.GetTripPlanner().IsOpen() ? 0 : 1);
             mDataListFilterItem.Enabled = ((sbyte) mChecked2 != 0);
         }
 
@@ -3490,9 +3490,9 @@ namespace bc
         private void HandleEditCreateRouteClicked(object aSender, EventArgs aArgs)
         {
             ShowCreateRouteDialog(false);
-            using (new Detach_t(Module1.vbv(), "ToolSelected", new ToolBelt_t.ToolSelectedHandler_t(HandleToolSelected)))
+            using (new Detach_t(Module1.GetToolBelt(), "ToolSelected", new ToolBelt_t.ToolSelectedHandler_t(HandleToolSelected)))
             {
-                Module1.vbv().ForceSelect(ToolType_t.eAutoRouteCreate);
+                Module1.GetToolBelt().ForceSelect(ToolType_t.eAutoRouteCreate);
             }
         }
 
@@ -3534,9 +3534,9 @@ namespace bc
 
         private void HandlePrintClicked(object sender, EventArgs e)
         {
-            if (Module1.wbq().IsShowingItinerary())
+            if (Module1.GetTripPlanner().IsShowingItinerary())
             {
-                Module1.wbq().PrintTrip();
+                Module1.GetTripPlanner().PrintTrip();
                 return;
             }
 
@@ -3558,7 +3558,7 @@ namespace bc
         {
             if (mAutoSaveDatabase.op_Implicit() != null)
             {
-                Module1.xus(mAutoSaveDatabase.op_MemberSelection());
+                Module1.SaveAppDatabase(mAutoSaveDatabase.op_MemberSelection());
             }
             if (aArgs.Argument is List<asl> list)
             {
@@ -3583,7 +3583,7 @@ namespace bc
 
         private void HandleBackupCleanup(object sender, DoWorkEventArgs aArgs)
         {
-            Module1.ylb();
+            Module1.CleanUpBackups();
         }
 
         private void HandleInstallSoftwareUpdateClicked(object sender, EventArgs e)
@@ -3910,7 +3910,7 @@ namespace bc
             mPreviouslyViewingMiniMap = mMiniMapViewMenuItem.Checked;
             mPreviousAppDisplayMode = Module1.GetUserSettings().AppDisplayMode;
             mPreviousViewMode = Module1.GetUserSettings().OnScreenControlViewMode;
-            mPreviousToolType = Module1.vbv().SelectedType;
+            mPreviousToolType = Module1.GetToolBelt().SelectedType;
             mPreviousFindPanelCollapsed = mContentFindSplitter.Panel2Collapsed;
             SuspendLayout();
             WindowState = FormWindowState.Normal;
@@ -3934,8 +3934,8 @@ namespace bc
             Singleton_t<BalloonManager_t>.Instance.HideBalloons();
             Singleton_t<PageManager_t>.Instance.HideProperties();
             Module1.GetDisplayGroupManager().HideProperties();
-            Module1.vbv().SelectedType = ToolType_t.eNone;
-            Module1.vbv().Disable();
+            Module1.GetToolBelt().SelectedType = ToolType_t.eNone;
+            Module1.GetToolBelt().Disable();
             MapView3d_t mapView3d = mMapView3d;
             mapView3d?.ViewController().Disable();
             mMapView2d.ViewController().Disable();
@@ -3984,17 +3984,17 @@ namespace bc
             MapView3d_t mapView3d = mMapView3d;
             mapView3d?.ViewController().Enable();
             mMapView2d.ViewController().Enable();
-            Module1.vbv().Enable();
+            Module1.GetToolBelt().Enable();
             ToolType_t previousToolType = mPreviousToolType;
             // Only the hand, none, zoom and ruler tools are restored after adventure mode. Any
             // other previous tool is replaced by the tool belt default.
             if (previousToolType != ToolType_t.eHand && previousToolType != ToolType_t.eNone && previousToolType != ToolType_t.eZoom && previousToolType != ToolType_t.eRuler)
             {
-                Module1.vbv().SelectedType = ToolBelt_t.DefaultType;
+                Module1.GetToolBelt().SelectedType = ToolBelt_t.DefaultType;
             }
             else
             {
-                Module1.vbv().SelectedType = previousToolType;
+                Module1.GetToolBelt().SelectedType = previousToolType;
             }
 
             ConfigureMapViewPanels(mPreviouslyViewing2d, mPreviouslyViewing3d, true);
@@ -4230,9 +4230,9 @@ namespace bc
         private unsafe void UpdateEditToolbarState()
         {
             UserDataEditor_t vEditor = Module1.GetUserDataEditor();
-            bool vItinerary = Module1.wbq().IsShowingItinerary();
+            bool vItinerary = Module1.GetTripPlanner().IsShowingItinerary();
             bool vFolder = mFolderList.ContainsFocus;
-            TripPlannerWaypointItemController_t vStop = vItinerary ? Module1.wbq().GetSelectedItem() as TripPlannerWaypointItemController_t : null;
+            TripPlannerWaypointItemController_t vStop = vItinerary ? Module1.GetTripPlanner().GetSelectedItem() as TripPlannerWaypointItemController_t : null;
             bool vOnRoute = vStop == null || vStop.RouteId != null;
             mUndoButton.Enabled = vEditor.UndoEnabled();
             mRedoButton.Enabled = vEditor.RedoEnabled();

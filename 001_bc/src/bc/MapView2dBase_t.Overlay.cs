@@ -122,7 +122,7 @@ namespace bc
 
 		public unsafe MapTooltipIntf_t CreateTooltip(geo.Position_t* aPosition, map.ProjectorIntf_t* aProjector, Standard.NativeString* aAdditionalText, bool aShowPosition, NearResultsQueue* aNearResultsQueue)
 		{
-			return new Tip_t(this, *(long*)aPosition, Module1.mgq(aAdditionalText));
+			return new Tip_t(this, *(long*)aPosition, Module1.ToManagedStringOrNull(aAdditionalText));
 		}
 
 		/// <summary>A shape of the layer: it shows from its making until it is disposed of.</summary>

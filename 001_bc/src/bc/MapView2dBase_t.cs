@@ -50,7 +50,7 @@ namespace bc
 
         // Allocates and returns the GeoProjector. Caller must free.
         unsafe public override GeoProjectorIntf_t* Projector()
-        { return Module1.xpr((map.Display_t*)mDisplay.op_MemberSelection()); }
+        { return Module1.GetDisplayProjector((map.Display_t*)mDisplay.op_MemberSelection()); }
 
         /// <summary>
         /// Detaches the resize handler first, so a late resize cannot reach a display that has
@@ -64,7 +64,7 @@ namespace bc
             // release.
             if (mDisplay.Get() != null)
             {
-                Module1.sdr(mDisplay.op_MemberSelection());
+                Module1.ShutdownMapDisplay(mDisplay.op_MemberSelection());
                 mDisplay.Reset();
             }
         }

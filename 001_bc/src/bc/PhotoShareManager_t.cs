@@ -24,7 +24,7 @@ namespace bc {
         mSelectedPhotoShareModuleIndex = -1;
       }
       
-      Module1.wlj().ApplicationOptions.SelectedPhotoShareService = mSelectedPhotoShareModuleIndex;
+      Module1.GetUserSettings().ApplicationOptions.SelectedPhotoShareService = mSelectedPhotoShareModuleIndex;
     }
 
     /// <summary>
@@ -206,7 +206,7 @@ namespace bc {
 
       // The stored option is clamped into the range 0 to Count-1. With one module this always
       // yields 0, whatever was saved.
-      mSelectedPhotoShareModuleIndex = Module1.wlj().ApplicationOptions.SelectedPhotoShareService;
+      mSelectedPhotoShareModuleIndex = Module1.GetUserSettings().ApplicationOptions.SelectedPhotoShareService;
       mSelectedPhotoShareModuleIndex = System.Math.Max(0, mSelectedPhotoShareModuleIndex);
       mSelectedPhotoShareModuleIndex = System.Math.Min(mPhotoShareModules.Count - 1, mSelectedPhotoShareModuleIndex);
 

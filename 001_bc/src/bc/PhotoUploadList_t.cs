@@ -190,7 +190,7 @@ namespace bc
 
         protected override void OnSizeChanged(System.EventArgs aArgs)
         {
-            Module1.pig().ExpandDoubleBufferContextMaximumSize(this);
+            Module1.GetApplication().ExpandDoubleBufferContextMaximumSize(this);
             base.OnSizeChanged(aArgs);
         }
 

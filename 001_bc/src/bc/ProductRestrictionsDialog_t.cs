@@ -34,7 +34,7 @@ namespace bc
             {
                 InitializeComponent();
 
-                string productName = Module1.mgq((NativeString*)((byte*)aProduct + 180));
+                string productName = Module1.ToManagedStringOrNull((NativeString*)((byte*)aProduct + 180));
 
                 // Insert product name in explanation
                 mExplanation.Text = string.Format(mExplanation.Text, productName);

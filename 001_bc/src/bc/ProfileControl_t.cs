@@ -208,14 +208,14 @@ namespace bc
 
         public unsafe void SelectYSeries1(ProfilePlotBase_t.YSeriesType_t aYSeriesType)
         {
-            Module1.tmz(this.mProfilePlot.op_MemberSelection(), aYSeriesType);
+            Module1.SetProfileYSeries1(this.mProfilePlot.op_MemberSelection(), aYSeriesType);
             // Queues a repaint so the chart shows the newly chosen series.
             this.Invalidate();
         }
 
         public unsafe void SelectYSeries2(ProfilePlotBase_t.YSeriesType_t aYSeriesType)
         {
-            Module1.tna(this.mProfilePlot.op_MemberSelection(), aYSeriesType);
+            Module1.SetProfileYSeries2(this.mProfilePlot.op_MemberSelection(), aYSeriesType);
             this.Invalidate();
         }
 

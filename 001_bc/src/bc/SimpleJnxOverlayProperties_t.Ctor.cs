@@ -25,7 +25,7 @@ namespace bc
       SetColumnSpan(mWarningLabel, 2);
       ResumeLayout(false);
       PerformLayout();
-      Module1.sfk().SelectedMapProductChanged += new EventHandler(HandleSelectedMapProductChanged);
+      Module1.GetMapDisplayCollection().SelectedMapProductChanged += new EventHandler(HandleSelectedMapProductChanged);
       MapProductChanged();
     }
 
@@ -35,14 +35,14 @@ namespace bc
     /// </summary>
     private unsafe void MapProductChanged()
     {
-      string vWarning = Module1.JnxOverlayWarning(mOverlay.Id, Module1.sfk().MasterProductSelection());
+      string vWarning = Module1.JnxOverlayWarning(mOverlay.Id, Module1.GetMapDisplayCollection().MasterProductSelection());
       mWarningLabel.Text = vWarning;
       mWarningLabel.Visible = !string.IsNullOrEmpty(vWarning);
     }
 
     private void ReleaseResources()
     {
-      Module1.sfk().SelectedMapProductChanged -= new EventHandler(HandleSelectedMapProductChanged);
+      Module1.GetMapDisplayCollection().SelectedMapProductChanged -= new EventHandler(HandleSelectedMapProductChanged);
     }
   }
 }

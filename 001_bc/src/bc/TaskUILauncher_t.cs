@@ -120,7 +120,7 @@ namespace bc
 
 		public unsafe void ShowAppStartupTaskUI(IntPtr aParentWindowHandle, System.Drawing.Point aTargetPoint)
 		{
-			bool vActivityProfileSelected = *Module1.GetCurrentActivityProfileId((win.ps*)Module1.xdu()) != 0;
+			bool vActivityProfileSelected = *Module1.GetCurrentActivityProfileId((win.ps*)Module1.GetActivityProfileStatus()) != 0;
 			TaskUIController_t.Instance.ShowAppStartupIntro(aParentWindowHandle, aTargetPoint, NoDorlerenDeviceConnected(), Module1.IsDetailedMapNeeded(), !Module1.HasTracks(), NoBirdsEyeDeviceDetected(), vActivityProfileSelected, Module1.GetUserSettings().ApplicationOptions.DisplayTaskDialogAtStartup);
 		}
 

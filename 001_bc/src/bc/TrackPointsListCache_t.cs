@@ -86,14 +86,14 @@ protected void raise_DisplayCacheChanged()
 
             unsafe
             {
-                global::gdb.Track_t* trackData = (Module1.nrq()).ActiveTrack();
+                global::gdb.Track_t* trackData = (Module1.GetActiveData()).ActiveTrack();
 
                 // A segment track shows no columns at all, so every flag below is false when
                 // bSegment is true, including the index, leg length, leg course and position
                 // columns that have no data test.
-                bool bSegment = Module1.ybi(trackData);
+                bool bSegment = Module1.IsSegmentTrack(trackData);
                 mShowIndexColumn            =             !bSegment;
-                mShowDepthColumn            = (!bSegment) && Module1.zan(trackData);
+                mShowDepthColumn            = (!bSegment) && Module1.TrackHasDepths(trackData);
                 mShowElevationColumn        = (!bSegment) && Module1.TrackHasElevations(trackData);
                 mShowLegLengthColumn        =             !bSegment;
                 // Leg time, leg speed and time all depend on the same test, so they are always
@@ -103,11 +103,11 @@ protected void raise_DisplayCacheChanged()
                 mShowLegCourseColumn        =             !bSegment;
                 mShowTimeColumn             = (!bSegment) && Module1.TrackHasTimes(trackData);
                 mShowPositionColumn         =             !bSegment;
-                mShowTemperatureColumn      = (!bSegment) && Module1.zal(trackData);
-                mShowHeartRateColumn        = (!bSegment) && Module1.zak(trackData);
-                mShowCadenceColumn          = (!bSegment) && Module1.zaj(trackData);
-                mShowAmbientPressureColumn  = (!bSegment) && Module1.zai(trackData);
-                mShowBarometricPressureColumn = (!bSegment) && Module1.zah(trackData);
+                mShowTemperatureColumn      = (!bSegment) && Module1.TrackHasTemperatures(trackData);
+                mShowHeartRateColumn        = (!bSegment) && Module1.TrackHasHeartRates(trackData);
+                mShowCadenceColumn          = (!bSegment) && Module1.TrackHasCadences(trackData);
+                mShowAmbientPressureColumn  = (!bSegment) && Module1.TrackHasAmbientPressures(trackData);
+                mShowBarometricPressureColumn = (!bSegment) && Module1.TrackHasBarometricPressures(trackData);
 
                 //
                 // We need to remove all ITEM references to enable the garbage collector
@@ -277,7 +277,7 @@ protected void raise_DisplayCacheChanged()
             CacheElement_t element = mPointCache[aIndex];
             if (element.Item == null)
             {
-                element.Item = CreateListViewItem((Module1.nrq()).ActiveTrack(), element.Index);
+                element.Item = CreateListViewItem((Module1.GetActiveData()).ActiveTrack(), element.Index);
             }
             return element.Item;
         }

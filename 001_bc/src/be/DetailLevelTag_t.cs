@@ -11,7 +11,7 @@ internal class DetailLevelTag_t
         this.mDetailLevel = aDetailLevel;
         // The native name is converted once here, so later changes to the native string are not
         // seen.
-        this.mName = Module1.mgq(aName);
+        this.mName = Module1.ToManagedStringOrNull(aName);
     }
 
     public int DetailLevel

@@ -18,13 +18,13 @@ namespace bo
         {
             // The comparison uses this item's locale, so comparing a with b may differ from
             // comparing b with a if their locales differ.
-            int CompareResult = Module1.ynp(City, aOther.City, clr.bjp.op_PointerDereference(mLocale));
+            int CompareResult = Module1.CompareByLocale(City, aOther.City, clr.bjp.op_PointerDereference(mLocale));
             if (CompareResult == 0)
             {
-                CompareResult = Module1.ynp(State, aOther.State, clr.bjp.op_PointerDereference(mLocale));
+                CompareResult = Module1.CompareByLocale(State, aOther.State, clr.bjp.op_PointerDereference(mLocale));
                 if (CompareResult == 0)
                 {
-                    CompareResult = Module1.ynp(Country, aOther.Country, clr.bjp.op_PointerDereference(mLocale));
+                    CompareResult = Module1.CompareByLocale(Country, aOther.Country, clr.bjp.op_PointerDereference(mLocale));
                 }
             }
 

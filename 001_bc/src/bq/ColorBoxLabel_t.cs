@@ -51,6 +51,6 @@ internal class ColorBoxLabel_t : Label
 	protected override void OnPaint(PaintEventArgs e)
 	{
 		base.OnPaint(e);
-		Module1.tku(e.Graphics, new Rectangle(0, 0, base.Width, base.Height), mColor, base.Text, ForeColor, Font);
+		Module1.DrawColorBoxLabel(e.Graphics, new Rectangle(0, 0, base.Width, base.Height), mColor, base.Text, ForeColor, Font);
 	}
 }

@@ -13,7 +13,7 @@ internal struct Handle
 	[SpecialName]
 	public unsafe static void CopyFrom( Handle* aTarget, Handle* aSource )
 		{
-		Module1.vif( (NativeBuffer*)aTarget, (NativeBuffer*)aSource );
+		Module1.CopyNativeBuffer( (NativeBuffer*)aTarget, (NativeBuffer*)aSource );
 		} // CopyFrom
 
 	} // Handle

@@ -5,7 +5,7 @@ namespace App.Core
   {
     public static void AssignFrom(NativeHandle4* target, NativeHandle4* source)
     {
-      Module1.vxm((NativeHandleData*)target, (NativeHandleData*)source);
+      Module1.AssignNativeHandleData((NativeHandleData*)target, (NativeHandleData*)source);
     }
 
     /// <summary>

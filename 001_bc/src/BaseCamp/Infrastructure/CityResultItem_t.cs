@@ -29,11 +29,11 @@ namespace BaseCamp.Infrastructure {
     public virtual unsafe int CompareTo(CityResultItem_t aOther)
     {
       // Ordered by city, then state, then country, compared under this item's own locale.
-      int result = Module1.ynp(City, aOther.City, clr.LocalePtr_t.op_PointerDereference(mLocale));
+      int result = Module1.CompareByLocale(City, aOther.City, clr.LocalePtr_t.op_PointerDereference(mLocale));
       if (result == 0) {
-        result = Module1.ynp(State, aOther.State, clr.LocalePtr_t.op_PointerDereference(mLocale));
+        result = Module1.CompareByLocale(State, aOther.State, clr.LocalePtr_t.op_PointerDereference(mLocale));
         if (result == 0) {
-          result = Module1.ynp(Country, aOther.Country, clr.LocalePtr_t.op_PointerDereference(mLocale));
+          result = Module1.CompareByLocale(Country, aOther.Country, clr.LocalePtr_t.op_PointerDereference(mLocale));
         }
       }
       return result;
