@@ -253,8 +253,8 @@ internal partial class Module1
 	internal static unsafe string ToManagedString(Standard.NativeOverlayId* text) { return ToManagedString((Standard.NativeString*)text); }
 	internal static unsafe string ToManagedString(std.basic_string* text) { return ToManagedString((Standard.NativeString*)text); }
 	internal static unsafe string ToManagedStringOrNull(Standard.NativeString* text) { return text == null ? null : ToManagedString(text); }
-	internal static unsafe string mfz(std.ha* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
-	internal static unsafe string tst(std.gh* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
+	internal static unsafe string ToManagedStringOrNull(std.ha* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
+	internal static unsafe string ToManagedStringOrNull(std.gh* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
 
 	internal static unsafe Standard.NativeString* AssignCStringLength(Standard.NativeString* self, char* chars, uint length)
 	{
@@ -273,9 +273,8 @@ internal partial class Module1
 	internal static unsafe void DestroyOverlayId(Standard.NativeOverlayId* self, bool built, uint newSize) { TidyNarrowString(self, built, newSize); }
 	internal static unsafe void mel(Standard.NativeOverlayId* self, bool built, uint newSize) { TidyNarrowString(self, built, newSize); }
 	internal static unsafe void mfl(Standard.NativeString* self, bool built, uint newSize) { TidyString(self, built, newSize); }
-	internal static unsafe string pvg(std.fu* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
-	internal static unsafe string mcx(std.hg* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
-	internal static unsafe string mmw(std.hc* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
+	internal static unsafe string ToManagedStringOrNull(std.fu* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
+	internal static unsafe string ToManagedStringOrNull(std.hg* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
 	internal static unsafe string NativeToManaged(std.hc* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
 	internal static unsafe string StlWstringToManaged(Standard.NativeString* text) { return ToManagedStringOrNull(text); }
 

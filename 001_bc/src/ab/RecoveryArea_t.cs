@@ -33,7 +33,7 @@ namespace ab
             DateTime now = DateTime.Now;
             // The folder name carries the current time to the second; when that name is taken,
             // "(1)", "(2)" and so on are appended, up to "(100)".
-            path = result = String.Format("{0}Restore-{1:yyyyMMdd-HHmmss}", Module1.tst(Module1.augi()), now);
+            path = result = String.Format("{0}Restore-{1:yyyyMMdd-HHmmss}", Module1.ToManagedStringOrNull(Module1.augi()), now);
             // After 100 taken names the loop stops and returns the last candidate even if it
             // exists, so the later move can then fail.
             while (Directory.Exists(path) && count < 100)

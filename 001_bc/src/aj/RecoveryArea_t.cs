@@ -29,7 +29,7 @@ namespace aj
    }
    private unsafe string TempPath()
    {
-   var app_data = Module1.mfz(Module1.xov());
+   var app_data = Module1.ToManagedStringOrNull(Module1.xov());
    var now = DateTime.Now;
    // The name looks like "<app data>Restore-yyyyMMdd-HHmmss", taken from the local time.
    var name_base = string.Format(("{0}"+"Restore"+"-"+"{1:yyyyMMdd-HHmmss}"), app_data, now);

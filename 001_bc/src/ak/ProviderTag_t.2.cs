@@ -14,7 +14,7 @@ namespace ak
 		/// </summary>
 		unsafe public ProviderTag_t(Provider_t *aProvider )
 		{
-            mName = Module1.mcx( (std.hg*)aProvider );
+            mName = Module1.ToManagedStringOrNull( (std.hg*)aProvider );
             mId = aProvider->mId;
 		}
 

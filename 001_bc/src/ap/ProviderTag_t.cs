@@ -11,7 +11,7 @@ namespace ap
 
         public ProviderTag_t(gcs.Provider_t* aProvider)
         {
-            mName = Module1.tst(Module1.zbp(aProvider));
+            mName = Module1.ToManagedStringOrNull(Module1.zbp(aProvider));
             mId = Module1.GetProviderId(aProvider);
         }
 

@@ -8,7 +8,7 @@ namespace aw {
     class ZoomTag_t {
          public unsafe ZoomTag_t(uint aZoomLevel, gh* aName) {
             mZoomLevel = aZoomLevel;
-            mName = Module1.tst(aName);
+            mName = Module1.ToManagedStringOrNull(aName);
         }
         public uint ZoomLevel {
             get {

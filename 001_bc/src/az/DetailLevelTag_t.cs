@@ -12,7 +12,7 @@ namespace az
         public unsafe DetailLevelTag_t(int aDetailLevel, std.gh *aName)
         {
             mDetailLevel = aDetailLevel;
-            mName = Module1.tst(aName);
+            mName = Module1.ToManagedStringOrNull(aName);
         }
 
         public int DetailLevel

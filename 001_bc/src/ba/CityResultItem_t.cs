@@ -41,7 +41,7 @@ namespace ba
    {
    get {
       if (string.IsNullOrEmpty(mName))
-         mName = Module1.FormatCityName(Module1.mfz(arx.op_PointerDereference(mCity)), Module1.mfz(arx.op_PointerDereference(mState)), Module1.mfz(arx.op_PointerDereference(mCountry)));
+         mName = Module1.FormatCityName(Module1.ToManagedStringOrNull(arx.op_PointerDereference(mCity)), Module1.ToManagedStringOrNull(arx.op_PointerDereference(mState)), Module1.ToManagedStringOrNull(arx.op_PointerDereference(mCountry)));
       return mName;
       }
    }

@@ -28,7 +28,7 @@ namespace bc
         /// </summary>
         private unsafe string Identifier()
         {
-            return Module1.mmw((std.hc*)((byte*)aaqa() + 44));
+            return Module1.NativeToManaged((std.hc*)((byte*)aaqa() + 44));
         }
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

@@ -24,8 +24,8 @@ namespace bc
             {
                 DisplayMode(SystemIcons.Warning, MessageBoxButtons.OK);
                 this.Text = Module1.GetResourceManager().GetString("Product Performance");
-                product = Module1.tst(Module1.GetProductName(aProduct));
-                apeek = Module1.tst(Module1.atye(Module1.atyh()));
+                product = Module1.ToManagedStringOrNull(Module1.GetProductName(aProduct));
+                apeek = Module1.ToManagedStringOrNull(Module1.atye(Module1.atyh()));
                 mMessageLabel.Text = String.Format(Module1.GetResourceManager().GetString("Bandwidth warning message"), product, apeek);
                 ok = true;
             }

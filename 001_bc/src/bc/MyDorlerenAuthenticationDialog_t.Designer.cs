@@ -29,22 +29,22 @@ namespace bc {
         }
 
         public unsafe void SetTitle( std.hc* aTitle ) {
-            Text = Module1.mmw( aTitle );
+            Text = Module1.NativeToManaged( aTitle );
             return;
         }
 
         public unsafe void SetEnterLoginText( std.hc* aEnterLoginText ) {
-            mAuthenticationTitleLabel.Text = Module1.mmw( aEnterLoginText );
+            mAuthenticationTitleLabel.Text = Module1.NativeToManaged( aEnterLoginText );
             return;
         }
 
         public unsafe void SetUsernameLabel( std.hc* aUsernameLabel ) {
-            mUsernameLabel.Text = Module1.mmw( aUsernameLabel );
+            mUsernameLabel.Text = Module1.NativeToManaged( aUsernameLabel );
             return;
         }
 
         public unsafe void SetCreateAccountText( std.hc* aCreateAccountText ) {
-            mCreateMyDorlerenAccount.Text = Module1.mmw( aCreateAccountText );
+            mCreateMyDorlerenAccount.Text = Module1.NativeToManaged( aCreateAccountText );
             return;
         }
 

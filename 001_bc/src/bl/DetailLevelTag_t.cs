@@ -13,7 +13,7 @@ namespace bl
    public unsafe DetailLevelTag_t(int aDetailLevel, ha* aName)
    {
    mDetailLevel = aDetailLevel;
-   mName = Module1.mfz(aName);
+   mName = Module1.ToManagedStringOrNull(aName);
    }
    public int DetailLevel
    {

@@ -12,7 +12,7 @@ namespace bl
         public unsafe ZoomTag_t(uint aZoomLevel, std.fu* aName)
         {
             mZoomLevel = aZoomLevel;
-            mName = Module1.pvg(aName);
+            mName = Module1.ToManagedStringOrNull(aName);
         }
 
         public uint ZoomLevel

@@ -7,11 +7,11 @@ namespace bn {
 
          public unsafe Log_t(gdb.GeocacheData_t.Log_t* aLog) {
 
-             mDate     = Module1.tst(Module1.GetLogDate(aLog));
-             mType     = Module1.tst(Module1.GetLogType(aLog));
+             mDate     = Module1.ToManagedStringOrNull(Module1.GetLogDate(aLog));
+             mType     = Module1.ToManagedStringOrNull(Module1.GetLogType(aLog));
             mFinders = null;
             mTexts = null;
-             mId       = Module1.tst(Module1.GetLogId(aLog));
+             mId       = Module1.ToManagedStringOrNull(Module1.GetLogId(aLog));
 
              // Each list stays null when its source collection is empty, so consumers must
              // null-check mFinders and mTexts rather than test for an empty list.

@@ -10,8 +10,8 @@ namespace bn
         
         public unsafe Person_t(std.gh* aId, std.gh* aText)
         {
-            mId = Module1.tst(aId);
-            mText = Module1.tst(aText);
+            mId = Module1.ToManagedStringOrNull(aId);
+            mText = Module1.ToManagedStringOrNull(aText);
         }
 
     } // Person_t

@@ -10,8 +10,8 @@ namespace bn
 
         public unsafe Text_t(std.gh *aText, std.gh *aEncoded)
         {
-            mText = Module1.tst(aText);
-            mEncoded = Module1.tst(aEncoded);
+            mText = Module1.ToManagedStringOrNull(aText);
+            mEncoded = Module1.ToManagedStringOrNull(aEncoded);
         }
 
     } // Text_t

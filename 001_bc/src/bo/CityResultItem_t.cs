@@ -60,7 +60,7 @@ namespace bo
                 // access.
                 if (String.IsNullOrEmpty(mName))
                 {
-                    mName = Module1.FormatCityName(Module1.pvg(clr.akh.op_PointerDereference(mCity)), Module1.pvg(clr.akh.op_PointerDereference(mState)), Module1.pvg(clr.akh.op_PointerDereference(mCountry)));
+                    mName = Module1.FormatCityName(Module1.ToManagedStringOrNull(clr.akh.op_PointerDereference(mCity)), Module1.ToManagedStringOrNull(clr.akh.op_PointerDereference(mState)), Module1.ToManagedStringOrNull(clr.akh.op_PointerDereference(mCountry)));
                 }
                 return mName;
             }

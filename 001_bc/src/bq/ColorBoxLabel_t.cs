@@ -27,7 +27,7 @@ internal class ColorBoxLabel_t : Label
 		bool succeeded = false;
 		try
 		{
-			base.Text = Module1.mfz((ha*)aDataSeriesInfo);
+			base.Text = Module1.ToManagedStringOrNull((ha*)aDataSeriesInfo);
 			Padding margin = new Padding(20, 5, 3, 3);
 			base.Margin = margin;
 			Size preferredSize = base.PreferredSize;

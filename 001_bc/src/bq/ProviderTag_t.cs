@@ -12,7 +12,7 @@ namespace bq
         private ushort mId;
         public unsafe ProviderTag_t(gcs.Provider_t* aProvider)
         {
-            mName = Module1.pvg(Module1.asdd(aProvider));
+            mName = Module1.ToManagedStringOrNull(Module1.asdd(aProvider));
             // The id is a 16-bit value.
             mId = Module1.asfu(aProvider);
         }

@@ -20,7 +20,7 @@ namespace bq
    {
    // The series type is at offset 0, the name at offset 4 and the packed colour at offset 28.
    mYSeriesType = *((int*)aYSeriesInfo);
-   mName = Module1.mfz((ha*)((sbyte*)aYSeriesInfo+4));
+   mName = Module1.ToManagedStringOrNull((ha*)((sbyte*)aYSeriesInfo+4));
    uint color = (uint)*((int*)((sbyte*)aYSeriesInfo+28));
    // The top byte is alpha, then red, green and blue; for example, 0xFF0000FF gives opaque blue.
    mColor = System.Drawing.Color.FromArgb((int)((byte)(color>>24)), (int)((byte)(color>>16)), (int)((byte)(color>>8)), (int)((byte)color));

@@ -40,7 +40,7 @@ namespace bt
 			string path;
 			// The name carries a timestamp to the second. If that folder exists, "(1)" up to
 			// "(100)" is appended until a free name is found.
-			string lpPath = string.Format("{0}Restore-{1:yyyyMMdd-HHmmss}", Module1.mcx(Module1.xlb()), DateTime.Now);
+			string lpPath = string.Format("{0}Restore-{1:yyyyMMdd-HHmmss}", Module1.ToManagedStringOrNull(Module1.xlb()), DateTime.Now);
 
 			num = 0;
 			string result = lpPath;

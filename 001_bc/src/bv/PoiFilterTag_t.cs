@@ -14,7 +14,7 @@ namespace bv
         {
             // The native value is cast to int, so values that do not fit are truncated.
             mItem = (int)Module1.acgq(aItem);
-            mName = Module1.pvg(Module1.acgp(aItem));
+            mName = Module1.ToManagedStringOrNull(Module1.acgp(aItem));
         }
 
         public int Item

@@ -23,7 +23,7 @@ namespace cg
 
             try
             {
-                this.Text = Module1.pvg(Module1.akxx(aDataSeriesInfo));
+                this.Text = Module1.ToManagedStringOrNull(Module1.akxx(aDataSeriesInfo));
 
                 // The left margin of 20 sets this legend entry apart from the one before it.
                 Padding tmpPadding = new Padding(20, 5, 3, 3);

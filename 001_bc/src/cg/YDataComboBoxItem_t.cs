@@ -26,7 +26,7 @@ namespace cg
         public unsafe YDataComboBoxItem_t(ProfilePlotBase_T.YSeriesInfo_t* aYSeriesInfo)
         {
             mYSeriesType = (int)Module1.akxu(aYSeriesInfo);
-            mName = Module1.pvg(Module1.akxv(aYSeriesInfo));
+            mName = Module1.ToManagedStringOrNull(Module1.akxv(aYSeriesInfo));
             // Color.FromArgb takes alpha, red, green and blue in that order, so the four native
             // getters must stay in this order.
             Color tmpcolor = Color.FromArgb((int)Module1.akym(Module1.akxw(aYSeriesInfo)), (int)Module1.akqw(Module1.akxw(aYSeriesInfo)), (int)Module1.akqu(Module1.akxw(aYSeriesInfo)), (int)Module1.akqs(Module1.akxw(aYSeriesInfo)));

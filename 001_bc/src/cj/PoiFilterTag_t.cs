@@ -12,7 +12,7 @@ namespace cj {
 
         public unsafe PoiFilterTag_t( ItemLabel_t* aItem ) {
             mItem = aItem->Item;
-            mName = Module1.mmw( &aItem->ItemInfo );
+            mName = Module1.NativeToManaged( &aItem->ItemInfo );
 
             return;
         }

@@ -19,7 +19,7 @@ namespace cn
 		public unsafe DetailLevelTag_t(int aDetailLevel, hg* aName)
 		{
 			this.mDetailLevel = aDetailLevel;
-			this.mName = Module1.mcx(aName);
+			this.mName = Module1.ToManagedStringOrNull(aName);
 		}
 
 		public override string ToString()

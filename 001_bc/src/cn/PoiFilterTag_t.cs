@@ -11,7 +11,7 @@ namespace cn
    {
    // The item code is read from the label's first four bytes, and the name from offset 4.
    mItem = *((int*)aItem);
-   mName = Module1.mfz((ha*)((sbyte*)aItem+4));
+   mName = Module1.ToManagedStringOrNull((ha*)((sbyte*)aItem+4));
    }
    public int Item
    {

@@ -40,7 +40,7 @@ namespace cn
 
             NewName = null;
             DateTime Now = DateTime.Now;
-            Path = String.Format("{0}Restore-{1:yyyyMMdd-HHmmss}", Module1.pvg(Module1.atrl()), Now);
+            Path = String.Format("{0}Restore-{1:yyyyMMdd-HHmmss}", Module1.ToManagedStringOrNull(Module1.atrl()), Now);
             NewName = Path;
             Suffix = 0;
             // Adds "(1)" up to "(100)" to avoid a name clash. After 100 tries the last name is

@@ -12,7 +12,7 @@ namespace da
         public unsafe DetailLevelTag_t(int aDetailLevel, std.fu* aName)
         {
             mDetailLevel = aDetailLevel;
-            mName = Module1.pvg(aName);
+            mName = Module1.ToManagedStringOrNull(aName);
         }
 
         public int DetailLevel

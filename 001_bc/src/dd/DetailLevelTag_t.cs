@@ -23,7 +23,7 @@ namespace dd {
         //  Functions
         public unsafe DetailLevelTag_t( int aDetailLevel, std.hc* aName ) {
             mDetailLevel = aDetailLevel;
-            mName = Module1.mmw( aName );
+            mName = Module1.NativeToManaged( aName );
 
             return;
         }

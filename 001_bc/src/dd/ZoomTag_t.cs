@@ -13,7 +13,7 @@ namespace dd
    public unsafe ZoomTag_t(uint aZoomLevel, ha* aName)
    {
    mZoomLevel = aZoomLevel;
-   mName = Module1.mfz(aName);
+   mName = Module1.ToManagedStringOrNull(aName);
    }
    public uint ZoomLevel
    {

@@ -17,7 +17,7 @@ internal class ProviderTag_t
 
 	public unsafe ProviderTag_t(Provider_t* aProvider)
 	{
-		mName = Module1.mfz((ha*)aProvider);
+		mName = Module1.ToManagedStringOrNull((ha*)aProvider);
 		// The provider id is read as a 16-bit value at byte offset 24 of the provider record.
 		mId = *(ushort*)((ulong)(nint)aProvider + 24uL);
 	}
