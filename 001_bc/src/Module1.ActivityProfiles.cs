@@ -903,7 +903,7 @@ internal partial class Module1 {
 
 	internal unsafe static void ResetHashBucket(Standard.aqx* a)
 	{
-		mfl((Standard.NativeString*)a, true, 0U);
+		TidyString((Standard.NativeString*)a, true, 0U);
 	}
 
 	internal unsafe static void DestroyAra(App.Core.ara* a)
@@ -1031,13 +1031,13 @@ internal partial class Module1 {
 			}
 			*(int*)((byte*)_Ptr + 16) = 0;
 			*(int*)((byte*)_Ptr + 20) = 0;
-			mfl(_Ptr, false, 0U);
-			mfh(_Ptr, b, 0U, uint.MaxValue);
+			TidyString(_Ptr, false, 0U);
+			AssignSubstring(_Ptr, b, 0U, uint.MaxValue);
 			flag = true;
 		}
 		finally
 		{
-			// The flag is set only after the copy completes. If mfh throws, the slot is handed
+			// The flag is set only after the copy completes. If AssignSubstring throws, the slot is handed
 			// back to delete so that a half-built string is not left behind.
 			if (!flag)
 			{
@@ -1099,8 +1099,8 @@ internal partial class Module1 {
 			}
 			*(int*)((byte*)_Ptr + 16) = 0;
 			*(int*)((byte*)_Ptr + 20) = 0;
-			mfl(_Ptr, false, 0U);
-			mfh(_Ptr, _Val, 0U, uint.MaxValue);
+			TidyString(_Ptr, false, 0U);
+			AssignSubstring(_Ptr, _Val, 0U, uint.MaxValue);
 			flag = true;
 		}
 		finally

@@ -398,7 +398,7 @@ internal partial class Module1
 		// must hold a whole number of elements.
 		for (; _First != _Last; _First = (Standard.NativeOverlayId*)((byte*)_First + 24))
 		{
-			mel(_First, true, 0u);
+			TidyNarrowString(_First, true, 0u);
 		}
 	}
 
@@ -488,7 +488,7 @@ internal partial class Module1
 		*(int*)((byte*)target + 20) = *(int*)((byte*)_Right + 20);
 		// The source is reset after its contents move, leaving it valid but no longer owning the
 		// data.
-		mel(_Right, false, 0u);
+		TidyNarrowString(_Right, false, 0u);
 	}
 
 	internal unsafe static win.CallbackTimerIntf_t* GetAnimatorTimer(bc.AdventureModeAnimator_t* animator)

@@ -760,7 +760,7 @@ internal unsafe partial class Module1
                 {
                     *((int*)((byte*)target + 16)) = 0;
                     *((int*)((byte*)target + 20)) = 0;
-                    mfl(target, false, 0U);
+                    TidyString(target, false, 0U);
                     MoveString(target, source);
                 }
                 constructed = true;
@@ -794,7 +794,7 @@ internal unsafe partial class Module1
                 {
                     *((int*)((byte*)target + 16)) = 0;
                     *((int*)((byte*)target + 20)) = 0;
-                    mfl(target, false, 0U);
+                    TidyString(target, false, 0U);
                     MoveString(target, _Val);
                 }
                 constructed = true;
@@ -847,7 +847,7 @@ internal unsafe partial class Module1
         {
             do
             {
-                mfl(current, true, 0U);
+                TidyString(current, true, 0U);
                 current = (NativeString*)((byte*)(current) + 24);
             } while (current != _Last);
         }
@@ -864,8 +864,8 @@ internal unsafe partial class Module1
             {
                 *((int*)((byte*)_Ptr + 16)) = 0;
                 *((int*)((byte*)_Ptr + 20)) = 0;
-                mfl(_Ptr, false, 0U);
-                mfh(_Ptr, aSource, 0U, uint.MaxValue);
+                TidyString(_Ptr, false, 0U);
+                AssignSubstring(_Ptr, aSource, 0U, uint.MaxValue);
             }
             constructed = true;
         }
@@ -1019,7 +1019,7 @@ internal unsafe partial class Module1
                 DestroyMapTree(a, (bgg*)(*((int*)((byte*)node + 8))));
                 node = (bgg*)(*((int*)node));
                 bgb* value = (bgb*)((byte*)_Rootnode + 16);
-                mfl((NativeString*)((byte*)value + 4), true, 0U);
+                TidyString((NativeString*)((byte*)value + 4), true, 0U);
                 delete(_Rootnode);
                 _Rootnode = node;
             } while (*((sbyte*)((byte*)node + 13)) == 0);

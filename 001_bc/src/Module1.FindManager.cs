@@ -445,8 +445,8 @@ internal partial class Module1
                     AppName_t* ptr2 = (AppName_t*)*(int*)aOther;
                     *(int*)((nint)ptr + 16) = 0;
                     *(int*)((nint)ptr + 20) = 0;
-                    mfl((NativeString*)ptr, false, 0u);
-                    mfh((NativeString*)ptr, (NativeString*)ptr2, 0u, uint.MaxValue);
+                    TidyString((NativeString*)ptr, false, 0u);
+                    AssignSubstring((NativeString*)ptr, (NativeString*)ptr2, 0u, uint.MaxValue);
                     value2 = ptr;
                 }
                 else
@@ -474,7 +474,7 @@ internal partial class Module1
         AppName_t* ptr = (AppName_t*)*(int*)a;
         if (ptr != null)
         {
-            mfl((NativeString*)ptr, true, 0u);
+            TidyString((NativeString*)ptr, true, 0u);
             delete(ptr);
         }
         *(int*)a = 0;
@@ -618,7 +618,7 @@ internal partial class Module1
     {
         if (a != _Right)
         {
-            mei(a, _Right, 0u, uint.MaxValue);
+            AssignNarrowSubstring(a, _Right, 0u, uint.MaxValue);
         }
         return a;
     }
@@ -954,8 +954,8 @@ internal partial class Module1
             {
                 *(int*)((nint)_Ptr + 16) = 0;
                 *(int*)((nint)_Ptr + 20) = 0;
-                mfl(_Ptr, false, 0u);
-                mfh(_Ptr, b, 0u, uint.MaxValue);
+                TidyString(_Ptr, false, 0u);
+                AssignSubstring(_Ptr, b, 0u, uint.MaxValue);
             }
         }
         catch
@@ -1056,7 +1056,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseItemLabelText(ItemLabel_t* a)
     {
-        mfl((NativeString*)((nint)a + 4), true, 0u);
+        TidyString((NativeString*)((nint)a + 4), true, 0u);
     }
 
     internal static unsafe void ReleaseLabelCollection(ahd* a)
@@ -1069,7 +1069,7 @@ internal partial class Module1
         ItemLabel_t* ptr;
         for (ptr = _First; ptr != _Last; ptr = (ItemLabel_t*)((nint)ptr + 32))
         {
-            mfl((NativeString*)((nint)ptr + 4), true, 0u);
+            TidyString((NativeString*)((nint)ptr + 4), true, 0u);
         }
     }
 
@@ -1128,7 +1128,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* ReleaseFlightNode(gcs.FlightNode_t* a, uint A_0)
     {
-        mfl((NativeString*)a, true, 0u);
+        TidyString((NativeString*)a, true, 0u);
         if ((A_0 & 1) != 0)
         {
             delete(a);

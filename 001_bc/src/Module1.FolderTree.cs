@@ -268,8 +268,8 @@ internal partial class Module1
             {
                 _Ptr->_Mysize = 0U;
                 _Ptr->_Myres = 0U;
-                mel((Standard.NativeOverlayId*)_Ptr, false, 0U);
-                mei((Standard.NativeOverlayId*)_Ptr, (Standard.NativeOverlayId*)source, 0U, uint.MaxValue);
+                TidyNarrowString((Standard.NativeOverlayId*)_Ptr, false, 0U);
+                AssignNarrowSubstring((Standard.NativeOverlayId*)_Ptr, (Standard.NativeOverlayId*)source, 0U, uint.MaxValue);
             }
             // The flag is set only after the copy returns. If the copy throws, the finally block
             // runs the placement cleanup.
@@ -293,8 +293,8 @@ internal partial class Module1
     {
         self->_Mysize = 0U;
         self->_Myres = 0U;
-        mel((Standard.NativeOverlayId*)self, false, 0U);
-        mei((Standard.NativeOverlayId*)self, (Standard.NativeOverlayId*)source, 0U, uint.MaxValue);
+        TidyNarrowString((Standard.NativeOverlayId*)self, false, 0U);
+        AssignNarrowSubstring((Standard.NativeOverlayId*)self, (Standard.NativeOverlayId*)source, 0U, uint.MaxValue);
         return self;
     }
 
@@ -308,8 +308,8 @@ internal partial class Module1
             {
                 _Ptr->_Mysize = 0U;
                 _Ptr->_Myres = 0U;
-                mel((Standard.NativeOverlayId*)_Ptr, false, 0U);
-                mei((Standard.NativeOverlayId*)_Ptr, (Standard.NativeOverlayId*)source, 0U, uint.MaxValue);
+                TidyNarrowString((Standard.NativeOverlayId*)_Ptr, false, 0U);
+                AssignNarrowSubstring((Standard.NativeOverlayId*)_Ptr, (Standard.NativeOverlayId*)source, 0U, uint.MaxValue);
             }
             constructed = true;
         }
@@ -377,7 +377,7 @@ internal partial class Module1
     internal static unsafe void DestroyTileIdNode(Standard.ccs* self, Standard.cct* _Pnode)
     {
         gdb.JnxTileId_t* tileId = &_Pnode->Value._First;
-        mel((Standard.NativeOverlayId*)tileId, true, 0U);
+        TidyNarrowString((Standard.NativeOverlayId*)tileId, true, 0U);
         delete(_Pnode);
     }
 

@@ -295,7 +295,7 @@ internal partial class Module1
 		}
 		do
 		{
-			mfl((Standard.NativeString*)((byte*)_Firsta + 64), true, 0u);
+			TidyString((Standard.NativeString*)((byte*)_Firsta + 64), true, 0u);
 			_Firsta = (map.TileDescriptor_t*)((byte*)_Firsta + 112);
 		}
 		while (_Firsta != _Last);

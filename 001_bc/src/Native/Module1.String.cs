@@ -268,11 +268,7 @@ internal partial class Module1
 
 	// The same assignment, tidy and conversion under the other names the code gives them.
 	internal static unsafe void AssignOverlayIdRange(Standard.NativeOverlayId* self, Standard.NativeOverlayId* right, uint position, uint count) { AssignNarrowSubstring(self, right, position, count); }
-	internal static unsafe void mei(Standard.NativeOverlayId* self, Standard.NativeOverlayId* right, uint position, uint count) { AssignNarrowSubstring(self, right, position, count); }
-	internal static unsafe void mfh(Standard.NativeString* self, Standard.NativeString* right, uint position, uint count) { AssignSubstring(self, right, position, count); }
 	internal static unsafe void DestroyOverlayId(Standard.NativeOverlayId* self, bool built, uint newSize) { TidyNarrowString(self, built, newSize); }
-	internal static unsafe void mel(Standard.NativeOverlayId* self, bool built, uint newSize) { TidyNarrowString(self, built, newSize); }
-	internal static unsafe void mfl(Standard.NativeString* self, bool built, uint newSize) { TidyString(self, built, newSize); }
 	internal static unsafe string ToManagedStringOrNull(std.fu* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
 	internal static unsafe string ToManagedStringOrNull(std.hg* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
 	internal static unsafe string NativeToManaged(std.hc* text) { return ToManagedStringOrNull((Standard.NativeString*)text); }
