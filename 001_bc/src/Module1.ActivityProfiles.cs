@@ -502,7 +502,7 @@ internal partial class Module1 {
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IsProfileEnabled(bc.ActivityProfileFilter_t* a, pro.Profile_t* aProfile)
 	{
-		return *(byte*)mnd((win.BoolSettingView*)((byte*)aProfile + 56)) == 0;
+		return *(byte*)GetBoolValue((win.BoolSettingView*)((byte*)aProfile + 56)) == 0;
 	}
 
 	internal static Image GetProfileImageById(int aProfileId)

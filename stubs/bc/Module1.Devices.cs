@@ -128,11 +128,6 @@ internal unsafe partial class Module1
 		EngineStandIn_t.Keep("DeviceRegistry", *(uint*)((byte*)aDevice + 188), vEntry);
 	}
 
-	internal static byte* mnd(win.BoolSettingView* aSetting)
-	{
-		return (byte*)aSetting + 80;
-	}
-
 	internal static int* nqs(win.IntSettingView* aSetting)
 	{
 		return (int*)((byte*)aSetting + 80);

@@ -2697,11 +2697,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("qtg", (IntPtr)aFirst, new object[] { (IntPtr)aArg2, (IntPtr)aArg3, aPred });
 	}
 
-	internal static string qto(bc.SearchType_t aSearchType)
-	{
-		return GetSearchTypeName(aSearchType);
-	}
-
 	internal static unsafe void quw(bfk* aArg1)
 	{
 		EngineStandIn_t.Keep("quw", (IntPtr)aArg1, null);

@@ -105,7 +105,7 @@ internal unsafe partial class Module1
 		return mSettingsRegistry;
 	}
 
-	/// <summary>The value of the settings' bool setting (the "use local time zone" one, at 80).</summary>
+	/// <summary>The value of a bool setting (at 80 in its view), such as the settings' "use local time zone" one.</summary>
 	internal static byte* GetBoolValue(win.BoolSettingView* aSettings)
 	{
 		return (byte*)aSettings + 80;

@@ -22,7 +22,6 @@ internal unsafe partial class Module1
 		return *(long*)aLeft.NativePosition == *(long*)aRight.NativePosition;
 	}
 
-	internal static bool tuc(PositionTag_t aPosition, object aOther) { return PositionsEqual(aPosition, aOther as PositionTag_t); }
 	internal static bool PositionsDiffer(PositionTag_t aLeft, PositionTag_t aRight) { return !PositionsEqual(aLeft, aRight); }
 
 	/// <summary>Whether the first time is earlier (times are one 8-byte count).</summary>

@@ -367,13 +367,13 @@ namespace bc
             if (!HasSelectedDeviceSettings()) return false;
             var device = GetDevice(mSelectedDeviceIndex);
             var flag = (mStripShapingPoints ? 1 : 0) !=
-                       *(byte*)Module1.mnd((win.BoolSettingView*)((byte*)device + 284));
+                       *(byte*)Module1.GetBoolValue((win.BoolSettingView*)((byte*)device + 284));
             var flag2 = (mSendOriginalRoute ? 1 : 0) !=
-                        *(byte*)Module1.mnd((win.BoolSettingView*)((byte*)device + 372));
+                        *(byte*)Module1.GetBoolValue((win.BoolSettingView*)((byte*)device + 372));
             var flag3 = (mAlwaysMatchMap ? 1 : 0) !=
-                        *(byte*)Module1.mnd((win.BoolSettingView*)((byte*)device + 460));
+                        *(byte*)Module1.GetBoolValue((win.BoolSettingView*)((byte*)device + 460));
             var flag4 = (mSimplifyTracks ? 1 : 0) !=
-                        *(byte*)Module1.mnd((win.BoolSettingView*)((byte*)device + 548));
+                        *(byte*)Module1.GetBoolValue((win.BoolSettingView*)((byte*)device + 548));
             var result = mMaximumTrackPoints !=
                          *(int*)Module1.nqs((win.IntSettingView*)((byte*)device + 636));
             return flag || flag2 || flag3 || flag4 || result;
@@ -517,13 +517,13 @@ namespace bc
             if (!HasSelectedDeviceSettings()) return;
             var pointer = GetDevice(mSelectedDeviceIndex);
             StripShapingPoints =
-                *(byte*)Module1.mnd((win.BoolSettingView*)((byte*)pointer + 284)) != 0;
+                *(byte*)Module1.GetBoolValue((win.BoolSettingView*)((byte*)pointer + 284)) != 0;
             SendOriginalRoute =
-                *(byte*)Module1.mnd((win.BoolSettingView*)((byte*)pointer + 372)) != 0;
+                *(byte*)Module1.GetBoolValue((win.BoolSettingView*)((byte*)pointer + 372)) != 0;
             AlwaysMatchMap =
-                *(byte*)Module1.mnd((win.BoolSettingView*)((byte*)pointer + 460)) != 0;
+                *(byte*)Module1.GetBoolValue((win.BoolSettingView*)((byte*)pointer + 460)) != 0;
             SimplifyTracks =
-                *(byte*)Module1.mnd((win.BoolSettingView*)((byte*)pointer + 548)) != 0;
+                *(byte*)Module1.GetBoolValue((win.BoolSettingView*)((byte*)pointer + 548)) != 0;
             MaximumTrackPoints =
                 (int)((uint)*(int*)Module1.nqs((win.IntSettingView*)((byte*)pointer + 636)));
         }

@@ -407,8 +407,8 @@ namespace bc
                 // icon column's width. For example, 400 - 24 gives a 376-pixel limit.
                 int num = this.mTopTableLayout.GetColumnWidths()[cellPosition.Column] - this.mHeadingTable.GetColumnWidths()[position2.Column];
                 // MeasureText with ModifyString may rewrite the string it is given to fit the
-                // ellipsis. Working on a copy keeps the string returned by Module1.qto unchanged.
-                string text1 = string.Copy(Module1.qto(this.mSearchType));
+                // ellipsis. Working on a copy keeps the string returned by Module1.GetSearchTypeName unchanged.
+                string text1 = string.Copy(Module1.GetSearchTypeName(this.mSearchType));
                 Size proposedSize = new Size(num, 0);
                 // The measured size is discarded. The call is made for its ModifyString side
                 // effect on text1, which the next line assigns to the label.

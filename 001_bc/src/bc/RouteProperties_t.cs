@@ -118,7 +118,7 @@ namespace bc
             {
                 // The value is stored and PositionChanged is raised when no position is held yet
                 // or when the new one differs from the old.
-                if (Module1.tuc(this.mPosition, null) || Module1.PositionsDiffer(value, this.mPosition))
+                if (Module1.PositionsEqual(this.mPosition, null) || Module1.PositionsDiffer(value, this.mPosition))
                 {
                     this.mPosition = value;
                     this.OnPositionChanged(EventArgs.Empty);

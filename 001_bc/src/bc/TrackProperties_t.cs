@@ -118,7 +118,7 @@ namespace bc
             {
                 // The change is stored and announced only when no position was held yet or when
                 // the new value differs.
-                if (Module1.tuc(this.mPosition, null) || Module1.PositionsDiffer(value, this.mPosition))
+                if (Module1.PositionsEqual(this.mPosition, null) || Module1.PositionsDiffer(value, this.mPosition))
                 {
                     this.mPosition = value;
                     this.OnPositionChanged(EventArgs.Empty);
