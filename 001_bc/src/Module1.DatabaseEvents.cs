@@ -34,7 +34,7 @@ internal unsafe partial class Module1
 
     internal static void* DestroyObject(Standard.NativeValue* a, uint aFlags)
     {
-        nem(a);
+        DestroyNativeValue(a);
 
         // Bit 0 of aFlags decides whether the memory itself is freed as well as the value being
         // torn down. The pointer is returned either way.

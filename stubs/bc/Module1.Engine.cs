@@ -1869,11 +1869,6 @@ internal partial class Module1
 		EngineStandIn_t.Keep("mrd", (IntPtr)aTPtr, null);
 	}
 
-	internal static unsafe void mrl(App.Core.RefCounter_t* aArg1)
-	{
-		EngineStandIn_t.Keep("mrl", (IntPtr)aArg1, null);
-	}
-
 	internal static unsafe int AllocateListHeadNode(Standard.vo* aArg1)
 	{
 		return EngineStandIn_t.Answer<int>("AllocateListHeadNode", (IntPtr)aArg1);
@@ -1927,16 +1922,6 @@ internal partial class Module1
 	internal static int GetComboBoxSelectedIndex(System.Windows.Forms.ComboBox aComboBox)
 	{
 		return EngineStandIn_t.Answer<int>("GetComboBoxSelectedIndex", aComboBox);
-	}
-
-	internal static unsafe void nem(App.Core.NativeValue* aA)
-	{
-		EngineStandIn_t.Keep("nem", (IntPtr)aA, null);
-	}
-
-	internal static unsafe void nem(Standard.NativeValue* aA)
-	{
-		EngineStandIn_t.Keep("nem", (IntPtr)aA, null);
 	}
 
 	internal static unsafe void DestroyRouteId(gdb.RouteId_t* aArg1)

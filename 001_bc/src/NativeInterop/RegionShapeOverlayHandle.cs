@@ -55,7 +55,7 @@ namespace NativeInterop
 				{
 					// Releases the old object's reference before switching; with this check a null
 					// old pointer is skipped.
-					Module1.mrl((App.Core.RefCounter_t*)mPtr);
+					Module1.ReleaseRefCounter((App.Core.RefCounter_t*)mPtr);
 				}
 				mPtr = aPtr;
 				// Adds a reference for the newly held pointer; a null pointer gets none.
