@@ -425,9 +425,9 @@ internal partial class Module1
 
 	internal unsafe static void PushDeviceLimits(bc.UserDataObserver_t* a, Standard.TableChanges* aTableChanges)
 	{
-		// The four counters at +36, +40, +44 and +48 are kept by the Add and Remove observers and
-		// by NotifyRouteInserted. Any nonzero counter triggers a limit check, which passes each
-		// one as a flag.
+		// The four counters at +36, +40, +44 and +48 are kept by the NotifyUserData*Added and
+		// *Removed notices and by NotifyRouteInserted. Any nonzero counter triggers a limit check,
+		// which passes each one as a flag.
 		bool flag = *(int*)((byte*)a + 36) != 0;
 		bool flag2 = flag;
 		bool flag3 = flag2;
@@ -517,13 +517,13 @@ internal partial class Module1
 		return GetDataDeviceSafe((SyncTransferBase*)((byte*)a + 32)).Capabilities;
 	}
 
-	internal unsafe static void RemoveRouteObserver(bc.UserDataObserver_t* a, gdb.RouteId_t* key)
+	internal unsafe static void NotifyUserDataRouteRemoved(bc.UserDataObserver_t* a, gdb.RouteId_t* key)
 	{
 		NotifyMultiFileRouteRemoved((gdx.MultiFileDbObserver_t*)a, key);
 		*(int*)((byte*)a + 36) += -1;
 	}
 
-	internal unsafe static void AddRouteObserver(bc.UserDataObserver_t* a, gdb.RouteId_t* aKey, gdb.Route_t* aValue)
+	internal unsafe static void NotifyUserDataRouteAdded(bc.UserDataObserver_t* a, gdb.RouteId_t* aKey, gdb.Route_t* aValue)
 	{
 		zcw((gdx.MultiFileDbObserver_t*)a, aKey, aValue);
 		*(int*)((byte*)a + 36) += 1;
@@ -545,19 +545,19 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void RemoveTrackObserver(bc.UserDataObserver_t* a, gdb.TrackId_t* aKey)
+	internal unsafe static void NotifyUserDataTrackRemoved(bc.UserDataObserver_t* a, gdb.TrackId_t* aKey)
 	{
 		NotifyMultiFileTrackRemoved((gdx.MultiFileDbObserver_t*)a, aKey);
 		*(int*)((byte*)a + 44) += -1;
 	}
 
-	internal unsafe static void AddTrackObserver(bc.UserDataObserver_t* a, gdb.TrackId_t* aKey, gdb.Track_t* aValue)
+	internal unsafe static void NotifyUserDataTrackAdded(bc.UserDataObserver_t* a, gdb.TrackId_t* aKey, gdb.Track_t* aValue)
 	{
 		NotifyMultiFileTrackAdded((gdx.MultiFileDbObserver_t*)a, aKey, aValue);
 		*(int*)((byte*)a + 44) += 1;
 	}
 
-	internal unsafe static void RemoveWaypointObserver(bc.UserDataObserver_t* a, gdb.WaypointId_t* aKey)
+	internal unsafe static void NotifyUserDataWaypointRemoved(bc.UserDataObserver_t* a, gdb.WaypointId_t* aKey)
 	{
 		NotifyMultiFileWaypointRemoved((gdx.MultiFileDbObserver_t*)a, aKey);
 		// Only waypoints for which xgn holds on the type at +52 of the key are counted, so the add
@@ -570,7 +570,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void AddWaypointObserver(bc.UserDataObserver_t* a, gdb.WaypointId_t* aKey, gdb.Waypoint_t* aValue)
+	internal unsafe static void NotifyUserDataWaypointAdded(bc.UserDataObserver_t* a, gdb.WaypointId_t* aKey, gdb.Waypoint_t* aValue)
 	{
 		NotifyMultiFileWaypointAdded((gdx.MultiFileDbObserver_t*)a, aKey, aValue);
 		bool flag = xgn((gdb.WaypointType_t*)((byte*)aKey + 52));
