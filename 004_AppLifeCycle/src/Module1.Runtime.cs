@@ -390,11 +390,11 @@ internal static partial class Module1
     }
 
     /// <summary>
-    /// The file exception's own text is the message of its ExceptionBase_t part (see bhx).
+    /// The file exception's own text is the message of its ExceptionBase_t part (see GetExceptionMessage).
     /// </summary>
     internal static unsafe void DestroyFileException(@base.@file.Exception_t* self)
     {
-        TidyWideString(bhx((@base.except.ExceptionBase_t*)self), true, 0u);
+        TidyWideString(GetExceptionMessage((@base.except.ExceptionBase_t*)self), true, 0u);
     }
 
     /// <summary>
@@ -429,10 +429,10 @@ internal static partial class Module1
     }
 
     /// <summary>
-    /// Moves the handle: the target takes the source's value and the source gets the target's
-    /// invalid value.
+    /// Swaps the two handles; in a move the target takes the source's value and the source gets
+    /// the target's invalid value.
     /// </summary>
-    internal static unsafe void bil(win.Handle_t* self, win.Handle_t* other)
+    internal static unsafe void SwapHandles(win.Handle_t* self, win.Handle_t* other)
     {
         int aHandle = *(int*)other;
         *(int*)other = *(int*)self;
@@ -511,7 +511,7 @@ internal static partial class Module1
 
     internal static AppLifeCycle.ErrorManager_t ErrorManager()
     {
-        return biz();
+        return ErrorManagerInstance();
     }
 
     internal static AppLifeCycle.SoftwareUpdateManager_t SoftwareUpdateManager()
@@ -519,14 +519,14 @@ internal static partial class Module1
         return AppLifeCycle.SoftwareUpdateManager_t.Instance;
     }
 
-    internal static bool cch()
+    internal static bool ErrorManagerExists()
     {
         return AppLifeCycle.ErrorManager_t.InstanceExists;
     }
 
     internal static AppLifeCycle.ErrorManager_t bqu()
     {
-        return biz();
+        return ErrorManagerInstance();
     }
 
     private static bool mSystemShutdownWasSuccessful;

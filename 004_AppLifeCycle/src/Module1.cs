@@ -303,7 +303,7 @@ internal static partial class Module1
     /// Stores the new value and marks it present, then writes it straight through to the registry;
     /// SetCachedRegistryBool does the same store without the write.
     /// </summary>
-    internal static unsafe void bdv(win.mj* self, bool* aValue)
+    internal static unsafe void SetAndWriteCachedRegistryBool(win.mj* self, bool* aValue)
     {
         *(byte*)((nint)(bool*)((nint)self + 80)) = *(byte*)((nint)(nint)aValue);
         *(sbyte*)((nint)(sbyte*)((nint)self + 80 + 1)) = 1;
@@ -403,9 +403,9 @@ internal static partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool AreWideStringsDifferent(std.u* _Left, std.u* _Right)
     {
-        // Negation of bfm, so two strings count as different as soon as their sizes or any of
+        // Negation of AreWideStringsEqual, so two strings count as different as soon as their sizes or any of
         // their characters differ.
-        return (byte)(!bfm((std.u*)(_Left), (std.u*)(_Right)) ? 1 : 0) != 0;
+        return (byte)(!AreWideStringsEqual((std.u*)(_Left), (std.u*)(_Right)) ? 1 : 0) != 0;
     }
     internal static unsafe void SetRegistryBoolValue(win.RegKey_t* self, std.u* aName, bool* aValue)
     {
@@ -490,7 +490,7 @@ internal static partial class Module1
         return (std.u*)(_Arg);
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool bfm(std.u* _Left, std.u* _Right)
+    internal static unsafe bool AreWideStringsEqual(std.u* _Left, std.u* _Right)
     {
         char* rightData;
         uint rightSize;
@@ -662,7 +662,7 @@ internal static partial class Module1
         SetWideString((std.u*)((nint)(nint)self), (std.u*)(aRhs));
         *(sbyte*)((nint)(sbyte*)((nint)self + 24)) = 1;
     }
-    internal static unsafe void bhj(win.mw* self, std.u* aValue)
+    internal static unsafe void SetAndWriteCachedRegistryString(win.mw* self, std.u* aValue)
     {
         glo.dg* field;
         field = (glo.dg*)((nint)self + 80);
@@ -721,23 +721,23 @@ internal static partial class Module1
         AnalyticsManager().Initialize();
     }
     /// <summary>
-    /// The error service is shut down only when cch reports that it exists; analytics is shut down
+    /// The error service is shut down only when ErrorManagerExists reports that it exists; analytics is shut down
     /// in every case, and after the error service.
     /// </summary>
     internal static void SystemShutdown()
     {
-        if (cch())
+        if (ErrorManagerExists())
         {
             bqu().Shutdown();
         }
         AnalyticsManager().Shutdown();
         mSystemShutdownWasSuccessful = true;
     }
-    internal static unsafe std.u* bhx(@base.except.ExceptionBase_t* self)
+    internal static unsafe std.u* GetExceptionMessage(@base.except.ExceptionBase_t* self)
     {
         return (std.u*)((nint)self + 12);
     }
-    internal static unsafe ushort bhz(@base.except.Exception_t* self)
+    internal static unsafe ushort GetExceptionLine(@base.except.Exception_t* self)
     {
         return *(ushort*)((nint)(ushort*)((nint)self + 84));
     }
@@ -751,7 +751,7 @@ internal static partial class Module1
         // True when the word at offset 128 is nonzero.
         return (byte)((byte)(*(int*)((nint)self + 128) == 0 ? 1 : 0) == 0 ? 1 : 0) != 0;
     }
-    internal static unsafe std.bd* bic(@base.except.Exception_t* self)
+    internal static unsafe std.bd* GetExceptionFile(@base.except.Exception_t* self)
     {
         return (std.bd*)((nint)self + 112);
     }
@@ -763,10 +763,10 @@ internal static partial class Module1
         cfa((std.jo*)((nint)member));
     }
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe win.Handle_t* bik(win.Handle_t* self, win.Handle_t* other)
+    internal static unsafe win.Handle_t* ConstructMovedHandle(win.Handle_t* self, win.Handle_t* other)
     {
         *(int*)((nint)(int*)((nint)(nint)self)) = -1;
-        bil((win.Handle_t*)(self), (win.Handle_t*)(other));
+        SwapHandles((win.Handle_t*)(self), (win.Handle_t*)(other));
         return self;
     }
     internal static unsafe void biq(@base.except.WinFileError_t* self)
@@ -780,7 +780,7 @@ internal static partial class Module1
         bjq((std.pe*)(member));
         cex((std.jn*)((nint)member));
     }
-    internal static AppLifeCycle.ErrorManager_t biz()
+    internal static AppLifeCycle.ErrorManager_t ErrorManagerInstance()
     {
         return AppLifeCycle.ErrorManager_t.Instance;
     }

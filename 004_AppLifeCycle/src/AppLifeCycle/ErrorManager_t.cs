@@ -313,9 +313,9 @@ namespace AppLifeCycle
     /// </summary>
     private static string ExceptionText(@base.except.Exception_t* aException)
     {
-      std.bd* aFile = Module1.bic(aException);
-      return String.Format("{0}({1}): {2} {3}", Module1.ToManagedString(aFile), Module1.bhz(aException),
-        Module1.ToManagedString(Module1.bhx((@base.except.ExceptionBase_t*)aException)), Module1.ToManagedString(Module1.bia(aException)));
+      std.bd* aFile = Module1.GetExceptionFile(aException);
+      return String.Format("{0}({1}): {2} {3}", Module1.ToManagedString(aFile), Module1.GetExceptionLine(aException),
+        Module1.ToManagedString(Module1.GetExceptionMessage((@base.except.ExceptionBase_t*)aException)), Module1.ToManagedString(Module1.bia(aException)));
     }
 
     #endregion
