@@ -333,20 +333,20 @@ internal static partial class Module1
 
     internal static unsafe char* GetWideReadStart(std.fg* self) { return (char*)*Indirect(self, 12); }
     internal static unsafe char* GetWideReadPosition(std.fg* self) { return (char*)*Indirect(self, 28); }
-    internal static unsafe char* ccs(std.fg* self) { return (char*)AreaEnd(self, 12, 2); }
-    internal static unsafe char* cdt(std.fg* self) { return (char*)*Indirect(self, 32); }
+    internal static unsafe char* GetWideReadEnd(std.fg* self) { return (char*)AreaEnd(self, 12, 2); }
+    internal static unsafe char* GetWideWritePosition(std.fg* self) { return (char*)*Indirect(self, 32); }
     internal static unsafe char* GetWideWriteEnd(std.fg* self) { return (char*)AreaEnd(self, 16, 2); }
     internal static unsafe void MoveWideReadPosition(std.fg* self, int _Off) { Bump(self, _Off, 2); }
-    internal static unsafe void cct(std.fg* self, char* _First, char* _Next, char* _Last) { SetArea(self, 12, (nint)_First, (nint)_Next, (nint)_Last, 2); }
-    internal static unsafe void ccv(std.fg* self, char* _First, char* _Last) { SetArea(self, 16, (nint)_First, (nint)_First, (nint)_Last, 2); }
+    internal static unsafe void SetWideReadArea(std.fg* self, char* _First, char* _Next, char* _Last) { SetArea(self, 12, (nint)_First, (nint)_Next, (nint)_Last, 2); }
+    internal static unsafe void SetWideWriteArea(std.fg* self, char* _First, char* _Last) { SetArea(self, 16, (nint)_First, (nint)_First, (nint)_Last, 2); }
     internal static unsafe sbyte* GetNarrowReadStart(std.fh* self) { return (sbyte*)*Indirect(self, 12); }
     internal static unsafe sbyte* GetNarrowReadPosition(std.fh* self) { return (sbyte*)*Indirect(self, 28); }
     internal static unsafe sbyte* GetNarrowReadEnd(std.fh* self) { return (sbyte*)AreaEnd(self, 12, 1); }
     internal static unsafe sbyte* GetNarrowWritePosition(std.fh* self) { return (sbyte*)*Indirect(self, 32); }
-    internal static unsafe sbyte* cco(std.fh* self) { return (sbyte*)AreaEnd(self, 16, 1); }
+    internal static unsafe sbyte* GetNarrowWriteEnd(std.fh* self) { return (sbyte*)AreaEnd(self, 16, 1); }
     internal static unsafe void MoveNarrowReadPosition(std.fh* self, int _Off) { Bump(self, _Off, 1); }
     internal static unsafe void SetNarrowReadArea(std.fh* self, sbyte* _First, sbyte* _Next, sbyte* _Last) { SetArea(self, 12, (nint)_First, (nint)_Next, (nint)_Last, 1); }
-    internal static unsafe void ccp(std.fh* self, sbyte* _First, sbyte* _Last) { SetArea(self, 16, (nint)_First, (nint)_First, (nint)_Last, 1); }
+    internal static unsafe void SetNarrowWriteArea(std.fh* self, sbyte* _First, sbyte* _Last) { SetArea(self, 16, (nint)_First, (nint)_First, (nint)_Last, 1); }
 
     // The stream classes keep their buffers in the streambuf members above; their ios parts hold
     // no storage that this part allocates, so these destructors have nothing to release.

@@ -881,21 +881,21 @@ internal static partial class Module1
         {
             return 65535;
         }
-        if ((nuint)(nint)GetWideReadPosition((std.fg*)((nint)(nint)self)) < (nuint)(nint)ccs((std.fg*)((nint)(nint)self)))
+        if ((nuint)(nint)GetWideReadPosition((std.fg*)((nint)(nint)self)) < (nuint)(nint)GetWideReadEnd((std.fg*)((nint)(nint)self)))
         {
             return *(ushort*)((nint)GetWideReadPosition((std.fg*)((nint)(nint)self)));
         }
         // Bit 4 of the mode blocks reading. The high-water mark is first raised to the write
         // position so that characters written since the last read become readable.
-        if ((*(int*)((nint)self + 60) & 4) == 0 && cdt((std.fg*)((nint)(nint)self)) != null)
+        if ((*(int*)((nint)self + 60) & 4) == 0 && GetWideWritePosition((std.fg*)((nint)(nint)self)) != null)
         {
-            if ((nuint)(nint)cdt((std.fg*)((nint)(nint)self)) > (nuint)(nint)GetWideReadPosition((std.fg*)((nint)(nint)self)) || !((uint)(*(int*)((nint)self + 56)) <= (nuint)(nint)GetWideReadPosition((std.fg*)((nint)(nint)self))))
+            if ((nuint)(nint)GetWideWritePosition((std.fg*)((nint)(nint)self)) > (nuint)(nint)GetWideReadPosition((std.fg*)((nint)(nint)self)) || !((uint)(*(int*)((nint)self + 56)) <= (nuint)(nint)GetWideReadPosition((std.fg*)((nint)(nint)self))))
             {
-                if (!((uint)(*(int*)((nint)self + 56)) >= (nuint)(nint)cdt((std.fg*)((nint)(nint)self))))
+                if (!((uint)(*(int*)((nint)self + 56)) >= (nuint)(nint)GetWideWritePosition((std.fg*)((nint)(nint)self))))
                 {
-                    *(int*)((nint)(int*)((nint)self + 56)) = (int)(cdt((std.fg*)((nint)(nint)self)));
+                    *(int*)((nint)(int*)((nint)self + 56)) = (int)(GetWideWritePosition((std.fg*)((nint)(nint)self)));
                 }
-                cct((std.fg*)((nint)(nint)self), (char*)(GetWideReadStart((std.fg*)((nint)(nint)self))), (char*)(GetWideReadPosition((std.fg*)((nint)(nint)self))), (char*)(*(int*)((nint)self + 56)));
+                SetWideReadArea((std.fg*)((nint)(nint)self), (char*)(GetWideReadStart((std.fg*)((nint)(nint)self))), (char*)(GetWideReadPosition((std.fg*)((nint)(nint)self))), (char*)(*(int*)((nint)self + 56)));
                 return *(ushort*)((nint)GetWideReadPosition((std.fg*)((nint)(nint)self)));
             }
         }
@@ -1048,19 +1048,19 @@ internal static partial class Module1
     {
         if ((*(int*)((nint)self + 60) & 1) != 0)
         {
-            if (cdt((std.fg*)((nint)(nint)self)) != null)
+            if (GetWideWritePosition((std.fg*)((nint)(nint)self)) != null)
             {
                 GetWideWriteEnd((std.fg*)((nint)(nint)self));
             }
             else
             {
-                ccs((std.fg*)((nint)(nint)self));
+                GetWideReadEnd((std.fg*)((nint)(nint)self));
             }
             GetWideReadStart((std.fg*)((nint)(nint)self));
             delete((void*)(GetWideReadStart((std.fg*)((nint)(nint)self))));
         }
-        cct((std.fg*)((nint)(nint)self), (char*)(null), (char*)(null), (char*)(null));
-        ccv((std.fg*)((nint)(nint)self), (char*)(null), (char*)(null));
+        SetWideReadArea((std.fg*)((nint)(nint)self), (char*)(null), (char*)(null), (char*)(null));
+        SetWideWriteArea((std.fg*)((nint)(nint)self), (char*)(null), (char*)(null));
         *(int*)((nint)(int*)((nint)self + 56)) = 0;
         *(int*)((nint)(int*)((nint)self + 60)) = *(int*)((nint)self + 60) & -2;
     }
@@ -1070,7 +1070,7 @@ internal static partial class Module1
         {
             if (GetNarrowWritePosition((std.fh*)((nint)(nint)self)) != null)
             {
-                cco((std.fh*)((nint)(nint)self));
+                GetNarrowWriteEnd((std.fh*)((nint)(nint)self));
             }
             else
             {
@@ -1080,7 +1080,7 @@ internal static partial class Module1
             delete((void*)(GetNarrowReadStart((std.fh*)((nint)(nint)self))));
         }
         SetNarrowReadArea((std.fh*)((nint)(nint)self), (sbyte*)(null), (sbyte*)(null), (sbyte*)(null));
-        ccp((std.fh*)((nint)(nint)self), (sbyte*)(null), (sbyte*)(null));
+        SetNarrowWriteArea((std.fh*)((nint)(nint)self), (sbyte*)(null), (sbyte*)(null));
         *(int*)((nint)(int*)((nint)self + 56)) = 0;
         *(int*)((nint)(int*)((nint)self + 60)) = *(int*)((nint)self + 60) & -2;
     }
