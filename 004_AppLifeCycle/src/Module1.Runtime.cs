@@ -220,16 +220,6 @@ internal static partial class Module1
         return self;
     }
 
-    internal static unsafe std.u* bff(std.u* self, char* _Ptr, uint _Count)
-    {
-        return AssignToWideString(self, _Ptr, _Count);
-    }
-
-    internal static unsafe std.u* bff(std.u* self, std.u* _Right, uint _Roff, uint _Count)
-    {
-        return AssignToWideString(self, _Right, _Roff, _Count);
-    }
-
     internal static unsafe std.u* aqd(std.u* self, std.u* _Right)
     {
         return AssignToWideString(self, _Right, 0u, uint.MaxValue);
@@ -259,7 +249,7 @@ internal static partial class Module1
             throw new ArgumentOutOfRangeException("_Off", "invalid string position");
         }
         uint aLength = Math.Min(_N0, aSize - _Off);
-        int aResult = bgp((char*)StringData(self, 8u) + _Off, _Ptr, Math.Min(aLength, _Count));
+        int aResult = wmemcmp((char*)StringData(self, 8u) + _Off, _Ptr, Math.Min(aLength, _Count));
         return aResult != 0 ? aResult : aLength < _Count ? -1 : aLength == _Count ? 0 : 1;
     }
 
@@ -506,7 +496,7 @@ internal static partial class Module1
 
     internal static unsafe @base.system.AppMetaData_t* GetAppMetaData()
     {
-        return bdj();
+        return LoadAppMetaData();
     }
 
     internal static AppLifeCycle.ErrorManager_t ErrorManager()
@@ -522,11 +512,6 @@ internal static partial class Module1
     internal static bool ErrorManagerExists()
     {
         return AppLifeCycle.ErrorManager_t.InstanceExists;
-    }
-
-    internal static AppLifeCycle.ErrorManager_t bqu()
-    {
-        return ErrorManagerInstance();
     }
 
     private static bool mSystemShutdownWasSuccessful;

@@ -68,11 +68,6 @@ internal static partial class Module1
     {
         *(sbyte*)((nint)(sbyte*)((nint)self + 1)) = 0;
     }
-    internal static unsafe glo.dg* avf(glo.dg* self, std.u* aValue)
-    {
-        ConstructOptionalString((glo.dz*)((nint)(nint)self), (std.u*)(aValue));
-        return self;
-    }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool bbh(upd.Registry_t* self)
     {
@@ -226,10 +221,6 @@ internal static partial class Module1
         *(byte*)((nint)(sbyte*)((nint)self + 1)) = *(byte*)((nint)(sbyte*)((nint)other + 1));
         return self;
     }
-    internal static unsafe @base.system.AppMetaData_t* bdj()
-    {
-        return LoadAppMetaData();
-    }
     /// <summary>
     /// Releases the counted reference kept in the second word, at offset 4; a zero there means
     /// nothing is held and is left alone.
@@ -278,11 +269,6 @@ internal static partial class Module1
     internal static unsafe void bdp(glo.dl* self)
     {
         *(sbyte*)((nint)(sbyte*)((nint)self + 1)) = 0;
-    }
-    internal static unsafe glo.dh* awe(glo.dh* self, std.u* aValue)
-    {
-        ConstructOptionalString((glo.dz*)((nint)(nint)self), (std.u*)(aValue));
-        return self;
     }
     internal static unsafe void bdq(glo.dh* self, std.u* aValue)
     {
@@ -412,11 +398,11 @@ internal static partial class Module1
         SetRegistryRawValue((win.RegKey_t*)((nint)(nint)self), (std.u*)(aName), 3u, (void*)((nint)(nint)aValue), 1u);
     }
     /// <summary>
-    /// Both overloads measure a zero-terminated wide string before passing the pointer and length
-    /// on; an empty string skips the scan and gives length 0. Each step is two bytes, so a string
-    /// ending after 3 characters yields a difference of 6 bytes and a length of 3.
+    /// Measures a zero-terminated wide string before passing the pointer and length on; an empty
+    /// string skips the scan and gives length 0. Each step is two bytes, so a string ending after 3
+    /// characters yields a difference of 6 bytes and a length of 3.
     /// </summary>
-    internal static unsafe std.u* bfe(std.u* self, char* _Ptr)
+    internal static unsafe std.u* AssignToWideString(std.u* self, char* _Ptr)
     {
         char* cursor;
         uint length;
@@ -433,26 +419,7 @@ internal static partial class Module1
             } while (*(short*)((nint)cursor) != 0);
             length = (uint)(((nint)cursor - (nint)_Ptr) >> 1);
         }
-        return bff((std.u*)(self), (char*)(_Ptr), (uint)(length));
-    }
-    internal static unsafe std.u* bff(std.u* self, char* _Ptr)
-    {
-        char* cursor;
-        uint length;
-        if (*(ushort*)((nint)_Ptr) == 0)
-        {
-            length = 0u;
-        }
-        else
-        {
-            cursor = (char*)(_Ptr);
-            do
-            {
-                cursor++;
-            } while (*(short*)((nint)cursor) != 0);
-            length = (uint)(((nint)cursor - (nint)_Ptr) >> 1);
-        }
-        return bff((std.u*)(self), (char*)(_Ptr), (uint)(length));
+        return AssignToWideString((std.u*)(self), (char*)(_Ptr), (uint)(length));
     }
     /// <summary>
     /// Reallocates only when the new capacity is at least the current size and differs from the
@@ -576,45 +543,6 @@ internal static partial class Module1
         }
         return 0;
     }
-    internal static unsafe int bgp(char* _First1, char* _First2, uint _Count)
-    {
-        char* left;
-        char* right;
-        uint remaining;
-        int result;
-        result = (int)(0);
-        if (_Count != 0u)
-        {
-            remaining = (uint)(_Count);
-            right = (char*)(_First2);
-            left = (char*)(_First1);
-            while (0u < remaining)
-            {
-                if (*(ushort*)((nint)left) != *(ushort*)((nint)right))
-                {
-                    int order = -1;
-                    if ((uint)(*(ushort*)((nint)left)) >= (uint)(*(ushort*)((nint)right)))
-                    {
-                        order = -order;
-                    }
-                    result = (int)(order);
-                    break;
-                }
-                left++;
-                right++;
-                remaining--;
-            }
-        }
-        return result;
-    }
-    internal static unsafe std.u* bff(std.u* self, std.u* _Right)
-    {
-        return bff((std.u*)((nint)(nint)self), (std.u*)(_Right), (uint)(0u), (uint)(uint.MaxValue));
-    }
-    internal static unsafe std.u* bfe(std.u* self, std.u* _Right)
-    {
-        return bff((std.u*)((nint)(nint)self), (std.u*)(_Right), (uint)(0u), (uint)(uint.MaxValue));
-    }
     /// <summary>
     /// Zeroes the size and capacity words before initialising the storage, so the object starts as
     /// an empty inline string before the source is copied in.
@@ -648,10 +576,6 @@ internal static partial class Module1
         SetWideString((std.u*)((nint)(nint)self), (std.u*)(aRhs));
         *(sbyte*)((nint)(sbyte*)((nint)self + 24)) = 1;
         return self;
-    }
-    internal static unsafe void bgt(win.RegKey_t* self, std.u* aName, std.u* aString)
-    {
-        SetRegistryStringValue((win.RegKey_t*)((nint)(nint)self), (std.u*)(aName), (std.u*)(aString));
     }
     internal static AppLifeCycle.AnalyticsManager_t AnalyticsManager()
     {
@@ -728,7 +652,7 @@ internal static partial class Module1
     {
         if (ErrorManagerExists())
         {
-            bqu().Shutdown();
+            ErrorManager().Shutdown();
         }
         AnalyticsManager().Shutdown();
         mSystemShutdownWasSuccessful = true;
