@@ -68,7 +68,8 @@ internal unsafe partial class Module1
   internal static void RefreshSelectedGroup(bc.SelectionImpl_t* a, bc.DisplayGroup_t aGroup)
 {
 // The handle at offset 112 may hold no group yet. In that case the update is ignored.
-if (GetDisplayGroup((DisplayGroupHandle*)((nint)a + 112)) != null && GetDisplayGroup((DisplayGroupHandle*)((nint)a + 112)).Id == aGroup.Id)
+bc.DisplayGroup_t shown = GetDisplayGroup((DisplayGroupHandle*)((nint)a + 112));
+if (shown != null && shown.Id == aGroup.Id)
 {
 System.Guid b;
 b = aGroup.Id;
