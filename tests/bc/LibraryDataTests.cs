@@ -303,6 +303,14 @@ namespace Tests.bc {
 			return Application.OpenForms.Cast<Form>().Single(aForm => aForm.Text == (aNames.Length == 1 ? aNames[0] : aNames.Length + " selected"));
 		}
 
+		/// <summary>The properties window of one row, on its Notes page (the page with the link list).</summary>
+		private static Form OpenNotesPage(FolderDataList_t aList, string aName) {
+			Form vDialog = OpenProperties(aList, aName);
+			TabControl vTabs = vDialog.Controls.OfType<TabControl>().Single();
+			vTabs.SelectedTab = vTabs.TabPages.Cast<TabPage>().Single(aPage => aPage.Controls.Find("mUserData", true).Length > 0);
+			return vDialog;
+		}
+
 		/// <summary>
 		/// The window stops following the active data and goes as it goes when its owner closes
 		/// (Windows closes owned forms; Mono leaves them), so the next main window makes its own.
@@ -791,9 +799,7 @@ namespace Tests.bc {
 				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Linked", (bcapp::geo.Position_t*)&vPosition);
 				string vFile = System.IO.Path.GetTempFileName();
 				try {
-					Form vDialog = OpenProperties(vList, "Linked");
-					TabControl vTabs = vDialog.Controls.OfType<TabControl>().Single();
-					vTabs.SelectedTab = vTabs.TabPages.Cast<TabPage>().Single(aPage => aPage.Controls.Find("mWebLinkButton", true).Length > 0);
+					Form vDialog = OpenNotesPage(vList, "Linked");
 					Application.DoEvents();
 					FileMenuTests.WithDialogs(() => ((Button)vDialog.Controls.Find("mWebLinkButton", true).Single()).PerformClick(), aForm => {
 						aForm.Controls.Find("mResult", true).Single().Text = "www.example.com";
@@ -825,9 +831,7 @@ namespace Tests.bc {
 				bcapp::Module1.CreatePhotoWaypointAtPosition((bcapp::geo.Position_t*)&vPosition, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Noted Photo.jpg"));
 				bcapp::gdb.TrackId_t* vId = bcapp::Module1.InsertTrack(bcapp::Module1.GetDataStore(), "Noted Track", new long[] { 0L, 1L << 20 });
 				Func<string, string[]> vShown = aName => {
-					Form vDialog = OpenProperties(vList, aName);
-					TabControl vTabs = vDialog.Controls.OfType<TabControl>().Single();
-					vTabs.SelectedTab = vTabs.TabPages.Cast<TabPage>().Single(aPage => aPage.Controls.Find("mUserData", true).Length > 0);
+					Form vDialog = OpenNotesPage(vList, aName);
 					Application.DoEvents();
 					return new[] { "mUserData", "mFileLinkButton", "mWebLinkButton" }.Where(aControl => vDialog.Controls.Find(aControl, true).Single().Visible).ToArray();
 				};
@@ -854,10 +858,8 @@ namespace Tests.bc {
 				string vFile = System.IO.Path.GetTempFileName();
 				try {
 					WaypointTag_t.Waypoint(vId).Links = new List<string> { vFile, vFile + ".missing" };
-					Form vDialog = OpenProperties(vList, "Filed");
+					Form vDialog = OpenNotesPage(vList, "Filed");
 					ListView vLinks = (ListView)vDialog.Controls.Find("mUserData", true).Single();
-					TabControl vTabs = vDialog.Controls.OfType<TabControl>().Single();
-					vTabs.SelectedTab = vTabs.TabPages.Cast<TabPage>().Single(aPage => aPage.Controls.Find("mUserData", true).Length > 0);
 					for (DateTime vEnd = DateTime.Now.AddSeconds(10); vLinks.Items.Count < 2 && DateTime.Now < vEnd; Application.DoEvents()) {
 					}
 					foreach (ListViewItem vLink in vLinks.Items.Cast<ListViewItem>().ToArray()) {
@@ -885,10 +887,8 @@ namespace Tests.bc {
 				bcapp::gdb.WaypointId_t* vId = bcapp::Module1.InsertWaypoint(bcapp::Module1.GetDataStore(), "Dropped", (bcapp::geo.Position_t*)&vPosition);
 				string vFile = System.IO.Path.GetTempFileName();
 				try {
-					Form vDialog = OpenProperties(vList, "Dropped");
+					Form vDialog = OpenNotesPage(vList, "Dropped");
 					ListView vLinks = (ListView)vDialog.Controls.Find("mUserData", true).Single();
-					TabControl vTabs = vDialog.Controls.OfType<TabControl>().Single();
-					vTabs.SelectedTab = vTabs.TabPages.Cast<TabPage>().Single(aPage => aPage.Controls.Find("mUserData", true).Length > 0);
 					Application.DoEvents();
 					Raise(vLinks, "OnDragDrop", new DragEventArgs(new DataObject(DataFormats.StringFormat, new Uri(vFile).AbsoluteUri), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
 					Assert.Equal(new[] { vFile }, bcapp::Module1.UserItemOf(vId).Links);
