@@ -176,6 +176,11 @@ namespace Tests.bc {
 					LibraryDataTests.ClosePropertiesWindow();
 					Assert.Equal(new[] { vId }, bcapp::Module1.UserTable("Waypoints", bcapp::Module1.GetSelection().Wpts()).Keys);
 					bcapp::Module1.GetSelection().Clear();
+
+					// The result made non-selectable leaves the selection, in its unselected colour.
+					vItem.IsSelectable = false;
+					Assert.False(vItem.IsSelected);
+					Assert.Equal(vItem.NonSelectedColor, vItem.BackColor);
 				}
 				finally {
 					bcapp::Module1.EraseItem(bcapp::Module1.GetDataStore(), "Waypoints", vId);

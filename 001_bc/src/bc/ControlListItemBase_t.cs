@@ -507,11 +507,11 @@ namespace bc
             {
                 // Making an item non-selectable clears its selection first, while the setter still
                 // accepts the change.
-                this.mIsSelectable = value;
                 if (!value)
                 {
                     this.IsSelected = false;
                 }
+                this.mIsSelectable = value;
             }
         }
 
