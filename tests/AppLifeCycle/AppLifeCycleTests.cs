@@ -102,25 +102,28 @@ namespace Tests.AppLifeCycle {
 		}
 
 		/// <summary>
-		/// Before the shutdown, a failed update check leaves only the log to email; after it, the
-		/// fatal error dialog sends the report.
+		/// Before the shutdown, a failed or an up-to-date update check leaves only the log to email;
+		/// after it, the fatal error dialog sends the report.
 		/// </summary>
 		[Fact]
 		public void AFatalErrorIsOfferedToEmailOrShownInTheDialogAfterTheUpdateCheck() {
 			// Before the shutdown (a test before may have shut the services down: the program's exit, a fatal error's report).
 			typeof(Errors).Assembly.GetType("Module1").GetField("mSystemShutdownWasSuccessful", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
-			Errors.LogError(new InvalidOperationException("crash while offline"));
-			UpdateServer_t.Reachable = false;
-			string vSendText = null;
-			using (var vController = new ErrorSubmissionController_t()) {
-				WithDialogs(vController.SubmitError, vForm => {
-					vSendText = vForm.Controls.Find("mSendButton", true)[0].Text;
-					Click(vForm, "mNotSendButton");
-				});
+			foreach (bool vReachable in new[] { false, true }) {
+				Errors.LogError(new InvalidOperationException("crash while offline"));
+				UpdateServer_t.Reachable = vReachable;
+				Updates.Model().UpdateStatus = UpdateModel_t.Status_t.eUnknown;
+				string vSendText = null;
+				using (var vController = new ErrorSubmissionController_t()) {
+					WithDialogs(vController.SubmitError, vForm => {
+						vSendText = vForm.Controls.Find("mSendButton", true)[0].Text;
+						Click(vForm, "mNotSendButton");
+					});
+				}
+				Assert.Equal(vReachable ? UpdateModel_t.Status_t.eUpToDate : UpdateModel_t.Status_t.eCheckFailed, Updates.Model().UpdateStatus);
+				Assert.Equal("Copy log", vSendText);
+				Assert.False(Directory.Exists(ErrorReportServer_t.OutboxFolder));
 			}
-			Assert.Equal(UpdateModel_t.Status_t.eCheckFailed, Updates.Model().UpdateStatus);
-			Assert.Equal("Copy log", vSendText);
-			Assert.False(Directory.Exists(ErrorReportServer_t.OutboxFolder));
 
 			UpdateServer_t.Reachable = true;
 			Updates.Model().UpdateStatus = UpdateModel_t.Status_t.eUnknown;

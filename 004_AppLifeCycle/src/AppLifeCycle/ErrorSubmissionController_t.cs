@@ -90,12 +90,11 @@ namespace AppLifeCycle
         // Dialog ended with a status result.
         switch (aModel.UpdateStatus)
         {
-          // Available, ready to install and up to date lead to the upgrade prompt. Downloading and
-          // a failed check lead to submit or email, depending on whether shutdown succeeded.
+          // Available and ready to install lead to the upgrade prompt. Downloading, a failed check
+          // and up to date lead to submit or email, depending on whether shutdown succeeded.
           // Unknown and checking show nothing.
           case (UpdateModel_t.Status_t.eUpdateAvailable):
           case (UpdateModel_t.Status_t.eReadyToInstall):
-          case (UpdateModel_t.Status_t.eUpToDate):
             {
               PromptToUpgrade();
             }
@@ -103,6 +102,7 @@ namespace AppLifeCycle
 
           case (UpdateModel_t.Status_t.eDownloading):
           case (UpdateModel_t.Status_t.eCheckFailed):
+          case (UpdateModel_t.Status_t.eUpToDate):
             {
               // Mail error report.
               if (Module1.SystemShutdownWasSuccessful())
