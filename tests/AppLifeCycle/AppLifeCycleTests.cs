@@ -110,7 +110,7 @@ namespace Tests.AppLifeCycle {
 			// Before the shutdown (a test before may have shut the services down: the program's exit, a fatal error's report).
 			typeof(Errors).Assembly.GetType("Module1").GetField("mSystemShutdownWasSuccessful", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
 			foreach (bool vReachable in new[] { false, true }) {
-				Errors.LogError(new InvalidOperationException("crash while offline"));
+				Errors.LogError(new InvalidOperationException("crash before the shutdown"));
 				UpdateServer_t.Reachable = vReachable;
 				Updates.Model().UpdateStatus = UpdateModel_t.Status_t.eUnknown;
 				string vSendText = null;
